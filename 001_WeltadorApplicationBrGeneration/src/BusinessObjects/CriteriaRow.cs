@@ -1,0 +1,626 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using Weltador.Application.Br.Core.BrExecutionContext;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel;
+using Weltador.Application.Br.Core.DesignModel.DesignElements;
+using Weltador.Application.Br.Core.DesignModel.Interfaces;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
+using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
+using Weltador.Application.Br.Core.Enumerations;
+using Weltador.Application.Br.Core.ErrorHandling;
+using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
+using Weltador.Application.Br.Core.UiHelpers;
+using Weltador.Application.Br.Util;
+using static System.String;
+
+
+namespace Weltador.Application.Br.Generation.BusinessObjects
+{
+   /// <summary>
+   /// Parses criteria text into condition rows and AND/OR/NOT expression trees, and reports errors
+   /// at the failing position through the shared location. The operator table is empty until
+   /// AddCriteriaOperators or AddAdvancedOperators is called.
+   /// </summary>
+   class CriteriaParser : GeneralParser
+   {
+      readonly Location location;
+      /// <summary>
+      /// Set only while an IN list has consumed its opening "(" and not yet its ")". ParseValues
+      /// resets it for each condition, so one row's unbalanced list cannot leak into the next.
+      /// </summary>
+      private bool openFound;
+
+      
+      public CriteriaParser(string text, Location loc):base(null)
+      {
+         location = loc;
+         Init(text);
+      }
+
+      public CriteriaParser(CultureInfo cultureInfo, Location loc) : base(null, cultureInfo)
+      {
+         location = loc;
+      }
+
+      public void AddCriteriaOperators()
+      {
+         // The culture's list separator is added first. The guarded "," and ";" below keep both
+         // characters usable as separators without adding either one twice, for example when the
+         // separator is ";".
+         var listSeparator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+         Operators.Add(new Operator("=", TokenType.EQUAL_OPERATOR, (int)ReportOperator.EQUAL));
+         Operators.Add(new Operator("<>", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.NOT_EQUAL));
+         Operators.Add(new Operator(">=", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.GREATEREQUAL));
+         Operators.Add(new Operator("<=", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.LESSEQUAL));
+         Operators.Add(new Operator("<", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.LESS));
+         Operators.Add(new Operator(">", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.GREATER));
+         // IN, BETWEEN, IS and NULL are registered as identifiers, so they lex like words.
+         // ParseOperator still recognises them by Id.
+         Operators.Add(new Operator("IN", TokenType.IDENTIFIER, (int)ReportOperator.IN));
+         Operators.Add(new Operator("BETWEEN", TokenType.IDENTIFIER, (int)ReportOperator.BETWEEN));
+         Operators.Add(new Operator("LIKE", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.LIKE));
+         Operators.Add(new Operator("NOT", TokenType.NOT_OPERATOR, (int)ReportOperator.NOT));
+         Operators.Add(new Operator("IS", TokenType.IDENTIFIER, (int)ReportOperator.IS));
+         // NULL has no case of its own in ParseOperator and is accepted only after IS. A bare
+         // "NULL" is reported as an illegal operator.
+         Operators.Add(new Operator("NULL", TokenType.IDENTIFIER, (int)ReportOperator.NULL));
+         Operators.Add(new Operator("AND", TokenType.LOGICAL_OPERATOR, (int)ReportOperator.AND));
+         Operators.Add(new Operator(listSeparator, TokenType.VALUE_SEPARATOR, (int)ReportOperator.VALUE_SEPARATOR));
+         Operators.Add(new Operator("&", TokenType.REPORT_PARAMETER_INDICATOR, (int)ReportOperator.CONCATENATE));
+         Operators.Add(new Operator("#", TokenType.CSV_DELIMETER, (int)ReportOperator.CSV_DELIMETER));
+         Operators.Add(new Operator("@", TokenType.GLOBAL_VARIABLE_INDICATOR, (int)ReportOperator.GV));
+         if (!listSeparator.Equals(","))
+            Operators.Add(new Operator(",", TokenType.VALUE_SEPARATOR, (int)ReportOperator.VALUE_SEPARATOR));
+         if (!listSeparator.Equals(";"))
+            Operators.Add(new Operator(";", TokenType.VALUE_SEPARATOR, (int)ReportOperator.VALUE_SEPARATOR));
+      }
+
+      /// <summary>
+      /// OR and parentheses exist only in advanced mode. In plain criteria mode "(" is not an
+      /// operator token, so the "(" around an IN list is recognised only where the tokenizer
+      /// reports it as OPEN.
+      /// </summary>
+      public void AddAdvancedOperators()
+      {
+         AddCriteriaOperators();
+         Operators.Add(new Operator("OR", TokenType.LOGICAL_OPERATOR, (int)ReportOperator.OR));
+         Operators.Add(new Operator("(", TokenType.OPEN, (int)ReportOperator.OPEN));
+         Operators.Add(new Operator(")", TokenType.CLOSE, (int)ReportOperator.CLOSE));
+      }
+
+      /// <summary>
+      /// Builds the tree from the fragment chain. Each fragment's Op is the operator that follows
+      /// its expression, and the last fragment is always CLOSE. OR binds loosest and is split
+      /// first. AND then nests to the right, so "a AND b AND c" gives AND(a, AND(b,c)).
+      /// </summary>
+      ICriteriaExpression BuildExpression(CriteriaFragment fragments)
+      {
+         var position = -1;
+         CriteriaFragment left = null;
+         CriteriaFragment right = null;
+
+         if (FindOr(fragments, ref left, ref right, ref position))
+            return new ICriteriaExpressionImpl(ExpressionType.LOGICAL_OR, position, BuildExpression(left), BuildExpression(right));
+
+         if (fragments.Op == ReportOperator.CLOSE)
+            return fragments.Expression;
+
+         if (fragments.Op == ReportOperator.AND)
+            return new ICriteriaExpressionImpl(ExpressionType.LOGICAL_AND, ((ICriteriaExpressionImpl)fragments.Expression).Position, fragments.Expression, BuildExpression(fragments.Next));
+        
+         // Reached only if a fragment carries an operator other than OR, AND or CLOSE.
+         throw new ReportException();
+      }
+
+      /// <summary>
+      /// Returns true at the first OR only. The remaining ORs in the right half are found by the
+      /// recursive BuildExpression call.
+      /// </summary>
+      bool FindOr(CriteriaFragment head, ref CriteriaFragment left, ref CriteriaFragment right, ref int position)
+      {
+         for (var f = head; f != null; f = f.Next)
+         {
+            if (f.Op == ReportOperator.OR)
+            {
+               position = ((ICriteriaExpressionImpl)f.Expression).Position;
+               left = head;
+               right = f.Next;
+               f.Next = null;
+               // The OR fragment becomes the tail of the left list. Clearing Next and marking it
+               // CLOSE cuts the chain in two at the first OR, so "a AND b OR c" becomes
+               // OR(AND(a,b), c). This mutates the list passed in.
+               f.Op = ReportOperator.CLOSE;
+               return true;
+            }
+         }
+         return false;
+      }
+
+      /// <summary>
+      /// Parses operator and values only, with no field name in front. Returns null on success; the
+      /// results come back through the out parameters. A trailing AND/OR is rejected because a
+      /// single condition cannot combine others.
+      /// </summary>
+      public string ParseCondition(string text, out ArrayList values, Datatype type, out ReportOperator op)
+      {
+         Init(text);
+         op = ParseOperator();
+         Token etoken;
+         values = ParseValues(op, type, out etoken);
+
+         if (etoken.Type == TokenType.LOGICAL_OPERATOR)
+         {
+            location.Position = etoken.Position;
+            throw new ReportException(Translations.Instance.MSGCRITERIAPSROPERATORNOTALLOWED, location);
+         }
+         return null;
+      }
+
+      ICriteriaExpression ParseCriteriaRow(Token fieldToken, ref Token endToken)
+      {
+         var criteriaRow = new CriteriaRowImpl();
+         // The field name must resolve to a metadata item. Its Type then drives the value checks
+         // in ParseValue.
+         criteriaRow.Item = BrSystemTemplate.Instance.GetMetaDataItem(fieldToken.Text);
+
+         if(criteriaRow.Item == null)
+         {
+            location.DataItemId = fieldToken.Text;
+            location.Position = fieldToken.Position;
+            throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRNOTADIMORFACT, fieldToken.Text), location);
+         }
+
+         criteriaRow.Operator = ParseOperator();
+         criteriaRow.Values = ParseValues(criteriaRow.Operator, criteriaRow.Item.Type, out endToken);
+         // Rebuilds the row's text from the parsed values in the current culture.
+         criteriaRow.ReverseParse(CultureInfo.CurrentCulture);
+         return new ICriteriaExpressionImpl((ICriteriaRow)criteriaRow, fieldToken.Position);
+      }
+
+      public ICriteriaExpression ParseAdvancedCriteria()
+      {
+         // EOF is allowed at the very start, so empty text returns null instead of failing.
+         TokenType[] end = {TokenType.EOF};
+         return ParseExpressions(end, true);
+      }
+
+      ICriteriaExpression ParseExpressions(TokenType[] endOfExpression, bool allowEof)
+      {
+         CriteriaFragment head = null;
+         CriteriaFragment frag = null;
+         TokenType[] terminatingTokenCheck = {TokenType.CLOSE};
+         TokenType[] tokenCheck = {TokenType.LOGICAL_OPERATOR, TokenType.EOF};
+
+         Token eTok;//token that should be any of the end tokens
+         Token token;
+
+         for (;;)
+         {
+            token = GetToken();
+            eTok = null;
+
+            // Only the first token of an expression may be EOF. After that an operand is required,
+            // so a trailing "a AND" fails.
+            if (allowEof && token.Type == TokenType.EOF)
+               return null;
+
+            allowEof = false;
+            ICriteriaExpression exp;
+
+            switch (token.Type)
+            {
+               case TokenType.NOT_OPERATOR:
+                  // NOT applies to the rest of the expression up to AND/OR or EOF, not only to the
+                  // next operand.
+                  exp = new ICriteriaExpressionImpl(ExpressionType.LOGICAL_NOT, token.Position, ParseExpressions(tokenCheck, false), null);
+                  break;
+               case TokenType.IDENTIFIER:
+                  {
+                     exp = ParseCriteriaRow(token, ref eTok);
+                     break;
+                  }
+               case TokenType.OPEN:
+                  // The inner call stops at CLOSE without consuming the token after it. The next
+                  // token is read here as this operand's end token.
+                  exp = ParseExpressions(terminatingTokenCheck, false);
+                  eTok = GetToken();
+                  break;
+               default:
+                  location.Position = token.Position;
+                  throw new ReportException(Translations.Instance.MSGCRITERIAPSRSYNTAXERRROR, location);
+            }
+
+            var f = new CriteriaFragment(exp);
+
+            if (head == null)
+               head = f;
+            else
+               frag.Next = f;
+
+            frag = f;
+
+            // eTok is null after a NOT operand, so a NOT that is not the last item falls through
+            // to the syntax error below.
+            if (IsEndToken(eTok, endOfExpression))
+            {
+               f.Op = ReportOperator.CLOSE;
+               break;
+            }
+
+            if (eTok == null || eTok.Type != TokenType.LOGICAL_OPERATOR)
+            {
+               if (eTok != null) location.Position = eTok.Position;
+               throw new ReportException(Translations.Instance.MSGCRITERIAPSRSYNTAXERRROR, location);
+            }
+
+            f.Op = (ReportOperator)eTok.Id;
+         }
+
+         return BuildExpression(head);
+      }
+
+      ReportOperator ParseOperator()
+      {
+         var tok = GetToken();
+
+         if (tok.Value == null || !(tok.Value is Operator))
+         {
+            location.Position = tok.Position;
+            throw new ReportException(Translations.Instance.MSGCRITERIAPSROPERATOREXPECTED, location);
+         }
+
+         // The listed operators are returned as is. IS and NOT combine with the next token into
+         // ISNULL, ISNOTNULL, NOTIN, NOTBETWEEN and NOTLIKE; "NOT IN" becomes NOTIN, for example.
+         switch ((ReportOperator)tok.Id)
+         {
+            case ReportOperator.NOT_EQUAL:
+               break;
+            case ReportOperator.EQUAL:
+               break;
+            case ReportOperator.GREATER:
+               break;
+            case ReportOperator.GREATEREQUAL:
+               break;
+            case ReportOperator.LESS:
+               break;
+            case ReportOperator.LESSEQUAL:
+               break;
+            case ReportOperator.IN:
+               break;
+            case ReportOperator.BETWEEN:
+               break;
+            case ReportOperator.LIKE:
+               break;
+            case ReportOperator.IS:
+               // After IS, only NULL or NOT NULL is valid.
+               tok = GetToken();
+               switch ((ReportOperator)tok.Id)
+               {
+                  case ReportOperator.NULL:
+                     return ReportOperator.ISNULL;
+                  case ReportOperator.NOT:
+                     tok = GetToken();
+                     if (tok.Id != (int)ReportOperator.NULL)
+                     {
+                        location.Position = tok.Position;
+                        throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'IS NOT'"), location);
+                     }
+                     return ReportOperator.ISNOTNULL;
+                  default:
+                     location.Position = tok.Position;
+                     throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'IS " + tok.Text + "'"), location);
+               }
+            case ReportOperator.NOT:
+               tok = GetToken();
+               switch ((ReportOperator)tok.Id)
+               {
+                  case ReportOperator.IN:
+                     return ReportOperator.NOTIN;
+                  case ReportOperator.BETWEEN:
+                     return ReportOperator.NOTBETWEEN;
+                  case ReportOperator.LIKE:
+                     return ReportOperator.NOTLIKE;
+                  default:
+                     location.Position = tok.Position;
+                     throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'NOT " + tok.Text + "'"), location);
+               }
+            default:
+               location.Position = tok.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'" + tok.Text + "'"), location);
+         }
+
+         // Reached only for the single-token operators that break out of the switch above.
+         return (ReportOperator) tok.Id;
+      }
+
+      ArrayList ParseValues(ReportOperator op, Datatype type, out Token token)
+      {
+         var arrayList = new ArrayList();
+
+         object val;
+
+         TokenType[] endTok1 = {TokenType.EOF, TokenType.CLOSE, TokenType.LOGICAL_OPERATOR };
+         // endTok2 adds VALUE_SEPARATOR so the IN loop can continue after each comma.
+         TokenType[] endTok2 = {TokenType.EOF, TokenType.CLOSE, TokenType.LOGICAL_OPERATOR, TokenType.VALUE_SEPARATOR };
+         // The first BETWEEN bound must end with the AND token. That AND is consumed here, so it
+         // is not taken as a logical operator of the enclosing expression.
+         TokenType[] endTok3 = {TokenType.LOGICAL_OPERATOR };
+         token = null;
+         openFound = false;
+         switch (op)
+         {
+            case ReportOperator.EQUAL:
+            case ReportOperator.NOT_EQUAL:
+            case ReportOperator.GREATER:
+            case ReportOperator.GREATEREQUAL:
+            case ReportOperator.LESS:
+            case ReportOperator.LESSEQUAL:
+            case ReportOperator.LIKE:
+            case ReportOperator.NOTLIKE:
+               arrayList.Add(ParseValue(endTok1, out token, type, op));
+               break;
+
+            case ReportOperator.IN:
+            case ReportOperator.NOTIN:
+               do
+               {
+                  val = ParseValue(endTok2, out token, type, op);
+                  arrayList.Add(val);
+               } while (token.Type != TokenType.EOF && token.Type != TokenType.LOGICAL_OPERATOR && token.Type != TokenType.CLOSE);
+
+               // A "(" that was opened but never closed by the end of the list is a syntax error.
+               if(openFound == true)
+               {
+                  location.Position = token.Position;
+                  throw new ReportException(Translations.Instance.MSGCRITERIAPSRSYNTAXERRROR, location);
+               }
+               break;
+
+            case ReportOperator.BETWEEN:
+            case ReportOperator.NOTBETWEEN:
+               val = ParseValue(endTok3, out token, type, op);
+               if (!token.IsOperator() || token.Id != (int)ReportOperator.AND)
+               {
+                  location.Position = token.Position;
+                  throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRUNEXPECTEDOPERATOR, token.Text), location);
+               }
+
+               arrayList.Add(val);
+
+               val = ParseValue(endTok1, out token, type, op);
+               arrayList.Add(val);
+               break;
+
+            case ReportOperator.ISNULL:
+            case ReportOperator.ISNOTNULL:
+               // IS NULL takes no values. The next token must end the condition.
+               token = GetToken();
+               if (token.Type != TokenType.EOF && token.Type != TokenType.LOGICAL_OPERATOR && token.Type != TokenType.CLOSE)
+               {
+                  location.Position = token.Position;
+                  throw new ReportException(Translations.Instance.MSGCRITERIAPSRNOPARAMETERS, location);
+               }
+               break;
+
+            default:
+               // token is still null here because nothing has been read yet for this operator.
+               if(token != null) location.Position = token.Position;
+               throw new ReportException(Translations.Instance.MSGCRITERIAPSRUNKNOWNOPERATOR , location);
+         }
+
+         return arrayList;
+      }
+
+      object ParseValue(TokenType[] endTokens, out Token token, Datatype type, ReportOperator op)
+      {
+         // The optional "(" of an IN list is consumed before the first value only, since openFound
+         // blocks a second one. The matching ")" is taken after a value further down.
+         RemoveWhite();
+         token = GetToken();
+
+         if(op == ReportOperator.IN || op == ReportOperator.NOTIN)
+         {
+            if(token.Type == TokenType.OPEN && openFound == false)
+            {
+               token = GetToken();
+               openFound = true;
+            }
+         }
+
+         var value = token.Value;
+
+         if (value == null)
+         {
+            location.Position = token.Position;
+            throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRVALUEEXPECTED, token.Text), location);
+         }
+
+         // "&name" refers to a report parameter. Its type must match the field's type. A
+         // multi-value parameter is accepted only with IN or NOT IN.
+         if (token.Type == TokenType.REPORT_PARAMETER_INDICATOR)
+         {
+            token = GetToken();
+            if (token.Type != TokenType.IDENTIFIER)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRPARAMETERNAMEEXPECTED, token.Text), location);
+            }
+
+            var param = ParameterUtil.GetParameterByName((string)token.Value);
+            if (param == null)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRPARAMDOESNOTEXIST, token.Value), location);
+            }
+
+            if (!param.ValidateType(type))
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRPARAMTYPEMISMATCH, token.Value), location);
+            }
+
+            if(param.MultiValue)
+            {
+               if(op == ReportOperator.NONE || (op !=ReportOperator.IN && op != ReportOperator.NOTIN))
+               {
+                  location.Position = token.Position;
+                  throw new ReportException(Format(Translations.Instance.MSGINCOMPETIBLEPARAM, token.Value), location);
+               }
+            }
+            value = param;  
+         }
+         else if (token.Type == TokenType.CSV_DELIMETER)
+         {
+            token = GetToken();
+            if (token.Type != TokenType.IDENTIFIER)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIACSVNAMEEXPECTED, token.Text), location);
+            }
+
+            var v = ParameterUtil.GetCsVariable((string)token.Value);
+            if (v == null)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIACSVNOTFOUND,token.Text), location);
+            }
+
+            token = GetToken();
+            if (token.Type != TokenType.CSV_DELIMETER)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGCRITERIACSVINVALID, token.Text), location);
+            }
+
+            if (type != v.DataType)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Translations.Instance.MSGCRITERIADATATYPEDIFFERS, location);
+            }
+            value = v;
+         }
+         else if (token.Type == TokenType.GLOBAL_VARIABLE_INDICATOR)
+         {
+            token = GetToken();
+            // The name after "@" is cast without checking that it is an identifier token.
+            var gp = ParameterUtil.GetGlobalParameter((string)token.Value);
+            if (gp == null)
+            {
+               location.Position = token.Position;
+               throw new ReportException(Format(Translations.Instance.MSGPARAMGLOBALINVALID, token.Text), location);
+            }
+            value = gp;
+         }
+         else
+         {
+            // A value that names another field or attribute is compared field-to-field and must
+            // share the type.
+            var mdi = BrSystemTemplate.Instance.GetMetaDataItem(token.Text);
+            if (mdi != null)
+            {
+               // Field or Derived Attribute
+               if (mdi.Type != type)
+               {
+                  location.Position = token.Position;
+                  throw new ReportException(Translations.Instance.MSGCRITERIADATATYPEDIFFERS, location);
+               } 
+                  
+               value = mdi;
+            }
+            else
+            {
+               switch (type)
+               {
+                  case Datatype.DATE:
+                     if (token.Type != TokenType.DATE && token.Type != TokenType.STRING)
+                     {
+                        location.Position = token.Position;
+                        throw new ReportException(Translations.Instance.MSGCRITERIAPSRDATETYPEMISMATCH, location);
+                     }
+                     // A DATE accepts a date token or a string token. The stored value is taken
+                     // from token.Date in either case.
+                     value = token.Date;
+                     break;
+                  case Datatype.NUMBER:
+                     if (value is string)
+                     {
+                        // A string beginning with "&" is accepted for a NUMBER field without a
+                        // numeric check.
+                        if (value.ToString().Length > 0 && value.ToString()[0].Equals('&'))//If the first letter id &. then it's a continued report
+                        {
+                           break;
+                        }
+                     }
+                     if (!(value is double))
+                     {
+                        location.Position = token.Position;
+                        throw new ReportException(Translations.Instance.MSGCRITERIAPSRNUMBERTYPEMISMATCH, location);
+                     }
+                     break;
+                  case Datatype.STRING:
+                     if (token.Type != TokenType.STRING)
+                     {
+                        location.Position = token.Position;
+                        throw new ReportException(Translations.Instance.MSGCRITERIAPSRSTRINGTYPEMISMATCH, location);
+                     }
+                     break;
+                  default:
+                     location.Position = token.Position;
+                     throw new ReportException(Translations.Instance.MSGCRITERIAPSRUNEXPECTEDERROR, location);
+               }
+            }
+         }
+
+         token = GetToken();
+
+         if(op == ReportOperator.IN || op == ReportOperator.NOTIN)
+         {
+            // After the last value, a ")" closes the IN list opened earlier. The token after it
+            // becomes the end token.
+            if (token.Type == TokenType.CLOSE && (openFound == true))
+            {
+               token = GetToken();
+               openFound = false;
+            }
+         }
+
+         if (IsEndToken(token, endTokens))
+            return value;
+
+         location.Position = token.Position;
+         throw new ReportException(Translations.Instance.MSGCRITERIAPSRSYNTAXERRROR, location);
+      }
+
+      
+      /// <summary>
+      /// Lets identifiers continue with letters, digits, "_" and ".". A dotted name such as "a.b"
+      /// is therefore one token.
+      /// </summary>
+      public override bool SecondLetter(char ch)
+      {
+         return char.IsLetterOrDigit(ch) || ch == '_' || ch == '.';
+      }
+   }
+
+   public class CriteriaRowFactory : IDesignObjectFactory
+   {
+      public IReportDesignable CreateObject(Type t, IConstructorArgs args)
+      {
+         throw new NotSupportedException();
+      }
+
+      /// <summary>
+      /// Null args produce a default row. Otherwise the row is built from the args.
+      /// </summary>
+      public IReportSerializeable CreateSerializableObject(Type t, IConstructorArgs args)
+      {
+         if (args == null)
+            return new CriteriaRowImpl();
+
+         return new CriteriaRowImpl(args);
+      }
+   }
+}

@@ -1,0 +1,16 @@
+using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.Exceptions;
+
+namespace Weltador.Application.Br.Generation
+{
+   /// <summary>
+   /// Init has an empty body, so calling it has no effect.
+   /// </summary>
+   public class GenerationDependencyLoader
+   {
+      public static void Init()
+      {
+      }
+   }
+}

@@ -1,0 +1,18 @@
+namespace Weltador.Application.Br.Authenticator.Enumerations
+{
+   /// <summary>
+   /// Defines the known endpoints that data can be retrieved from.
+   /// </summary>
+   public enum EndpointTypeEnum
+   {
+      /// <summary>
+      /// Main WELTADOR ODATA endpoint (WeltadorApp)
+      /// </summary>
+      Main,
+      /// <summary>
+      /// Integration endpoint.
+      /// </summary>
+      Integration
+   }
+
+}

@@ -1,0 +1,11 @@
+using System;
+
+using Weltador.Elredor.AccessProvider.Reporting;
+
+namespace Weltador.Elredor.Explorer.Interfaces
+{
+   /// <summary>
+   /// Raised when a static reference is published.
+   /// </summary>
+   public delegate void StaticReferencePublishedEvent(object sender, EventArgs e);
+}

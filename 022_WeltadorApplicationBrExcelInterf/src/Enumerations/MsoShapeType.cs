@@ -1,0 +1,10 @@
+namespace Weltador.Application.Br.ExcelInterface.Enumerations
+{
+   /// <summary>
+   /// Holds only the chart shape type; other shape kinds have no member here.
+   /// </summary>
+   public enum MsoShapeType
+   {
+      msoChart = 0
+   }
+}

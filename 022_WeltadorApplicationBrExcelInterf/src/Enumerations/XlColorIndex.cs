@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.ExcelInterface.Enumerations
+{
+   /// <summary>
+   /// Both members are negative sentinel codes rather than palette positions.
+   /// </summary>
+   public enum XlColorIndex
+   {
+      xlColorIndexNone = -4142,
+      xlColorIndexAutomatic = -4105
+   }
+}

@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.ExcelInterface.Enumerations
+{
+   /// <summary>
+   /// These codes differ from the insert shift codes and cannot be swapped between the two enums.
+   /// </summary>
+   public enum XlDeleteShiftDirection
+   {
+      xlShiftUp = -4162,
+      xlShiftToLeft = -4159
+   }
+}

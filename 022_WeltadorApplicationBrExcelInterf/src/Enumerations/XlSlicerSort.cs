@@ -1,0 +1,12 @@
+namespace Weltador.Application.Br.ExcelInterface.Enumerations
+{
+   /// <summary>
+   /// Numbering starts at 1, so zero is not a valid sort order.
+   /// </summary>
+   public enum XlSlicerSort
+   {
+      xlSlicerSortDataSourceOrder = 1,
+      xlSlicerSortAscending = 2,
+      xlSlicerSortDescending = 3
+   }
+}

@@ -1,0 +1,100 @@
+using System;
+
+using Weltador.Application.Br.Util;
+
+using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.Core.BrExecutionContext;
+  
+namespace Weltador.Application.Br.Core.DesignModel.DesignElements
+{
+    public class ReportParameterValue : IReportSerializeable
+	{
+		protected string name;
+
+		protected string value;
+
+		public ReportParameterValue ()
+		{
+		}
+
+		public ReportParameterValue (string name,
+		    string value)
+		{
+			this.name = name;
+			this.value = value;
+		}
+
+        public string Name
+        {
+            get
+            {
+                return name;
+            }
+            set
+            {
+                name = value;
+            }
+        }
+
+        public string Value
+        {
+            get
+            {
+                return value;
+            }
+            set
+            {
+                this.value = value;
+            }
+        }
+
+        public string GetParameterActualValue(SystemParameters systemParameters)
+        {
+            string paramValue = null;
+            if (value == null)
+            {
+                return null;
+            }
+            // The wildcard check runs first, so a wildcard value is never treated as a variable
+            // reference.
+            if (ParameterUtil.IsWildcard(systemParameters,
+                value.ToString()))
+            {
+                paramValue = value.ToString();
+            }
+            else if (value.Trim().StartsWith("#") &&
+                value.Trim().EndsWith("#"))
+            {
+                // The test trims the value but the substring does not. A value such as " #a#"
+                // would therefore keep the leading space and the last '#' in the name.
+                string variableName = value.Substring(1, value.Length - 2);
+                paramValue = ParameterUtil.GetCsVariable(
+                    variableName).GetValue();
+            }
+            else if (value.Trim().StartsWith("@"))
+            {
+                string gblVaribleName = value.Substring(1,
+                    value.Length - 1);
+                paramValue = ParameterUtil.GetGlobalParameterValue(
+                                                   gblVaribleName);
+            }
+            else
+            {
+                paramValue = value.ToString();
+            }
+
+            return paramValue;
+        }
+
+        #region IReportSerializeable Members
+
+        public void Exchange(IReportSerializer ser)
+        {
+            ser.Start("ReportParameterValue");
+            name = ser.Exchange("Name", name);
+            value = ser.Exchange("Value", value);
+            ser.End("ReportParameterValue");
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+    /// <summary>
+    /// Kinds of dataset a report section can use.
+    /// </summary>
+    public enum DatasetType
+    {
+        Sum,
+        BasicData,
+        WritebackCompareSum,
+        Transaction
+    }
+}

@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+	/// <summary>
+	/// Tells rows apart from columns in design handling.
+	/// </summary>
+	public enum DesignType
+	{
+		DesignRows,
+		DesignColumns
+	}
+}

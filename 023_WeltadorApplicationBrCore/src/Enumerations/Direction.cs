@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+	/// <summary>
+	/// Direction a layout runs in.
+	/// </summary>
+	public enum Direction
+	{
+		Vertical,
+		Horizontal
+	}
+}

@@ -1,0 +1,12 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+    /// <summary>
+    /// Kind of segment: field, cell or none.
+    /// </summary>
+    public enum SegmentType
+    {
+        Field,
+        Cell,
+        None
+    }
+}

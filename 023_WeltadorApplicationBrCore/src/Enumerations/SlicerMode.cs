@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+	/// <summary>
+	/// Scope of a slicer.
+	/// </summary>
+	public enum SlicerMode
+	{
+		ReportBook,
+		ReportSheet
+	}
+}

@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+    /// <summary>
+    /// Writeback settings category.
+    /// </summary>
+    public enum WritebackCategory
+    {
+        General,
+        Advanced
+    }
+}

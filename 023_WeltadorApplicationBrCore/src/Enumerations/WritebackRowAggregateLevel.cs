@@ -1,0 +1,11 @@
+namespace Weltador.Application.Br.Core.Enumerations
+{
+    /// <summary>
+    /// Level of a single writeback row.
+    /// </summary>
+    public enum WritebackRowAggregateLevel
+    {
+        Aggregate,
+        Transaction
+    }
+}

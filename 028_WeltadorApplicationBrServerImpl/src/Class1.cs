@@ -1,0 +1,6 @@
+namespace weltador.application.br.server.impl
+{
+   public class Class1
+   {
+   }
+}

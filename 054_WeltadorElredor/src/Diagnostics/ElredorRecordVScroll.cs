@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+using Weltador.Elredor.AccessProvider;
+using Weltador.Elredor.AccessProvider.Appearance.Color;
+using Weltador.Elredor.Diagnostics;
+using Weltador.Elredor.ApplicationForms.Internal;
+
+namespace Weltador.Elredor.Diagnostics
+{
+	#region VScrollChangedEventHandler
+
+	/// <summary>
+	/// Passes only the new scroll position, with no sender.
+	/// </summary>
+	public delegate void VScrollChangedEventHandler(int scrollPosition);
+
+	#endregion
+}
