@@ -1,6 +1,5 @@
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Core;
-using Weltador.Application.Br.Core.Exceptions;
 
 namespace Weltador.Application.Br.Generation
 {

@@ -1,5 +1,4 @@
 using Weltador.Application.Br.Core;
-using Weltador.Application.Br.Core.Conditions;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
@@ -9,8 +8,6 @@ using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.DesignModel.StructureRepeaters;
 using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.Br.Core.Exceptions;
-using Weltador.Application.Br.Core.RequestProcess.Dos;
 using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.ExcelInterface.Enumerations;
 using Weltador.Application.Br.Generation.BusinessObjects;

@@ -2,25 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.MetaData;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.Operands;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.Interfaces.BaseObjects;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
-using Weltador.Application.Br.Core.Main;
-using Weltador.Application.Br.Core.Operands;
-using Weltador.Application.Br.Core.Rendering.SheetDivisionElements;
 using Weltador.Application.Br.Util;
-using Weltador.Application.Br.Core.Resources;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.MemberOperands;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.FunctionOperands;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.FilterOperands;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.ControlDesign;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.BaseObjects;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
-using Weltador.Application.Br.Core.CoreBusinessLogic.Interfaces;
 
 namespace Weltador.Application.Br.Core
 {
@@ -35,7 +22,7 @@ namespace Weltador.Application.Br.Core
         /// <param name="t">Object type to create</param>
         /// <param name="args">List with arguments for constructor</param>
         /// <returns>new serializable object</returns>
-        public static IReportSerializeable CreateSerializableObject(Type t, IConstructorArgs args)
+        public static IReportSerializeable CreateSerializableObject(Type t, IConstructorArgs args = null)
         {
             // Throws if no IDesignObjectFactory has been registered on this thread's context. The
             // list is a copy, so registering factories during the loop does not change it.

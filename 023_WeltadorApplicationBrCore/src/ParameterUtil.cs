@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
-using Weltador.Application.Br.Core.DesignModel.CoreModel;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
@@ -130,7 +129,7 @@ namespace Weltador.Application.Br.Core
 
         public bool IsWildcard(SystemParameters systemParameters, string value)
         {
-            string wildcard = systemParameters.GetSystemParameterValue(SystemParameterNames.ReportParameterWildcardValue);
+            string wildcard = systemParameters.GetSystemParameterValue(SystemParameterNames.ALL_PARAMETER_VALUE);
             if (!string.IsNullOrEmpty(wildcard) &&
                 wildcard.Equals(value))
             {
@@ -375,7 +374,7 @@ namespace Weltador.Application.Br.Core
                     {
                         if (parameter.Visible)
                         {
-                            if (parameter.ParameterState != ReportParameterState.FormatOnly)
+                            if (parameter.ParameterState != ReportPatameterState.FormatOnly)
                             {
                                 //converts the paramter string value according to region
                                 if (parameter.MultiValue)

@@ -8,6 +8,7 @@ namespace Weltador.Application.PlantDesign.Schema
            Added,
            Deleted,
            Modified,
-           Unchanged
+           Unchanged,
+           Created
     }
 }

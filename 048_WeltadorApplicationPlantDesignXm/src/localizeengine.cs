@@ -142,7 +142,7 @@ namespace Weltador.Application.PlantDesign.XmlLocalization
         /// para[1] fills "{2}". With "Row {1} of {2}" and {"3","9"} the result is "Row 3 of 9". A
         /// null entry becomes empty text; placeholders without an entry stay as written.
         /// </summary>
-        public string LoadString(string key, string[] para)
+        public string LoadString(string key, params string[] para)
         {
             string returnString;
             if (languageValues != null && languageValues.ContainsKey(key))

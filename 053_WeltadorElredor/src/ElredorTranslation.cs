@@ -108,7 +108,7 @@ namespace Weltador.Elredor
 
 					if (resourceManField != null)
 					{
-						System.Resources.ResourceManager resMan = ResourceManager.ElredorResourceManagerProvider.GetResourceManager(asmType);
+						System.Resources.ResourceManager resMan = ElredorResourceManagerProvider.GetResourceManager(asmType);
 						// Writing the static field makes every later Resources.* lookup in that
 						// assembly go through the Elredor resource manager. This works only if the
 						// field is written before the class has created and cached its own

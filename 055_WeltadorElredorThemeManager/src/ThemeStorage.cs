@@ -38,6 +38,11 @@ namespace Weltador.Elredor.ThemeManager
       private ThemeStorage()
       {
       }
+
+      internal static string StartingThemeName
+      {
+         get { return startingTheme; }
+      }
       
       /// <summary>
       /// Initializes the theme loader, the directory specified must contain a valid definition file and themes zip file.
@@ -80,7 +85,7 @@ namespace Weltador.Elredor.ThemeManager
       private static void ReadThemesZipFile(string fileName)
       {
          // set default codepage
-         ZipConstants.DefaultCodePage = 850;
+         ZipStrings.CodePage = 850;
 
          // Releases the previous archive before reloading, because SaveThemesZipFile calls this
          // again after writing.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Globalization;
-using Weltador.Application.Br.Core.BrExecutionContext;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;

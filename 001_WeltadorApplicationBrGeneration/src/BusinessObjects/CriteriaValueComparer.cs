@@ -5,12 +5,10 @@ using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-using Weltador.Application.Br.Core.DesignModel.Structures;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.Util;
-using Weltador.Application.Br.Excelinterface.ExcelObjects;
 
 namespace Weltador.Application.Br.Generation.BusinessObjects
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElementInterfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;

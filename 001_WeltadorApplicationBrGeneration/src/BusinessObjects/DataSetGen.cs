@@ -9,8 +9,6 @@ using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.Br.Excelinterface.ExcelInterface;
-using Weltador.Application.Br.Excelinterface.ExcelObjects;
 
 namespace Weltador.Application.Br.Generation.BusinessObjects
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Weltador.Application.Br.Core.MetaModel;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
@@ -10,7 +9,6 @@ using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.SLXMLModel.SLXMLElements;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-using Weltador.Application.Br.Core.Util.Helpers;
 using Weltador.Application.Br.Core;
 
 namespace Weltador.Application.Br.Generation.BusinessObjects

@@ -10,7 +10,6 @@ using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.Br.Excelinterface.BusinessObjects;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 

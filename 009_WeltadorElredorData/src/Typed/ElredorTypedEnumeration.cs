@@ -25,7 +25,7 @@ namespace Weltador.Elredor.Data.Typed
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Enum)]
     public sealed class ElredorEnumNamesAttribute : ElredorEnumArrayAttributeBase
     {
-        public ElredorEnumNamesAttribute(string[] names) : base(names)
+        public ElredorEnumNamesAttribute(params string[] names) : base(names)
         {
         }
 
@@ -38,7 +38,7 @@ namespace Weltador.Elredor.Data.Typed
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Enum)]
     public sealed class ElredorEnumDisplayValuesAttribute : ElredorEnumArrayAttributeBase
     {
-        public ElredorEnumDisplayValuesAttribute(string[] displayValues) : base(displayValues)
+        public ElredorEnumDisplayValuesAttribute(params string[] displayValues) : base(displayValues)
         {
         }
 

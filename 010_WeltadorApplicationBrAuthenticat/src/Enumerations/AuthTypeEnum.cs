@@ -21,7 +21,12 @@ namespace Weltador.Application.Br.Authenticator.Enumerations
       /// This is a legacy appServer setting that is exactly
       /// equivalent to the easy auth OIDC type
       /// </summary>
-      OpenIdResourceOwner
+      OpenIdResourceOwner,
+
+      // Other names of the same values, as callers use them.
+      OpenIdImplicitFlow = OpenId,
+      OpenIdAuthType = OpenId,
+      Database = Basic
    }
 
 }

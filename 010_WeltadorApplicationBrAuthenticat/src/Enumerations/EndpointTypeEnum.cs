@@ -12,7 +12,12 @@ namespace Weltador.Application.Br.Authenticator.Enumerations
       /// <summary>
       /// Integration endpoint.
       /// </summary>
-      Integration
+      Integration,
+
+      // Other names of the same values, as callers use them.
+      Core = Main,
+      ReportingEngine = Main,
+      Internal = Integration
    }
 
 }

@@ -19,6 +19,19 @@ namespace Weltador.Application.Br.Authenticator.Enumerations
       RefreshToken,
       AuthToken,
       ClientLang,
-      ServerLang
+      ServerLang,
+
+      // Other names of the same values, as callers use them.
+      UserName = Username,
+      UserPassword = Password,
+      ClientId = AuthOpenIdClientId,
+      Scope = AuthOpenIdScope,
+      AuthorityUrl = AuthOpenIdAuthority,
+      KeyCloakRealmUri = AuthOpenIdAuthority,
+      KeyCloakRedirectUri = AuthOpenIdRedirectUri,
+      Language = ClientLang,
+      LangCodeRfc3066 = ClientLang,
+      ServerLanguage = ServerLang,
+      LangCodeIso639 = ServerLang
    }
 }

@@ -32,5 +32,9 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
       /// Not Available
       /// </summary>
       Na = 5,
+
+      // Other spellings of the same values, as callers use them.
+      Version16 = Excel2016,
+      Unknown = Na
    }
 }

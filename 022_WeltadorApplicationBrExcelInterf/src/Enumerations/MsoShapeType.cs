@@ -5,6 +5,9 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    /// </summary>
    public enum MsoShapeType
    {
-      msoChart = 0
+      msoChart = 0,
+
+      // Other spellings of the same values, as callers use them.
+      MsoChart = msoChart
    }
 }

@@ -7,6 +7,13 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    {
       xlCalculationManual = -4135,
       xlCalculationAutomatic = -4105,
-      xlCalculationSemiautomatic = 2
+      xlCalculationSemiautomatic = 2,
+
+      // Other spellings of the same values, as callers use them.
+      XlCalculationManual = xlCalculationManual,
+      XlCalculationAutomatic = xlCalculationAutomatic,
+      XlCalculationSemiautomatic = xlCalculationSemiautomatic,
+      Manual = xlCalculationManual,
+      Automatic = xlCalculationAutomatic
    }
 }

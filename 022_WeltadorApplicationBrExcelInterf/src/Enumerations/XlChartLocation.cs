@@ -7,6 +7,11 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    {
       xlLocationAsNewSheet = 1,
       xlLocationAsObject = 2,
-      xlLocationAutomatic = 3
+      xlLocationAutomatic = 3,
+
+      // Other spellings of the same values, as callers use them.
+      XlLocationAsNewSheet = xlLocationAsNewSheet,
+      XlLocationAsObject = xlLocationAsObject,
+      XlLocationAutomatic = xlLocationAutomatic
    }
 }

@@ -6,6 +6,11 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    public enum XlColorIndex
    {
       xlColorIndexNone = -4142,
-      xlColorIndexAutomatic = -4105
+      xlColorIndexAutomatic = -4105,
+
+      // Other spellings of the same values, as callers use them.
+      XlColorIndexNone = xlColorIndexNone,
+      XlColorIndexAutomatic = xlColorIndexAutomatic,
+      NO_COLOR = xlColorIndexNone
    }
 }

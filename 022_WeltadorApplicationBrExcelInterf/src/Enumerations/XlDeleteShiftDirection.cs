@@ -6,6 +6,11 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    public enum XlDeleteShiftDirection
    {
       xlShiftUp = -4162,
-      xlShiftToLeft = -4159
+      xlShiftToLeft = -4159,
+
+      // Other spellings of the same values, as callers use them.
+      XlShiftUp = xlShiftUp,
+      XlShiftToLeft = xlShiftToLeft,
+      Up = xlShiftUp
    }
 }

@@ -7,6 +7,11 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    {
       xlNoSelection = -4142,
       xlNoRestrictions = 0,
-      xlUnlockedCells = 1
+      xlUnlockedCells = 1,
+
+      // Other spellings of the same values, as callers use them.
+      XlNoSelection = xlNoSelection,
+      XlNoRestrictions = xlNoRestrictions,
+      XlUnlockedCells = xlUnlockedCells
    }
 }

@@ -6,6 +6,10 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    public enum XlInsertShiftDirection
    {
       xlShiftToRight = -4161,
-      xlShiftDown = -4121
+      xlShiftDown = -4121,
+
+      // Other spellings of the same values, as callers use them.
+      XlShiftToRight = xlShiftToRight,
+      XlShiftDown = xlShiftDown
    }
 }

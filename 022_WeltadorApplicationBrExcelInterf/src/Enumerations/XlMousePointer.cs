@@ -8,6 +8,13 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
       xlDefault = -4143,
       xlNorthwestArrow = 1,
       xlWait = 2,
-      xlIBeam = 3
+      xlIBeam = 3,
+
+      // Other spellings of the same values, as callers use them.
+      XlDefault = xlDefault,
+      XlNorthwestArrow = xlNorthwestArrow,
+      XlWait = xlWait,
+      XlIBeam = xlIBeam,
+      WaitPointer = xlWait
    }
 }

@@ -8,6 +8,14 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
       xlAbsolute = 1,
       xlAbsRowRelColumn = 2,
       xlRelRowAbsColumn = 3,
-      xlRelative = 4
+      xlRelative = 4,
+
+      // Other spellings of the same values, as callers use them.
+      XlAbsolute = xlAbsolute,
+      XlAbsRowRelColumn = xlAbsRowRelColumn,
+      XlRelRowAbsColumn = xlRelRowAbsColumn,
+      XlRelative = xlRelative,
+      RelativeColAbsoluteRow = xlAbsRowRelColumn,
+      xlRelRowRelColumn = xlRelative
    }
 }

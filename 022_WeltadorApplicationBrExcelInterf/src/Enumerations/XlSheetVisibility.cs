@@ -7,6 +7,12 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    {
       xlSheetVisible = -1,
       xlSheetHidden = 0,
-      xlSheetVeryHidden = 2
+      xlSheetVeryHidden = 2,
+
+      // Other spellings of the same values, as callers use them.
+      XlSheetVisible = xlSheetVisible,
+      XlSheetHidden = xlSheetHidden,
+      XlSheetVeryHidden = xlSheetVeryHidden,
+      Hidden = xlSheetHidden
    }
 }

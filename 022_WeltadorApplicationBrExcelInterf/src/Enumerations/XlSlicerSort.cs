@@ -7,6 +7,14 @@ namespace Weltador.Application.Br.ExcelInterface.Enumerations
    {
       xlSlicerSortDataSourceOrder = 1,
       xlSlicerSortAscending = 2,
-      xlSlicerSortDescending = 3
+      xlSlicerSortDescending = 3,
+
+      // Other spellings of the same values, as callers use them.
+      XlSlicerSortDataSourceOrder = xlSlicerSortDataSourceOrder,
+      XlSlicerSortAscending = xlSlicerSortAscending,
+      XlSlicerSortDescending = xlSlicerSortDescending,
+      DataSourceOrder = xlSlicerSortDataSourceOrder,
+      ItemsAscending = xlSlicerSortAscending,
+      ItemsDescending = xlSlicerSortDescending
    }
 }

@@ -10,20 +10,15 @@ using Weltador.Application.Br.Core.DesignModel.Dsod;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Factory;
-using Weltador.Application.Br.Core.Elredor.Client;
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.Br.Core.Util;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.ExcelInterface.Enumerations;
 using ExcelException = Weltador.Application.Br.ExcelInterface.ExcelException;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.Br.Core.DesignModel.Enumerations;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
-using Weltador.Application.Br.Core.DesignModel.CriterionObjects;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
-using Weltador.Application.Br.Core.Client;
 
 namespace Weltador.Application.Br.Core.ContainerObjects
 {

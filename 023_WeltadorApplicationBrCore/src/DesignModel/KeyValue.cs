@@ -1,11 +1,11 @@
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.Br.Excelinterface;
+using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.Util;
 using System;
 using System.Globalization;
-using static Weltador.Application.Br.Core.DesignModel.MetaDataModel;
+using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 
 namespace Weltador.Application.Br.Core.DesignModel
 {
@@ -53,7 +53,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                     // In design mode the parameter's default value is shown. At run time the
                     // entered value is read, and a parameter that was not entered throws instead
                     // of falling back to the default the way Parse does.
-                    if (BrSystemTemplate.Instance.Mode == ExecutionMode.DesignMode)
+                    if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
                     {
                         ReportParameter rp = BrExecutionContext.ParameterUtil.GetParameterByName(ParameterName);
                         return rp.DefaultValue;
@@ -243,7 +243,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                         return null;
                     }
 
-                    if (BrSystemTemplate.Instance.Mode == ExecutionMode.DesignMode)
+                    if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
                     {
                         return (rp.DefaultValue);
                     }
@@ -282,7 +282,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 
                     switch (DataType)
                     {
-                        case Datatype.TypeText:
+                        case Datatype.TypeString:
                             return keyValue;
 
                         case Datatype.TypeDate:

@@ -59,7 +59,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 		/// </summary>
 		/// <param name="sheet">The sheet object from  Excel API</param>
 		/// <param name="readFormula">whether to read the formula or not</param>
-		public VirtualSheet(IExcelWorksheet sheet, bool readFormula, int maxRowCount, int maxColCount, bool replaceWritebackData = false)
+		public VirtualSheet(IExcelWorksheet sheet, bool readFormula, int maxRowCount = -1, int maxColCount = -1, bool replaceWritebackData = false)
 		{
 			int lastRow = 1;
 			int lastColumn = 1;

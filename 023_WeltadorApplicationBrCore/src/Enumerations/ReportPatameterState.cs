@@ -8,6 +8,7 @@ namespace Weltador.Application.Br.Core.Enumerations
         Created,
         Edited,
         Saved,
-        Na 
+        Na,
+        FormatOnly
     }
 }

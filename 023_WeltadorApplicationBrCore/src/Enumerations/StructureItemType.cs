@@ -27,6 +27,11 @@ namespace Weltador.Application.Br.Core.Enumerations
 		StructureIdDescription = 6,
 
 		/// 7 Leaf Id
-		LeafId = 7
+		LeafId = 7,
+		ConstantItem = 8,
+		GroupItem = 9,
+		NodeItem = 10,
+		ForeignKeyItem = 11,
+		ForeignKeyItemCalculated = 12
 	}
 }

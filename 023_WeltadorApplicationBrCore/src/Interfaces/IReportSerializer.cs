@@ -47,7 +47,7 @@ namespace Weltador.Application.Br.Core.Interfaces
 
 		string Exchange(string tag, string value);
 
-		List<T> Exchange<T>(string tag, Type type, List<T> array);
+		List<T> Exchange<T>(string tag, Type type, List<T> array = null);
 
 		Hashtable Exchange(string tag, Type keyType, Type elemType, Hashtable table);
 

@@ -1,5 +1,4 @@
 using Weltador.Application.Br.Core.ContainerObjects;
-using Weltador.Application.Br.Core.Data;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
 using Weltador.Application.Br.Core.UiHelpers;
@@ -33,7 +32,7 @@ namespace Weltador.Application.Br.Core.Operations
             }
 
             BrDesignTemplate.Instance.Initialize(operations.Application, operations.Workbook);
-            BrDesignTemplate.Instance.LoadReport();
+            BrDesignTemplate.Instance.LoadReport(null, false);
             BrDesignTemplate.Instance.UpdateSheets();
             ProtectionUtil.WorkbookProtect(operations.Workbook);
 
@@ -45,7 +44,7 @@ namespace Weltador.Application.Br.Core.Operations
             {
                 // When rendering goes through bars, the report is saved first, and then the
                 // backed-up sheets for dynamic structures are restored.
-                BrDesignTemplate.Instance.SaveReport();
+                BrDesignTemplate.Instance.SaveReport(null);
                 BrExecutionTemplate.Instance.RestoreFromBackedUpSheetForDynamicStructures();
                 if (BrSystemTemplate.Instance.RemoveBaConnection)
                 {

@@ -2,8 +2,6 @@ using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.Interfaces.DsrdInterfaces;
-using Weltador.Application.Br.Core.SupportObjects;
 
 namespace Weltador.Application.Br.Core.DesignModel.DesignElements
 {

@@ -1,8 +1,6 @@
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.Interfaces.DsrdInterfaces;
-using Weltador.Application.Br.Core.SupportObjects;
 using System;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 

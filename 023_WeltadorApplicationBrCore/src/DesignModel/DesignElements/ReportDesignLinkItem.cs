@@ -53,7 +53,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
 					new char[] {'^'});
 				if (split.Length == 1)
 				{
-					if (type == Datatype.TypeText)
+					if (type == Datatype.TypeString)
 					{
 						criteria[1] = "= \"" + criteria[1] + "\"";
 					}
@@ -68,7 +68,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
 					{
 						if (i == 0)
 						{
-							if (type == Datatype.TypeText)
+							if (type == Datatype.TypeString)
 							{
 								criteria[1] = "IN \"" + split[0] + "\"";
 							}
@@ -79,7 +79,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
 						}
 						else
 						{
-							if (type == Datatype.TypeText)
+							if (type == Datatype.TypeString)
 							{
                                 // Each later value after the first is added with
                                 // CultureInfo.CurrentCulture's list separator, so the text that is
@@ -110,7 +110,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
                 {
                     criteria[1] = "IS NULL";
                 }
-                else if (type == Datatype.TypeText)
+                else if (type == Datatype.TypeString)
                 {
                     criteria[1] = "= \"" + criteria[1] + "\"";
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using Weltador.Application.Br.Util;
-using Weltador.Application.Br.Core.BrExecutionContext;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces;

@@ -3,7 +3,6 @@ using System;
 using Weltador.Application.Br.Util;
 
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.BrExecutionContext;
   
 namespace Weltador.Application.Br.Core.DesignModel.DesignElements
 {
@@ -57,7 +56,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
             }
             // The wildcard check runs first, so a wildcard value is never treated as a variable
             // reference.
-            if (ParameterUtil.IsWildcard(systemParameters,
+            if (BrExecutionContext.ParameterUtil.IsWildcard(systemParameters,
                 value.ToString()))
             {
                 paramValue = value.ToString();
@@ -68,14 +67,14 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
                 // The test trims the value but the substring does not. A value such as " #a#"
                 // would therefore keep the leading space and the last '#' in the name.
                 string variableName = value.Substring(1, value.Length - 2);
-                paramValue = ParameterUtil.GetCsVariable(
+                paramValue = BrExecutionContext.ParameterUtil.GetCsVariable(
                     variableName).GetValue();
             }
             else if (value.Trim().StartsWith("@"))
             {
                 string gblVaribleName = value.Substring(1,
                     value.Length - 1);
-                paramValue = ParameterUtil.GetGlobalParameterValue(
+                paramValue = BrExecutionContext.ParameterUtil.GetGlobalParameterValue(
                                                    gblVaribleName);
             }
             else

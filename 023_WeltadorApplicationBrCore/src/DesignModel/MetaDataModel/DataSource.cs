@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
-using Weltador.Application.Br.Core.DesignModel.ReportModel;
 using Weltador.Application.Br.Core.Interfaces;
 
 namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel {

@@ -542,13 +542,13 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
         
         public static string GetFunctionParamTypeToString(FunctionParameterType type)
         {
-            if (type == FunctionParameterType.ParamFunction)
+            if (type == FunctionParameterType.AdvancedParameter)
             {
-                return FunctionType.AdvancedFunction.ToString();
+                return Enumerations.FunctionType.AdvancedFunction.ToString();
             }
             else
             {
-                return FunctionType.SimpleFunction.ToString();
+                return Enumerations.FunctionType.SimpleFunction.ToString();
             }
         }
 

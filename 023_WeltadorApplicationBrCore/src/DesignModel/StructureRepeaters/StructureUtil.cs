@@ -5,10 +5,7 @@ using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.Interfaces.DsrdInterfaces;
-using Weltador.Application.Br.Core.SupportObjects;
 using Weltador.Application.Br.Util;
-using Weltador.Application.Br.Core.DesignModel.DataStructures.DsrdCalculationInterfaces;
 
 namespace Weltador.Application.Br.Core.DesignModel.StructureRepeaters
 {

@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+
+using Weltador.Application.PlantDesign.XmlLocalization;
+
+namespace Weltador.Application.PlantDesign.CommonControls.Help
+{
+	/// <summary>
+	/// A "Help" link label of a configuration panel; the panel opens the page through
+	/// LoadHelpPage.
+	/// </summary>
+	public class HelpLinkLabel : LinkLabel
+	{
+		private HelpFile helpFile = new HelpFile();
+
+		public HelpLinkLabel()
+		{
+			Text = "Help";
+		}
+
+		public String Portlet
+		{
+			set { helpFile.Portlet = value; }
+		}
+
+		public String BaseURL
+		{
+			set { helpFile.BaseURL = value; }
+		}
+
+		public LocalizeEngine Translator
+		{
+			get { return helpFile.Translator; }
+			set
+			{
+				helpFile.Translator = value;
+				string text = value.LoadString("TEXT_HELP");
+				if (text != "")
+					Text = text;
+			}
+		}
+
+		public void LoadHelpPage(Control control)
+		{
+			helpFile.LoadHelpPage(control);
+		}
+	}
+}

@@ -1,0 +1,486 @@
+// Stand-in for the application server, a large business server that can't be had here. It answers
+// what the client's ElredorConnection (004) sends, keeps the rows clients save, logs every call and
+// carries no business logic. A licence query is always refused.
+//
+// Protocol: HTTP on 127.0.0.1:<port>. Bodies are 052 buffers (ElredorBuffer, binary form); the
+// buffer's header names the reply: "OK" or "ERROR" (items KIND = AUTHENTICATION|FAULT|LICENCE, MESSAGE).
+//   POST .../elredor/logon      USER, PASSWORD, LANGUAGE                  -> OK: SESSION, USER, TIMEOUT, CLIENT_ID
+//   POST .../elredor/invoke     SESSION (or USER+PASSWORD), INTERFACE, OPERATION, LANGUAGE, RUN_AS,
+//                               CALLER_INFO, TRANSACTION_ID, BODY (type R.B64: the request row's bytes)
+//                               -> OK: BODY (the answered row's bytes)
+//   POST .../elredor/heartbeat  SESSION -> OK          POST .../elredor/logoff SESSION -> OK
+//   GET  /                      200 (the login dialog's probe of the server address)
+//   any path with /projection/  the OData projections (ODataProjections.cs)
+//   set-up for runs in another process: POST /admin/user (USER, PASSWORD),
+//   POST /admin/plsql (STATEMENT and one item per out bind name=value), GET /admin/log (one call per line)
+// Answers: AccessPlsql.Invoke fills the OUT/IN_OUT binds of each block from the values set up for
+// that block (SetPlsqlAnswer); ClientApplication.IdentifyCurrentUser names the logged-on user; rows
+// sent with a state (Create/Modify/Remove, at top level or in an array attribute) are kept per
+// interface, and a request row with a RESULT array gets the rows kept for its interface; values set
+// up with SetActivityAnswer are put into the reply of that operation. Anything else is echoed.
+// Start: mono stubs/AppServer/bin/Debug/AppServer.exe port=8765 user=NAME:PASSWORD
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Weltador.Elredor.Buffer;
+
+namespace Weltador.Stubs.AppServer
+{
+    public sealed class AppServer : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly object sync = new object();
+        private readonly Dictionary<string, string> users = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
+        private readonly Dictionary<string, Dictionary<string, object>> plsqlAnswers = new Dictionary<string, Dictionary<string, object>>();
+        private readonly Dictionary<string, Dictionary<string, object>> activityAnswers = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, List<List<Tok>>> savedRows = new Dictionary<string, List<List<Tok>>>(StringComparer.OrdinalIgnoreCase);
+        private readonly List<string> log = new List<string>();
+        private Thread thread;
+
+        /// <summary>Session time-out handed to the client's heartbeat, in milliseconds.</summary>
+        public long SessionTimeout = 600000;
+
+        public int Port { get; private set; }
+        public string Url { get { return "http://127.0.0.1:" + Port + "/"; } }
+
+        /// <summary>Starts the server on 127.0.0.1; port 0 takes a free port.</summary>
+        public static AppServer Start(int port)
+        {
+            if (port == 0)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            AppServer server = new AppServer();
+            server.Port = port;
+            server.listener.Prefixes.Add(server.Url);
+            server.listener.Start();
+            server.thread = new Thread(server.Serve) { IsBackground = true, Name = "AppServer" };
+            server.thread.Start();
+            return server;
+        }
+
+        public void AddUser(string user, string password)
+        {
+            lock (sync) users[user] = password;
+        }
+
+        /// <summary>Values of the out binds the block answers with (matched on the block's text, blanks ignored).</summary>
+        public void SetPlsqlAnswer(string statement, IDictionary<string, object> outBinds)
+        {
+            lock (sync) plsqlAnswers[Normalize(statement)] = new Dictionary<string, object>(outBinds, StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Attribute values put into the reply row of an activity operation.</summary>
+        public void SetActivityAnswer(string intface, string operation, IDictionary<string, object> values)
+        {
+            lock (sync) activityAnswers[intface + "." + operation] = new Dictionary<string, object>(values, StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The calls received so far, one line each.</summary>
+        public IList<string> Log
+        {
+            get { lock (sync) return log.ToList(); }
+        }
+
+        public void Stop()
+        {
+            try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }
+        }
+
+        public void Dispose()
+        {
+            Stop();
+        }
+
+        public static void Main(string[] args)
+        {
+            int port;
+            if (!int.TryParse(ConfigurationManager.AppSettings["port"], out port))
+                port = 8765;
+            List<string[]> startUsers = new List<string[]>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                string a = args[i];
+                if (a == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
+                else if (a.StartsWith("port=")) port = int.Parse(a.Substring(5));
+                else if (a.StartsWith("user=") && a.Contains(":"))
+                    startUsers.Add(a.Substring(5).Split(new[] { ':' }, 2));
+            }
+            AppServer server = Start(port);
+            foreach (string[] u in startUsers)
+                server.AddUser(u[0], u[1]);
+            server.echo = true;
+            Console.WriteLine("AppServer stand-in listening on " + server.Url);
+            server.thread.Join();
+        }
+
+        private bool echo;
+
+        private void Write(string line)
+        {
+            lock (sync) log.Add(line);
+            if (echo) Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + line);
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = listener.GetContext(); }
+                catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
+            }
+        }
+
+        private void Handle(HttpListenerContext ctx)
+        {
+            try
+            {
+                string path = ctx.Request.Url.AbsolutePath;
+                if (path.Contains("/projection/"))
+                {
+                    Write("ODATA " + ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
+                    if (!ODataProjections.TryHandle(ctx))
+                        Reply(ctx, 404, Encoding.UTF8.GetBytes("no such projection"));
+                    return;
+                }
+                byte[] body;
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    ctx.Request.InputStream.CopyTo(ms);
+                    body = ms.ToArray();
+                }
+                if (path.StartsWith("/admin/"))
+                {
+                    Reply(ctx, 200, Admin(path.Substring(7), body));
+                    return;
+                }
+                int at = path.IndexOf("/elredor/", StringComparison.OrdinalIgnoreCase);
+                if (at < 0)
+                {
+                    Reply(ctx, 200, Encoding.UTF8.GetBytes("Application server stand-in"));
+                    return;
+                }
+                ElredorBuffer request = new ElredorBuffer();
+                request.LoadBytes(body);
+                ElredorBuffer answer;
+                try
+                {
+                    answer = Call(path.Substring(at + 9).Trim('/').ToLowerInvariant(), request);
+                }
+                catch (RefusedException e)
+                {
+                    Write("  refused: " + e.Message);
+                    answer = new ElredorBuffer("ERROR");
+                    answer.Add(new ElredorItem("KIND", null, null, e.Kind));
+                    answer.Add(new ElredorItem("MESSAGE", null, null, e.Message));
+                }
+                Reply(ctx, 200, answer.SaveBytes());
+            }
+            catch (Exception e)
+            {
+                Write("  failed: " + e.Message);
+                ElredorBuffer answer = new ElredorBuffer("ERROR");
+                answer.Add(new ElredorItem("KIND", null, null, "FAULT"));
+                answer.Add(new ElredorItem("MESSAGE", null, null, e.Message));
+                try { Reply(ctx, 200, answer.SaveBytes()); } catch (Exception) { }
+            }
+        }
+
+        private static void Reply(HttpListenerContext ctx, int status, byte[] data)
+        {
+            ctx.Response.StatusCode = status;
+            ctx.Response.ContentLength64 = data.Length;
+            ctx.Response.OutputStream.Write(data, 0, data.Length);
+            ctx.Response.OutputStream.Close();
+        }
+
+        private sealed class RefusedException : Exception
+        {
+            public readonly string Kind;
+            public RefusedException(string kind, string message) : base(message) { Kind = kind; }
+        }
+
+        private static string Item(ElredorBuffer buffer, string name)
+        {
+            string value;
+            return buffer.TryGetItemValue(name, out value) ? value : null;
+        }
+
+        private ElredorBuffer Call(string kind, ElredorBuffer request)
+        {
+            ElredorBuffer answer = new ElredorBuffer("OK");
+            switch (kind)
+            {
+                case "logon":
+                    {
+                        string user = Logon(Item(request, "USER"), Item(request, "PASSWORD"));
+                        string session = Guid.NewGuid().ToString("N");
+                        lock (sync) sessions[session] = user;
+                        Write("LOGON " + user + " language=" + Item(request, "LANGUAGE"));
+                        answer.Add(new ElredorItem("SESSION", null, null, session));
+                        answer.Add(new ElredorItem("USER", null, null, user));
+                        answer.Add(new ElredorItem("TIMEOUT", null, null, SessionTimeout.ToString(CultureInfo.InvariantCulture)));
+                        answer.Add(new ElredorItem("CLIENT_ID", null, null, session.Substring(0, 8)));
+                        return answer;
+                    }
+                case "heartbeat":
+                    Write("HEARTBEAT " + SessionUser(request));
+                    return answer;
+                case "logoff":
+                    {
+                        string user = SessionUser(request);
+                        lock (sync) sessions.Remove(Item(request, "SESSION") ?? "");
+                        Write("LOGOFF " + user);
+                        return answer;
+                    }
+                case "invoke":
+                    return Invoke(request, answer);
+            }
+            throw new RefusedException("FAULT", "Unknown call '" + kind + "'");
+        }
+
+        private string Logon(string user, string password)
+        {
+            string known;
+            lock (sync)
+            {
+                if (string.IsNullOrEmpty(user) || !users.TryGetValue(user, out known) || known != (password ?? ""))
+                    throw new RefusedException("AUTHENTICATION", "Invalid user name or password for '" + user + "'");
+            }
+            return user;
+        }
+
+        private string SessionUser(ElredorBuffer request)
+        {
+            string session = Item(request, "SESSION");
+            string user;
+            if (session != null)
+            {
+                lock (sync)
+                    if (sessions.TryGetValue(session, out user))
+                        return user;
+                throw new RefusedException("AUTHENTICATION", "Session has ended, log on again");
+            }
+            if (Item(request, "USER") != null)
+                return Logon(Item(request, "USER"), Item(request, "PASSWORD"));
+            return null;
+        }
+
+        private static bool IsLicenceQuery(string text)
+        {
+            return text != null && text.IndexOf("licen", StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        private ElredorBuffer Invoke(ElredorBuffer request, ElredorBuffer answer)
+        {
+            string intface = Item(request, "INTERFACE");
+            string operation = Item(request, "OPERATION");
+            string user = SessionUser(request);
+            Write("INVOKE " + (user ?? "(anonymous)") + " " + intface + "." + operation
+                + (Item(request, "RUN_AS") != null ? " run-as=" + Item(request, "RUN_AS") : ""));
+            if (user == null && intface != "AnonymousAccess")
+                throw new RefusedException("AUTHENTICATION", "Not logged on");
+            if (IsLicenceQuery(intface) || IsLicenceQuery(operation))
+                throw new RefusedException("LICENCE", "Not licensed: " + intface + "." + operation);
+
+            string body = Item(request, "BODY");
+            List<Tok> top = RowBuffer.Parse(string.IsNullOrEmpty(body) ? new byte[0] : Convert.FromBase64String(body));
+            Entry row = RowBuffer.TopRow(top);
+            if (row != null && row.Block != null)
+            {
+                List<Tok> attrs = row.Block;
+                if (intface == "AccessPlsql" && operation == "Invoke")
+                    Plsql(attrs);
+                else if (intface == "ClientApplication" && operation == "IdentifyCurrentUser")
+                {
+                    RowBuffer.Set(attrs, "IDENTITY", "A", user, null);
+                    RowBuffer.Set(attrs, "DESCRIPTION", "A", user, null);
+                    RowBuffer.Set(attrs, "DIRECTORY_ID", "A", user, null);
+                }
+                else
+                {
+                    Dictionary<string, object> values;
+                    lock (sync) activityAnswers.TryGetValue(intface + "." + operation, out values);
+                    if (values != null)
+                        foreach (KeyValuePair<string, object> v in values)
+                            SetValue(attrs, v.Key, v.Value);
+                    Keep(intface, row);
+                    Query(intface, attrs);
+                }
+                answer.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(RowBuffer.Write(top))));
+            }
+            return answer;
+        }
+
+        private static void SetValue(List<Tok> attrs, string name, object value)
+        {
+            if (value is byte[])
+                RowBuffer.Set(attrs, name, "R.B64", null, (byte[])value);
+            else if (value is bool)
+                RowBuffer.Set(attrs, name, "B", (bool)value ? "TRUE" : "FALSE", null);
+            else if (value is IConvertible && !(value is string))
+                RowBuffer.Set(attrs, name, "N", Convert.ToString(value, CultureInfo.InvariantCulture), null);
+            else
+                RowBuffer.Set(attrs, name, "A", value == null ? null : value.ToString(), null);
+        }
+
+        private static string Text(object value)
+        {
+            if (value == null) return null;
+            if (value is bool) return (bool)value ? "TRUE" : "FALSE";
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        private static string Normalize(string statement)
+        {
+            return string.Join(" ", (statement ?? "").Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        /// <summary>Each COMMAND row: its OUT and IN_OUT binds get the values set up for its block.</summary>
+        private void Plsql(List<Tok> attrs)
+        {
+            Entry commands = RowBuffer.Attr(attrs, "COMMANDS");
+            if (commands == null || commands.Block == null)
+                return;
+            foreach (Entry command in RowBuffer.Entries(commands.Block))
+            {
+                List<Tok> cattrs = command.Block;
+                if (cattrs == null) continue;
+                string statement = RowBuffer.Value(cattrs, "STATEMENT");
+                Write("  PLSQL " + Normalize(statement));
+                if (IsLicenceQuery(statement))
+                    throw new RefusedException("LICENCE", "Licence query refused");
+                Dictionary<string, object> values;
+                lock (sync) plsqlAnswers.TryGetValue(Normalize(statement), out values);
+                byte[] binds = RowBuffer.Binary(cattrs, "BIND_VARIABLES");
+                if (binds == null || binds.Length == 0)
+                    continue;
+                ElredorBuffer bindBuffer = new ElredorBuffer();
+                bindBuffer.LoadBytes(binds);
+                for (int i = 0; i < bindBuffer.Count; i++)
+                {
+                    ElredorItem bind = bindBuffer[i];
+                    object value;
+                    if (bind.Status != "IN" && values != null && values.TryGetValue(bind.Name, out value))
+                    {
+                        bind.Value = Text(value);
+                        bindBuffer[i] = bind;
+                    }
+                }
+                RowBuffer.Set(cattrs, "BIND_VARIABLES", "R.B64", null, bindBuffer.SaveBytes());
+            }
+        }
+
+        private static string StateOf(Entry row)
+        {
+            Tok state = row.Find(ElredorBuffer.StatusMarker);
+            return state == null ? null : state.Text;
+        }
+
+        private static string KeyOf(Entry row)
+        {
+            string objid = row.Block == null ? null : RowBuffer.Value(row.Block, "OBJID");
+            if (objid != null) return "OBJID=" + objid;
+            Tok identity = row.Find(ElredorBuffer.RowIdentityMarker);
+            return identity == null ? null : identity.Text;
+        }
+
+        /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state.</summary>
+        private void Keep(string intface, Entry row)
+        {
+            List<Entry> rows = new List<Entry> { row };
+            foreach (Entry attr in RowBuffer.Entries(row.Block))
+                if (attr.Block != null)
+                    rows.AddRange(RowBuffer.Entries(attr.Block).Where(r => r.Block != null));
+            foreach (Entry r in rows)
+            {
+                string state = StateOf(r);
+                if (state == null) continue;
+                string key = KeyOf(r);
+                lock (sync)
+                {
+                    List<List<Tok>> kept;
+                    if (!savedRows.TryGetValue(intface, out kept))
+                        savedRows[intface] = kept = new List<List<Tok>>();
+                    int index = key == null ? -1 : kept.FindIndex(k => KeyOf(RowBuffer.Entries(k)[0]) == key);
+                    if (index >= 0) kept.RemoveAt(index);
+                    if (state == "Remove")
+                    {
+                        Write("  REMOVE " + intface + " " + key);
+                        continue;
+                    }
+                    List<Tok> copy = r.Owner.GetRange(r.Start, r.End - r.Start).ConvertAll(t => t.Clone());
+                    RowBuffer.ClearState(RowBuffer.Entries(copy)[0]);
+                    kept.Add(copy);
+                    Write("  KEEP " + intface + " " + (key ?? "(row " + kept.Count + ")"));
+                }
+            }
+        }
+
+        /// <summary>A RESULT array in the request gets the rows kept for the interface.</summary>
+        private void Query(string intface, List<Tok> attrs)
+        {
+            Entry result = RowBuffer.Attr(attrs, "RESULT");
+            if (result == null) return;
+            List<Tok> group = result.Block;
+            if (group == null)
+            {
+                // a null array: its null marker becomes an (empty) group
+                for (int i = result.Start + 1; i < result.End; i++)
+                    if (attrs[i].Delim == ElredorBuffer.NullValueMarker || attrs[i].Delim == ElredorBuffer.NoValueMarker)
+                    {
+                        attrs[i] = new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = new List<Tok>() };
+                        group = attrs[i].Group;
+                        break;
+                    }
+                if (group == null) return;
+            }
+            List<List<Tok>> kept;
+            lock (sync)
+            {
+                if (!savedRows.TryGetValue(intface, out kept)) kept = new List<List<Tok>>();
+                group.RemoveAll(t => true);
+                foreach (List<Tok> k in kept)
+                    group.AddRange(k.ConvertAll(t => t.Clone()));
+            }
+            Write("  QUERY " + intface + " -> " + kept.Count + " row(s)");
+        }
+
+        private byte[] Admin(string what, byte[] body)
+        {
+            ElredorBuffer request = new ElredorBuffer();
+            request.LoadBytes(body);
+            switch (what)
+            {
+                case "user":
+                    AddUser(Item(request, "USER"), Item(request, "PASSWORD"));
+                    break;
+                case "plsql":
+                    {
+                        Dictionary<string, object> binds = new Dictionary<string, object>();
+                        for (int i = 0; i < request.Count; i++)
+                            if (request[i].Name != "STATEMENT")
+                                binds[request[i].Name] = request[i].Value;
+                        SetPlsqlAnswer(Item(request, "STATEMENT"), binds);
+                        break;
+                    }
+                case "log":
+                    return Encoding.UTF8.GetBytes(string.Join("\n", Log));
+            }
+            return new ElredorBuffer("OK").SaveBytes();
+        }
+    }
+}
