@@ -14,6 +14,7 @@ using System.Text.RegularExpressions;
 using Weltador.Application.Br.Generation.BusinessObjects;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.Core.DesignModel.DesignElements;
 
 namespace Weltador.Application.Br.Generation
 {
@@ -278,7 +279,7 @@ namespace Weltador.Application.Br.Generation
             parameter.Used = false;
 
          Location loc = new Location();
-         loc.Type = LocationType.Parameter;
+         loc.Type = LocationType.ParameterValue;
          loc.ParameterId = parameterName;
 
          // Parameters in Criteria
@@ -339,7 +340,7 @@ namespace Weltador.Application.Br.Generation
                                        {
                                           //Saves this location in order to be able to go to the function later:
                                           Location resLoc = new Location();
-                                          resLoc.Type = LocationType.Function;
+                                          resLoc.Type = LocationType.FncParameterDesign;
                                           resLoc.RowIndex = lastSheetExcelRange.Row;
                                           resLoc.ColIndex = lastSheetExcelRange.Column;
                                           resLoc.Sheet = reportSheet;
@@ -432,8 +433,8 @@ namespace Weltador.Application.Br.Generation
 
                           // Function and aggregation parameters pass their usage on to the
                           // standard parameters listed in their default value.
-                          if (parameter.ParameterType == Core.Enumerations.ReportParameterType.AggregationFunction ||
-                             parameter.ParameterType == Core.Enumerations.ReportParameterType.Function)
+                          if (parameter.ParameterType == Core.Enumerations.ReportParameterType.ComplexFunction ||
+                             parameter.ParameterType == Core.Enumerations.ReportParameterType.SimpleFunction)
                           {
                               int recursiveLimit = 0;
                               SetStandardParamReferencedByFunctionParam(parameter.DefaultValue, recursiveLimit);
@@ -463,8 +464,8 @@ namespace Weltador.Application.Br.Generation
                {
                   if (strParameter.Equals("&" + parameter.ParameterName))
                   {
-                     if (parameter.ParameterType == Core.Enumerations.ReportParameterType.Function ||
-                        parameter.ParameterType == Core.Enumerations.ReportParameterType.AggregationFunction)
+                     if (parameter.ParameterType == Core.Enumerations.ReportParameterType.SimpleFunction ||
+                        parameter.ParameterType == Core.Enumerations.ReportParameterType.ComplexFunction)
                      {
                         // The counter is passed by value, so it limits the depth of one chain and
                         // can grow by one for each function reference met at that depth. Past 100

@@ -774,11 +774,11 @@ namespace Weltador.Application.Br.Generation
                     // row.
                     if (keys[i] == null)
                     {
-                        if (repeater.Field.Type == Datatype.Numeric)
+                        if (repeater.Field.Type == Datatype.TypeNumber)
                         {
                             keys[i] = -0.091;
                         }
-                        else if (repeater.Field.Type == Datatype.Date)
+                        else if (repeater.Field.Type == Datatype.TypeDate)
                         {
                             keys[i] = 0d;
                         }
@@ -946,7 +946,7 @@ namespace Weltador.Application.Br.Generation
 
                 // The prefix is left out only for absolute-display segments of non-numeric items,
                 // whose value is written as plain text.
-                if (segment.DisplayAbsolute == false || segment.Item.Type == Datatype.Numeric)
+                if (segment.DisplayAbsolute == false || segment.Item.Type == Datatype.TypeNumber)
                 {
                     buf.Append(segment.Prefix);
                 }
@@ -972,7 +972,7 @@ namespace Weltador.Application.Br.Generation
                             {
                                 // The sign is flipped only for numeric items. A flipped value is
                                 // still written in invariant form.
-                                if (segment.SwapNumbericSign && segment.Item.Type == Datatype.Numeric)
+                                if (segment.SwapNumbericSign && segment.Item.Type == Datatype.TypeNumber)
                                 {
                                     minValue = ((double)minValue) * -1;
                                 }
@@ -1166,7 +1166,7 @@ namespace Weltador.Application.Br.Generation
         {
             if (maxValue == null)
             {
-                if (segment.Item.Type == Datatype.Date)
+                if (segment.Item.Type == Datatype.TypeDate)
                 {
                     // For a lone date, a buffer holding only the "=" prefix is cleared, so the
                     // serial number is written as a constant and not as a formula.
@@ -1183,7 +1183,7 @@ namespace Weltador.Application.Br.Generation
                     buf.Append(((double)minValue).ToString(CultureInfo.InvariantCulture.NumberFormat));
                 }
             }
-            else if (segment.Item.Type == Datatype.Date)
+            else if (segment.Item.Type == Datatype.TypeDate)
             {
                 ConvertFromDoubleToDate(null, minValue, maxValue, buf);
             }
@@ -1274,7 +1274,7 @@ namespace Weltador.Application.Br.Generation
         private static void WhenMinValueIsNull(StringBuilder buf, ref bool numberNull, ref bool addZeroValue,
             FormulaFragment segment)
         {
-            if (segment.Item.Type != Datatype.Numeric)
+            if (segment.Item.Type != Datatype.TypeNumber)
             {
                 buf.Append("\"\"");
             }
@@ -1817,7 +1817,7 @@ namespace Weltador.Application.Br.Generation
 
             // Comments, data tables and validation are applied after the virtual sheet is written,
             // because they act on the final expanded cells.
-            virtualSheet.Print(excelSheet);
+            virtualSheet.Print(excelSheet, 1, 1);
 
             AddExcelCellCommentForServerGenItems(reportSheet, excelSheet);
 

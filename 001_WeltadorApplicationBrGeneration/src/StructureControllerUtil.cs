@@ -450,7 +450,7 @@ namespace Weltador.Application.Br.Generation
                                     if (BrExecutionTemplate.Instance.ParamInputs.ContainsKey(levelValueIn.Substring(1)))
                                     {
                                         levelValueIn = BrExecutionTemplate.Instance.ParamInputs[levelValueIn.Substring(1)].Value;
-                                        if (reper.NodeCriteria == StructureRepeaterCriteria.NODE)
+                                        if (reper.NodeCriteria == StructureRepeaterCriteria.Node)
                                         {
                                             if (analyticalStructure.DsrdStructureNodes.ContainsKey(levelValueIn))
                                             {
@@ -463,7 +463,7 @@ namespace Weltador.Application.Br.Generation
                                 // Also converts a literal node id, not only one that came from a
                                 // parameter. A value that is already a LevelId is left alone
                                 // unless it happens to also be a NodeId.
-                                if (reper.NodeCriteria == StructureRepeaterCriteria.NODE)
+                                if (reper.NodeCriteria == StructureRepeaterCriteria.Node)
                                 {
                                     if (analyticalStructure.DsrdStructureNodes.ContainsKey(levelValueIn))
                                     {
@@ -496,7 +496,7 @@ namespace Weltador.Application.Br.Generation
                                     if (BrExecutionTemplate.Instance.ParamInputs.ContainsKey(levelValueIn.Substring(1)))
                                     {
                                         levelValueIn = BrExecutionTemplate.Instance.ParamInputs[levelValueIn.Substring(1)].Value;
-                                        if (columnReper.NodeCriteria == StructureRepeaterCriteria.NODE)
+                                        if (columnReper.NodeCriteria == StructureRepeaterCriteria.Node)
                                         {
                                             if (analyticalStructure.DsrdStructureNodes.ContainsKey(levelValueIn))
                                             {
@@ -506,7 +506,7 @@ namespace Weltador.Application.Br.Generation
                                     }
 
                                 }
-                                if (columnReper.NodeCriteria == StructureRepeaterCriteria.NODE)
+                                if (columnReper.NodeCriteria == StructureRepeaterCriteria.Node)
                                 {
                                     if (analyticalStructure.DsrdStructureNodes.ContainsKey(levelValueIn))
                                     {
@@ -666,7 +666,7 @@ namespace Weltador.Application.Br.Generation
                                     {
                                         rep.OriginalNodeLevelVal = rep.NodeLevelValue;
                                     }
-                                    if (rep.OriginalNodeCriteria == StructureRepeaterCriteria.LEVEL)
+                                    if (rep.OriginalNodeCriteria == StructureRepeaterCriteria.Level)
                                     {
                                         rep.OriginalNodeCriteria = rep.NodeCriteria;
                                     }
@@ -730,7 +730,7 @@ namespace Weltador.Application.Br.Generation
                                         #region INSERT NEW ROWS AND UPDATE ATTRS OF ORIGINAL REPEATER ROW
                                         // The design model's cell positions are shifted before
                                         // Excel shifts the rows, so both agree on the row offsets.
-                                        reportSheet.InsertDeleteExcelLines(insertRowScopeByRow.Row, numberOfRowsToInsert, DesignType.DESIGN, true);
+                                        reportSheet.InsertDeleteExcelLines(insertRowScopeByRow.Row, numberOfRowsToInsert, DesignType.DesignRows, true);
                                         insertRowScopeByRow.Insert(XlInsertShiftDirection.xlShiftDown);
                                         // The new rows take their format from the source repeater
                                         // row r, whose range still points at startLine after the
@@ -907,13 +907,13 @@ namespace Weltador.Application.Br.Generation
                             // Otherwise the selected level is used as an explicitly set,
                             // non-automatic value.
                             rep.NodeLevelValue = treeSelection.SelectedNode;
-                            rep.NodeCriteria = StructureRepeaterCriteria.NODE;
+                            rep.NodeCriteria = StructureRepeaterCriteria.Node;
                             rep.ConsiderOnlyTheNode = true;
                         }
                         else
                         {
                             rep.NodeLevelValue = treeSelection.SelectedLevel;
-                            rep.NodeCriteria = StructureRepeaterCriteria.LEVEL;
+                            rep.NodeCriteria = StructureRepeaterCriteria.Level;
                             rep.NodeLevelValueSetNull = false;
                             rep.ConsiderOnlyTheNode = false;
                         }
@@ -930,11 +930,11 @@ namespace Weltador.Application.Br.Generation
                 }
                 else
                 {
-                    if (rep.NodeCriteria == StructureRepeaterCriteria.LEVEL)
+                    if (rep.NodeCriteria == StructureRepeaterCriteria.Level)
                     {
                         numberOfLevelsBelow = GetNumberOfLevelsBelowFromLevel(structure, rep.NodeLevelValue);
                     }
-                    else if (rep.NodeCriteria == StructureRepeaterCriteria.NODE)
+                    else if (rep.NodeCriteria == StructureRepeaterCriteria.Node)
                     {
                         numberOfLevelsBelow = GetNumberOfLevelsBelowByNode(structure, rep.NodeLevelValue);
                     }

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Weltador.Elredor.ElredorErrorManager;
 
 namespace Weltador.Elredor.AccessProvider
 {

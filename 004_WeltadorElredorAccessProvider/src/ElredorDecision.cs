@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Weltador.Elredor.ElredorErrorManager;
 using Weltador.Elredor.Buffer;
 using Weltador.Elredor.AccessProvider.Properties;
 

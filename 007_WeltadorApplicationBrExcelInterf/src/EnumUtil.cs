@@ -37,10 +37,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 		 switch (interfaceSlicerSort)
          {
             case ExcelInterface.Enumerations.XlSlicerSort.ItemsAscending:
-		       retOxmlXlSlicerSort = DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCacheSortOrderValues.Descending;
+		       retOxmlXlSlicerSort = DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCacheSortOrderValues.Ascending;
                break;
 			case ExcelInterface.Enumerations.XlSlicerSort.ItemsDescending:
-               retOxmlXlSlicerSort = DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCacheSortOrderValues.Ascending;
+               retOxmlXlSlicerSort = DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCacheSortOrderValues.Descending;
                break;
 			// The file enumeration handled here has no source-order member, so DataSourceOrder is
 			// written as Ascending and reads back as ItemsAscending.

@@ -79,10 +79,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 
             set
             {
-                // A single string is spread to every cell of the block. The array is 1-based in
+                // A single string or number is spread to every cell of the block. The array is 1-based in
                 // both dimensions, like the arrays the spreadsheet program exchanges. For example,
                 // a 2x3 block gets six copies, at [1,1] through [2,3].
-                if (value is string)
+                if (value is string || value is ValueType)
                 {
                     int rows = ooxmlRangeHolder.RowEnd - ooxmlRangeHolder.RowStart + 1;
                     int cols = ooxmlRangeHolder.ColEnd - ooxmlRangeHolder.ColStart + 1;

@@ -163,7 +163,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         /// Moves the shape down to where its top-left row lands after row expansion; the map holds,
         /// for each design row, the report cells it became.
         /// </summary>
-        public void AdjstShapeTop(IExcelWorksheet excelReportSheet, System.Collections.Generic.List<Weltador.Application.Br.Util.Common.CellRef>[] rowExpMap, Util.VirtualExcelObjects.IVirtualExcelSheet vSheet)
+        public void AdjstShapeTop(IExcelWorksheet excelReportSheet, System.Collections.Generic.List<Weltador.Application.Br.Util.Common.CellRef>[] rowExpMap, IVirtualExcelSheet vSheet)
         {
             var topLeftRow = this.TopLeftCell.Row;
             int row;
@@ -195,7 +195,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         /// Moves the shape right to where its top-left column lands after column expansion, using
         /// the map in the same way as the row version.
         /// </summary>
-        public void AdjustShapeLeft(IExcelWorksheet excelReportSheet, System.Collections.Generic.List<Weltador.Application.Br.Util.Common.CellRef>[] colExpMap, Util.VirtualExcelObjects.IVirtualExcelSheet vSheet)
+        public void AdjustShapeLeft(IExcelWorksheet excelReportSheet, System.Collections.Generic.List<Weltador.Application.Br.Util.Common.CellRef>[] colExpMap, IVirtualExcelSheet vSheet)
         {
             var topLeftCol = this.TopLeftCell.Column;
             int col;
@@ -225,7 +225,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         /// Stretches only shapes whose bottom row lies past the design rows but before the end of
         /// the report rows.
         /// </summary>
-        public void IncreaseShapeHight(Util.VirtualExcelObjects.IVirtualExcelSheet vSheet)
+        public void IncreaseShapeHight(IVirtualExcelSheet vSheet)
         {
             var bottomRow = this.BottomRightCell.Row;
 
@@ -244,7 +244,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         /// Stretches only shapes whose right column lies past the design columns but before the end
         /// of the report columns.
         /// </summary>
-        public void IncreaseShapeWidth(Util.VirtualExcelObjects.IVirtualExcelSheet vSheet)
+        public void IncreaseShapeWidth(IVirtualExcelSheet vSheet)
         {
             var bottomCol = this.BottomRightCell.Column;
 

@@ -349,7 +349,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                     // A missing column count counts as one column.
                     if (this._ooxmlObject.ColumnCount == null)
                         return 1;
-                    return (int)this._ooxmlObject.ColumnCount;
+                    return (int)this._ooxmlObject.ColumnCount.Value;
                 }
                 catch (Exception ex)
                 {

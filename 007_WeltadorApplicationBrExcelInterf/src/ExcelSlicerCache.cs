@@ -186,7 +186,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             // The attribute is optional; when it is missing, ascending is reported.
             if (_slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder != null) 
             {
-               return _slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder.Value.ToInterfaceXlSlicerSort();
+               return EnumUtil.ToInterfaceXlSlicerSort(_slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder.Value);
             }
             else
             {
@@ -197,14 +197,14 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
          {
             if (_slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder != null)
             {
-               _slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder.Value = value.ToOxmlSlicerSort();
+               _slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder.Value = EnumUtil.ToOxmlSlicerSort(value);
             }
             else
             {
                // The attribute is created first with a placeholder so that SortOrder is non-null,
                // and then the real value is written through the typed property.
                _slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("sortOrder", string.Empty, "ascending"));
-               _slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder.Value = value.ToOxmlSlicerSort();
+               _slicerCacheDefinition.SlicerCacheData.TabularSlicerCache.SortOrder.Value = EnumUtil.ToOxmlSlicerSort(value);
             }
          }
       }

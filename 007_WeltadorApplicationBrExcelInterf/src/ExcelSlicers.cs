@@ -5,6 +5,8 @@ using System.Linq;
 using DocumentFormat.OpenXml.Office2010.Excel;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using DefinedNames = DocumentFormat.OpenXml.Spreadsheet.DefinedNames;
+using DefinedName = DocumentFormat.OpenXml.Spreadsheet.DefinedName;
 using OxExcelSlicers = DocumentFormat.OpenXml.Office2010.Excel.SlicerList;
 using OxExcelSlicer = DocumentFormat.OpenXml.Office2010.Excel.Slicer;
 using OxExcelSlicerCache = DocumentFormat.OpenXml.Office2010.Excel.SlicerCacheDefinition;

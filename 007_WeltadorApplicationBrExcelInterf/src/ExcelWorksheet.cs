@@ -9,6 +9,7 @@ using Weltador.Application.Br.Core;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using Color = DocumentFormat.OpenXml.Spreadsheet.Color;
 using Weltador.Application.Br.ExcelInterface.BRBusinessLogic;
 using Weltador.Application.Br.ExcelInterface.Structs;
 using Weltador.Application.Br.Util;
@@ -849,7 +850,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                             newSlicerCachePart.SlicerCacheDefinition.Name = slicerCacheName + pCacheNameTag;
 
                             var pivotCacheTableName = "";
-                            foreach (var pivotCache in newSlicerCachePart.SlicerCacheDefinition.SlicerCachePivotTables)
+                            foreach (x.SlicerCachePivotTable pivotCache in newSlicerCachePart.SlicerCacheDefinition.SlicerCachePivotTables)
                             {
                                 pivotCache.TabId = (uint)tabId;
                                 // When a cache serves several pivot tables, only the last one's
@@ -1449,7 +1450,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             {
                 // Finds the first used cell whose value equals the style name; null when none
                 // matches.
-                if (c.Value2[1, 1] == styleName)
+                if (((object[,])c.Value2)[1, 1] as string == styleName)
                 {
                     styleCell = c;
                     break;
@@ -1592,7 +1593,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 
                 foreach (var slicerCachePart in spreadSheet.WorkbookPart.SlicerCacheParts)
                 {
-                    foreach (var sCachePivotTable in slicerCachePart.SlicerCacheDefinition.SlicerCachePivotTables)
+                    foreach (x.SlicerCachePivotTable sCachePivotTable in slicerCachePart.SlicerCacheDefinition.SlicerCachePivotTables)
                     {
                         // Matches on both name and SheetId, because pivot tables on different
                         // sheets may share a name.

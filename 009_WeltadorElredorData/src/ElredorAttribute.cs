@@ -544,7 +544,7 @@ namespace Weltador.Elredor.Data
             // externally controlled. Thus work is duplicated if multiple
             // attributes making part of one logical key marks the
             // beginning of each definition.
-            writer.Write(ElredorTokenReader.BEGIN_BUFFER_MARKER);
+            writer.Write(ElredorBuffer.NameMarker);
 
             // Write the name of the attribute
             string name = ElredorDataColumn.ToUpperCaseName(column.Name);
@@ -557,7 +557,7 @@ namespace Weltador.Elredor.Data
             writer.Write(name);
 
             // Write the attribute discriminator
-            writer.Write(ElredorTokenReader.COLUMN_TYPE_MARKER);
+            writer.Write(ElredorBuffer.TypeMarker);
             writer.Write(ElredorDataColumn.GetTypeMarker(column.Type));
 
             // Write possibly attribute status string
@@ -566,7 +566,7 @@ namespace Weltador.Elredor.Data
             // reader rejects a zero-length status string.
             if (!ElredorString.IsEmpty(attrStatus))
             {
-                writer.Write(ElredorTokenReader.ATTRIBUTE_STATE_MARKER);
+                writer.Write(ElredorBuffer.StatusMarker);
                 writer.Write(attrStatus);
             }
 
@@ -579,19 +579,19 @@ namespace Weltador.Elredor.Data
                 // No attribute value stored - therefore nothing to write
                 if (ElredorFlagUtil.ContainsFlag(attributeStatus.Flags, ElredorAttribute.AttributeHasCountValue))
                 {
-                    writer.Write(ElredorTokenReader.GROUP_VALUE_MARKER);
+                    writer.Write(ElredorBuffer.CountMarker);
                     writer.Write(Convert.ToString(attributeStatus.Value));
                 }
                 else
                 {
                     // We mark it as such:
-                    writer.Write(ElredorTokenReader.NO_VALUE_MARKER);
+                    writer.Write(ElredorBuffer.NoValueMarker);
                 }
             }
             else if (attributeStatus.Value == null)
             {
                 // An attribute with no value. Good!:
-                writer.Write(ElredorTokenReader.NULL_VALUE_MARKER);
+                writer.Write(ElredorBuffer.NullValueMarker);
             }
             else if (attributeStatus.Value is ElredorInvalidValue)
             {
@@ -602,7 +602,7 @@ namespace Weltador.Elredor.Data
                 // along with an invalid value info marker, the invalid value is still
                 // valid, and shouldn't be treated as a null value (unless it's
                 // only this type of invalid values you also must treat as NULL values)
-                writer.Write(ElredorTokenReader.INVALID_VALUE_MARKER);
+                writer.Write(ElredorBuffer.InvalidValueMarker);
                 writer.Write(((ElredorInvalidValue)attributeStatus.Value).ErrorText);
                 object invalidValue = ((ElredorInvalidValue)attributeStatus.Value).Value;
 
@@ -618,7 +618,7 @@ namespace Weltador.Elredor.Data
                 {
                     // We got some kind of value to write
                     ElredorAttributeType invalidType = GetAttributeType(ref invalidValue);
-                    writer.Write(ElredorTokenReader.COLUMN_TYPE_MARKER);
+                    writer.Write(ElredorBuffer.TypeMarker);
                     writer.Write(ElredorDataColumn.GetTypeMarker(invalidType));
 
                     // WriteValue will recognize that the value we are
@@ -627,7 +627,7 @@ namespace Weltador.Elredor.Data
                 }
                 else
                 {
-                    writer.Write(ElredorTokenReader.NULL_VALUE_MARKER);
+                    writer.Write(ElredorBuffer.NullValueMarker);
                 }
 
             }
@@ -650,7 +650,7 @@ namespace Weltador.Elredor.Data
             tokenType = reader.Delimiter;
             // The delimiter is expected to be positioned just after the type marker, so an
             // optional state string comes first.
-            if (tokenType == ElredorTokenReader.ATTRIBUTE_STATE_MARKER)
+            if (tokenType == ElredorBuffer.StatusMarker)
             {
                 // Optional ATTRIBUTE_STATE_MARKER. Default is not set
                 String attrStatus = reader.GetToken();
@@ -665,21 +665,21 @@ namespace Weltador.Elredor.Data
             // Delegate value reading to each attribute implementation
             switch (reader.Delimiter)
             {
-                case ElredorTokenReader.VALUE_MARKER:
-                case ElredorTokenReader.ASPECT_VALUE_MARKER:
+                case ElredorBuffer.ValueMarker:
+                case ElredorBuffer.BeginBufferMarker:
                     ReadValue(reader, column.Type, column, ref attributeStatus.Value);
                     break;
-                case ElredorTokenReader.NULL_VALUE_MARKER:
+                case ElredorBuffer.NullValueMarker:
                     reader.Advance();
                     break;
-                case ElredorTokenReader.NO_VALUE_MARKER:
+                case ElredorBuffer.NoValueMarker:
                     ElredorFlagUtil.ClearFlag(ref attributeStatus.Flags, AttributeHasValue);
                     reader.Advance();
                     break;
-                case ElredorTokenReader.INVALID_VALUE_MARKER:
+                case ElredorBuffer.InvalidValueMarker:
                     ReadInvalidValue(reader, ref attributeStatus.Value);
                     break;
-                case ElredorTokenReader.GROUP_VALUE_MARKER:
+                case ElredorBuffer.CountMarker:
                     ElredorFlagUtil.ClearFlag(ref attributeStatus.Flags, AttributeHasValue);
                     ElredorFlagUtil.SetFlag(ref attributeStatus.Flags, AttributeHasCountValue);
                     // A count is stored as an int here, while GetInternalValue returns it as a
@@ -980,7 +980,7 @@ namespace Weltador.Elredor.Data
                     break;
                 case ElredorAttributeType.Alpha:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorAlphaAttribute.WriteValue(writer, value);
                     break;
@@ -989,67 +989,67 @@ namespace Weltador.Elredor.Data
                     break;
                 case ElredorAttributeType.Binary:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorBinaryAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Boolean:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorBoolAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Date:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorDateAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Decimal:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorDecimalAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Enumeration:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorEnumAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Integer:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorIntegerAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Number:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorNumberAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Text:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorAlphaAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.Time:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorTimeAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.TimeStamp:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorTimeStampAttribute.WriteValue(writer, value);
                     break;
                 case ElredorAttributeType.SimpleArray:
                     if (valueMarker)
-                        writer.Write(ElredorTokenReader.VALUE_MARKER);
+                        writer.Write(ElredorBuffer.ValueMarker);
 
                     ElredorBinaryAttribute.WriteValue(writer, value);
                     break;
@@ -1124,7 +1124,7 @@ namespace Weltador.Elredor.Data
 
             // See if column type marker was the next piece...
             ElredorDataColumn invalidColumn = null;
-            if (reader.Delimiter == ElredorTokenReader.COLUMN_TYPE_MARKER)
+            if (reader.Delimiter == ElredorBuffer.TypeMarker)
             {
                 String columnTypeMarker;
                 columnTypeMarker = reader.GetToken();
@@ -1134,17 +1134,17 @@ namespace Weltador.Elredor.Data
                 invalidColumn = new ElredorDataColumn("meta", columnTypeMarker, type);
             }
 
-            if (reader.Delimiter == ElredorTokenReader.VALUE_MARKER)
+            if (reader.Delimiter == ElredorBuffer.ValueMarker)
             {
                 ReadValue(reader, type, invalidColumn, ref invalidValue);
             }
 
-            if (reader.Delimiter == ElredorTokenReader.NULL_VALUE_MARKER)
+            if (reader.Delimiter == ElredorBuffer.NullValueMarker)
             {
                 reader.Advance();
             }
 
-            if (reader.Delimiter == ElredorTokenReader.NO_VALUE_MARKER)
+            if (reader.Delimiter == ElredorBuffer.NoValueMarker)
             {
                 reader.Advance();
             }

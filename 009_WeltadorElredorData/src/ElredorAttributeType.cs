@@ -28,6 +28,7 @@ namespace Weltador.Elredor.Data
 		Shortcut,
 		Unknown,
         SimpleArray,
-        LongText
+        LongText,
+        Reference
 	}
 }

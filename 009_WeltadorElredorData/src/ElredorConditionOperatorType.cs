@@ -42,6 +42,7 @@ namespace Weltador.Elredor.Data
 		/// <summary>
 		/// Phonetic match of the value; it has no doc comment like the other operators.
 		/// </summary>
-		Soundex
+		Soundex,
+		LikeWithFormatMask
 	}
 }

@@ -249,12 +249,11 @@ namespace Weltador.Elredor.Data
 		{
 			set
 			{
-                // Here a Queryable flag bit set in the value makes the column not queryable.
-                if (ElredorFlagUtil.ContainsFlag((int)value, (int)ElredorColumnProperties.Queryable))
+                if (ElredorFlagUtil.ContainsFlag((int)value, (int)ElredorColumnProperties.NotQueryable))
                 {
 					Queryable = false;
                 }
-				if (ElredorFlagUtil.ContainsFlag((int)value, (int)ElredorColumnProperties.DefaultLov))
+				if (ElredorFlagUtil.ContainsFlag((int)value, (int)ElredorColumnProperties.DefaultLOV))
 				{
 					defaultLov = true;
 				}

@@ -436,7 +436,7 @@ namespace Weltador.Elredor.Data
         internal ChildDataEventArgs(
             ElredorDataColumn column, 
             ChildEventType eventType, 
-            object info) : base(column.Name, null)
+            object info = null) : base(column.Name, null)
         {
             this.eventType = eventType;
             this.info = info;
@@ -445,7 +445,7 @@ namespace Weltador.Elredor.Data
         internal ChildDataEventArgs(
             ElredorDataRow row, 
             ChildEventType eventType, 
-            object info) : base("", new ElredorDataRow[] { row })
+            object info = null) : base("", new ElredorDataRow[] { row })
         {
             this.eventType = eventType;
             this.info = info;

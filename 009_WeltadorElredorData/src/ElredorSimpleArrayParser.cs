@@ -60,20 +60,20 @@ namespace Weltador.Elredor.Data
 			// The layout is TAG, NAME TYPE VAL type, NAME COUNT VAL n, NAME VALUES TAG, then one
 			// VAL with its text or one NULL per element, then two EOIs. parse ends the VALUES loop
 			// at the first EOI and the outer loop at the second.
-			writer.Write(ElredorBuffer.BUF_TAG);
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.BeginBufferMarker);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write("TYPE");
-			writer.Write(ElredorBuffer.BUF_ITEM_VAL);
+			writer.Write(ElredorBuffer.ValueMarker);
 			writer.Write(srcArray.GetArrayType());
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write("COUNT");
-			writer.Write(ElredorBuffer.BUF_ITEM_VAL);
+			writer.Write(ElredorBuffer.ValueMarker);
 			// Decimal text, which parse reads back with int.Parse to size the array before any
 			// value arrives.
 			writer.Write(size.ToString());
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write("VALUES");
-			writer.Write(ElredorBuffer.BUF_TAG);
+			writer.Write(ElredorBuffer.BeginBufferMarker);
 
 			for (int i = 0; i < size; i++)
 			{
@@ -83,18 +83,18 @@ namespace Weltador.Elredor.Data
 				// come back as null when parsed.
 				if (!ElredorString.IsEmpty(strVal))
 				{
-					writer.Write(ElredorBuffer.BUF_ITEM_VAL);
+					writer.Write(ElredorBuffer.ValueMarker);
 					writer.Write(strVal);
 				}
 				else
 				{
-					writer.Write(ElredorBuffer.BUF_NULL);
+					writer.Write(ElredorBuffer.NullValueMarker);
 				}
 			}
 
 			// double eo buffer
-			writer.Write(ElredorBuffer.BUF_EOI);
-			writer.Write(ElredorBuffer.BUF_EOI);
+			writer.Write(ElredorBuffer.EndBufferMarker);
+			writer.Write(ElredorBuffer.EndBufferMarker);
 
 			// Ensure the complete write for ok
 			try
@@ -136,12 +136,12 @@ namespace Weltador.Elredor.Data
 
 			// Start of data
 			parser.Advance();
-			parser.MatchDelimiter(ElredorBuffer.BUF_TAG);
+			parser.MatchDelimiter(ElredorBuffer.BeginBufferMarker);
 
-			while (parser.Delimiter != ElredorBuffer.BUF_EOI)
+			while (parser.Delimiter != ElredorBuffer.EndBufferMarker)
 			{
 				string itemKey = null;
-				if (parser.Delimiter == ElredorBuffer.BUF_ITEM_NAME)
+				if (parser.Delimiter == ElredorBuffer.NameMarker)
 				{
 					itemKey = parser.GetToken();
 				}
@@ -161,17 +161,17 @@ namespace Weltador.Elredor.Data
 				}
 				if (itemKey.Equals("VALUES"))
 				{
-					parser.MatchDelimiter(ElredorBuffer.BUF_TAG);
+					parser.MatchDelimiter(ElredorBuffer.BeginBufferMarker);
 					int i = 0;
-					while (parser.Delimiter != ElredorBuffer.BUF_EOI)
+					while (parser.Delimiter != ElredorBuffer.EndBufferMarker)
 					{
-						if (parser.Delimiter == ElredorBuffer.BUF_ITEM_VAL)
+						if (parser.Delimiter == ElredorBuffer.ValueMarker)
 						{
 							// The index is not checked against COUNT, so a buffer with more values
 							// than COUNT throws IndexOutOfRangeException.
 							destArray.parseValue(i, parser.GetToken());
 						}
-						else if (parser.Delimiter == ElredorBuffer.BUF_NULL)
+						else if (parser.Delimiter == ElredorBuffer.NullValueMarker)
 						{
 							destArray.parseValue(i, null);
 							// The token is still read for a null entry so the reader moves past

@@ -140,20 +140,20 @@ namespace Weltador.Elredor.Data
 			ElredorSimpleCondition nc = new ElredorSimpleCondition();
 
 			// check if data exists from earlier revisions
-			if (tr.Delimiter == ElredorBuffer.BUF_REVISION)
+			if (tr.Delimiter == ElredorBuffer.StatusMarker)
 			{
 				tr.Advance();
 			}
 
 			// Indata
 			ArrayList values = new ArrayList();
-			tr.MatchDelimiter(ElredorBuffer.BUF_TAG);
+			tr.MatchDelimiter(ElredorBuffer.BeginBufferMarker);
 
-			while (tr.Delimiter != ElredorBuffer.BUF_EOI)
+			while (tr.Delimiter != ElredorBuffer.EndBufferMarker)
 			{
 				string delimiter = null;
 				// Every item has to start with a name marker; anything else is rejected.
-				if (tr.Delimiter == ElredorBuffer.BUF_ITEM_NAME)
+				if (tr.Delimiter == ElredorBuffer.NameMarker)
 				{
 					delimiter = tr.GetToken();
 				}
@@ -203,7 +203,7 @@ namespace Weltador.Elredor.Data
 						ReadIntegerAttribute(null, tr);
 						break;
 					case condition_value:
-						tr.CheckDelimiter(ElredorBuffer.BUF_ITEM_TYPE);
+						tr.CheckDelimiter(ElredorBuffer.TypeMarker);
 						string type = tr.GetToken();
 						// The column is built from the item name and type marker, so after Read,
 						// ColumnType comes from the VALUE item's type.
@@ -212,7 +212,7 @@ namespace Weltador.Elredor.Data
                         // A soundex marker after the type replaces any operator read earlier.
                         // WriteItems writes OPERATOR before the values, so soundex wins. Any other
                         // status is rejected.
-                        if (tr.Delimiter == ElredorBuffer.BUF_REVISION)
+                        if (tr.Delimiter == ElredorBuffer.StatusMarker)
 						{
 							string status = tr.GetToken();
 							if (status.Equals(condition_soundex))
@@ -249,7 +249,7 @@ namespace Weltador.Elredor.Data
 			}
 
 			// End of data
-			tr.MatchDelimiter(ElredorBuffer.BUF_EOI);
+			tr.MatchDelimiter(ElredorBuffer.EndBufferMarker);
 
 			// Return
 			return nc;
@@ -262,9 +262,9 @@ namespace Weltador.Elredor.Data
 		{
 			// The NAME item is typed Text. It carries either the NVL function or, for soundex, the
 			// marker followed by the marshal name.
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write(condition_name);
-			writer.Write(ElredorBuffer.BUF_ITEM_TYPE);
+			writer.Write(ElredorBuffer.TypeMarker);
 			writer.Write(ElredorDataColumn.GetTypeMarker(ElredorAttributeType.Text));
 			if (nvlFunction != null)
 			{
@@ -274,19 +274,19 @@ namespace Weltador.Elredor.Data
 			{
 				if (OperatorType == ElredorConditionOperatorType.Soundex)
 				{
-					writer.Write(ElredorBuffer.BUF_REVISION);
+					writer.Write(ElredorBuffer.StatusMarker);
 					writer.Write(condition_soundex);
 				}
 				
-				writer.Write(ElredorBuffer.BUF_ITEM_VAL);
+				writer.Write(ElredorBuffer.ValueMarker);
 				ElredorAlphaAttribute.WriteValue(writer, ColumnMarshalName);
 			}
 
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write(condition_operator);
-			writer.Write(ElredorBuffer.BUF_ITEM_TYPE);
+			writer.Write(ElredorBuffer.TypeMarker);
 			writer.Write(ElredorDataColumn.GetTypeMarker(ElredorAttributeType.Alpha));
-			writer.Write(ElredorBuffer.BUF_ITEM_VAL);
+			writer.Write(ElredorBuffer.ValueMarker);
 			ElredorAlphaAttribute.WriteValue(writer, conditionOperator.ToString());
 			// An array value is written element by element. Anything else, including null, is
 			// written as one item.
@@ -341,11 +341,11 @@ namespace Weltador.Elredor.Data
 
 			if (noOperands != -1)
 			{
-				writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+				writer.Write(ElredorBuffer.NameMarker);
 				writer.Write(condition_values_counter);
-				writer.Write(ElredorBuffer.BUF_ITEM_TYPE);
+				writer.Write(ElredorBuffer.TypeMarker);
 				writer.Write(ElredorDataColumn.GetTypeMarker(ElredorAttributeType.Integer));
-				writer.Write(ElredorBuffer.BUF_ITEM_VAL);
+				writer.Write(ElredorBuffer.ValueMarker);
 				writer.Write(noOperands.ToString());
 			}
 		}
@@ -399,9 +399,9 @@ namespace Weltador.Elredor.Data
 				ElredorAttribute.WriteValue(ElredorAttributeType.Text, writer, ref colValue, true);
 				return;
 			}
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write(condition_value);
-			writer.Write(ElredorBuffer.BUF_ITEM_TYPE);
+			writer.Write(ElredorBuffer.TypeMarker);
 			ElredorAttributeType type;
 			// LIKE patterns are typed Alpha on Alpha columns and Text otherwise, so a pattern on a
 			// numeric or date column is sent as text.
@@ -425,13 +425,13 @@ namespace Weltador.Elredor.Data
 			// Write the mark for soundex condition.
 			if (OperatorType == ElredorConditionOperatorType.Soundex)
 			{
-				writer.Write(ElredorBuffer.BUF_REVISION);
+				writer.Write(ElredorBuffer.StatusMarker);
 				writer.Write(condition_soundex);
 			}
 			// A null value writes a null marker after the type marker instead of a value.
 			if (value == null)
 			{
-				writer.Write(ElredorBuffer.BUF_NULL);
+				writer.Write(ElredorBuffer.NullValueMarker);
 				return;
 			}
 
@@ -443,7 +443,7 @@ namespace Weltador.Elredor.Data
 		/// <param name="index">Column operand index</param>
 		private void WriteColumnOperand(System.IO.BinaryWriter writer, int index)
 		{
-			writer.Write(ElredorBuffer.BUF_ITEM_NAME);
+			writer.Write(ElredorBuffer.NameMarker);
 			writer.Write(condition_operand);
 			// The index counts all array elements, not only column operands, so a column at
 			// position 1 after a literal is still written as OPERAND2.
@@ -451,7 +451,7 @@ namespace Weltador.Elredor.Data
 			{
 				writer.Write("2");
 			}
-			writer.Write(ElredorBuffer.BUF_ITEM_TYPE);
+			writer.Write(ElredorBuffer.TypeMarker);
 			writer.Write(ElredorDataColumn.GetTypeMarker(ElredorAttributeType.Text));
 		}
 

@@ -64,8 +64,9 @@ namespace Weltador.Application.Br.Authenticator
             var uriBuilder = new UriBuilder(Assembly.GetExecutingAssembly().Location);
             var dir = System.IO.Path.GetDirectoryName(Uri.UnescapeDataString(uriBuilder.Path));
 
-            // GetTypes throws on an assembly whose types cannot all load, stopping the whole scan.
-            foreach (var plugin in AppDomain.CurrentDomain.GetAssemblies().SelectMany(s => s.GetTypes()).Where(p => typeof(IServerContextInitiator).IsAssignableFrom(p)))
+            // An assembly whose types cannot all load (e.g. ones built on a UI framework absent here)
+            // still offers the types that do load, so it does not stop the whole scan.
+            foreach (var plugin in AppDomain.CurrentDomain.GetAssemblies().SelectMany(s => { try { return s.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } }).Where(p => typeof(IServerContextInitiator).IsAssignableFrom(p)))
             {
                 // Skips only the interface itself by name; abstract classes and other interfaces
                 // named otherwise reach the throw below.

@@ -3,7 +3,6 @@ using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-using Weltador.Application.Br.Core.DesignModel.UserObjects;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Core.UiHelpers;

@@ -6,7 +6,6 @@ using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.Dsod;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
-using Weltador.Application.Br.Core.DesignModel.FinanceModel;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
@@ -15,7 +14,6 @@ using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Core.Operations;
-using Weltador.Application.Br.Core.RdrAccessLayer;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.Util;
@@ -47,7 +45,7 @@ namespace Weltador.Application.Br.Rendering
          int numOfDsodSets = dsod.Sets.Count;
          if (numOfDsodSets != numOfResultSets && !BrDesignTemplate.Instance.BaPivotDetected)
          {
-            exception = new ReportException(string.Format(Translations.Instance.MSG_DATASET_COUNT_DOES_NOT_MATCHES_ULTSET_DOES_NOT_MA, numOfDsodSets, numOfResultSets));
+            exception = new ReportException(string.Format(Translations.Instance.MSGDATASETCOUNTDOESNOTMATCHESULTSETDOESNOTMA, numOfDsodSets, numOfResultSets));
             return false;
          }
 
@@ -105,7 +103,7 @@ namespace Weltador.Application.Br.Rendering
          {
             id = item.DimensionItemId;
          }
-         exception = new ReportException(string.Format(Translations.Instance.MSG_DATASET_MISSING_FIELD, resultSet.ResultSetId, id));
+         exception = new ReportException(string.Format(Translations.Instance.MSGDATASETMISSINGFIELD, resultSet.ResultSetId, id));
          return false;
       }
 
@@ -206,7 +204,7 @@ namespace Weltador.Application.Br.Rendering
          {
             // Prompt result sets feed the display values of their parameter from the first row
             // only; with no rows every display item gets null.
-            if (resultSet.ResultCategory.Equals(DsodSetCategory.PROMPT.ToString()))
+            if (resultSet.ResultCategory.Equals(DsodSetCategory.Lov.ToString()))
             {
                ReportParameter param = BrExecutionContext.ParameterUtil.GetParameterByDsodId((int) (resultSet.SetId));
                if (param != null)
@@ -303,7 +301,7 @@ namespace Weltador.Application.Br.Rendering
          BrExpansionTemplate.Instance.ClearCache();
          BrExpansionTemplate.Instance.CollectCache(physicalDataSets);
          ReportTimer.Instance.ReportTime();
-         if (BrSystemTemplate.Instance.Mode == ReportMode.REPORT)
+         if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
          {
             BrSystemTemplate.Instance.ExcelApplication.ChangeToDesignMode();
          }
@@ -343,24 +341,24 @@ namespace Weltador.Application.Br.Rendering
             SetDsrdReferencesRecreateDsrd(dsrd);
          }
      
-         if (BrSystemTemplate.Instance.Mode == ReportMode.DESIGN)
+         if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
          {
             ReportBook.SetUserHiddenSheets();
          }
 
          // Mode is read here before it is forced to REPORT below, so these branches see the mode
          // the run started in.
-         if (BrSystemTemplate.Instance.Mode == ReportMode.DESIGN)
+         if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
          {
             ReportBook.CacheDesignModeChartSeries();
          } 
-         else if (BrSystemTemplate.Instance.Mode == ReportMode.REPORT)
+         else if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
          {
             ReportBook.SetHiddenDesignChartSeries();
          }
          ReportExecutionUtil.SwitchToReportMode();
          ReportExecutionUtil.CacheBeforeExecution(operations);
-         BrSystemTemplate.Instance.Mode = ReportMode.REPORT;
+         BrSystemTemplate.Instance.Mode = ReportMode.Report;
          BrSystemTemplate.Instance.ExcelApplication.DeleteWeltadorRangeRanges();
          // ExpandLayout keeps only the first sheet failure and continues with the remaining
          // sheets.
@@ -507,7 +505,7 @@ namespace Weltador.Application.Br.Rendering
                foreach (int row in reportSheet.DefaultValueRowsList)
                {
                    IExcelRange range = sheet.GetRange(sheet.Cells(row, 1), sheet.Cells(row, 1));
-                   ReportSectionGroup reportSectionGroup = reportSheet.GetReportSectionPerExcelRow(row, DesignType.SHEET) as ReportSectionGroup;
+                   ReportSectionGroup reportSectionGroup = reportSheet.GetReportSectionPerExcelRow(row, DesignType.DesignRows) as ReportSectionGroup;
                    if (reportSectionGroup != null)
                    {
                      // Children are copied to an array before ungrouping; every child is cast to

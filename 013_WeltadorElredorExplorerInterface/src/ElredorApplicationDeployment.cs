@@ -1,4 +1,3 @@
-using Weltador.Elredor.AccessProvider.ApplicationRuntime;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.AccessProvider;
 

@@ -16,5 +16,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
       ApplicationForms = 0x02,
       ///<summary>Native feature support.</summary>
       NativeFeature = 0x04,
+      ///<summary>RWC support.</summary>
+      RWC = 0x08,
    }
 }

@@ -1,5 +1,4 @@
 using System;
-using WELTADORAssemblyResolver;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Xml;
-using Weltador.Elredor.Core.Serialization;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

@@ -176,7 +176,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
       }
 
       /// <summary>
-      /// Exact-match operators count as case-insensitive; every other simple operator counts as
+      /// The ignore-case operators count as case-insensitive; every other simple operator counts as
       /// case-sensitive. A compound condition is decided by its left side when that is simple,
       /// otherwise by recursing into the right side.
       /// </summary>
@@ -191,10 +191,10 @@ namespace Weltador.Elredor.Explorer.Interfaces
          if (condition is ElredorSimpleCondition)
          {
             ElredorSimpleCondition simple = condition as ElredorSimpleCondition;
-            if (simple.OperatorType == ElredorConditionOperatorType.ExactMatch
-                || simple.OperatorType == ElredorConditionOperatorType.NotExactMatch
-                || simple.OperatorType == ElredorConditionOperatorType.ExactMatchAndNull
-                || simple.OperatorType == ElredorConditionOperatorType.NotExactMatchAndNull)
+            if (simple.OperatorType == ElredorConditionOperatorType.EqualIgnoreCase
+                || simple.OperatorType == ElredorConditionOperatorType.NotEqualIgnoreCase
+                || simple.OperatorType == ElredorConditionOperatorType.LikeIgnoreCase
+                || simple.OperatorType == ElredorConditionOperatorType.NotLikeIgnoreCase)
             {
                return false;
             }
@@ -405,14 +405,14 @@ namespace Weltador.Elredor.Explorer.Interfaces
          BinaryFormatter formatter = new BinaryFormatter();
          formatter.Binder = new ClientSearchBinder();
          MemoryStream stream;
-         // Compressed data is tried first. InvalidDataException from decompression makes the code
-         // retry the same bytes as an uncompressed stream.
+         // Compressed data is tried first. InvalidDataException from decompression (IOException
+         // under Mono) makes the code retry the same bytes as an uncompressed stream.
          try
          {
             stream = new MemoryStream(Convert.FromBase64String(s));
             return (ElredorClientSearch)formatter.Deserialize(new MemoryStream(ElredorCompressionUtil.Decompress(stream.ToArray())));
          }
-         catch (InvalidDataException)
+         catch (Exception e) when (e is InvalidDataException || e is IOException)
          {
             return (ElredorClientSearch)formatter.Deserialize(new MemoryStream(Convert.FromBase64String(s)));
          }
@@ -459,12 +459,12 @@ namespace Weltador.Elredor.Explorer.Interfaces
             name = name.ToUpperInvariant();
             if (result.Condition == null)
                result.Condition = new ElredorSimpleCondition(
-                  new ElredorDataColumn(name, ElredorAttributeType.String),
+                  new ElredorDataColumn(name, ElredorAttributeType.Text),
                   ElredorConditionOperatorType.Equal, defaultValue);
             else
                result.Condition = result.Condition
                   .And(new ElredorSimpleCondition(
-                        new ElredorDataColumn(name, ElredorAttributeType.String),
+                        new ElredorDataColumn(name, ElredorAttributeType.Text),
                         ElredorConditionOperatorType.Equal, defaultValue));
          }
          return result;

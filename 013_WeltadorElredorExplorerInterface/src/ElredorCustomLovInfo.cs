@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Weltador.Elredor.Core.Serialization;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {   

@@ -9,8 +9,8 @@ namespace Weltador.Elredor.Explorer.Interfaces
 	/// </summary>
 	public class ElredorDataRecordNotificationEventArgs : System.EventArgs
 	{
-		private ElredorDataRowState oldState = ElredorDataRowState.None;
-		private ElredorDataRowState newState = ElredorDataRowState.None;
+		private ElredorDataRowState oldState = ElredorDataRowState.Unchanged;
+		private ElredorDataRowState newState = ElredorDataRowState.Unchanged;
 
 		/// <summary>
 		/// Initializes an instance of Weltador.Elredor.Explorer.Interfaces.ElredorDataRecordNotificationEventArgs with the specified data record.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Xml;
 using System.Collections.Generic;
-using Weltador.Elredor.Core.Serialization;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {   public class ElredorFeatureInfo : IElredorSerializable

@@ -34,7 +34,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
         
         private bool granted;
         
-        private ElredorNavigatorEntryStatus status = ElredorNavigatorEntryStatus.Normal;
+        private ElredorNavigatorEntryStatus status = ElredorNavigatorEntryStatus.Default;
         
         private string imageResource;
         

@@ -79,7 +79,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
 			{
 				ElredorDataColumnCollection refColumnMetas = columnMetas[i-1].ContainedRecordMeta;
 
-				ElredorDataRecordMeta refRecordMeta2 = columnMetas[i].ParentContainerMeta;
+				ElredorDataColumnCollection refRecordMeta2 = columnMetas[i].ParentContainerMeta;
 			}
 		}
         

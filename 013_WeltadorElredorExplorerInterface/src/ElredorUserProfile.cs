@@ -145,11 +145,11 @@ namespace Weltador.Elredor.Explorer.Interfaces
 	      if(propertyInfo.Name == "AvailableIn") 
 	      {
 	         string strNew = "";
-	         if (ElredorFlagUtil.ContainsFlag((int)availableIn, (int)ElredorApplicationSearchDomainViewTechnology.Win))
+	         if (ElredorFlagUtil.ContainsFlag((int)availableIn, (int)ElredorApplicationSearchDomainViewTechnology.ApplicationForms))
 	         {
 	            strNew += "WIN" + (char.ConvertFromUtf32(30));
 	         }
-	         if (ElredorFlagUtil.ContainsFlag((int)availableIn, (int)ElredorApplicationSearchDomainViewTechnology.Web))
+	         if (ElredorFlagUtil.ContainsFlag((int)availableIn, (int)ElredorApplicationSearchDomainViewTechnology.WebClient))
 	         {
 	            strNew += "WEB" + (char.ConvertFromUtf32(30));
 	         }
@@ -194,11 +194,11 @@ namespace Weltador.Elredor.Explorer.Interfaces
             {
                if (str.Contains("WIN"))
                {
-                  ElredorFlagUtil.SetFlag(ref avail, (int)ElredorApplicationSearchDomainViewTechnology.Win);
+                  ElredorFlagUtil.SetFlag(ref avail, (int)ElredorApplicationSearchDomainViewTechnology.ApplicationForms);
                }
                if (str.Contains("WEB"))
                {
-                  ElredorFlagUtil.SetFlag(ref avail, (int)ElredorApplicationSearchDomainViewTechnology.Web);
+                  ElredorFlagUtil.SetFlag(ref avail, (int)ElredorApplicationSearchDomainViewTechnology.WebClient);
                }
                if (str.Contains("RWC"))
                {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Weltador.Elredor.ApplicationForms;
-using Weltador.Elredor.Explorer.Activities;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 
 namespace Weltador.Elredor.Explorer.Interfaces

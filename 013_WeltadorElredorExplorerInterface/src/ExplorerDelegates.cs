@@ -41,7 +41,10 @@ namespace Weltador.Elredor.Explorer.Interfaces
   /// Handler for enumerating the values of a search explore category.
   /// </summary>
   public delegate void ElredorSearchExploreCategoryValueEnumerationHandler(ElredorSearchExploreCategory category);
+}
 
+namespace Weltador.Elredor.ApplicationForms
+{
   /// <summary>
   /// Handler for cancelable tree node events.
   /// </summary>
@@ -56,7 +59,10 @@ namespace Weltador.Elredor.Explorer.Interfaces
   /// Handler for tree node label edit events.
   /// </summary>
   public delegate void ElredorTreeNodeLabelEditEventHandler(object sender, ElredorTreeNodeLabelEditEventArgs e);
+}
 
+namespace Weltador.Elredor.Explorer.Interfaces
+{
   /// <summary>
   /// Handler for user profile events.
   /// </summary>

@@ -1,4 +1,3 @@
-using Weltador.Elredor.Collections;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

@@ -1,7 +1,6 @@
 using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.AccessProvider.Web;
 using System.Collections.Generic;
 
 namespace Weltador.Elredor.Explorer.Interfaces

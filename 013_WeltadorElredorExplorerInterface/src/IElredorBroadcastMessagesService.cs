@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Weltador.Elredor.Explorer.Interfaces;
 using System.ComponentModel;
-using Weltador.Elredor.AccessProvider.Statements;
 using System.Xml.Serialization;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Core;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using Weltador.Elredor.Core;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using Weltador.Elredor.AccessProvider.Reporting;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

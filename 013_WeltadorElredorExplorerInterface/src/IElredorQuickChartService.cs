@@ -1,4 +1,3 @@
-using Weltador.Elredor.AccessProvider.Reporting;
 using Weltador.Elredor.Data;
 
 namespace Weltador.Elredor.Explorer.Interfaces

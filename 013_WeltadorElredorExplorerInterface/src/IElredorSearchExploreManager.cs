@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Weltador.Elredor.AccessProvider.Activity;
-using Weltador.Elredor.AccessProvider.Reporting;
 using Weltador.Elredor.Data;
 
 namespace Weltador.Elredor.Explorer.Interfaces

@@ -1,4 +1,3 @@
-using Weltador.Elredor.AccessProvider.Reporting;
 using System.Windows.Forms;
 using Weltador.Elredor.Data;
 

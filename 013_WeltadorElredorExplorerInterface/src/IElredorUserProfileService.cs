@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 using Weltador.Elredor.AccessProvider.Activity;
-using Weltador.Elredor.AccessProvider.UserProfile;
 using Weltador.Elredor.Data;
 
 namespace Weltador.Elredor.Explorer.Interfaces

@@ -1,4 +1,3 @@
-using Weltador.Elredor.AccessProvider.Reporting;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

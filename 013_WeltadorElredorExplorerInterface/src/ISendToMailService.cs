@@ -1,4 +1,3 @@
-using Weltador.Elredor.AccessProvider.Reporting;
 using System.Windows.Forms;
 
 namespace Weltador.Elredor.Explorer.Interfaces

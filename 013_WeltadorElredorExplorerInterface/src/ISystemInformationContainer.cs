@@ -1,4 +1,3 @@
-using Weltador.Elredor.AccessProvider.Transports;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

@@ -1,6 +1,5 @@
 using System;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.AccessProvider.Reporting;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

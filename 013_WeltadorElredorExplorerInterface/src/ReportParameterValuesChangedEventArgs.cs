@@ -1,5 +1,4 @@
 using System;
-using Weltador.Elredor.AccessProvider.Reporting;
 
 namespace Weltador.Elredor.Explorer.Interfaces
 {

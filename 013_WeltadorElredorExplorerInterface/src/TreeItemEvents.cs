@@ -2,8 +2,9 @@ using System;
 using System.Windows.Forms;
 using LSInterfaces = Weltador.Elredor.Windows.Forms.Interfaces;
 using System.ComponentModel;
+using Weltador.Elredor.Explorer.Interfaces;
 
-namespace Weltador.Elredor.Explorer.Interfaces
+namespace Weltador.Elredor.ApplicationForms
 {
    public class ElredorTreeNodeEventArgs : EventArgs
    {

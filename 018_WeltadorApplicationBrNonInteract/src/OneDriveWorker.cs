@@ -16,7 +16,11 @@ namespace Weltador.Application.Br.NonInteractiveApi
     /// </summary>
     public class OneDriveWorker
     {
-        const string OneDriveApiRoot = "https://graph.microsoft.com/v1.0/me/";
+        /// <summary>
+        /// Graph address of the signed-in user; the setting OneDriveApiRoot (application settings,
+        /// else the environment) points it elsewhere.
+        /// </summary>
+        static readonly string OneDriveApiRoot = System.Configuration.ConfigurationManager.AppSettings["OneDriveApiRoot"] ?? Environment.GetEnvironmentVariable("OneDriveApiRoot") ?? "https://graph.microsoft.com/v1.0/me/";
         const string BrFolder = "WELTADOR BR Execution Server";
         /// <summary>
         /// Static, so an id resolved by any instance is shared by all of them, and GetBrFolderJs

@@ -421,7 +421,7 @@ namespace Weltador.Application.Br.Expansion
                 // A null expanded range keeps the original reference.
                 if (expdRange != null)
                 {
-                    string newAddress = GetAddress(sheet.Name, expdRange.GetAddress());
+                    string newAddress = GetAddress(sheet.Name, expdRange.Address);
                     return newAddress;
                 }
             }

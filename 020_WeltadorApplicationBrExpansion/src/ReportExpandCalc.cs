@@ -79,12 +79,12 @@ namespace Weltador.Application.Br.Expansion
             // Rows are calculated before columns; both share the counters that BeginCal reset.
             ExpandLayoutDirection(reportSheet.ReportSectionRows,
                 reportSheet.DesignSectionRows as DesignSectionRoot,
-                Direction.DOWN,
+                Direction.Vertical,
                 ref newRows);
 
             ExpandLayoutDirection(reportSheet.ReportSectionColumns,
                 reportSheet.DesignSectionColumns as DesignSectionRoot,
-                Direction.ACROSS,
+                Direction.Horizontal,
                 ref newCols);
 
             EndCal(ref newRows, ref newCols);
@@ -218,7 +218,7 @@ namespace Weltador.Application.Br.Expansion
             int copyCount = sectionsToCopy * lineCount;
             newLines += copyCount;
 
-            if (dir == Direction.DOWN)
+            if (dir == Direction.Vertical)
             {
                 SetCurRow(curRowNum + copyCount);
             }
@@ -234,7 +234,7 @@ namespace Weltador.Application.Br.Expansion
             // nextOffset goes down by the number of deleted lines. For example, lines 3 to 5
             // remove 3 lines.
             nextOffset -= offset;
-            if (dir == Direction.DOWN)
+            if (dir == Direction.Vertical)
             {
                 SetCurRow(curRowNum - offset);
             }

@@ -1,21 +1,13 @@
-using Weltador.Application.Br.BusinessLogicGeneration.BLGenerationImpl;
 using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.ExcelInterface.BRBusinessLogic;
 using Weltador.Application.Br.ExcelInterface.Enumerations;
 using Weltador.Application.Br.Core;
-using Weltador.Application.Br.Core.AST;
-using Weltador.Application.Br.Core.BusinessObjects;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.Br.Core.Evaluation;
-using Weltador.Application.Br.Core.Functions;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.Operators;
-using Weltador.Application.Br.Core.Util;
 using Weltador.Application.Br.Generation.BusinessObjects;
 using Weltador.Application.Br.Util;
-using Weltador.Application.Br.Util.FortraceReporting;
 using System;
 using System.Collections;
 
@@ -37,7 +29,7 @@ namespace Weltador.Application.Br.Expansion
       {
          // Rows are expanded before columns, each direction working through its own design root
          // over the same sheet.
-         ExpandLayoutDirection(virtualExcelSheet, reportSheet.ReportSectionRows, reportSheet.DesignSectionRows as DesignSectionRoot, Direction.Horizont);
+         ExpandLayoutDirection(virtualExcelSheet, reportSheet.ReportSectionRows, reportSheet.DesignSectionRows as DesignSectionRoot, Direction.Horizontal);
          ExpandLayoutDirection(virtualExcelSheet, reportSheet.ReportSectionColumns, reportSheet.DesignSectionColumns as DesignSectionRoot, Direction.Vertical);
       }
 
@@ -158,7 +150,7 @@ namespace Weltador.Application.Br.Expansion
          newLines = newLines + sectionsToCopy * lineCount;
          int destination = start + sectionsDoneCount * lineCount;
 
-         if (dir == Direction.Horizont)
+         if (dir == Direction.Horizontal)
          {
             // stop - start + destination is the last destination line (21 in the example above).
             // It must not exceed the configured maximum, or a ReportException is thrown before the
@@ -194,7 +186,7 @@ namespace Weltador.Application.Br.Expansion
       private static void DeleteLines(VirtualExcelSheet sheet, int start, int stop, Direction dir, ref int nextOffset)
       {
          nextOffset = nextOffset - (stop - start + 1);
-         if (dir == Direction.Horizont)
+         if (dir == Direction.Horizontal)
          {
             sheet.Delete(start - 1, 0, stop - 1, sheet.CurrentEdgeCol, true);
          }
@@ -256,7 +248,7 @@ namespace Weltador.Application.Br.Expansion
       {
          ReportTimer.Instance.Start("Expand Layout:" + reportSheet.SheetName, "LogRender");
          // Uses the same row-then-column order as the in-memory path.
-         ExpandLayoutDirection(excelReportSheet, reportSheet.ReportSectionRows, reportSheet.DesignSectionRows as DesignSectionRoot, Direction.Horizont);
+         ExpandLayoutDirection(excelReportSheet, reportSheet.ReportSectionRows, reportSheet.DesignSectionRows as DesignSectionRoot, Direction.Horizontal);
          ExpandLayoutDirection(excelReportSheet, reportSheet.ReportSectionColumns, reportSheet.DesignSectionColumns as DesignSectionRoot, Direction.Vertical);
          ReportTimer.Instance.ReportTime();
       }
@@ -388,7 +380,7 @@ namespace Weltador.Application.Br.Expansion
          newLines = newLines + sectionsToCopy * lineCount;
          int destination = start + sectionsDoneCount * lineCount;
 
-         if (dir == Direction.Horizont)
+         if (dir == Direction.Horizontal)
          {
             if (stop - start + destination > BrSystemTemplate.Instance.MaxRows)
             {
@@ -423,7 +415,7 @@ namespace Weltador.Application.Br.Expansion
       private static void DeleteLines(IExcelWorksheet sheet, int start, int stop, Direction dir, ref int nextOffset)
       {
          nextOffset = nextOffset - (stop - start + 1);
-         if (dir == Direction.Horizont)
+         if (dir == Direction.Horizontal)
          {
             //source line(s) deleted
             sheet.GetRange(sheet.Cells(start, 1), sheet.Cells(stop, sheet.Columns.Count)).Delete(XlDeleteShiftDirection.xlShiftUp);

@@ -309,7 +309,7 @@ namespace Weltador.Application.Br.Expansion
                      else
                      {
                         // Rows.GetItem is one-based while the map index is zero-based.
-                        src = reportSheet.Rows.GetItem(row + 1);
+                        src = (IExcelRange)reportSheet.Rows.GetItem(row + 1);
                      }
 
                      try

@@ -197,7 +197,7 @@ namespace Weltador.Application.Br.Expansion
             edgeCol += move;
         }
 
-        public void Delete(int r1, int c1, int r2, int c2, bool isVertical, object defaultValue)
+        public void Delete(int r1, int c1, int r2, int c2, bool isVertical, object defaultValue = null)
         {
             if (isVertical)
             {
@@ -248,7 +248,7 @@ namespace Weltador.Application.Br.Expansion
         /// </summary>
         /// <param name="cr"></param>
         /// <param name="includeFormulas"></param>
-        public void Clear(CellRange cr, bool includeFormulas)
+        public void Clear(CellRange cr, bool includeFormulas = false)
         {
             // Parts of the range outside the report grid are skipped rather than raising an error.
             for (long i = cr.Start.Row; i <= cr.Stop.Row; i++)
@@ -354,8 +354,8 @@ namespace Weltador.Application.Br.Expansion
             int designUsedCols = excelDesignSheet.UsedRange.Column + excelDesignSheet.UsedRange.Columns.Count - 1;
 
             // get repeater based largest row and column index
-            int repWiseRowEdge = GetLastRepeaterEnd(reportSheet, Direction.VER);
-            int repWiseColEdge = GetLastRepeaterEnd(reportSheet, Direction.HOR);
+            int repWiseRowEdge = GetLastRepeaterEnd(reportSheet, Direction.Vertical);
+            int repWiseColEdge = GetLastRepeaterEnd(reportSheet, Direction.Horizontal);
 
             //Add offset from complex merged cell, which is not repeater based. So it will not count in previous calculation.
             reportSheet.ExcelDesignSheet.UpdateDesignForMergedCells(ref repWiseRowEdge, ref repWiseColEdge);
@@ -463,7 +463,7 @@ namespace Weltador.Application.Br.Expansion
         private static int GetLastRepeaterEnd(ReportSheet reportSheet, Direction dir)
         {
             int result = 0;
-            if (dir == Direction.VER)
+            if (dir == Direction.Vertical)
             {
                 foreach (DesignRow designRow in reportSheet.DesignSectionRows.DesignRows)
                 {

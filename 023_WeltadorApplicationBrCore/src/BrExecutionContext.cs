@@ -68,10 +68,10 @@ namespace Weltador.Application.Br.Core
             var uri = new UriBuilder(assemblyName);
             String mainFolder = Path.GetDirectoryName(Uri.UnescapeDataString(uri.Path));                           
 
-            // GetTypes throws ReflectionTypeLoadException if any loaded assembly has types that
-            // cannot be loaded, and this line is not inside the try block.
+            // An assembly with types that cannot be loaded (e.g. WPF types where WPF is absent)
+            // gives only its loadable types, so it does not stop the discovery.
             var allTypes = AppDomain.CurrentDomain.GetAssemblies()
-                .SelectMany(s => s.GetTypes())
+                .SelectMany(s => { try { return s.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
                 .Where(p => typeof(IExecutionContextInitiator).IsAssignableFrom(p));
 
             // The filter also matches the interface itself and abstract types. The interface is
@@ -141,7 +141,7 @@ namespace Weltador.Application.Br.Core
         /// </summary>
         /// <param name="t">the type of the factory interface</param>
         /// <param name="factory">the implemented factory instance</param>
-        public static void SetFactory(Type t, object factory, bool overloadContext)
+        public static void SetFactory(Type t, object factory, bool overloadContext = false)
         {
             // With overloadContext false, a second registration for the same type throws. With it
             // true, the factory is appended, and adding the same instance again does nothing.
@@ -238,7 +238,7 @@ namespace Weltador.Application.Br.Core
         /// </summary>
         /// <param name="t">the type of the singleton object interface</param>
         /// <param name="conObject">the singleton object instance for the instance</param>
-        public static void SetContextObject(Type t, object conObject, bool overloadContext)
+        public static void SetContextObject(Type t, object conObject, bool overloadContext = false)
         {
             // Follows the same rules as SetFactory: it throws on a duplicate type unless
             // overloadContext is true, and it ignores the same instance registered twice.

@@ -12,7 +12,7 @@ using Weltador.Application.Br.Server.BrClientBrExecutionServerHandler;
 
 namespace Weltador.Application.Br.Server.Impl
 {
-   public class BrClientBrExecutionServerService : IBrClientBrExecutionServerService, IServiceBase
+   public partial class BrClientBrExecutionServerService : IBrClientBrExecutionServerService, IServiceBase
    {
       private readonly ISessionContext sessionContext;
       public string ServerServiceName => nameof(BrClientBrExecutionServerHandler);

@@ -9,7 +9,7 @@ using Weltador.Application.Br.Server.BrClientOperationalReportAdministrationHand
 
 namespace Weltador.Application.Br.Server.Impl
 {
-   public class BrClientOperationalReportAdministrationService : IBrClientOperationalReportAdministrationService, IServiceBase
+   public partial class BrClientOperationalReportAdministrationService : IBrClientOperationalReportAdministrationService, IServiceBase
    {
       private readonly ISessionContext sessionContext;
 

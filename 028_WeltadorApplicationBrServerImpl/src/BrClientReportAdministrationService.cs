@@ -3,7 +3,6 @@ using Weltador.Application.Br.Server.BrClientReportAdministrationHandler;
 using Weltador.Application.Br.Server.Interfaces;
 using Weltador.Application.Br.Authenticator.Interfaces;
 using Weltador.Application.Br.Server.Impl;
-using Weltador.Application.Br.Server.Impl.Utility;
 using Microsoft.OData.Client;
 using System;
 

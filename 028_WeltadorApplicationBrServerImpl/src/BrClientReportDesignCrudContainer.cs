@@ -1,11 +1,7 @@
 using System;
-using Weltador.Elredor.ApplicationForms;
-using Weltador.Elredor.DataExchange;
-using Weltador.Elredor.Service;
 using Weltador.Application.Br;
 using Weltador.Application.Br.Server;
 using Weltador.Application.Br.Server.Interfaces;
-using Weltador.Elredor.AsyncCore;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.OData.Client;

@@ -1,7 +1,6 @@
 // Generated Structure
 using System.Linq;
 using Weltador.Application.Br.Authenticator.Interfaces;
-using Weltador.Application.Br.Authorizer.Interfaces.Services;
 using Weltador.Application.Br.Server.Interfaces;
 
 namespace Weltador.Application.Br.Server.Impl

@@ -22,6 +22,34 @@ namespace Weltador.Application.Br.Server.Impl
         }
 
         /// <summary>
+        /// Creates the container of one projection for the session: the URI is built from the
+        /// session's connect string, endpoint and projection version, and every request gets the
+        /// session's headers (authorization, language) through the session context.
+        /// </summary>
+        public static T InitContainer<T>(ISessionContext sessionContext, string projectionPath, Func<Uri, T> create) where T : Microsoft.OData.Client.DataServiceContext
+        {
+            T container = create(GetUri(sessionContext.ConnectString.ToString(), projectionPath, sessionContext.EndPointType, sessionContext.ProjectionVersion));
+            if (sessionContext is Weltador.Application.Br.Authenticator.SessionContext session)
+            {
+                container.Configurations.RequestPipeline.OnMessageCreating = session.OnMessageCreating;
+                container.ReceivingResponse += session.ReceivingResponse;
+            }
+            else
+            {
+                container.Configurations.RequestPipeline.OnMessageCreating = args =>
+                {
+                    var message = new Microsoft.OData.Client.HttpWebRequestMessage(args);
+                    foreach (var header in sessionContext.GetServerInjectionProperties())
+                    {
+                        message.SetHeader(header.Key, header.Value.ToString());
+                    }
+                    return message;
+                };
+            }
+            return container;
+        }
+
+        /// <summary>
         /// Builds a predicate that is true only when every named property equals its value, e.g.
         /// {Id: 5, Name: "a"} gives x =&gt; true &amp;&amp; x.Id == 5 &amp;&amp; (true &amp;&amp;
         /// x.Name == "a").

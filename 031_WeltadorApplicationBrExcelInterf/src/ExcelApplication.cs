@@ -1,27 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Weltador.Application.Br.ExcelInterface.Excel;
 using ExcelVsto = Microsoft.Office.Interop.Excel;
 using Vsto = Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core;
-using Weltador.Application.Br.Core.CommonClasses;
 using Weltador.Application.Br.Core.DesignModel;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.QueryAndPivot;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using System.Threading;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.Legends;
 using System.Reflection;
-using Weltador.Application.Br.Core.DesignModel.CommonDesignElements;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.ExcelInterface.Vsto.Enumerations;
 using Weltador.Application.Br.ExcelInterface.Enumerations;
 using Weltador.Application.Br.Expansion;
 using System.Drawing;
+using Color = System.Drawing.Color;
 
 namespace Weltador.Application.Br.ExcelInterface.Vsto
 {
@@ -186,8 +182,8 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
 			  ExcelVsto.Range source;
 			  int rowToCopy;
 			  int colToCopy;
-			  Vsto.Range usedRange;
-			  usedRange = ((Vsto.Worksheet)src.ContextObject).UsedRange;
+			  ExcelVsto.Range usedRange;
+			  usedRange = ((ExcelVsto.Worksheet)src.ContextObject).UsedRange;
 			  rowToCopy = usedRange.Row + usedRange.Rows.Count - 1;
 			  colToCopy = usedRange.Column + usedRange.Columns.Count - 1;
 
@@ -199,17 +195,17 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
 				  //we need to consider charts included within this sheet as well
 				  ReportChartManager reportChartManager = new ReportChartManager();
 				  reportChartManager.IncreaseLastRowCol(src, ref rowToCopy, ref colToCopy);
-				  source = ((Vsto.Worksheet)src.ContextObject).get_Range(((Vsto.Worksheet)src.ContextObject).Cells[1, 1],
-							  ((Vsto.Worksheet)src.ContextObject).Cells[rowToCopy + 1, colToCopy + 1]);
+				  source = ((ExcelVsto.Worksheet)src.ContextObject).get_Range(((ExcelVsto.Worksheet)src.ContextObject).Cells[1, 1],
+							  ((ExcelVsto.Worksheet)src.ContextObject).Cells[rowToCopy + 1, colToCopy + 1]);
 			  }
 			  else
 			  {
-				  source = ((Vsto.Worksheet)src.ContextObject).get_Range(((Vsto.Worksheet)src.ContextObject).Cells[1, 1],
-						  ((Vsto.Worksheet)src.ContextObject).Cells[src.Rows.Count, src.Columns.Count]);
+				  source = ((ExcelVsto.Worksheet)src.ContextObject).get_Range(((ExcelVsto.Worksheet)src.ContextObject).Cells[1, 1],
+						  ((ExcelVsto.Worksheet)src.ContextObject).Cells[src.Rows.Count, src.Columns.Count]);
 			  }
 			  
-			  var dest1 = ((Vsto.Worksheet)dest.ContextObject).get_Range(((Vsto.Worksheet)dest.ContextObject).Cells[1, 1],
-						   ((Vsto.Worksheet)dest.ContextObject).Cells[1, 1]);
+			  var dest1 = ((ExcelVsto.Worksheet)dest.ContextObject).get_Range(((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1],
+						   ((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1]);
 			  source.Copy(dest1);
 			  System.Runtime.InteropServices.Marshal.ReleaseComObject(usedRange);
 			  usedRange = null;

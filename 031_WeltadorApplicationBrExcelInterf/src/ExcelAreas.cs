@@ -43,6 +43,17 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
             }
         }
 
+        /// <summary>
+        /// Each area comes back wrapped as an ExcelRange.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            foreach (Excel.Range area in vstoObject)
+            {
+                yield return new ExcelRange(area);
+            }
+        }
+
         public object ContextObject
         {
             get

@@ -281,7 +281,7 @@ public class ExcelChart : IExcelChart
 		{
 		}
 		// These properties are copied only when the running Excel version is Excel2010 or later.
-		if (BrSystemTemplate.Instance.ExcelApplication.GetExcelApplicationVersion() >= Weltador.Application.Br.ExcelInterface.Enumerations.ExcelVersion.Excel2010)
+		if (BrSystemTemplate.Instance.ExcelApplication.GetExcelApplicationVersion() >= Weltador.Application.Br.ExcelInterface.Enumerations.ExcelApplicationVersion.Excel2010)
 		{
 			try
 			{
@@ -463,7 +463,7 @@ public class ExcelChart : IExcelChart
 			}
 			// Here the version must be strictly greater than Excel2010, whereas the block above
 			// also accepts Excel2010 itself.
-			if (BrSystemTemplate.Instance.ExcelApplication.GetExcelApplicationVersion() > Weltador.Application.Br.ExcelInterface.Enumerations.ExcelVersion.Excel2010)
+			if (BrSystemTemplate.Instance.ExcelApplication.GetExcelApplicationVersion() > Weltador.Application.Br.ExcelInterface.Enumerations.ExcelApplicationVersion.Excel2010)
 			{
 				try
 				{

@@ -396,7 +396,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
         {
             try
             {
-                return this.vstoObject.get_Address(row, column, referenceStyle.ToVstoXlReferenceStyle());
+                return this.vstoObject.get_Address(row, column, EnumUtil.ToVstoXlReferenceStyle(referenceStyle));
             }
             catch (COMException comEx)
             {
@@ -704,7 +704,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
         {
             try
             {
-                this.vstoObject.Delete(direction.ToVstoXlDeleteShiftDirection() );
+                this.vstoObject.Delete(EnumUtil.ToVstoXlDeleteShiftDirection(direction));
             }
             catch (COMException comEx)
             {
@@ -874,7 +874,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
         {
             try
             {
-                return this.vstoObject.Insert(direction.ToVstoXlInsertShiftDirection());
+                return this.vstoObject.Insert(EnumUtil.ToVstoXlInsertShiftDirection(direction));
             }
             catch (COMException comEx)
             {

@@ -1,5 +1,4 @@
 using Weltador.Application.Br.ExcelInterface.Enumerations;
-using Weltador.Application.Br.ExcelInterface.Interface;
 using Weltador.Application.Br.ExcelInterface.Vsto.Enumerations;
 using Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;

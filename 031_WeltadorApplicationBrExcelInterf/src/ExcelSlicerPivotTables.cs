@@ -1,4 +1,3 @@
-using Weltador.Application.Br.ExcelInterface.Interface;
 using Microsoft.Office.Interop.Excel;
 using System.Collections;
 using System.Collections.Generic;

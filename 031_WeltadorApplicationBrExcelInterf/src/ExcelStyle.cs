@@ -1,4 +1,3 @@
-using Weltador.Application.Br.ExcelInterface.Interface;
 using System.Runtime.InteropServices;
 
 namespace Weltador.Application.Br.ExcelInterface.Vsto

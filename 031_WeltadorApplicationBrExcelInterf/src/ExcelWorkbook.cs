@@ -336,7 +336,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       /// Excel adds the sheet at its default position. The name is set after creation, so an
       /// invalid or duplicate name fails only after the sheet already exists in the workbook.
       /// </summary>
-      public IExcelWorksheet AddSheet(string sheetName, Enumerations.XlSheetVisibility visibility)
+      public IExcelWorksheet AddSheet(string sheetName, ExcelInterface.Enumerations.XlSheetVisibility visibility)
       {
          ExcelWorksheet excelWorksheet = new ExcelWorksheet(this.vstoObject.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing));
          ((IExcelWorksheet)excelWorksheet).Name = sheetName;

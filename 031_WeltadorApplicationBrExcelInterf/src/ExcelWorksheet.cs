@@ -9,12 +9,9 @@ using Weltador.Application.Br.Util;
 using Weltador.Application.Br.Expansion;
 using VSTO = Microsoft.Office.Interop.Excel;
 using Weltador.Application.Br.Util.Common;
-using Weltador.Application.Br.ExcelInterface.Vsto.Office;
 using Weltador.Application.Br.ExcelInterface.BRBusinessLogic;
-using Weltador.Application.Br.ExcelInterface.Interfaces;
 using Weltador.Application.Br.ExcelInterface.Structs;
 using Weltador.Application.Br.ExcelInterface.Vsto.Enumerations;
-using Weltador.Application.Br.Exceptions;
 using Microsoft.Office.Core;
 
 namespace Weltador.Application.Br.ExcelInterface.Vsto
@@ -315,6 +312,57 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
             {
                 throw new ExcelException(COMexception);
             }
+        }
+
+        /// <summary>
+        /// The protection metadata lives in the sheet's custom properties: ifsbametadata1 holds the
+        /// encrypted password, ifsbametadata2 marks the sheet as protected by the add-in.
+        /// </summary>
+        private VSTO.CustomProperty FindCustomProperty(string propertyName)
+        {
+            foreach (VSTO.CustomProperty property in vstoObject.CustomProperties)
+            {
+                if (property.Name == propertyName)
+                    return property;
+            }
+            return null;
+        }
+
+        private bool RemoveCustomProperty(string propertyName)
+        {
+            try
+            {
+                VSTO.CustomProperty property = FindCustomProperty(propertyName);
+                if (property == null)
+                    return false;
+                property.Delete();
+                return true;
+            }
+            catch (COMException COMexception)
+            {
+                throw new ExcelException(COMexception);
+            }
+        }
+
+        public string GetEncryptedPassword()
+        {
+            VSTO.CustomProperty property = FindCustomProperty("ifsbametadata1");
+            return property != null ? property.Value as string : null;
+        }
+
+        public bool IsProtectionSet()
+        {
+            return FindCustomProperty("ifsbametadata2") != null;
+        }
+
+        public bool RemovePassword()
+        {
+            return RemoveCustomProperty("ifsbametadata1");
+        }
+
+        public bool RemoveProtection()
+        {
+            return RemoveCustomProperty("ifsbametadata2");
         }
 
         public void Copy(IExcelWorksheet sheet, string newName)

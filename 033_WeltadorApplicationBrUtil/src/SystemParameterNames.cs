@@ -16,6 +16,12 @@ namespace Weltador.Application.Br.Util
         IEE_LOCATION,
         SATELLITE_ASSEMBLY_LOCATION,
         SYSTEM_URL,
-        DOWNLOAD_URL
+        DOWNLOAD_URL,
+        HELPSERVER,
+        EXPORTWITHFORMULAS,
+        CACHESIZE,
+        INITIALSORTCOLUMN,
+        INITIALSORTORDER,
+        USEOBJECTIDINDATAPROVIDERS
     }
 }

@@ -67,7 +67,7 @@ namespace Weltador.Application.AiimJobManagement
 			attr.Flags = ElredorColumnProperties.DbColumn;
 			attr = s.Add("CreatedBy", ElredorAttributeType.Text, "AiimJob.AiimJob.CreatedBy", 4);
 			attr.Flags = ElredorColumnProperties.DbColumn;
-			attr = s.Add("CreatedDay", ElredorAttributeType.Timestamp, "AiimJob.AiimJob.CreatedDay", 5);
+			attr = s.Add("CreatedDay", ElredorAttributeType.TimeStamp, "AiimJob.AiimJob.CreatedDay", 5);
 			attr.Flags = ElredorColumnProperties.DbColumn;
 			attr = s.Add("Company", ElredorAttributeType.Text, "AiimJob.AiimJob.Company", 6);
 			attr.Flags = ElredorColumnProperties.DbColumn;

@@ -1,6 +1,4 @@
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.AccessProvider.Inquire;
-using Weltador.Elredor.AccessProvider.Metadata;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
@@ -180,7 +178,7 @@ namespace Weltador.Application.AiimJobManagement
             column.Flags = ElredorColumnProperties.NoInsert;
             column = schema.Add("CreatedBy", ElredorAttributeType.Text, "AiimJobHistory.AiimJobHistory.CreatedBy", 3);
             column.Flags = ElredorColumnProperties.NoInsert;
-            column = schema.Add("CreatedDate", ElredorAttributeType.Timestamp, "AiimJobHistory.AiimJobHistory.CreatedDate", 4);
+            column = schema.Add("CreatedDate", ElredorAttributeType.TimeStamp, "AiimJobHistory.AiimJobHistory.CreatedDate", 4);
             column.Flags = ElredorColumnProperties.NoInsert;
             column = schema.Add("Action", ElredorAttributeType.Text, "AiimJobHistory.AiimJobHistory.Action", 5);
             column.Flags = ElredorColumnProperties.NoInsert;

@@ -1,6 +1,4 @@
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.AccessProvider.Inquire;
-using Weltador.Elredor.AccessProvider.Metadata;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;

@@ -53,46 +53,46 @@ namespace Weltador.Application.AiimJobManagement
 
             // LangCode is the only primary key column, so two records with the same LangCode count
             // as the same row.
-            ElredorDataColumn column0 = schema.Add("LangCode", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.LangCode", 1);
+            ElredorDataColumn column0 = schema.Add("LangCode", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.LangCode", 1);
             schema.PrimaryKey.Add(column0);
             column0.Flags = ElredorColumnProperties.ClearOnDefaultOverride;
 
-            ElredorDataColumn column1 = schema.Add("LangCodeRfc3066", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.LangCodeRfc3066", 2);
+            ElredorDataColumn column1 = schema.Add("LangCodeRfc3066", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.LangCodeRfc3066", 2);
             column1.Flags = ElredorColumnProperties.ClearOnDefaultOverride;
 
-            ElredorDataColumn column2 = schema.Add("Description", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.Description", 3);
+            ElredorDataColumn column2 = schema.Add("Description", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.Description", 3);
             column2.Flags = ElredorColumnProperties.ClearOnDefaultOverride;
 
-            ElredorDataColumn column3 = schema.Add("Status", ElredorAttributeType.EnumerationAttribute, "AiimJobManagementGroup.LanguageCode.Status", 4);
+            ElredorDataColumn column3 = schema.Add("Status", ElredorAttributeType.Enumeration, "AiimJobManagementGroup.LanguageCode.Status", 4);
             column3.EnumerationType = typeof(LanguageCodeStatusEnumerationAttribute);
             column3.Flags = ElredorColumnProperties.ClearOnDefaultOverride;
 
             // DerivedFromLangCode, NlsLanguage, the NLS formats, DictionaryUpdate and the date
             // formats get no ClearOnDefaultOverride flag, unlike the other columns.
-            ElredorDataColumn column4 = schema.Add("DerivedFromLangCode", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.DerivedFromLangCode", 5);
+            ElredorDataColumn column4 = schema.Add("DerivedFromLangCode", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.DerivedFromLangCode", 5);
 
-            ElredorDataColumn column5 = schema.Add("NlsTerritory", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.NlsTerritory", 6);
+            ElredorDataColumn column5 = schema.Add("NlsTerritory", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.NlsTerritory", 6);
             column5.Flags = ElredorColumnProperties.ClearOnDefaultOverride;
 
-            ElredorDataColumn column6 = schema.Add("NlsLanguage", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.NlsLanguage", 7);
+            ElredorDataColumn column6 = schema.Add("NlsLanguage", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.NlsLanguage", 7);
 
-            ElredorDataColumn column7 = schema.Add("NlsDateFormat", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.NlsDateFormat", 8);
+            ElredorDataColumn column7 = schema.Add("NlsDateFormat", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.NlsDateFormat", 8);
 
-            ElredorDataColumn column8 = schema.Add("NlsTimeFormat", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.NlsTimeFormat", 9);
+            ElredorDataColumn column8 = schema.Add("NlsTimeFormat", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.NlsTimeFormat", 9);
 
-            ElredorDataColumn column9 = schema.Add("Installed", ElredorAttributeType.EnumerationAttribute, "AiimJobManagementGroup.LanguageCode.Installed", 10);
+            ElredorDataColumn column9 = schema.Add("Installed", ElredorAttributeType.Enumeration, "AiimJobManagementGroup.LanguageCode.Installed", 10);
             column9.EnumerationType = typeof(ElredorBooleanEnumerationAttribute);
             column9.Flags = ElredorColumnProperties.ClearOnDefaultOverride;
 
-            ElredorDataColumn column10 = schema.Add("DictionaryUpdate", ElredorAttributeType.TimeStampAttribute, "AiimJobManagementGroup.LanguageCode.DictionaryUpdate", 11);
+            ElredorDataColumn column10 = schema.Add("DictionaryUpdate", ElredorAttributeType.TimeStamp, "AiimJobManagementGroup.LanguageCode.DictionaryUpdate", 11);
 
-            ElredorDataColumn column11 = schema.Add("ShortDate", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.ShortDate", 12);
+            ElredorDataColumn column11 = schema.Add("ShortDate", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.ShortDate", 12);
 
-            ElredorDataColumn column12 = schema.Add("MediumDate", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.MediumDate", 13);
+            ElredorDataColumn column12 = schema.Add("MediumDate", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.MediumDate", 13);
 
-            ElredorDataColumn column13 = schema.Add("LongDate", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.LongDate", 14);
+            ElredorDataColumn column13 = schema.Add("LongDate", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.LongDate", 14);
 
-            ElredorDataColumn column14 = schema.Add("FullDate", ElredorAttributeType.TextAttribute, "AiimJobManagementGroup.LanguageCode.FullDate", 15);
+            ElredorDataColumn column14 = schema.Add("FullDate", ElredorAttributeType.Text, "AiimJobManagementGroup.LanguageCode.FullDate", 15);
 
         }
 

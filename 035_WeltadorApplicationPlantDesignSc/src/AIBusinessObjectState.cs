@@ -8,7 +8,6 @@ namespace Weltador.Application.PlantDesign.Schema
            Added,
            Deleted,
            Modified,
-           Unchanged,
-           Created
+           Unchanged
     }
 }

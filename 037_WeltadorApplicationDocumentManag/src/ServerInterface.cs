@@ -229,7 +229,7 @@ namespace Weltador.Application.DocumentManagement {
          // reply carry no record meta for DocClasses.
          if (docClasses == null)
          {
-            docClassManagementImportDocClassesParameters.Columns.Add("DocClasses", ElredorAttributeType.Attributes).ContainedRecordMeta = DocumentClass.Schema;
+            docClassManagementImportDocClassesParameters.Columns.Add("DocClasses", ElredorAttributeType.Array).ContainedRecordMeta = DocumentClass.Schema;
          }
          else
          {
@@ -239,7 +239,7 @@ namespace Weltador.Application.DocumentManagement {
          // are sent.
          if (logs == null)
          {
-            docClassManagementImportDocClassesParameters.Columns.Add("Logs", ElredorAttributeType.Attributes).ContainedRecordMeta = DocLog.Schema;
+            docClassManagementImportDocClassesParameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = DocLog.Schema;
          }
          else
          {
@@ -854,7 +854,7 @@ namespace Weltador.Application.DocumentManagement {
          // so that the server knows the record layout of the empty array.
          if (docReferences == null)
          {
-            documentObjectConnectionManagementImportDocsReferencesParameters.Columns.Add("DocReferences", ElredorAttributeType.Attributes).ContainedRecordMeta = DocumentObjectConnection.Schema;
+            documentObjectConnectionManagementImportDocsReferencesParameters.Columns.Add("DocReferences", ElredorAttributeType.Array).ContainedRecordMeta = DocumentObjectConnection.Schema;
          }
          else
          {
@@ -869,7 +869,7 @@ namespace Weltador.Application.DocumentManagement {
          documentObjectConnectionManagementImportDocsReferencesParameters.Add("LuName", new ElredorTextAttribute(luName));
          if (logs == null)
          {
-            documentObjectConnectionManagementImportDocsReferencesParameters.Columns.Add("Logs", ElredorAttributeType.Attributes).ContainedRecordMeta = DocLog.Schema;
+            documentObjectConnectionManagementImportDocsReferencesParameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = DocLog.Schema;
          }
          else
          {
@@ -1063,7 +1063,7 @@ namespace Weltador.Application.DocumentManagement {
          // Without the declared schema, an empty DocStructures column would carry no record meta.
          if (docStructures == null)
          {
-            documentStructureManagementImportDocStructuresParameters.Columns.Add("DocStructures", ElredorAttributeType.Attributes).ContainedRecordMeta = DocumentStructure.Schema;
+            documentStructureManagementImportDocStructuresParameters.Columns.Add("DocStructures", ElredorAttributeType.Array).ContainedRecordMeta = DocumentStructure.Schema;
          }
          else
          {
@@ -1073,7 +1073,7 @@ namespace Weltador.Application.DocumentManagement {
          // Their names must not be swapped.
          if (subDocIssues == null)
          {
-            documentStructureManagementImportDocStructuresParameters.Columns.Add("SubDocIssues", ElredorAttributeType.Attributes).ContainedRecordMeta = DocumentIssue.Schema;
+            documentStructureManagementImportDocStructuresParameters.Columns.Add("SubDocIssues", ElredorAttributeType.Array).ContainedRecordMeta = DocumentIssue.Schema;
          }
          else
          {
@@ -1081,7 +1081,7 @@ namespace Weltador.Application.DocumentManagement {
          }
          if (superDocIssues == null)
          {
-            documentStructureManagementImportDocStructuresParameters.Columns.Add("SuperDocIssues", ElredorAttributeType.Attributes).ContainedRecordMeta = DocumentIssue.Schema;
+            documentStructureManagementImportDocStructuresParameters.Columns.Add("SuperDocIssues", ElredorAttributeType.Array).ContainedRecordMeta = DocumentIssue.Schema;
          }
          else
          {
@@ -1089,7 +1089,7 @@ namespace Weltador.Application.DocumentManagement {
          }
          if (logs == null)
          {
-            documentStructureManagementImportDocStructuresParameters.Columns.Add("Logs", ElredorAttributeType.Attributes).ContainedRecordMeta = DocLog.Schema;
+            documentStructureManagementImportDocStructuresParameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = DocLog.Schema;
          }
          else
          {

@@ -638,8 +638,8 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
                 DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalClassDefinition, mainWorkbook);
                 DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalClassTemplate, mainWorkbook);
                 DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalGroupDefinition, mainWorkbook);
-                DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalClassObject, mainWorkbook);
-                DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalClassDesignPart, mainWorkbook);
+                DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalClassObjectClassRelation, mainWorkbook);
+                DeserializeBusinessObject(excelHelper, AIBusinessObjectType.TechnicalClassDesignPartClassRelation, mainWorkbook);
 
                 excelHelper.SaveWorkbook(mainWorkbook, filepath + currentJob + ".xls");
                 Marshal.ReleaseComObject(mainWorkbook);
@@ -1605,8 +1605,8 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
                     if (property.Property.Name.Equals("Attribute"))
                         businessObjectID = GetBOWithCorrectValue(businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalAttributeDefinition], new string[1] { "Attribute" }, new string[1] { valueInExcel.Split(new string[] { " - " }, StringSplitOptions.None).Length > 0 ? valueInExcel.Split(new string[] { " - " }, StringSplitOptions.None)[0].Trim() : valueInExcel });
                     break;
-                case AIBusinessObjectType.TechnicalClassObject:
-                case AIBusinessObjectType.TechnicalClassDesignPart:
+                case AIBusinessObjectType.TechnicalClassObjectClassRelation:
+                case AIBusinessObjectType.TechnicalClassDesignPartClassRelation:
                     if (property.Property.Name.Equals("TechnicalClass"))
                         businessObjectID = GetBOWithCorrectValue(businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition], new string[1] { "Class" }, new string[1] { valueInExcel });
                     else if (property.Property.Name.Equals("Class"))
@@ -1788,10 +1788,10 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
             string sheetName = "";
             switch (type)
             {
-                case AIBusinessObjectType.TechnicalClassObject:
+                case AIBusinessObjectType.TechnicalClassObjectClassRelation:
                     sheetName = "TechnicalClassObject";
                     break;
-                case AIBusinessObjectType.TechnicalClassDesignPart:
+                case AIBusinessObjectType.TechnicalClassDesignPartClassRelation:
                     sheetName = "TechnicalClassDesignPart";
                     break;
                 case AIBusinessObjectType.ObjectTechnicalSpecification:
@@ -1856,9 +1856,9 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
             else if (name.Equals("TechnicalAttributeValueDefinition"))
                 return AIBusinessObjectType.TechnicalAttributeValueDefinition;
             else if (name.Equals("TechnicalClassObject"))
-                return AIBusinessObjectType.TechnicalClassObject;
+                return AIBusinessObjectType.TechnicalClassObjectClassRelation;
             else if (name.Equals("TechnicalClassDesignPart"))
-                return AIBusinessObjectType.TechnicalClassDesignPart;
+                return AIBusinessObjectType.TechnicalClassDesignPartClassRelation;
             else if (name.Equals("DesignPart"))
                 return AIBusinessObjectType.DesignPart;
             else if (name.Equals("DesignPartBillOfMaterial"))

@@ -24,7 +24,7 @@ namespace Weltador.Application.PlantDesign.Instance
 
 			this.id = System.Guid.NewGuid().ToString();
 			
-			state = AIBusinessObjectState.Created;
+			state = AIBusinessObjectState.Added;
 			imported = AIBusinessObjectImportState.NotImported;
 
 			this.properties = new BusinessObjectPropertyInstanceCollection(schemaobject);
@@ -37,7 +37,7 @@ namespace Weltador.Application.PlantDesign.Instance
 		{
 			this.schemaobject = schemaobject;
 			this.id = sGUID;
-			state = AIBusinessObjectState.Created;
+			state = AIBusinessObjectState.Added;
 			this.properties = new BusinessObjectPropertyInstanceCollection(schemaobject);
 		}
 

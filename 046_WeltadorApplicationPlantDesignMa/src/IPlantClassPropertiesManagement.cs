@@ -1,5 +1,3 @@
-using Weltador.Elredor.Collections;
-using Weltador.Elredor.ApplicationServices;
 using Weltador.Elredor.Data;
 
 namespace Weltador.Application.PlantDesignManagement

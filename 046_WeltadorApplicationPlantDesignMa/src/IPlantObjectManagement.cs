@@ -1,6 +1,4 @@
 using System;
-using Weltador.Elredor.Collections;
-using Weltador.Elredor.ApplicationServices;
 using Weltador.Elredor.Data;
 
 namespace Weltador.Application.PlantDesignManagement

@@ -1,11 +1,8 @@
 namespace Weltador.Application.PlantDesignManagement
 {
    using System;
-   using Weltador.Elredor.FeatureFramework;
-   using Weltador.Elredor.Collections;
    using Weltador.Elredor.Data;
    using Weltador.Elredor.Data.Typed;
-   using Weltador.Elredor.Service;
 
    /// <summary>
    /// Typed view over one inventory part record. Every instance shares the single static Schema, so

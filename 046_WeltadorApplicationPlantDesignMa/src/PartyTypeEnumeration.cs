@@ -1,7 +1,6 @@
 namespace Weltador.Application.PlantDesignManagement
 {
    using Weltador.Elredor.Data;
-   using Weltador.Elredor.ApplicationFramework;
    using Weltador.Elredor.AccessProvider;
    using Weltador.Elredor.Feature;
    using Weltador.Elredor.Data.Typed;

@@ -2,12 +2,8 @@ using System;
 using System.ComponentModel;
 
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.ApplicationService;
-using Weltador.Elredor.RecordManager;
-using Weltador.Elredor.Util;
  
 
 namespace Weltador.Application.PlantDesignManagement
@@ -239,10 +235,10 @@ namespace Weltador.Application.PlantDesignManagement
          column = schemaAttrLocal.Add("Criticality", ElredorAttributeType.Text, "PlantObject.PlantObjectBase.Criticality", 108);
          column = schemaAttrLocal.Add("ManufacturerId", ElredorAttributeType.Text, "PlantObject.PlantObjectBase.ManufacturerId", 109);
          column = schemaAttrLocal.Add("SupplierId", ElredorAttributeType.Text, "PlantObject.PlantObjectBase.SupplierId", 110);
-         column = schemaAttrLocal.Add("ManufacturedDate", ElredorAttributeType.Timestamp, "PlantObject.PlantObjectBase.ManufacturedDate", 111);
-         column = schemaAttrLocal.Add("PurchDate", ElredorAttributeType.Timestamp, "PlantObject.PlantObjectBase.PurchDate", 112);
+         column = schemaAttrLocal.Add("ManufacturedDate", ElredorAttributeType.TimeStamp, "PlantObject.PlantObjectBase.ManufacturedDate", 111);
+         column = schemaAttrLocal.Add("PurchDate", ElredorAttributeType.TimeStamp, "PlantObject.PlantObjectBase.PurchDate", 112);
          column = schemaAttrLocal.Add("PurchPrice", ElredorAttributeType.Number, "PlantObject.PlantObjectBase.PurchPrice", 113);
-         column = schemaAttrLocal.Add("InstallationDate", ElredorAttributeType.Timestamp, "PlantObject.PlantObjectBase.InstallationDate", 114);
+         column = schemaAttrLocal.Add("InstallationDate", ElredorAttributeType.TimeStamp, "PlantObject.PlantObjectBase.InstallationDate", 114);
          column = schemaAttrLocal.Add("SerialObjectId", ElredorAttributeType.Text, "PlantObject.PlantObjectBase.SerialObjectId", 115);
          column = schemaAttrLocal.Add("SerialPartNo", ElredorAttributeType.Text, "PlantObject.PlantObjectBase.SerialPartNo", 116);
          column = schemaAttrLocal.Add("SerialNo", ElredorAttributeType.Text, "PlantObject.PlantObjectBase.SerialNo", 117);

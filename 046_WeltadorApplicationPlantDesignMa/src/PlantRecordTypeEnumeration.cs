@@ -2,7 +2,6 @@ namespace Weltador.Application.PlantDesignManagement
 {
    using System;
    using Weltador.Elredor.Data;
-   using Weltador.Elredor.ApplicationFramework;
    using Weltador.Elredor.AccessProvider;
    using Weltador.Elredor.Feature;
    using Weltador.Elredor.Data.Typed;

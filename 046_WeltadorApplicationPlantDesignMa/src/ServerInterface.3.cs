@@ -3,17 +3,12 @@
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using Weltador.Application.PlantDesignManagement;
-using Weltador.Application.ConfigurationManagement;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Access;
 using Weltador.Elredor.Core;
-using Weltador.Elredor.Feature.Presentation;
 using Weltador.Elredor.AccessProvider.Activity;
-using Weltador.Elredor.AccessProvider.Presentation;
 using Weltador.Elredor.Feature;
 using Weltador.Application.PlantDesignManagement;
-using Weltador.Elredor.AccessProvider.Namespace;
 
 #endregion
 

@@ -97,7 +97,7 @@ namespace Weltador.Application.PlantDesignManagement
 			{
 				// Without this column definition the response would have no typed array to cast to
 				// ObjectKeyViewTable below, and the cast would fail.
-				_____localActivityParameters.Columns.Add("KeyAValues", ElredorAttributeType.ARRAY).ContainedRecordMeta = ObjectKeyView.Schema;
+				_____localActivityParameters.Columns.Add("KeyAValues", ElredorAttributeType.Array).ContainedRecordMeta = ObjectKeyView.Schema;
 			}
 			if (keyValues != null)
 			{
@@ -107,7 +107,7 @@ namespace Weltador.Application.PlantDesignManagement
 			{
 				// Declaring the column with the KeyValues schema lets the returned array be cast
 				// to KeyValuesTable when the caller passed null.
-				_____localActivityParameters.Columns.Add("KeyValues", ElredorAttributeType.ARRAY).ContainedRecordMeta = KeyValues.Schema;
+				_____localActivityParameters.Columns.Add("KeyValues", ElredorAttributeType.Array).ContainedRecordMeta = KeyValues.Schema;
 			}
 			plantObjectManagementGetKeyAValuesForObjects.ExecuteNonQuery(_____localActivityParameters);
 			type = ((ElredorTextAttribute)_____localActivityParameters["Type"]).GetValue();
@@ -235,7 +235,7 @@ namespace Weltador.Application.PlantDesignManagement
 			}
 			else
 			{
-				_____localActivityParameters.Columns.Add("PlantObjects", ElredorAttributeType.ARRAY).ContainedRecordMeta = PlantObject.Schema;
+				_____localActivityParameters.Columns.Add("PlantObjects", ElredorAttributeType.Array).ContainedRecordMeta = PlantObject.Schema;
 			}
 			if (logs != null)
 			{
@@ -243,7 +243,7 @@ namespace Weltador.Application.PlantDesignManagement
 			}
 			else
 			{
-				_____localActivityParameters.Columns.Add("Logs", ElredorAttributeType.ARRAY).ContainedRecordMeta = Log.Schema;
+				_____localActivityParameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = Log.Schema;
 			}
 			_____localActivityParameters.Add("SetReDesign", new ElredorTextAttribute(setReDesign));
 			_____localActivityParameters.Add("SetComplete", new ElredorTextAttribute(setComplete));

@@ -18,11 +18,11 @@ namespace Weltador.Application.PlantDesignManagement
              // layout, and the filled array can be read back afterwards. When a table is passed,
              // its rows are sent as an array attribute.
              if (techSpecNumerics == null)
-                 parameters.Columns.Add("TechSpecNumerics", ElredorAttributeType.RowArray).ContainedRecordMeta = PlantTechnicalSpecNumeric.Schema;
+                 parameters.Columns.Add("TechSpecNumerics", ElredorAttributeType.Array).ContainedRecordMeta = PlantTechnicalSpecNumeric.Schema;
              else
                  parameters.Add("TechSpecNumerics", new ElredorArrayAttribute(techSpecNumerics));
              if (logs == null)
-                 parameters.Columns.Add("Logs", ElredorAttributeType.RowArray).ContainedRecordMeta = Log.Schema;
+                 parameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = Log.Schema;
              else
                  parameters.Add("Logs", new ElredorArrayAttribute(logs));
              // Both array columns must be in the parameter row before this call. The read-back
@@ -155,7 +155,7 @@ namespace Weltador.Application.PlantDesignManagement
              // The "__RESULT" column is declared with the PlantStandard schema before the call.
              // This gives the returned row somewhere typed to land. Without it, the cast to
              // ElredorAggregateAttribute below has no column to read.
-             parameters.Columns.Add("__RESULT", ElredorAttributeType.Row).ContainedRecordMeta = PlantStandard.Schema;
+             parameters.Columns.Add("__RESULT", ElredorAttributeType.Aggregate).ContainedRecordMeta = PlantStandard.Schema;
              // The double key is wrapped as a number attribute. The name "PltSq" is the only
              // argument the call receives.
              parameters.Add("PltSq", new ElredorNumberAttribute(pltSq));
@@ -304,11 +304,11 @@ namespace Weltador.Application.PlantDesignManagement
              // declares a typed RowArray column with the PlantClassArtTechClass schema, so the
              // returned rows can be cast back to PlantClassArtTechClassTable.
              if (classArtTechClasses == null)
-                 parameters.Columns.Add("ClassArtTechClasses", ElredorAttributeType.RowArray).ContainedRecordMeta = PlantClassArtTechClass.Schema;
+                 parameters.Columns.Add("ClassArtTechClasses", ElredorAttributeType.Array).ContainedRecordMeta = PlantClassArtTechClass.Schema;
              else
                  parameters.Add("ClassArtTechClasses", new ElredorArrayAttribute(classArtTechClasses));
              if (logs == null)
-                 parameters.Columns.Add("Logs", ElredorAttributeType.RowArray).ContainedRecordMeta = Log.Schema;
+                 parameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = Log.Schema;
              else
                  parameters.Add("Logs", new ElredorArrayAttribute(logs));
              plantTechClassArtClassRelationManagementImportClassArtTechClass.ExecuteNonQuery(parameters);
@@ -392,11 +392,11 @@ namespace Weltador.Application.PlantDesignManagement
              // The column name "ClassObjTechClasses" is reused verbatim for the read-back after
              // the call.
              if (classObjTechClasses == null)
-                 parameters.Columns.Add("ClassObjTechClasses", ElredorAttributeType.RowArray).ContainedRecordMeta = PlantClassObjTechClass.Schema;
+                 parameters.Columns.Add("ClassObjTechClasses", ElredorAttributeType.Array).ContainedRecordMeta = PlantClassObjTechClass.Schema;
              else
                  parameters.Add("ClassObjTechClasses", new ElredorArrayAttribute(classObjTechClasses));
              if (logs == null)
-                 parameters.Columns.Add("Logs", ElredorAttributeType.RowArray).ContainedRecordMeta = Log.Schema;
+                 parameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = Log.Schema;
              else
                  parameters.Add("Logs", new ElredorArrayAttribute(logs));
              plantTechClassObjClassRelationManagementImportClassObjTechClass.ExecuteNonQuery(parameters);
@@ -480,11 +480,11 @@ namespace Weltador.Application.PlantDesignManagement
              // PlantTechnicalAttributeDefinition schema, so a null argument still yields a typed
              // table after the call.
              if (technicalAttrDefns == null)
-                 parameters.Columns.Add("TechnicalAttrDefns", ElredorAttributeType.RowArray).ContainedRecordMeta = PlantTechnicalAttributeDefinition.Schema;
+                 parameters.Columns.Add("TechnicalAttrDefns", ElredorAttributeType.Array).ContainedRecordMeta = PlantTechnicalAttributeDefinition.Schema;
              else
                  parameters.Add("TechnicalAttrDefns", new ElredorArrayAttribute(technicalAttrDefns));
              if (logs == null)
-                 parameters.Columns.Add("Logs", ElredorAttributeType.RowArray).ContainedRecordMeta = Log.Schema;
+                 parameters.Columns.Add("Logs", ElredorAttributeType.Array).ContainedRecordMeta = Log.Schema;
              else
                  parameters.Add("Logs", new ElredorArrayAttribute(logs));
              plantTechnicalAttributeDefinitionManagementImportTechnicalAttributeDefinition.ExecuteNonQuery(parameters);

@@ -1,10 +1,4 @@
-using Weltador.Elredor.DalType;
-using Weltador.Elredor.Entity;
-using Weltador.Elredor.EntityUtility;
-using Weltador.Elredor.PersistentManager;
-using Weltador.Elredor.Service;
 using Weltador.Elredor.AccessProvider.Activity;
-using Weltador.Elredor.AccessProvider.Feature;
 
 namespace Weltador.Application.PlantDesignManagement
 {

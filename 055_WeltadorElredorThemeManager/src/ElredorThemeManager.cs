@@ -45,6 +45,9 @@ namespace Weltador.Elredor.ThemeManager
       /// <returns>False when the archive could not be read.</returns>
       public static bool Start(string themePath)
       {
+         themeValues = null;
+         currentTheme = null;
+         isDarkTheme = false;
          if (!ThemeStorage.InitializeThemeLoader(themePath)) {
             return false;
          }

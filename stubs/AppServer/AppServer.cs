@@ -2,22 +2,27 @@
 // what the client's ElredorConnection (004) sends, keeps the rows clients save, logs every call and
 // carries no business logic. A licence query is always refused.
 //
-// Protocol: HTTP on 127.0.0.1:<port>. Bodies are 052 buffers (ElredorBuffer, binary form); the
-// buffer's header names the reply: "OK" or "ERROR" (items KIND = AUTHENTICATION|FAULT|LICENCE, MESSAGE).
-//   POST .../elredor/logon      USER, PASSWORD, LANGUAGE                  -> OK: SESSION, USER, TIMEOUT, CLIENT_ID
+// Protocol: HTTP on 127.0.0.1:<port>. Bodies are 052 buffers (ElredorBuffer, binary form, no header);
+// a refused call is answered with the items ERROR (AUTHENTICATION|FAULT|LICENCE) and MESSAGE.
+//   POST .../elredor/logon      USER, PASSWORD, LANGUAGE, CAPABILITIES    -> SESSION, USER, TIMEOUT, CLIENT_ID,
+//                               CAPABILITIES (all the client offers)
 //   POST .../elredor/invoke     SESSION (or USER+PASSWORD), INTERFACE, OPERATION, LANGUAGE, RUN_AS,
-//                               CALLER_INFO, TRANSACTION_ID, BODY (type R.B64: the request row's bytes)
-//                               -> OK: BODY (the answered row's bytes)
-//   POST .../elredor/heartbeat  SESSION -> OK          POST .../elredor/logoff SESSION -> OK
+//                               CALLER_INFO, GATEWAY, BODY (type R.B64: the request row's bytes)
+//                               -> BODY (the answered row's bytes)
+//   POST .../elredor/heartbeat  SESSION          POST .../elredor/logoff SESSION
 //   GET  /                      200 (the login dialog's probe of the server address)
 //   any path with /projection/  the OData projections (ODataProjections.cs)
 //   set-up for runs in another process: POST /admin/user (USER, PASSWORD),
 //   POST /admin/plsql (STATEMENT and one item per out bind name=value), GET /admin/log (one call per line)
-// Answers: AccessPlsql.Invoke fills the OUT/IN_OUT binds of each block from the values set up for
-// that block (SetPlsqlAnswer); ClientApplication.IdentifyCurrentUser names the logged-on user; rows
-// sent with a state (Create/Modify/Remove, at top level or in an array attribute) are kept per
-// interface, and a request row with a RESULT array gets the rows kept for its interface; values set
-// up with SetActivityAnswer are put into the reply of that operation. Anything else is echoed.
+// Answers: AnonymousAccess.ChangePassword changes a user's password (USER_NAME, OLD_PASSWORD,
+// NEW_PASSWORD); ClientApplication.IdentifyCurrentUser names the logged-on user; AccessPlsql.Invoke
+// fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
+// and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
+// applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
+// kept per interface, and a query (a request row with a RESULT array or a CONDITION) gets the rows
+// kept for its interface in RESULT. Values set up with SetActivityAnswer are put into the reply of
+// that operation (AnonymousAccess operations without such values are refused as not offered).
+// Anything else is echoed.
 // Start: mono stubs/AppServer/bin/Debug/AppServer.exe port=8765 user=NAME:PASSWORD
 using System;
 using System.Collections.Generic;
@@ -40,6 +45,7 @@ namespace Weltador.Stubs.AppServer
         private readonly Dictionary<string, string> users = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
         private readonly Dictionary<string, Dictionary<string, object>> plsqlAnswers = new Dictionary<string, Dictionary<string, object>>();
+        private readonly Dictionary<string, List<List<KeyValuePair<string, object>>>> plsqlRows = new Dictionary<string, List<List<KeyValuePair<string, object>>>>();
         private readonly Dictionary<string, Dictionary<string, object>> activityAnswers = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, List<List<Tok>>> savedRows = new Dictionary<string, List<List<Tok>>>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> log = new List<string>();
@@ -79,6 +85,12 @@ namespace Weltador.Stubs.AppServer
         public void SetPlsqlAnswer(string statement, IDictionary<string, object> outBinds)
         {
             lock (sync) plsqlAnswers[Normalize(statement)] = new Dictionary<string, object>(outBinds, StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The rows a select answers with (columns in the order of each dictionary).</summary>
+        public void SetPlsqlRows(string statement, params IDictionary<string, object>[] rows)
+        {
+            lock (sync) plsqlRows[Normalize(statement)] = rows.Select(r => r.ToList()).ToList();
         }
 
         /// <summary>Attribute values put into the reply row of an activity operation.</summary>
@@ -183,8 +195,8 @@ namespace Weltador.Stubs.AppServer
                 catch (RefusedException e)
                 {
                     Write("  refused: " + e.Message);
-                    answer = new ElredorBuffer("ERROR");
-                    answer.Add(new ElredorItem("KIND", null, null, e.Kind));
+                    answer = new ElredorBuffer();
+                    answer.Add(new ElredorItem("ERROR", null, null, e.Kind));
                     answer.Add(new ElredorItem("MESSAGE", null, null, e.Message));
                 }
                 Reply(ctx, 200, answer.SaveBytes());
@@ -192,8 +204,8 @@ namespace Weltador.Stubs.AppServer
             catch (Exception e)
             {
                 Write("  failed: " + e.Message);
-                ElredorBuffer answer = new ElredorBuffer("ERROR");
-                answer.Add(new ElredorItem("KIND", null, null, "FAULT"));
+                ElredorBuffer answer = new ElredorBuffer();
+                answer.Add(new ElredorItem("ERROR", null, null, "FAULT"));
                 answer.Add(new ElredorItem("MESSAGE", null, null, e.Message));
                 try { Reply(ctx, 200, answer.SaveBytes()); } catch (Exception) { }
             }
@@ -221,7 +233,7 @@ namespace Weltador.Stubs.AppServer
 
         private ElredorBuffer Call(string kind, ElredorBuffer request)
         {
-            ElredorBuffer answer = new ElredorBuffer("OK");
+            ElredorBuffer answer = new ElredorBuffer();
             switch (kind)
             {
                 case "logon":
@@ -234,6 +246,9 @@ namespace Weltador.Stubs.AppServer
                         answer.Add(new ElredorItem("USER", null, null, user));
                         answer.Add(new ElredorItem("TIMEOUT", null, null, SessionTimeout.ToString(CultureInfo.InvariantCulture)));
                         answer.Add(new ElredorItem("CLIENT_ID", null, null, session.Substring(0, 8)));
+                        // every capability the client offers is supported
+                        if (Item(request, "CAPABILITIES") != null)
+                            answer.Add(new ElredorItem("CAPABILITIES", null, null, Item(request, "CAPABILITIES")));
                         return answer;
                     }
                 case "heartbeat":
@@ -310,15 +325,26 @@ namespace Weltador.Stubs.AppServer
                     RowBuffer.Set(attrs, "DESCRIPTION", "A", user, null);
                     RowBuffer.Set(attrs, "DIRECTORY_ID", "A", user, null);
                 }
+                else if (intface == "AnonymousAccess" && operation == "ChangePassword")
+                {
+                    string name = RowBuffer.Value(attrs, "USER_NAME");
+                    Logon(name, RowBuffer.Value(attrs, "OLD_PASSWORD"));
+                    AddUser(name, RowBuffer.Value(attrs, "NEW_PASSWORD") ?? "");
+                    Write("  PASSWORD CHANGED " + name);
+                }
                 else
                 {
                     Dictionary<string, object> values;
                     lock (sync) activityAnswers.TryGetValue(intface + "." + operation, out values);
+                    if (values == null && intface == "AnonymousAccess")
+                        throw new RefusedException("FAULT", intface + "." + operation + " is not offered by this server");
                     if (values != null)
                         foreach (KeyValuePair<string, object> v in values)
                             SetValue(attrs, v.Key, v.Value);
-                    Keep(intface, row);
-                    Query(intface, attrs);
+                    if (RowBuffer.Attr(attrs, "RESULT") != null || RowBuffer.Attr(attrs, "CONDITION") != null)
+                        Query(intface, attrs);
+                    else
+                        Keep(intface, row);
                 }
                 answer.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(RowBuffer.Write(top))));
             }
@@ -364,7 +390,14 @@ namespace Weltador.Stubs.AppServer
                 if (IsLicenceQuery(statement))
                     throw new RefusedException("LICENCE", "Licence query refused");
                 Dictionary<string, object> values;
-                lock (sync) plsqlAnswers.TryGetValue(Normalize(statement), out values);
+                List<List<KeyValuePair<string, object>>> rows;
+                lock (sync)
+                {
+                    plsqlAnswers.TryGetValue(Normalize(statement), out values);
+                    plsqlRows.TryGetValue(Normalize(statement), out rows);
+                }
+                if (rows != null)
+                    RowBuffer.Set(cattrs, "RESULT", "R.B64", null, SelectResult(rows));
                 byte[] binds = RowBuffer.Binary(cattrs, "BIND_VARIABLES");
                 if (binds == null || binds.Length == 0)
                     continue;
@@ -382,6 +415,21 @@ namespace Weltador.Stubs.AppServer
                 }
                 RowBuffer.Set(cattrs, "BIND_VARIABLES", "R.B64", null, bindBuffer.SaveBytes());
             }
+        }
+
+        /// <summary>A select's rows as the client reads them: a group of DATA rows, each with all its columns.</summary>
+        private static byte[] SelectResult(List<List<KeyValuePair<string, object>>> rows)
+        {
+            List<Tok> group = new List<Tok>();
+            foreach (List<KeyValuePair<string, object>> row in rows)
+            {
+                List<Tok> attrs = new List<Tok>();
+                foreach (KeyValuePair<string, object> column in row)
+                    SetValue(attrs, column.Key, column.Value);
+                group.Add(new Tok { Delim = ElredorBuffer.NameMarker, Text = "DATA" });
+                group.Add(new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = attrs });
+            }
+            return RowBuffer.Write(new List<Tok> { new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = group } });
         }
 
         private static string StateOf(Entry row)
@@ -403,7 +451,7 @@ namespace Weltador.Stubs.AppServer
         {
             List<Entry> rows = new List<Entry> { row };
             foreach (Entry attr in RowBuffer.Entries(row.Block))
-                if (attr.Block != null)
+                if (attr.Block != null && attr.Type == "ARRAY")
                     rows.AddRange(RowBuffer.Entries(attr.Block).Where(r => r.Block != null));
             foreach (Entry r in rows)
             {
@@ -434,7 +482,13 @@ namespace Weltador.Stubs.AppServer
         private void Query(string intface, List<Tok> attrs)
         {
             Entry result = RowBuffer.Attr(attrs, "RESULT");
-            if (result == null) return;
+            if (result == null)
+            {
+                attrs.Add(new Tok { Delim = ElredorBuffer.NameMarker, Text = "RESULT" });
+                attrs.Add(new Tok { Delim = ElredorBuffer.TypeMarker, Text = "ARRAY" });
+                attrs.Add(new Tok { Delim = ElredorBuffer.NullValueMarker });
+                result = RowBuffer.Attr(attrs, "RESULT");
+            }
             List<Tok> group = result.Block;
             if (group == null)
             {
@@ -480,7 +534,7 @@ namespace Weltador.Stubs.AppServer
                 case "log":
                     return Encoding.UTF8.GetBytes(string.Join("\n", Log));
             }
-            return new ElredorBuffer("OK").SaveBytes();
+            return new ElredorBuffer().SaveBytes();
         }
     }
 }

@@ -45,6 +45,8 @@ namespace Microsoft.Office.Core
             items.Add(p);
             return p;
         }
+        // Indexer named Item, so late-bound callers find "Item" as Office serves it.
+        
         public DocumentProperty this[object Index]
         {
             get
@@ -104,6 +106,7 @@ namespace Microsoft.Office.Core
     {
         internal readonly List<CommandBarControl> items = new List<CommandBarControl>();
         public int Count { get { return items.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public CommandBarControl this[object Index] { get { string n = Index as string; return n != null ? items.First(c => c.Caption == n) : items[Convert.ToInt32(Index) - 1]; } }
         public CommandBarControl Add(object Type = null, object Id = null, object Parameter = null, object Before = null, object Temporary = null)
         {
@@ -134,6 +137,7 @@ namespace Microsoft.Office.Core
     {
         private readonly List<CommandBar> items = new List<CommandBar>();
         public int Count { get { return items.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public CommandBar this[object Index]
         {
             get

@@ -10,10 +10,10 @@ namespace Microsoft.Office.Interop.Excel
     public class Names : IEnumerable
     {
         private readonly Workbook wb;
-        internal readonly List<Name> items = new List<Name>();
+        internal readonly List<NameObject> items = new List<NameObject>();
         internal Names(Workbook wb) { this.wb = wb; }
 
-        internal IEnumerable<Name> All() { return items; }
+        internal IEnumerable<NameObject> All() { return items; }
         public int Count { get { return items.Count; } }
         public Application Application { get { return wb.Application; } }
         public dynamic Parent { get { return wb; } }
@@ -25,14 +25,16 @@ namespace Microsoft.Office.Interop.Excel
             Worksheet scope = null;
             int bang = full.IndexOf('!');
             if (bang > 0) { scope = wb.FindSheet(full.Substring(0, bang).Trim('\'')); full = full.Substring(bang + 1); }
-            Name n = items.FirstOrDefault(x => x.Scope == scope && string.Equals(x.ShortName, full, StringComparison.OrdinalIgnoreCase));
-            if (n == null) { n = new Name(this, full, scope); items.Add(n); }
+            NameObject n = items.FirstOrDefault(x => x.Scope == scope && string.Equals(x.ShortName, full, StringComparison.OrdinalIgnoreCase));
+            if (n == null) { n = new NameObject(this, full, scope); items.Add(n); }
             n.Set(refers);
             n.Visible = Range.IsMissing(Visible) || Convert.ToBoolean(Visible);
             return n;
         }
 
         internal Name Add(string name, Range range) { return Add(name, range, true); }
+
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
 
         public Name this[object Index]
         {
@@ -49,7 +51,7 @@ namespace Microsoft.Office.Interop.Excel
         public Name get_Item(object Index = null, object IndexLocal = null, object RefersTo = null) { return Item(Index, IndexLocal, RefersTo); }
 
         /// <summary>Finds "Name" or "Sheet!Name"; a sheet-level name wins on its own sheet.</summary>
-        internal Name Find(string name, Worksheet sheet)
+        internal NameObject Find(string name, Worksheet sheet)
         {
             int bang = name.IndexOf('!');
             if (bang > 0) { sheet = wb.FindSheet(name.Substring(0, bang).Trim('\'')); name = name.Substring(bang + 1); return items.FirstOrDefault(x => x.Scope == sheet && string.Equals(x.ShortName, name, StringComparison.OrdinalIgnoreCase)); }
@@ -59,21 +61,21 @@ namespace Microsoft.Office.Interop.Excel
 
         internal void Shift(Worksheet ws, bool rows, int at, int count, int lo, int hi)
         {
-            foreach (Name n in items) n.Shift(ws, rows, at, count, lo, hi);
+            foreach (NameObject n in items) n.Shift(ws, rows, at, count, lo, hi);
         }
 
         internal void RenameSheet(string oldName, string newName) { }
         internal void RemoveSheet(Worksheet ws)
         {
             items.RemoveAll(n => n.Scope == ws);
-            foreach (Name n in items.Where(n => n.Target != null && n.Target.ws == ws)) { n.Target = null; n.formula = "=#REF!"; }
+            foreach (NameObject n in items.Where(n => n.Target != null && n.Target.ws == ws)) { n.Target = null; n.formula = "=#REF!"; }
         }
 
         internal void CopyLocal(Worksheet from, Worksheet to)
         {
-            foreach (Name n in items.Where(n => n.Scope == from || (n.Target != null && n.Target.ws == from && n.Scope == null)).ToList())
+            foreach (NameObject n in items.Where(n => n.Scope == from || (n.Target != null && n.Target.ws == from && n.Scope == null)).ToList())
             {
-                var copy = new Name(this, n.ShortName, to) { Visible = n.Visible };
+                var copy = new NameObject(this, n.ShortName, to) { Visible = n.Visible };
                 if (n.Target != null) copy.Target = new Range(n.Target.ws == from ? to : n.Target.ws, n.Target.areas.Select(a => a.Clone()));
                 else copy.formula = n.formula;
                 items.Add(copy);
@@ -83,7 +85,25 @@ namespace Microsoft.Office.Interop.Excel
         public IEnumerator GetEnumerator() { return items.ToList().GetEnumerator(); }
     }
 
-    public class Name
+    /// <summary>A defined name (an interface, as in Excel, so that it can carry a Name property).</summary>
+    public interface Name
+    {
+        Application Application { get; }
+        dynamic Parent { get; }
+        string Name { get; set; }
+        string NameLocal { get; set; }
+        bool Visible { get; set; }
+        int Index { get; }
+        dynamic RefersTo { get; set; }
+        dynamic RefersToLocal { get; set; }
+        dynamic RefersToR1C1 { get; set; }
+        dynamic RefersToR1C1Local { get; set; }
+        dynamic Value { get; set; }
+        Range RefersToRange { get; }
+        void Delete();
+    }
+
+    internal class NameObject : Name
     {
         private readonly Names owner;
         internal string ShortName;
@@ -91,7 +111,7 @@ namespace Microsoft.Office.Interop.Excel
         internal Range Target;
         internal string formula;
 
-        internal Name(Names owner, string name, Worksheet scope) { this.owner = owner; ShortName = name; Scope = scope; }
+        internal NameObject(Names owner, string name, Worksheet scope) { this.owner = owner; ShortName = name; Scope = scope; }
 
         internal void Set(object refers)
         {
@@ -160,6 +180,7 @@ namespace Microsoft.Office.Interop.Excel
         internal Styles(Workbook wb) { this.wb = wb; items.Add(new Style(this, "Normal", true)); }
         public int Count { get { return items.Count; } }
         internal Style Get(string name) { return items.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Style this[object Index]
         {
             get
@@ -272,6 +293,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal Borders(object owner) : base(owner, "Border.") { }
         private static readonly XlBordersIndex[] Edges = { XlBordersIndex.xlEdgeLeft, XlBordersIndex.xlEdgeTop, XlBordersIndex.xlEdgeBottom, XlBordersIndex.xlEdgeRight };
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Border this[XlBordersIndex Index] { get { return new Border(this, Index); } }
         public Border get_Item(XlBordersIndex Index) { return this[Index]; }
         public Border Item(XlBordersIndex Index) { return this[Index]; }

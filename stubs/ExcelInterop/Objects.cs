@@ -37,7 +37,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Delete() { ws.chartObjects.Remove(this); return true; }
         public dynamic Activate() { ws.Workbook.activeSheet = ws; return true; }
         public dynamic Copy() { ws.Application.selection = this; return true; }
-        public ShapeRange ShapeRange { get { return new ShapeRange(new Shape(ws, Name, Microsoft.Office.Core.MsoShapeType.msoChart) { Top = Top, Left = Left, Width = Width, Height = Height }); } }
+        public ShapeRange ShapeRange { get { return new ShapeRange(new Shape(ws, Name, Microsoft.Office.Core.MsoShapeType.msoChart) { Top = (float)Top, Left = (float)Left, Width = (float)Width, Height = (float)Height }); } }
         internal ChartObject CloneTo(Worksheet other)
         {
             var co = new ChartObject(other, Name) { Top = Top, Left = Left, Width = Width, Height = Height, Visible = Visible };
@@ -65,6 +65,7 @@ namespace Microsoft.Office.Interop.Excel
             if (co == null) throw new System.Runtime.InteropServices.COMException("Unable to get the ChartObjects property of the Worksheet class");
             return co;
         }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public dynamic this[object Index] { get { return Item(Index); } }
         public dynamic Delete() { ws.chartObjects.Clear(); return true; }
         public IEnumerator GetEnumerator() { return ws.chartObjects.ToList().GetEnumerator(); }
@@ -127,7 +128,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        private static string Name_(Worksheet ws) { return Microsoft.Office.Interop.Excel.Name.Quote(ws.Name); }
+        private static string Name_(Worksheet ws) { return NameObject.Quote(ws.Name); }
 
         public dynamic SeriesCollection(object Index = null)
         {
@@ -255,6 +256,7 @@ namespace Microsoft.Office.Interop.Excel
             string n = Index as string;
             return n != null ? chart.series.First(s => s.Name == n) : chart.series[Convert.ToInt32(Index) - 1];
         }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Series this[object Index] { get { return Item(Index); } }
         public IEnumerator GetEnumerator() { return chart.series.ToList().GetEnumerator(); }
     }
@@ -264,6 +266,10 @@ namespace Microsoft.Office.Interop.Excel
         internal Shape(Worksheet ws, string name, Microsoft.Office.Core.MsoShapeType type) { this.ws = ws; Name = name; Type = type; ID = ++lastId; }
         private static int lastId;
         public int ID { get; private set; }
+        public new float Top { get { return (float)base.Top; } set { base.Top = value; } }
+        public new float Left { get { return (float)base.Left; } set { base.Left = value; } }
+        public new float Width { get { return (float)base.Width; } set { base.Width = value; } }
+        public new float Height { get { return (float)base.Height; } set { base.Height = value; } }
         public Microsoft.Office.Core.MsoShapeType Type { get; private set; }
         public TextFrame TextFrame { get; } = new TextFrame();
         public string AlternativeText { get; set; }
@@ -306,8 +312,8 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 var all = ws.shapes.ToList();
-                all.AddRange(ws.chartObjects.Select(c => new Shape(ws, c.Name, Microsoft.Office.Core.MsoShapeType.msoChart) { Top = c.Top, Left = c.Left, Width = c.Width, Height = c.Height }));
-                all.AddRange(ws.slicers.Select(s => new Shape(ws, s.Name, Microsoft.Office.Core.MsoShapeType.msoSlicer) { Top = s.Top, Left = s.Left, Width = s.Width, Height = s.Height }));
+                all.AddRange(ws.chartObjects.Select(c => new Shape(ws, c.Name, Microsoft.Office.Core.MsoShapeType.msoChart) { Top = (float)c.Top, Left = (float)c.Left, Width = (float)c.Width, Height = (float)c.Height }));
+                all.AddRange(ws.slicers.Select(s => new Shape(ws, s.Name, Microsoft.Office.Core.MsoShapeType.msoSlicer) { Top = (float)s.Top, Left = (float)s.Left, Width = (float)s.Width, Height = (float)s.Height }));
                 return all;
             }
         }
@@ -319,6 +325,7 @@ namespace Microsoft.Office.Interop.Excel
             if (s == null) throw new System.Runtime.InteropServices.COMException("The item with the specified name wasn't found.");
             return s;
         }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Shape this[object Index] { get { return Item(Index); } }
         public Shape AddShape(Microsoft.Office.Core.MsoAutoShapeType Type, float Left, float Top, float Width, float Height)
         {
@@ -458,6 +465,7 @@ namespace Microsoft.Office.Interop.Excel
             if (pt == null) throw new System.Runtime.InteropServices.COMException("Unable to get the PivotTables property of the Worksheet class");
             return pt;
         }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public PivotTable this[object Index] { get { return Item(Index); } }
         public PivotTable Add(PivotCache PivotCache, object TableDestination, object TableName = null, object ReadData = null, object DefaultVersion = null) { return PivotCache.CreatePivotTable(TableDestination, TableName); }
         public IEnumerator GetEnumerator() { return ws.pivotTables.ToList().GetEnumerator(); }
@@ -496,6 +504,7 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Workbook wb;
         internal SlicerCaches(Workbook wb) { this.wb = wb; }
         public int Count { get { return wb.slicerCaches.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public SlicerCache this[object Index] { get { string n = Index as string; return n != null ? wb.slicerCaches.First(c => c.Name == n) : wb.slicerCaches[Convert.ToInt32(Index) - 1]; } }
         public SlicerCache Item(object Index) { return this[Index]; }
         public SlicerCache Add(object Source, object SourceField, object Name = null)
@@ -530,7 +539,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Style { get; set; } = "SlicerStyleLight1";
         public SlicerCache SlicerCache { get { return cache; } }
         public dynamic Parent { get { return ws; } }
-        public Shape Shape { get { return new Shape(ws, Name, Microsoft.Office.Core.MsoShapeType.msoSlicer) { Top = Top, Left = Left, Width = Width, Height = Height }; } }
+        public Shape Shape { get { return new Shape(ws, Name, Microsoft.Office.Core.MsoShapeType.msoSlicer) { Top = (float)Top, Left = (float)Left, Width = (float)Width, Height = (float)Height }; } }
         public void Delete() { cache.slicers.Remove(this); ws.slicers.Remove(this); }
     }
 
@@ -539,6 +548,7 @@ namespace Microsoft.Office.Interop.Excel
         private readonly SlicerCache cache;
         internal Slicers(SlicerCache cache) { this.cache = cache; }
         public int Count { get { return cache.slicers.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Slicer this[object Index] { get { string n = Index as string; return n != null ? cache.slicers.First(s => s.Name == n) : cache.slicers[Convert.ToInt32(Index) - 1]; } }
         public Slicer Item(object Index) { return this[Index]; }
         public Slicer Add(object SlicerDestination, object Level = null, object Name = null, object Caption = null, object Top = null, object Left = null, object Width = null, object Height = null)
@@ -603,6 +613,7 @@ namespace Microsoft.Office.Interop.Excel
         private List<FormatCondition> Mine { get { return ws.formatConditions.Where(f => f.applies.areas.Any(a => range.areas.Any(b => a.R1 <= b.R2 && b.R1 <= a.R2 && a.C1 <= b.C2 && b.C1 <= a.C2))).ToList(); } }
         public int Count { get { return Mine.Count; } }
         public dynamic Item(object Index) { return Mine[Convert.ToInt32(Index) - 1]; }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public dynamic this[object Index] { get { return Item(Index); } }
         public dynamic Add(XlFormatConditionType Type, object Operator = null, object Formula1 = null, object Formula2 = null, object String = null, object TextOperator = null, object DateOperator = null, object ScopeType = null)
         {

@@ -99,6 +99,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Item(row, column) relative to this range; with a single index the n-th cell, row or column.</summary>
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public dynamic this[object rowIndex, object columnIndex = null]
         {
             get
@@ -118,6 +119,7 @@ namespace Microsoft.Office.Interop.Excel
                 int row = First.R1 + i - 1, col = First.C1 + Convert.ToInt32(columnIndex) - 1;
                 return new Range(ws, row, col, row, col);
             }
+            set { Range target = this[rowIndex, columnIndex]; target.Formula = value is Range ? ((Range)value).Value2 : value; }
         }
 
         public dynamic Item(object rowIndex, object columnIndex = null) { return this[rowIndex, columnIndex]; }
@@ -219,7 +221,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Value2
         {
             get { return GetMatrix(c => c == null ? null : c.Value); }
-            set { SetMatrix(value, (c, v) => { c.Formula = null; c.Value = Normalize(v); }); }
+            set { SetMatrix((object)value, (c, v) => { c.Formula = null; c.Value = Normalize(v); }); }
         }
 
         public dynamic get_Value(object RangeValueDataType = null) { return Value2; }
@@ -229,7 +231,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Formula
         {
             get { return GetMatrix(c => c == null ? "" : (object)(c.Formula ?? Convert.ToString(c.Value, CultureInfo.InvariantCulture) ?? "")); }
-            set { SetMatrix(value, (c, v) => SetFormula(c, v)); }
+            set { SetMatrix((object)value, (c, v) => SetFormula(c, v)); }
         }
         public dynamic FormulaLocal { get { return Formula; } set { Formula = value; } }
         public dynamic FormulaR1C1 { get { return Formula; } set { Formula = value; } }
@@ -263,6 +265,9 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Numbers are kept as double, as Excel does; dates as OLE automation dates.</summary>
         internal static object Normalize(object v)
         {
+            double d;
+            string text = v as string;
+            if (text != null && text.Length > 0 && !char.IsWhiteSpace(text[0]) && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
             if (v == null || v is string || v is bool || v is double) return v;
             if (v is DateTime) return ((DateTime)v).ToOADate();
             if (v is int || v is long || v is short || v is decimal || v is float || v is byte || v is uint || v is ulong) return Convert.ToDouble(v, CultureInfo.InvariantCulture);
@@ -548,6 +553,18 @@ namespace Microsoft.Office.Interop.Excel
             return true;
         }
 
+        /// <summary>A data table (What-If): the inner cells get Excel's TABLE(row input, column input) formula.</summary>
+        public dynamic Table(object RowInput = null, object ColumnInput = null)
+        {
+            Func<object, string> addr = o => o is Range ? ((Range)o).get_Address(false, false) : "";
+            string formula = "=TABLE(" + addr(RowInput) + "," + addr(ColumnInput) + ")";
+            Area a = First;
+            for (int r = a.R1 + 1; r <= a.R2; r++)
+                for (int c = a.C1 + 1; c <= a.C2; c++)
+                    ws.GetCell(r, c, true).Formula = formula;
+            return true;
+        }
+
         public dynamic AutoFilter(object Field = null, object Criteria1 = null, XlAutoFilterOperator Operator = XlAutoFilterOperator.xlAnd, object Criteria2 = null, object VisibleDropDown = null)
         {
             ws.autoFilter = this;
@@ -666,6 +683,7 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Range range;
         internal Areas(Range range) { this.range = range; }
         public int Count { get { return range.areas.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Range this[int index] { get { return new Range(range.ws, new[] { range.areas[index - 1].Clone() }); } }
         public Range get_Item(int index) { return this[index]; }
         public Range Item(int index) { return this[index]; }

@@ -34,6 +34,9 @@ namespace Microsoft.Office.Interop.Excel
         public Range Rows { get { Worksheet ws = ActiveSheet as Worksheet; return ws == null ? null : ws.Rows; } }
         public Range Columns { get { Worksheet ws = ActiveSheet as Worksheet; return ws == null ? null : ws.Columns; } }
         public Range get_Range(object Cell1, object Cell2 = null) { return ((Worksheet)ActiveSheet).get_Range(Cell1, Cell2); }
+        /// <summary>Range[cell1, cell2] on the active sheet.</summary>
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
+        public Range this[object Cell1, object Cell2 = null] { get { return get_Range(Cell1, Cell2); } }
 
         public string Name { get { return "Microsoft Excel"; } }
         public string Version { get { return "16.0"; } }
@@ -44,6 +47,7 @@ namespace Microsoft.Office.Interop.Excel
         public bool UseSystemSeparators { get; set; } = true;
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; } = true;
+        public bool UserControl { get; set; }
         public bool ScreenUpdating { get; set; } = true;
         public bool EnableEvents { get; set; } = true;
         public bool Interactive { get; set; } = true;
@@ -114,6 +118,7 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Application app;
         internal Workbooks(Application app) { this.app = app; }
         public int Count { get { return app.workbooks.Count; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Workbook this[object Index]
         {
             get
@@ -333,6 +338,7 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Window w;
         internal Windows(Window w) { this.w = w; }
         public int Count { get { return 1; } }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Window this[object Index] { get { return w; } }
         public IEnumerator GetEnumerator() { yield return w; }
     }

@@ -54,6 +54,7 @@ namespace Microsoft.Office.Interop.Excel
         public double StandardWidth { get; set; } = 8.43;
         public XlEnableSelection EnableSelection { get; set; } = XlEnableSelection.xlNoRestrictions;
         public bool EnableOutlining { get; set; }
+        public bool EnableCalculation { get; set; } = true;
         public bool EnableAutoFilter { get; set; }
         public bool DisplayPageBreaks { get; set; }
         public bool DisplayRightToLeft { get; set; }
@@ -67,6 +68,7 @@ namespace Microsoft.Office.Interop.Excel
         public Tab Tab { get; } = new Tab();
         public Names Names { get { return workbook.Names; } }
         public CustomProperties CustomProperties { get; } = new CustomProperties();
+        public Protection Protection { get; } = new Protection();
 
         public Range Cells { get { return new Range(Self, 1, 1, Range.MaxRows, Range.MaxColumns); } }
         public Range Rows { get { return new Range(Self, new[] { new Area(1, 1, Range.MaxRows, Range.MaxColumns) }, RangeKind.Rows); } }
@@ -123,7 +125,7 @@ namespace Microsoft.Office.Interop.Excel
                 Area a = ParseArea(part.Replace("$", ""));
                 if (a == null)
                 {
-                    Name n = workbook.Names.Find(part, sheet);
+                    NameObject n = workbook.Names.Find(part, sheet);
                     if (n == null) throw new System.Runtime.InteropServices.COMException("Exception from HRESULT: 0x800A03EC");
                     Range rr = n.RefersToRange;
                     sheet = rr.ws; parts.AddRange(rr.areas); continue;
@@ -244,6 +246,11 @@ namespace Microsoft.Office.Interop.Excel
             ProtectDrawingObjects = Range.IsMissing(DrawingObjects) || Convert.ToBoolean(DrawingObjects);
             ProtectScenarios = Range.IsMissing(Scenarios) || Convert.ToBoolean(Scenarios);
             ProtectionMode = !Range.IsMissing(UserInterfaceOnly) && Convert.ToBoolean(UserInterfaceOnly);
+            Func<object, bool> flag = o => !Range.IsMissing(o) && Convert.ToBoolean(o);
+            Protection.AllowFormattingCells = flag(AllowFormattingCells); Protection.AllowFormattingColumns = flag(AllowFormattingColumns); Protection.AllowFormattingRows = flag(AllowFormattingRows);
+            Protection.AllowInsertingColumns = flag(AllowInsertingColumns); Protection.AllowInsertingRows = flag(AllowInsertingRows); Protection.AllowInsertingHyperlinks = flag(AllowInsertingHyperlinks);
+            Protection.AllowDeletingColumns = flag(AllowDeletingColumns); Protection.AllowDeletingRows = flag(AllowDeletingRows);
+            Protection.AllowSorting = flag(AllowSorting); Protection.AllowFiltering = flag(AllowFiltering); Protection.AllowUsingPivotTables = flag(AllowUsingPivotTables);
             EnableOutlining = false;
         }
 
@@ -289,6 +296,21 @@ namespace Microsoft.Office.Interop.Excel
         internal Worksheet(Workbook wb, string name) { workbook = wb; this.name = name; }
     }
 
+    public class Protection
+    {
+        public bool AllowFormattingCells { get; set; }
+        public bool AllowFormattingColumns { get; set; }
+        public bool AllowFormattingRows { get; set; }
+        public bool AllowInsertingColumns { get; set; }
+        public bool AllowInsertingRows { get; set; }
+        public bool AllowInsertingHyperlinks { get; set; }
+        public bool AllowDeletingColumns { get; set; }
+        public bool AllowDeletingRows { get; set; }
+        public bool AllowSorting { get; set; }
+        public bool AllowFiltering { get; set; }
+        public bool AllowUsingPivotTables { get; set; }
+    }
+
     public class Outline
     {
         public XlSummaryRow SummaryRow { get; set; } = XlSummaryRow.xlSummaryBelow;
@@ -323,6 +345,7 @@ namespace Microsoft.Office.Interop.Excel
             items.Add(p);
             return p;
         }
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public CustomProperty this[object Index] { get { return Index is string ? items.First(p => p.Name == (string)Index) : items[Convert.ToInt32(Index) - 1]; } }
         public CustomProperty get_Item(object Index) { return this[Index]; }
         public CustomProperty Item(object Index) { return this[Index]; }
@@ -350,6 +373,8 @@ namespace Microsoft.Office.Interop.Excel
         public int Count { get { return List.Count; } }
         public Application Application { get { return wb.Application; } }
         public dynamic Parent { get { return wb; } }
+
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
 
         public dynamic this[object Index]
         {

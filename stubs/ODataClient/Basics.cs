@@ -14,7 +14,7 @@ namespace Microsoft.OData.Client
         BatchWithIndependentOperations = 16, UseRelativeUri = 32, UseJsonBatch = 64
     }
 
-    public enum EntityParameterSendOption { SendFullProperties = 0, SendOnlySetProperties = 1 }
+    public enum EntityParameterSendOption { SendFullProperties = 0, SendOnlySetProperties = 1, SendOnlyModifiedProperties = 2 }
 
     public enum TrackingMode { None = 0, AutoChangeTracking = 1 }
 

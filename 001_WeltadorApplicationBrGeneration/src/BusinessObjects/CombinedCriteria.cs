@@ -366,12 +366,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				if (HasActiveCriteriaRows())
 				{
-					ExpressionImpl.Print(buffer, ExpressionType.AND);
+					ExpressionImpl.Print(buffer, ExpressionType.And);
 					buffer.Append(" AND ");
 				}
 				else
 				{
-					ExpressionImpl.Print(buffer, ExpressionType.ROOT);
+					ExpressionImpl.Print(buffer, ExpressionType.Top);
 				}
 			}
 

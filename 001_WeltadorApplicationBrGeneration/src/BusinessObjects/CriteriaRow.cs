@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
@@ -50,31 +51,31 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          // characters usable as separators without adding either one twice, for example when the
          // separator is ";".
          var listSeparator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
-         Operators.Add(new Operator("=", TokenType.EQUAL_OPERATOR, (int)ReportOperator.EQUAL));
-         Operators.Add(new Operator("<>", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.NOT_EQUAL));
-         Operators.Add(new Operator(">=", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.GREATEREQUAL));
-         Operators.Add(new Operator("<=", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.LESSEQUAL));
-         Operators.Add(new Operator("<", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.LESS));
-         Operators.Add(new Operator(">", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.GREATER));
+         Operators.Add(new Operator("=", TokenType.Equal, (int)ReportOperator.Equal));
+         Operators.Add(new Operator("<>", TokenType.Binary, (int)ReportOperator.NotEqual));
+         Operators.Add(new Operator(">=", TokenType.Binary, (int)ReportOperator.GreaterOrEqual));
+         Operators.Add(new Operator("<=", TokenType.Binary, (int)ReportOperator.LessOrEqual));
+         Operators.Add(new Operator("<", TokenType.Binary, (int)ReportOperator.Less));
+         Operators.Add(new Operator(">", TokenType.Binary, (int)ReportOperator.Greater));
          // IN, BETWEEN, IS and NULL are registered as identifiers, so they lex like words.
          // ParseOperator still recognises them by Id.
-         Operators.Add(new Operator("IN", TokenType.IDENTIFIER, (int)ReportOperator.IN));
-         Operators.Add(new Operator("BETWEEN", TokenType.IDENTIFIER, (int)ReportOperator.BETWEEN));
-         Operators.Add(new Operator("LIKE", TokenType.COMPARISON_OPERATOR, (int)ReportOperator.LIKE));
-         Operators.Add(new Operator("NOT", TokenType.NOT_OPERATOR, (int)ReportOperator.NOT));
-         Operators.Add(new Operator("IS", TokenType.IDENTIFIER, (int)ReportOperator.IS));
+         Operators.Add(new Operator("IN", TokenType.Alphanumeric, (int)ReportOperator.InSet));
+         Operators.Add(new Operator("BETWEEN", TokenType.Alphanumeric, (int)ReportOperator.Between));
+         Operators.Add(new Operator("LIKE", TokenType.Binary, (int)ReportOperator.Like));
+         Operators.Add(new Operator("NOT", TokenType.Unary, (int)ReportOperator.Not));
+         Operators.Add(new Operator("IS", TokenType.Alphanumeric, (int)ReportOperator.OpIs));
          // NULL has no case of its own in ParseOperator and is accepted only after IS. A bare
          // "NULL" is reported as an illegal operator.
-         Operators.Add(new Operator("NULL", TokenType.IDENTIFIER, (int)ReportOperator.NULL));
-         Operators.Add(new Operator("AND", TokenType.LOGICAL_OPERATOR, (int)ReportOperator.AND));
-         Operators.Add(new Operator(listSeparator, TokenType.VALUE_SEPARATOR, (int)ReportOperator.VALUE_SEPARATOR));
-         Operators.Add(new Operator("&", TokenType.REPORT_PARAMETER_INDICATOR, (int)ReportOperator.CONCATENATE));
-         Operators.Add(new Operator("#", TokenType.CSV_DELIMETER, (int)ReportOperator.CSV_DELIMETER));
-         Operators.Add(new Operator("@", TokenType.GLOBAL_VARIABLE_INDICATOR, (int)ReportOperator.GV));
+         Operators.Add(new Operator("NULL", TokenType.Alphanumeric, (int)ReportOperator.OpNull));
+         Operators.Add(new Operator("AND", TokenType.Logical, (int)ReportOperator.And));
+         Operators.Add(new Operator(listSeparator, TokenType.ListSeparator, (int)ReportOperator.Separator));
+         Operators.Add(new Operator("&", TokenType.Parameter, (int)ReportOperator.Parameter));
+         Operators.Add(new Operator("#", TokenType.ContextSubVariableAffix, (int)ReportOperator.ContextSubVariable));
+         Operators.Add(new Operator("@", TokenType.GlobalParameterPrefix, (int)ReportOperator.GlobalParameterPrefix));
          if (!listSeparator.Equals(","))
-            Operators.Add(new Operator(",", TokenType.VALUE_SEPARATOR, (int)ReportOperator.VALUE_SEPARATOR));
+            Operators.Add(new Operator(",", TokenType.ListSeparator, (int)ReportOperator.Separator));
          if (!listSeparator.Equals(";"))
-            Operators.Add(new Operator(";", TokenType.VALUE_SEPARATOR, (int)ReportOperator.VALUE_SEPARATOR));
+            Operators.Add(new Operator(";", TokenType.ListSeparator, (int)ReportOperator.Separator));
       }
 
       /// <summary>
@@ -85,9 +86,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       public void AddAdvancedOperators()
       {
          AddCriteriaOperators();
-         Operators.Add(new Operator("OR", TokenType.LOGICAL_OPERATOR, (int)ReportOperator.OR));
-         Operators.Add(new Operator("(", TokenType.OPEN, (int)ReportOperator.OPEN));
-         Operators.Add(new Operator(")", TokenType.CLOSE, (int)ReportOperator.CLOSE));
+         Operators.Add(new Operator("OR", TokenType.Logical, (int)ReportOperator.Or));
+         Operators.Add(new Operator("(", TokenType.ParenthesisBegin, (int)ReportOperator.BeginParenthesis));
+         Operators.Add(new Operator(")", TokenType.ParenthesisEnd, (int)ReportOperator.EndParenthesis));
       }
 
       /// <summary>
@@ -102,13 +103,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          CriteriaFragment right = null;
 
          if (FindOr(fragments, ref left, ref right, ref position))
-            return new ICriteriaExpressionImpl(ExpressionType.LOGICAL_OR, position, BuildExpression(left), BuildExpression(right));
+            return new ICriteriaExpressionImpl(ExpressionType.Or, position, BuildExpression(left), BuildExpression(right));
 
-         if (fragments.Op == ReportOperator.CLOSE)
+         if (fragments.Op == ReportOperator.EndParenthesis)
             return fragments.Expression;
 
-         if (fragments.Op == ReportOperator.AND)
-            return new ICriteriaExpressionImpl(ExpressionType.LOGICAL_AND, ((ICriteriaExpressionImpl)fragments.Expression).Position, fragments.Expression, BuildExpression(fragments.Next));
+         if (fragments.Op == ReportOperator.And)
+            return new ICriteriaExpressionImpl(ExpressionType.And, ((ICriteriaExpressionImpl)fragments.Expression).Position, fragments.Expression, BuildExpression(fragments.Next));
         
          // Reached only if a fragment carries an operator other than OR, AND or CLOSE.
          throw new ReportException();
@@ -122,7 +123,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       {
          for (var f = head; f != null; f = f.Next)
          {
-            if (f.Op == ReportOperator.OR)
+            if (f.Op == ReportOperator.Or)
             {
                position = ((ICriteriaExpressionImpl)f.Expression).Position;
                left = head;
@@ -131,7 +132,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                // The OR fragment becomes the tail of the left list. Clearing Next and marking it
                // CLOSE cuts the chain in two at the first OR, so "a AND b OR c" becomes
                // OR(AND(a,b), c). This mutates the list passed in.
-               f.Op = ReportOperator.CLOSE;
+               f.Op = ReportOperator.EndParenthesis;
                return true;
             }
          }
@@ -150,7 +151,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          Token etoken;
          values = ParseValues(op, type, out etoken);
 
-         if (etoken.Type == TokenType.LOGICAL_OPERATOR)
+         if (etoken.Type == TokenType.Logical)
          {
             location.Position = etoken.Position;
             throw new ReportException(Translations.Instance.MSGCRITERIAPSROPERATORNOTALLOWED, location);
@@ -182,7 +183,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       public ICriteriaExpression ParseAdvancedCriteria()
       {
          // EOF is allowed at the very start, so empty text returns null instead of failing.
-         TokenType[] end = {TokenType.EOF};
+         TokenType[] end = {TokenType.Eof};
          return ParseExpressions(end, true);
       }
 
@@ -190,8 +191,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       {
          CriteriaFragment head = null;
          CriteriaFragment frag = null;
-         TokenType[] terminatingTokenCheck = {TokenType.CLOSE};
-         TokenType[] tokenCheck = {TokenType.LOGICAL_OPERATOR, TokenType.EOF};
+         TokenType[] terminatingTokenCheck = {TokenType.ParenthesisEnd};
+         TokenType[] tokenCheck = {TokenType.Logical, TokenType.Eof};
 
          Token eTok;//token that should be any of the end tokens
          Token token;
@@ -203,7 +204,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             // Only the first token of an expression may be EOF. After that an operand is required,
             // so a trailing "a AND" fails.
-            if (allowEof && token.Type == TokenType.EOF)
+            if (allowEof && token.Type == TokenType.Eof)
                return null;
 
             allowEof = false;
@@ -211,17 +212,17 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             switch (token.Type)
             {
-               case TokenType.NOT_OPERATOR:
+               case TokenType.Unary:
                   // NOT applies to the rest of the expression up to AND/OR or EOF, not only to the
                   // next operand.
-                  exp = new ICriteriaExpressionImpl(ExpressionType.LOGICAL_NOT, token.Position, ParseExpressions(tokenCheck, false), null);
+                  exp = new ICriteriaExpressionImpl(ExpressionType.Not, token.Position, ParseExpressions(tokenCheck, false), null);
                   break;
-               case TokenType.IDENTIFIER:
+               case TokenType.Alphanumeric:
                   {
                      exp = ParseCriteriaRow(token, ref eTok);
                      break;
                   }
-               case TokenType.OPEN:
+               case TokenType.ParenthesisBegin:
                   // The inner call stops at CLOSE without consuming the token after it. The next
                   // token is read here as this operand's end token.
                   exp = ParseExpressions(terminatingTokenCheck, false);
@@ -245,11 +246,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             // to the syntax error below.
             if (IsEndToken(eTok, endOfExpression))
             {
-               f.Op = ReportOperator.CLOSE;
+               f.Op = ReportOperator.EndParenthesis;
                break;
             }
 
-            if (eTok == null || eTok.Type != TokenType.LOGICAL_OPERATOR)
+            if (eTok == null || eTok.Type != TokenType.Logical)
             {
                if (eTok != null) location.Position = eTok.Position;
                throw new ReportException(Translations.Instance.MSGCRITERIAPSRSYNTAXERRROR, location);
@@ -275,53 +276,53 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          // ISNULL, ISNOTNULL, NOTIN, NOTBETWEEN and NOTLIKE; "NOT IN" becomes NOTIN, for example.
          switch ((ReportOperator)tok.Id)
          {
-            case ReportOperator.NOT_EQUAL:
+            case ReportOperator.NotEqual:
                break;
-            case ReportOperator.EQUAL:
+            case ReportOperator.Equal:
                break;
-            case ReportOperator.GREATER:
+            case ReportOperator.Greater:
                break;
-            case ReportOperator.GREATEREQUAL:
+            case ReportOperator.GreaterOrEqual:
                break;
-            case ReportOperator.LESS:
+            case ReportOperator.Less:
                break;
-            case ReportOperator.LESSEQUAL:
+            case ReportOperator.LessOrEqual:
                break;
-            case ReportOperator.IN:
+            case ReportOperator.InSet:
                break;
-            case ReportOperator.BETWEEN:
+            case ReportOperator.Between:
                break;
-            case ReportOperator.LIKE:
+            case ReportOperator.Like:
                break;
-            case ReportOperator.IS:
+            case ReportOperator.OpIs:
                // After IS, only NULL or NOT NULL is valid.
                tok = GetToken();
                switch ((ReportOperator)tok.Id)
                {
-                  case ReportOperator.NULL:
-                     return ReportOperator.ISNULL;
-                  case ReportOperator.NOT:
+                  case ReportOperator.OpNull:
+                     return ReportOperator.IsNull;
+                  case ReportOperator.Not:
                      tok = GetToken();
-                     if (tok.Id != (int)ReportOperator.NULL)
+                     if (tok.Id != (int)ReportOperator.OpNull)
                      {
                         location.Position = tok.Position;
                         throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'IS NOT'"), location);
                      }
-                     return ReportOperator.ISNOTNULL;
+                     return ReportOperator.IsNotNull;
                   default:
                      location.Position = tok.Position;
                      throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'IS " + tok.Text + "'"), location);
                }
-            case ReportOperator.NOT:
+            case ReportOperator.Not:
                tok = GetToken();
                switch ((ReportOperator)tok.Id)
                {
-                  case ReportOperator.IN:
-                     return ReportOperator.NOTIN;
-                  case ReportOperator.BETWEEN:
-                     return ReportOperator.NOTBETWEEN;
-                  case ReportOperator.LIKE:
-                     return ReportOperator.NOTLIKE;
+                  case ReportOperator.InSet:
+                     return ReportOperator.NotIn;
+                  case ReportOperator.Between:
+                     return ReportOperator.NotBetween;
+                  case ReportOperator.Like:
+                     return ReportOperator.NotLike;
                   default:
                      location.Position = tok.Position;
                      throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRILLEGALOPERATOR, "'NOT " + tok.Text + "'"), location);
@@ -341,34 +342,34 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
          object val;
 
-         TokenType[] endTok1 = {TokenType.EOF, TokenType.CLOSE, TokenType.LOGICAL_OPERATOR };
+         TokenType[] endTok1 = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical };
          // endTok2 adds VALUE_SEPARATOR so the IN loop can continue after each comma.
-         TokenType[] endTok2 = {TokenType.EOF, TokenType.CLOSE, TokenType.LOGICAL_OPERATOR, TokenType.VALUE_SEPARATOR };
+         TokenType[] endTok2 = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical, TokenType.ListSeparator };
          // The first BETWEEN bound must end with the AND token. That AND is consumed here, so it
          // is not taken as a logical operator of the enclosing expression.
-         TokenType[] endTok3 = {TokenType.LOGICAL_OPERATOR };
+         TokenType[] endTok3 = {TokenType.Logical };
          token = null;
          openFound = false;
          switch (op)
          {
-            case ReportOperator.EQUAL:
-            case ReportOperator.NOT_EQUAL:
-            case ReportOperator.GREATER:
-            case ReportOperator.GREATEREQUAL:
-            case ReportOperator.LESS:
-            case ReportOperator.LESSEQUAL:
-            case ReportOperator.LIKE:
-            case ReportOperator.NOTLIKE:
+            case ReportOperator.Equal:
+            case ReportOperator.NotEqual:
+            case ReportOperator.Greater:
+            case ReportOperator.GreaterOrEqual:
+            case ReportOperator.Less:
+            case ReportOperator.LessOrEqual:
+            case ReportOperator.Like:
+            case ReportOperator.NotLike:
                arrayList.Add(ParseValue(endTok1, out token, type, op));
                break;
 
-            case ReportOperator.IN:
-            case ReportOperator.NOTIN:
+            case ReportOperator.InSet:
+            case ReportOperator.NotIn:
                do
                {
                   val = ParseValue(endTok2, out token, type, op);
                   arrayList.Add(val);
-               } while (token.Type != TokenType.EOF && token.Type != TokenType.LOGICAL_OPERATOR && token.Type != TokenType.CLOSE);
+               } while (token.Type != TokenType.Eof && token.Type != TokenType.Logical && token.Type != TokenType.ParenthesisEnd);
 
                // A "(" that was opened but never closed by the end of the list is a syntax error.
                if(openFound == true)
@@ -378,10 +379,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                }
                break;
 
-            case ReportOperator.BETWEEN:
-            case ReportOperator.NOTBETWEEN:
+            case ReportOperator.Between:
+            case ReportOperator.NotBetween:
                val = ParseValue(endTok3, out token, type, op);
-               if (!token.IsOperator() || token.Id != (int)ReportOperator.AND)
+               if (!token.IsOperator() || token.Id != (int)ReportOperator.And)
                {
                   location.Position = token.Position;
                   throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRUNEXPECTEDOPERATOR, token.Text), location);
@@ -393,11 +394,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                arrayList.Add(val);
                break;
 
-            case ReportOperator.ISNULL:
-            case ReportOperator.ISNOTNULL:
+            case ReportOperator.IsNull:
+            case ReportOperator.IsNotNull:
                // IS NULL takes no values. The next token must end the condition.
                token = GetToken();
-               if (token.Type != TokenType.EOF && token.Type != TokenType.LOGICAL_OPERATOR && token.Type != TokenType.CLOSE)
+               if (token.Type != TokenType.Eof && token.Type != TokenType.Logical && token.Type != TokenType.ParenthesisEnd)
                {
                   location.Position = token.Position;
                   throw new ReportException(Translations.Instance.MSGCRITERIAPSRNOPARAMETERS, location);
@@ -420,9 +421,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          RemoveWhite();
          token = GetToken();
 
-         if(op == ReportOperator.IN || op == ReportOperator.NOTIN)
+         if(op == ReportOperator.InSet || op == ReportOperator.NotIn)
          {
-            if(token.Type == TokenType.OPEN && openFound == false)
+            if(token.Type == TokenType.ParenthesisBegin && openFound == false)
             {
                token = GetToken();
                openFound = true;
@@ -439,16 +440,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
          // "&name" refers to a report parameter. Its type must match the field's type. A
          // multi-value parameter is accepted only with IN or NOT IN.
-         if (token.Type == TokenType.REPORT_PARAMETER_INDICATOR)
+         if (token.Type == TokenType.Parameter)
          {
             token = GetToken();
-            if (token.Type != TokenType.IDENTIFIER)
+            if (token.Type != TokenType.Alphanumeric)
             {
                location.Position = token.Position;
                throw new ReportException(Format(Translations.Instance.MSGCRITERIAPSRPARAMETERNAMEEXPECTED, token.Text), location);
             }
 
-            var param = ParameterUtil.GetParameterByName((string)token.Value);
+            var param = BrExecutionContext.ParameterUtil.GetParameterByName((string)token.Value);
             if (param == null)
             {
                location.Position = token.Position;
@@ -463,7 +464,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             if(param.MultiValue)
             {
-               if(op == ReportOperator.NONE || (op !=ReportOperator.IN && op != ReportOperator.NOTIN))
+               if(op == ReportOperator.Unknown || (op !=ReportOperator.InSet && op != ReportOperator.NotIn))
                {
                   location.Position = token.Position;
                   throw new ReportException(Format(Translations.Instance.MSGINCOMPETIBLEPARAM, token.Value), location);
@@ -471,16 +472,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             value = param;  
          }
-         else if (token.Type == TokenType.CSV_DELIMETER)
+         else if (token.Type == TokenType.ContextSubVariableAffix)
          {
             token = GetToken();
-            if (token.Type != TokenType.IDENTIFIER)
+            if (token.Type != TokenType.Alphanumeric)
             {
                location.Position = token.Position;
                throw new ReportException(Format(Translations.Instance.MSGCRITERIACSVNAMEEXPECTED, token.Text), location);
             }
 
-            var v = ParameterUtil.GetCsVariable((string)token.Value);
+            var v = BrExecutionContext.ParameterUtil.GetCsVariable((string)token.Value);
             if (v == null)
             {
                location.Position = token.Position;
@@ -488,7 +489,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
 
             token = GetToken();
-            if (token.Type != TokenType.CSV_DELIMETER)
+            if (token.Type != TokenType.ContextSubVariableAffix)
             {
                location.Position = token.Position;
                throw new ReportException(Format(Translations.Instance.MSGCRITERIACSVINVALID, token.Text), location);
@@ -501,11 +502,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             value = v;
          }
-         else if (token.Type == TokenType.GLOBAL_VARIABLE_INDICATOR)
+         else if (token.Type == TokenType.GlobalParameterPrefix)
          {
             token = GetToken();
             // The name after "@" is cast without checking that it is an identifier token.
-            var gp = ParameterUtil.GetGlobalParameter((string)token.Value);
+            var gp = BrExecutionContext.ParameterUtil.GetGlobalParameter((string)token.Value);
             if (gp == null)
             {
                location.Position = token.Position;
@@ -533,8 +534,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                switch (type)
                {
-                  case Datatype.DATE:
-                     if (token.Type != TokenType.DATE && token.Type != TokenType.STRING)
+                  case Datatype.TypeDate:
+                     if (token.Type != TokenType.DATE && token.Type != TokenType.Quote)
                      {
                         location.Position = token.Position;
                         throw new ReportException(Translations.Instance.MSGCRITERIAPSRDATETYPEMISMATCH, location);
@@ -543,7 +544,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                      // from token.Date in either case.
                      value = token.Date;
                      break;
-                  case Datatype.NUMBER:
+                  case Datatype.TypeNumber:
                      if (value is string)
                      {
                         // A string beginning with "&" is accepted for a NUMBER field without a
@@ -559,8 +560,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                         throw new ReportException(Translations.Instance.MSGCRITERIAPSRNUMBERTYPEMISMATCH, location);
                      }
                      break;
-                  case Datatype.STRING:
-                     if (token.Type != TokenType.STRING)
+                  case Datatype.TypeString:
+                     if (token.Type != TokenType.Quote)
                      {
                         location.Position = token.Position;
                         throw new ReportException(Translations.Instance.MSGCRITERIAPSRSTRINGTYPEMISMATCH, location);
@@ -575,11 +576,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
          token = GetToken();
 
-         if(op == ReportOperator.IN || op == ReportOperator.NOTIN)
+         if(op == ReportOperator.InSet || op == ReportOperator.NotIn)
          {
             // After the last value, a ")" closes the IN list opened earlier. The token after it
             // becomes the end token.
-            if (token.Type == TokenType.CLOSE && (openFound == true))
+            if (token.Type == TokenType.ParenthesisEnd && (openFound == true))
             {
                token = GetToken();
                openFound = false;

@@ -24,7 +24,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
     /// </summary>
     internal class CriteriaRowImpl : ICriteriaRow, IReportSerializeable, IComparable
     {
-        private ReportOperator mOperator = ReportOperator.None;
+        private ReportOperator mOperator = ReportOperator.Unknown;
         private ArrayList mValues = new ArrayList();
         protected string mRawFieldName;
         protected string mRawValue;
@@ -70,12 +70,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             get
             {
-                // Datatype.Invalid is returned if no dataitem is selected e.g. It is still not decided.
+                // Datatype.TypeUnknown is returned if no dataitem is selected e.g. It is still not decided.
                 if ( mDataItem != null )
                 {
                     return mDataItem.Type;
                 }
-                return Datatype.Invalid;
+                return Datatype.TypeUnknown;
             }
         }
         public string RawFieldName
@@ -182,7 +182,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             // The values are sorted with CriteriaValueComparer so the same set always gives the
             // same raw text, whatever order it arrived in. ReverseParse then needs mDataItem to be
             // set, because it reads its Id.
-            this.Operator = ReportOperator.In;
+            this.Operator = ReportOperator.InSet;
             Values.Clear();
             IComparer myComparer = new CriteriaValueComparer();
             ArrayList list = new ArrayList( valueList );
@@ -244,7 +244,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             mDataItem = BrSystemTemplate.Instance.GetMetaDataItem( mRawFieldName );
             if ( mDataItem == null )
             {
-                loc.LocationTypeDetail = LocationTypeDetail.locationFile;
+                loc.LocationTypeDetail = LocationTypeDetail.FilterCriteriaComplete;
                 ErrorManager.ReportError( Translations.Instance.MSGCRITERIAROWDIMFACTNOTFOUND, loc );
                 return;
             }
@@ -253,7 +253,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             // a value error can be reported too.
             if ( ! ( mDataItem is DimensionItem ) && ! ( mDataItem is FactItem ) )
             {
-                loc.LocationTypeDetail = LocationTypeDetail.locationFile;
+                loc.LocationTypeDetail = LocationTypeDetail.FilterCriteriaComplete;
                 ErrorManager.ReportError( Translations.Instance.MSGCRITERIAROWDIMFACTFIELD, loc );
             }
 
@@ -264,7 +264,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 // That is already a warning context.
                 if ( mDataItem != null )
                 {
-                    loc.LocationTypeDetail = LocationTypeDetail.locationFile;
+                    loc.LocationTypeDetail = LocationTypeDetail.FilterCriteriaComplete;
                     ErrorManager.ReportError( Translations.Instance.MSGINCOMPLETECRITERIA, loc );
                 }
                 return;
@@ -281,13 +281,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             catch ( ReportException re )
             {
-                loc.LocationTypeDetail = LocationTypeDetail.locationData;
+                loc.LocationTypeDetail = LocationTypeDetail.FilterCriteriaCondition;
                 ErrorManager.ReportError(re.Message ,loc );
             }
 
             foreach ( object value in mValues )
             {
-                loc.LocationTypeDetail = LocationTypeDetail.locationData;
+                loc.LocationTypeDetail = LocationTypeDetail.FilterCriteriaCondition;
                 // A string value starting with "&" is a parameter reference such as "&Region". It
                 // is reported either as an unknown parameter or as obsolete; the last argument,
                 // false or true, differs between the two reports.
@@ -326,7 +326,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 return null;
             }
             // Only single value equals is able to state its value.
-            if ( !( mOperator == ReportOperator.Equals && mValues.Count == 1 ) )
+            if ( !( mOperator == ReportOperator.Equal && mValues.Count == 1 ) )
             {
                 return null;
             }
@@ -350,7 +350,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 keyValue.CriteriaValue = mValues[0].ToString();
             }
 
-            keyValue.Type = KeyValueType.WhereValue;
+            keyValue.Type = KeyValueType.Criteria;
             return keyValue;
         }
 
@@ -386,19 +386,19 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             switch ( mOperator )
             {
-                case ReportOperator.Equals:
-                case ReportOperator.NotEquals:
-                case ReportOperator.GreaterThan:
-                case ReportOperator.GreaterThanEqual:
-                case ReportOperator.LessThan:
-                case ReportOperator.LessThanEqual:
+                case ReportOperator.Equal:
+                case ReportOperator.NotEqual:
+                case ReportOperator.Greater:
+                case ReportOperator.GreaterOrEqual:
+                case ReportOperator.Less:
+                case ReportOperator.LessOrEqual:
                 case ReportOperator.Like:
                 case ReportOperator.NotLike:
                     param = mValues[0];
                     mRawValue = OperatorToString() + " " + ValueToString( param );
                     break;
 
-                case ReportOperator.In:
+                case ReportOperator.InSet:
                 case ReportOperator.NotIn:
                     buf = new StringBuilder();
                     first = true;
@@ -441,22 +441,22 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             switch ( mOperator )
             {
-                case ReportOperator.Equals:        return "=";
-                case ReportOperator.NotEquals:     return "<>";
-                case ReportOperator.GreaterThan:   return ">";
-                case ReportOperator.GreaterThanEqual:    return ">=";
-                case ReportOperator.LessThan:      return "<";
-                case ReportOperator.LessThanEqual: return "<=";
+                case ReportOperator.Equal:        return "=";
+                case ReportOperator.NotEqual:     return "<>";
+                case ReportOperator.Greater:   return ">";
+                case ReportOperator.GreaterOrEqual:    return ">=";
+                case ReportOperator.Less:      return "<";
+                case ReportOperator.LessOrEqual: return "<=";
                 case ReportOperator.Like:          return "LIKE";
                 case ReportOperator.NotLike:       return "NOT LIKE";
-                case ReportOperator.In:            return "IN";
+                case ReportOperator.InSet:            return "IN";
                 case ReportOperator.NotIn:         return "NOT IN";
                 case ReportOperator.Between:       return "BETWEEN";
                 case ReportOperator.NotBetween:    return "NOT BETWEEN";
                 case ReportOperator.IsNull:        return "IS NULL";
                 case ReportOperator.IsNotNull:     return "IS NOT NULL";
                 default:
-                    // Reached only for ReportOperator.None or an unknown operator; after
+                    // Reached only for ReportOperator.Unknown or an unknown operator; after
                     // Assert.Fail the method returns null.
                     Assert.Fail();
                     break;

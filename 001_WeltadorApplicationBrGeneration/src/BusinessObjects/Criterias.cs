@@ -283,12 +283,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 if ( critrow.Item.Id.Equals(id) )
                 {
                     ArrayList values = new ArrayList();
-                    if ( critrow.Operator == ReportOperator.Equals )
+                    if ( critrow.Operator == ReportOperator.Equal )
                     {
                         values.Add( critrow.Values[0] );
                         return values;
                     }
-                    if ( critrow.Operator == ReportOperator.In )
+                    if ( critrow.Operator == ReportOperator.InSet )
                     {
                         foreach ( object crVal in critrow.Values )
                         {
@@ -428,7 +428,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 // Needs the cached expression. It is null unless Expression or NotifyChange parsed
                 // it successfully.
-                expression.Print(buf, ExpressionType.Disjunction );
+                expression.Print(buf, ExpressionType.Or );
             }
             else
             {
@@ -529,7 +529,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 location.AdvancedCriteria = false;
                 location.RowNo = 0;
-                location.LocationTypeDetail = LocationTypeDetail.locationFile;
+                location.LocationTypeDetail = LocationTypeDetail.FilterCriteriaComplete;
                 foreach ( ICriteriaRow crow in Rows )
                 {
                     if ( ! ( (CriteriaRowImpl)crow ).ValidateDataSource( dataSource, location ) )

@@ -137,7 +137,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             // This looks up the writeback item at the cell and adds its detail items and its own
             // item. The location's sheet must be a ReportSheet.
-            if (Type == DatasetType.Writeback)
+            if (Type == DatasetType.Transaction)
             {
                 CellKey key = new CellKey(location.RowIndex, location.ColIndex);
                 WriteBackItem writebackField = (WriteBackItem)(location.Sheet as ReportSheet).WriteBackItems[key];
@@ -213,7 +213,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 AddField(id, location);
 
                 // Writeback datasets fetch the field but are never grouped.
-                if (Type != DatasetType.Writeback)
+                if (Type != DatasetType.Transaction)
                     MGroupBy.Add(id, true);
             }
             catch (ReportException re)
@@ -241,7 +241,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 mDataSet.AddField(fields[i], i);
             }
 
-            if (Type == DatasetType.Fact || Type == DatasetType.Data || Type == DatasetType.Writeback)
+            if (Type == DatasetType.Fact || Type == DatasetType.Sum || Type == DatasetType.Transaction)
                 mDataSet.DataSourceName = DataSource.FactId;
             else
                 mDataSet.DataSourceName = mDimension.Id;
@@ -348,13 +348,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     fact = (FactItem)item;
                     if (factId == null)
                     {
-                        factId = ((Dimension)fact.GetFactMap()).Id;
+                        factId = fact.GetFactMap().Id;
                         sb.Append(factId);
                         sb.Append(":");
                     }
                     else
                     {
-                        if (!factId.Equals(((Dimension)fact.GetFactMap()).Id))
+                        if (!factId.Equals(fact.GetFactMap().Id))
                             return null;
                     }
                 }

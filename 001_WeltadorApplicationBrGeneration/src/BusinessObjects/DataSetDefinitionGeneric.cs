@@ -336,11 +336,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                         // both sides are EQUAL_TO or PARAMETER.
                         if (BrDesignTemplate.Instance.ReportBook.UseBasicOptimization)
                         {
-                            if (workerCriteriaRow.Operator != ReportOperator.EQUAL_TO && workerCriteriaRow.Operator != ReportOperator.PARAMETER)
+                            if (workerCriteriaRow.Operator != ReportOperator.Equal && workerCriteriaRow.Operator != ReportOperator.Parameter)
                             {
                                 return false;
                             }
-                            if (possMatching.Operator != ReportOperator.EQUAL_TO && possMatching.Operator != ReportOperator.PARAMETER)
+                            if (possMatching.Operator != ReportOperator.Equal && possMatching.Operator != ReportOperator.Parameter)
                             {
                                 return false;
                             }
@@ -351,18 +351,18 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                             // sides, while any other column needs EQUAL_TO on both.
                             if (owner.GroupsBy(workerCriteriaRow.Item.Id))
                             {
-                                if (workerCriteriaRow.Operator != ReportOperator.EQUAL_TO && workerCriteriaRow.Operator != ReportOperator.PARAMETER)
+                                if (workerCriteriaRow.Operator != ReportOperator.Equal && workerCriteriaRow.Operator != ReportOperator.Parameter)
                                 {
                                     return false;
                                 }
-                                if (possMatching.Operator != ReportOperator.EQUAL_TO && possMatching.Operator != ReportOperator.PARAMETER)
+                                if (possMatching.Operator != ReportOperator.Equal && possMatching.Operator != ReportOperator.Parameter)
                                 {
                                     return false;
                                 }
                             }
                             else
                             {
-                                if (workerCriteriaRow.Operator != ReportOperator.EQUAL_TO || possMatching.Operator != ReportOperator.EQUAL_TO)
+                                if (workerCriteriaRow.Operator != ReportOperator.Equal || possMatching.Operator != ReportOperator.Equal)
                                 {
                                     return false;
                                 }
@@ -439,11 +439,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     {
                         if (BrDesignTemplate.Instance.ReportBook.UseBasicOptimization)
                         {
-                            if (workerCriteriaRow.Operator != ReportOperator.EQUAL_TO && workerCriteriaRow.Operator != ReportOperator.PARAMETER)
+                            if (workerCriteriaRow.Operator != ReportOperator.Equal && workerCriteriaRow.Operator != ReportOperator.Parameter)
                             {
                                 return false;
                             }
-                            if (possMatching.Operator != ReportOperator.EQUAL_TO && possMatching.Operator != ReportOperator.PARAMETER)
+                            if (possMatching.Operator != ReportOperator.Equal && possMatching.Operator != ReportOperator.Parameter)
                             {
                                 return false;
                             }
@@ -452,18 +452,18 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                         {
                             if (owner.GroupsBy(workerCriteriaRow.Item.Id))
                             {
-                                if (workerCriteriaRow.Operator != ReportOperator.EQUAL_TO && workerCriteriaRow.Operator != ReportOperator.PARAMETER)
+                                if (workerCriteriaRow.Operator != ReportOperator.Equal && workerCriteriaRow.Operator != ReportOperator.Parameter)
                                 {
                                     return false;
                                 }
-                                if (possMatching.Operator != ReportOperator.EQUAL_TO && possMatching.Operator != ReportOperator.PARAMETER)
+                                if (possMatching.Operator != ReportOperator.Equal && possMatching.Operator != ReportOperator.Parameter)
                                 {
                                     return false;
                                 }
                             }
                             else
                             {
-                                if (workerCriteriaRow.Operator != ReportOperator.EQUAL_TO || possMatching.Operator != ReportOperator.EQUAL_TO)
+                                if (workerCriteriaRow.Operator != ReportOperator.Equal || possMatching.Operator != ReportOperator.Equal)
                                 {
                                     return false;
                                 }

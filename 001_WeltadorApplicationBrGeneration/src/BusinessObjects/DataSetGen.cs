@@ -201,7 +201,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             IDataSetRow datasetRow = mRows[row];
             // Rows of a writeback set that are being created, or were created before, contribute
             // nothing to the cell.
-            if (Type == DatasetType.Writeback && (datasetRow.PreviousWritebackRowCrud == WritebackRowCrud.Create ||
+            if (Type == DatasetType.Transaction && (datasetRow.PreviousWritebackRowCrud == WritebackRowCrud.Create ||
                                                   datasetRow.WritebackRowCrud == WritebackRowCrud.Create))
             {
                 return;

@@ -17,8 +17,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// <summary>
         /// A new row counts as ADD unless a constructor sets another state.
         /// </summary>
-        private WritebackRowCrud writebackRowCrud = WritebackRowCrud.ADD;
-        private WritebackRowCrud previousWritebackRowCrud = WritebackRowCrud.SAVED;
+        private WritebackRowCrud writebackRowCrud = WritebackRowCrud.Create;
+        private WritebackRowCrud previousWritebackRowCrud = WritebackRowCrud.Na;
 
 		public DataSetRowGen(object[] dataRowIn)
 		{

@@ -31,7 +31,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		/// change how CompareTo orders rows being sorted on another thread. Each thread starts with
 		/// ASCENDING.
 		/// </summary>
-		private static ThreadLocal<SortOrder> mSortOrder = new ThreadLocal<SortOrder>(() => SortOrder.ASCENDING);
+		private static ThreadLocal<SortOrder> mSortOrder = new ThreadLocal<SortOrder>(() => SortOrder.Asc);
 		private int mId;
 		private string mName;
 		private List<IDesignSectionRepeater> mRepeaters = new List<IDesignSectionRepeater>();
@@ -60,7 +60,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
 		public DesignRow(int id, DesignSectionRoot parent)
 		{
-			string prefix = parent.DesignType == DesignType.FIXED ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
+			string prefix = parent.DesignType == DesignType.DesignColumns ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
 
 			this.mId = id;
 			this.mParent = parent;
@@ -71,7 +71,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		{
 			this.mId = id;
 			this.mParent = parent;
-			string prefix = parent.DesignType == DesignType.FIXED ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
+			string prefix = parent.DesignType == DesignType.DesignColumns ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
 			this.mName = prefix + this.mId.ToString();
 			DesignSectionRepeater r = new DesignSectionRepeater(start, stop);
 			r.MLevel = 1;
@@ -163,7 +163,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			// repeater over Start..Stop, and a source gives a shifted copy.
 			if (args.Source == null && args.Start == 0)
 			{
-				 prefix = ((DesignSectionRoot)args.Parent).DesignType == DesignType.FIXED ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
+				 prefix = ((DesignSectionRoot)args.Parent).DesignType == DesignType.DesignColumns ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
 				 this.mId = args.Id;
 				 this.mParent = args.Parent as DesignSectionRoot;
 				 this.mName = prefix + this.mId.ToString();
@@ -173,7 +173,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				this.mId = args.Id;
 				this.mParent = args.Parent as DesignSectionRoot;
-				prefix = ((DesignSectionRoot)args.Parent).DesignType == DesignType.FIXED ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
+				prefix = ((DesignSectionRoot)args.Parent).DesignType == DesignType.DesignColumns ? Translations.Instance.MSGDESIGNCOLUMNPREFIX : Translations.Instance.MSGDESIGNROWPREFIX;
 				this.mName = prefix + this.mId.ToString();
 				DesignSectionRepeater r = new DesignSectionRepeater(args.Start, args.Stop);
 				r.MLevel = 1;
@@ -486,7 +486,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			criterias.Add(BrDesignTemplate.Instance.ReportBook.ReportCriterias as Criterias);
 			criterias.Add((this.mParent.ReportSheet as ReportSheet).Criterias as Criterias);
 			criterias.Add(this.Criterias as Criterias);
-			criterias.Build();
+			criterias.Build(null);
 
 			return criterias;
 		}
@@ -589,7 +589,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				// The order comes from the calling thread's mSortOrder value. A non-DesignRow
 				// argument throws instead of being ordered.
-				if (mSortOrder.Value == SortOrder.ASCENDING)
+				if (mSortOrder.Value == SortOrder.Asc)
 				{
 					return (this.FirstLine.CompareTo((obj as DesignRow).FirstLine));
 				}
@@ -680,12 +680,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		{
 			// Criteria are validated under the design location type. The name and repeaters are
 			// then validated under the title location type.
-			loc.Type = this.DesignType == DesignType.FIXED ? LocationType.COLUMNDESIGN : LocationType.ROWDESIGN;
+			loc.Type = this.DesignType == DesignType.DesignColumns ? LocationType.DesignColumn : LocationType.DesignRow;
 			this.mCriterias.Validate(loc);
 			DesignSectionRepeater prev = null;
 			loc.RowNo = 0;
 
-			loc.Type = this.DesignType == DesignType.FIXED ? LocationType.COLUMNTITLE : LocationType.ROWTITLE;
+			loc.Type = this.DesignType == DesignType.DesignColumns ? LocationType.COLUMNTITLE : LocationType.ROWTITLE;
 			if ((this.mName == null) || (this.mName.Length == 0))
 			{
 				if (this.DesignType == DesignType.MIXED)
@@ -724,7 +724,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
 			if (this.dynamicStructureRepeatersUsed)
 			{
-				if (this.DesignType == DesignType.FIXED)
+				if (this.DesignType == DesignType.DesignColumns)
 				{
 					ErrorManager.ReportError(Translations.Instance.MSGDYNAMICNOTSUPPORTED, loc);
 				}
@@ -759,9 +759,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					// factory, missing parameters or any other value counts as "FALSE".
 					string val = "FALSE";
 					IBrSystemConfigurationFactory f = BrExecutionContext.GetFactory(typeof(IBrSystemConfigurationFactory)) as IBrSystemConfigurationFactory;
-					if (f != null && f.GetSystemParameters() != null && f.GetSystemParameters().GetSystemParameterValue(SystemParameterNames.ALLOW_NONNESTED_BASIC_REPORTS) != null)
+					if (f != null && f.GetSystemParameters() != null && f.GetSystemParameters().GetSystemParameterValue(SystemParameterNames.ALLOW_NESTED_BASIC_REPEATERS) != null)
 					{
-						val = f.GetSystemParameters().GetSystemParameterValue(SystemParameterNames.ALLOW_NONNESTED_BASIC_REPORTS);
+						val = f.GetSystemParameters().GetSystemParameterValue(SystemParameterNames.ALLOW_NESTED_BASIC_REPEATERS);
 					}
 					if (!("TRUE".Equals(val)))
 					{
@@ -778,7 +778,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 									if ((rep2.BasicData) && (rep2.MLevel > rep.MLevel) && (!BrSystemTemplate.Instance.RelatedDimensions(item.Parent, rep2.MItem)))
 									{
 										loc.RowNo = rep2.MLevel - 1;
-										loc.LocationTypeDetail = LocationTypeDetail.ROWBASICREP;
+										loc.LocationTypeDetail = LocationTypeDetail.RepeaterBasicData;
 										ErrorManager.ReportError(new ErrorMessage(Translations.Instance.MSGNONESTEDREPEATER, loc));
 									}
 								}

@@ -45,7 +45,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 		private List<DesignSectionRepeater> cachedPrecedingRepeaters;
 
 		private List<LovParentItem> structureParentItems = new List<LovParentItem>();
-		private StructRepeaterFilterMethod structureFilterMethod = StructRepeaterFilterMethod.ConsiderAllNodes;
+		private StructRepeaterFilterMethod structureFilterMethod = StructRepeaterFilterMethod.Na;
 		private List<string> selectedFilterNodes = new List<string>();
 		private MetaDataItem structureItem;
 		private string structureValue;
@@ -74,7 +74,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 		private int originalFrom;
 		private int originalTo;
 		private string originalNodeLevelVal = null;
-		private StructureRepeaterCriteria originalNodeCriteria = StructureRepeaterCriteria.LevelId;
+		private StructureRepeaterCriteria originalNodeCriteria = StructureRepeaterCriteria.Level;
 		private bool isExcelGroupingAdded = false;
 
 		#endregion
@@ -317,7 +317,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 		#region Constructors
 
         public DesignSectionRepeater() {
-            MSortOrder = SortOrder.SortAscending;
+            MSortOrder = SortOrder.Asc;
             MLevel = 0;
             MId = MNextId.Value++;
         }
@@ -328,7 +328,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
         public DesignSectionRepeater(int start, int stop) {
             this.MStart = start;
             this.MStop = stop;
-            MSortOrder = SortOrder.SortAscending;
+            MSortOrder = SortOrder.Asc;
             MLevel = 0;
             MId = MNextId.Value++;
         }
@@ -511,10 +511,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 			}
 
 			switch (structureFilterMethod) {
-				case StructRepeaterFilterMethod.ConsiderAllNodes:
+				case StructRepeaterFilterMethod.Na:
 					return true;
 
-				case StructRepeaterFilterMethod.ConsiderSelectedNode:
+				case StructRepeaterFilterMethod.Include:
 					// A null node counts as selected here, but under SuppressSelectedNode a null
 					// node passes only if null is not in the list.
 					if (nodeValue == null || (selectedFilterNodes.Contains(nodeValue))) {
@@ -524,7 +524,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 						return false;
 					}
 							
-				case StructRepeaterFilterMethod.SuppressSelectedNode:
+				case StructRepeaterFilterMethod.Exclude:
 				default:
 					if (selectedFilterNodes.Contains(nodeValue)) {
 						return false;
@@ -571,7 +571,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 					if (leafInRequestedStructure != null) {
 						// KeyPath lists node ids from the root down to the node, joined by '^'.
 						string[] parentLeafNodePath = leafInRequestedStructure.KeyPath.Split('^');
-						if (nodeCriteria.Equals(StructureRepeaterCriteria.NodeId)) {
+						if (nodeCriteria.Equals(StructureRepeaterCriteria.Node)) {
 							for (int pos = 0; pos < parentLeafNodePath.Length; pos++) {
 								if (parentLeafNodePath[pos] == leafDomainVal) {
 									node = anaStructure.DsrdStructureNodes[leafDomainVal] as StructureNode;
@@ -631,7 +631,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 
 					// With a node id and without "consider only the node", the node's level is
 					// used, so the code below treats it like a level selection.
-					if (this.nodeCriteria == StructureRepeaterCriteria.NodeId && !this.ConsiderOnlyTheNode) {
+					if (this.nodeCriteria == StructureRepeaterCriteria.Node && !this.ConsiderOnlyTheNode) {
 						// if the node id was entered, get the LovValue
 						StructureNode selectedNode = anaStructure.DsrdStructureNodes[levelValue] as StructureNode;
 						if (selectedNode != null) {
@@ -653,13 +653,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 					if (wantedStructureLevelNode != null) {
 						string[] wantedLevelNodeKeys = wantedStructureLevelNode.KeyPath.Split('^');
 
-						if (this.nodeCriteria.Equals(StructureRepeaterCriteria.NodeId) && this.considerOnlyTheNode) { // node selected and turn on the consider only this node
+						if (this.nodeCriteria.Equals(StructureRepeaterCriteria.Node) && this.considerOnlyTheNode) { // node selected and turn on the consider only this node
 							for (int pos = 0; pos < wantedLevelNodeKeys.Length; pos ++) {
 								if (wantedLevelNodeKeys[pos] == levelValue) {
 									relevantNode = anaStructure.DsrdStructureNodes[levelValue] as StructureNode;
 
 									// debatable - seem uneasy with user intentions, but this is how we decided to do it.
-									if (this.structLeafFilterMethod == StructLeafFilterMethod.NodeIsLeaf) {
+									if (this.structLeafFilterMethod == StructLeafFilterMethod.Directly) {
 										// A node whose path has the same length as the leaf's path
 										// is the leaf itself; any other length means it is not a
 										// leaf.
@@ -667,7 +667,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 											relevantNode = null;
 										}
 									}
-									else if (this.structLeafFilterMethod == StructLeafFilterMethod.NodeIsNotLeaf) {
+									else if (this.structLeafFilterMethod == StructLeafFilterMethod.Indirectly) {
 										if (relevantNode.KeyPath.Split('^').Length == wantedLevelNodeKeys.Length)	{ // node is a leaf
 											relevantNode = null;
 										}
@@ -705,7 +705,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 								}
 
 								if (this.IsSatisfyStructureFilterCriteria(node.NodeId, parameterUsed)) {
-									if (this.structLeafFilterMethod == StructLeafFilterMethod.NodeIsLeaf) {
+									if (this.structLeafFilterMethod == StructLeafFilterMethod.Directly) {
 										// Length - 1 == position + 1 means the matched level sits
 										// right above the last path entry, and this code treats
 										// that case as a leaf.
@@ -716,7 +716,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 											return null;		// leaf filter method does not considered this leaf
 										}
 									}
-									else if (this.structLeafFilterMethod == StructLeafFilterMethod.NodeIsNotLeaf) {
+									else if (this.structLeafFilterMethod == StructLeafFilterMethod.Indirectly) {
 										if (wantedLevelNodeKeys.Length - 1 == (position + 1)) {  // node is leaf
 											return null;		// leaf filter method does not considered this leaf
 										}
@@ -724,7 +724,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 											relevantNode = node;
 										}
 									}
-									else if (this.structLeafFilterMethod == StructLeafFilterMethod.DontCare) {
+									else if (this.structLeafFilterMethod == StructLeafFilterMethod.All) {
 										relevantNode = node;
 									}
 								}
@@ -754,10 +754,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 							returnValue = level.LevelIdDescription;
 						}
 						break;
-					case StructureItemType.StructureIdentity:
+					case StructureItemType.StructureId:
 						returnValue = anaStructure.StructureItemValue;
 						break; 
-					case StructureItemType.StructureIdentityDesc:
+					case StructureItemType.StructureIdDescription:
 						returnValue = anaStructure.StructureItemDesc;
 						break;
 					default:
@@ -770,7 +770,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 			else {
 				// Without a relevant node, null is returned only for a node id with "consider only
 				// the node"; in every other case an empty string keeps the row.
-				if (nodeCriteria.Equals(StructureRepeaterCriteria.NodeId)) {
+				if (nodeCriteria.Equals(StructureRepeaterCriteria.Node)) {
 					if (considerOnlyTheNode) {
 						return null;		// important for deciding the heirarchy level
 					}
@@ -842,7 +842,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 
 			this.structureItem = repToCopyFrom.StructureItem;
 			this.structureValue = repToCopyFrom.StructureValue;
-			this.nodeCriteria = StructureRepeaterCriteria.LevelId;
+			this.nodeCriteria = StructureRepeaterCriteria.Level;
 			this.defaultRepeaterValue = repToCopyFrom.DefaultRepeaterValue;
 			this.structureRequestIdentity = repToCopyFrom.StructureRequestIdentity;
 			this.structureParentItems = repToCopyFrom.StructureParentItems;
@@ -878,11 +878,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 		public void Validate(DesignSectionRepeater last, Location loc) {
             if (MItem == null) {
 				// if the item is entered in the WB, this will come inside it
-				loc.LocationTypeDetail = LocationTypeDetail.IN_DATA_ITEM_NAME;
+				loc.LocationTypeDetail = LocationTypeDetail.RepeaterComplete;
 				loc.DataItemId = this.previousFieldName;
 				ErrorManager.ReportError(Translations.Instance.MSGDESIGNSECTIONDIMENSIONRQD, loc);
             }
-            loc.LocationTypeDetail = LocationTypeDetail.IN_DATA_ITEM_START;
+            loc.LocationTypeDetail = LocationTypeDetail.RepeaterStart;
             if (MStart == -1) {
                 ErrorManager.ReportError(Translations.Instance.MSGDESIGNSECTIONSTARTRQD, loc);
 			}
@@ -892,7 +892,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 				}
 			}
 
-			loc.LocationTypeDetail = LocationTypeDetail.IN_DATA_ITEM_STOP;
+			loc.LocationTypeDetail = LocationTypeDetail.RepeaterStop;
             if (MStop == -1) {
                 ErrorManager.ReportError(Translations.Instance.MSGDESIGNSECTIONSTOPRQD, loc);
             }
@@ -915,7 +915,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
                 if (structureValue == null) {
                     ErrorManager.ReportError(Translations.Instance.MSGENTERSTRUCTUREINFOR, loc);
                 }
-                if (nodeCriteria == StructureRepeaterCriteria.NodeId && nodeLevelValue == null) {
+                if (nodeCriteria == StructureRepeaterCriteria.Node && nodeLevelValue == null) {
                     ErrorManager.ReportError(Translations.Instance.MSGENTERSTRNODELEVELIFOR, loc);
                 }
             }

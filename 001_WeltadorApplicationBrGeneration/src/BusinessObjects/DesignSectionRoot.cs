@@ -439,7 +439,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             foreach (DesignRow row in mDesignRows)
             {
                 //Checks if it is the column design type
-                if (DesignType == DesignType.Column)
+                if (DesignType == DesignType.DesignColumns)
                 {
                     loc.DesignCol = row.Id;
                 }
@@ -454,7 +454,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 if (map.Contains(row.Name))
                 {
                     loc.RowNo = 0;
-                    if (DesignType == DesignType.Row)
+                    if (DesignType == DesignType.DesignRows)
                     {
                         loc.Type = LocationType.DesignRow;
                         ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNROWNAMEDUPLICATE, (object)row.Name), loc);
@@ -471,7 +471,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
 
                 //Sets the location type, i.e if it is a column or a row
-                if (DesignType == DesignType.Column)
+                if (DesignType == DesignType.DesignColumns)
                 {
                     loc.Type = LocationType.DesignColumn;
                 }
@@ -600,7 +600,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 // After loading, rows get a parent link and sequential Ids. Unnamed rows get the
                 // translated prefix plus a 1-based number, for example prefix + "3" for Id 2.
                 int id = 0;
-                string colOrRowPrefix = (mType == DesignType.Column) ? Translations.Instance.MSGDESIGNCOLUMNPREFIX: Translations.Instance.MSGDESIGNROWPREFIX;
+                string colOrRowPrefix = (mType == DesignType.DesignColumns) ? Translations.Instance.MSGDESIGNCOLUMNPREFIX: Translations.Instance.MSGDESIGNROWPREFIX;
                 foreach(DesignRow row in mDesignRows)
                 {
                     row.SetParent(this);

@@ -34,33 +34,33 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
          DecimalSeparator = ".";
          Operators.Add(new Operator("=", TokenType.Equal));
-         Operators.Add(new Operator("<>", TokenType.BinaryOp));
-         Operators.Add(new Operator(">=", TokenType.BinaryOp));
-         Operators.Add(new Operator("<=", TokenType.BinaryOp));
+         Operators.Add(new Operator("<>", TokenType.Binary));
+         Operators.Add(new Operator(">=", TokenType.Binary));
+         Operators.Add(new Operator("<=", TokenType.Binary));
 
-         Operators.Add(new Operator("<", TokenType.BinaryOp));
-         Operators.Add(new Operator(">", TokenType.BinaryOp));
-         Operators.Add(new Operator("+", TokenType.AddOp));
-         Operators.Add(new Operator("*", TokenType.BinaryOp));
+         Operators.Add(new Operator("<", TokenType.Binary));
+         Operators.Add(new Operator(">", TokenType.Binary));
+         Operators.Add(new Operator("+", TokenType.Combo));
+         Operators.Add(new Operator("*", TokenType.Binary));
 
-         Operators.Add(new Operator("-", TokenType.AddOp));
-         Operators.Add(new Operator("/", TokenType.BinaryOp));
-         Operators.Add(new Operator("^", TokenType.BinaryOp));
-         Operators.Add(new Operator(",", TokenType.ListSep));
+         Operators.Add(new Operator("-", TokenType.Combo));
+         Operators.Add(new Operator("/", TokenType.Binary));
+         Operators.Add(new Operator("^", TokenType.Binary));
+         Operators.Add(new Operator(",", TokenType.ListSeparator));
 
-         Operators.Add(new Operator("(", TokenType.LeftPar));
-         Operators.Add(new Operator(")", TokenType.RightPar));
-         Operators.Add(new Operator("[", TokenType.LeftSquare));
-         Operators.Add(new Operator("]", TokenType.RightSquare));
+         Operators.Add(new Operator("(", TokenType.ParenthesisBegin));
+         Operators.Add(new Operator(")", TokenType.ParenthesisEnd));
+         Operators.Add(new Operator("[", TokenType.SqrBracketBegin));
+         Operators.Add(new Operator("]", TokenType.SqrBracketEnd));
 
-         Operators.Add(new Operator("{", TokenType.LeftCurly));
-         Operators.Add(new Operator("}", TokenType.RightCurly));
-         Operators.Add(new Operator("&", TokenType.BinaryOp));
-         Operators.Add(new Operator(":", TokenType.BinaryOp));
+         Operators.Add(new Operator("{", TokenType.BracketBegin));
+         Operators.Add(new Operator("}", TokenType.BracketEnd));
+         Operators.Add(new Operator("&", TokenType.Binary));
+         Operators.Add(new Operator(":", TokenType.Binary));
 
          Operators.Add(new Operator("%", TokenType.Postfix));
-         Operators.Add(new Operator("$", TokenType.AddOp));
-         Operators.Add(new Operator("!", TokenType.AddOp));
+         Operators.Add(new Operator("$", TokenType.Combo));
+         Operators.Add(new Operator("!", TokenType.Combo));
 
       }
         
@@ -366,7 +366,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       public ArrayList Parse()
       {
          Token endToken;
-         TokenType[] ends = new TokenType[] { TokenType.End };
+         TokenType[] ends = new TokenType[] { TokenType.Eof };
          endToken = GetToken();
          // A formula must begin with '='; otherwise null is returned and no fragments are made.
          if (endToken.Type != TokenType.Equal)
@@ -396,10 +396,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          token = GetToken();
          switch (token.Type)
          {
-            case TokenType.Function:
+            case TokenType.Alphanumeric:
 
                prevToken = GetToken();
-               if (prevToken.Type == TokenType.LeftPar)
+               if (prevToken.Type == TokenType.ParenthesisBegin)
                {
                   prevToken = null;
                   ParseParameters(token.Text.ToUpper(), token.Position);
@@ -407,33 +407,33 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                break;
 
             case TokenType.Equal:
-            case TokenType.BinaryOp:
-            case TokenType.ListSep:
+            case TokenType.Binary:
+            case TokenType.ListSeparator:
             case TokenType.Postfix:
-            case TokenType.RightPar:
-            case TokenType.RightSquare:
-            case TokenType.RightCurly:
+            case TokenType.ParenthesisEnd:
+            case TokenType.SqrBracketEnd:
+            case TokenType.BracketEnd:
                if (IsEndToken(token, ends))
                {
                   return true;
                }
                throw new Exception(string.Format(Translations.Instance.MSGCRITERIAPSRUNEXPECTEDOPERATOR, token.Text));
 
-            case TokenType.LeftCurly:
-               ParseList(TokenType.RightCurly);
+            case TokenType.BracketBegin:
+               ParseList(TokenType.BracketEnd);
                break;
 
             case TokenType.Number:
                break;
 
-            case TokenType.Name:
+            case TokenType.Cell:
                if (IsAlphaNumeric(token.Text))
                {
                   pos = Position;
                   prevToken = GetToken();
                   // This tests the name token, not the token that follows, so in this branch the
                   // lookahead is always undone.
-                  if (token.Type == TokenType.LeftPar)
+                  if (token.Type == TokenType.ParenthesisBegin)
                   {
                      prevToken = null;
                      ParseParameters(token.Text.ToUpper(), token.Position);
@@ -451,23 +451,23 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                DefineCellReference((CellKey[])token.Value, p);
                break;
 
-            case TokenType.AddOp:
+            case TokenType.Combo:
                // A leading '+', '-', '$' or '!' acts as a unary sign and the operand after it is
                // parsed.
                return (ParseExpression(ends, ref token));
 
-            case TokenType.End:
+            case TokenType.Eof:
                throw new Exception(Translations.Instance.MSGXCELPSRUNEXPECTEDENDOFFILE);
 
-            case TokenType.LeftSquare:
-               ParseList(TokenType.RightSquare);
+            case TokenType.SqrBracketBegin:
+               ParseList(TokenType.SqrBracketEnd);
                break;
 
-            case TokenType.LeftPar:
-               ParseList(TokenType.RightPar);
+            case TokenType.ParenthesisBegin:
+               ParseList(TokenType.ParenthesisEnd);
                break;
 
-            case TokenType.Quotation:
+            case TokenType.Quote:
                break;
 
             default:
@@ -490,28 +490,28 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             switch (prevToken.Type)
             {
-               case TokenType.Name:
+               case TokenType.Cell:
                case TokenType.Number:
-               case TokenType.Function:
-               case TokenType.Quotation:
+               case TokenType.Alphanumeric:
+               case TokenType.Quote:
                   throw new Exception(Translations.Instance.MSGXCELPSRBINARYOPERATOREXP);
 
-               case TokenType.End:
+               case TokenType.Eof:
                   throw new Exception(Translations.Instance.MSGXCELPSRUNEXPENDOFFORMULA);
 
                case TokenType.Equal:
-               case TokenType.BinaryOp:
-               case TokenType.AddOp:
+               case TokenType.Binary:
+               case TokenType.Combo:
                   ParseExpression(ends, ref prevToken);
                   continue;
 
-               case TokenType.ListSep:
-               case TokenType.LeftSquare:
-               case TokenType.RightSquare:
-               case TokenType.LeftCurly:
-               case TokenType.RightCurly:
-               case TokenType.LeftPar:
-               case TokenType.RightPar:
+               case TokenType.ListSeparator:
+               case TokenType.SqrBracketBegin:
+               case TokenType.SqrBracketEnd:
+               case TokenType.BracketBegin:
+               case TokenType.BracketEnd:
+               case TokenType.ParenthesisBegin:
+               case TokenType.ParenthesisEnd:
                   throw new Exception(string.Format(Translations.Instance.MSGCRITERIAPSRUNEXPECTEDOPERATOR, prevToken.Text));
 
                // A postfix such as '%' is skipped and the loop checks the token after it.
@@ -568,14 +568,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                cells[1] = new CellKey(rc, rr, rowFixed2, colFixed2, sheetName);
                // Cell keys travel in the token's Value so that DefineCellReference can cast them
                // back to CellKey[].
-               return new Token(source, TokenType.Name, position, -1, cells);
+               return new Token(source, TokenType.Cell, position, -1, cells);
             }
          }
          else if (ParseCell(cellName, ref cc, ref cr, ref rowFixed, ref colFixed, sheetName))
          {
             CellKey[] cells = new CellKey[1];
             cells[0] = new CellKey(cc, cr, rowFixed, colFixed, sheetName);
-            return new Token(source, TokenType.Name, position, -1, cells);
+            return new Token(source, TokenType.Cell, position, -1, cells);
          }
          return null;
       }
@@ -703,7 +703,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
          // The special item functions accept only one quoted name followed directly by ')'; any
          // other argument form rewinds and is parsed as an ordinary list.
-         if (token.Type != TokenType.Quotation)
+         if (token.Type != TokenType.Quote)
          {
             Position = pos;
             return false;
@@ -711,7 +711,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          string name = token.Text.ToUpper();
          token = GetToken();
 
-         if (token.Type != TokenType.RightPar)
+         if (token.Type != TokenType.ParenthesisEnd)
          {
             Position = pos;
             return false;
@@ -732,9 +732,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       {
          int position;
          Token token;
-         TokenType[] ends = new TokenType[] {TokenType.ListSep, endSymbol};
+         TokenType[] ends = new TokenType[] {TokenType.ListSeparator, endSymbol};
          int startPos;
-         if (endSymbol == TokenType.RightSquare)
+         if (endSymbol == TokenType.SqrBracketEnd)
          {
             // For a '[' list the scan jumps past ']' and the reference after the '!' is taken as
             // an external workbook reference.
@@ -744,7 +744,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             startPos = Position + Text.Substring(Position, Text.Length - Position).IndexOf("!") + 1;
             Token newToken = GetToken();
 
-            if (newToken.Type == TokenType.Name)
+            if (newToken.Type == TokenType.Cell)
             {
                if (IsAlphaNumeric(newToken.Text))
                {
@@ -752,7 +752,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                   GetToken();
                   // This tests the name token, not the lookahead, so the lookahead is always
                   // undone here.
-                  if (newToken.Type == TokenType.LeftPar)
+                  if (newToken.Type == TokenType.ParenthesisBegin)
                   {
                      ParseParameters(newToken.Text.ToUpper(), newToken.Position);
                   }
@@ -793,12 +793,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             bool swapSign = function.ToUpper().Equals("IFSREPITEMSWITCHSIGN");
             if (!ParseWeltador(start, lookUp, swapSign))
             {
-               ParseList(TokenType.RightPar);
+               ParseList(TokenType.ParenthesisEnd);
             }
          }
          else
          {
-            ParseList(TokenType.RightPar);
+            ParseList(TokenType.ParenthesisEnd);
          }
       }     
 
@@ -814,12 +814,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          }
          token = GetToken();
          // The name is compared with case, so only an upper-case SERIES is accepted here.
-         if (token.Type != TokenType.Function || !token.Text.Equals("SERIES"))
+         if (token.Type != TokenType.Alphanumeric || !token.Text.Equals("SERIES"))
          {
             return false;
          }
          token = GetToken();
-         if (token.Type != TokenType.LeftPar)
+         if (token.Type != TokenType.ParenthesisBegin)
          {
             return false;
          }
@@ -828,7 +828,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             return false;
          }
          // A quoted series name takes the place of a name reference and is returned in fixedname.
-         if (token.Type == TokenType.Quotation)
+         if (token.Type == TokenType.Quote)
          {
             fixedname = token.Text;
          }
@@ -847,7 +847,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             return false;
          }
          token = GetToken();
-         if (token.Type != TokenType.RightPar)
+         if (token.Type != TokenType.ParenthesisEnd)
          {
             return false;
          }
@@ -858,18 +858,18 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       {
          Token token = GetToken();
          // An empty argument gives a null fragment and still counts as success.
-         if (token.Type == TokenType.ListSep)
+         if (token.Type == TokenType.ListSeparator)
          {
             fragment = null;
             return true;
          }
-         if (token.Type != TokenType.Name)
+         if (token.Type != TokenType.Cell)
          {
             fragment = null;
-            if (token.Type == TokenType.Quotation)
+            if (token.Type == TokenType.Quote)
             {
                tokenx = token;
-               return GetToken().Type == TokenType.ListSep;
+               return GetToken().Type == TokenType.ListSeparator;
             }
             return false;
          }
@@ -882,7 +882,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             fragment = (FormulaFragment)mSegments[0];
             mSegments.Clear();
          }
-         return (GetToken().Type == TokenType.ListSep);
+         return (GetToken().Type == TokenType.ListSeparator);
       }
       
       #endregion

@@ -170,7 +170,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		/// A field name wins over a reference; a fragment with neither a row section nor an
 		/// external link is a constant.
 		/// </summary>
-		public SegmentType Type => mFieldName != null ? SegmentType.FIELD : mFromRowReference != null || IsExternalLink ? SegmentType.CELLREFERENCE : SegmentType.CONSTANT;
+		public SegmentType Type => mFieldName != null ? SegmentType.Field : mFromRowReference != null || IsExternalLink ? SegmentType.Cell : SegmentType.None;
 
 		public FormulaFragment(string text, int desigCellRow, int desigCellColumn)
 		{
@@ -204,7 +204,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			ReportSheet reportSheet2;
 			if (seriesRepeatBy != null)
 			{
-				if (seriesRepeatBy.DesignRow.DesignType == DesignType.COLUMN)
+				if (seriesRepeatBy.DesignRow.DesignType == DesignType.DesignColumns)
 				{
 					reportSheet2 = reportSectionRow.Definition.ReportSheet as ReportSheet;
 				}
@@ -258,7 +258,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			ReportSheet reportSheet3 = FromRowRepeater.ReportSheet as ReportSheet;
 			if (seriesRepeatBy != null)
 			{
-				if (seriesRepeatBy.DesignRow.DesignType == DesignType.COLUMN)
+				if (seriesRepeatBy.DesignRow.DesignType == DesignType.DesignColumns)
 				{
 					return BuildReference((ReportSection)reportSheet3.ReportSectionRows, reportSectionColumn, seriesRepeatBy);
 				}
@@ -393,7 +393,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			// non-empty.
 			if (mText.Length > 0)
 			{
-				if (Item.Type == Datatype.NUMERIC)
+				if (Item.Type == Datatype.TypeNumber)
 				{
 					_ = stringBuilder.Append("0");
 				}
@@ -406,7 +406,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			}
 			switch (Type)
 			{
-				case SegmentType.CELLREFERENCE:
+				case SegmentType.Cell:
 					if (mText.Length > 0)
 					{
 						_ = stringBuilder.Append(" + ");
@@ -417,7 +417,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					_ = mFromColOffset <= 0 ? stringBuilder.Append(FormulaUtil.ToColumnName(mFromColOffset + mFromColReference.LastLine + 1)) : stringBuilder.Append(FormulaUtil.ToColumnName(mFromColOffset + mFromColReference.FirstLine));
 					_ = mFromRowOffset <= 0 ? stringBuilder.Append(mFromRowOffset + mFromColReference.LastLine + 1) : stringBuilder.Append(mFromRowOffset + mFromColReference.FirstLine);
 					break;
-				case SegmentType.FIELD:
+				case SegmentType.Field:
 					if (mText.Length > 0)
 					{
 						_ = stringBuilder.Append(" + ");

@@ -38,7 +38,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			int position = Position;
 			if (Text.Length <= Position)
 			{
-				return new Token(null, TokenType.END, position, 0, null);
+				return new Token(null, TokenType.Eof, position, 0, null);
 			}
 			// Symbol operators are tried in list order before anything else, so a longer symbol
 			// must come before a shorter one that is its prefix.
@@ -62,7 +62,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					if (Text[Position] == ch)
 					{
 						++Position;
-						return new Token(stringBuilder.ToString(), TokenType.STRING, position, 0, stringBuilder.ToString());
+						return new Token(stringBuilder.ToString(), TokenType.Quote, position, 0, stringBuilder.ToString());
 					}
 					_ = stringBuilder.Append(Text[Position]);
 					++Position;
@@ -95,7 +95,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						break;
 					}
 				}
-				return double.TryParse(stringBuilder.ToString(), NumberStyles.Float, cultureInfo, out double result) ? new Token(stringBuilder.ToString(), TokenType.NUMBER, position, 0, result) : throw new ReportException(Translations.Instance.MSGPARAMINVALIDNUMBERFMT);
+				return double.TryParse(stringBuilder.ToString(), NumberStyles.Float, cultureInfo, out double result) ? new Token(stringBuilder.ToString(), TokenType.Number, position, 0, result) : throw new ReportException(Translations.Instance.MSGPARAMINVALIDNUMBERFMT);
 			}
 			// Words are read whole, dots included, and only then compared upper-cased with the
 			// word operators; anything else is a LABEL.
@@ -118,7 +118,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						return new Token(@operator.Symbol, @operator.Type, position, @operator.Id, @operator);
 					}
 				}
-				return new Token(stringBuilder.ToString(), TokenType.LABEL, position, 0, stringBuilder.ToString());
+				return new Token(stringBuilder.ToString(), TokenType.Alphanumeric, position, 0, stringBuilder.ToString());
 			}
 			throw new ReportException(Translations.Instance.MSGCRITERIAPSRUNKNOWNOPERATOR + " " + Text[Position]);
 		}

@@ -61,7 +61,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       /// <param name="pos"></param>
       internal ICriteriaExpressionImpl(ICriteriaRow row, int pos)
       {
-         Type = ExpressionType.LEAF;
+         Type = ExpressionType.Row;
          Row = row;
          Position = pos;
       }
@@ -96,23 +96,23 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          }
          switch (Type)
          {
-            case ExpressionType.AND:
+            case ExpressionType.And:
                // AND passes OR as the parent of its children, so an OR child is not bracketed
                // unless its type ranks above OR.
-               LeftImpl.Print(buf, ExpressionType.OR);
+               LeftImpl.Print(buf, ExpressionType.Or);
                buf.Append(" AND ");
-               RightImpl.Print(buf, ExpressionType.OR);
+               RightImpl.Print(buf, ExpressionType.Or);
                break;
-            case ExpressionType.NOT:
+            case ExpressionType.Not:
                buf.Append("NOT ");
-               LeftImpl.Print(buf, ExpressionType.NOT);
+               LeftImpl.Print(buf, ExpressionType.Not);
                break;
-            case ExpressionType.OR:
-               LeftImpl.Print(buf, ExpressionType.OR);
+            case ExpressionType.Or:
+               LeftImpl.Print(buf, ExpressionType.Or);
                buf.Append(" OR ");
-               RightImpl.Print(buf, ExpressionType.OR);
+               RightImpl.Print(buf, ExpressionType.Or);
                break;
-            case ExpressionType.LEAF:
+            case ExpressionType.Row:
                ((CriteriaRowImpl)Row).Print(buf);
                break;
          }
@@ -129,17 +129,17 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          // own error.
          switch (Type)
          {
-            case ExpressionType.AND:
+            case ExpressionType.And:
                if (!LeftImpl.ValidateDataSource(dataSource, location)) isValid = false;
                if (!RightImpl.ValidateDataSource(dataSource, location)) isValid = false;
                break;
-            case ExpressionType.NOT:
+            case ExpressionType.Not:
                return LeftImpl.ValidateDataSource(dataSource, location);
-            case ExpressionType.OR:
+            case ExpressionType.Or:
                if (!LeftImpl.ValidateDataSource(dataSource, location)) isValid = false;
                if (!RightImpl.ValidateDataSource(dataSource, location)) isValid = false;
                break;
-            case ExpressionType.LEAF:
+            case ExpressionType.Row:
                // The shared location is overwritten with each leaf's position just before that
                // leaf is validated.
                location.Position = this.Position;

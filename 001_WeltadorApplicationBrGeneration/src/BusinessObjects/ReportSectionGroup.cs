@@ -199,7 +199,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		{
 			ReportSectionGroup rsg = (ReportSectionGroup)obj;
 			int ret = ((IComparable)MKey).CompareTo (rsg.MKey);
-			if (mDefinition.SortOrder == SortOrder.Ascending) {
+			if (mDefinition.SortOrder == SortOrder.Asc) {
 				return ret;
 			} else {
 				return -ret;
@@ -212,7 +212,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			// having a sum.
 			if (keys.Length == MDepth + 1) {
 				//this section is defined only by a repeater
-                if (type == DatasetType.Writeback) {
+                if (type == DatasetType.Transaction) {
                     MWritebackCompareSumExists = true;                    
                 }else {
 					MSumExists = true;
@@ -266,7 +266,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					break;
 				}
 				ReportSectionGroup child = new ReportSectionGroup (repeaters, keys, i,manualyAddedRow);
-				if (type == DatasetType.Writeback) {
+				if (type == DatasetType.Transaction) {
 					child.MWritebackCompareSumExists = true;
 				} else {
 					child.MSumExists = true;

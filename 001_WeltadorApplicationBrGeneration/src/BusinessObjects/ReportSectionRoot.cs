@@ -174,7 +174,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					ReportSectionGroup section=(ReportSectionGroup) mDesignRows [designRow] [key];
 					if (section!= null) {
 						rowPassedBelow = true;
-                        if (type == DatasetType.Writeback) {
+                        if (type == DatasetType.Transaction) {
                             section.MWritebackCompareSumExists = true;
                         }else {
 							section.MSumExists = true;
@@ -188,7 +188,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			}
 			// A new top-level chain is only started for non-null keys, and for comparison sets
 			// only on basic-data repeaters.
-			if (keys [0] != null && (type == DatasetType.Regular || type == DatasetType.Writeback || type == DatasetType.Empty || (type == DatasetType.Comparison && repeater.BasicData))) {
+			if (keys [0] != null && (type == DatasetType.Regular || type == DatasetType.Transaction || type == DatasetType.Empty || (type == DatasetType.Comparison && repeater.BasicData))) {
 				ReportSectionGroup child = new ReportSectionGroup (repeaters, keys, 0,manualyAddedRow);
 				child.DefineChildren (repeaters, keys, type, sections,manualyAddedRow);
 				child.MParent = this;
@@ -196,7 +196,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				mChildren = null;
 				object key = GetHashCode (designRow, child.Key);
 				mDesignRows [designRow].Add (key, child);
-                if (type == DatasetType.Writeback) {
+                if (type == DatasetType.Transaction) {
                     child.MWritebackCompareSumExists = true;                    
                 }else {
 					child.MSumExists = true;

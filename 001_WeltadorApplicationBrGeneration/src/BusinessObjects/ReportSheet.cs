@@ -110,8 +110,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         
 		internal ReportSheet()
 		{
-			mDesignSectionRows = new DesignSectionRoot(this, DesignType.rows);
-			mDesignSectionColumns = new DesignSectionRoot(this, DesignType.columns);
+			mDesignSectionRows = new DesignSectionRoot(this, DesignType.DesignRows);
+			mDesignSectionColumns = new DesignSectionRoot(this, DesignType.DesignColumns);
 		}
 		internal ReportSheet(ReportSheetConstructorArgs args) : this(args.Sheet)
 		{
@@ -120,8 +120,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		{
 			mSheetName = designSheet.Name;
 			mDesignSheet = designSheet;
-			mDesignSectionRows = new DesignSectionRoot(this, DesignType.rows);
-			mDesignSectionColumns = new DesignSectionRoot(this, DesignType.columns);
+			mDesignSectionRows = new DesignSectionRoot(this, DesignType.DesignRows);
+			mDesignSectionColumns = new DesignSectionRoot(this, DesignType.DesignColumns);
 		}
 
         public bool IsCustomSheetName
@@ -364,14 +364,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		{
 			if (lineNo < 1)
 				return;
-			if (lineType.Equals(DesignType.rows))
+			if (lineType.Equals(DesignType.DesignRows))
 			{
 				if (noofLines > 0)
 					InsertExcelLines(lineNo, noofLines, mDesignSectionRows, autoInsertForDynamicStructures);
 				else
 					DeleteExcelLines(lineNo, noofLines, mDesignSectionRows, autoInsertForDynamicStructures);
 			}
-			else if (lineType.Equals(DesignType.columns))
+			else if (lineType.Equals(DesignType.DesignColumns))
 			{
 				if (noofLines > 0)
 					InsertExcelLines(lineNo, noofLines, mDesignSectionColumns, autoInsertForDynamicStructures);
@@ -426,7 +426,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			List<IDesignRow> designRowList = designSectionRoot.DesignRows.ToList<IDesignRow>();
 			// Rows are walked from the bottom up so a row moved by MoveDesignRow never shifts into
 			// a row not yet handled.
-			DesignRow.SortOrder = SortOrder.DECENDING;
+			DesignRow.SortOrder = SortOrder.Desc;
 			designRowList.Sort();
             
 			foreach (DesignRow row in designRowList)
@@ -541,7 +541,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			List<IDesignRow> designRowList = designSectionRoot.DesignRows.ToList<IDesignRow>();
 			// Deletes walk rows top down, and the MoveDesignRow shift is negative, so a moved row
 			// never lands on one not yet handled.
-			DesignRow.SortOrder = SortOrder.ASCENDING;
+			DesignRow.SortOrder = SortOrder.Asc;
 			designRowList.Sort();
 			
 			foreach (DesignRow row in designRowList)
@@ -740,7 +740,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				int newRowIndex = 0;
 				int newColIndex = 0;
 				WriteBackItem itemCopy;
-				if (designLineType == DesignType.rows)
+				if (designLineType == DesignType.DesignRows)
 				{
 					// Items inside the deleted lines are dropped together with their group
 					// membership; an item with no group is skipped and its key stays in the table.
@@ -798,7 +798,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				Criterias value = (Criterias)mCellCriterias[key];
 				int newRowIndex = 0;
 				int newColIndex = 0;
-				if (designLineType == DesignType.rows)
+				if (designLineType == DesignType.DesignRows)
 				{
 					if (deletedLineStart <= key.RowIndex && key.RowIndex <= deletedLineEnd)
 					{
@@ -845,7 +845,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					int newRowIndex = 0;
 					int newColIndex = 0;
-					if (designLineType == DesignType.rows)
+					if (designLineType == DesignType.DesignRows)
 					{
 						if (deletedLineStart <= key.RowIndex && key.RowIndex <= deletedLineEnd)
 						{
@@ -887,7 +887,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					int newRowIndex = 0;
 					int newColIndex = 0;
-					if (designLineType == DesignType.rows)
+					if (designLineType == DesignType.DesignRows)
 					{
 						if (deletedLineStart <= key.RowIndex && key.RowIndex <= deletedLineEnd)
 						{
@@ -928,7 +928,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				// groups on this sheet while the loop runs.
 				foreach (WriteBackGroup wbGroup in new ArrayList(sourceRow.ReportSheet.WriteBackGroups))
 				{
-					if (sourceRow.DesignType == DesignType.rows)
+					if (sourceRow.DesignType == DesignType.DesignRows)
 					{
 						// Only groups that belong to the copied design row are pasted.
 						if (wbGroup.DesignRow != sourceRow.Id)
@@ -988,7 +988,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					int newRowIndex = 0;
 					int newColIndex = 0;
-					if (sourceRow.DesignType == DesignType.rows)
+					if (sourceRow.DesignType == DesignType.DesignRows)
 					{
 						newRowIndex = key.RowIndex + offSet;
 						newColIndex = key.ColIndex;
@@ -1011,7 +1011,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					int newRowIndex = 0;
 					int newColIndex = 0;
-					if (sourceRow.DesignType == DesignType.rows)
+					if (sourceRow.DesignType == DesignType.DesignRows)
 					{
 						newRowIndex = key.RowIndex + offSet;
 						newColIndex = key.ColIndex;
@@ -1037,7 +1037,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				valueClone.CopyFrom(value);
 				int newRowIndex = 0;
 				int newColIndex = 0;
-				if (sourceRow.DesignType == DesignType.rows)
+				if (sourceRow.DesignType == DesignType.DesignRows)
 				{
 					newRowIndex = key.RowIndex + offSet;
 					newColIndex = key.ColIndex;
@@ -1058,12 +1058,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		private List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey> GetAllCellsAfterLine(int lineNo, int offSet, DesignType lineType, Hashtable sourceCollection)
 		{
 			List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey> cellKeys = new List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey>();
-			if (lineType == DesignType.rows)
+			if (lineType == DesignType.DesignRows)
 			{
 				if (offSet >= 0)
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.DECENDING; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.RowDesc; 
 				else
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ASCENDING; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.RowAsc; 
 				foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in sourceCollection.Keys)
 				{
 					if (lineNo <= key.RowIndex)
@@ -1075,9 +1075,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			else
 			{
 				if (offSet >= 0)
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.DECENDING_COL; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ColumnDesc; 
 				else
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ASCENDING_COL; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ColumnAsc; 
 				foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in sourceCollection.Keys)
 				{
 					if (lineNo <= key.ColIndex)
@@ -1096,12 +1096,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		private List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey> GetCellKeysInsideDesignRow(int offSet, DesignRow designRow, Hashtable sourceCollection)
 		{
 			List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey> cellKeys = new List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey>();
-			if (designRow.DesignType == DesignType.rows)
+			if (designRow.DesignType == DesignType.DesignRows)
 			{
 				if (offSet >= 0)
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.DECENDING; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.RowDesc; 
 				else
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ASCENDING; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.RowAsc; 
 				foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in sourceCollection.Keys)
 				{
 					if (key.RowIndex >= designRow.FirstLine && key.RowIndex <= designRow.LastLine)
@@ -1110,12 +1110,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 				}
 			}
-			else if (designRow.DesignType == DesignType.columns)
+			else if (designRow.DesignType == DesignType.DesignColumns)
 			{
 				if (offSet >= 0)
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.DECENDING_COL; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ColumnDesc; 
 				else
-					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ASCENDING_COL; 
+					Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey.SortOrder = CellKeySortOrder.ColumnAsc; 
 				foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in sourceCollection.Keys)
 				{
 					if (key.ColIndex >= designRow.FirstLine && key.ColIndex <= designRow.LastLine)
@@ -1440,7 +1440,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				string displayItem = FormulaUtil.ToCellName(key.ColIndex, key.RowIndex);
 				if (!locationType.ContainsKey(displayItem))
 				{
-					locationType.Add(displayItem, LocationType.WriteBack);
+					locationType.Add(displayItem, LocationType.CellWriteBackItem);
 				}
 			}
 			foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in mZoomInDesignItems.ZoomInItems.Keys)
@@ -1450,7 +1450,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					if (!locationType.ContainsKey(displayItem))
 					{
-						locationType.Add(displayItem, LocationType.ZoomIn);
+						locationType.Add(displayItem, LocationType.CellZoomIn);
 					}
 				}
 			}
@@ -1462,7 +1462,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					if (!locationType.ContainsKey(displayItem))
 					{
-						locationType.Add(displayItem, LocationType.DrillDown);
+						locationType.Add(displayItem, LocationType.CellDrillDown);
 					}
 				}
 			}
@@ -1574,13 +1574,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public void ScanForUsedParameters(bool search, string parameterName)
 		{
 			Location location = new Location();
-			location.Type = LocationType.GlobalCriteria;
+			location.Type = LocationType.CriteriaSheet;
 			location.Sheet = this;
 			ReportGenerationUtil.ScanForUsedParameters(mCriterias, search, parameterName, location);
 			foreach (DesignRow row in mDesignSectionRows.DesignRows)
 			{
 				Location location2 = new Location();
-				location2.Type = LocationType.RowCriteria;
+				location2.Type = LocationType.CriteriaDesignRow;
 				location2.DesignRow = row.Id;
 				location2.Sheet = this;
 				ReportGenerationUtil.ScanForUsedParameters(row.Criterias as Criterias, search, parameterName, location2);
@@ -1588,7 +1588,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			foreach (DesignRow col in mDesignSectionColumns.DesignRows)
 			{
 				Location location3 = new Location();
-				location3.Type = LocationType.ColCriteria;
+				location3.Type = LocationType.CriteriaDesignCol;
 				location3.DesignCol = col.Id;
 				location3.Sheet = this;
 				ReportGenerationUtil.ScanForUsedParameters(col.Criterias as Criterias, search, parameterName, location3);
@@ -1615,7 +1615,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						if (strValue.StartsWith("&"))
 						{
 							Location location5 = new Location();
-							location5.Type = LocationType.WriteBack;
+							location5.Type = LocationType.CellWriteBackItem;
 							location5.RowIndex = ((WriteBackItem)wBackGroup.Members[0]).RowIndex;
 							location5.ColIndex = ((WriteBackItem)wBackGroup.Members[0]).ColIndex;
 							location5.Sheet = this;
@@ -1623,7 +1623,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 							{
 								if (strValue.Substring(1) == parameterName)
 								{
-									ResultItem reportParameter = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location5, LocationType.WriteBack);
+									ResultItem reportParameter = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location5, LocationType.CellWriteBackItem);
 									ReportGenerationUtil.Instance.SearchResultItems.Add(reportParameter);
 								}
 							}
@@ -1644,13 +1644,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public void SearchForItemInCriteria(string itemId)
 		{
 			Location location = new Location();
-			location.Type = LocationType.GlobalCriteria;
+			location.Type = LocationType.CriteriaSheet;
 			location.Sheet = this;
 			ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCriterias, true, itemId, location);
 			foreach (DesignRow row in mDesignSectionRows.DesignRows)
 			{
 				Location location2 = new Location();
-				location2.Type = LocationType.RowCriteria;
+				location2.Type = LocationType.CriteriaDesignRow;
 				location2.DesignRow = row.Id;
 				location2.Sheet = this;
 				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, row.Criterias as Criterias, true, itemId, location2);
@@ -1658,7 +1658,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			foreach (DesignRow col in mDesignSectionColumns.DesignRows)
 			{
 				Location location3 = new Location();
-				location3.Type = LocationType.ColCriteria;
+				location3.Type = LocationType.CriteriaDesignCol;
 				location3.DesignCol = col.Id;
 				location3.Sheet = this;
 				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, col.Criterias as Criterias, true, itemId, location3);
@@ -1702,11 +1702,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public IReportSectionGroup GetReportSectionPerExcelRow(int rowNo, DesignType type)
 		{
 			ReportSectionGroup reportSectionGroup = new ReportSectionGroup();
-			if (type == DesignType.rows)
+			if (type == DesignType.DesignRows)
 			{
 				reportSectionGroup = GetReportSecton(mReportSectionRows.ExpandableChildren, rowNo);
 			}
-			else if (type == DesignType.columns)
+			else if (type == DesignType.DesignColumns)
 			{
 				reportSectionGroup = GetReportSecton(mReportSectionColumns.ExpandableChildren, rowNo);
 			}
@@ -1971,7 +1971,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			if (item.Segments.Count == 1)
 			{
 				FormulaFragment singleSection = (FormulaFragment)item.Segments[0];
-				if (singleSection.Type == SegmentType.FACT && singleSection.Item.Type == Datatype.DateTime)
+				if (singleSection.Type == SegmentType.Field && singleSection.Item.Type == Datatype.TypeDate)
 				{
 					IExcelRange itemRange = rowSection.ReportSheet.ExcelDesignSheet.GetRange(row, col);
 					if (!FormulaUtil.IsCellFormattedToDate(itemRange.NumberFormat))
@@ -2077,7 +2077,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			location.RowIndex = row;
 			location.ColIndex = col;
 			location.Sheet = this;
-			if (type == ExcelDataTableSettingType.inputRange)
+			if (type == ExcelDataTableSettingType.InputCell)
 			{
 				message = Translations.Instance.ERRDATATABLEINPUTCELLINREPEATER;
 			}
@@ -2140,11 +2140,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 											if (fragment.Item.Id == itemId || StringUtil.AnyValue.Equals(itemId))
 											{
 												Location location2 = new Location();
-												location2.Type = LocationType.WriteBack;
+												location2.Type = LocationType.CellWriteBackItem;
 												location2.Sheet = this;
 												location2.ColIndex = col;
 												location2.RowIndex = row;
-												ResultItem reportParameter2 = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location2, LocationType.WriteBack);
+												ResultItem reportParameter2 = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location2, LocationType.CellWriteBackItem);
 												ReportGenerationUtil.Instance.SearchResultItems.Add(reportParameter2);
 												if (returnAfterFirstOccurence)
 												{
@@ -2277,7 +2277,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public void Validate()
 		{
 			Location location = new Location();
-			location.Type = LocationType.GlobalCriteria;
+			location.Type = LocationType.CriteriaSheet;
 			location.Sheet = this;
 			if (mCriterias != null)
 			{
@@ -2374,7 +2374,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						MetaDataItem childItem = BrSystemTemplate.Instance.GetMetaDataItem(childkey);
 						if (childItem == null)
 						{
-							loc.Type = LocationType.ZoomIn;
+							loc.Type = LocationType.CellZoomIn;
 							loc.ColIndex = cellKey.ColIndex;
 							loc.RowIndex = cellKey.RowIndex;
 							ErrorManager.ReportError(string.Format(Translations.Instance.MSGDETAILITEMNOTFOUND, childkey), loc);
@@ -2388,7 +2388,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					// items.
 					if (leftEdgeItemCount == 0)
 					{
-						loc.Type = LocationType.ZoomIn;
+						loc.Type = LocationType.CellZoomIn;
 						loc.ColIndex = cellKey.ColIndex;
 						loc.RowIndex = cellKey.RowIndex;
 						ErrorManager.ReportError(Translations.Instance.MSGMEASURELIGHTREQD, loc);
@@ -2407,7 +2407,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						MetaDataItem childItem = BrSystemTemplate.Instance.GetMetaDataItem(childkey);
 						if (childItem == null)
 						{
-							loc.Type = LocationType.DrillDown;
+							loc.Type = LocationType.CellDrillDown;
 							loc.ColIndex = cellKey.ColIndex;
 							loc.RowIndex = cellKey.RowIndex;
 							ErrorManager.ReportError(string.Format(Translations.Instance.MSGDETAILITEMNOTFOUND, childkey), loc);
@@ -2419,7 +2419,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 					if (leftEdgeItemCount == 0)
 					{
-						loc.Type = LocationType.DrillDown;
+						loc.Type = LocationType.CellDrillDown;
 						loc.ColIndex = cellKey.ColIndex;
 						loc.RowIndex = cellKey.RowIndex;
 						ErrorManager.ReportError(Translations.Instance.MSGMEASURELIGHTREQD, loc);
@@ -2432,7 +2432,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			if (isRepeatingSheet && isOriginalSheet)
 			{
 				Location loc = new Location();
-				loc.Type = LocationType.SheetRepeater;
+				loc.Type = LocationType.RepeaterSheet;
 				loc.Sheet = this;
 				loc.DataItemId = repeatingItem != null ? repeatingItem.Id : null;
 				if (repeatingItem == null)
@@ -2603,12 +2603,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					if (xlw.Name.Equals(mSheetName))
 					{
-						if (BrSystemTemplate.Instance.Mode == ReportMode.DESIGN_MODE || BrSystemTemplate.Instance.Mode == ReportMode.EXECUTION_MODE)
+						if (BrSystemTemplate.Instance.Mode == ReportMode.Design || BrSystemTemplate.Instance.Mode == ReportMode.Execute)
 						{
 							mDesignSheet = xlw;
 						}
 					}
-					else if (mHiddenSheetName != null && xlw.Name.Equals(mHiddenSheetName) && BrSystemTemplate.Instance.Mode == ReportMode.DEFINITION_MODE)
+					else if (mHiddenSheetName != null && xlw.Name.Equals(mHiddenSheetName) && BrSystemTemplate.Instance.Mode == ReportMode.Report)
 					{
 						mDesignSheet = xlw;
 					}
@@ -2803,9 +2803,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					Hashtable tempTable = new Hashtable();
 					foreach (var namerange in designModeRanges)
 					{
-						IStringSerializer nameKey = SerializerFactory.GetSerializer(SerializerType.STRING_SERIALIZER) as IStringSerializer;
+						IStringSerializer nameKey = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
 						nameKey.Value = namerange.Key.ToString();
-						IStringSerializer nameValue = SerializerFactory.GetSerializer(SerializerType.STRING_SERIALIZER) as IStringSerializer;
+						IStringSerializer nameValue = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
 						nameValue.Value = namerange.Value.ToString();
 						tempTable.Add(nameKey, nameValue);
 					}
@@ -2832,9 +2832,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					Hashtable tempTable = new Hashtable();
 					foreach (var namerange in executedModeRanges)
 					{
-						IStringSerializer nameKey = SerializerFactory.GetSerializer(SerializerType.STRING_SERIALIZER) as IStringSerializer;
+						IStringSerializer nameKey = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
 						nameKey.Value = namerange.Key.ToString();
-						IStringSerializer nameValue = SerializerFactory.GetSerializer(SerializerType.STRING_SERIALIZER) as IStringSerializer;
+						IStringSerializer nameValue = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
 						nameValue.Value = namerange.Value.ToString();
 						tempTable.Add(nameKey, nameValue);
 					}
@@ -3357,7 +3357,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             if (repeatingItem != null && repeatingItem.Id == item.Id)
 			{
 				keyValue = new KeyValue(item as MetaDataItem);
-				keyValue.Type = KeyValueType.SHEET_BASED_REPEATER;
+				keyValue.Type = KeyValueType.SheetRepeater;
 				keyValue.Sheet = this.SheetName;
 			}
             return keyValue;
@@ -3444,7 +3444,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
 		public ArrayList GetReportSections(DesignSection designSection, DesignType type)
 		{
-			if (type == DesignType.columns)
+			if (type == DesignType.DesignColumns)
 			{
 				return mReportSectionColumns.GetChildrenOf(designSection);
 			}

@@ -94,7 +94,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             // Compare-only data sets are counted in their own collection so that GetValue and
             // GetKeyValues read them only after every regular data set.
-            if (dataSet.Type == DatasetType.WRITEBACKCOMPAREONLY)
+            if (dataSet.Type == DatasetType.WritebackCompareSum)
             {
                 if (!mWritebackCompareOnlyDataSetRow.TryGetValue(dataSet, out Dictionary<int, int> rows))
                 {
@@ -142,7 +142,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             // Same routing as the public Add, but it adds a whole count at once so that merging
             // sections keeps totals, e.g. 2 + 3 gives 5.
-            if(dataSet.Type == DatasetType.WRITEBACKCOMPAREONLY)
+            if(dataSet.Type == DatasetType.WritebackCompareSum)
             {
                 if (!mWritebackCompareOnlyDataSetRow.TryGetValue(dataSet, out Dictionary<int, int> rows))
                 {
@@ -216,7 +216,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             // Throws KeyNotFoundException if the set was never added to the collection that
             // matches its type.
-            if(set.Type == DatasetType.WRITEBACKCOMPAREONLY)
+            if(set.Type == DatasetType.WritebackCompareSum)
             {
                 return mWritebackCompareOnlyDataSetRow[set];
             }
@@ -304,7 +304,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                             int count = rows[row];
                             // Only string items are read once for each reference. Other types are
                             // read once per row whatever the count is.
-                            if (segment.Item.Type == Datatype.TYPE_STRING)
+                            if (segment.Item.Type == Datatype.TypeString)
                             {
                                 for (int i = 0; i < count; i++)
                                 {

@@ -148,7 +148,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             get
             {
-                if (mStatus == WritebackStatus.ERROR)
+                if (mStatus == WritebackStatus.ProcessedWithError)
                 {
                     return true;
                 }

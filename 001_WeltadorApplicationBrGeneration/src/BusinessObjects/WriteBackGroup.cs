@@ -144,12 +144,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
         public ArrayList ReportSectionsColumns
         {
-            get { return mReportSheet.GetReportSections(DesignSectionColumn as DesignSection, DesignType.Column); }
+            get { return mReportSheet.GetReportSections(DesignSectionColumn as DesignSection, DesignType.DesignColumns); }
         }
 
         public ArrayList ReportSectionsRows
         {
-            get { return mReportSheet.GetReportSections(DesignSectionRow as DesignSection, DesignType.Row); }
+            get { return mReportSheet.GetReportSections(DesignSectionRow as DesignSection, DesignType.DesignRows); }
         }
 
         public ArrayList Members { get { return mMembers; } }
@@ -253,7 +253,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     var value =
                         new KeyValue(BrSystemTemplate.Instance.GetMetaDataItem(metaDataItemId))
                         {
-                            Type = KeyValueType.Entered
+                            Type = KeyValueType.User
                         };
                     // Field translated to dim/fact-item or numeric value in defined format.
 
@@ -355,7 +355,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 case KeyValueType.Cell:
                     return GetWriteBackValueCell(sheet, keyValue, rowSection as ReportSection, colSection as ReportSection, ref reference, collectDbValue, itemId);
-                case KeyValueType.Column:
+                case KeyValueType.ColRepeater:
                 {
                     // Column and Row values take their key from the enclosing repeater group at
                     // the configured level. The same group tells the caller whether its dataset
@@ -366,13 +366,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
                 case KeyValueType.NoWriteBack:
                     return keyValue.Value;
-                case KeyValueType.Row:
+                case KeyValueType.RowRepeater:
                 {
                     ReportSectionGroup group = GetWriteBackValueRepeater((ReportSectionGroup) rowSection, keyValue.Repeater);
                     manuallyAddedRow = group.DatasetRowManuallyAdded;
                     return group.Key;
                 }
-                case KeyValueType.Entered:
+                case KeyValueType.User:
                 {
                     string format = null;
                     return keyValue.Parse(ref format);
@@ -558,12 +558,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 foreach (MetaDataItem item in group.Children)
                 {
                     // Items that are not enabled for writeback never get a key value.
-                    if (item is DimensionItem && ((DimensionItem)item).WriteBackType == Writebacktype.NotWritebackEnabled)
+                    if (item is DimensionItem && ((DimensionItem)item).WriteBackType == Writebacktype.Nowriteback)
                     {
                         continue;
                     }
 
-                    if (item is FactItem && ((FactItem)item).WriteBackType == Writebacktype.NotWritebackEnabled)
+                    if (item is FactItem && ((FactItem)item).WriteBackType == Writebacktype.Nowriteback)
                     {
                         continue;
                     }
@@ -590,14 +590,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
                     if (keyValue == null)
                     {
-                        keyValue = new KeyValue(item) {Type = KeyValueType.Entered};
+                        keyValue = new KeyValue(item) {Type = KeyValueType.User};
 
                         // if copying, copying values.
                         if (oldValues != null &&
-                            (!(item is FactItem) || ((FactItem) item).WriteBackType == Writebacktype.NoDefaultValue))
+                            (!(item is FactItem) || ((FactItem) item).WriteBackType == Writebacktype.Mandatory))
                         {
                             var oldValue = (KeyValue) oldValues[item.Id];
-                            if (oldValue != null && oldValue.Type == KeyValueType.Entered)
+                            if (oldValue != null && oldValue.Type == KeyValueType.User)
                             {
                                 keyValue.UserValue = oldValue.UserValue;
 
@@ -616,7 +616,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                             // A source the user picked by hand (Column, Row, Cell or CellOut)
                             // replaces the default Entered value.
                             if (oldValue != null && oldValue.ModifiedByUser &&
-                                (oldValue.Type == KeyValueType.Column || oldValue.Type == KeyValueType.Row || oldValue.Type == KeyValueType.Cell || oldValue.Type == KeyValueType.CellOut))
+                                (oldValue.Type == KeyValueType.ColRepeater || oldValue.Type == KeyValueType.RowRepeater || oldValue.Type == KeyValueType.Cell || oldValue.Type == KeyValueType.CellOut))
                             {
                                 keyValue.CopyFrom(oldValue);
                             }
@@ -662,9 +662,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
                 if (item is FactItem)
                 {
-                    isUnique = !(((FactItem)item).WriteBackType == Writebacktype.MustUseReference);
+                    isUnique = !(((FactItem)item).WriteBackType == Writebacktype.KeyItem);
 
-                    keyValue = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.Row);
+                    keyValue = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.RowRepeater);
 
                     // Each search runs with its own flag. The flag is reset before the column
                     // section is tried.
@@ -672,7 +672,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     {
                         isWritebackGroup = true;
 
-                        keyValue = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.Column);
+                        keyValue = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.ColRepeater);
                     }
 
                     if (keyValue == null)
@@ -682,7 +682,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
                 else if (item is DimensionItem)
                 {
-                    isUnique = !(((DimensionItem)item).WriteBackType == Writebacktype.MustUseReference);
+                    isUnique = !(((DimensionItem)item).WriteBackType == Writebacktype.KeyItem);
 
                     keyValue = GetKeyValue(field);
                 }
@@ -694,7 +694,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                         uniqueItems.Add(field);
                     }
 
-                    if ((keyValue.Type == KeyValueType.Column || keyValue.Type == KeyValueType.Row || keyValue.Type == KeyValueType.NoWriteBack || keyValue.Type == KeyValueType.CellOut))
+                    if ((keyValue.Type == KeyValueType.ColRepeater || keyValue.Type == KeyValueType.RowRepeater || keyValue.Type == KeyValueType.NoWriteBack || keyValue.Type == KeyValueType.CellOut))
                     {
                         if (!(uniqueItems.Contains(field)))
                         {
@@ -741,7 +741,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             // An Entered value with no default becomes a per-cell output. It is marked as modified
             // so that Refresh and Exchange keep it.
-            if (writeBackType == Writebacktype.NoDefaultValue && keyValue.Type == KeyValueType.Entered)
+            if (writeBackType == Writebacktype.Mandatory && keyValue.Type == KeyValueType.User)
             {
                 keyValue.Type = KeyValueType.CellOut;
                 keyValue.ModifiedByUser = true;
@@ -783,14 +783,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
             }
 
-            KeyValue keyValue1 = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.Row);
+            KeyValue keyValue1 = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.RowRepeater);
 
             if (keyValue1 != null)
             {
                 return keyValue1;
             }
 
-            keyValue1 = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.Column);
+            keyValue1 = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.ColRepeater);
 
             if (keyValue1 != null)
             {
@@ -839,8 +839,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     if (keyValue.IsEmpty)
                     {
                         // An empty value is an error, except for MustUseReference items.
-                        if ((!(item is DimensionItem) || ((DimensionItem)item).WriteBackType != Writebacktype.MustUseReference) &&
-                            (!(item is FactItem) || ((FactItem)item).WriteBackType != Writebacktype.MustUseReference))
+                        if ((!(item is DimensionItem) || ((DimensionItem)item).WriteBackType != Writebacktype.KeyItem) &&
+                            (!(item is FactItem) || ((FactItem)item).WriteBackType != Writebacktype.KeyItem))
                         {
                             ErrorManager.ReportError(
                                 new ErrorMessage(
@@ -963,7 +963,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                             {
                                 var writebackTransactionRow = new WriteBackRow(dataset);
                                 writebackTransactionRow.CreateWritebackTransactionRow(row, writebackTransactionCellKey, rowNum);
-                                if (writebackTransactionRow.WbRowCrudOperation == WritebackRowCrud.WBInsert)
+                                if (writebackTransactionRow.WbRowCrudOperation == WritebackRowCrud.Create)
                                 {
                                     dataset.AddNewRow(writebackTransactionRow);
                                 }
@@ -981,7 +981,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     // Rows added by hand are marked as inserts instead of updates.
                     if (row.DatasetRowManuallyAdded)
                     {
-                        row.WbRowCrudOperation = WritebackRowCrud.WBInsert;
+                        row.WbRowCrudOperation = WritebackRowCrud.Create;
                     }
                     dataset.Add(row);
                 }

@@ -99,7 +99,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
         public Location Location
         {
-            get { return new Location { Sheet = mReportSheet, Type = LocationType.WRITEBACKITEM, RowIndex = RowIndex, ColIndex = ColIndex }; }
+            get { return new Location { Sheet = mReportSheet, Type = LocationType.CellWriteBackItem, RowIndex = RowIndex, ColIndex = ColIndex }; }
         }
 
         public List<WritebackTransactionColumn> TransWindowCols { get; set; } = new List<WritebackTransactionColumn>();
@@ -365,7 +365,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             // Unlike the earlier checks this one does not return, so validation and grouping
             // continue after the error is reported.
-            if (((FactItem)metaItem).WriteBackType == Writebacktype.NONE)
+            if (((FactItem)metaItem).WriteBackType == Writebacktype.Nowriteback)
             {
                 ErrorManager.ReportError(new ErrorMessage(string.Format(Translations.Instance.MSGWRITEBACKITEMNOTWRITEBACK, ItemId), Location));
             }

@@ -21,7 +21,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
     public class WriteBackRow : IWriteBackRow, IReportDesignable
     {
         public bool SelectiveWriteBack { get; set; } = true;
-        public WritebackRowCrud WbRowCrudOperation { get; set; } = WritebackRowCrud.Modify;
+        public WritebackRowCrud WbRowCrudOperation { get; set; } = WritebackRowCrud.Update;
         public object this[int i]
         {
             get { return Values[i]; }
@@ -131,7 +131,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             IExcelApplication app = BrSystemTemplate.Instance.ExcelApplication;
             IExcelRange range = app.GetRange(reference);
 
-            ReportSheet sheet = (ReportSheet) BrDesignTemplate.Instance.ReportBook.GetReportSheet(range.Parent.Name);
+            ReportSheet sheet = (ReportSheet) BrDesignTemplate.Instance.ReportBook.GetReportSheet(range.Worksheet.Name);
             IWritebackTransactionCellKey transactionCellKey = sheet.WritebackTransactionCellKeys.Find(x => x.EndUserCellKey.RowIndex == range.Row && x.EndUserCellKey.ColIndex == range.Column);
             if (transactionCellKey != null)
             {
@@ -139,9 +139,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 // Keeps the previous CRUD state, then drops PreviousDataRow so the next diff
                 // starts from the current data.
                 dataSetRow.PreviousWritebackRowCrud = dataSetRow.WritebackRowCrud;
-                dataSetRow.WritebackRowCrud = WritebackRowCrud.Modify;
+                dataSetRow.WritebackRowCrud = WritebackRowCrud.Update;
                 dataSetRow.PreviousDataRow = null;
-                this.WbRowCrudOperation = WritebackRowCrud.Modify;
+                this.WbRowCrudOperation = WritebackRowCrud.Update;
                 this.IsDirty = false;
             }
         }
@@ -166,7 +166,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     DataSet.Group.ReportSheet.WritebackTransactionCellKeys.Find(x => x.EndUserCellKey.Equals(pair.Value)).CellFormatChanged = true;
                 }
             }
-            else if (currentRow.IsDirty && currentRow.WritebackRowCrud == WritebackRowCrud.Modify)
+            else if (currentRow.IsDirty && currentRow.WritebackRowCrud == WritebackRowCrud.Update)
             {
                 var items = new List<string>();
                 // Writeback source for writeback cell

@@ -115,7 +115,7 @@ namespace Weltador.Application.Br.Generation.Containers
                       
             foreach (IReportSheet reportSheet in BrDesignTemplate.Instance.ReportBook.ReportSheets)
             {
-                if (BrSystemTemplate.Instance.Mode == ReportMode.System && !reportSheet.IsFixedSheet)
+                if (BrSystemTemplate.Instance.Mode == ReportMode.Design && !reportSheet.IsFixedSheet)
                 {
                     reportSheet.Rename();
                 }
@@ -190,7 +190,7 @@ namespace Weltador.Application.Br.Generation.Containers
                         // existing id is used.
                         if(addedStructureRequest.SourceType.ToString() != BrStateUtil.SelectedSourceType)
                         {
-                            if(BrStateUtil.SelectedSourceType.Equals(EnabledSourceType.Datamart.ToString()) && addedStructureRequest.SourceType.ToString() == "")
+                            if(BrStateUtil.SelectedSourceType.Equals(EnabledSourceType.DataMart.ToString()) && addedStructureRequest.SourceType.ToString() == "")
                             {
                                 int id = addedStructureRequest.StructureRequestId;
                                 // For row repeaters an id of -1 is never assigned, so the repeater
@@ -229,7 +229,7 @@ namespace Weltador.Application.Br.Generation.Containers
                         // Same source type resolution as for row repeaters above.
                         if(addedStructureRequest.SourceType.ToString() != BrStateUtil.SelectedSourceType)
                         {
-                            if(BrStateUtil.SelectedSourceType.Equals(EnabledSourceType.Datamart.ToString()) && addedStructureRequest.SourceType.ToString() == "")
+                            if(BrStateUtil.SelectedSourceType.Equals(EnabledSourceType.DataMart.ToString()) && addedStructureRequest.SourceType.ToString() == "")
                             {
                                 dsRepeater.StructureRequestIdentity = addedStructureRequest.StructureRequestId;
                             }
@@ -271,7 +271,7 @@ namespace Weltador.Application.Br.Generation.Containers
             
             // For a Datamart source the DSOD source type is left unset. Each set gets its own
             // source type later in Build.
-            if (!tempSourceType.Equals(EnabledSourceType.Datamart.ToString()))
+            if (!tempSourceType.Equals(EnabledSourceType.DataMart.ToString()))
             {  
                 dsod.SourceType = BrStateUtil.SelectedSourceType;
             }
@@ -324,7 +324,7 @@ namespace Weltador.Application.Br.Generation.Containers
             {
                 // Writeback comparison sets stay in the list but are switched off unless the book
                 // allows database writeback comparison. Build then passes this on to ExecuteSql.
-                if (physicalDataSet.Type == DatasetType.Writeback && !ReportBook.AllowDbWritebackComparison)
+                if (physicalDataSet.Type == DatasetType.Transaction && !ReportBook.AllowDbWritebackComparison)
                     physicalDataSet.Enabled = false;
 
                 if (physicalDataSet.IsCached())
@@ -586,7 +586,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 if (!actMember.HasParent)
                 {
                     compatibleGroups = null;
-                    partners = actMember.FindPartners(inMembers, out compatibleGroups);
+                    partners = actMember.FindPartners(inMembers, ref compatibleGroups);
                     // FindPartners seems to return the member itself among the partners, so a
                     // count of one means nothing could be merged and the member is passed through
                     // as it is.
@@ -631,7 +631,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 if (!actMember.HasParent)
                 {
                     compatibleGroups = null;
-                    partners = actMember.FindPartners(inMembers, out compatibleGroups);
+                    partners = actMember.FindPartners(inMembers, ref compatibleGroups);
                     if (partners.Count > 1)
                     {
                         physicalDef = new PhysicalDataSetDefinition(0, compatibleGroups, partners);
@@ -841,14 +841,14 @@ namespace Weltador.Application.Br.Generation.Containers
         {
             List<FormulaFragment> segments = new List<FormulaFragment>();
             segments.Add(factSegment);
-            DataSetDefinition setDefinition = new DataSetDefinition(DatasetType.Data);
+            DataSetDefinition setDefinition = new DataSetDefinition(DatasetType.Sum);
             location.Sheet = reportSheet;
             setDefinition.AddField(factSegment.Item.Id, location);
             setDefinition.AddCellReference(location);
             setDefinition.ReportSheet = reportSheet;
             BuildCriteria(setDefinition, reportSheet, row, col, null, null, location, writebackCompareOnly);
             if (writebackCompareOnly)
-                setDefinition.Type = DatasetType.Writeback;
+                setDefinition.Type = DatasetType.Transaction;
             DataSetDefinition exitingSet = MergeDataSet(sets, setDefinition);
             BrExecutionTemplate.Instance.RegisterDatasetFacts(exitingSet.Id, reportSheet);
             foreach (FormulaFragment segment in segments)
@@ -901,7 +901,7 @@ namespace Weltador.Application.Br.Generation.Containers
             location.Repeater = 0;
             location.ColIndex = -1;
             location.RowIndex = -1;
-            location.Type = designRow != null && designRow.DesignType == DesignType.Column ? LocationType.ColumnRepeater : LocationType.RowRepeater;
+            location.Type = designRow != null && designRow.DesignType == DesignType.DesignColumns ? LocationType.RepeaterCol : LocationType.RepeaterRow;
             foreach (DesignSectionRepeater preceding in repeater.GetPrecedingRepeaters())
             {
                 if(preceding.Field != null)
@@ -911,8 +911,8 @@ namespace Weltador.Application.Br.Generation.Containers
                         if (preceding.VirtualRepeaters.ContainsKey(setDefinition.DataSource.FactId))
                         {
                             string itemId = preceding.VirtualRepeaters[setDefinition.DataSource.FactId].Id;
-                            if (location.Type == LocationType.RowRepeater) { location.Type = LocationType.VirtualRowRepeater; }
-                            if (location.Type == LocationType.ColumnRepeater) { location.Type = LocationType.VirtualColumnRepeater; }
+                            if (location.Type == LocationType.RepeaterRow) { location.Type = LocationType.VirtualRepeaterRow; }
+                            if (location.Type == LocationType.RepeaterCol) { location.Type = LocationType.VirtualRepeaterCol; }
                             setDefinition.AddGroup(itemId, location);
                         }
                         else
@@ -945,7 +945,7 @@ namespace Weltador.Application.Br.Generation.Containers
             }
             else
             {
-                setDefinition = new DataSetDefinition(DatasetType.Data);
+                setDefinition = new DataSetDefinition(DatasetType.Sum);
             }
             setDefinition.ReportSheet = reportSheet;
 
@@ -959,13 +959,13 @@ namespace Weltador.Application.Br.Generation.Containers
             if (ReportBook.BookSlicerEnabled)
             {
                 Location slicerLocation = new Location();
-                slicerLocation.Type = LocationType.BookCriterias;
+                slicerLocation.Type = LocationType.CriteriaReport;
                 foreach (MetaDataItem item in ReportBook.SlicerItemList)
                 {
                     // Slicer items are added as groups so that each slicer value gets its own
                     // rows. Basic sets are excluded, and this check never fails here because the
                     // type is Data or WritebackDisplay.
-                    if (setDefinition.Type != DatasetType.Basic)
+                    if (setDefinition.Type != DatasetType.BasicData)
                     {
                         setDefinition.AddGroup(item.Id, slicerLocation);
                     }
@@ -978,7 +978,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 sheetSlicerLocation.Sheet = reportSheet;
                 foreach (MetaDataItem item in reportSheet.SlicerItemList)
                 {
-                    if (setDefinition.Type != DatasetType.Basic)
+                    if (setDefinition.Type != DatasetType.BasicData)
                     {
                         setDefinition.AddGroup(item.Id, sheetSlicerLocation);
                     }
@@ -1079,7 +1079,7 @@ namespace Weltador.Application.Br.Generation.Containers
             // type, so skip-group-by rows are not turned into Writeback.
             if (writebackCompareOnly && setDefinition.Type != DatasetType.WritebackDisplay)
             {
-                setDefinition.Type = DatasetType.Writeback;
+                setDefinition.Type = DatasetType.Transaction;
             }
             DataSetDefinition exitingSet = MergeDataSet(sets, setDefinition);
             // Both repeaters are registered, so writeback row cleanup and later lookups can find
@@ -1137,7 +1137,7 @@ namespace Weltador.Application.Br.Generation.Containers
             }
             else
             {
-                setDefinition = new DataSetDefinition(DatasetType.Data);
+                setDefinition = new DataSetDefinition(DatasetType.Sum);
             }
             location.Sheet = reportSheet;
             setDefinition.AddField(factSegment.Item.Id, location);
@@ -1152,10 +1152,10 @@ namespace Weltador.Application.Br.Generation.Containers
             if (ReportBook.BookSlicerEnabled)
             {
                 Location slicerLocation = new Location();
-                slicerLocation.Type = LocationType.BookCriterias;
+                slicerLocation.Type = LocationType.CriteriaReport;
                 foreach (MetaDataItem item in ReportBook.SlicerItemList)
                 {
-                    if (setDefinition.Type != DatasetType.Basic)
+                    if (setDefinition.Type != DatasetType.BasicData)
                     {
                         setDefinition.AddGroup(item.Id, slicerLocation);
                     }
@@ -1167,14 +1167,14 @@ namespace Weltador.Application.Br.Generation.Containers
                 sheetSlicerLocation.Sheet = reportSheet;
                 foreach (MetaDataItem item in reportSheet.SlicerItemList)
                 {
-                    if (setDefinition.Type != DatasetType.Basic)
+                    if (setDefinition.Type != DatasetType.BasicData)
                     {
                         setDefinition.AddGroup(item.Id, sheetSlicerLocation);
                     }
                 }
             }
             AddGrouping(setDefinition, repeater, location);
-            if (repeater.DesignRow.DesignType == DesignType.Row)
+            if (repeater.DesignRow.DesignType == DesignType.DesignRows)
             {
                 BuildCriteria(setDefinition, reportSheet, row, col, repeater.DesignRow as DesignRow, null, location, writebackCompareOnly);
             }
@@ -1186,7 +1186,7 @@ namespace Weltador.Application.Br.Generation.Containers
             foreach (DesignSectionRepeater preceding in repeater.GetPrecedingRepeaters())
             {
                 List<DisplayItem> displayItems;
-                if (repeater.DesignRow.DesignType == DesignType.Row)
+                if (repeater.DesignRow.DesignType == DesignType.DesignRows)
                 {
                     displayItems = reportSheet.GetDisplayItems(preceding, reportSheet.DesignSectionColumns as DesignSectionRoot);
                 }
@@ -1228,7 +1228,7 @@ namespace Weltador.Application.Br.Generation.Containers
             AddDisplayItemsBasedOnSheetRepeaters(reportSheet, ref setDefinition, ref segments);
             if (writebackCompareOnly && setDefinition.Type != DatasetType.WritebackDisplay)
             {
-                setDefinition.Type = DatasetType.Writeback;
+                setDefinition.Type = DatasetType.Transaction;
             }
             DataSetDefinition exitingSet = MergeDataSet(sets, setDefinition);
             RegisterDataset(exitingSet.Id, repeater);
@@ -1295,7 +1295,7 @@ namespace Weltador.Application.Br.Generation.Containers
             repeatersDone[repeaterNo] = true;
             DesignSectionRepeater preceding;
             MetaDataItem parent = currentRepeater.Field.Parent;
-            DataSetDefinition setDefinition = new DataSetDefinition(DatasetType.Basic);
+            DataSetDefinition setDefinition = new DataSetDefinition(DatasetType.BasicData);
             setDefinition.ReportSheet = reportSheet;
             if (parent is Dimension)
             {
@@ -1316,10 +1316,10 @@ namespace Weltador.Application.Br.Generation.Containers
             if (ReportBook.BookSlicerEnabled)
             {
                 Location slicerLocation = new Location();
-                slicerLocation.Type = LocationType.BookCriterias;
+                slicerLocation.Type = LocationType.CriteriaReport;
                 foreach (MetaDataItem item in ReportBook.SlicerItemList)
                 {
-                    if (setDefinition.Type != DatasetType.Basic)
+                    if (setDefinition.Type != DatasetType.BasicData)
                     {
                         setDefinition.AddGroup(item.Id, slicerLocation);
                     }
@@ -1331,7 +1331,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 sheetSlicerLocation.Sheet = reportSheet;
                 foreach (MetaDataItem item in reportSheet.SlicerItemList)
                 {
-                    if (setDefinition.Type != DatasetType.Basic)
+                    if (setDefinition.Type != DatasetType.BasicData)
                     {
                         setDefinition.AddGroup(item.Id, sheetSlicerLocation);
                     }
@@ -1355,7 +1355,7 @@ namespace Weltador.Application.Br.Generation.Containers
             foreach (DesignSectionRepeater dsRepeater in currentRepeater.GetPrecedingRepeaters())
             {
                 List<DisplayItem> displayItems;
-                if (currentRepeater.DesignRow.DesignType == DesignType.Row)
+                if (currentRepeater.DesignRow.DesignType == DesignType.DesignRows)
                 {
                     displayItems = reportSheet.GetDisplayItems(dsRepeater, reportSheet.DesignSectionColumns as DesignSectionRoot);
                 }
@@ -1384,7 +1384,7 @@ namespace Weltador.Application.Br.Generation.Containers
                     }
                 }
             }
-            if (currentRepeater.DesignRow.DesignType == DesignType.Row)
+            if (currentRepeater.DesignRow.DesignType == DesignType.DesignRows)
             {
                 BuildCriteria(setDefinition, reportSheet, -1, -1, currentRepeater.DesignRow as DesignRow, null, location, false);
             }
@@ -1422,7 +1422,7 @@ namespace Weltador.Application.Br.Generation.Containers
         public override void AddOperator(DesignDsodSet set, ServerOperator op, ref int functionNo)
         {
             DesignDsodCriteria criteria = new DesignDsodCriteria();
-            criteria.CriteriaFunction = CriteriaFunction.OPERATOR.ToString();
+            criteria.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
             criteria.Operator = op.ToString();
             AddCriteria(set, criteria, ref functionNo);
         }
@@ -1435,25 +1435,25 @@ namespace Weltador.Application.Br.Generation.Containers
         {
             if (expression.Type > exprType)
             {
-                AddOperator(dsodSet, ServerOperator.OPEN_PARANTHESIS, ref functionNo);
+                AddOperator(dsodSet, ServerOperator.LeftParenthesis, ref functionNo);
             }
             switch (expression.Type)
             {
-                case ExpressionType.AndOperation:
-                    BuildICriteriaExpression(dsodSet, expression.Left, ref functionNo, ExpressionType.AndOperation);
-                    AddOperator(dsodSet, ServerOperator.AND, ref functionNo);
-                    BuildICriteriaExpression(dsodSet, expression.Right, ref functionNo, ExpressionType.AndOperation);
+                case ExpressionType.And:
+                    BuildICriteriaExpression(dsodSet, expression.Left, ref functionNo, ExpressionType.And);
+                    AddOperator(dsodSet, ServerOperator.And, ref functionNo);
+                    BuildICriteriaExpression(dsodSet, expression.Right, ref functionNo, ExpressionType.And);
                     break;
-                case ExpressionType.NotOperation:
-                    AddOperator(dsodSet, ServerOperator.NOT, ref functionNo);
-                    BuildICriteriaExpression(dsodSet, expression.Left, ref functionNo, ExpressionType.NotOperation);
+                case ExpressionType.Not:
+                    AddOperator(dsodSet, ServerOperator.Not, ref functionNo);
+                    BuildICriteriaExpression(dsodSet, expression.Left, ref functionNo, ExpressionType.Not);
                     break;
-                case ExpressionType.OrOperation:
-                    BuildICriteriaExpression(dsodSet, expression.Left, ref functionNo, ExpressionType.OrOperation);
-                    AddOperator(dsodSet, ServerOperator.OR, ref functionNo);
-                    BuildICriteriaExpression(dsodSet, expression.Right, ref functionNo, ExpressionType.OrOperation);
+                case ExpressionType.Or:
+                    BuildICriteriaExpression(dsodSet, expression.Left, ref functionNo, ExpressionType.Or);
+                    AddOperator(dsodSet, ServerOperator.Or, ref functionNo);
+                    BuildICriteriaExpression(dsodSet, expression.Right, ref functionNo, ExpressionType.Or);
                     break;
-                case ExpressionType.BaseSimpleOperator:
+                case ExpressionType.Row:
                     BuildCriteriaRow(dsodSet, expression.Row, ref functionNo);
                     break;
                 default:
@@ -1462,7 +1462,7 @@ namespace Weltador.Application.Br.Generation.Containers
             }
             if (expression.Type > exprType)
             {
-                AddOperator(dsodSet, ServerOperator.CLOSE_PARANTHESIS, ref functionNo);
+                AddOperator(dsodSet, ServerOperator.RightParenthesis, ref functionNo);
             }
         }
 
@@ -1495,11 +1495,11 @@ namespace Weltador.Application.Br.Generation.Containers
                 if(criterias.HasActiveCriteriaRows())
                 {
                     first = false;
-                    BuildICriteriaExpression(dsodSet, criterias.Expression, ref functionNo, ExpressionType.AndOperation);
+                    BuildICriteriaExpression(dsodSet, criterias.Expression, ref functionNo, ExpressionType.And);
                 } else
                 {
                     first = true;
-                    BuildICriteriaExpression(dsodSet, criterias.Expression, ref functionNo, ExpressionType.Undefined);
+                    BuildICriteriaExpression(dsodSet, criterias.Expression, ref functionNo, ExpressionType.Top);
                 }
                 
             }
@@ -1510,7 +1510,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 {
                     MetaDataItem item = row.Item;
 
-                    if (dsodSet.DsodSetCategory == DsodSetCategory.SUBORDINATE.ToString())
+                    if (dsodSet.DsodSetCategory == DsodSetCategory.BasicData.ToString())
                     {
                         // If the criteria is an attribute, check that there are
                         // display items that match the parent dimensions.
@@ -1574,7 +1574,7 @@ namespace Weltador.Application.Br.Generation.Containers
                     }
                     else
                     {
-                        AddOperator(dsodSet, ServerOperator.AND, ref functionNo);
+                        AddOperator(dsodSet, ServerOperator.And, ref functionNo);
                     }
                     BuildCriteriaRow(dsodSet, row, ref functionNo);
                 }
@@ -1597,7 +1597,7 @@ namespace Weltador.Application.Br.Generation.Containers
         public override void BuildCriteriaRow(DesignDsodSet dsodSet, ICriteriaRow row, ref int functionNo)
         {
             DesignDsodCriteria criteria = new DesignDsodCriteria();
-            criteria.CriteriaFunction = CriteriaFunction.ITEM.ToString();
+            criteria.CriteriaFunction = CriteriaFunction.XlrItem.ToString();
             if (row.Item is FactItem)
             {
                 criteria.FactItemId = row.Item.Id;
@@ -1613,47 +1613,47 @@ namespace Weltador.Application.Br.Generation.Containers
             // NOT LIKE v.
             switch (row.Operator)
             {
-                case ReportOperator.DIFFERENT:
-                    this.AddOperator(dsodSet, ServerOperator.DIFFERENT, ref functionNo);
+                case ReportOperator.NotEqual:
+                    this.AddOperator(dsodSet, ServerOperator.NotEqualTo, ref functionNo);
                     break;
-                case ReportOperator.EQUAL:
-                    this.AddOperator(dsodSet, ServerOperator.EQUAL, ref functionNo);
+                case ReportOperator.Equal:
+                    this.AddOperator(dsodSet, ServerOperator.EqualTo, ref functionNo);
                     break;
-                case ReportOperator.GREATER:
-                    this.AddOperator(dsodSet, ServerOperator.GREATER, ref functionNo);
+                case ReportOperator.Greater:
+                    this.AddOperator(dsodSet, ServerOperator.GreaterThan, ref functionNo);
                     break;
-                case ReportOperator.GREATER_OR_EQUAL:
-                    this.AddOperator(dsodSet, ServerOperator.GREATER_OR_EQUAL, ref functionNo);
+                case ReportOperator.GreaterOrEqual:
+                    this.AddOperator(dsodSet, ServerOperator.GreaterThanOrEqualTo, ref functionNo);
                     break;
-                case ReportOperator.IN:
-                    this.AddOperator(dsodSet, ServerOperator.IN, ref functionNo);
+                case ReportOperator.InSet:
+                    this.AddOperator(dsodSet, ServerOperator.In, ref functionNo);
                     break;
-                case ReportOperator.IS_NOT_NULL:
-                    this.AddOperator(dsodSet, ServerOperator.IS_NOT_NULL, ref functionNo);
+                case ReportOperator.IsNotNull:
+                    this.AddOperator(dsodSet, ServerOperator.IsNotNull, ref functionNo);
                     break;
-                case ReportOperator.IS_NULL:
-                    this.AddOperator(dsodSet, ServerOperator.IS_NULL, ref functionNo);
+                case ReportOperator.IsNull:
+                    this.AddOperator(dsodSet, ServerOperator.IsNull, ref functionNo);
                     break;
-                case ReportOperator.LIKE:
-                    this.AddOperator(dsodSet, ServerOperator.LIKE, ref functionNo);
+                case ReportOperator.Like:
+                    this.AddOperator(dsodSet, ServerOperator.Like, ref functionNo);
                     break;
                 case ReportOperator.MATCH_CODE_NEW:
-                    this.AddOperator(dsodSet, ServerOperator.NOT, ref functionNo);
+                    this.AddOperator(dsodSet, ServerOperator.Not, ref functionNo);
                     break;
-                case ReportOperator.MIN:
-                    this.AddOperator(dsodSet, ServerOperator.MIN, ref functionNo);
+                case ReportOperator.Less:
+                    this.AddOperator(dsodSet, ServerOperator.LessThan, ref functionNo);
                     break;
-                case ReportOperator.MIN_OR_EQUAL:
-                    this.AddOperator(dsodSet, ServerOperator.MIN_OR_EQUAL, ref functionNo);
+                case ReportOperator.LessOrEqual:
+                    this.AddOperator(dsodSet, ServerOperator.LessThanOrEqualTo, ref functionNo);
                     break;
-                case ReportOperator.NOT_IN:
-                    this.AddOperator(dsodSet, ServerOperator.NOT, ref functionNo);
+                case ReportOperator.NotIn:
+                    this.AddOperator(dsodSet, ServerOperator.Not, ref functionNo);
                     break;
-                case ReportOperator.BETWEEN:
-                    this.AddOperator(dsodSet, ServerOperator.BETWEEN, ref functionNo);
+                case ReportOperator.Between:
+                    this.AddOperator(dsodSet, ServerOperator.Between, ref functionNo);
                     break;
-                case ReportOperator.NOT_BETWEEN:
-                    this.AddOperator(dsodSet, ServerOperator.NOT, ref functionNo);
+                case ReportOperator.NotBetween:
+                    this.AddOperator(dsodSet, ServerOperator.Not, ref functionNo);
                     break;
                 // Any operator missing from this list stops template building with a criteria
                 // error.
@@ -1662,28 +1662,28 @@ namespace Weltador.Application.Br.Generation.Containers
             }
             switch (row.Operator)
             {
-                case ReportOperator.BETWEEN:
-                case ReportOperator.NOT_BETWEEN:
-                    if (row.Operator == ReportOperator.NOT_BETWEEN)
+                case ReportOperator.Between:
+                case ReportOperator.NotBetween:
+                    if (row.Operator == ReportOperator.NotBetween)
                     {
-                        this.AddOperator(dsodSet, ServerOperator.BETWEEN, ref functionNo);
+                        this.AddOperator(dsodSet, ServerOperator.Between, ref functionNo);
                     }
                     // BETWEEN reads exactly two values, so a row with fewer values throws here.
                     AddValue(dsodSet, row.Values[0], row.DataType, ref functionNo);
-                    this.AddOperator(dsodSet, ServerOperator.AND, ref functionNo);
+                    this.AddOperator(dsodSet, ServerOperator.And, ref functionNo);
                     AddValue(dsodSet, row.Values[1], row.DataType, ref functionNo);
                     break;
-                case ReportOperator.IS_NOT_NULL:
-                case ReportOperator.IS_NULL:
+                case ReportOperator.IsNotNull:
+                case ReportOperator.IsNull:
                     break;
-                case ReportOperator.IN:
-                case ReportOperator.NOT_IN:
+                case ReportOperator.InSet:
+                case ReportOperator.NotIn:
                     bool first;
-                    if (row.Operator == ReportOperator.NOT_IN)
+                    if (row.Operator == ReportOperator.NotIn)
                     {
-                        this.AddOperator(dsodSet, ServerOperator.IN, ref functionNo);
+                        this.AddOperator(dsodSet, ServerOperator.In, ref functionNo);
                     }
-                    this.AddOperator(dsodSet, ServerOperator.OPEN_PARANTHESIS, ref functionNo);
+                    this.AddOperator(dsodSet, ServerOperator.LeftParenthesis, ref functionNo);
                     first = true;
                     foreach (object obj in row.Values)
                     {
@@ -1693,23 +1693,23 @@ namespace Weltador.Application.Br.Generation.Containers
                         }
                         else
                         {
-                            this.AddOperator(dsodSet, ServerOperator.COMMA, ref functionNo);
+                            this.AddOperator(dsodSet, ServerOperator.Comma, ref functionNo);
                         }
                         AddValue(dsodSet, obj, row.DataType, ref functionNo);
                     }
-                    this.AddOperator(dsodSet, ServerOperator.CLOSE_PARANTHESIS, ref functionNo);
+                    this.AddOperator(dsodSet, ServerOperator.RightParenthesis, ref functionNo);
                     break;
-                case ReportOperator.EQUAL:
-                case ReportOperator.LIKE:
-                case ReportOperator.GREATER:
-                case ReportOperator.GREATER_OR_EQUAL:
-                case ReportOperator.DIFFERENT:
-                case ReportOperator.MIN:
-                case ReportOperator.MIN_OR_EQUAL:
+                case ReportOperator.Equal:
+                case ReportOperator.Like:
+                case ReportOperator.Greater:
+                case ReportOperator.GreaterOrEqual:
+                case ReportOperator.NotEqual:
+                case ReportOperator.Less:
+                case ReportOperator.LessOrEqual:
                 case ReportOperator.MATCH_CODE_NEW:
                     if (row.Operator == ReportOperator.MATCH_CODE_NEW)
                     {
-                        this.AddOperator(dsodSet, ServerOperator.LIKE, ref functionNo);
+                        this.AddOperator(dsodSet, ServerOperator.Like, ref functionNo);
                     }
                     AddValue(dsodSet, row.Values[0], row.DataType, ref functionNo);
                     break;
@@ -1732,14 +1732,14 @@ namespace Weltador.Application.Br.Generation.Containers
                 DesignDsodCriteria c = new DesignDsodCriteria();
                 switch (type)
                 {
-                    case Datatype.DATE:
-                        c.CriteriaFunction = CriteriaFunction.DATE_PARAMETER.ToString();
+                    case Datatype.TypeDate:
+                        c.CriteriaFunction = CriteriaFunction.XlrDateParameter.ToString();
                         break;
-                    case Datatype.NUMBER:
-                        c.CriteriaFunction = CriteriaFunction.NUMBER_PARAMETER.ToString();
+                    case Datatype.TypeNumber:
+                        c.CriteriaFunction = CriteriaFunction.XlrNumberParameter.ToString();
                         break;
-                    case Datatype.TEXT:
-                        c.CriteriaFunction = CriteriaFunction.TEXT_PARAMETER.ToString();
+                    case Datatype.TypeString:
+                        c.CriteriaFunction = CriteriaFunction.XlrStringParameter.ToString();
                         break;
                 }
                 c.BindValue = p.ParameterName;
@@ -1751,14 +1751,14 @@ namespace Weltador.Application.Br.Generation.Containers
                 DesignDsodCriteria c = new DesignDsodCriteria();
                 switch (type)
                 {
-                    case Datatype.DATE:
-                        c.CriteriaFunction = CriteriaFunction.DATE_CONTEXTSUBVARIABLE.ToString();
+                    case Datatype.TypeDate:
+                        c.CriteriaFunction = CriteriaFunction.XlrDateCSVariable.ToString();
                         break;
-                    case Datatype.NUMBER:
-                        c.CriteriaFunction = CriteriaFunction.NUMBER_CONTEXTSUBVARIABLE.ToString();
+                    case Datatype.TypeNumber:
+                        c.CriteriaFunction = CriteriaFunction.XlrNumberCSVariable.ToString();
                         break;
-                    case Datatype.TEXT:
-                        c.CriteriaFunction = CriteriaFunction.TEXT_CONTEXTSUBVARIABLE.ToString();
+                    case Datatype.TypeString:
+                        c.CriteriaFunction = CriteriaFunction.XlrStringCSVariable.ToString();
                         break;
                 }
                 c.BindValue = p.Name;
@@ -1770,14 +1770,14 @@ namespace Weltador.Application.Br.Generation.Containers
                 DesignDsodCriteria c = new DesignDsodCriteria();
                 switch (type)
                 {
-                    case Datatype.DATE:
-                        c.CriteriaFunction = CriteriaFunction.GLOBALPARAMETER_DATE.ToString();
+                    case Datatype.TypeDate:
+                        c.CriteriaFunction = CriteriaFunction.XlrDateGlobalParameter.ToString();
                         break;
-                    case Datatype.NUMBER:
-                        c.CriteriaFunction = CriteriaFunction.GLOBALPARAMETER_NUMBER.ToString();
+                    case Datatype.TypeNumber:
+                        c.CriteriaFunction = CriteriaFunction.XlrNumberGlobalParameter.ToString();
                         break;
-                    case Datatype.TEXT:
-                        c.CriteriaFunction = CriteriaFunction.GLOBALPARAMETER_TEXT.ToString();
+                    case Datatype.TypeString:
+                        c.CriteriaFunction = CriteriaFunction.XlrStringGlobalParameter.ToString();
                         break;
                 }
                 c.BindValue = p.Name;
@@ -1787,7 +1787,7 @@ namespace Weltador.Application.Br.Generation.Containers
             {
                 MetaDataItem item = (MetaDataItem)value;
                 DesignDsodCriteria inputParameter = new DesignDsodCriteria();
-                inputParameter.CriteriaFunction = CriteriaFunction.ITEM_VALUE.ToString();
+                inputParameter.CriteriaFunction = CriteriaFunction.XlrCriteriaItem.ToString();
                 if (item is FactItem)
                 {
                     inputParameter.FactItemId = item.Id;
@@ -1802,55 +1802,55 @@ namespace Weltador.Application.Br.Generation.Containers
             {
                 switch (type)
                 {
-                    case Datatype.DATE:
+                    case Datatype.TypeDate:
                         {
                             DesignDsodCriteria c = new DesignDsodCriteria();
                             string strValue = value.ToString();
                             if (strValue.StartsWith("&"))
                             {
-                                c.CriteriaFunction = CriteriaFunction.DATE_PARAMETER.ToString();
+                                c.CriteriaFunction = CriteriaFunction.XlrDateParameter.ToString();
                                 String dsodName = strValue.Substring(1, (strValue.Length - 1));
                                 c.BindValue = dsodName;
                             }
                             else
                             {
-                                c.CriteriaFunction = CriteriaFunction.DATE.ToString();
+                                c.CriteriaFunction = CriteriaFunction.XlrDate.ToString();
                                 c.BindValue = StringUtil.DateToString((DateTime)value);
                             }
                             AddCriteria(set, c, ref functionNo);
                         }
                         break;
-                    case Datatype.NUMBER:
+                    case Datatype.TypeNumber:
                         {
                             DesignDsodCriteria c = new DesignDsodCriteria();
                             string strValue = value.ToString();
                             if (strValue.StartsWith("&"))
                             {
-                                c.CriteriaFunction = CriteriaFunction.NUMBER_PARAMETER.ToString();
+                                c.CriteriaFunction = CriteriaFunction.XlrNumberParameter.ToString();
                                 String dsodName = strValue.Substring(1, (strValue.Length - 1));
                                 c.BindValue = dsodName;
                             }
                             else
                             {
-                                c.CriteriaFunction = CriteriaFunction.NUMBER.ToString();
+                                c.CriteriaFunction = CriteriaFunction.XlrNumber.ToString();
                                 c.BindValue = ((Double)value).ToString(CultureInfo.InvariantCulture);
                             }
                             AddCriteria(set, c, ref functionNo);
                         }
                         break;
-                    case Datatype.TEXT:
+                    case Datatype.TypeString:
                         {
                             DesignDsodCriteria c = new DesignDsodCriteria();
                             string strValue = value.ToString();
                             if (strValue.StartsWith("&"))
                             {
-                                c.CriteriaFunction = CriteriaFunction.TEXT_PARAMETER.ToString();
+                                c.CriteriaFunction = CriteriaFunction.XlrStringParameter.ToString();
                                 String dsodName = strValue.Substring(1, (strValue.Length - 1));
                                 c.BindValue = dsodName;
                             }
                             else
                             {
-                                c.CriteriaFunction = CriteriaFunction.TEXT.ToString();
+                                c.CriteriaFunction = CriteriaFunction.XlrString.ToString();
                                 c.BindValue = value.ToString();
                             }
                             AddCriteria(set, c, ref functionNo);
@@ -1912,12 +1912,12 @@ namespace Weltador.Application.Br.Generation.Containers
             
             if (meassurematter || systemKeyNoneEmpty || localNameKeyNoneEmpty)
             {
-                BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.BookCriterias, null);
+                BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.CriteriaReport, null);
             }
             
             if (meassurematter || systemKeyNoneEmpty || localNameKeyNoneEmpty)
             {
-                BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.SheetCriterias, null);
+                BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.CriteriaSheet, null);
             }
     
             if(systemKeyNoneEmpty)
@@ -1944,7 +1944,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 }
                 else
                 {
-                    BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.WritebackChildItems, kv);
+                    BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.CriteriaWriteBack, kv);
                 }
             }
         }
@@ -1955,16 +1955,16 @@ namespace Weltador.Application.Br.Generation.Containers
 
             switch (keyValueTypeLocationType)
             {
-                case LocationType.BookCriterias:
+                case LocationType.CriteriaReport:
                     criterias = new Criterias(ReportBook.ReportCriterias as Criterias);
                     BuildCriteriaRows(setDefinition, designRowRow, ref criterias);
                     BuildCriteriaRows(setDefinition, designRowColumn, ref criterias);
                     break;
-                case LocationType.WritebackChildItems:
+                case LocationType.CriteriaWriteBack:
                     criterias = new Criterias();
                     // create a criteriaRow and add to criterias
                     ICriteriaRow criteriaRow = (ICriteriaRow)Weltador.Application.Br.Core.CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs(keyValue.Id, keyValue.GetDisplayValue(keyValue.DataType).ToString()));
-                    criteriaRow.Operator = ReportOperator.EQUAL;
+                    criteriaRow.Operator = ReportOperator.Equal;
                     criterias.Add(criteriaRow);
                     break;
                 case LocationType.DrillDownCriterias:
@@ -1975,7 +1975,7 @@ namespace Weltador.Application.Br.Generation.Containers
                     criterias = new Criterias(designRowColumn.Criterias as Criterias);
                     BuildCriteriaRows(setDefinition, designRowColumn, ref criterias);
                     break;
-                case LocationType.SheetCriterias:
+                case LocationType.CriteriaSheet:
                     criterias = new Criterias(reportSheet.Criterias as Criterias);
                     BuildCriteriaRows(setDefinition, designRowRow, ref criterias);
                     BuildCriteriaRows(setDefinition, designRowColumn, ref criterias);
@@ -2050,13 +2050,13 @@ namespace Weltador.Application.Br.Generation.Containers
         {
             switch (locationType)
             {
-                case LocationType.BookCriterias:
+                case LocationType.CriteriaReport:
                     Criterias tempCrit = new Criterias(ReportBook.ReportCriterias as Criterias);
                     BuildCriteriaRows(setDefinition, designRow, ref tempCrit);
                     BuildCriteriaRows(setDefinition, designCol, ref tempCrit);
                     setDefinition.Add(tempCrit, location);
                     break;
-                case LocationType.SheetCriterias:
+                case LocationType.CriteriaSheet:
                     Criterias tempCrit1 = new Criterias(reportSheet.Criterias as Criterias);
                     BuildCriteriaRows(setDefinition, designRow, ref tempCrit1);
                     BuildCriteriaRows(setDefinition, designCol, ref tempCrit1);
@@ -2072,7 +2072,7 @@ namespace Weltador.Application.Br.Generation.Containers
                     BuildCriteriaRows(setDefinition, designCol, ref tempCrit3);
                     setDefinition.Add(tempCrit3, location);
                     break;
-                case LocationType.WritebackChildItems:
+                case LocationType.CriteriaWriteBack:
                     BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRow, designCol, wbItem, location);
                     break;
             }
@@ -2122,12 +2122,12 @@ namespace Weltador.Application.Br.Generation.Containers
             Criterias returnValue = null;
             switch (locationType)
             {
-                case LocationType.BookCriterias:
+                case LocationType.CriteriaReport:
                     returnValue = new Criterias(ReportBook.ReportCriterias as Criterias);
                     BuildCriteriaRowsForZoomInDrillDown(factId, designRow as DesignRow, ref returnValue);
                     BuildCriteriaRowsForZoomInDrillDown(factId, designCol as DesignRow, ref returnValue);    
                     break;
-                case LocationType.SheetCriterias:
+                case LocationType.CriteriaSheet:
                     returnValue = new Criterias(reportSheet.Criterias as Criterias);
                     BuildCriteriaRowsForZoomInDrillDown(factId, designRow as DesignRow, ref returnValue);
                     BuildCriteriaRowsForZoomInDrillDown(factId, designCol as DesignRow, ref returnValue);
@@ -2162,16 +2162,16 @@ namespace Weltador.Application.Br.Generation.Containers
                     if (wbItem != null && ((WriteBackGroup)wbItem.Group).FactMapId.Equals(setDefinition.DataSource.FactId))
                     {
                         /* If it is a Writeback comparison and it is a writeback cell within a writeback item row or column */
-                        location.Type = LocationType.WritebackChildItems;
+                        location.Type = LocationType.CriteriaWriteBack;
                         BuildCriterias(setDefinition, location.Type, reportSheet, designRow, designCol, wbItem, location);
                         setDefinition.BuildCriteria();
                     }
                     return;
                 }
-                location.Type = LocationType.BookCriterias;
+                location.Type = LocationType.CriteriaReport;
                 BuildCriterias(setDefinition, location.Type, reportSheet, designRow, designCol, null, location);
                 location.Sheet = reportSheet;
-                location.Type = LocationType.SheetCriterias;
+                location.Type = LocationType.CriteriaSheet;
                 BuildCriterias(setDefinition, location.Type, reportSheet, designRow, designCol, null, location);
                 if (designRow != null && designCol != null)
                 {
@@ -2225,7 +2225,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 // skip this step.
                 if (rowIndex != -1 && colIndex != -1)
                 {
-                    location.Type = LocationType.CellCriterias;
+                    location.Type = LocationType.CellCriteria;
                     location.RowIndex = rowIndex;
                     location.ColIndex = colIndex;
                     setDefinition.Add(reportSheet.GetCellCriterias(rowIndex, colIndex) as Criterias, location);
@@ -2360,7 +2360,7 @@ namespace Weltador.Application.Br.Generation.Containers
             {
                 if (!definition.IsCached())
                 {
-                    if (definition.Type == DatasetType.Writeback && !ReportBook.AllowDbWritebackComparison)
+                    if (definition.Type == DatasetType.Transaction && !ReportBook.AllowDbWritebackComparison)
                     {
                         definition.Enabled = false;
                     }
@@ -2421,7 +2421,7 @@ namespace Weltador.Application.Br.Generation.Containers
             
             /* Validate report criteria */
             Location location = new Location();
-            location.Type = LocationType.BookCriterias;
+            location.Type = LocationType.CriteriaReport;
             (ReportBook.ReportCriterias as Criterias)?.Validate(location);
 
             /* Validate design sheets */
@@ -2453,12 +2453,12 @@ namespace Weltador.Application.Br.Generation.Containers
         {
             foreach (ReportParameter p in BrExecutionContext.ParameterUtil.AllParameters)
             {
-                if (p.ParameterType == ReportParameterType.DYNAMIC && p.DisplayItems.Count > 0)
+                if (p.ParameterType == ReportParameterType.DimensionItem && p.DisplayItems.Count > 0)
                 {
                     DesignDsodSet set = new DesignDsodSet();
                     set.TemplateId = dsod.TemplateId;
                     set.DsodId = dsod.DsodId;
-                    set.DsodSetCategory = DsodSetCategory.SUBORDINATE.ToString();
+                    set.DsodSetCategory = DsodSetCategory.BasicData.ToString();
                     set.SetId = setId;
                     LovProperty p2;
                     // With a cached DSRD or an already rendered report, no server call is made,
@@ -2516,7 +2516,7 @@ namespace Weltador.Application.Br.Generation.Containers
                             // An AND is needed only if parent criteria were written before the
                             // parameter's own criterion.
                             if (functionNo > 0)
-                                AddOperator(set, ServerOperator.AND, ref functionNo);
+                                AddOperator(set, ServerOperator.And, ref functionNo);
 
                             ICriteriaRow criteriaRow = (ICriteriaRow)Weltador.Application.Br.Core.CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs(p.DimensionItemId, " = &" + p.ParameterName));
                             criteriaRow.ParseRaw();
@@ -2585,8 +2585,8 @@ namespace Weltador.Application.Br.Generation.Containers
                             dsodCriteria1.DsodId = dsodSet.DsodId;
                             dsodCriteria1.SetId = dsodSet.SetId;
                             dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.OPERATOR.ToString();
-                            dsodCriteria1.Operator = ServerOperator.AND.ToString();
+                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
+                            dsodCriteria1.Operator = ServerOperator.And.ToString();
                             dsodSet.Criterias.Add(dsodCriteria1);
                         }
                         if (mim.Value.Contains(" = &"))
@@ -2601,7 +2601,7 @@ namespace Weltador.Application.Br.Generation.Containers
                             dsodCriteria1.DsodId = dsodSet.DsodId;
                             dsodCriteria1.SetId = dsodSet.SetId;
                             dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.ITEM.ToString();
+                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrItem.ToString();
                             dsodCriteria1.DimensionItemId = mim.TrueDimentionId;
                             dsodSet.Criterias.Add(dsodCriteria1);
 
@@ -2609,15 +2609,15 @@ namespace Weltador.Application.Br.Generation.Containers
                             dsodCriteria1.DsodId = dsodSet.DsodId;
                             dsodCriteria1.SetId = dsodSet.SetId;
                             dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.OPERATOR.ToString();
-                            dsodCriteria1.Operator = ServerOperator.EQUAL.ToString();
+                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
+                            dsodCriteria1.Operator = ServerOperator.EqualTo.ToString();
                             dsodSet.Criterias.Add(dsodCriteria1);
 
                             dsodCriteria1 = new DesignDsodCriteria();
                             dsodCriteria1.DsodId = dsodSet.DsodId;
                             dsodCriteria1.SetId = dsodSet.SetId;
                             dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.TEXT.ToString();
+                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrString.ToString();
                             dsodCriteria1.BindValue = mim.Value.ToString();
                             dsodSet.Criterias.Add(dsodCriteria1);
                         }
@@ -2744,17 +2744,17 @@ namespace Weltador.Application.Br.Generation.Containers
             DatasetType datasetType = definition.Type;
             switch (datasetType)
             {
-                case DatasetType.Basic:
-                    set.DsodSetCategory = DsodSetCategory.SUBORDINATE.ToString();
+                case DatasetType.BasicData:
+                    set.DsodSetCategory = DsodSetCategory.BasicData.ToString();
                     break;
-                case DatasetType.Data:
-                    set.DsodSetCategory = DsodSetCategory.DATA.ToString();                    
+                case DatasetType.Sum:
+                    set.DsodSetCategory = DsodSetCategory.Sum.ToString();                    
                     break;
-                case DatasetType.Writeback:
-                    set.DsodSetCategory = DsodSetCategory.DATA.ToString();
+                case DatasetType.Transaction:
+                    set.DsodSetCategory = DsodSetCategory.Sum.ToString();
                     break;
                 case DatasetType.WritebackDisplay:
-                    set.DsodSetCategory = DsodSetCategory.WRITEBACK_FILTERED_DATA.ToString();
+                    set.DsodSetCategory = DsodSetCategory.Transaction.ToString();
                     break;
             }
             dsod.Sets.Add(set);
@@ -2866,7 +2866,7 @@ namespace Weltador.Application.Br.Generation.Containers
 
                 /* Validate Report Criteria */
                 Location location = new Location();
-                location.Type = LocationType.BookCriterias;
+                location.Type = LocationType.CriteriaReport;
                 (ReportBook.ReportCriterias as Criterias)?.Validate(location);
                 
                 /* Validate Report Parameters */
@@ -2908,11 +2908,11 @@ namespace Weltador.Application.Br.Generation.Containers
                 {
                     continue;
                 }
-                if (BrSystemTemplate.Instance.Mode == ReportMode.System && excelSheet.Visible == XlSheetVisibility.xlSheetVeryHidden)
+                if (BrSystemTemplate.Instance.Mode == ReportMode.Design && excelSheet.Visible == XlSheetVisibility.xlSheetVeryHidden)
                 {
                     continue;
                 }
-                if (BrSystemTemplate.Instance.Mode == ReportMode.User && excelSheet.Visible != XlSheetVisibility.xlSheetVeryHidden)
+                if (BrSystemTemplate.Instance.Mode == ReportMode.Report && excelSheet.Visible != XlSheetVisibility.xlSheetVeryHidden)
                 {
                     IReportSheet existingSheet = FindSheet(oldList, excelSheet);
                     ReportSheet reportSheet = existingSheet as ReportSheet;
@@ -2928,7 +2928,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 ReportSheet newSheet = FindSheet(oldList, excelSheet) as ReportSheet;
                 if (newSheet == null)
                 {
-                    if (BrSystemTemplate.Instance.Mode != ReportMode.System)
+                    if (BrSystemTemplate.Instance.Mode != ReportMode.Design)
                     {
                         continue;
                     }

@@ -104,6 +104,26 @@ namespace Weltador.Application.Br.Server.BrClientReportExecutionHandler
         /// Lobby
         /// </summary>
         Lobby,
+        /// <summary>
+        /// Template generated from a report run
+        /// </summary>
+        GeneratedTemplate,
+        /// <summary>
+        /// Report
+        /// </summary>
+        REPORT,
+        /// <summary>
+        /// Parameter template
+        /// </summary>
+        PARA,
+        /// <summary>
+        /// Temporary data
+        /// </summary>
+        TemporaryData,
+        /// <summary>
+        /// Interactive report
+        /// </summary>
+        INTERACTIVE,
     }
     /// <summary>
     /// XlrDsodSetCategory is an enumeration class that represent different usage category 

@@ -2345,8 +2345,8 @@ namespace Weltador.Application.Br.Server.BrClientReportExecutionHandler
                 "ctResponseLeaf)\" Nullable=\"false\" />\r\n        <Parameter Name=\"CopyValues\" Type=\"WeltadorApp.BrClientReportE" +
                 "xecutionHandler.XlrStructResponseLeafCopyValues\" />\r\n        <ReturnType Type=\"WeltadorApp.BrClientReportE" +
                 "xecutionHandler.XlrStructResponseLeaf\" />\r\n      </Function>\r\n      <Function Name=\"XlrStructResp" +
-                "onseLeaf_Default\" IsBound=\"true\">\r\n        <Parameter Name=\"XlrStructResponseLeaf\" Type=\"Collection(I" +
-                "fsApp.BrClientReportExecutionHandler.XlrStructResponseLeaf)\" Nullable=\"false\" />\r\n        <Return" +
+                "onseLeaf_Default\" IsBound=\"true\">\r\n        <Parameter Name=\"XlrStructResponseLeaf\" Type=\"Collection(" +
+                "WeltadorApp.BrClientReportExecutionHandler.XlrStructResponseLeaf)\" Nullable=\"false\" />\r\n        <Return" +
                 "Type Type=\"WeltadorApp.BrClientReportExecutionHandler.XlrStructResponseLeaf\" />\r\n      </Function>\r\n  " +
                 "    <Function Name=\"XlrTemplateExportInsFile_Default\" IsBound=\"true\">\r\n        <Parameter Name=\"X" +
                 "lrTemplateExportInsFile\" Type=\"Collection(WeltadorApp.BrClientReportExecutionHandler.XlrTemplateExportInsFile)\"" +
@@ -2393,8 +2393,8 @@ namespace Weltador.Application.Br.Server.BrClientReportExecutionHandler
                 "rTemplateParamValue\" />\r\n        </EntitySet>\r\n        <EntitySet Name=\"Reference_XlrTemplateParam" +
                 "Value\" EntityType=\"WeltadorApp.BrClientReportExecutionHandler.XlrTemplateParamValue\" />\r\n        <Ent" +
                 "itySet Name=\"Reference_XlrReportPublishRequest\" EntityType=\"WeltadorApp.BrClientReportExecutionHandl" +
-                "er.XlrReportPublishRequest\" />\r\n        <EntitySet Name=\"Reference_XlrTemplateFile\" EntityType=\"I" +
-                "fsApp.BrClientReportExecutionHandler.XlrTemplateFile\" />\r\n        <EntitySet Name=\"Reference_Xlr" +
+                "er.XlrReportPublishRequest\" />\r\n        <EntitySet Name=\"Reference_XlrTemplateFile\" EntityType=\"" +
+                "WeltadorApp.BrClientReportExecutionHandler.XlrTemplateFile\" />\r\n        <EntitySet Name=\"Reference_Xlr" +
                 "TemplateParameter\" EntityType=\"WeltadorApp.BrClientReportExecutionHandler.XlrTemplateParameter\" />\r\n  " +
                 "      <EntitySet Name=\"Reference_Dsod\" EntityType=\"WeltadorApp.BrClientReportExecutionHandler.Dsod\">\r\n    " +
                 "      <NavigationPropertyBinding Path=\"Sets\" Target=\"Reference_DsodSet\" />\r\n          <Navigati" +

@@ -440,8 +440,8 @@ namespace Weltador.Application.Br.Server.BrClientWritebackHandler
             /// </summary>
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.OData.Client.Design.T4", "2.7.0")]
             private const string Edmx = "<edmx:Edmx Version=\"4.0\" xmlns:edmx=\"http://docs.oasis-open.org/odata/ns/edmx\">\r\n  <e" +
-                "dmx:DataServices>\r\n    <Schema xmlns=\"http://docs.oasis-open.org/odata/ns/edm\" Namespace=\"I" +
-                "fsApp.BrClientWritebackHandler\">\r\n      <EnumType Name=\"ElredorBoolean\" IsFlags=\"false\" Underl" +
+                "dmx:DataServices>\r\n    <Schema xmlns=\"http://docs.oasis-open.org/odata/ns/edm\" Namespace=\"" +
+                "WeltadorApp.BrClientWritebackHandler\">\r\n      <EnumType Name=\"ElredorBoolean\" IsFlags=\"false\" Underl" +
                 "yingType=\"Edm.Int32\">\r\n        <Member Name=\"False\" Value=\"0\" />\r\n        <Member Name" +
                 "=\"True\" Value=\"1\" />\r\n      </EnumType>\r\n      <EnumType Name=\"XlrWriteBackStatus\" IsFla" +
                 "gs=\"false\" UnderlyingType=\"Edm.Int32\">\r\n        <Member Name=\"Posted\" Value=\"0\" />\r\n    " +

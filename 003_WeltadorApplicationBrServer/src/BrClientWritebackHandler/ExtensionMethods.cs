@@ -436,7 +436,7 @@ namespace Weltador.Application.Br.Server.BrClientWritebackHandler {
             }
             // The action name is appended to the source entity's URI, which binds the writeback to
             // that one collection.
-            System.Uri actionUri = _source.AppendRequestUri("WeltadorApp.BrClientWritebackHandler.XlrWbCollection_PerformWriteback");
+            string actionUri = _source.AppendRequestUri("WeltadorApp.BrClientWritebackHandler.XlrWbCollection_PerformWriteback");
             // Dummy is sent in the request body, where action parameters go. The request runs only
             // when the returned query is executed, and the result is a nullable bool.
             return new Microsoft.OData.Client.DataServiceActionQuerySingle<global::System.Nullable<bool>>(_source.Context, actionUri, new Microsoft.OData.Client.BodyOperationParameter("Dummy", Dummy));

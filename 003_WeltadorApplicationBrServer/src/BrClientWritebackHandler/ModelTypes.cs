@@ -337,7 +337,7 @@ namespace Weltador.Application.Br.Server.BrClientWritebackHandler
             {
                 throw new System.Exception("cannot find entity");
             }
-            return new Microsoft.OData.Client.DataServiceActionQuerySingle<System.Nullable<bool>>(this.Context, resource.EditLink.OriginalString.Trim('/') + "/IfsApp.BrClientWritebackHandler.XlrWbCollection_PerformWriteback", new Microsoft.OData.Client.BodyOperationParameter("Dummy", Dummy));
+            return new Microsoft.OData.Client.DataServiceActionQuerySingle<System.Nullable<bool>>(this.Context, resource.EditLink.OriginalString.Trim('/') + "/WeltadorApp.BrClientWritebackHandler.XlrWbCollection_PerformWriteback", new Microsoft.OData.Client.BodyOperationParameter("Dummy", Dummy));
         }
     }
     public class XlrWbFactSingle : Microsoft.OData.Client.DataServiceQuerySingle<XlrWbFact>

@@ -29,5 +29,50 @@ namespace Weltador.Application.Br.Server.Enumerations
         /// Other operation
         /// </summary>
         Other,
+
+        /// <summary>
+        /// Read through a modifier projection
+        /// </summary>
+        ReadModifier,
+
+        /// <summary>
+        /// Get through a modifier projection
+        /// </summary>
+        GetModifier,
+
+        /// <summary>
+        /// Create through a modifier projection
+        /// </summary>
+        CreateModifier,
+
+        /// <summary>
+        /// Update through a modifier projection
+        /// </summary>
+        UpdateModifier,
+
+        /// <summary>
+        /// Update of a stream property
+        /// </summary>
+        UpdateStream,
+
+        /// <summary>
+        /// Execution of a function
+        /// </summary>
+        ExecuteFunction,
+
+        /// <summary>
+        /// Custom operation
+        /// </summary>
+        Custom,
+
+        /// <summary>
+        /// Query operation
+        /// </summary>
+        Query,
+
+        /// <summary>
+        /// Save operation
+        /// </summary>
+        Save,
     }
 }

@@ -10,6 +10,16 @@ namespace Weltador.Application.Br.Server.Interfaces
     using Weltador.Application.Br.Server.BrClientUpgradeHandler;
     using Weltador.Application.Br.Server.BrClientWritebackHandler;
     using System;
+    using Weltador.Application.Br.Authenticator.Interfaces;
+
+    /// <summary>
+    /// One unit of work of a service: the service's own container type holds the contexts and
+    /// tracked collections; callers only hand it back to the service that started it.
+    /// </summary>
+    /// <typeparam name="T">The service interface that started the operation</typeparam>
+    public interface ICrudContainer<T>
+    {
+    }
 
     /// <summary>
     /// Interface for all DSO encapsulated data context
@@ -27,7 +37,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientBrExecutionServerService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientBrExecutionServerService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Initializes Rendering Queue
@@ -164,7 +174,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientFrameworkServices> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientFrameworkServices> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Returns a new virtual FileContents object
@@ -236,7 +246,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientOperationalReportAdministrationService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientOperationalReportAdministrationService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Unpublish a template.
@@ -283,7 +293,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientReportAdministrationService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientReportAdministrationService> StartCrudOperation(params Type[] cudTypes);
     }
 
     /// <summary>
@@ -305,7 +315,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientReportArchiveService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientReportArchiveService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Retrieves the zipped POR for the report instance specified by the BaClientArchive (n:ary) association
@@ -393,7 +403,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientReportDesignService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientReportDesignService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Gets Xlr Fact Map
@@ -432,7 +442,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientReportExecutionService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientReportExecutionService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Persist an XlrTemplate to the server.
@@ -752,7 +762,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientServerInfoService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientServerInfoService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Returns server version
@@ -793,7 +803,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientUpgradeService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientUpgradeService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Adds an entity of type XlrUpgradedReport to the specified container
@@ -852,7 +862,7 @@ namespace Weltador.Application.Br.Server.Interfaces
         /// </summary>
         /// <param name="cudTypes">List of types that should be able to be Created, Updated and Deleted.</param>
         /// <returns>The ICrudContainer</returns>
-        ICrudContainer<IBrClientWritebackService> StartCrudOperation(Type[] cudTypes);
+        ICrudContainer<IBrClientWritebackService> StartCrudOperation(params Type[] cudTypes);
 
         /// <summary>
         /// Persist an XlrWbCollection.

@@ -19,11 +19,11 @@ namespace Weltador.Elredor.AccessProvider.Activity
         public ElredorActivityQueryRow(ElredorDataRow condition)
             : base(condition.Columns.Type + "_QUERY")
         {
-            resultColumn = Columns.Add("RESULT", ElredorAttributeType.ElredorArrayAttribute);
+            resultColumn = Columns.Add("RESULT", ElredorAttributeType.Array);
             // RESULT holds records shaped like the condition, so its element metadata is the
             // condition's column set.
             resultColumn.ContainedRecordMeta = condition.Columns;
-            Columns.Add("CONDITION", ElredorAttributeType.ElredorAggregateAttribute);
+            Columns.Add("CONDITION", ElredorAttributeType.Aggregate);
 
             ((ElredorAggregateAttribute)this["CONDITION"]).SetValue(condition);
             // The condition is set as part of construction, not as a user change, so it starts out

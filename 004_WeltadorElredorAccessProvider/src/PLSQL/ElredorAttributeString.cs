@@ -69,15 +69,15 @@ namespace Weltador.Elredor.AccessProvider.PLSQL
                 {
                     switch (attribute.GetAttributeType())
                     {
-                        case ElredorAttributeType.ElredorTextAttribute:
+                        case ElredorAttributeType.Text:
                             Add(attribute.Name, ((ElredorTextAttribute)attribute).GetValue());
                             break;
-                        case ElredorAttributeType.ElredorNumberAttribute:
+                        case ElredorAttributeType.Number:
                             // A null number is sent as 0, and a null timestamp below is sent as
                             // the current time.
                             Add(attribute.Name, ((ElredorNumberAttribute)attribute).GetValue(0d));
                             break;
-                        case ElredorAttributeType.ElredorTimeStampAttribute:
+                        case ElredorAttributeType.TimeStamp:
                             Add(attribute.Name, ((ElredorTimeStampAttribute)attribute).GetValue(DateTime.Now));
                             break;
                         default:

@@ -195,12 +195,12 @@ namespace Weltador.Elredor.AccessProvider.PLSQL
             // loading can restore.
             switch (attr.GetAttributeType())
             {
-                case Elredor.Data.ElredorAttributeType.ElredorNumberAttribute:
-                case Weltador.Elredor.Data.ElredorAttributeType.ElredorDecimalAttribute:
-                case Weltador.Elredor.Data.ElredorAttributeType.ElredorBinaryAttribute:
-                case Weltador.Elredor.Data.ElredorAttributeType.ElredorTextAttribute:
-                case Weltador.Elredor.Data.ElredorAttributeType.ElredorLongTextAttribute:
-                case Weltador.Elredor.Data.ElredorAttributeType.ElredorTimeStampAttribute:
+                case Elredor.Data.ElredorAttributeType.Number:
+                case Weltador.Elredor.Data.ElredorAttributeType.Decimal:
+                case Weltador.Elredor.Data.ElredorAttributeType.Binary:
+                case Weltador.Elredor.Data.ElredorAttributeType.Text:
+                case Weltador.Elredor.Data.ElredorAttributeType.LongText:
+                case Weltador.Elredor.Data.ElredorAttributeType.TimeStamp:
                     break;
                 default:
                     throw new ArgumentException("Invalid attribute type in bind variable. Only Text, LongText, Number, TimeStamp and Binary attributes may be used", "attr");

@@ -209,7 +209,7 @@ namespace Weltador.Elredor.AccessProvider.PLSQL
          string[] keys = packedBindDebugInfo.Split(',');
          foreach (string item in keys)
          {
-            selectColumnMeta.Add(new ElredorPLSQLSelectCommandColumnMeta(ElredorAttributeType.Undefined, -1, item));
+            selectColumnMeta.Add(new ElredorPLSQLSelectCommandColumnMeta(ElredorAttributeType.Unknown, -1, item));
          }
 
       }

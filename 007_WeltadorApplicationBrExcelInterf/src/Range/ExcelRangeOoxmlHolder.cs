@@ -1,4 +1,3 @@
-using Weltador.Application.Br.ExcelInterface.Ooxml.Worksheets;
 using System;
 
 namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range

@@ -1,5 +1,4 @@
 using DocumentFormat.OpenXml.Spreadsheet;
-using Weltador.Application.Br.Excelinterface.Range.ExcelRangeUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -254,7 +253,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         }
                         else
                         {
-                           if (mode == ExcelValueMode.Value)
+                           if (mode == ExcelValueMode.Value2)
                            {
                               items[rowIndex, colIndex] = GetCellValue(holder.Worksheet, cell, false);
                            }

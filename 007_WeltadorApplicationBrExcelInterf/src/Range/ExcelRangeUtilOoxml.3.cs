@@ -131,10 +131,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         {
                             // The column of each existing cell comes from the letters of its
                             // reference. The new cell goes after the last cell whose column number
-                            // is below col, or first in the row if there is none, so cells stay
-                            // ordered left to right.
+                            // is below the new cell's column, or first in the row if there is none,
+                            // so cells stay ordered left to right.
                             Cell refCell = r.Elements<Cell>().Where(cell =>
-                            ToColumnNumber(string.Join(string.Empty, cell.CellReference.Value.ToList().FindAll(ch => Char.IsLetter(ch)))) < col).LastOrDefault();
+                            ToColumnNumber(string.Join(string.Empty, cell.CellReference.Value.ToList().FindAll(ch => Char.IsLetter(ch)))) < currentCol).LastOrDefault();
 
                             //Add new cell
                             if (refCell == null)
@@ -186,7 +186,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             // Styles live at workbook level, so the package is reached through the worksheet's
             // part.
             WorkbookPart workbookPart = (holder.Worksheet.WorksheetPart.OpenXmlPackage as SpreadsheetDocument).WorkbookPart;
-            Cell cell = GetCell(holder.Worksheet, ToColumnName(holder.Column), Convert.ToUInt32(holder.Row));
+            Cell cell = GetCell(holder.Worksheet, ToColumnName(holder.ColStart), Convert.ToUInt32(holder.RowStart));
 
             if (cell == null || cell.StyleIndex == null)
             {
@@ -298,7 +298,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             stylesPart.Stylesheet.CellFormats.Count = UInt32Value.FromUInt32((uint)stylesPart.Stylesheet.CellFormats.ChildElements.Count);
             stylesPart.Stylesheet.Save();
 
-            Cell cell = GetCell(holder.Worksheet, ToColumnName(holder.Column), Convert.ToUInt32(holder.Row));
+            Cell cell = GetCell(holder.Worksheet, ToColumnName(holder.ColStart), Convert.ToUInt32(holder.RowStart));
 
             if (cell != null)
             {
@@ -375,7 +375,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 // Only cells in the ColStart column or the ColEnd column are matched, compared by
                 // column name.
                 var cellsToBeIterated = holder.Worksheet.Elements<SheetData>().FirstOrDefault().Descendants<Cell>()
-                    .Where(c => ColumnNumberToName(c.AllCellReferences().FirstOrDefault().GetCoordinates().ColumnNumber) == ColumnNumberToName(holder.ColStart) || ColumnNumberToName(c.AllCellReferences().FirstOrDefault().GetCoordinates().ColumnNumber) == ColumnNumberToName(holder.ColEnd));
+                    .Where(c => ToColumnName(ToColumnNumber(GetColumnIndex(c.CellReference.Value))) == ToColumnName(holder.ColStart) || ToColumnName(ToColumnNumber(GetColumnIndex(c.CellReference.Value))) == ToColumnName(holder.ColEnd));
                 // The query is materialized before the loop so the cells are not enumerated again
                 // while they are being changed.
                 foreach (Cell c in cellsToBeIterated.ToList())

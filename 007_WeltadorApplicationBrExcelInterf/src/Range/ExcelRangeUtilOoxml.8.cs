@@ -247,7 +247,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             // sequence is not changed while it is being enumerated.
             foreach (Cell cell in sheetData.Descendants<Cell>().Where(delegate (Cell c)
             {
-               int num1 = ExcelUtil.ToColumnNumber(ExcelUtil.GetColumnName(c.CellReference.Value));
+               int num1 = ToColumnNumber(GetColumnIndex(c.CellReference.Value));
 
                return num1 >= (uint)holder.ColStart && (uint)num1 <= (uint)holder.ColEnd;
             }).ToList())

@@ -1,15 +1,10 @@
 using Weltador.Application.Br.Core;
 
 using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Office.Spreadsheet;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Vml;
 using DocumentFormat.OpenXml.Wordprocessing;
-using Weltador.Application.Br.Core.config;
-using Weltador.Application.Br.Excelinterface;
-using Weltador.Application.Br.Excelinterface.Constants;
-using Weltador.Application.Br.Excelinterface.ExcelToolS;
 using Weltador.Application.Br.Util;
 using System;
 using System.Collections.Generic;
@@ -313,6 +308,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         if (cell.CellValue != null)
                             cellValue = cell.CellValue.InnerText;
 
+                        break;
+                    case CellValues.InlineString:
+                        if (cell.InlineString != null)
+                            cellValue = cell.InlineString.InnerText;
                         break;
                     default:
                         break;

@@ -203,7 +203,7 @@ namespace Weltador.Application.Br.Rendering.ContainerObjects
 								
 								// The design model's line bookkeeping is shifted by the negative
 								// count before the Excel rows themselves are deleted.
-								sheet.InsertDeleteExcelLines(deletedRange.Row,designSectionRepeater.NumberOfRepeatersAdded*-1,DesignType.Generator,true);
+								sheet.InsertDeleteExcelLines(deletedRange.Row,designSectionRepeater.NumberOfRepeatersAdded*-1,DesignType.DesignRows,true);
 
 								deletedRange.EntireRow.Delete(XlDeleteShiftDirection.Up);												
 								designSectionRepeater.NumberOfRepeatersAdded = 0;

@@ -19,7 +19,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive.Properties
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Weltador.Elredor.AccessProvider.Interactive.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new PlainResourceManager();
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -29,12 +29,12 @@ namespace Weltador.Elredor.Explorer.Interfaces.Properties {
         }
         internal static string GlobalSavedSearchSuffix {
             get {
-                return ResourceManager.GetString("GlobalSavedSearchSuffix", resourceCulture);
+                return " (Global)"; // no .resx: plain text
             }
         }
         internal static string SavedSearchNotFound {
             get {
-                return ResourceManager.GetString("SavedSearchNotFound", resourceCulture);
+                return "The saved search could not be found. Do you want to remove it from the navigator?"; // no .resx: plain text
             }
         }
     }

@@ -264,7 +264,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 {
                     // Substring(1) drops the "=" so that GetRange can resolve the address. The
                     // parent sheet's name then tells us which report sheet owns the range.
-                    string sheetName = BrSystemTemplate.Instance.ExcelApplication.GetRange(pair.Value.ToString().Substring(1)).Parent.Name;
+                    string sheetName = BrSystemTemplate.Instance.ExcelApplication.GetRange(pair.Value.ToString().Substring(1)).Worksheet.Name;
                     var originalSheet = ReportBook.GetReportSheet(sheetName);
                     // A fixed sheet has no hidden copy, so its workbook names stay where they are.
                     if (!originalSheet.IsFixedSheet)
@@ -294,7 +294,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                         catch (ExcelException) { }
                         #endregion
                         string parentSheetName =
-                            BrSystemTemplate.Instance.ExcelApplication.GetRange(pair.Value.ToString().Substring(1)).Parent.Name;
+                            BrSystemTemplate.Instance.ExcelApplication.GetRange(pair.Value.ToString().Substring(1)).Worksheet.Name;
                         var refersToSheet = ReportBook.GetReportSheet(parentSheetName);
                         // if hidden version, always use hiddenname and not repsheet.sheetname
                         var newRefersToAddress = pair.Value.ToString();
@@ -461,7 +461,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 
                     var addressRange = refersTo.RefersToRange;
                     // Only names whose range lies on a report sheet's design sheet are cached.
-                    IReportSheet parentestSheet = ReportBook.GetReportSheetByExcelDesignSheet(addressRange.Parent);
+                    IReportSheet parentestSheet = ReportBook.GetReportSheetByExcelDesignSheet(addressRange.Worksheet);
                     if (parentestSheet != null)
                     {
                         if (refersTo.Name.StartsWith("ifsrange") || refersTo.Name.StartsWith("ifsprint"))
@@ -523,7 +523,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                         }
                         if (expandedRange != null)
                         {
-                            refersToAddress = CreateAddress("='" + expandedRange.Parent.Name + "'!" + expandedRange.AddressLocal);
+                            refersToAddress = CreateAddress("='" + expandedRange.Worksheet.Name + "'!" + expandedRange.AddressLocal);
                         }
 
                         if (refersTo.IsWorkSheetScope)
@@ -658,7 +658,7 @@ namespace Weltador.Application.Br.Core.DesignModel
             try
             {
                 var addressRange = designModeNameRange.RefersToRange;
-                repeaterSheet = ReportBook.GetReportSheetByExcelDesignSheet(addressRange.Parent);
+                repeaterSheet = ReportBook.GetReportSheetByExcelDesignSheet(addressRange.Worksheet);
                 if (designModeNameRange.IsWorkSheetScope)
                 {
                     var refersToName = designModeNameRange.Name.Substring(designModeNameRange.Name.IndexOf('!') + 1);
@@ -688,7 +688,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                         var expandedRange = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetExpandedRange(designModeNameRange.RefersToRange, sheet.VirtualExcelSheet, excelSheet);
                         if (expandedRange != null)
                         {
-                            refersToAdress = CreateAddress("='" + expandedRange.Parent.Name + "'!" + expandedRange.AddressLocal);
+                            refersToAdress = CreateAddress("='" + expandedRange.Worksheet.Name + "'!" + expandedRange.AddressLocal);
                             // When the name is scoped to the repeater itself, each generated sheet
                             // gets its own copy under the same name. Otherwise the copies get
                             // suffixes _1, _2 and so on, on the destination sheet.
@@ -726,7 +726,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                         if (expandedRange != null)
                         {
                             // The cached namedranges need LocalSheetNames (at least in OpenXML), so in this case we just prepend sheetnames in front of every namedrange throughout the file
-                            refersToAdress = CreateAddress("='" + expandedRange.Parent.Name + "'!" + expandedRange.AddressLocal);
+                            refersToAdress = CreateAddress("='" + expandedRange.Worksheet.Name + "'!" + expandedRange.AddressLocal);
                             // Workbook names need names that are unique across the workbook, so
                             // each generated sheet's copy is suffixed _1, _2 and so on.
                             var fxNamedRangesName = $"{designModeNameRange.Name}_{i + 1}";
@@ -757,7 +757,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 try
                 {
                     var addressRange = BrSystemTemplate.Instance.ExcelApplication.GetRange(pair.Value);
-                    repeaterSheet = ReportBook.GetReportSheet(addressRange.Parent.Name);
+                    repeaterSheet = ReportBook.GetReportSheet(addressRange.Worksheet.Name);
                     if (repeaterSheet != null)
                     {
                         if (repeaterSheet.IsRepeatingSheet)
@@ -789,7 +789,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                     try
                     {
                         var addressRange = BrSystemTemplate.Instance.ExcelApplication.GetRange(pair.Value);
-                        repeaterSheet = ReportBook.GetReportSheet(addressRange.Parent.Name);
+                        repeaterSheet = ReportBook.GetReportSheet(addressRange.Worksheet.Name);
                         if (repeaterSheet != null)
                         {
                             if (repeaterSheet.IsRepeatingSheet)
@@ -955,7 +955,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                                 // This uses expandedRange without a null check, so a title that
                                 // does not expand gives a NullReferenceException, which is not
                                 // caught here.
-                                titles[i] = CreateAddress("'" + expandedRange.Parent.Name + "'!" + expandedRange.AddressLocal);
+                                titles[i] = CreateAddress("'" + expandedRange.Worksheet.Name + "'!" + expandedRange.AddressLocal);
                                 // A range that spans every row is a column title, and one that
                                 // spans every column is a row title. A range that spans the whole
                                 // sheet sets both.

@@ -8,6 +8,19 @@ namespace Weltador.Application.Br.Core.Enumerations
         Sum,
         BasicData,
         WritebackCompareSum,
-        Transaction
+        Transaction,
+        Dimension,
+        Fact,
+        LeafNode,
+        NonLeafNode,
+        LocalData,
+        Empty,
+        Regular,
+        Comparison,
+        WritebackDisplay,
+        CALCULATED,
+        PHYSICAL,
+        DATA_ITEM,
+        TABLE
     }
 }

@@ -12,6 +12,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 		TypeNumber,
 		TypeDate,
 		TypeFolder,
-		TypeUnknown
+		TypeUnknown,
+		ARRAY
 	}
 }

@@ -6,6 +6,9 @@ namespace Weltador.Application.Br.Core.Enumerations
 	public enum DesignType
 	{
 		DesignRows,
-		DesignColumns
+		DesignColumns,
+		MIXED,
+		SuperColumnHeader,
+		Pivot
 	}
 }

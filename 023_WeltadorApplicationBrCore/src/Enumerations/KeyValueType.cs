@@ -24,6 +24,16 @@ namespace Weltador.Application.Br.Core.Enumerations
         /// <summary>
         /// KeyValue not across databases. Details keeps on the reports (like zoomins etc)
         /// </summary>
-        DetailItem
+        DetailItem,
+		Repeating,
+		MODULE_PART,
+		NoWriteBack,
+		WritebackItem,
+		Uom,
+		SystemKey,
+		MeasureMatter,
+		LocalNameKey,
+		TemplateKey,
+		CellOut
 	}
 }

@@ -7,6 +7,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 		/// </summary>
 		Design = 0,
 		Execute = 1,
-		Report = 2
+		Report = 2,
+		XML = 3
 	}
 }

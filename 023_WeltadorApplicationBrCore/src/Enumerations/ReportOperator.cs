@@ -30,6 +30,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 		Parameter = 23,
 		ContextSubVariable = 24,
 		GlobalParameterPrefix = 25,
-		Unknown = 26
+		Unknown = 26,
+		MATCH_CODE_NEW = 27
 	}
 }

@@ -7,6 +7,9 @@ namespace Weltador.Application.Br.Core.Enumerations
     {
         Field,
         Cell,
-        None
+        None,
+        Direct,
+        Indirect,
+        Formula
     }
 }

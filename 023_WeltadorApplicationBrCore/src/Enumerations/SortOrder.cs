@@ -6,6 +6,7 @@ namespace Weltador.Application.Br.Core.Enumerations
     public enum SortOrder
     {
         Asc,
-        Desc
+        Desc,
+        None
     }
 }

@@ -32,6 +32,12 @@ namespace Weltador.Application.Br.Core.Enumerations
 		GroupItem = 9,
 		NodeItem = 10,
 		ForeignKeyItem = 11,
-		ForeignKeyItemCalculated = 12
+		ForeignKeyItemCalculated = 12,
+		Strc = 13,
+		Leaf = 14,
+		Field = 15,
+		Repeater = 16,
+		RepeaterStrc = 17,
+		RepeaterLeaf = 18
 	}
 }

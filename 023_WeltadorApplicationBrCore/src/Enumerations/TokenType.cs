@@ -47,6 +47,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 
 		ContextSubVariableAffix, // #
 
-		GlobalParameterPrefix      // !Category ( variables value from another data view )
+		GlobalParameterPrefix,     // !Category ( variables value from another data view )
+		DATE
 	}
 }

@@ -9,7 +9,8 @@ namespace Weltador.Application.Br.Core.Enumerations
 		Nowriteback = 0,
 		Mandatory = 1,
 		Optional = 2,
-		KeyItem = 3
+		KeyItem = 3,
+		CONSTANT = 4
 	}
 
 #pragma warning restore 1591

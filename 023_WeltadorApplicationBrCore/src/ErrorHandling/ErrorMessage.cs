@@ -17,7 +17,7 @@ namespace Weltador.Application.Br.Core.ErrorHandling
         /// </summary>
         public bool Quick = true;
 
-        public ErrorMessage(string message, object source, Location location, bool warning)
+        public ErrorMessage(string message, object source, Location location, bool warning = false)
         {
             IsWarning = warning;
             this.source = source;
@@ -25,7 +25,7 @@ namespace Weltador.Application.Br.Core.ErrorHandling
             Location = new Location(location);
         }
 
-        public ErrorMessage(string message, Location location, bool warning)
+        public ErrorMessage(string message, Location location, bool warning = false)
         {
             IsWarning = warning;
             source = null;

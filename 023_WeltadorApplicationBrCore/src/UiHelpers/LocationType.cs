@@ -39,6 +39,18 @@ namespace Weltador.Application.Br.Core.UiHelpers
 		CriteriaWriteBack = 26,
 		CellOptions,
 		SheetSlicers,
-		BookSlicers
+		BookSlicers,
+		DrillDownCriterias,
+		FormattingCriterias,
+		RepeaterRowAny,
+		RepeaterColAny,
+		DesignRow,
+		DesignColumn,
+		ROWTITLE,
+		COLUMNTITLE,
+		SectionRow,
+		SectionColumn,
+		Fact,
+		CellFormula
 	}
 }

@@ -1000,7 +1000,7 @@ namespace Weltador.Elredor.Data
             flatColumns = new ElredorDataColumnCollection(allColumns.Type);
             foreach (ElredorDataColumn c in allColumns)
             {
-               if (c.Type != ElredorAttributeType.ArrayType)
+               if (c.Type != ElredorAttributeType.Array)
                {
                   flatColumns.Add(c);
                }

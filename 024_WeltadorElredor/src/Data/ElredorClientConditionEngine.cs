@@ -32,7 +32,7 @@ namespace Weltador.Elredor.Data
 
          // Enumeration columns are compared by their enum name, so condition values for them have
          // to be names.
-         if (row.Columns[condition.Name].Type.Equals(ElredorAttributeType.EnumerationAttribute))
+         if (row.Columns[condition.Name].Type.Equals(ElredorAttributeType.Enumeration))
          {
             rowValue = row.Columns[condition.Name].GetEnumNameValue(row);
          }
@@ -43,22 +43,22 @@ namespace Weltador.Elredor.Data
 
          switch (condition.OperatorType)
          {
-            // With no operator the leaf passes every row.
-            case ElredorConditionOperatorType.None:
+            // An any-value leaf passes every row.
+            case ElredorConditionOperatorType.AnyValue:
                return true;
             case ElredorConditionOperatorType.Equal:
                return (ElredorClientSortEngine.CompareAttributeValues(rowValue, condition.Value) == 0);
             case ElredorConditionOperatorType.NotEqual:
                return (ElredorClientSortEngine.CompareAttributeValues(rowValue, condition.Value) != 0);
-            case ElredorConditionOperatorType.Greater:
+            case ElredorConditionOperatorType.GreaterThan:
                return (ElredorClientSortEngine.CompareAttributeValues(rowValue, condition.Value) > 0);
-            case ElredorConditionOperatorType.GreaterOrEqual:
+            case ElredorConditionOperatorType.GreaterThanOrEqual:
                return (ElredorClientSortEngine.CompareAttributeValues(rowValue, condition.Value) >= 0);
-            case ElredorConditionOperatorType.Less:
+            case ElredorConditionOperatorType.LessThan:
                return (ElredorClientSortEngine.CompareAttributeValues(rowValue, condition.Value) < 0);
-            case ElredorConditionOperatorType.LessOrEqual:
+            case ElredorConditionOperatorType.LessThanOrEqual:
                return (ElredorClientSortEngine.CompareAttributeValues(rowValue, condition.Value) <= 0);
-            case ElredorConditionOperatorType.In:
+            case ElredorConditionOperatorType.ValueIn:
                // In and NotIn expect the condition value to be an object array; any other type
                // fails the cast.
                foreach (object testValue in (object[])condition.Value)
@@ -69,7 +69,7 @@ namespace Weltador.Elredor.Data
                   }
                }
                return false;
-            case ElredorConditionOperatorType.NotIn:
+            case ElredorConditionOperatorType.ValueNotIn:
                foreach (object testValue in (object[])condition.Value)
                {
                   if ((ElredorClientSortEngine.CompareAttributeValues(rowValue, testValue) == 0))
@@ -104,10 +104,10 @@ namespace Weltador.Elredor.Data
 
          switch (condition.ConditionCategory)
          {
-            case ElredorConditionCategoryType.AND:
+            case ElredorConditionCategoryType.And:
                resultValue = TraverseElredorCondition(condition.Left, row) && TraverseElredorCondition(condition.Right, row);
                break;
-            case ElredorConditionCategoryType.OR:
+            case ElredorConditionCategoryType.Or:
                resultValue = TraverseElredorCondition(condition.Left, row) || TraverseElredorCondition(condition.Right, row);
                break;
          }

@@ -7,8 +7,7 @@ using Weltador.Application.PlantDesign.XmlLocalization;
 namespace Weltador.Application.PlantDesign.CommonControls.Help
 {
 	/// <summary>
-	/// A small "?" link that opens the help page of the current screen; it is enabled only while
-	/// the help link list has a page for that screen.
+	/// A small "?" link that opens the help page of the current screen.
 	/// </summary>
 	public class HelpLink : Label
 	{
@@ -23,14 +22,14 @@ namespace Weltador.Application.PlantDesign.CommonControls.Help
 		}
 
 		/// <summary>
-		/// The screen whose help page is shown.
+		/// The screen whose help page is shown; a screen the help link list does not name leaves
+		/// the page unchanged.
 		/// </summary>
 		public String Portlet
 		{
 			set
 			{
-				Enabled = isHelpPageAvailable(value);
-				if (Enabled)
+				if (isHelpPageAvailable(value))
 					helpFile.Portlet = value;
 			}
 		}
@@ -51,8 +50,7 @@ namespace Weltador.Application.PlantDesign.CommonControls.Help
 		/// </summary>
 		public bool isHelpPageAvailable(String portlet)
 		{
-			try { return helpFile.isHelpFileAvailable(portlet); }
-			catch (NullReferenceException) { return false; }
+			return helpFile.isHelpFileAvailableSafe(portlet);
 		}
 
 		public void LoadHelpPage(Control control)

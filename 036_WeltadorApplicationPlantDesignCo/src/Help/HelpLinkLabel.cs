@@ -18,9 +18,17 @@ namespace Weltador.Application.PlantDesign.CommonControls.Help
 			Text = "Help";
 		}
 
+		/// <summary>
+		/// The screen whose help page is shown; a screen the help link list does not name leaves
+		/// the page unchanged.
+		/// </summary>
 		public String Portlet
 		{
-			set { helpFile.Portlet = value; }
+			set
+			{
+				if (helpFile.isHelpFileAvailableSafe(value))
+					helpFile.Portlet = value;
+			}
 		}
 
 		public String BaseURL

@@ -14,6 +14,7 @@ namespace Weltador.Application.PlantDesign.CommonControls.Task
 		private object tag;
 		private string text = "";
 		private bool visible = true;
+		private bool enable = true;
 
 		public Image Image
 		{
@@ -49,6 +50,15 @@ namespace Weltador.Application.PlantDesign.CommonControls.Task
 		{
 			get { return visible; }
 			set { visible = value; }
+		}
+
+		/// <summary>
+		/// A task that is not enabled is shown but cannot be clicked.
+		/// </summary>
+		public bool Enable
+		{
+			get { return enable; }
+			set { enable = value; }
 		}
 	}
 }

@@ -17,6 +17,8 @@ namespace Weltador.Application.PlantDesign.CommonControls.Task
 
 		private ArrayList tasks = new ArrayList();
 		private LocalizeEngine translator;
+		private bool enableHelp = true;
+		private string urlHelpBase;
 
 		public event EventHandler TaskClick;
 		public event ActiveHelpHandler HelpKeyWordSetter;
@@ -35,6 +37,21 @@ namespace Weltador.Application.PlantDesign.CommonControls.Task
 		{
 			get { return translator; }
 			set { translator = value; }
+		}
+
+		/// <summary>
+		/// While false, a click names no help page through HelpKeyWordSetter.
+		/// </summary>
+		public bool EnableHelp
+		{
+			get { return enableHelp; }
+			set { enableHelp = value; }
+		}
+
+		public string URL_Help_Base
+		{
+			get { return urlHelpBase; }
+			set { urlHelpBase = value; }
 		}
 
 		/// <summary>
@@ -63,6 +80,7 @@ namespace Weltador.Application.PlantDesign.CommonControls.Task
 					LinkLabel link = new LinkLabel();
 					link.Location = new Point(20, top);
 					link.Tag = task;
+					link.Enabled = task.Enable;
 					link.LinkClicked += new LinkLabelLinkClickedEventHandler(Link_LinkClicked);
 					control = link;
 				}
@@ -85,7 +103,7 @@ namespace Weltador.Application.PlantDesign.CommonControls.Task
 		/// </summary>
 		public void PerformTaskClick(Task task)
 		{
-			if (HelpKeyWordSetter != null)
+			if (enableHelp && HelpKeyWordSetter != null)
 				HelpKeyWordSetter(this, task.Key);
 			if (TaskClick != null)
 				TaskClick(task, EventArgs.Empty);

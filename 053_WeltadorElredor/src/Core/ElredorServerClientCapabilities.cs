@@ -17,7 +17,11 @@ namespace Weltador.Elredor.Core
             /// <summary>
             /// The LengthPrefixedText Capability
             /// </summary>
-            LengthPrefixedText = 1
+            LengthPrefixedText = 1,
+            /// <summary>
+            /// The server takes heartbeats from the client
+            /// </summary>
+            EnableHeartbeats = 2
         }
 
         /// <summary>
@@ -128,8 +132,8 @@ namespace Weltador.Elredor.Core
             byte[] byteArray = new byte[numberOfBytes];
             bitArray.CopyTo(byteArray, 0);
 
-            // With only LengthPrefixedText defined and 8 bits, bits 0 and 1 are set and the result
-            // is "03".
+            // With LengthPrefixedText and EnableHeartbeats defined and 8 bits, bits 0 to 2 are set
+            // and the result is "07".
             string capabilityHash = HexUtility.bytesToHexString(byteArray);
 
             return capabilityHash;

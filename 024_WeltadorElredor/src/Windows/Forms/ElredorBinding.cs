@@ -661,10 +661,10 @@ namespace Weltador.Elredor.Windows.Forms
 
       private object ConvertToControlPropertyType(object value)
       {
-         // String and reference columns are passed through unchanged. Other values are converted
+         // Text and reference columns are passed through unchanged. Other values are converted
          // only when their type does not already fit the property, for example a decimal to an int
          // property.
-         if (dataColumn.Type != ElredorAttributeType.String &&
+         if (dataColumn.Type != ElredorAttributeType.Text &&
             dataColumn.Type != ElredorAttributeType.Reference &&
             value != null && 
             !controlProperty.PropertyType.IsAssignableFrom(value.GetType()))

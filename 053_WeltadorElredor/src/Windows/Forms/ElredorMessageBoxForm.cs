@@ -699,8 +699,17 @@ namespace Weltador.Elredor.Windows.Forms
       {
          // The low word of GetDialogBaseUnits is the horizontal dialog base unit. 227 dialog units
          // span 227 * baseLine / 4 pixels, so a base unit of 8 gives 454 pixels.
-         Int32 baseLine = GetDialogBaseUnits() & 0xFFFF;
-         GetDialogBaseUnits();
+         Int32 baseLine;
+         try
+         {
+            baseLine = GetDialogBaseUnits() & 0xFFFF;
+            GetDialogBaseUnits();
+         }
+         catch (Exception)
+         {
+            // A host without user32 (Mono on Linux): 8, the base unit of the default dialog font.
+            baseLine = 8;
+         }
 
          // format it for the default size, if it's greater try wider portions of the work area
          Int32 desiredSize = 227 * baseLine / 4;

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Weltador.Application.Br.Authenticator.Interactive;
+using Weltador.Application.Br.Authorizer;
+using Weltador.Application.Br.Connectioninfo;
+using Weltador.Stubs.SignIn;
+using Xunit;
+
+namespace Weltador.Tests.Part009
+{
+    /// <summary>
+    /// The end user login form of 002, shown for real under Xvfb, signing in through the sign-in
+    /// stand-in in its (stand-in) browser.
+    /// </summary>
+    public class LoginFormTests : IDisposable
+    {
+        readonly SignInServer signIn;
+
+        public LoginFormTests()
+        {
+            AuthorizerDependencyLoader.Init();
+            signIn = SignInServer.Start(0, "weltador", null);
+            signIn.AddUser("alice", "secret pw");
+            signIn.Grant("alice", "BrClientReportDesignHandler");
+        }
+
+        public void Dispose()
+        {
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput.Clear();
+            signIn.Stop();
+        }
+
+        static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in AllControls(c))
+                    yield return child;
+            }
+        }
+
+        /// <summary>
+        /// Shows the form on its own UI thread, types the server address and signs in as the OK
+        /// button does; message boxes that open are closed and their text kept.
+        /// </summary>
+        static void ShowAndSignIn(string server, Action<EndUserLoginForm, bool, bool> check, List<string> messages)
+        {
+            Exception failure = null;
+            var ui = new Thread(() =>
+            {
+                try
+                {
+                    // A user's desktop has a named culture (the form reads its language prefix).
+                    Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                    var form = new EndUserLoginForm();
+                    var text = AllControls(form).OfType<TextBox>().Single();
+                    var ok = AllControls(form).OfType<Button>().Single(b => b.Text == "OK");
+                    var watch = new System.Windows.Forms.Timer { Interval = 200 };
+                    watch.Tick += delegate
+                    {
+                        foreach (Form box in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f != form && f.Text.Contains("Login")).ToList())
+                        {
+                            messages.Add(string.Join(" ", AllControls(box).Select(c => c.Text)));
+                            box.Close();
+                        }
+                    };
+                    watch.Start();
+                    form.Shown += async delegate
+                    {
+                        try
+                        {
+                            text.Text = "";
+                            bool emptyRefused = !ok.Enabled;
+                            text.Text = server;
+                            bool authenticated = await form.Authenticate();
+                            check(form, emptyRefused, authenticated);
+                        }
+                        catch (Exception e)
+                        {
+                            failure = e;
+                        }
+                        finally
+                        {
+                            form.Close();
+                        }
+                    };
+                    System.Windows.Forms.Application.Run(form);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "the login form did not finish");
+            if (failure != null)
+                throw new Exception("login failed", failure);
+        }
+
+        [Fact]
+        public void SignsInWithUserAndPasswordAndReturnsSessionWithTokens()
+        {
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["username"] = "alice";
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["password"] = "secret pw";
+            var messages = new List<string>();
+            bool refused = false, signedIn = false;
+            SessionTokens tokens = null;
+
+            ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) =>
+            {
+                refused = emptyRefused;
+                signedIn = authenticated;
+                tokens = form.SessionContext?.GetSessionTokens() as SessionTokens;
+            }, messages);
+
+            Assert.Empty(messages);
+            Assert.True(refused);
+            Assert.True(signedIn);
+            Assert.False(string.IsNullOrEmpty(tokens.AccessToken));
+            Assert.False(string.IsNullOrEmpty(tokens.RefreshToken));
+            Assert.True(tokens.AccessTokenExpireTime > DateTime.Now);
+        }
+            [Fact]
+        public void ExpiringTokenIsRefreshedForTheNextRequest()
+        {
+            signIn.AccessTokenLifetime = 5;
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["username"] = "alice";
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["password"] = "secret pw";
+            Weltador.Application.Br.Authenticator.Interfaces.ISessionContext session = null;
+            string first = null;
+            try {
+            ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) =>
+            {
+                session = form.SessionContext;
+                first = session.GetSessionTokens().AccessToken;
+            }, new List<string>());
+            } finally { foreach (var l in signIn.Log) Console.WriteLine("LOG " + l); }
+
+            var header = (string)session.GetServerInjectionProperties()["Authorization"];
+
+            Assert.StartsWith("Bearer ", header);
+            Assert.NotEqual("Bearer " + first, header);
+            Assert.Equal(header, "Bearer " + session.GetSessionTokens().AccessToken);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.Enumerations;
+using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.Core.DesignModel.Interfaces;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
+using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
+using Weltador.Application.Br.Core.DesignModel.Dsod;
+using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
+using Weltador.Application.Br.Core.UiHelpers;
+using Weltador.Application.Br.Core.DesignModel.DataStructures;
+using Weltador.Application.Br.Expansion;
+using Weltador.Application.Br.Util.Common;
+using System.Collections.Generic;
+using Weltador.Application.Br.ExcelInterface;
+using Weltador.Application.Br.Rendering;
+using Xunit;
+using OoxmlApplication = Weltador.Application.Br.ExcelInterface.Ooxml.ExcelApplication;
+
+namespace Weltador.Tests.Part010
+{
+    /// <summary>
+    /// The report engine (023 core, 001 generation, 020 expansion, 011 rendering) driven on a
+    /// workbook file through the 007 Open XML implementation of the 022 interfaces. The test plays
+    /// the headless host's part: it registers the Excel factory and error callback, then lets
+    /// BrExecutionContext.InitContext find the engine's own initiators.
+    /// </summary>
+    public class ReportEngineTests : IDisposable
+    {
+        private readonly string path = Path.Combine(Path.GetTempPath(), "br010_" + Guid.NewGuid().ToString("N") + ".xlsx");
+        private SpreadsheetDocument document;
+        private OoxmlApplication application;
+
+        private class Host : IExcelFactory
+        {
+            private readonly IExcelApplication app;
+            public Host(IExcelApplication app) { this.app = app; }
+            public IExcelApplication GetExcelApplication() { return app; }
+            public string GetWeltadorBaReportVer() { return "1"; }
+        }
+
+        private class Errors : IErrorCallback
+        {
+            public void Report(string fullMsg, string message, string details, bool isWarning)
+            {
+                throw new Exception(fullMsg);
+            }
+        }
+
+        private static void CreateWorkbook(string file)
+        {
+            using (var doc = SpreadsheetDocument.Create(file, SpreadsheetDocumentType.Workbook))
+            {
+                var wbPart = doc.AddWorkbookPart();
+                wbPart.Workbook = new Workbook();
+                var wsPart = wbPart.AddNewPart<WorksheetPart>();
+                var row = new Row { RowIndex = 1 };
+                row.Append(new Cell { CellReference = "A1", DataType = CellValues.String, CellValue = new CellValue("Title") });
+                var row2 = new Row { RowIndex = 2 };
+                row2.Append(new Cell { CellReference = "A2", CellFormula = new CellFormula("IFSREPITEM(\"REGION\")") });
+                row2.Append(new Cell { CellReference = "B2", CellFormula = new CellFormula("IFSREPITEM(\"AMOUNT\")") });
+                wsPart.Worksheet = new Worksheet(new SheetData(row, row2));
+                wbPart.Workbook.AppendChild(new Sheets(new Sheet { Id = wbPart.GetIdOfPart(wsPart), SheetId = 1, Name = "Report" }));
+                wbPart.Workbook.Save();
+            }
+        }
+
+        private void Open()
+        {
+            document = SpreadsheetDocument.Open(path, true);
+            application = new OoxmlApplication(document, path);
+            BrExecutionContext.RemoveAllFactories();
+            BrExecutionContext.RemoveContextObjects();
+            BrExecutionContext.SetFactory(typeof(IExcelFactory), new Host(application));
+            BrExecutionContext.SetContextObject(typeof(IErrorCallback), new Errors());
+            BrExecutionContext.SetParameterUtil(new ParameterUtil());
+            RenderingDependencyLoader.Init();
+            BrExecutionContext.InitContext();
+            BrDesignTemplate.Instance.ReportBook.ExecWb = application.ExecWb;
+            BrDesignTemplate.Instance.Initialize(application, application.ExecWb);
+        }
+
+        private static string DesignText()
+        {
+            IExcelWorksheet sheet = BrDesignTemplate.Instance.DesignSerializedSheet;
+            var used = sheet.UsedRange;
+            return string.Concat(Enumerable.Range(1, used.Row + used.GetRowCount() - 1)
+                .Select(r => Convert.ToString(sheet.GetRange(sheet.Cells(r, 1), sheet.Cells(r, 1)).Value2)));
+        }
+
+        public ReportEngineTests()
+        {
+            CreateWorkbook(path);
+        }
+
+        public void Dispose()
+        {
+            document?.Dispose();
+            File.Delete(path);
+        }
+
+        /// <summary>
+        /// What the designer and the server's metadata give the engine: a fact map SALES with the
+        /// dimension item REGION and the fact item AMOUNT, and on sheet Report a row design over
+        /// line 2 with a repeater on REGION (A2 shows REGION, B2 shows AMOUNT).
+        /// </summary>
+        private IReportSheet DesignRegionRepeater()
+        {
+            BrSystemTemplate.Instance.Mode = ReportMode.Design;
+            var source = new DataSource("Sales", 1);
+            var factMap = new FactMap("Sales", "SALES");
+            source.Add(factMap);
+            var dimension = new Weltador.Application.Br.Core.DesignModel.MetaDataModel.Dimension("Region", "DIM_REGION");
+            factMap.Add(dimension);
+            var region = new DimensionItem("Region", "REGION", Datatype.TypeString);
+            dimension.AddChild(region);
+            var amount = new FactItem("Amount", "AMOUNT", Datatype.TypeNumber);
+            factMap.FactItems.AddChild(amount);
+            BrSystemTemplate.Instance.DataSources.Add(source);
+            BrSystemTemplate.Instance.AllFactNames.Add(source.LongId, source);
+            foreach (MetaDataItem item in new MetaDataItem[] { factMap, dimension, region, amount })
+            {
+                BrSystemTemplate.Instance.AddMetaDataItem(item);
+            }
+
+            BrDesignTemplate.Instance.UpdateSheets();
+            IReportSheet sheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.FirstOrDefault(s => s.SheetName == "Report");
+            Assert.True(sheet != null, string.Join(",", BrDesignTemplate.Instance.ReportBook.ReportSheets.Select(s => s.SheetName)) + "|" + string.Join(",", application.ExecWb.WorkSheets.Cast<IExcelWorksheet>().Select(w => w.Name + ":" + w.Visible)));
+            var designRow = (IDesignRow)CoreUtil.CreateSerializableObject(typeof(IDesignRow), new DesignRowConstructorArgs(0, null, sheet.DesignSectionRows, 2, false, 2));
+            sheet.DesignSectionRows.Add(designRow);
+            var repeater = (IDesignSectionRepeater)CoreUtil.CreateSerializableObject(typeof(IDesignSectionRepeater), new DesignSectionRepeaterConstructorArgs(2, 2));
+            repeater.Field = region;
+            designRow.Repeaters.Add(repeater);
+            sheet.DesignSectionRows.Calc();
+            return sheet;
+        }
+
+        [Fact]
+        public void DsodOfARepeaterDesignGroupsByTheRepeatedItemAndAsksForTheFact()
+        {
+            Open();
+            DesignRegionRepeater();
+            List<IDataSetDefinitionGeneric> physicalSets = null;
+            int setCount = 0;
+            DesignDsodTemplate dsod = BrDesignTemplate.Instance.BuildDsodTemplate(ref physicalSets, false, ref setCount, BrExecutionTemplate.Instance, true, null);
+            Assert.NotNull(dsod);
+            DesignDsodSet set = Assert.Single(dsod.Dsods.SelectMany(d => d.Sets));
+            Assert.Contains(set.Groupings, g => g.DimensionItemId == "REGION");
+            Assert.Contains(set.DisplayItems, d => d.FactItemId == "AMOUNT");
+        }
+
+        [Fact]
+        public void DesignSavedToHiddenSheetLoadsAndSavesBackUnchanged()
+        {
+            Open();
+            BrSystemTemplate.Instance.Mode = ReportMode.Design;
+            BrDesignTemplate.Instance.SaveReport(BrDesignTemplate.Instance.DesignSerializedSheet, "design", ExcelFileVersion.XLS2003, null);
+            string saved = DesignText();
+            Assert.False(string.IsNullOrEmpty(saved));
+            document.Dispose();
+
+            Open();
+            Assert.Equal(saved, DesignText());
+            Assert.True(BrDesignTemplate.Instance.LoadReport(null, false));
+            BrDesignTemplate.Instance.SaveReport(BrDesignTemplate.Instance.DesignSerializedSheet, "design", ExcelFileVersion.XLS2003, null);
+            Assert.Equal(saved, DesignText());
+        }
+
+        [Fact]
+        public void DsrdResultFileIsReadIntoResultSetsRowsAndValues()
+        {
+            Open();
+            string file = Path.ChangeExtension(path, ".dsrd.xml");
+            File.WriteAllText(file,
+                "<DSRD><TEMPLATE_ID>T1</TEMPLATE_ID><DSOD_ID>7</DSOD_ID><RESULT_SETS><DSRD_RESULT_SET>" +
+                "<RESULT_SET_ID>1</RESULT_SET_ID><SET_ID>3</SET_ID><RESULT_CATEGORY>Sum</RESULT_CATEGORY>" +
+                "<RESULT_ITEMS><DSRD_RESULT_ITEM><ITEM_NO>1</ITEM_NO><DIMENSION_ITEM_ID>REGION</DIMENSION_ITEM_ID></DSRD_RESULT_ITEM>" +
+                "<DSRD_RESULT_ITEM><ITEM_NO>2</ITEM_NO><FACT_ITEM_ID>AMOUNT</FACT_ITEM_ID></DSRD_RESULT_ITEM></RESULT_ITEMS>" +
+                "<RESULT_ROWS><DSRD_RESULT_ROW><ROW_ID>1</ROW_ID><RESULT_VALUES>" +
+                "<DSRD_RESULT_VALUE><ITEM_NO>1</ITEM_NO><VALUE>North</VALUE></DSRD_RESULT_VALUE>" +
+                "<DSRD_RESULT_VALUE><ITEM_NO>2</ITEM_NO><VALUE>12.5</VALUE></DSRD_RESULT_VALUE></RESULT_VALUES></DSRD_RESULT_ROW>" +
+                "<DSRD_RESULT_ROW><ROW_ID>2</ROW_ID><RESULT_VALUES><DSRD_RESULT_VALUE><ITEM_NO>1</ITEM_NO><VALUE/></DSRD_RESULT_VALUE>" +
+                "</RESULT_VALUES></DSRD_RESULT_ROW></RESULT_ROWS><NUMBER_OF_ROWS>2</NUMBER_OF_ROWS></DSRD_RESULT_SET></RESULT_SETS></DSRD>");
+            try
+            {
+                Dsrd dsrd = ((IDsrdUtil)BrExecutionContext.GetContextObject(typeof(IDsrdUtil))).CreateDsrd(file);
+                Assert.Equal("T1", dsrd.TemplateId);
+                Assert.Equal(7L, dsrd.DsodId);
+                DsrdResultSet set = Assert.Single(dsrd.ResultSets);
+                Assert.Equal("AMOUNT", set.ResultItems[1].FactItemId);
+                Assert.Equal(2, set.ResultRows.Count);
+                Assert.Equal("12.5", set.ResultRows[0].ResultValues[1].Value);
+                Assert.Equal(string.Empty, set.ResultRows[1].ResultValues[0].Value);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ExpandedCellsAreJoinedIntoRectanglesAndMappedBackToTheReportSheet()
+        {
+            Open();
+            var util = (ReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil));
+            var cells = new List<CellRef> { new CellRef(0, 0), new CellRef(1, 0), new CellRef(0, 1), new CellRef(1, 1), new CellRef(4, 3) };
+            string sep = util.Listseperator;
+            Assert.Equal("A1:B2" + sep + "D5", util.GetSimplifiedRangeString(cells));
+            string many = string.Join(sep, Enumerable.Range(1, 100).Select(r => "A" + r));
+            List<string> pieces = util.MakeShortRanges(many);
+            Assert.True(pieces.Count > 1);
+            Assert.All(pieces, p => Assert.True(p.Length <= 255));
+            Assert.Equal(many, string.Join(sep, pieces));
+        }
+    }
+}
