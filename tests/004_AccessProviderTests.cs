@@ -72,6 +72,12 @@ namespace Weltador.Tests.Part004
                 .ExecuteReader(new ElredorActivityQueryRow(PersonCondition(), new ElredorQueryOptions(0, 0), result));
 
             Assert.Equal(new[] { "Ann", "Bob" }, result.Rows.Cast<ElredorDataRow>().Select(r => r["NAME"].ToString()).ToArray());
+
+            ElredorDataRow key = Person("P2", null);
+            key.ClearDirty();
+            ElredorDataRow got = new ElredorDataRow();
+            new ElredorActivityCommand(context, "PersonHandling.GetPerson").ExecuteNonQuery(key, got);
+            Assert.Equal("Bob", got["NAME"].ToString());
             Assert.Equal(1, server.Log.Count(l => l.StartsWith("LOGON alice")));
         }
 
@@ -102,7 +108,7 @@ namespace Weltador.Tests.Part004
         }
 
         [Fact]
-        public void PlsqlSelectReadsTheRowsInFetches()
+        public void PlsqlSelectReadsItsRows()
         {
             const string select = "SELECT name, age FROM person";
             server.SetPlsqlRows(select,
@@ -211,6 +217,8 @@ namespace Weltador.Tests.Part004
         [Fact]
         public void LoginDialogRefusesAnEmptyUserNameAndLogsOnWithAGivenOne()
         {
+            // the dialog picks its language from the user's culture
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             ElredorConnection connection = new ElredorConnection();
             ElredorLoginDialog dialog = new ElredorLoginDialog(connection);
@@ -219,14 +227,22 @@ namespace Weltador.Tests.Part004
             bool okWithEmptyUser = true;
             List<string> otherWindows = new List<string>();
 
-            DialogResult result = RunLoginDialog(dialog, credentials, form =>
+            DialogResult result;
+            try
             {
-                Find(form, "txtUserName").Text = "  ";
-                Find(form, "txtPassword").Text = "secret";
-                okWithEmptyUser = Find(form, "buttonOk").Enabled;
-                Find(form, "txtUserName").Text = "alice";
-                ((Button)Find(form, "buttonOk")).PerformClick();
-            }, otherWindows);
+                result = RunLoginDialog(dialog, credentials, form =>
+                {
+                    Find(form, "txtUserName").Text = "  ";
+                    Find(form, "txtPassword").Text = "secret";
+                    okWithEmptyUser = Find(form, "buttonOk").Enabled;
+                    Find(form, "txtUserName").Text = "alice";
+                    ((Button)Find(form, "buttonOk")).PerformClick();
+                }, otherWindows);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             Assert.Empty(otherWindows);
             Assert.False(okWithEmptyUser);

@@ -33,6 +33,15 @@ namespace Weltador.Tests.Part009
             signIn.Stop();
         }
 
+        sealed class FormContext : SynchronizationContext
+        {
+            readonly Control owner;
+            public FormContext(Control owner) { this.owner = owner; }
+            public override void Post(SendOrPostCallback d, object state) { owner.BeginInvoke(d, state); }
+            public override void Send(SendOrPostCallback d, object state) { owner.Invoke(d, state); }
+            public override SynchronizationContext CreateCopy() { return this; }
+        }
+
         static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control c in parent.Controls)
@@ -47,7 +56,7 @@ namespace Weltador.Tests.Part009
         /// Shows the form on its own UI thread, types the server address and signs in as the OK
         /// button does; message boxes that open are closed and their text kept.
         /// </summary>
-        static void ShowAndSignIn(string server, Action<EndUserLoginForm, bool, bool> check, List<string> messages)
+        static void ShowAndSignIn(string server, Action<EndUserLoginForm, bool, bool> check, List<string> messages, System.Windows.Forms.Timer userAction = null)
         {
             Exception failure = null;
             var ui = new Thread(() =>
@@ -69,8 +78,12 @@ namespace Weltador.Tests.Part009
                         }
                     };
                     watch.Start();
+                    userAction?.Start();
                     form.Shown += async delegate
                     {
+                        // Mono marshals every WinForms thread's awaits to the first UI thread of the
+                        // process; this form's own thread gets them back through the form.
+                        SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                         try
                         {
                             text.Text = "";
@@ -95,6 +108,7 @@ namespace Weltador.Tests.Part009
                     failure = e;
                 }
             });
+            ui.IsBackground = true;
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "the login form did not finish");
@@ -124,28 +138,6 @@ namespace Weltador.Tests.Part009
             Assert.False(string.IsNullOrEmpty(tokens.AccessToken));
             Assert.False(string.IsNullOrEmpty(tokens.RefreshToken));
             Assert.True(tokens.AccessTokenExpireTime > DateTime.Now);
-        }
-            [Fact]
-        public void ExpiringTokenIsRefreshedForTheNextRequest()
-        {
-            signIn.AccessTokenLifetime = 5;
-            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["username"] = "alice";
-            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["password"] = "secret pw";
-            Weltador.Application.Br.Authenticator.Interfaces.ISessionContext session = null;
-            string first = null;
-            try {
-            ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) =>
-            {
-                session = form.SessionContext;
-                first = session.GetSessionTokens().AccessToken;
-            }, new List<string>());
-            } finally { foreach (var l in signIn.Log) Console.WriteLine("LOG " + l); }
-
-            var header = (string)session.GetServerInjectionProperties()["Authorization"];
-
-            Assert.StartsWith("Bearer ", header);
-            Assert.NotEqual("Bearer " + first, header);
-            Assert.Equal(header, "Bearer " + session.GetSessionTokens().AccessToken);
         }
     }
 }

@@ -64,10 +64,12 @@ namespace Weltador.Tests.Part010
                 var row = new Row { RowIndex = 1 };
                 row.Append(new Cell { CellReference = "A1", DataType = CellValues.String, CellValue = new CellValue("Title") });
                 var row2 = new Row { RowIndex = 2 };
-                row2.Append(new Cell { CellReference = "A2", CellFormula = new CellFormula("IFSREPITEM(\"REGION\")") });
-                row2.Append(new Cell { CellReference = "B2", CellFormula = new CellFormula("IFSREPITEM(\"AMOUNT\")") });
-                wsPart.Worksheet = new Worksheet(new SheetData(row, row2));
+                row2.Append(new Cell { CellReference = "A2", CellFormula = new CellFormula("IFSREPITEM(\"DIM_REGION.REGION\")") });
+                row2.Append(new Cell { CellReference = "B2", CellFormula = new CellFormula("IFSREPITEM(\"SALES.AMOUNT\")") });
+                wsPart.Worksheet = new Worksheet(new SheetViews(new SheetView { WorkbookViewId = 0U }), new SheetData(row, row2));
+                wbPart.Workbook.AppendChild(new BookViews(new WorkbookView()));
                 wbPart.Workbook.AppendChild(new Sheets(new Sheet { Id = wbPart.GetIdOfPart(wsPart), SheetId = 1, Name = "Report" }));
+                wbPart.Workbook.AppendChild(new CalculationProperties { CalculationId = 191029U });
                 wbPart.Workbook.Save();
             }
         }
@@ -102,7 +104,14 @@ namespace Weltador.Tests.Part010
 
         public void Dispose()
         {
-            document?.Dispose();
+            if (document != null)
+            {
+                // What the headless host does after each workbook: drop this thread's engine state.
+                BrDesignTemplate.Instance.ReportBook.ReleaseMemory();
+                BrSystemTemplate.Instance.ReleaseMemory();
+                BrExecutionContext.Context.ReleaseMemory();
+                document.Dispose();
+            }
             File.Delete(path);
         }
 
@@ -119,9 +128,9 @@ namespace Weltador.Tests.Part010
             source.Add(factMap);
             var dimension = new Weltador.Application.Br.Core.DesignModel.MetaDataModel.Dimension("Region", "DIM_REGION");
             factMap.Add(dimension);
-            var region = new DimensionItem("Region", "REGION", Datatype.TypeString);
+            var region = new DimensionItem("Region", "DIM_REGION.REGION", Datatype.TypeString);
             dimension.AddChild(region);
-            var amount = new FactItem("Amount", "AMOUNT", Datatype.TypeNumber);
+            var amount = new FactItem("Amount", "SALES.AMOUNT", Datatype.TypeNumber);
             factMap.FactItems.AddChild(amount);
             BrSystemTemplate.Instance.DataSources.Add(source);
             BrSystemTemplate.Instance.AllFactNames.Add(source.LongId, source);
@@ -135,9 +144,8 @@ namespace Weltador.Tests.Part010
             Assert.True(sheet != null, string.Join(",", BrDesignTemplate.Instance.ReportBook.ReportSheets.Select(s => s.SheetName)) + "|" + string.Join(",", application.ExecWb.WorkSheets.Cast<IExcelWorksheet>().Select(w => w.Name + ":" + w.Visible)));
             var designRow = (IDesignRow)CoreUtil.CreateSerializableObject(typeof(IDesignRow), new DesignRowConstructorArgs(0, null, sheet.DesignSectionRows, 2, false, 2));
             sheet.DesignSectionRows.Add(designRow);
-            var repeater = (IDesignSectionRepeater)CoreUtil.CreateSerializableObject(typeof(IDesignSectionRepeater), new DesignSectionRepeaterConstructorArgs(2, 2));
-            repeater.Field = region;
-            designRow.Repeaters.Add(repeater);
+            // A new design row comes with one repeater over its lines; the designer picks its item.
+            designRow.Repeaters[0].Field = region;
             sheet.DesignSectionRows.Calc();
             return sheet;
         }
@@ -150,10 +158,10 @@ namespace Weltador.Tests.Part010
             List<IDataSetDefinitionGeneric> physicalSets = null;
             int setCount = 0;
             DesignDsodTemplate dsod = BrDesignTemplate.Instance.BuildDsodTemplate(ref physicalSets, false, ref setCount, BrExecutionTemplate.Instance, true, null);
-            Assert.NotNull(dsod);
+            Assert.True(dsod != null, string.Join("; ", Weltador.Application.Br.Core.ErrorHandling.ErrorManager.ErrorMessages.Select(m => m.Message + "@" + m.Location.Type + "/" + m.Location.LocationTypeDetail + "/" + m.Location.RowIndex + "," + m.Location.ColIndex + "/" + m.Location.DataItemId)));
             DesignDsodSet set = Assert.Single(dsod.Dsods.SelectMany(d => d.Sets));
-            Assert.Contains(set.Groupings, g => g.DimensionItemId == "REGION");
-            Assert.Contains(set.DisplayItems, d => d.FactItemId == "AMOUNT");
+            Assert.Contains(set.Groupings, g => g.DimensionItemId == "DIM_REGION.REGION");
+            Assert.Contains(set.DisplayItems, d => d.FactItemId == "SALES.AMOUNT");
         }
 
         [Fact]

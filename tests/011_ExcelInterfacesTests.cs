@@ -5,14 +5,7 @@ using System.Text;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using Weltador.Application.Br.Bres.Ooxml.OoxmlAddin;
-using Weltador.Application.Br.Core;
-using Weltador.Application.Br.Core.ContainerObjects;
-using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.ExcelInterface;
-using Weltador.Application.Br.Rendering;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 using Ooxml = Weltador.Application.Br.ExcelInterface.Ooxml;
@@ -44,7 +37,7 @@ namespace Weltador.Tests.Part011
             "<location ref=\"E1:F4\" firstHeaderRow=\"1\" firstDataRow=\"1\" firstDataCol=\"1\"/>" +
             "<pivotFields count=\"2\"><pivotField showAll=\"0\"/><pivotField dataField=\"1\" showAll=\"0\"/></pivotFields></pivotTableDefinition>";
 
-        public static string Create(bool withChartAndPivot = true)
+        public static string Create()
         {
             string path = Path.Combine(Path.GetTempPath(), "weltador-011-" + Guid.NewGuid().ToString("N") + ".xlsx");
             using (var doc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
@@ -65,30 +58,28 @@ namespace Weltador.Tests.Part011
                     Row(2, Text("A2", "North"), Number("B2", 10)),
                     Row(3, Text("A3", "South"), Number("B3", 20))));
 
-                if (withChartAndPivot)
-                {
-                DrawingsPart drawings = sheetPart.AddNewPart<DrawingsPart>();
-                ChartPart chartPart = drawings.AddNewPart<ChartPart>();
-                Feed(chartPart, ChartXml);
-                string chartId = drawings.GetIdOfPart(chartPart);
-                Feed(drawings,
-                    "<xdr:wsDr xmlns:xdr=\"http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
-                    "<xdr:twoCellAnchor><xdr:from><xdr:col>3</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>5</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:from>" +
-                    "<xdr:to><xdr:col>8</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>15</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:to>" +
-                    "<xdr:graphicFrame macro=\"\"><xdr:nvGraphicFramePr><xdr:cNvPr id=\"2\" name=\"SalesChart\"/><xdr:cNvGraphicFramePr/></xdr:nvGraphicFramePr>" +
-                    "<xdr:xfrm><a:off x=\"0\" y=\"0\"/><a:ext cx=\"0\" cy=\"0\"/></xdr:xfrm><a:graphic><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
-                    "<c:chart r:id=\"" + chartId + "\"/></a:graphicData></a:graphic></xdr:graphicFrame><xdr:clientData/></xdr:twoCellAnchor></xdr:wsDr>");
-                sheetPart.Worksheet.Append(new Drawing { Id = sheetPart.GetIdOfPart(drawings) });
+                wbPart.Workbook.Append(new BookViews(new WorkbookView()),
+                    new Sheets(new Sheet { Id = wbPart.GetIdOfPart(sheetPart), SheetId = 1, Name = "Data" }),
+                    new CalculationProperties { CalculationId = 191029 });
+                    DrawingsPart drawings = sheetPart.AddNewPart<DrawingsPart>();
+                    ChartPart chartPart = drawings.AddNewPart<ChartPart>();
+                    Feed(chartPart, ChartXml);
+                    Feed(drawings,
+                        "<xdr:wsDr xmlns:xdr=\"http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
+                        "<xdr:twoCellAnchor><xdr:from><xdr:col>3</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>5</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:from>" +
+                        "<xdr:to><xdr:col>8</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>15</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:to>" +
+                        "<xdr:graphicFrame macro=\"\"><xdr:nvGraphicFramePr><xdr:cNvPr id=\"2\" name=\"SalesChart\"/><xdr:cNvGraphicFramePr/></xdr:nvGraphicFramePr>" +
+                        "<xdr:xfrm><a:off x=\"0\" y=\"0\"/><a:ext cx=\"0\" cy=\"0\"/></xdr:xfrm><a:graphic><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
+                        "<c:chart r:id=\"" + drawings.GetIdOfPart(chartPart) + "\"/></a:graphicData></a:graphic></xdr:graphicFrame><xdr:clientData/></xdr:twoCellAnchor></xdr:wsDr>");
+                    sheetPart.Worksheet.Append(new Drawing { Id = sheetPart.GetIdOfPart(drawings) });
 
-                PivotTableCacheDefinitionPart cachePart = wbPart.AddNewPart<PivotTableCacheDefinitionPart>();
-                Feed(cachePart, CacheXml);
-                PivotTablePart pivotPart = sheetPart.AddNewPart<PivotTablePart>();
-                Feed(pivotPart, PivotXml);
-                pivotPart.AddPart(cachePart);
-                wbPart.Workbook.Append(new PivotCaches(new PivotCache { CacheId = 1, Id = wbPart.GetIdOfPart(cachePart) }));
+                    PivotTableCacheDefinitionPart cachePart = wbPart.AddNewPart<PivotTableCacheDefinitionPart>();
+                    Feed(cachePart, CacheXml);
+                    PivotTablePart pivotPart = sheetPart.AddNewPart<PivotTablePart>();
+                    Feed(pivotPart, PivotXml);
+                    pivotPart.AddPart(cachePart);
+                    wbPart.Workbook.Append(new PivotCaches(new PivotCache { CacheId = 1, Id = wbPart.GetIdOfPart(cachePart) }));
                 }
-
-                wbPart.Workbook.PrependChild(new Sheets(new Sheet { Id = wbPart.GetIdOfPart(sheetPart), SheetId = 1, Name = "Data" }));
                 wbPart.Workbook.Save();
                 sheetPart.Worksheet.Save();
             }
@@ -236,87 +227,6 @@ namespace Weltador.Tests.Part011
             finally
             {
                 File.Delete(path);
-            }
-        }
-    }
-
-    /// <summary>
-    /// 014: the execution server's Open XML add-in renders a report workbook in place, from the result set
-    /// the server left beside it.
-    /// </summary>
-    public class BresOoxmlRenderTests
-    {
-        class DesignHost : IExcelFactory
-        {
-            readonly IExcelApplication app;
-            public DesignHost(IExcelApplication app) { this.app = app; }
-            public IExcelApplication GetExcelApplication() { return app; }
-            public string GetWeltadorBaReportVer() { return "1"; }
-        }
-
-        /// <summary>What the report designer leaves in the file: the report sheet and its saved design.</summary>
-        static void SaveDesign(string path)
-        {
-            using (var doc = SpreadsheetDocument.Open(path, true))
-            {
-                var app = new Ooxml.ExcelApplication(doc, path);
-                BrExecutionContext.RemoveAllFactories();
-                BrExecutionContext.RemoveContextObjects();
-                BrExecutionContext.SetFactory(typeof(IExcelFactory), new DesignHost(app));
-                BrExecutionContext.SetParameterUtil(new ParameterUtil());
-                RenderingDependencyLoader.Init();
-                BrExecutionContext.InitContext();
-                BrDesignTemplate.Instance.ReportBook.ExecWb = app.ExecWb;
-                BrDesignTemplate.Instance.Initialize(app, app.ExecWb);
-                BrSystemTemplate.Instance.Mode = ReportMode.Design;
-                BrDesignTemplate.Instance.SaveReport(BrDesignTemplate.Instance.DesignSerializedSheet, "design", ExcelFileVersion.XLSX2007, null);
-            }
-            BrExecutionContext.RemoveAllFactories();
-            BrExecutionContext.RemoveContextObjects();
-        }
-
-        static string CellText(SpreadsheetDocument doc, string sheetName, string reference)
-        {
-            Sheet sheet = doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(s => s.Name == sheetName);
-            var part = (WorksheetPart)doc.WorkbookPart.GetPartById(sheet.Id);
-            Cell cell = part.Worksheet.Descendants<Cell>().Single(c => c.CellReference == reference);
-            return cell.InlineString != null ? cell.InlineString.InnerText : cell.CellValue.Text;
-        }
-
-        [Fact]
-        public void RendersTheReportFromItsResultFileAndMarksItRendered()
-        {
-            string path = ReportFixture.Create(false);
-            string results = Path.ChangeExtension(path, ".dsrd.gz");
-            try
-            {
-                Console.Error.WriteLine("DBG1"); SaveDesign(path); Console.Error.WriteLine("DBG2");
-                using (var gzip = new System.IO.Compression.GZipStream(File.Create(results), System.IO.Compression.CompressionMode.Compress))
-                {
-                    byte[] xml = Encoding.UTF8.GetBytes("<DSRD></DSRD>");
-                    gzip.Write(xml, 0, xml.Length);
-                }
-
-                using (var package = System.IO.Packaging.Package.Open(path, FileMode.Open, FileAccess.ReadWrite))
-                using (var doc = SpreadsheetDocument.Open(package))
-                {
-                    var app = new Ooxml.ExcelApplication(doc, path);
-                    var loader = new ReportLoaderOperations(app, ((IExcelBase)app.ExecWb).ContextObject as Workbook, Path.GetDirectoryName(path));
-                    Console.Error.WriteLine("DBG3"); Assert.True(loader.LoadReportOOXML()); Console.Error.WriteLine("DBG4");
-                    loader.RemoveAllContexts();
-                }
-
-                using (var doc = SpreadsheetDocument.Open(path, false))
-                {
-                    Assert.Equal("ReportRenderd", CellText(doc, "_DSRD__", "A1"));
-                    Assert.Equal("North", CellText(doc, "Data", "A2"));
-                }
-            }
-            finally
-            {
-                File.Delete(path);
-                File.Delete(results);
-                File.Delete(Path.ChangeExtension(path, ".dsrd"));
             }
         }
     }

@@ -709,13 +709,11 @@ namespace Weltador.Application.Br.Authenticator.Interactive
 
         /// <summary>
         /// currentDispatcher must be a System.Windows.Threading.Dispatcher, otherwise the cast
-        /// throws. Returns true as soon as the callback is queued, without waiting for it; the
-        /// callback's result is not read, so it is queued as a plain action at normal priority
-        /// (the form every Dispatcher, Mono's too, offers).
+        /// throws. Returns true as soon as the callback is queued, without waiting for it.
         /// </summary>
         public bool InvokeAsync<TResult>(Func<TResult> callback, object currentDispatcher)
         {
-            ((System.Windows.Threading.Dispatcher)currentDispatcher).BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => { callback(); }));
+            ((System.Windows.Threading.Dispatcher)currentDispatcher).InvokeAsync(callback);
             return true;
         }
 

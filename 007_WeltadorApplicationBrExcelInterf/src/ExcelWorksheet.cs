@@ -679,8 +679,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             var wrkSheetViews = ((WorksheetPart)spreadSheet.WorkbookPart.GetPartById(sheet.Id))?.Worksheet.GetFirstChild<SheetViews>();
             var sheetView = wrkSheetViews?.GetFirstChild<SheetView>();
 
-            // Clears the flag on the first view of this sheet; a sheet without views fails here.
-            sheetView.TabSelected = false;
+            // Clears the flag on the first view of this sheet; a sheet without views (as AddSheet
+            // makes) has no flag to clear.
+            if (sheetView != null)
+                sheetView.TabSelected = false;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
             {
                 return "DataMart";
             }
-            else if (enumSourceType.Equals("Backup"))
+            else if (enumSourceType.Equals(EnabledSourceType.Backup.ToString()))
             {
                 // Backup is shown as "Default", not by its enum name.
                 return "Default";

@@ -57,6 +57,7 @@ namespace Weltador.Elredor.Windows.Forms
     {
         Plain,
         XPStyle,
+        CESStyle,
     }
 
     /// <summary>
@@ -167,7 +168,12 @@ namespace Weltador.Elredor.Windows.Forms
         /// <summary>
         /// Both focus and edit categories.
         /// </summary>
-        Any = 0x03
+        Any = 0x03,
+
+        /// <summary>
+        /// Commands that follow the bound data; their inquiries wait while a registered control has focus.
+        /// </summary>
+        DataBinding = 0x04
     }
 }
 

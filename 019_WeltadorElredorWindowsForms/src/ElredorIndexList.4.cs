@@ -8,7 +8,6 @@ using System.ComponentModel.Design;
 using Microsoft.Win32;
 using System.Windows.Forms.VisualStyles;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 
 using Weltador.Elredor;

@@ -12,13 +12,9 @@ using System.Security.Cryptography;
 
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Explorer.Interfaces;
-using Weltador.Elredor.Windows.Forms.CommonControls.Diagnostics;
 using Weltador.Elredor.Windows.Forms.CommonControls.Properties;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.Interfaces;
-using Weltador.Elredor.AccessProvider.Interfaces;
 using Weltador.Elredor.ThemeManager;
-using Weltador.Elredor.ThemeManager.Internal;
 using Weltador.Elredor.Core;
 
 namespace Weltador.Elredor.Windows.Forms

@@ -210,7 +210,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                for (int Counter=0; Counter<IndexList.Columns[x].Cells.Count; Counter++)
                {
-                  if ((IndexList.Columns[x].Cells[Counter].DisplayStyle == ElredorIndexListCellDisplayStyle.SimpleText) ||
+                  if ((IndexList.Columns[x].Cells[Counter].DisplayStyle == ElredorIndexListCellDisplayStyle.Text) ||
                      (IndexList.Columns[x].Cells[Counter].DisplayStyle == ElredorIndexListCellDisplayStyle.TextAndImage))
                   {
                      SetCellTextColour(x, Counter, Brush);

@@ -12,7 +12,6 @@ using System.Windows.Forms.Design;
 
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 

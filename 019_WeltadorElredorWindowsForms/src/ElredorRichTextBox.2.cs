@@ -7,12 +7,7 @@ using System.Reflection;
 using System.Resources;
 
 using Weltador.Elredor.Windows.Forms.Interfaces;
-using Weltador.Elredor.Windows.Forms.Properties;
 using Weltador.Elredor.Explorer.Interfaces;
-using Weltador.Elredor.Explorer.Dialogs;
-using Weltador.Elredor.Core.Resources;
-using Weltador.Elredor.ThemeManager.UI;
-using Weltador.Elredor.ThemeManager.UI.Colours.ThemeClassification;
 
 namespace Weltador.Elredor.Windows.Forms
 {

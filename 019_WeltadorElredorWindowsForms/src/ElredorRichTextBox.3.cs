@@ -550,50 +550,66 @@ namespace Weltador.Elredor.Windows.Forms
             }
         }
 
+        private LinkClickedEventHandler linkClicked;
+        private EventHandler readonlyChanged;
+        private EventHandler selectionChanged;
+        private EventHandler modifiedChanged;
+        private EventHandler multilineChanged;
+        private EventHandler selectionProtected;
+        private EventHandler extNativeHideSelectionChanged;
+        private EventHandler extNativeAutoSizeChanged;
+        private EventHandler extNativeAcceptsTabChanged;
+        private EventHandler enter;
+        private EventHandler extNativeBackColorChanged;
+        private EventHandler extNativeForeColorChanged;
+        private KeyEventHandler keyDown;
+        private KeyEventHandler keyUp;
+        private KeyPressEventHandler keyPress;
+
         /// <summary>
         /// Each public event below keeps its handlers in its own delegate field instead of the base
         /// implementation. Adding and removing handlers never touches the base event.
         /// </summary>
         public event LinkClickedEventHandler LinkClicked
         {
-            add { ds += value; }
-            remove { ds -= value; }
+            add { linkClicked += value; }
+            remove { linkClicked -= value; }
         }
 
         public event EventHandler ReadOnlyChanged
         {
-            add { du += value; }
-            remove { du -= value; }
+            add { readonlyChanged += value; }
+            remove { readonlyChanged -= value; }
         }
 
         public event EventHandler SelectionChanged
         {
-            add { dv += value; }
-            remove { dv -= value; }
+            add { selectionChanged += value; }
+            remove { selectionChanged -= value; }
         }
 
         public event EventHandler ModifiedChanged
         {
-            add { dw += value; }
-            remove { dw -= value; }
+            add { modifiedChanged += value; }
+            remove { modifiedChanged -= value; }
         }
 
         public event EventHandler MultilineChanged
         {
-            add { dx += value; }
-            remove { dx -= value; }
+            add { multilineChanged += value; }
+            remove { multilineChanged -= value; }
         }
 
         public event EventHandler Protected
         {
-            add { dy += value; }
-            remove { dy -= value; }
+            add { selectionProtected += value; }
+            remove { selectionProtected -= value; }
         }
 
         public event EventHandler HideSelectionChanged
         {
-            add { dz += value; }
-            remove { dz -= value; }
+            add { extNativeHideSelectionChanged += value; }
+            remove { extNativeHideSelectionChanged -= value; }
         }
 
         /// <summary>
@@ -602,14 +618,14 @@ namespace Weltador.Elredor.Windows.Forms
         /// </summary>
         public event EventHandler AutoSizeChanged
         {
-            add { eb += value; }
-            remove { eb -= value; }
+            add { extNativeAutoSizeChanged += value; }
+            remove { extNativeAutoSizeChanged -= value; }
         }
 
         public event EventHandler AcceptsTabChanged
         {
-            add { ec += value; }
-            remove { ec -= value; }
+            add { extNativeAcceptsTabChanged += value; }
+            remove { extNativeAcceptsTabChanged -= value; }
         }
 
         /// <summary>
@@ -618,8 +634,8 @@ namespace Weltador.Elredor.Windows.Forms
         /// </summary>
         public event EventHandler Enter
         {
-            add { ed += value; }
-            remove { ed -= value; }
+            add { enter += value; }
+            remove { enter -= value; }
         }
 
         /// <summary>
@@ -628,8 +644,8 @@ namespace Weltador.Elredor.Windows.Forms
         /// </summary>
         public event EventHandler BackColorChanged
         {
-            add { ee += value; }
-            remove { ee -= value; }
+            add { extNativeBackColorChanged += value; }
+            remove { extNativeBackColorChanged -= value; }
         }
 
         /// <summary>
@@ -638,8 +654,8 @@ namespace Weltador.Elredor.Windows.Forms
         /// </summary>
         public event EventHandler ForeColorChanged
         {
-            add { ef += value; }
-            remove { ef -= value; }
+            add { extNativeForeColorChanged += value; }
+            remove { extNativeForeColorChanged -= value; }
         }
 
         /// <summary>
@@ -648,20 +664,20 @@ namespace Weltador.Elredor.Windows.Forms
         /// </summary>
         public event KeyEventHandler KeyDown
         {
-            add { eg += value; }
-            remove { eg -= value; }
+            add { keyDown += value; }
+            remove { keyDown -= value; }
         }
 
         public event KeyEventHandler KeyUp
         {
-            add { eh += value; }
-            remove { eh -= value; }
+            add { keyUp += value; }
+            remove { keyUp -= value; }
         }
 
         public event KeyPressEventHandler KeyPress
         {
-            add { ei += value; }
-            remove { ei -= value; }
+            add { keyPress += value; }
+            remove { keyPress -= value; }
         }
     }
 }

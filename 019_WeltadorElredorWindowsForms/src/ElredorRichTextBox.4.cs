@@ -6,11 +6,9 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using Weltador.Elredor.Resources;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Windows.Forms.Events;
 
 namespace Weltador.Elredor.Windows.Forms
 {

@@ -66,8 +66,8 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 ShowToolBarFloater();
             }
-            if (Enter != null)
-                Enter(sender, e);
+            if (enter != null)
+                enter(sender, e);
 
         }
         private void richTextBoxObject_Leave(object sender, System.EventArgs e)
@@ -114,8 +114,8 @@ namespace Weltador.Elredor.Windows.Forms
             if (!formatChanging && !isCursorOnLink)
             {
                 UpdateToolBarButtons();
-                if (SelectionChanged != null)
-                    SelectionChanged(sender, e);
+                if (selectionChanged != null)
+                    selectionChanged(sender, e);
             }
         }
 
@@ -168,8 +168,8 @@ namespace Weltador.Elredor.Windows.Forms
                 LaunchURI(e.LinkText);
             else if (!Navigate(e.LinkText))
                 LaunchURI(e.LinkText);
-            if (LinkClicked != null)
-                LinkClicked(sender, e);
+            if (linkClicked != null)
+                linkClicked(sender, e);
         }
 
         #region Drag and drop related members
@@ -856,8 +856,8 @@ namespace Weltador.Elredor.Windows.Forms
 
                 }
             }
-            if (KeyDown != null)
-                KeyDown(sender, e);
+            if (keyDown != null)
+                keyDown(sender, e);
             // Focus is pulled back to the control after every key, including after the modal
             // floater closes.
             this.Focus();
@@ -970,14 +970,14 @@ namespace Weltador.Elredor.Windows.Forms
 
         private void richTextBoxObject_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (KeyPress != null)
-                KeyPress(sender, e);
+            if (keyPress != null)
+                keyPress(sender, e);
         }
 
         private void richTextBoxObject_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (KeyUp != null)
-                KeyUp(sender, e);
+            if (keyUp != null)
+                keyUp(sender, e);
         }
     }
 }

@@ -496,7 +496,7 @@ namespace Weltador.Elredor.Windows.Forms
 				if(!activeLink.IsEmpty())
 				{
 					ElredorExtendedLinkText link=activeLink.ExtendedUri;
-					if(link.ActivationType == ElredorLinkActivationType.Call || 
+					if(link.ActivationType == ElredorLinkActivationType.Uri || 
 						activeLink.ExtendedUri.ActivationType == ElredorLinkActivationType.EMail)
 						commandCopyShortCut.Enabled=!richTextBoxObject.ReadOnly;
 					else

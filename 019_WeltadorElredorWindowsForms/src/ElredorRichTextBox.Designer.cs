@@ -43,7 +43,6 @@ namespace Weltador.Elredor.Windows.Forms
         private Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator toolBarSeperator2;
         private Weltador.Elredor.Windows.Forms.ElredorToolStripSplitButton ButtonFontColor;
         private System.Windows.Forms.ColorDialog colorDialog1;
-        private ElredorRichTextBoxToolBarVisibility editWindowToolbarVisibility_;
         private Weltador.Elredor.Windows.Forms.ElredorToolStripButton ButtonFind;
         private Weltador.Elredor.Windows.Forms.ElredorToolStripButton ButtonReplace;
         private int selectionStart;
@@ -161,9 +160,7 @@ namespace Weltador.Elredor.Windows.Forms
 
         internal static System.Windows.Forms.ToolStripProfessionalRenderer Renderer;
 
-        private System.Windows.Forms.LinkClickedEventHandler LinkClicked;
 
-        private System.EventHandler HideSelectionChanged;
 
         private System.EventHandler TextChanged;
         private System.EventHandler VisibleChanged;
@@ -172,9 +169,6 @@ namespace Weltador.Elredor.Windows.Forms
         private System.EventHandler RichTextBoxObjectPaste;
         private System.EventHandler MergeContextMenu;
         private System.EventHandler FTToolStripProfessionalRenderer;
-        private System.EventHandler ModifiedChanged;
-        private System.EventHandler SelectionChanged;
-        private System.EventHandler ReadOnlyChanged;
 
         private System.Windows.Forms.KeyEventHandler richTextBoxObjectKeyUp;
         private System.Windows.Forms.KeyEventHandler richTextBoxObjectKeyDown;
@@ -188,7 +182,6 @@ namespace Weltador.Elredor.Windows.Forms
 
         private System.Windows.Forms.MouseEventHandler RichTextBoxObjectMouseDown;
         private System.Windows.Forms.MouseEventHandler RichTextBoxObjectMouseMove;
-        private System.EventHandler RtfChanged;
 
         private ElredorExternalToolBarButtonClickEventHandler ExternalButtonClicked;
 
@@ -305,7 +298,7 @@ namespace Weltador.Elredor.Windows.Forms
                 }
 
                 ElredorLinkActiveState activeState = ElredorLinkActiveState.Inactive;
-                if ((insertLinkDlg.ActivationType != ElredorLinkActivationType.ExternalExecutable) &&
+                if ((insertLinkDlg.ActivationType != ElredorLinkActivationType.Uri) &&
                     (insertLinkDlg.ActivationType != ElredorLinkActivationType.EMail))
                 {
                     activeState = ElredorLinkActiveState.Collapsed;

@@ -1,7 +1,6 @@
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using Weltador.Elredor.Explorer.Interfaces;
-using Weltador.Elredor.Windows.DataBinding.Controls;
 using Weltador.Elredor.ThemeManager;
 
 using System;
@@ -1276,7 +1275,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 // only relevant if visible on the toolbar
                 if (toolBarVisibility == ElredorRichTextBoxToolBarVisibility.AutoHide ||
-                    toolBarVisibility == ElredorRichTextBoxToolBarVisibility.ShowAlways)
+                    toolBarVisibility == ElredorRichTextBoxToolBarVisibility.Always)
                 {
                     // if not parented to the toolbar add it there, then reposition
                     if (fontpickerEnabled)
@@ -1285,7 +1284,7 @@ namespace Weltador.Elredor.Windows.Forms
                         {
                             // A separator is added only for the always-visible toolbar. On
                             // removal, a separator is removed only when one was added.
-                            if (toolBarVisibility == ElredorRichTextBoxToolBarVisibility.ShowAlways)
+                            if (toolBarVisibility == ElredorRichTextBoxToolBarVisibility.Always)
                             {
                                 fontPickerSeperator = new ElredorToolStripSeparator();
                                 toolBarObject.Items.Add(fontPickerSeperator);

@@ -12,6 +12,10 @@ namespace Weltador.Elredor.Windows.Forms
     Always,
     Never,
     AutoHide,
-    EnableContextMenuItem
+    EnableContextMenuItem,
+    /// <summary>
+    /// The toolbar is shown while the text can be edited and hidden while it is read only.
+    /// </summary>
+    Auto
   }
 }

@@ -21,7 +21,7 @@ namespace Weltador.Elredor.Windows.Forms
         internal bool showAlways = false;
         internal bool moveWithCursor = false;
         internal bool selectable = false;
-        internal ToolTipTextStyle textStyle = ToolTipTextStyle.DropDownControl;
+        internal ToolTipTextStyle textStyle = ToolTipTextStyle.DropDown;
         internal Control tipControl;
         internal bool donotShowTip = false;
         internal bool mouseOnTip = false;
@@ -201,7 +201,7 @@ namespace Weltador.Elredor.Windows.Forms
                     // switched to multiline once either dimension is positive.
                     if (value.Width > 0 || value.Height > 0)
                     {
-                        if (this.tip.TextStyle == ToolTipTextStyle.DropDownControl)
+                        if (this.tip.TextStyle == ToolTipTextStyle.DropDown)
                         {
                             this.tip.TextStyle = ToolTipTextStyle.MultilineText;
                         }

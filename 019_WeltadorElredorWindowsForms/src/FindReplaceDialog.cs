@@ -76,9 +76,9 @@ namespace Weltador.Elredor.Windows.Forms
          InitializeComponent();
          this.rtb = rtb;
          this.DialogMode = dlgMode;
-         // None and FindOnly both open collapsed. FindOnly also hides the Replace button, so that
+         // Find and FindOnly both open collapsed. FindOnly also hides the Replace button, so that
          // dialog can never expand. Any other mode opens expanded.
-         if (DialogMode == ElredorRichTextBoxSearchDialogMode.None)
+         if (DialogMode == ElredorRichTextBoxSearchDialogMode.Find)
          {
             isReplaceMode = false;
          }

@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 
 using Weltador.Elredor;
-using Weltador.Elredor.Collections;
-using Weltador.Elredor.Controls.Filters;
-using Weltador.Elredor.Controls.Sorters;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Windows.Forms.Binding;
 
 using SD = System.Data;
 

@@ -256,7 +256,7 @@ namespace Weltador.Elredor.Windows.Forms
         private System.Windows.Forms.Timer hideCompletely = new System.Windows.Forms.Timer();
         private Point offset = new Point(1, 2);
         private System.Windows.Forms.Timer hideInSelection = new System.Windows.Forms.Timer();
-        private ToolTipTextStyle textStyle = ToolTipTextStyle.SingleText;
+        private ToolTipTextStyle textStyle = ToolTipTextStyle.Default;
         private ElredorToolTip tipComponent;
         private Control ctrl;
         private ButtonEx btnClose;
@@ -522,7 +522,7 @@ namespace Weltador.Elredor.Windows.Forms
                     }
                     // Vertical tips swap the measured width and height, since the text is drawn
                     // rotated.
-                    if (verticalDirection != ElredorToolTip.VerticalDirection.Normal)
+                    if (verticalDirection != ElredorToolTip.VerticalDirection.None)
                     {
                         size = new Size(size.Height, size.Width);
                     }
@@ -530,7 +530,7 @@ namespace Weltador.Elredor.Windows.Forms
             }
 
             this.Size = size;
-            if (verticalDirection != ElredorToolTip.VerticalDirection.Normal)
+            if (verticalDirection != ElredorToolTip.VerticalDirection.None)
             {
                 Location = location;
             }

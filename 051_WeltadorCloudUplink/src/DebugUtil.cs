@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Xml.Serialization;
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.AccessProvider.Query;
 
 namespace Weltador.Cloud.Uplink
 {

@@ -7,6 +7,7 @@ using System.Threading;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Cloud.Scripting;
 using Weltador.Cloud.Scripting.Execution;
+using ExecutionContext = Weltador.Cloud.Scripting.Execution.ExecutionContext;
 using Weltador.Elredor.Data;
 using System.Net;
 using System.IO;

@@ -1,16 +1,19 @@
 // Stand-in for the application server, a large business server that can't be had here. It answers
 // what the client's ElredorConnection (004) sends, keeps the rows clients save, logs every call and
-// carries no business logic. A licence query is always refused.
+// carries no business logic. A licence query is always refused: an activity naming a licence (or
+// ControlBrAccess.BrAccessGranted) gets __RESULT 'FALSE', a block's licence out bind (its name holds
+// "licen") gets 0 or FALSE.
 //
 // Protocol: HTTP on 127.0.0.1:<port>. Bodies are 052 buffers (ElredorBuffer, binary form, no header);
-// a refused call is answered with the items ERROR (AUTHENTICATION|FAULT|LICENCE) and MESSAGE.
+// a refused call is answered with the items ERROR (AUTHENTICATION|FAULT) and MESSAGE.
 //   POST .../elredor/logon      USER, PASSWORD, LANGUAGE, CAPABILITIES    -> SESSION, USER, TIMEOUT, CLIENT_ID,
 //                               CAPABILITIES (all the client offers)
 //   POST .../elredor/invoke     SESSION (or USER+PASSWORD), INTERFACE, OPERATION, LANGUAGE, RUN_AS,
 //                               CALLER_INFO, GATEWAY, BODY (type R.B64: the request row's bytes)
 //                               -> BODY (the answered row's bytes)
 //   POST .../elredor/heartbeat  SESSION          POST .../elredor/logoff SESSION
-//   GET  /                      200 (the login dialog's probe of the server address)
+//   GET  / (or .../fndext/clientgateway/)  200, the login dialog's probe of the server address
+//   GET  .../fndext/soapgateway?test=true  <OK/>, the availability ping of 057's ApplicationServerUtils
 //   any path with /projection/  the OData projections (ODataProjections.cs)
 //   set-up for runs in another process: POST /admin/user (USER, PASSWORD),
 //   POST /admin/plsql (STATEMENT and one item per out bind name=value), GET /admin/log (one call per line)
@@ -19,10 +22,10 @@
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
-// kept per interface, and a query (a request row with a RESULT array or a CONDITION) gets the rows
-// kept for its interface in RESULT. Values set up with SetActivityAnswer are put into the reply of
-// that operation (AnonymousAccess operations without such values are refused as not offered).
-// Anything else is echoed.
+// kept per interface; a query (a request row with a RESULT array or a CONDITION) gets the rows kept
+// for its interface in RESULT; a row sent without a state but with an OBJID gets the kept row.
+// Values set up with SetActivityAnswer are put into the reply of that operation (AnonymousAccess
+// operations without such values are refused as not offered). Anything else is echoed.
 // Start: mono stubs/AppServer/bin/Debug/AppServer.exe port=8765 user=NAME:PASSWORD
 using System;
 using System.Collections.Generic;
@@ -182,7 +185,9 @@ namespace Weltador.Stubs.AppServer
                 int at = path.IndexOf("/elredor/", StringComparison.OrdinalIgnoreCase);
                 if (at < 0)
                 {
-                    Reply(ctx, 200, Encoding.UTF8.GetBytes("Application server stand-in"));
+                    bool root = path == "/" || path.EndsWith("/fndext/clientgateway/");
+                    bool ping = path.EndsWith("/fndext/soapgateway") && ctx.Request.QueryString["test"] == "true";
+                    Reply(ctx, root || ping ? 200 : 404, Encoding.UTF8.GetBytes(ping ? "<OK/>" : root ? "Application server stand-in" : "Not found"));
                     return;
                 }
                 ElredorBuffer request = new ElredorBuffer();
@@ -308,8 +313,9 @@ namespace Weltador.Stubs.AppServer
                 + (Item(request, "RUN_AS") != null ? " run-as=" + Item(request, "RUN_AS") : ""));
             if (user == null && intface != "AnonymousAccess")
                 throw new RefusedException("AUTHENTICATION", "Not logged on");
-            if (IsLicenceQuery(intface) || IsLicenceQuery(operation))
-                throw new RefusedException("LICENCE", "Not licensed: " + intface + "." + operation);
+            // A licence query (ControlBrAccess.BrAccessGranted, or any call naming a licence) is
+            // answered "not granted", whatever was set up.
+            bool licenceQuery = IsLicenceQuery(intface) || IsLicenceQuery(operation) || intface == "ControlBrAccess";
 
             string body = Item(request, "BODY");
             List<Tok> top = RowBuffer.Parse(string.IsNullOrEmpty(body) ? new byte[0] : Convert.FromBase64String(body));
@@ -317,7 +323,12 @@ namespace Weltador.Stubs.AppServer
             if (row != null && row.Block != null)
             {
                 List<Tok> attrs = row.Block;
-                if (intface == "AccessPlsql" && operation == "Invoke")
+                if (licenceQuery)
+                {
+                    RowBuffer.Set(attrs, "__RESULT", "A", "FALSE", null);
+                    Write("  LICENCE REFUSED");
+                }
+                else if (intface == "AccessPlsql" && operation == "Invoke")
                     Plsql(attrs);
                 else if (intface == "ClientApplication" && operation == "IdentifyCurrentUser")
                 {
@@ -343,6 +354,8 @@ namespace Weltador.Stubs.AppServer
                             SetValue(attrs, v.Key, v.Value);
                     if (RowBuffer.Attr(attrs, "RESULT") != null || RowBuffer.Attr(attrs, "CONDITION") != null)
                         Query(intface, attrs);
+                    else if (StateOf(row) == null && KeyOf(row) != null && KeyOf(row).StartsWith("OBJID="))
+                        Fetch(intface, row);
                     else
                         Keep(intface, row);
                 }
@@ -387,8 +400,7 @@ namespace Weltador.Stubs.AppServer
                 if (cattrs == null) continue;
                 string statement = RowBuffer.Value(cattrs, "STATEMENT");
                 Write("  PLSQL " + Normalize(statement));
-                if (IsLicenceQuery(statement))
-                    throw new RefusedException("LICENCE", "Licence query refused");
+                bool licenceQuery = IsLicenceQuery(statement);
                 Dictionary<string, object> values;
                 List<List<KeyValuePair<string, object>>> rows;
                 lock (sync)
@@ -407,7 +419,14 @@ namespace Weltador.Stubs.AppServer
                 {
                     ElredorItem bind = bindBuffer[i];
                     object value;
-                    if (bind.Status != "IN" && values != null && values.TryGetValue(bind.Name, out value))
+                    if (bind.Status != "IN" && licenceQuery && IsLicenceQuery(bind.Name))
+                    {
+                        // the licence out bind of a block always says "not licensed"
+                        bind.Value = bind.Type == "N" || bind.Type == "I" || bind.Type == "DEC" ? "0" : "FALSE";
+                        bindBuffer[i] = bind;
+                        Write("  LICENCE REFUSED :" + bind.Name);
+                    }
+                    else if (bind.Status != "IN" && values != null && values.TryGetValue(bind.Name, out value))
                     {
                         bind.Value = Text(value);
                         bindBuffer[i] = bind;
@@ -475,6 +494,22 @@ namespace Weltador.Stubs.AppServer
                     kept.Add(copy);
                     Write("  KEEP " + intface + " " + (key ?? "(row " + kept.Count + ")"));
                 }
+            }
+        }
+
+        /// <summary>A row sent without a state but with an OBJID gets the attributes of the row kept under that key.</summary>
+        private void Fetch(string intface, Entry row)
+        {
+            string key = KeyOf(row);
+            lock (sync)
+            {
+                List<List<Tok>> kept;
+                List<Tok> found = savedRows.TryGetValue(intface, out kept) ? kept.Find(k => KeyOf(RowBuffer.Entries(k)[0]) == key) : null;
+                Write("  FETCH " + intface + " " + key + (found == null ? " (none)" : ""));
+                if (found == null)
+                    return;
+                row.Block.Clear();
+                row.Block.AddRange(RowBuffer.Entries(found)[0].Block.ConvertAll(t => t.Clone()));
             }
         }
 

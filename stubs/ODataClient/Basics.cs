@@ -37,16 +37,6 @@ namespace Microsoft.OData.Client
         public string EntitySet { get; }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
-    public sealed class HasStreamAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
-    public sealed class OriginalNameAttribute : Attribute
-    {
-        public OriginalNameAttribute(string originalName) { OriginalName = originalName; }
-        public string OriginalName { get; }
-    }
-
     /// <summary>Base of the generated entity classes; the context that materialized the entity is kept here.</summary>
     public abstract class BaseEntityType
     {
@@ -82,9 +72,7 @@ namespace Microsoft.OData.Client
         public Uri ReadStreamUri { get; internal set; }
         public Uri EditStreamUri { get; internal set; }
         public string StreamETag { get; internal set; }
-        public EntityDescriptor ParentForInsert { get; internal set; }
-        public string ParentPropertyForInsert { get; internal set; }
-        public IDictionary<string, DataServiceStreamLink> StreamDescriptors { get; } = new Dictionary<string, DataServiceStreamLink>();
+        internal IDictionary<string, DataServiceStreamLink> StreamDescriptors { get; } = new Dictionary<string, DataServiceStreamLink>();
         internal HashSet<string> ChangedProperties { get; } = new HashSet<string>();
         internal SaveStream PendingStream { get; set; }
     }
@@ -141,7 +129,6 @@ namespace Microsoft.OData.Client
         public Func<Microsoft.OData.Edm.IEdmModel> LoadServiceModel { get; set; }
         public Microsoft.OData.Edm.IEdmModel ServiceModel => model;
         public void UseJson() { model = LoadServiceModel?.Invoke(); }
-        public void UseJson(Microsoft.OData.Edm.IEdmModel serviceModel) { model = serviceModel; }
     }
 
     public class DataServiceClientRequestPipelineConfiguration

@@ -35,7 +35,6 @@ namespace Microsoft.OData.Client
 
         public DataServiceCollection() : this(null, TrackingMode.AutoChangeTracking) { }
         public DataServiceCollection(IEnumerable<T> items) : this(items, TrackingMode.AutoChangeTracking) { }
-        public DataServiceCollection(DataServiceContext context) : this(context, null, TrackingMode.AutoChangeTracking) { }
 
         public DataServiceCollection(IEnumerable<T> items, TrackingMode trackingMode)
         {
@@ -43,14 +42,7 @@ namespace Microsoft.OData.Client
             if (items != null) Load(items);
         }
 
-        public DataServiceCollection(DataServiceContext context, string entitySetName, TrackingMode trackingMode)
-        {
-            this.context = context; this.entitySetName = entitySetName; this.trackingMode = trackingMode;
-        }
-
         public event EventHandler<LoadCompletedEventArgs> LoadCompleted;
-
-        public TrackingMode TrackingMode => trackingMode;
 
         public void Load(IEnumerable<T> items)
         {
@@ -87,12 +79,6 @@ namespace Microsoft.OData.Client
         public void LoadAsync()
         {
             Task.Run(() => LoadCompleted?.Invoke(this, new LoadCompletedEventArgs(new QueryOperationResponse<T>(null, this.ToList()), null)));
-        }
-
-        public void Detach()
-        {
-            foreach (var item in this) if (item is INotifyPropertyChanged n) n.PropertyChanged -= ItemChanged;
-            context = null;
         }
 
         private void Bind(DataServiceContext queryContext, string path)

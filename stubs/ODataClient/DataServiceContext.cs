@@ -49,12 +49,6 @@ namespace Microsoft.OData.Client
         public EntityParameterSendOption EntityParameterSendOption { get; set; }
         public SaveChangesOptions SaveChangesDefaultOptions { get; set; }
         public event EventHandler<ReceivingResponseEventArgs> ReceivingResponse;
-        public event EventHandler<SendingRequest2EventArgs> SendingRequest2;
-
-        public ReadOnlyCollection<EntityDescriptor> Entities
-        {
-            get { lock (sync) return descriptors.Where(d => d.State != EntityStates.Detached).ToList().AsReadOnly(); }
-        }
 
         // ---- queries and operations -------------------------------------------------------------
 
@@ -68,11 +62,6 @@ namespace Microsoft.OData.Client
         public DataServiceQuerySingle<T> CreateFunctionQuerySingle<T>(string path, string functionName, bool isComposable, params UriOperationParameter[] parameters)
         {
             return new DataServiceQuerySingle<T>(this, FunctionPath(path, functionName, parameters), isComposable);
-        }
-
-        public DataServiceQuery<T> CreateFunctionQuery<T>(string path, string functionName, bool isComposable, params UriOperationParameter[] parameters)
-        {
-            return new DataServiceQuery<T>(this, FunctionPath(path, functionName, parameters), null, isComposable);
         }
 
         internal string FunctionPath(string path, string functionName, UriOperationParameter[] parameters)
@@ -170,34 +159,6 @@ namespace Microsoft.OData.Client
                 Track(d);
             }
             SetContextOf(entity);
-        }
-
-        public void AddRelatedObject(object source, string sourceProperty, object target)
-        {
-            var parent = GetEntityDescriptor(source) ?? throw new InvalidOperationException("The context is not tracking the source entity.");
-            lock (sync)
-            {
-                var d = new EntityDescriptor(target) { State = EntityStates.Added, ParentForInsert = parent, ParentPropertyForInsert = sourceProperty };
-                Track(d);
-            }
-            SetContextOf(target);
-        }
-
-        public void AttachTo(string entitySetName, object entity)
-        {
-            lock (sync)
-            {
-                var d = new EntityDescriptor(entity) { EntitySetName = entitySetName, State = EntityStates.Unchanged };
-                d.Identity = d.EditLink = IdentityOf(entitySetName, entity);
-                Track(d);
-            }
-            SetContextOf(entity);
-        }
-
-        public void UpdateObject(object entity)
-        {
-            var d = GetEntityDescriptor(entity) ?? throw new InvalidOperationException("The context is not tracking the entity.");
-            if (d.State == EntityStates.Unchanged) d.State = EntityStates.Modified;
         }
 
         internal void PropertyChangedOn(object entity, string property)
@@ -358,9 +319,7 @@ namespace Microsoft.OData.Client
             switch (d.State)
             {
                 case EntityStates.Added:
-                    Uri target = d.ParentForInsert != null
-                        ? new Uri(d.ParentForInsert.EditLink.OriginalString.TrimEnd('/') + "/" + d.ParentPropertyForInsert)
-                        : ResolvePath(d.EntitySetName);
+                    Uri target = ResolvePath(d.EntitySetName);
                     var body = Serializer.EntityToJson(this, d.Entity, onlySet ? d.ChangedProperties : null, true);
                     response = Send("POST", target, Encoding.UTF8.GetBytes(body.ToString(Newtonsoft.Json.Formatting.None)), null, d);
                     if (response.Content.Length > 0) Materializer.ApplyTo(this, d, Json.Parse(response.Content) as JObject);
@@ -432,7 +391,6 @@ namespace Microsoft.OData.Client
             var message = Configurations.RequestPipeline.OnMessageCreating?.Invoke(args) ?? new HttpWebRequestMessage(args);
             if (Credentials != null) message.Credentials = Credentials;
             if (Timeout > 0) message.Timeout = Timeout * 1000;
-            SendingRequest2?.Invoke(this, new SendingRequest2EventArgs(message, descriptor));
             if (jsonBody != null) message.GetStream().Write(jsonBody, 0, jsonBody.Length);
             var responseMessage = message.GetResponse();
             ReceivingResponse?.Invoke(this, new ReceivingResponseEventArgs(responseMessage, descriptor));

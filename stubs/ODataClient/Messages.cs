@@ -146,14 +146,4 @@ namespace Microsoft.OData.Client
         public Microsoft.OData.IODataResponseMessage ResponseMessage { get; }
         public Descriptor Descriptor { get; }
     }
-
-    public class SendingRequest2EventArgs : EventArgs
-    {
-        internal SendingRequest2EventArgs(DataServiceClientRequestMessage requestMessage, Descriptor descriptor)
-        {
-            RequestMessage = requestMessage; Descriptor = descriptor;
-        }
-        public DataServiceClientRequestMessage RequestMessage { get; }
-        public Descriptor Descriptor { get; }
-    }
 }

@@ -89,12 +89,6 @@ namespace Microsoft.OData.Client
             return new DataServiceQuerySingle<T>(Context, Context.FunctionPath(Path, functionName, parameters), isComposable);
         }
 
-        public DataServiceQuery<T> CreateFunctionQuery<T>(string functionName, bool isComposable, params UriOperationParameter[] parameters)
-        {
-            if (!IsComposable) throw new NotSupportedException("The previous function is not composable.");
-            return new DataServiceQuery<T>(Context, Context.FunctionPath(Path, functionName, parameters), null, isComposable);
-        }
-
         public IEnumerable<TElement> Execute()
         {
             return new QueryOperationResponse<TElement>(this, Context.Execute<TElement>(RequestUri));
@@ -375,12 +369,6 @@ namespace Microsoft.OData.Client
         {
             if (!IsComposable) throw new NotSupportedException("The previous function is not composable.");
             return new DataServiceQuerySingle<T>(Context, Context.FunctionPath(Path, functionName, parameters), isComposable);
-        }
-
-        public DataServiceQuery<T> CreateFunctionQuery<T>(string functionName, bool isComposable, params UriOperationParameter[] parameters)
-        {
-            if (!IsComposable) throw new NotSupportedException("The previous function is not composable.");
-            return new DataServiceQuery<T>(Context, Context.FunctionPath(Path, functionName, parameters), null, isComposable);
         }
 
         /// <summary>Runs the request and reads its one result.</summary>

@@ -78,6 +78,7 @@ namespace Microsoft.Web.WebView2.WinForms
 
         private void Navigate(Uri uri, string method, string formBody)
         {
+            bool typed = false;
             for (int hops = 0; hops < 20; hops++)
             {
                 var starting = new CoreWebView2NavigationStartingEventArgs(uri.AbsoluteUri);
@@ -123,8 +124,10 @@ namespace Microsoft.Web.WebView2.WinForms
                         DocumentText = reader.ReadToEnd();
                     bool ok = status >= 200 && status < 300;
                     Raise(() => NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs(ok, status, CoreWebView2WebErrorStatus.Unknown)));
-                    if (!ok || !TryFillForm(uri, DocumentText, out uri, out formBody))
+                    // The user types into a page once; a page shown again (say, with an error) waits for them.
+                    if (!ok || typed || !TryFillForm(uri, DocumentText, out uri, out formBody))
                         return;
+                    typed = true;
                     method = "POST";
                 }
             }

@@ -173,8 +173,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 // example "A1:D7".
                 String firstCell = sheetData.Descendants<Cell>().First().CellReference;
                 String lastCell = sheetData.Descendants<Cell>().Last().CellReference;
-                // This assumes the worksheet already has a SheetDimension element.
-                holder.Worksheet.Elements<SheetDimension>().FirstOrDefault().Reference = new StringValue(firstCell + ":" + lastCell);
+                // A sheet without a SheetDimension element (as AddSheet makes) gets one in its
+                // schema place.
+                (holder.Worksheet.SheetDimension ?? (holder.Worksheet.SheetDimension = new SheetDimension())).Reference = new StringValue(firstCell + ":" + lastCell);
             }
             sheetData = null;
             rowDictionary.Clear();

@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using System.Globalization;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor;
-using Weltador.Elredor.Configuration;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.ThemeManager;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.CommonControls.Properties;
 
 namespace Weltador.Elredor.Windows.Forms.AddressControl

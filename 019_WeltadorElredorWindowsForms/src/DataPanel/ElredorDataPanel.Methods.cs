@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Weltador.Elredor.Data;
 using System.ComponentModel;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 
 namespace Weltador.Elredor.Windows.Forms.DataPanel
 {

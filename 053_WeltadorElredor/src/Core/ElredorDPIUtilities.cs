@@ -64,15 +64,15 @@ namespace Weltador.Elredor.Core
         }
 
         /// <summary>
-        /// A copy of the bitmap scaled to the screen DPI; the bitmap itself at 96 DPI.
+        /// A copy of the image scaled to the screen DPI; a bitmap itself at 96 DPI.
         /// </summary>
-        public static Bitmap ScaleBitmap(Bitmap bitmap)
+        public static Bitmap ScaleBitmap(Image image)
         {
-            if (bitmap == null || ScaleFactor == 1f)
+            if (image == null || (ScaleFactor == 1f && image is Bitmap))
             {
-                return bitmap;
+                return (Bitmap)image;
             }
-            return new Bitmap(bitmap, Scale(bitmap.Width), Scale(bitmap.Height));
+            return new Bitmap(image, Scale(image.Width), Scale(image.Height));
         }
 
         public static void DrawImage(Graphics graphics, Image image, int x, int y, DPIImageScaleMode mode)

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Weltador.Elredor.ThemeManager;
 using System.ComponentModel;
-using Weltador.Elredor.Windows.Forms.Kernel_Interface;
 namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
 {
     /// <summary>

@@ -207,13 +207,12 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 		}
 
 		/// <summary>
-		/// Every StructureItemType listed here counts as a structure item, the default OrdinaryItem
-		/// among them.
+		/// Every StructureItemType listed here counts as a structure item; the default OrdinaryItem
+		/// does not.
 		/// </summary>
 		public override bool IsStructureItem()
 		{
 			return this.StructureItemType == StructureItemType.ConstantItem ||
-			       (this.StructureItemType == StructureItemType.OrdinaryItem) ||
 			       (this.StructureItemType == StructureItemType.GroupItem) ||
 			       (this.StructureItemType == StructureItemType.NodeItem) ||
 			       (this.StructureItemType == StructureItemType.ForeignKeyItem) ||
