@@ -7,14 +7,21 @@ dotnet build Weltador.slnx -v:q -nologo -clp:NoSummary
 if [ "${1:-}" = "test" ]; then
   dotnet build tests/Tests.csproj -v:q -nologo -clp:NoSummary
   runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-  set +e
-  xvfb-run -a mono "$runner" tests/bin/Debug/Tests.dll -parallel none | tee /tmp/weltador-tests.log
-  rc=${PIPESTATUS[0]}
-  set -e
-  line=$(grep -E "^=== TEST EXECUTION SUMMARY|Total: [0-9]+" /tmp/weltador-tests.log | tail -1)
-  total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
-  failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
-  errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
-  echo "$((total - failed - errors)) passed, $((failed + errors)) failed"
-  exit $rc
+  passed=0; failed=0
+  # one run per part's namespace: a part's static state (open forms, settings) stays its own, and a run
+  # that hangs or crashes is bounded and counted as a failure
+  for ns in $(grep -hoE "^namespace Weltador\.Tests[.A-Za-z0-9]*" tests/*.cs | awk '{print $2}' | sort -u); do
+    log=$(mktemp)
+    timeout -k 10 900 xvfb-run -a mono "$runner" tests/bin/Debug/Tests.dll -parallel none -namespace "$ns" > "$log" 2>&1 || true
+    grep -av "^ALSA lib" "$log" | grep -avE "^\s*$" || true
+    line=$(grep -aE "Total: [0-9]+" "$log" | tail -1)
+    rm -f "$log"
+    if [ -z "$line" ]; then echo "$ns: no result (crashed or timed out)"; failed=$((failed + 1)); continue; fi
+    t=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+    f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+    e=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+    passed=$((passed + t - f - e)); failed=$((failed + f + e))
+  done
+  echo "$passed passed, $failed failed"
+  [ "$failed" -eq 0 ] && [ "$passed" -gt 0 ]
 fi

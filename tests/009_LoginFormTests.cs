@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Weltador.Application.Br.Authenticator.Interactive;
@@ -33,14 +34,12 @@ namespace Weltador.Tests.Part009
             signIn.Stop();
         }
 
-        sealed class FormContext : SynchronizationContext
-        {
-            readonly Control owner;
-            public FormContext(Control owner) { this.owner = owner; }
-            public override void Post(SendOrPostCallback d, object state) { owner.BeginInvoke(d, state); }
-            public override void Send(SendOrPostCallback d, object state) { owner.Invoke(d, state); }
-            public override SynchronizationContext CreateCopy() { return this; }
-        }
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts the awaits of every UI thread through one
+        /// control made on the process's first UI thread; the form's thread takes that part while
+        /// its form runs (there is no such field on .NET Framework).
+        /// </summary>
+        static readonly FieldInfo MonoInvokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
 
         static IEnumerable<Control> AllControls(Control parent)
         {
@@ -54,17 +53,23 @@ namespace Weltador.Tests.Part009
 
         /// <summary>
         /// Shows the form on its own UI thread, types the server address and signs in as the OK
-        /// button does; message boxes that open are closed and their text kept.
+        /// button does; message boxes that open are closed and their text kept, and what the user
+        /// does at the sign-in window is given.
         /// </summary>
-        static void ShowAndSignIn(string server, Action<EndUserLoginForm, bool, bool> check, List<string> messages, System.Windows.Forms.Timer userAction = null)
+        static void ShowAndSignIn(string server, Action<EndUserLoginForm, bool, bool> check, List<string> messages, Action<Form> atSignInWindow = null)
         {
             Exception failure = null;
+            object previousInvokeControl = null;
             var ui = new Thread(() =>
             {
                 try
                 {
                     // A user's desktop has a named culture (the form reads its language prefix).
                     Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                    var marshal = new Control();
+                    marshal.CreateControl();
+                    previousInvokeControl = MonoInvokeControl?.GetValue(null);
+                    MonoInvokeControl?.SetValue(null, marshal);
                     var form = new EndUserLoginForm();
                     var text = AllControls(form).OfType<TextBox>().Single();
                     var ok = AllControls(form).OfType<Button>().Single(b => b.Text == "OK");
@@ -76,14 +81,12 @@ namespace Weltador.Tests.Part009
                             messages.Add(string.Join(" ", AllControls(box).Select(c => c.Text)));
                             box.Close();
                         }
+                        foreach (Form window in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Name == "OpenIdAuthentication" && f.Visible).ToList())
+                            atSignInWindow?.Invoke(window);
                     };
                     watch.Start();
-                    userAction?.Start();
                     form.Shown += async delegate
                     {
-                        // Mono marshals every WinForms thread's awaits to the first UI thread of the
-                        // process; this form's own thread gets them back through the form.
-                        SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                         try
                         {
                             text.Text = "";
@@ -106,6 +109,10 @@ namespace Weltador.Tests.Part009
                 catch (Exception e)
                 {
                     failure = e;
+                }
+                finally
+                {
+                    MonoInvokeControl?.SetValue(null, previousInvokeControl);
                 }
             });
             ui.IsBackground = true;
@@ -138,6 +145,30 @@ namespace Weltador.Tests.Part009
             Assert.False(string.IsNullOrEmpty(tokens.AccessToken));
             Assert.False(string.IsNullOrEmpty(tokens.RefreshToken));
             Assert.True(tokens.AccessTokenExpireTime > DateTime.Now);
+        }
+            [Fact]
+        public void WrongPasswordAndClosedSignInWindowLeaveNoSession()
+        {
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["username"] = "alice";
+            Microsoft.Web.WebView2.WinForms.WebView2.UserInput["password"] = "wrong";
+            var messages = new List<string>();
+            bool signedIn = true;
+            object session = "unset";
+
+            ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) =>
+            {
+                signedIn = authenticated;
+                session = form.SessionContext;
+            }, messages, window =>
+            {
+                // The user reads the refusal in the sign-in window and closes it.
+                if (AllControls(window).OfType<Microsoft.Web.WebView2.WinForms.WebView2>().Any(w => (w.DocumentText ?? "").Contains("Invalid username or password")))
+                    window.Close();
+            });
+
+            Assert.False(signedIn);
+            Assert.Null(session);
+            Assert.Empty(messages);
         }
     }
 }

@@ -26,6 +26,7 @@ namespace Weltador.Tests.Part009
             signIn.AddUser("alice", "secret pw");
             signIn.Grant("alice", "BrClientReportDesignHandler");
             signIn.Grant("alice", "BrClientWritebackHandler", "_CRUD_READ_", "XlrTemplate");
+            signIn.Grant("alice", "BrClientWritebackHandler", string.Empty, "XlrTemplate");
             signIn.AddClient("renderer", "s3cret");
         }
 
@@ -100,6 +101,8 @@ namespace Weltador.Tests.Part009
             Assert.False(authorization.IsAuthorized(new AuthorizationInfo { Interface = typeof(IWritebackService) }));
             Assert.True(authorization.IsAuthorized(new AuthorizationInfo { Interface = typeof(IWritebackService), Entity = typeof(XlrTemplate), CrudAction = CrudEnum.Read }));
             Assert.False(authorization.IsAuthorized(new AuthorizationInfo { Interface = typeof(IWritebackService), Entity = typeof(XlrTemplate), CrudAction = CrudEnum.Update }));
+            Assert.True(authorization.IsAuthorized(new AuthorizationInfo { Interface = typeof(IWritebackService), Entity = typeof(XlrTemplate), CrudAction = CrudEnum.UpdateStream, Action = string.Empty }));
+            Assert.False(authorization.IsAuthorized(new AuthorizationInfo { Interface = typeof(IDesignService), Entity = typeof(XlrTemplate), CrudAction = CrudEnum.UpdateStream, Action = string.Empty }));
         }
     }
 }

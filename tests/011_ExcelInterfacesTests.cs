@@ -5,7 +5,14 @@ using System.Text;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using Weltador.Application.Br.Bres.Ooxml.OoxmlAddin;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.Enumerations;
+using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.ExcelInterface;
+using Weltador.Application.Br.Rendering;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 using Ooxml = Weltador.Application.Br.ExcelInterface.Ooxml;
@@ -61,25 +68,25 @@ namespace Weltador.Tests.Part011
                 wbPart.Workbook.Append(new BookViews(new WorkbookView()),
                     new Sheets(new Sheet { Id = wbPart.GetIdOfPart(sheetPart), SheetId = 1, Name = "Data" }),
                     new CalculationProperties { CalculationId = 191029 });
-                    DrawingsPart drawings = sheetPart.AddNewPart<DrawingsPart>();
-                    ChartPart chartPart = drawings.AddNewPart<ChartPart>();
-                    Feed(chartPart, ChartXml);
-                    Feed(drawings,
-                        "<xdr:wsDr xmlns:xdr=\"http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
-                        "<xdr:twoCellAnchor><xdr:from><xdr:col>3</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>5</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:from>" +
-                        "<xdr:to><xdr:col>8</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>15</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:to>" +
-                        "<xdr:graphicFrame macro=\"\"><xdr:nvGraphicFramePr><xdr:cNvPr id=\"2\" name=\"SalesChart\"/><xdr:cNvGraphicFramePr/></xdr:nvGraphicFramePr>" +
-                        "<xdr:xfrm><a:off x=\"0\" y=\"0\"/><a:ext cx=\"0\" cy=\"0\"/></xdr:xfrm><a:graphic><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
-                        "<c:chart r:id=\"" + drawings.GetIdOfPart(chartPart) + "\"/></a:graphicData></a:graphic></xdr:graphicFrame><xdr:clientData/></xdr:twoCellAnchor></xdr:wsDr>");
-                    sheetPart.Worksheet.Append(new Drawing { Id = sheetPart.GetIdOfPart(drawings) });
 
-                    PivotTableCacheDefinitionPart cachePart = wbPart.AddNewPart<PivotTableCacheDefinitionPart>();
-                    Feed(cachePart, CacheXml);
-                    PivotTablePart pivotPart = sheetPart.AddNewPart<PivotTablePart>();
-                    Feed(pivotPart, PivotXml);
-                    pivotPart.AddPart(cachePart);
-                    wbPart.Workbook.Append(new PivotCaches(new PivotCache { CacheId = 1, Id = wbPart.GetIdOfPart(cachePart) }));
-                }
+                DrawingsPart drawings = sheetPart.AddNewPart<DrawingsPart>();
+                ChartPart chartPart = drawings.AddNewPart<ChartPart>();
+                Feed(chartPart, ChartXml);
+                Feed(drawings,
+                    "<xdr:wsDr xmlns:xdr=\"http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\" xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
+                    "<xdr:twoCellAnchor><xdr:from><xdr:col>3</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>5</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:from>" +
+                    "<xdr:to><xdr:col>8</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>15</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:to>" +
+                    "<xdr:graphicFrame macro=\"\"><xdr:nvGraphicFramePr><xdr:cNvPr id=\"2\" name=\"SalesChart\"/><xdr:cNvGraphicFramePr/></xdr:nvGraphicFramePr>" +
+                    "<xdr:xfrm><a:off x=\"0\" y=\"0\"/><a:ext cx=\"0\" cy=\"0\"/></xdr:xfrm><a:graphic><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
+                    "<c:chart r:id=\"" + drawings.GetIdOfPart(chartPart) + "\"/></a:graphicData></a:graphic></xdr:graphicFrame><xdr:clientData/></xdr:twoCellAnchor></xdr:wsDr>");
+                sheetPart.Worksheet.Append(new Drawing { Id = sheetPart.GetIdOfPart(drawings) });
+
+                PivotTableCacheDefinitionPart cachePart = wbPart.AddNewPart<PivotTableCacheDefinitionPart>();
+                Feed(cachePart, CacheXml);
+                PivotTablePart pivotPart = sheetPart.AddNewPart<PivotTablePart>();
+                Feed(pivotPart, PivotXml);
+                pivotPart.AddPart(cachePart);
+                wbPart.Workbook.Append(new PivotCaches(new PivotCache { CacheId = 1, Id = wbPart.GetIdOfPart(cachePart) }));
                 wbPart.Workbook.Save();
                 sheetPart.Worksheet.Save();
             }
@@ -149,6 +156,8 @@ namespace Weltador.Tests.Part011
                     Assert.Equal(5.0, Convert.ToDouble(Cell(sheet, "C2")));
                     Assert.Equal("=B3*2", ((object[,])sheet.GetRange("C3").Formula)[1, 1]);
                     Assert.Equal("North", Cell(sheet, "A2"));
+                    Row row2 = ((WorksheetPart)doc.WorkbookPart.GetPartById(doc.WorkbookPart.Workbook.Descendants<Sheet>().Single().Id)).Worksheet.Descendants<Row>().Single(r => r.RowIndex == 2);
+                    Assert.Equal(new[] { "A2", "B2", "C2" }, row2.Elements<Cell>().Select(c => c.CellReference.Value));
                     Assert.Equal("Data!$B$2:$B$3", book.Names.Item("SalesTotal").RefersTo.ToString().TrimStart('='));
                     Assert.Equal("0.00", sheet.GetRange("B2").NumberFormat);
                     IExcelChartObject chartObject = sheet.ChartObjects.Cast<IExcelChartObject>().Single();
@@ -163,6 +172,21 @@ namespace Weltador.Tests.Part011
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void SlicerSortOrderIsWrittenAsChosenAndReadBack()
+        {
+            var definition = new DocumentFormat.OpenXml.Office2010.Excel.SlicerCacheDefinition(
+                new DocumentFormat.OpenXml.Office2010.Excel.SlicerCacheData(new DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCache()));
+            IExcelSlicerCache cache = new Ooxml.ExcelSlicerCache(null, definition);
+
+            cache.SortItems = Weltador.Application.Br.ExcelInterface.Enumerations.XlSlicerSort.ItemsDescending;
+            Assert.Equal("descending", definition.Descendants<DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCache>().Single().GetAttribute("sortOrder", "").Value);
+            Assert.Equal(Weltador.Application.Br.ExcelInterface.Enumerations.XlSlicerSort.ItemsDescending, cache.SortItems);
+
+            cache.SortItems = Weltador.Application.Br.ExcelInterface.Enumerations.XlSlicerSort.ItemsAscending;
+            Assert.Equal(Weltador.Application.Br.ExcelInterface.Enumerations.XlSlicerSort.ItemsAscending, cache.SortItems);
+        }
     }
 
     /// <summary>
@@ -173,6 +197,14 @@ namespace Weltador.Tests.Part011
         static object Cell(IExcelWorksheet sheet, string address)
         {
             return sheet.GetRange(address).Value2;
+        }
+
+        /// <summary>The add-in's view of Excel, working on the given workbook.</summary>
+        static IExcelWorkbook Book(Excel.Application excel)
+        {
+            var app = new Vsto.ExcelApplication(excel);
+            app.ExecWb = new Vsto.ExcelWorkbook(excel.ActiveWorkbook);
+            return app.ExecWb;
         }
 
         /// <summary>What the workbook holds when the add-in starts: a table, a chart over it and a pivot table.</summary>
@@ -196,7 +228,7 @@ namespace Weltador.Tests.Part011
             try
             {
                 Excel.Application excel = OpenReport();
-                IExcelWorkbook book = new Vsto.ExcelApplication(excel).ExecWb;
+                IExcelWorkbook book = Book(excel);
                 IExcelWorksheet sheet = book.GetWorkSheet("Data");
                 sheet.GetRange("C2").Value2 = 5.0;
                 sheet.GetRange("C3").Formula = "=B3*2";
@@ -216,7 +248,7 @@ namespace Weltador.Tests.Part011
 
                 var reopened = new Excel.Application();
                 reopened.Workbooks.Open(path);
-                book = new Vsto.ExcelApplication(reopened).ExecWb;
+                book = Book(reopened);
                 sheet = book.GetWorkSheet("Data");
                 Assert.Equal(5.0, Convert.ToDouble(Cell(sheet, "C2")));
                 Assert.Equal("=B3*2", sheet.GetRange("C3").Formula);
@@ -227,6 +259,113 @@ namespace Weltador.Tests.Part011
             finally
             {
                 File.Delete(path);
+            }
+        }
+        [Fact]
+        public void AddInProtectionMarksFollowTheSheetWhenCopiedAndAreRemovedFromAnUnprotectedSource()
+        {
+            Excel.Application excel = OpenReport();
+            Excel.Workbook workbook = excel.ActiveWorkbook;
+            workbook.Worksheets.Add();
+            workbook.Worksheets.Add();
+            IExcelWorkbook book = Book(excel);
+            IExcelWorksheet source = book.GetWorkSheet("Data");
+            IExcelWorksheet target = book.WorkSheets.First(w => w.Name != "Data");
+            IExcelWorksheet plain = book.WorkSheets.Last(w => w.Name != "Data");
+            source.AddCustomProperty("ifsbametadata2", "1");
+            ((Excel.Worksheet)source.ContextObject).Protect(Type.Missing, true, true, false);
+
+            Weltador.Application.Br.Core.ProtectionUtil.CopyProtection(source, target);
+            Assert.True(target.IsProtectionSet());
+            Assert.Null(target.GetEncryptedPassword());
+            Assert.True(target.ProtectDrawingObjects);
+            Assert.False(target.ProtectScenarios);
+
+            Weltador.Application.Br.Core.ProtectionUtil.CopyProtection(plain, target);
+            Assert.False(target.IsProtectionSet());
+            Assert.False(target.RemoveProtection());
+        }
+    }
+
+    /// <summary>
+    /// 014: the execution server's Open XML add-in renders a published report in place, from the result
+    /// set the server left beside it.
+    /// </summary>
+    public class BresOoxmlRenderTests
+    {
+        class DesignHost : IExcelFactory
+        {
+            readonly IExcelApplication app;
+            public DesignHost(IExcelApplication app) { this.app = app; }
+            public IExcelApplication GetExcelApplication() { return app; }
+            public string GetWeltadorBaReportVer() { return "1"; }
+        }
+
+        /// <summary>What publishing leaves in the file: the report's design, saved for report mode.</summary>
+        static void Publish(string path)
+        {
+            using (var doc = SpreadsheetDocument.Open(path, true))
+            {
+                var app = new Ooxml.ExcelApplication(doc, path);
+                BrExecutionContext.RemoveAllFactories();
+                BrExecutionContext.RemoveContextObjects();
+                BrExecutionContext.SetFactory(typeof(IExcelFactory), new DesignHost(app));
+                BrExecutionContext.SetParameterUtil(new ParameterUtil());
+                RenderingDependencyLoader.Init();
+                BrExecutionContext.InitContext();
+                BrDesignTemplate.Instance.ReportBook.ExecWb = app.ExecWb;
+                BrDesignTemplate.Instance.Initialize(app, app.ExecWb);
+                BrSystemTemplate.Instance.Mode = ReportMode.Report;
+                BrDesignTemplate.Instance.SaveReport(BrDesignTemplate.Instance.DesignSerializedSheet, "report", ExcelFileVersion.XLSX2007, null);
+            }
+            BrExecutionContext.RemoveAllFactories();
+            BrExecutionContext.RemoveContextObjects();
+        }
+
+        static string CellText(SpreadsheetDocument doc, string sheetName, string reference)
+        {
+            Sheet sheet = doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(s => s.Name == sheetName);
+            var part = (WorksheetPart)doc.WorkbookPart.GetPartById(sheet.Id);
+            Cell cell = part.Worksheet.Descendants<Cell>().Single(c => c.CellReference == reference);
+            return cell.InlineString != null ? cell.InlineString.InnerText : cell.CellValue.Text;
+        }
+
+        [Fact]
+        public void RendersTheReportFromItsResultFileAndMarksItRendered()
+        {
+            string path = ReportFixture.Create();
+            string results = Path.ChangeExtension(path, ".dsrd.gz");
+            try
+            {
+                Publish(path);
+                using (var gzip = new System.IO.Compression.GZipStream(File.Create(results), System.IO.Compression.CompressionMode.Compress))
+                {
+                    byte[] xml = Encoding.UTF8.GetBytes("<DSRD></DSRD>");
+                    gzip.Write(xml, 0, xml.Length);
+                }
+
+                using (var package = System.IO.Packaging.Package.Open(path, FileMode.Open, FileAccess.ReadWrite))
+                using (var doc = SpreadsheetDocument.Open(package))
+                {
+                    var app = new Ooxml.ExcelApplication(doc, path);
+                    var loader = new ReportLoaderOperations(app, ((IExcelBase)app.ExecWb).ContextObject as Workbook, Path.GetDirectoryName(path));
+                    Assert.True(loader.LoadReportOOXML());
+                    loader.RemoveAllContexts();
+                }
+
+                using (var doc = SpreadsheetDocument.Open(path, false))
+                {
+                    Assert.Equal("ReportRenderd", CellText(doc, "_DSRD__", "A1"));
+                    Assert.Equal("North", CellText(doc, "Data", "A2"));
+                    Assert.Equal(SheetStateValues.VeryHidden, doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(s => s.Name == "_DesignSerializedSheet_").State.Value);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+                File.Delete(results);
+                File.Delete(Path.ChangeExtension(path, ".dsrd"));
+                File.Delete(Path.ChangeExtension(path, ".dsrd") + ".temp");
             }
         }
     }

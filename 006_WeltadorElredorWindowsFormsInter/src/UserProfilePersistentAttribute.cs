@@ -11,7 +11,8 @@ namespace Weltador.Elredor.Windows.Forms.Interfaces
       /// Default is the value used when no type is passed to the attribute.
       /// </summary>
       Default,
-      Mru
+      Mru,
+      ApplicationSession
    }
 
    /// <summary>
@@ -20,7 +21,8 @@ namespace Weltador.Elredor.Windows.Forms.Interfaces
    public enum UserProfileMruType
    {
       Local,
-      Global
+      Global,
+      Entity
    }
 
    /// <summary>

@@ -195,7 +195,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
                 // ActiveTab is a position among all sheets, hidden ones included, so the first
                 // visible sheet is looked up in the full list. With sheets [Setup (hidden), Data,
                 // Summary], visibleSheets[0] is Data and ActiveTab becomes 1, not 0.
-                bookViews.ActiveTab.Value = (uint)sheets.IndexOf(visibleSheets[0]);
+                bookViews.ActiveTab = (uint)sheets.IndexOf(visibleSheets[0]);
             }
         }
 

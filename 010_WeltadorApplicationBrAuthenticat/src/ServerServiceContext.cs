@@ -55,6 +55,18 @@ namespace Weltador.Application.Br.Authenticator
                 contextServices.Add(typeof(TT), new List<object> { serviceObject });
             }
         }
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        private static bool IsServerContextInitiator(Type type)
+        {
+            try { return typeof(IServerContextInitiator).IsAssignableFrom(type); }
+            catch (TypeLoadException) { return false; }
+        }
+
         /// <summary>
         /// Scans every loaded assembly for IServerContextInitiator types and runs their
         /// parameterless constructor and InitContext.
@@ -64,9 +76,9 @@ namespace Weltador.Application.Br.Authenticator
             var uriBuilder = new UriBuilder(Assembly.GetExecutingAssembly().Location);
             var dir = System.IO.Path.GetDirectoryName(Uri.UnescapeDataString(uriBuilder.Path));
 
-            // An assembly whose types cannot all load (e.g. ones built on a UI framework absent here)
-            // still offers the types that do load, so it does not stop the whole scan.
-            foreach (var plugin in AppDomain.CurrentDomain.GetAssemblies().SelectMany(s => { try { return s.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } }).Where(p => typeof(IServerContextInitiator).IsAssignableFrom(p)))
+            // An assembly whose types cannot all load (e.g. ones built on a framework part absent
+            // here) still offers the types that do load, so it does not stop the whole scan.
+            foreach (var plugin in AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes).Where(IsServerContextInitiator))
             {
                 // Skips only the interface itself by name; abstract classes and other interfaces
                 // named otherwise reach the throw below.

@@ -86,10 +86,10 @@ namespace Weltador.Application.Br.Rendering
                     reportSheet.ScanForNonBaDesignPivots();
                     
                     IExcelWorksheet unusedHiddenSheet = BrDesignTemplate.Instance.GetHiddenSheet(reportSheet);
-                    // In report mode, an original sheet swaps names with its hidden copy. The
-                    // visible report sheet then carries the design name, and the design sheet is
-                    // very hidden.
-                    if ((BrSystemTemplate.Instance.Mode == ReportMode.Report) && reportSheet.IsOriginalSheet)
+                    // Run from design mode, an original sheet swaps names with its hidden copy:
+                    // the visible report sheet then carries the design name, and the design sheet
+                    // keeps the hidden name, as a report saved in report mode has them.
+                    if ((BrSystemTemplate.Instance.Mode == ReportMode.Design) && reportSheet.IsOriginalSheet)
                     {
                         //In Report Mode the sheets in design mode will always keep their name
                         //and that sheet will not be visible when executing the report

@@ -5,7 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
 using System.Diagnostics;
-using Weltador.Application.ExcelReporter.FileProcessing;
+using Weltador.Application.BAReportUpgradeUtility;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using Directory = System.IO.Directory;
@@ -277,9 +277,7 @@ namespace ManifestCustomActions
                 targetDir = Context.Parameters["targetDir"];
                 targetDir = targetDir.Remove(targetDir.Length - 1);
 
-                // The trimmed targetDir has no trailing separator, so assemblyName is expected to
-                // begin with one for the path to land inside the install folder.
-                string configFilePath = targetDir + assemblyName + ".config";
+                string configFilePath = Path.Combine(targetDir, assemblyName + ".config");
 
                 var XmlDoc = new System.Xml.XmlDocument();
                 XmlDoc.Load(configFilePath);

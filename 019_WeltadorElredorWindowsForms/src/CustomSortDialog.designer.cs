@@ -217,11 +217,11 @@ namespace Weltador.Elredor.Windows.Forms
             // CustomSortDialog
             //           
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.ApplicationForms.ElredorButtonStyle.OKCancel;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKCancel;
             this.HorizontalAlignment = false;
             this.Name = "CustomSortDialog";
             this.Load += new System.EventHandler(this.CustomSortDialog_Load);
-            this.commandOk.Execute += new Weltador.Elredor.ApplicationForms.ElredorCommandExecuteHandler(this.commandOk_Execute);
+            this.commandOk.Execute += new Weltador.Elredor.Windows.Forms.ElredorCommandExecuteHandler(this.commandOk_Execute);
             this.panelBase.ResumeLayout(false);
             this.dialogButtonsPanel.ResumeLayout(false);
             this.elredorGroupBox1.ResumeLayout(false);

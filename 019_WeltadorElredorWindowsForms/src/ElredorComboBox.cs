@@ -87,7 +87,9 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if (readOnly)
          {
-            ((HandledMouseEventArgs)e).Handled = true;
+            HandledMouseEventArgs handled = e as HandledMouseEventArgs;
+            if (handled != null)
+               handled.Handled = true;
             return;
          }
          base.OnMouseWheel(e);

@@ -19,6 +19,7 @@ namespace Weltador.Elredor.Windows.Forms
       private readonly List<ElredorToolStripMenuItem> mainMenuItems = new List<ElredorToolStripMenuItem>();
       private readonly List<ElredorPreDefinedLocation> preDefinedLocations = new List<ElredorPreDefinedLocation>();
       private ImageList imageList;
+      private Control parent;
 
       /// <summary>
       /// Occurs when the ImageList property is changed.
@@ -111,6 +112,32 @@ namespace Weltador.Elredor.Windows.Forms
       }
 
       /// <summary>
+      /// The control (form, page, control) that owns the commands. Each time it becomes visible the
+      /// commands are inquired, so they show the state their Inquire handlers give them.
+      /// </summary>
+      [Browsable(false), DefaultValue(null)]
+      public Control Parent
+      {
+         get { return parent; }
+         set
+         {
+            if (object.ReferenceEquals(parent, value))
+               return;
+            if (parent != null)
+               parent.VisibleChanged -= new EventHandler(parent_VisibleChanged);
+            parent = value;
+            if (parent != null)
+               parent.VisibleChanged += new EventHandler(parent_VisibleChanged);
+         }
+      }
+
+      private void parent_VisibleChanged(object sender, EventArgs e)
+      {
+         if (parent != null && parent.Visible)
+            Inquire();
+      }
+
+      /// <summary>
       /// Raises the Inquire event of every command so that each updates its state.
       /// </summary>
       public void Inquire()
@@ -142,6 +169,7 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if (disposing)
          {
+            Parent = null;
             foreach (ElredorContextMenuStrip menu in contextMenus)
             {
                menu.DoIncludeStandardContextMenu -= OnDoIncludeStandardContextMenu;

@@ -133,7 +133,7 @@ namespace Weltador.Elredor.Windows.Forms
             // option take effect without restarting.
             if (IElredorApplication.ElredorApplication != null)
             {
-                ElredorContextMenuStrip.HideDisabledContextMenuItems = IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.HideDisabledContextMenuItems);
+                ElredorContextMenuStrip.HideDisabledContextMenuItems = IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.HideDisabledMenuItems);
             }
             
             if (elredorContextMenu != null)
@@ -336,7 +336,7 @@ namespace Weltador.Elredor.Windows.Forms
             }
             else
             {
-                ElredorContextMenuStrip.HideDisabledContextMenuItems = IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.HideDisabledContextMenuItems);
+                ElredorContextMenuStrip.HideDisabledContextMenuItems = IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.HideDisabledMenuItems);
             }
 
             for (int itemIndx = 0; itemIndx < items.Count; itemIndx++)
@@ -518,7 +518,7 @@ namespace Weltador.Elredor.Windows.Forms
 
                 // Restores the profile value afterwards. This line reads
                 // IElredorApplication.ElredorApplication without a null check.
-                ElredorContextMenuStrip.HideDisabledContextMenuItems = IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.HideDisabledContextMenuItems);
+                ElredorContextMenuStrip.HideDisabledContextMenuItems = IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.HideDisabledMenuItems);
             }
         }
 

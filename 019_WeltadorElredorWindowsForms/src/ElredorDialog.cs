@@ -500,8 +500,8 @@ namespace Weltador.Elredor.Windows.Forms
 
             if (userProfileAutomationService != null)
             {
-               userProfileAutomationService.LoadUserProfile(ElredorControlHost.WeltadorDialog, this.GetType().FullName);
-               userProfileAutomationService.SetProfileValues(this, ElredorControlHost.WeltadorDialog, this.GetType().FullName);
+               userProfileAutomationService.LoadUserProfile(ElredorControlHost.FEATURE, this.GetType().FullName);
+               userProfileAutomationService.SetProfileValues(this, ElredorControlHost.FEATURE, this.GetType().FullName);
             }
          }
       }
@@ -579,7 +579,7 @@ namespace Weltador.Elredor.Windows.Forms
 
             if (userProfileAutomationService != null)
             {
-               userProfileAutomationService.WriteProfileValues(this, ElredorControlHost.WeltadorDialog, this.GetType().FullName);
+               userProfileAutomationService.WriteProfileValues(this, ElredorControlHost.FEATURE, this.GetType().FullName);
             }
          }
       }
@@ -942,8 +942,8 @@ namespace Weltador.Elredor.Windows.Forms
          {
             IElredorHelpService helpService = this.Explorer.Services.GetServiceProvider<IElredorHelpService>();
             Dictionary<ElredorHelpParameterType, object> boolmarks = new Dictionary<ElredorHelpParameterType, object>();
-            boolmarks.Add(ElredorHelpParameterType.Topic, this.GetType().FullName);
-            helpService.ShowElredorHelp(ElredorHelpType.Topic, boolmarks);
+            boolmarks.Add(ElredorHelpParameterType.Context, this.GetType().FullName);
+            helpService.ShowElredorHelp(ElredorHelpType.Page, boolmarks);
          }
          else
          {

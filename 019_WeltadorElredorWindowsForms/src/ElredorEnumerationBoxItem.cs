@@ -36,7 +36,7 @@ namespace Weltador.Elredor.Windows.Forms {
          }
       }
 
-      private TermDisplayNameTypeEnum displayNameType = TermDisplayNameTypeEnum.Contents;
+      private TermDisplayNameTypeEnum displayNameType = TermDisplayNameTypeEnum.ShortName;
 
       /// <summary>
       /// The owner is fixed here and never reassigned, so an item stays tied to the list it was

@@ -200,14 +200,14 @@ namespace Weltador.Elredor.Windows.Forms
                     if (!ElredorString.IsEmpty(finalUrl))
                     {
                         ElredorExplorerNavigationService.ElredorNavigationOptions? opt = new ElredorExplorerNavigationService.ElredorNavigationOptions();
-                        opt.Repopulate = ElredorExplorerNavigationService.RepopulatePolicy.Hide;
+                        opt.Repopulate = ElredorExplorerNavigationService.RepopulatePolicy.Detect;
                         if (forceNew)
                         {
-                            opt.OpenInNewWindow = ElredorExplorerNavigationService.NavigationOpenWindowAction.OpenAlways;
+                            opt.OpenInNewWindow = ElredorExplorerNavigationService.NavigationOpenWindowAction.ForceNew;
                         }
                         else
                         {
-                            opt.OpenInNewWindow = ElredorExplorerNavigationService.NavigationOpenWindowAction.ReuseDefault;
+                            opt.OpenInNewWindow = ElredorExplorerNavigationService.NavigationOpenWindowAction.UserPreference;
                         }
                         explorerForm.Explorer.Navigation.Navigate(new ElredorUrlAddress(finalUrl), opt);
                         return true;

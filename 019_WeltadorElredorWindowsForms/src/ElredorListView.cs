@@ -429,10 +429,9 @@ namespace Weltador.Elredor.Windows.Forms
             switch (dataType)
             {
                 case ElredorAttributeType.Date:
-                case ElredorAttributeType.DateInterval:
-                case ElredorAttributeType.DateTimeInterval:
+                case ElredorAttributeType.TimeStamp:
                     return ElredorListViewItemSortType.DateTime;
-                case ElredorAttributeType.Double:
+                case ElredorAttributeType.Number:
                 case ElredorAttributeType.Integer:
                 case ElredorAttributeType.Time:
                     return ElredorListViewItemSortType.Numeric;

@@ -601,6 +601,33 @@ namespace Weltador.Elredor.Windows.Forms
             return conditionColumns;
         }
 
+        /// <summary>
+        /// Builds the query condition for a typed display text: the words of the text go, in order, to
+        /// the columns that GetConditionColumns picks (each as "word%"). When no search string has as
+        /// many columns as there are words, the whole text is searched in each single column instead.
+        /// </summary>
+        protected ElredorDataRow BuildCondition(MethodInfo mi, string displayName, bool showLovDialog)
+        {
+            ElredorDataRow condition = CreateCondition(mi);
+            string text = displayName == null ? string.Empty : displayName.Trim();
+            if (text.Length == 0)
+                return condition;
+
+            string[] words = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            bool noMatchingSearchStrings = false;
+            StringCollection columns = GetConditionColumns(condition, words.Length, ref noMatchingSearchStrings);
+            bool wholeText = noMatchingSearchStrings || columns.Count != words.Length;
+            for (int i = 0; i < columns.Count; i++)
+            {
+                if (condition.Columns[columns[i]] == null)
+                    continue;
+                string value = wholeText ? text : words[i];
+                condition.AddCondition(condition.Columns[columns[i]].CreateCondition(ElredorConditionOperatorType.LikeIgnoreCase, value + "%"),
+                   wholeText ? ElredorConditionCategoryType.Or : ElredorConditionCategoryType.And);
+            }
+            return condition;
+        }
+
 
         /// <summary>
         /// returns the methodinfo instance of <paramref name="compositeMethodName"/> in <paramref name="activityHandler"/>
@@ -925,7 +952,7 @@ namespace Weltador.Elredor.Windows.Forms
             // The search order is the ElredorForm's explorer, then the form itself as an explorer
             // form, then the owner chain, recursively.
             if (form is ElredorForm && ((ElredorForm)form).Explorer != null)
-                return ((ElredorForm)form).Explorer.ExplorerForm;
+                return ((ElredorForm)form).Explorer.ExplorerForm as IElredorExplorerForm;
             IElredorExplorerForm ifndExplorerForm = form as IElredorExplorerForm;
             if(ifndExplorerForm != null)
                 return ifndExplorerForm;
@@ -982,7 +1009,7 @@ namespace Weltador.Elredor.Windows.Forms
                     for (int q = 0; q < parentColumns.Count; q++)
                     {
                         ElredorDataColumn column = parentColumns[q];
-                        if (column.Type == ElredorAttributeType.Compound 
+                        if (column.Type == ElredorAttributeType.Reference 
                             && parentColumn.ReferenceQualifiers[i].QulifierName.Equals(column.Name))
                         {
                             for (int j = 0; j < column.ReferenceMirrorColumns.Count; ++j)

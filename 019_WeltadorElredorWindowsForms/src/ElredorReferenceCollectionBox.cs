@@ -89,7 +89,7 @@ namespace Weltador.Elredor.Windows.Forms
             this.mru = value;
          }
       }
-      [DefaultValue(UserProfileMruType.Simple), Category("MostRecentlyUsed")]
+      [DefaultValue(UserProfileMruType.Local), Category("MostRecentlyUsed")]
       public UserProfileMruType MruBehaviour
       {
          get
@@ -114,8 +114,8 @@ namespace Weltador.Elredor.Windows.Forms
          }
          set
          {
-            // A global term is kept only for Object behaviour. Any other behaviour stores null.
-            if (this.mruBehaviour == UserProfileMruType.Object)
+            // A global term is kept only for Global behaviour. Any other behaviour stores null.
+            if (this.mruBehaviour == UserProfileMruType.Global)
             {
                this.mruGlobalTerm = value;
             }
@@ -125,7 +125,7 @@ namespace Weltador.Elredor.Windows.Forms
             }
          }
       }
-      [DefaultValue(null), Category("MostRecentlyUsed"), Browsable(false), UserProfilePersistent(UserProfileAttributeType.UserProfile)]
+      [DefaultValue(null), Category("MostRecentlyUsed"), Browsable(false), UserProfilePersistent(UserProfileAttributeType.Default)]
       public IElredorUserProfileMru MruObject
       {
          get
@@ -239,7 +239,7 @@ namespace Weltador.Elredor.Windows.Forms
       {
          get
          {
-            return this.referentRecords; // a DataRowCollection
+            return (ElredorDataRowCollection)this.referentRecords; // a DataRowCollection
          }
       }
       [DefaultValue(true)]
@@ -1498,7 +1498,7 @@ namespace Weltador.Elredor.Windows.Forms
          {
             // Every key column is a required equality condition, so the lookup can only hit the
             // recorded row.
-            createdRow.AddCondition(dataColCollection[columnName].CreateCondition(ElredorConditionOperatorType.Equal, mruSuggestion.GetKeyValues()[i]), ElredorConditionCategoryType.Required);
+            createdRow.AddCondition(dataColCollection[columnName].CreateCondition(ElredorConditionOperatorType.Equal, mruSuggestion.GetKeyValues()[i]), ElredorConditionCategoryType.And);
             i++;
          }
 

@@ -71,14 +71,14 @@ namespace Weltador.Elredor.Windows.Forms
             this.SetStyle(ControlStyles.DoubleBuffer, true);
             InitializeComponent();
 
-            if (this.Renderer == null)
+            if (Renderer == null)
             {
-                this.Renderer = new ToolStripProfessionalRenderer();
-                ((ToolStripProfessionalRenderer) this.Renderer).RoundedEdges = false;
+                Renderer = new ToolStripProfessionalRenderer();
+                ((ToolStripProfessionalRenderer) Renderer).RoundedEdges = false;
             }
 
             this.toolBarObject.RenderMode = ToolStripRenderMode.Professional;
-            this.toolBarObject.Renderer = this.Renderer;
+            this.toolBarObject.Renderer = Renderer;
 
             
             this.commandFind.Caption = string.Format("{0}...", this.commandFind.Caption);
@@ -551,7 +551,7 @@ namespace Weltador.Elredor.Windows.Forms
 
                     String st = HexEncoding.ToString(test);
 
-                    temp = temp + this.uriListStartTag + st + this.uriListEndTag;
+                    temp = temp + uriListStartTag + st + uriListEndTag;
                 }
                 return temp;
             }
@@ -795,11 +795,11 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 if (currentstate == ElredorLinkActiveState.Expanded)
                 {
-                    result = this.tagExpanded + linktext;
+                    result = tagExpanded + linktext;
                 }
                 else if (currentstate == ElredorLinkActiveState.Collapsed)
                 {
-                    result = this.tagCollapsed + linktext;
+                    result = tagCollapsed + linktext;
                 }
             }
             return result;
@@ -886,17 +886,17 @@ namespace Weltador.Elredor.Windows.Forms
 
         private void OnExternalToolbarButtonDropDown(object sender, ElredorExternalToolBarButtonClickEventArgs e)
         {
-            if ((externalToolbarButtons.Contains(e.Button) == true) &&(this.ElredorExternalToolBarButtonDropDown != null))
+            if ((externalToolbarButtons.Contains(e.Button) == true) &&(this.ExternalToolbarButtonDropDown != null))
             {
-                this.ElredorExternalToolBarButtonDropDown(sender, e);
+                this.ExternalToolbarButtonDropDown(sender, e);
             }
         }
 
         private void OnExternalToolbarButtonClick(object sender, ElredorExternalToolBarButtonClickEventArgs e)
         {
-            if ((externalToolbarButtons.Contains(e.Button) == true) && (this.ElredorExternalToolBarButtonClick != null))
+            if ((externalToolbarButtons.Contains(e.Button) == true) && (this.ExternalToolbarButtonClick != null))
             {
-                this.ElredorExternalToolBarButtonClick(sender, e);
+                this.ExternalToolbarButtonClick(sender, e);
             }
         }
 

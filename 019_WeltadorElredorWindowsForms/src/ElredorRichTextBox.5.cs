@@ -155,6 +155,7 @@ namespace Weltador.Elredor.Windows.Forms
          // imageListObject
          // 
          this.imageListObject.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListObject.ImageStream")));
+         AddPlaceholderImages(this.imageListObject, 18);
          this.imageListObject.TransparentColor = System.Drawing.Color.Transparent;
          this.imageListObject.Images.SetKeyName(0, "Bold_16x16.png");
          this.imageListObject.Images.SetKeyName(1, "Italic_16x16.png");

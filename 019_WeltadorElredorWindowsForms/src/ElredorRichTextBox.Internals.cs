@@ -391,3 +391,30 @@ namespace Weltador.Elredor.Windows.Forms
       }
    }
 }
+
+namespace Weltador.Elredor.Windows.Forms
+{
+   public partial class ElredorRichTextBox
+   {
+      private HandledEventHandler extPaste;
+
+      /// <summary>
+      /// The toolbar images are not part of the code base: blank images stand in for them so the
+      /// buttons keep their image indexes.
+      /// </summary>
+      private static void AddPlaceholderImages(ImageList imageList, int count)
+      {
+         while (imageList.Images.Count < count)
+            imageList.Images.Add(new Bitmap(imageList.ImageSize.Width, imageList.ImageSize.Height));
+      }
+
+      /// <summary>
+      /// Occurs before unformatted text is pasted; a handler that sets Handled does the paste itself.
+      /// </summary>
+      public event HandledEventHandler PasteUnformatted
+      {
+         add { extPaste += value; }
+         remove { extPaste -= value; }
+      }
+   }
+}

@@ -132,7 +132,7 @@ namespace Weltador.Elredor.Windows.Forms {
 
       [
          Category("MostRecentlyUsed"),
-         DefaultValue(ElredorMruActivationType.ElredorMruTextBoxDynamic)
+         DefaultValue(ElredorMruActivationType.Default)
       ]
       public ElredorMruActivationType Mru {
          get { return mru; }
@@ -144,14 +144,14 @@ namespace Weltador.Elredor.Windows.Forms {
 
       [
          Category("MostRecentlyUsed"),
-         DefaultValue(UserProfileMruType.UserProfileMruTextBoxBehavior)
+         DefaultValue(UserProfileMruType.Local)
       ]
       public UserProfileMruType MruBehaviour {
          get { return mruBehaviour; }
          set {
          // MruBehaviour changes are ignored while MRU is set to not available. Set Mru first when
          // configuring both.
-         if (this.mru != ElredorMruActivationType.ElredorMruNotAvailable)
+         if (this.mru != ElredorMruActivationType.Disabled)
             mruBehaviour = value;
          }
       }
@@ -163,9 +163,9 @@ namespace Weltador.Elredor.Windows.Forms {
       public string MruGlobalTerm {
          get { return mruGlobalTerm; }
          set {
-         // A global term is kept only for fixed behaviour. Any other behaviour stores null, so set
+         // A global term is kept only for Global behaviour. Any other behaviour stores null, so set
          // MruBehaviour before this.
-         if (mruBehaviour == UserProfileMruType.UserProfileMruFixed)
+         if (mruBehaviour == UserProfileMruType.Global)
             mruGlobalTerm = value;
          else
             mruGlobalTerm = null;
@@ -173,7 +173,7 @@ namespace Weltador.Elredor.Windows.Forms {
       }
 
       [
-         UserProfilePersistent(UserProfileAttributeType.UserProfilePeristentMru),
+         UserProfilePersistent(UserProfileAttributeType.Mru),
          Category("MostRecentlyUsed"),
          DefaultValue(null),
          Browsable(false)
@@ -252,7 +252,7 @@ namespace Weltador.Elredor.Windows.Forms {
          // Read-only boxes never get suggestions. Neither do boxes with no reachable application,
          // because ApplicationMruEnabled then returns false.
          if (!ReadOnly && ApplicationMruEnabled) {
-            if (mru == ElredorMruActivationType.ElredorMruTextBoxDynamic) {
+            if (mru == ElredorMruActivationType.Default) {
                ElredorBinding binding = ElredorBindingManager.GetBinding(this, "Text");
                if (binding != null && binding.Column != null)
                {
@@ -262,7 +262,7 @@ namespace Weltador.Elredor.Windows.Forms {
                      activate = true;
                   }
                }
-            } else if (mru == ElredorMruActivationType.ElredorMruActive) {
+            } else if (mru == ElredorMruActivationType.Enabled) {
              activate = true;
             }
          }
@@ -776,9 +776,9 @@ namespace Weltador.Elredor.Windows.Forms {
       private void SetImageIndex(ImageList imageList, String resourceKey, int backupImageIndex) {
 			String resourcePath = ElredorThemeManager.GetResourceFilePath(resourceKey);
 			ElredorResourceType type = ElredorResource.GetResourceType(resourcePath);
-			if (type == ElredorResourceType.ResourceTypeBitmap) {
+			if (type == ElredorResourceType.Bitmap) {
 				imageList.Images.Add(ElredorThemeManager.GetBitmap(resourceKey, true));
-			} else if (type == ElredorResourceType.ResourceTypeIcon) {
+			} else if (type == ElredorResourceType.Icon) {
 				imageList.Images.Add(ElredorThemeManager.GetIcon(resourceKey));
 			} else {
 				// Unknown resource types also fall back to the backed-up original image.

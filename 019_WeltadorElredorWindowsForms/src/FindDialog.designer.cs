@@ -355,7 +355,7 @@ namespace Weltador.Elredor.Windows.Forms
             // 
             this.AcceptButton = this.btnFindNext;
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.ApplicationForms.ElredorButtonStyle.None;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.None;
             this.CancelButton = this.btnClose;
             this.HorizontalAlignment = false;
             this.Name = "FindDialog";

@@ -69,10 +69,11 @@ namespace Weltador.Application.Br.Core
             String mainFolder = Path.GetDirectoryName(Uri.UnescapeDataString(uri.Path));                           
 
             // An assembly with types that cannot be loaded (e.g. WPF types where WPF is absent)
-            // gives only its loadable types, so it does not stop the discovery.
+            // gives only its loadable types, and a type whose base cannot be loaded is passed over,
+            // so neither stops the discovery.
             var allTypes = AppDomain.CurrentDomain.GetAssemblies()
                 .SelectMany(s => { try { return s.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .Where(p => typeof(IExecutionContextInitiator).IsAssignableFrom(p));
+                .Where(p => { try { return typeof(IExecutionContextInitiator).IsAssignableFrom(p); } catch (TypeLoadException) { return false; } });
 
             // The filter also matches the interface itself and abstract types. The interface is
             // skipped by name; any other type without a static InitContext fails and is reported

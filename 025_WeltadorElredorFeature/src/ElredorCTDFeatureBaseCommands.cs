@@ -120,7 +120,7 @@ namespace Weltador.Elredor.Feature
          // Query Button  (Internal. Used in the right mouse buttons menu)
          queryButton.IgnoreCommandText = true;
          queryButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         queryButton.ToolStripSection = ElredorToolStripSections.Main;
+         queryButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          // Main-section positions taken by this class are 1, 2, 4, 5, 6, 8, 9, 13 and 16;
          // positions 3, 7, 10 to 12, 14 and 15 are left free.
          queryButton.PlacementIndex = 1;
@@ -132,7 +132,7 @@ namespace Weltador.Elredor.Feature
          // Save Button  (Internal. Used in the right mouse buttons menu)
          saveButton.IgnoreCommandText = true;
          saveButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         saveButton.ToolStripSection = ElredorToolStripSections.Main;
+         saveButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          saveButton.PlacementIndex = 2;
          saveButton.IsStandardToolStripItem = true;
          saveButton.AccessibleName = "ToolStripButton_Save";
@@ -147,7 +147,7 @@ namespace Weltador.Elredor.Feature
          // New Button  (Internal. Used in the right mouse buttons menu)
          newButton.IgnoreCommandText = true;
          newButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         newButton.ToolStripSection = ElredorToolStripSections.Main;
+         newButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          newButton.PlacementIndex = 4;
          newButton.IsStandardToolStripItem = true;
          newButton.AccessibleName = "ToolStripButton_New";
@@ -161,7 +161,7 @@ namespace Weltador.Elredor.Feature
          // Duplicate Button (Internal. Used in the right mouse buttons menu. status strip is not currently added to form componentcollection)
          duplicateButton.IgnoreCommandText = true;
          duplicateButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         duplicateButton.ToolStripSection = ElredorToolStripSections.Main;
+         duplicateButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          duplicateButton.PlacementIndex = 5;
          duplicateButton.IsStandardToolStripItem = true;
          duplicateButton.AccessibleName = "ToolStripButton_Duplicate";
@@ -169,7 +169,7 @@ namespace Weltador.Elredor.Feature
          // Delete Button (Internal. Used in the right mouse buttons menu. status strip is not currently added to form componentcollection)
          deleteButton.IgnoreCommandText = true;
          deleteButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         deleteButton.ToolStripSection = ElredorToolStripSections.Main;
+         deleteButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          deleteButton.PlacementIndex = 6;
          deleteButton.IsStandardToolStripItem = true;
          deleteButton.AccessibleName = "ToolStripButton_Delete";
@@ -177,7 +177,7 @@ namespace Weltador.Elredor.Feature
          // LOV Button (Internal. Used in the right mouse buttons menu. status strip is not currently added to form componentcollection)
          lovButton.IgnoreCommandText = true;
          lovButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         lovButton.ToolStripSection = ElredorToolStripSections.Main;
+         lovButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          lovButton.PlacementIndex = 8;
          lovButton.IsStandardToolStripItem = true;
          lovButton.AccessibleName = "ToolStripButton_Lov";
@@ -185,7 +185,7 @@ namespace Weltador.Elredor.Feature
          // Zoom Button (Internal. Used in the right mouse buttons menu. status strip is not currently added to form componentcollection)
          zoomButton.IgnoreCommandText = true;
          zoomButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         zoomButton.ToolStripSection = ElredorToolStripSections.Main;
+         zoomButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          zoomButton.PlacementIndex = 9;
          zoomButton.IsStandardToolStripItem = true;
          zoomButton.AccessibleName = "ToolStripButton_Zoom";
@@ -193,14 +193,14 @@ namespace Weltador.Elredor.Feature
          // Chart Button (Internal. Used in the right mouse buttons menu. status strip is not currently added to form componentcollection)
          chartButton.IgnoreCommandText = true;
          chartButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         chartButton.ToolStripSection = ElredorToolStripSections.Main;
+         chartButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          chartButton.PlacementIndex = 13;
          chartButton.IsStandardToolStripItem = true;
 
          // Subscribe Button  (Internal. Used in the right mouse buttons menu)
          subscribeButton.IgnoreCommandText = true;
          subscribeButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         subscribeButton.ToolStripSection = ElredorToolStripSections.Main;
+         subscribeButton.ToolStripSection = ElredorToolStripSections.FeatureSection;
          subscribeButton.PlacementIndex = 16;
          subscribeButton.AccessibleName = "ToolStripButton_Subscribe";
          subscribeButton.DropDownItems.Add(subscribeButtonMenuItemSubscribe);

@@ -131,7 +131,7 @@ namespace Weltador.Elredor.Feature
                dataFeatureBaseCommands.NewFromTemplateCommand = null; 
                // Clearing and disposing the items also drops the menu items that hold handlers
                // pointing back to this instance.
-               dataFeatureBaseCommands.QueryButtonMenu.Items.ClearAndDisposeItems();
+               ToolStripDisposeUtil.ClearAndDisposeItems(dataFeatureBaseCommands.QueryButtonMenu.Items);
             }
 
             // Adapter DataSets may live longer than this feature, so their event subscriptions are
@@ -514,8 +514,8 @@ namespace Weltador.Elredor.Feature
          {
             // A null record is passed so listeners reset their current record once activation has
             // finished.
-            Explorer.DataNotification.OnMainDataRecordChanged(new ElredorDataRecordNotificationEventArgs(null));
-            Explorer.DataNotification.OnDataRecordChanged(new ElredorDataRecordNotificationEventArgs(null));
+            Explorer.DataNotification.OnMainDataRecordChanged(new ElredorDataRecordNotificationEventArgs((ElredorDataRow)null));
+            Explorer.DataNotification.OnDataRecordChanged(new ElredorDataRecordNotificationEventArgs((ElredorDataRow)null));
          }
       }
 
@@ -1218,7 +1218,7 @@ namespace Weltador.Elredor.Feature
                   ElredorDataColumn column = row.Columns[memberName];
                   switch (column.Type)
                   {
-                     case ElredorAttributeType.Record:
+                     case ElredorAttributeType.Aggregate:
                         ElredorDataRow subRow = column.ContainedRecordMeta.CreateRow();
                         this.IncludeUsedAttributes(subRow, childHashtable);
                         // Mirror attributes are always included, and their values are copied into
@@ -1231,7 +1231,7 @@ namespace Weltador.Elredor.Feature
                         }
                         column.SetValue(row, subRow);
                         break;
-                     case ElredorAttributeType.Table:
+                     case ElredorAttributeType.Array:
                         ElredorDataTable dataTable = column.ContainedRecordMeta.CreateTable();
                         subRow = column.ContainedRecordMeta.CreateRow();
                         IncludeUsedAttributes(subRow, childHashtable);
@@ -1250,7 +1250,7 @@ namespace Weltador.Elredor.Feature
                   // do not remove values from children to any child-attributes loaded*
                   // include all columns from this table
                   // FNDWIN-1849
-                  if (column.Type == ElredorAttributeType.Record || column.Type == ElredorAttributeType.Table)
+                  if (column.Type == ElredorAttributeType.Aggregate || column.Type == ElredorAttributeType.Array)
                   {
                      row[memberName].ExcludeQueryResult();
                   }
@@ -2345,6 +2345,33 @@ namespace Weltador.Elredor.Feature
          }
       }
 
+      /// <summary>
+      /// The master binding list a binding list belongs to: a detail list's masters are followed up
+      /// to the master list of the feature's data.
+      /// </summary>
+      private static ElredorMasterBindingList GetMasterBindingList(ElredorBindingListBase bindingList)
+      {
+         while (bindingList is ElredorDetailBindingList)
+         {
+            bindingList = ((ElredorDetailBindingList)bindingList).MasterBindingList;
+         }
+         return bindingList as ElredorMasterBindingList;
+      }
+
+      /// <summary>
+      /// The data member path of a binding list: the record type of its master list, then the
+      /// detail attribute of each list down to it, such as "ORDER.LINES.PART".
+      /// </summary>
+      private static String GetDataMemberPath(ElredorBindingListBase bindingList)
+      {
+         ElredorDetailBindingList detail = bindingList as ElredorDetailBindingList;
+         if (detail == null || detail.MasterBindingList == null)
+         {
+            return bindingList.GetListName(null);
+         }
+         return GetDataMemberPath(detail.MasterBindingList) + "." + detail.DetailAttributeName;
+      }
+
       private ElredorActivityDataAdapter GetDataAdapterForBindingList(ElredorMasterBindingList bindingList)
       {
          // Assumes adapters is non-null, like GetDataAdapterForDataSet.
@@ -2546,8 +2573,8 @@ namespace Weltador.Elredor.Feature
                   // Shares the NEW menu with all features on the thread. The template items are
                   // rebuilt on every inquire of NewFromTemplate.
                   List<ElredorTemplate> templateList = this.templateManagerService.GetTemplates(this.Meta.Entity, ToString());
-                  newMenuItem.DropDownItems.ClearAndDisposeItems();
-                  commands.MainMenuTemplatesMenuItems.ClearAndDisposeItems();
+                  ToolStripDisposeUtil.ClearAndDisposeItems(newMenuItem.DropDownItems);
+                  ToolStripDisposeUtil.ClearAndDisposeItems(commands.MainMenuTemplatesMenuItems);
 
                   foreach (ElredorTemplate template in templateList)
                   {
@@ -2604,7 +2631,7 @@ namespace Weltador.Elredor.Feature
             }
 
             ElredorSearchDialogSettings settings =
-            new ElredorSearchDialogSettings(this.Explorer, standardSource, new CountHitsDelegate(this.CountHits), Name, String.Empty, ElredorSearchSource.FeatureSpecific, SearchSourceChanged, new PublishedConditionDelegate(this.GetPublishedCondition));
+            new ElredorSearchDialogSettings(this.Explorer, standardSource, new CountHitsDelegate(this.CountHits), Name, String.Empty, ElredorSearchSource.MainDataSource, SearchSourceChanged, new PublishedConditionDelegate(this.GetPublishedCondition));
 
             this.Explorer.Application.SearchExplore.ShowSearchDialog(settings, ref clientSearch);
 
@@ -2736,7 +2763,7 @@ namespace Weltador.Elredor.Feature
          // Clear the menu items and add new menu items including all saved queries
          ElredorCommand populateCommand = commands.PopulateCommand;
          ElredorCommand commandFind = commands.SearchCommand;
-         commands.QueryButtonMenu.Items.ClearAndDisposeItems();
+         ToolStripDisposeUtil.ClearAndDisposeItems(commands.QueryButtonMenu.Items);
          ElredorToolStripMenuItem findMenuItem = new ElredorToolStripMenuItem();
          findMenuItem.Command = commandFind;
          findMenuItem.ShortcutKeys = Keys.F3;
@@ -2834,7 +2861,7 @@ namespace Weltador.Elredor.Feature
                keyIndex = this.MainDataAdapter.DataSet.Tables[0].Columns.AttributeIndex(this.MainDataAdapter.DataSet.Tables[0].Columns.PrimaryKey[0].Name);
             }
             
-            condition[keyIndex].IncludeQueryResult(ElredorAttributeStatus.Condition | ElredorAttributeStatus.Metadata | ElredorAttributeStatus.Row);
+            condition[keyIndex].IncludeQueryResult(ElredorAttributeStatus.QueryInclude);
             
             this.MainDataAdapter.Get(condition);
 
@@ -2883,7 +2910,7 @@ namespace Weltador.Elredor.Feature
             { 
                PublishedCondition = ElredorDataRow.FormatConditionRow(condition), 
                Source = source, 
-               PublishedConditionType = PublishedConditionType.FeatureSpecific,
+               PublishedConditionType = PublishedConditionType.Feature,
                CountColumn = keyIndex
             };
 

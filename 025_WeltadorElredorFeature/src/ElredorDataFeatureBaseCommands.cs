@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Weltador.Elredor.Windows.Forms;
+using CommandUIProvider = Weltador.Elredor.Windows.Forms.CommandUIProvider;
 
 namespace Weltador.Elredor.Feature
 {
@@ -83,7 +84,7 @@ namespace Weltador.Elredor.Feature
 
           queryButton.IgnoreCommandText = true;
           queryButton.PreDefinedLocationId = CommandUIProvider.ElredorCommandUILocation.LocationFrameworkPageToolBar;
-          queryButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.ToolStripSectionMainApplication;
+          queryButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.FeatureSection;
           queryButton.PlacementIndex = 1;
           queryButton.IsStandardToolStripItem = true;
           queryButton.DropDownItems.Add(queryButtonMenuItemSearch);
@@ -91,7 +92,7 @@ namespace Weltador.Elredor.Feature
 
           saveDropDownButton.IgnoreCommandText = true;
           saveDropDownButton.PreDefinedLocationId = CommandUIProvider.ElredorCommandUILocation.LocationFrameworkPageToolBar;
-          saveDropDownButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.ToolStripSectionMainApplication;
+          saveDropDownButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.FeatureSection;
           // The save button and the save split button share slot 2. SetSaveButtonStyle keeps only
           // one of them available at a time, so they never compete for the slot.
           saveDropDownButton.PlacementIndex = 2;
@@ -99,7 +100,7 @@ namespace Weltador.Elredor.Feature
 
           saveButton.IgnoreCommandText = true;
           saveButton.PreDefinedLocationId = CommandUIProvider.ElredorCommandUILocation.LocationFrameworkPageToolBar;
-          saveButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.ToolStripSectionMainApplication;
+          saveButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.FeatureSection;
           saveButton.PlacementIndex = 2;
           saveButton.IsStandardToolStripItem = true;
 
@@ -117,7 +118,7 @@ namespace Weltador.Elredor.Feature
 
           newDropDownButton.IgnoreCommandText = true;
           newDropDownButton.PreDefinedLocationId = CommandUIProvider.ElredorCommandUILocation.LocationFrameworkPageToolBar;
-          newDropDownButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.ToolStripSectionMainApplication;
+          newDropDownButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.FeatureSection;
           newDropDownButton.PlacementIndex = 4;
           newDropDownButton.IsStandardToolStripItem = true;
           newDropDownButton.IgnoreCommandVisibleChange = true;
@@ -145,13 +146,13 @@ namespace Weltador.Elredor.Feature
 
           deleteButton.IgnoreCommandText = true;
           deleteButton.PreDefinedLocationId = CommandUIProvider.ElredorCommandUILocation.LocationFrameworkPageToolBar;
-          deleteButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.ToolStripSectionMainApplication;
+          deleteButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.FeatureSection;
           deleteButton.PlacementIndex = 6;
           deleteButton.IsStandardToolStripItem = true;
 
           lovButton.IgnoreCommandText = true;
           lovButton.PreDefinedLocationId = CommandUIProvider.ElredorCommandUILocation.LocationFrameworkPageToolBar;
-          lovButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.ToolStripSectionMainApplication;
+          lovButton.ToolStripSection = CommandUIProvider.ElredorToolStripSections.FeatureSection;
           lovButton.PlacementIndex = 8;
           lovButton.IsStandardToolStripItem = true;
 

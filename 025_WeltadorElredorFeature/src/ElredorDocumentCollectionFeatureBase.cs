@@ -91,13 +91,13 @@ namespace Weltador.Elredor.Feature
          // menuItemShowDetails
          // 
          this.menuItemShowDetails.Command = this.commandShowDetails;
-         this.menuItemShowDetails.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.Custom;
+         this.menuItemShowDetails.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
          this.menuItemShowDetails.PreDefinedLocationId = "standardContextMenu";
          resources.ApplyResources(this.menuItemShowDetails, "menuItemShowDetails");
          // 
          // menuItemSeparator1
          // 
-         this.menuItemSeparator1.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.Custom;
+         this.menuItemSeparator1.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
          this.menuItemSeparator1.PreDefinedLocationId = "standardContextMenu";
          resources.ApplyResources(this.menuItemSeparator1, "menuItemSeparator1");
          // 
@@ -258,7 +258,7 @@ namespace Weltador.Elredor.Feature
                   else
                      con = con.And(nextcondition);
                }
-               row.AddCondition(con, ElredorConditionCategoryType.Standard);
+               row.AddCondition(con, ElredorConditionCategoryType.And);
             }
          }
          return row;
@@ -369,7 +369,7 @@ namespace Weltador.Elredor.Feature
                                  new CountHitsDelegate(CountHits),
                                  this.Name,
                                  string.Empty,
-                                 ElredorSearchSource.Unspecified,
+                                 ElredorSearchSource.MainDataSource,
                                  SearchSourceChanged,
                                  new PublishedConditionDelegate(GetPublishedCondition));
                            Explorer.Application.SearchExplore.ShowSearchDialog(settings, ref search);
@@ -461,7 +461,7 @@ namespace Weltador.Elredor.Feature
       {
          get
          {
-            return ElredorPageViewType.Document;
+            return ElredorPageViewType.List;
          }
       }
 
@@ -475,7 +475,7 @@ namespace Weltador.Elredor.Feature
          // registered for this entity.
          if (docs != null && docs.Count > 0)
          {
-            ElredorUrlAddressCollection addresses = NavigationService.GetAddresses(ElredorExplorerNavigationService.NavigationActivityType.Detail, typeof(ElredorSingleDocumentFeatureBase), Meta.Entity);
+            ElredorUrlAddressCollection addresses = NavigationService.GetAddresses(ElredorExplorerNavigationService.NavigationActivityType.Browse, typeof(ElredorSingleDocumentFeatureBase), Meta.Entity);
             if (addresses.Count > 0)
                enabled = true;
          }
@@ -515,7 +515,7 @@ namespace Weltador.Elredor.Feature
 
          int docsCount = docs.Count;
 
-         ElredorUrlAddressCollection addresses = NavigationService.GetAddresses(ElredorExplorerNavigationService.NavigationActivityType.Detail, typeof(ElredorSingleDocumentFeatureBase), Meta.Entity);
+         ElredorUrlAddressCollection addresses = NavigationService.GetAddresses(ElredorExplorerNavigationService.NavigationActivityType.Browse, typeof(ElredorSingleDocumentFeatureBase), Meta.Entity);
 
          if (addresses.Count > 0)
          {
@@ -630,7 +630,7 @@ namespace Weltador.Elredor.Feature
       /// </summary>
       public bool CurrentStateAllowsObjCon()
       {
-         if ((Document != null) && ((Document.RowState == ElredorDataRowState.UnModified) || (Document.RowState == ElredorDataRowState.New)))
+         if ((Document != null) && ((Document.RowState == ElredorDataRowState.Unchanged) || (Document.RowState == ElredorDataRowState.Added)))
          {
             return true;
          }
@@ -766,6 +766,22 @@ namespace Weltador.Elredor.Feature
          }
          return false;
       }
+      /// <summary>
+      /// Copies the rows of the output grid into the collection: every row, or only the selected
+      /// ones. Copies are taken, so the grid's rows stay in their own table.
+      /// </summary>
+      private void ExtractElredorDataGrid(ElredorDataRowCollection collVal, bool selectedRows)
+      {
+         Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid grid = (Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid)currentOutputControl;
+         foreach (Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridRow row in grid.DataModel.Rows)
+         {
+            if (row.RowSource != null && (!selectedRows || row.Selected))
+            {
+               collVal.Add(row.RowSource.Clone());
+            }
+         }
+      }
+
       #region IElredorPrintedOutput Members
 
       /// <summary>

@@ -6,7 +6,6 @@ using Weltador.Elredor.Windows.Forms.DataGrid;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Explorer.Interfaces;
-using Weltador.Elredor.Core.CommandManager;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -143,7 +142,7 @@ namespace Weltador.Elredor.Feature
             {
                 uIProvider = Explorer.Services.RequestService<ElredorCommandUIProvider>(null);
                 contextMenuUILocation = new ElredorCommandUILocation();
-                contextMenuUILocation.InsertPosition = ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.Append;
+                contextMenuUILocation.InsertPosition = ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd;
                 contextMenuUILocation.LocationName = ElredorCommandUILocation.LocationStandardContextMenu;
                 contextMenuUILocation.ParentComponent = contextMenuFeature;
                 contextMenuUILocation.UIProvider = uIProvider;
@@ -169,8 +168,8 @@ namespace Weltador.Elredor.Feature
             {
                 // LoadUserProfile's result becomes activeProfileLoaded, so a failed load is
                 // retried on the next activation through ReLoadFeatureUserProfile.
-                activeProfileLoaded = userProfileFeatureService.LoadUserProfile(ElredorControlHost.None, FullName);
-                userProfileFeatureService.SetProfileValues(this, ElredorControlHost.None, FullName);
+                activeProfileLoaded = userProfileFeatureService.LoadUserProfile(ElredorControlHost.FEATURE, FullName);
+                userProfileFeatureService.SetProfileValues(this, ElredorControlHost.FEATURE, FullName);
             }
         }
 
@@ -183,8 +182,8 @@ namespace Weltador.Elredor.Feature
         {
             if (userProfileFeatureService != null && !activeProfileLoaded)
             {
-                activeProfileLoaded = userProfileFeatureService.LoadUserProfile(ElredorControlHost.None, FullName);
-                userProfileFeatureService.SetProfileValues(this, ElredorControlHost.None, FullName);
+                activeProfileLoaded = userProfileFeatureService.LoadUserProfile(ElredorControlHost.FEATURE, FullName);
+                userProfileFeatureService.SetProfileValues(this, ElredorControlHost.FEATURE, FullName);
                 ActiveProfileChanged();
             }
         }
@@ -193,8 +192,8 @@ namespace Weltador.Elredor.Feature
         {
             if (userProfileFeatureService != null)
             {
-                activeProfileLoaded = userProfileFeatureService.LoadUserProfile(ElredorControlHost.None, FullName);
-                userProfileFeatureService.SetProfileValues(this, ElredorControlHost.None, FullName);
+                activeProfileLoaded = userProfileFeatureService.LoadUserProfile(ElredorControlHost.FEATURE, FullName);
+                userProfileFeatureService.SetProfileValues(this, ElredorControlHost.FEATURE, FullName);
             }
         }
 
@@ -206,7 +205,7 @@ namespace Weltador.Elredor.Feature
                 {
                     // A failed write only warns and traces the inner exception, so deactivation
                     // and saving continue for other features.
-                    userProfileFeatureService.WriteProfileValues(this, ElredorControlHost.None, FullName);
+                    userProfileFeatureService.WriteProfileValues(this, ElredorControlHost.FEATURE, FullName);
                 }
                 catch (Exception ex)
                 {
@@ -623,15 +622,15 @@ namespace Weltador.Elredor.Feature
         [Browsable(false)]
         public virtual ElredorPageViewType ActiveViewMode
         {
-            get { return ElredorPageViewType.None; }
+            get { return ElredorPageViewType.Other; }
         }
 
         public virtual void ActivationComplete()
         {
             if (Explorer != null)
             {
-                Explorer.DataNotification.OnMainDataRecordChanged(new ElredorDataRecordNotificationEventArgs(null));
-                Explorer.DataNotification.OnDataRecordChanged(new ElredorDataRecordNotificationEventArgs(null));
+                Explorer.DataNotification.OnMainDataRecordChanged(new ElredorDataRecordNotificationEventArgs((ElredorDataRow)null));
+                Explorer.DataNotification.OnDataRecordChanged(new ElredorDataRecordNotificationEventArgs((ElredorDataRow)null));
             }
         }
         #endregion

@@ -206,7 +206,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                return ElredorPageViewType.All;
+                return ElredorPageViewType.Dialog;
             }
         } 
         #endregion
@@ -265,9 +265,9 @@ namespace Weltador.Elredor.Feature
             if (userProfileService != null)
             {
                 // The profile is loaded before its values are applied to this form's controls.
-                userProfileService.LoadUserProfile(ElredorControlHost.Feature, GetType().FullName);
+                userProfileService.LoadUserProfile(ElredorControlHost.FEATURE, GetType().FullName);
 #pragma warning disable WELTADOR7014
-                userProfileService.SetProfileValues(this, ElredorControlHost.Feature, GetType().FullName);
+                userProfileService.SetProfileValues(this, ElredorControlHost.FEATURE, GetType().FullName);
 #pragma warning restore WELTADOR7014
             }
         }
@@ -276,7 +276,7 @@ namespace Weltador.Elredor.Feature
         {
             if (userProfileService != null)
             {
-                userProfileService.WriteProfileValues(this, ElredorControlHost.Feature, GetType().FullName);
+                userProfileService.WriteProfileValues(this, ElredorControlHost.FEATURE, GetType().FullName);
             }
         }
         #endregion
@@ -393,9 +393,9 @@ namespace Weltador.Elredor.Feature
 
                     System.Collections.Generic.Dictionary<ElredorHelpParameterType, object> parameters = 
                         new System.Collections.Generic.Dictionary<ElredorHelpParameterType, object>();
-                    parameters.Add(ElredorHelpParameterType.Default, GetType().FullName);
+                    parameters.Add(ElredorHelpParameterType.Context, GetType().FullName);
                     // No null check here: the explorer must have a help service registered.
-                    helpService.ShowElredorHelp( ElredorHelpType.TopicWithinClient, parameters);
+                    helpService.ShowElredorHelp( ElredorHelpType.Page, parameters);
                 }
             }
             // Marked handled in every branch so the request does not bubble to the parent form.

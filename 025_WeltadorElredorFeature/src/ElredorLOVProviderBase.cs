@@ -397,7 +397,7 @@ namespace Weltador.Elredor.Feature
 			{
 				for (int cnt = 0; cnt < tempRow.Columns.PrimaryKey.Count; cnt++)
 				{
-					tempRow[tempRow.Columns.PrimaryKey[cnt].Name].IncludeQueryResult(ElredorAttributeStatus.QUERY_RESULT | ElredorAttributeStatus.QUERY_SORT | ElredorAttributeStatus.QUERY_LARGE_BINARY_SIZE);
+					tempRow[tempRow.Columns.PrimaryKey[cnt].Name].IncludeQueryResult(ElredorAttributeStatus.QueryInclude);
 				}
 				primaryKeyColumnName = tempRow.Columns.PrimaryKey[0].Name;
 			}
@@ -413,7 +413,7 @@ namespace Weltador.Elredor.Feature
 					}
 				}
 				primaryKeyColumnName = tempRow[colIdx].Name;
-				tempRow[primaryKeyColumnName].IncludeQueryResult(ElredorAttributeStatus.QUERY_RESULT | ElredorAttributeStatus.QUERY_SORT | ElredorAttributeStatus.QUERY_LARGE_BINARY_SIZE);
+				tempRow[primaryKeyColumnName].IncludeQueryResult(ElredorAttributeStatus.QueryInclude);
 			}
 			
 			ElredorQueryOptions queryOptions = new ElredorQueryOptions(2, 0);
@@ -446,7 +446,7 @@ namespace Weltador.Elredor.Feature
 				ElredorClientSearch clientSearch = new ElredorClientSearch();
 				clientSearch.Condition = condition.GetCondition();
 
-				if (this.caching.Equals(ElredorCacheType.CACHE))
+				if (this.caching.Equals(ElredorCacheType.Session))
 				{
 					// With caching on, results are keyed by the condition text; a repeated
 					// condition returns the same cached collection without a server call, and
@@ -480,7 +480,7 @@ namespace Weltador.Elredor.Feature
 				// sorts of the same condition are cached separately.
 				string strCondition = clientSearch.SerializeBase64();
 
-				if (this.caching.Equals(ElredorCacheType.CACHE))
+				if (this.caching.Equals(ElredorCacheType.Session))
 				{
 					if (!cache.Contains(strCondition))
 					{
@@ -548,7 +548,7 @@ namespace Weltador.Elredor.Feature
 				List<ElredorAttribute> list = new List<ElredorAttribute>();
 			    foreach (ElredorSortingColumn fsc in clientSearch.SortColumns)
                 {
-                    ElredorDataColumn dataColumn = new ElredorDataColumn(fsc.ColumnName, ElredorAttributeType.DB_TEXT);
+                    ElredorDataColumn dataColumn = new ElredorDataColumn(fsc.ColumnName, ElredorAttributeType.Text);
                     ElredorAttribute attr = dataColumn.NewAttribute(null);
                     if (fsc.Descending)
                     {

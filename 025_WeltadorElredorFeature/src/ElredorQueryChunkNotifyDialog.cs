@@ -169,7 +169,7 @@ namespace Weltador.Elredor.Feature
          // Clears every requested result first so the following Get asks only for the hit count of
          // the first row and fetches no data rows.
          condition.ExcludeQueryResult();
-         condition[0].IncludeQueryResult(ElredorAttributeStatus.Hitcount);
+         condition[0].IncludeQueryResult(ElredorAttributeStatus.QueryIncludeCount);
 
          dataAdapter.Get(condition);
          // The label shows the count from the cloned condition after Get has filled it in, so this

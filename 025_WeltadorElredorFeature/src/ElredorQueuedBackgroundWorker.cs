@@ -91,7 +91,7 @@ namespace Weltador.Elredor.Feature
       {
          // Under any other policy, leaving the screen does not cancel anything here; only an
          // explicit Cancel or Dispose does.
-         if (this.CancellationPolicy == ElredorQueuedBackgroundWorkerCancellationPolicy.CancelWhenNonActive)
+         if (this.CancellationPolicy == ElredorQueuedBackgroundWorkerCancellationPolicy.AutomaticCancelOnNavigationDeactivating)
          {
             IElredorExplorer explorer = IElredorApplication.GetExplorerFromCurrentThread();
             if (explorer != null)

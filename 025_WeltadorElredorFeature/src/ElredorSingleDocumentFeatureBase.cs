@@ -1,6 +1,5 @@
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
-using Weltador.Elredor.Core.Environment;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Feature.Properties;
@@ -140,7 +139,7 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         public bool CurrentStateAllowsObjCon()
         {
-            return this.Document != (ElredorDataRow)null && (this.Document.RowState == ElredorDataRowState.Modified || this.Document.RowState == ElredorDataRowState.Created);
+            return this.Document != (ElredorDataRow)null && (this.Document.RowState == ElredorDataRowState.Modified || this.Document.RowState == ElredorDataRowState.Added);
         }
 
         [Browsable(false)]
@@ -252,7 +251,7 @@ namespace Weltador.Elredor.Feature
                                     source = IElredorApplication.ElredorApplication.SearchExplore.CreateStandardSearchExploreSource(this.Meta.CreateRow());
                                     IElredorApplication.ElredorApplication.SearchExplore.RegisterSearchExploreSource(this.Name, source);
                                 }
-                                ElredorSearchDialogSettings settings = new ElredorSearchDialogSettings(this.Explorer, source, new CountHitsDelegate(this.CountHits), this.Name, string.Empty, ElredorSearchSource.Data, this.SearchSourceChanged, new PublishedConditionDelegate(this.GetPublishedCondition));
+                                ElredorSearchDialogSettings settings = new ElredorSearchDialogSettings(this.Explorer, source, new CountHitsDelegate(this.CountHits), this.Name, string.Empty, ElredorSearchSource.MainDataSource, this.SearchSourceChanged, new PublishedConditionDelegate(this.GetPublishedCondition));
                                 this.Explorer.Application.SearchExplore.ShowSearchDialog(settings, ref elredorClientSearch);
                                 if (elredorClientSearch != null)
                                 {
@@ -283,7 +282,7 @@ namespace Weltador.Elredor.Feature
                 if (row != (ElredorDataRow)null)
                 {
                     if (this.DeferredPopulateStrategy != ElredorDeferredPopulateStrategy.None)
-                        ElredorSingleDocumentFeatureBase.IncludeUsedAttributes(this.MainDataAdapter, row);
+                        this.IncludeUsedAttributes(this.MainDataAdapter, row);
                     // Sort columns from the client search are turned into sort attributes, with
                     // descending flags carried over.
                     if (elredorClientSearch != null && elredorClientSearch.SortColumns != null)
@@ -291,7 +290,7 @@ namespace Weltador.Elredor.Feature
                         List<ElredorAttribute> sortAttributes = new List<ElredorAttribute>();
                         foreach (ElredorSortingColumn sortingColumn in elredorClientSearch.SortColumns)
                         {
-                            ElredorDataColumn column = new ElredorDataColumn(sortingColumn.ColumnName, ElredorAttributeType.SimpleAttribute);
+                            ElredorDataColumn column = new ElredorDataColumn(sortingColumn.ColumnName, ElredorAttributeType.Text);
                             ElredorAttribute attribute = column.NewAttribute((ElredorDataRow)null);
                             if (sortingColumn.Descending)
                                 attribute = attribute.Descending();
@@ -315,7 +314,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                return ElredorPageViewType.Normal;
+                return ElredorPageViewType.Single;
             }
         }
 
@@ -358,7 +357,7 @@ namespace Weltador.Elredor.Feature
         protected virtual void PopulateDocument(ElredorDataRow row)
         {
             if (this.DeferredPopulateStrategy != ElredorDeferredPopulateStrategy.None)
-                ElredorSingleDocumentFeatureBase.IncludeUsedAttributes(this.MainDataAdapter, row);
+                this.IncludeUsedAttributes(this.MainDataAdapter, row);
             this.MainDataAdapter.Fill(row, new ElredorQueryOptions(1, 0));
             this.Explorer.FeatureSupport.ExplorerTitle = this.LongTitle;
             this.Explorer.FeatureSupport.BannerTitle = this.Title;
@@ -597,7 +596,7 @@ namespace Weltador.Elredor.Feature
                 {
                     ElredorTrace.WriteLine("Skipping CREATED_DATE in Duplicate Operation");
                 }
-                else if (elredorAttribute1.Column.Type == ElredorAttributeType.RecordAttribute)
+                else if (elredorAttribute1.Column.Type == ElredorAttributeType.Aggregate)
                 {
                     ElredorDataRow elredorDataRow = ((PropertyDescriptor)elredorAttribute1.Column).GetValue((object)newRow) as ElredorDataRow;
                     ElredorDataRow sourceRow1 = ((PropertyDescriptor)elredorAttribute2.Column).GetValue((object)sourceRow) as ElredorDataRow;
@@ -613,7 +612,7 @@ namespace Weltador.Elredor.Feature
                         elredorDataRow.RowState = sourceRow1.RowState;
                     }
                 }
-                else if (elredorAttribute1.Column.Type == ElredorAttributeType.ArrayAttribute)
+                else if (elredorAttribute1.Column.Type == ElredorAttributeType.Array)
                 {
                     ElredorDataRowCollection rows = ((ElredorArrayAttribute)elredorAttribute1).GetValue().Rows;
                     ElredorDataRowCollection dataRowCollection = ((ElredorArrayAttribute)elredorAttribute2).GetValue().Rows;
@@ -1418,7 +1417,7 @@ namespace Weltador.Elredor.Feature
                     stringList.Add(columns[index].TermPath);
             }
             if (stringList.Count > 0)
-                dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations((ICollection<string>)stringList);
+                dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations(stringList);
             for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
             {
                 string str = ((MemberDescriptor)columns[index]).DisplayName;

@@ -652,7 +652,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                return ElredorPageViewType.StartPage;
+                return ElredorPageViewType.NavigationPage;
                 
             }
         }

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Windows.Forms;
 using System.Collections.Specialized;
 using Weltador.Elredor.Windows.Forms.CommandUIProvider;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Explorer.Interfaces;
 namespace Weltador.Elredor.Feature
 {
@@ -71,17 +70,17 @@ namespace Weltador.Elredor.Feature
          // page toolbar.
          navigateButton.IgnoreCommandText = true;
          navigateButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         navigateButton.ToolStripSection = ElredorToolStripSections.SectionLast;
+         navigateButton.ToolStripSection = ElredorToolStripSections.FrameworkSection;
          navigateButton.IsStandardToolStripItem = true;
 
          dockOutButton.IgnoreCommandText = true;
          dockOutButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         dockOutButton.ToolStripSection = ElredorToolStripSections.SectionLast;
+         dockOutButton.ToolStripSection = ElredorToolStripSections.FrameworkSection;
          dockOutButton.IsStandardToolStripItem = true;
 
          managePortalButton.IgnoreCommandText = true;
          managePortalButton.PreDefinedLocationId = ElredorCommandUILocation.LocationFrameworkPageToolBar;
-         managePortalButton.ToolStripSection = ElredorToolStripSections.SectionLast;
+         managePortalButton.ToolStripSection = ElredorToolStripSections.FrameworkSection;
          managePortalButton.IsStandardToolStripItem = true;
 
          // The separator sits between Save Copy and Re-arrange; the order in which items are added

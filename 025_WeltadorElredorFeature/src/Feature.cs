@@ -51,13 +51,6 @@ namespace Weltador.Elredor.Feature
         event ElredorCancelEventHandler ValidateBeforeSaveFailed;
     }
 
-    /// <summary>
-    /// Marker interface with no members; implementers are recognised by type alone.
-    /// </summary>
-    public interface IElredorStartPage
-    {
-    }
-
     public interface IElredorAttachmentDocument
     {
         bool AttachmentsEnabledUser { get; }

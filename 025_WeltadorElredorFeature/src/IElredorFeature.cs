@@ -4,7 +4,6 @@ namespace Weltador.Elredor.Feature
 
     using Weltador.Elredor.Data;
     using Weltador.Elredor.Explorer.Interfaces;
-    using Weltador.Elredor.Windows.Forms.DataBinding;
 
     /// <summary>
     /// If needed this class can be extended to inform the features about it's activation and deactivation.

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.App;
 
 namespace Weltador.Application.ManageExcelReport
 {

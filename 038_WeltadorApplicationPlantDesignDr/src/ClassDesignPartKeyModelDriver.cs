@@ -4,20 +4,14 @@ using System.Collections.Specialized;
 
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.PlantDesign.Schema;
-using Weltador.Elredor.Configurations;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Application.PlantDesign.Exceptions;
-using Weltador.Application.PlantDesign.Docman;
-using Weltador.Application.PlantDesign.CommonControls.ControlParts;
 using Weltador.Application.PlantDesign.CommonControls.Log;
-using Weltador.Application.PlantDesign.CommonControls.Progress;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.Instance;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.Instance.Serialization;
 using Weltador.Application.PlantDesignManagement;
-using Weltador.Application.PlantDesign.Instance.Serialization.Xml;
 
 
 

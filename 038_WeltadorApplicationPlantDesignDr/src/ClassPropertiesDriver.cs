@@ -7,15 +7,9 @@ using Weltador.Application.Docman.FileManagement;
 
 using Weltador.Elredor.Data.Typed;
 using Weltador.Application.PlantDesign.Schema;
-using Weltador.Application.PlantDesign.Cis;
-using Weltador.Application.PlantDesign.Gos;
 using Weltador.Application.PlantDesignManagement;
-using Weltador.Application.PlantDesign.Aiim.DataImporting.Driver;
-using Weltador.Application.PlantDesign.Aiim.DataImporting.Setting;
-using Weltador.Application.PlantDesign.Aiim.Driver;
 using Weltador.Application.PlantDesign.CommonControls.Log;
 using Weltador.Application.PlantDesign.XmlLocalization;
-using Weltador.Application.PlantDesign.CommonControls.ResultForm;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Instance.Serialization;

@@ -2,17 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Weltador.Application.PlantDesign.AISchema;
-using Weltador.Application.PlantDesign.Aiim;
 using Weltador.Application.PlantDesign.CommonControls.Log;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Instance.Serialization;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.XmlLocalization;
 
-using Weltador.Application.PlantDesign.Docman;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;

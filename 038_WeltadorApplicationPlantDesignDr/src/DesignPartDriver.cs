@@ -6,15 +6,12 @@ using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.Docman.FileManagement;
 using Weltador.Application.PlantDesign.Exceptions;
-using Weltador.Application.PlantDesign.Docman;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.PlantDesign.CommonControls;
 using Weltador.Application.PlantDesign.CommonControls.Log;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.XmlLocalization;
-using Weltador.Application.PlantDesign.AISchema;
-using Weltador.Application.PlantDesign.Aiim;
 using Weltador.Application.PlantDesign.Instance.Serialization;
 
 namespace Weltador.Application.PlantDesign.Driver

@@ -5,13 +5,11 @@ using System.Collections.Generic;
 
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Application.PlantDesign.Uet;
 using Weltador.Application.PlantDesign.CommonControls.Log;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.XmlLocalization;
-using Weltador.Application.PlantDesign.UserExceptions;
 using Weltador.Application.PlantDesignManagement;
 
 namespace Weltador.Application.PlantDesign.Driver

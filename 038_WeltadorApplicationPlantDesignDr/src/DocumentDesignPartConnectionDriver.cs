@@ -9,9 +9,7 @@ using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.CommonControls.Log;
 using Weltador.Application.PlantDesign.Exceptions;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.XmlLocalization;
-using Weltador.Application.PlantDesign.Docman;
 
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.DocumentManagement;

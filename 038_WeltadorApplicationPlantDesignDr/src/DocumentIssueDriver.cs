@@ -1,8 +1,6 @@
 namespace Weltador.Application.PlantDesign.Driver
 {
   using Weltador.Application.DocumentManagement;
-  using Weltador.Application.PlantDesign.Aiim;
-  using Weltador.Application.PlantDesign.AISchema;
   using Weltador.Application.PlantDesign.CommonControls.Log;
   using Weltador.Application.PlantDesign.Exceptions;
   using Weltador.Application.PlantDesign.Instance;

@@ -8,7 +8,6 @@ using Weltador.Application.DocumentManagement;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Instance;
-using Weltador.Application.PlantDesign.Aiim;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.CommonControls;

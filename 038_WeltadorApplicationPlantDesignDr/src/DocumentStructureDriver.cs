@@ -9,9 +9,7 @@ using Log = Weltador.Application.PlantDesign.CommonControls.Log;
 
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Instance.Serialization;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.Schema;
-using Weltador.Application.PlantDesign.Aiim;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.CommonControls;
 using Weltador.Application.PlantDesign.XmlLocalization;

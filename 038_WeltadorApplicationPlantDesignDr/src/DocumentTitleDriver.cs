@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using Weltador.Application.DocumentManagement;
 using Weltador.Elredor.Data;
 using Weltador.Application.PlantDesign.Schema;
-using Weltador.Application.PlantDesign.Serialization;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.PlantDesign.CommonControls.Log;

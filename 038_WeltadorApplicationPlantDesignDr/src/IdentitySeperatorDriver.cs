@@ -8,7 +8,6 @@ using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 
 using Weltador.Application.PlantDesign;
-using Weltador.Application.PlantDesign.Docman;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Instance.Serialization;

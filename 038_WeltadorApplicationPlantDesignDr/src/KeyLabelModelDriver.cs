@@ -11,7 +11,6 @@ using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Instance.Serialization;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesignManagement;
-using Weltador.Application.PlantDesign.AIIM;
 using Weltador.Application.Docman.FileManagement;
 using Weltador.Application.PlantDesign.XmlLocalization;
 

@@ -8,14 +8,10 @@ using System.Xml;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.PlantDesign.Exceptions;
-using Weltador.Application.PlantDesign.Docman;
-using Weltador.Application.PlantDesign.Aiim;
-using Weltador.Application.PlantDesign.Docman.Utils;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Instance.Serialization;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.Docman.FileManagement;
 
 namespace Weltador.Application.PlantDesign.Driver

@@ -5,9 +5,6 @@ using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Instance;
 
 using Weltador.Elredor.AccessProvider;
-using Weltador.Application.PlantDesign.Docman;
-using Weltador.Application.PlantDesign.Aiim;
-using Weltador.Application.PlantDesign.Plades;
 using Microsoft.Win32;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.CommonControls;

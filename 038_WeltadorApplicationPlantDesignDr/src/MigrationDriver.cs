@@ -1,14 +1,12 @@
 using Weltador.Application.Docman.FileManagement;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.Instance;
-using Weltador.Application.PlantDesign.Xml;
 using Weltador.Elredor.Data;
 using System;
 using System.Collections;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.PlantDesign.Schema ;
 using Microsoft.Win32;
-using Weltador.Elredor.FileAccess;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.Instance.Serialization;
 using System.ServiceProcess;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using Weltador.Elredor.AccessProvider;
-using Weltador.Application.PlantDesign.Aiim;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.CommonControls.Log;

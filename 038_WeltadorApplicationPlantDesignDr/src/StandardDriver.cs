@@ -3,13 +3,10 @@ namespace Weltador.Application.PlantDesign.Driver
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
-	using Weltador.Application.DocManagement;
 	using Weltador.Application.PlantDesign;
 	using Weltador.Application.PlantDesign.CommonControls.Log;
-	using Weltador.Application.PlantDesign.Docman;
 	using Weltador.Application.PlantDesign.Exceptions;
 	using Weltador.Application.PlantDesign.Instance;
-	using Weltador.Application.PlantDesign.Plades;
 	using Weltador.Application.PlantDesign.XmlLocalization;
 	using Weltador.Application.PlantDesignManagement;
 	using Weltador.Elredor.AccessProvider;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Specialized;
-using Weltador.Application.PlantDesign.Documentation;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesignManagement;

@@ -13,7 +13,6 @@ using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.PlantDesign;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Schema;
-using Weltador.Application.PlantDesign.AIIM; 
 using Weltador.Application.PlantDesign.CommonControls.Log; 
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.XmlLocalization; 

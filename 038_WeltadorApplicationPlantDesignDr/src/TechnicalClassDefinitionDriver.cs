@@ -12,9 +12,6 @@ using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.PlantDesign;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Schema;
-using Weltador.Application.PlantDesign.Plades;
-using Weltador.Application.PlantDesign.Aiim;
-using Weltador.Application.PlantDesign.AISchema;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.CommonControls.Log;
 

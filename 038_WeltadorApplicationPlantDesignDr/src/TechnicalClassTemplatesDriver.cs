@@ -6,24 +6,16 @@ using System.Collections.Specialized;
 
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.Collections.Typed;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.PLSQL;
 
-using Weltador.Application.DocMan;
 
-using Weltador.Application.PlantDesign.AISchema;
-using Weltador.Application.PlantDesign.Aiim;
-using Weltador.Application.PlantDesign.Docman;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Instance;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.Instance.Serialization;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.PlantDesign.CommonControls.Log;
-using Weltador.Application.PlantDesign.Aiim.Serialization;
-using Weltador.Application.PlantDesign.Instance.Serialization.Attribute;
 
 namespace Weltador.Application.PlantDesign.Driver
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.XmlLocalization;
-using Weltador.Elredor.Data.XGen;
 
 namespace Weltador.Application.PlantDesign.Migration
 {

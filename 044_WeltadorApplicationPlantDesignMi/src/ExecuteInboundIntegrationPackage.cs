@@ -296,7 +296,7 @@ namespace Weltador.Application.PlantDesign.Migration
             {
                 llStart.Enabled = true;
                 llStop.Enabled = false;
-                logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LOG_IMPORT_FOLDER));
+                logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
             }
 			// Cleared so an abort requested before the thread started does not carry over.
 			importAborted = false;
@@ -323,7 +323,7 @@ namespace Weltador.Application.PlantDesign.Migration
 			// Both bars are reset here because an abort skips the finish events.
 			progressBarOverall.Value = progressBarOverall.Minimum;
 			progressBarBOProgress.Value = progressBarBOProgress.Minimum;
-			logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LOG_IMPORT_FOLDER));
+			logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
 		}
 
 		private void jobDriver_ConnectionChanged(object sender, System.EventArgs e)
@@ -490,8 +490,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			// The folder ends in a backslash and "\\Export.xml" adds another, e.g. import folder
 			// C:\imp with job J1 gives C:\imp\J1\\Export.xml. Windows path handling collapses the
 			// doubled separator.
-			string pathLoader = this.jobDriver.GetValidFilePath(FilePath.IMPORT_FOLDER) + "\\" + this.jobDriver.DefaultJob + "\\";
-			string pathSave = this.jobDriver.GetValidFilePath(FilePath.EXPORT_FOLDER) + "\\" + this.jobDriver.DefaultJob + "\\";
+			string pathLoader = this.jobDriver.GetValidFilePath(FilePath.ImportPath) + "\\" + this.jobDriver.DefaultJob + "\\";
+			string pathSave = this.jobDriver.GetValidFilePath(FilePath.ExportPath) + "\\" + this.jobDriver.DefaultJob + "\\";
 
 			Weltador.Application.PlantDesign.XmlSerialization.XmlSerialization xmlSerialization = new Weltador.Application.PlantDesign.XmlSerialization.XmlSerialization();
 			xmlSerialization.JobDriver = jobDriver;
@@ -509,7 +509,7 @@ namespace Weltador.Application.PlantDesign.Migration
 				Weltador.Application.PlantDesign.CommonControls.Log.LogManager.Instance().LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.FromInterface,
                     LogType.Both, translator.LoadString("TEXT_ERROR_MISSING_XML"), "");
 
-				logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LOG_IMPORT_FOLDER));
+				logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
 				return;
 			}
 
@@ -557,7 +557,7 @@ namespace Weltador.Application.PlantDesign.Migration
 				    }
 				    xmlSerialization.SaveAs(pathSave + "\\Imported.xml");
 
-                    logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LOG_IMPORT_FOLDER));
+                    logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
                 }
                 catch (System.Threading.ThreadAbortException)
 				{
@@ -574,7 +574,7 @@ namespace Weltador.Application.PlantDesign.Migration
 					progressBarBOProgress.Value = progressBarBOProgress.Minimum;
 					progressBarOverall.Value = progressBarOverall.Minimum;
 					labelBOProgress.Text = "";
-					logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LOG_IMPORT_FOLDER));
+					logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
 				}
     		}
 			else
@@ -582,7 +582,7 @@ namespace Weltador.Application.PlantDesign.Migration
 				Weltador.Application.PlantDesign.CommonControls.Log.LogManager.Instance().LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.FromInterface,
                     LogType.Both, translator.LoadString("TEXT_ERROR_LOAD_XML"), translator.LoadString("TEXT_ERROR_LOAD_XML_LONG"));
 
-				logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LOG_IMPORT_FOLDER));
+				logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
             }
 		}
 

@@ -4,10 +4,8 @@ namespace Weltador.Application.PlantDesign.Migration
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using Weltador.Elredor.Windows.Forms.DataBinding;
 	using Weltador.Application.PlantDesign.Instance.Serialization;
 	using Weltador.Application.PlantDesign.Driver;
-	using Weltador.Application.PlantDesign.Aiim;
 	using Weltador.Application.PlantDesign.PluginManager;
 	using Weltador.Application.PlantDesign.CommonControls;
 	using Weltador.Application.PlantDesign.Instance;
@@ -374,7 +372,7 @@ namespace Weltador.Application.PlantDesign.Migration
 			
 			logControl1.Stop(jobDriver.DefaultJob, 
 				"Import", 
-				jobDriver.GetValidFilePath(FilePath.Import));
+				jobDriver.GetValidFilePath(FilePath.ImportPath));
 		}
 		
 		/// <summary>
@@ -413,7 +411,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
                 // Example: an Xml path of C:\Data with job J1 gives C:\Data\J1, saved as
                 // C:\Data\J1\Export.xml.
-                String dir = jobDriver.GetValidFilePath(FilePath.Xml) + "\\" + jobDriver.DefaultJob;
+                String dir = jobDriver.GetValidFilePath(FilePath.ImportPath) + "\\" + jobDriver.DefaultJob;
 
 
                 Weltador.Application.PlantDesign.XmlSerialization.XmlSerialization serialization;
@@ -437,7 +435,7 @@ namespace Weltador.Application.PlantDesign.Migration
 				// in the catch block.
 				logControl1.Stop(jobDriver.DefaultJob, 
 					"Import", 
-					jobDriver.GetValidFilePath(FilePath.Import));
+					jobDriver.GetValidFilePath(FilePath.ImportPath));
 			}
 			catch (Exception e)
 			{
@@ -452,7 +450,7 @@ namespace Weltador.Application.PlantDesign.Migration
 			
 					logControl1.Stop(jobDriver.DefaultJob, 
 						"Import", 
-						jobDriver.GetValidFilePath(FilePath.Import));
+						jobDriver.GetValidFilePath(FilePath.ImportPath));
 				}
 			}
 		}

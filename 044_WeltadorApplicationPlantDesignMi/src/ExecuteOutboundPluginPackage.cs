@@ -330,7 +330,7 @@ namespace Weltador.Application.PlantDesign.Migration
 		{
 			// Same spreadsheet path as the one InitializePlugInLink checks and AbortExportPlugIn
 			// deletes.
-			string path = jobDriver.GetValidFilePath(FilePath.ExportFilePath) + "\\" + jobDriver.DefaultJob + "\\" + jobDriver.DefaultJob + ".xls";
+			string path = jobDriver.GetValidFilePath(FilePath.ExportPath) + "\\" + jobDriver.DefaultJob + "\\" + jobDriver.DefaultJob + ".xls";
 			System.Diagnostics.Process.Start(path);
 		}
 
@@ -462,12 +462,12 @@ namespace Weltador.Application.PlantDesign.Migration
 			progressBar2.Value = progressBar2.Minimum;
 			labelBusinessObject.Text = "";
 
-			string filePath = jobDriver.GetValidFilePath(FilePath.ExportFilePath) + "\\" + jobDriver.DefaultJob + "\\" + jobDriver.DefaultJob + ".xls";
+			string filePath = jobDriver.GetValidFilePath(FilePath.ExportPath) + "\\" + jobDriver.DefaultJob + "\\" + jobDriver.DefaultJob + ".xls";
 			// File.Delete does nothing when the spreadsheet was never created, so stopping before
 			// any output is written does not throw.
 			System.IO.File.Delete(filePath);
 
-			logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.ImportFilePath));
+			logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.ImportPath));
 		}
 
 		private void ResultCallback(int lineCount)
@@ -480,7 +480,7 @@ namespace Weltador.Application.PlantDesign.Migration
 		{
 			try
 			{
-				string p = jobDriver.GetValidFilePath(FilePath.ExportFilePath) + "\\" + jobDriver.DefaultJob + "\\";
+				string p = jobDriver.GetValidFilePath(FilePath.ExportPath) + "\\" + jobDriver.DefaultJob + "\\";
 				XmlSerialization.XmlSerialization xs = new XmlSerialization.XmlSerialization();
 
 				xs.JobDriver = jobDriver;
@@ -531,7 +531,7 @@ namespace Weltador.Application.PlantDesign.Migration
 						LogManager.Instance().LogError(LogFlow.Import, LogType.Info, translator.LoadString("TEXT_ERROR_LOAD_XML"), translator.LoadString("TEXT_ERROR_LOAD_XML_LONG"));
 					}
 				}
-				logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.ImportFilePath));
+				logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.ImportPath));
 				InitializePlugInLink();
 			}
 			catch (Exception ex)
@@ -543,7 +543,7 @@ namespace Weltador.Application.PlantDesign.Migration
 					progressBar1.Value = progressBar1.Minimum;
 					progressBar2.Value = progressBar2.Minimum;
 					labelBOProg.Text = "";
-					logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.ImportFilePath));
+					logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.ImportPath));
 				}
 			}
 		}
@@ -553,7 +553,7 @@ namespace Weltador.Application.PlantDesign.Migration
 			// Before JobDriver is assigned, the link keeps its current state.
 			if (jobDriver != null)
 			{
-				string path = jobDriver.GetValidFilePath(FilePath.ExportFilePath) + "\\" + jobDriver.DefaultJob + "\\" + jobDriver.DefaultJob + ".xls";
+				string path = jobDriver.GetValidFilePath(FilePath.ExportPath) + "\\" + jobDriver.DefaultJob + "\\" + jobDriver.DefaultJob + ".xls";
 				// The link is enabled only when the spreadsheet exists, so it is disabled after a
 				// stop deletes it.
 				if (System.IO.File.Exists(path))

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Weltador.Elredor.Data;
 using Weltador.Application.PlantDesign.Driver;
-using Weltador.Application.PlantDesign.AISchema;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesignManagement;
 

@@ -356,7 +356,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 			xmlSerialization = new Weltador.Application.PlantDesign.XmlSerialization.XmlSerialization();
 			xmlSerialization.BusinessObjectManager=businessObjectManager;
-			string strPath = this.jobDriver.GetValidFilePath(FilePath.TempEditedFiles)+"\\"+jobDriver.DefaultJob+"\\";
+			string strPath = this.jobDriver.GetValidFilePath(FilePath.ExportPath)+"\\"+jobDriver.DefaultJob+"\\";
 			currentFilePathName = strPath+"\\Export.xml";
 			currentFile="Current";
 			if(xmlSerialization.Open(currentFilePathName))
@@ -425,7 +425,7 @@ namespace Weltador.Application.PlantDesign.Migration
 				BusinessObjectInstance instance =(BusinessObjectInstance)lView.SelectedItems[0].Tag;
 				if(instance.BusinessObjectType.Type == AIBusinessObjectType.Document)
 				{
-					string strPath=this.jobDriver.GetValidFilePath(FilePath.TempEditedFiles)+"\\"+jobDriver.DefaultJob+"\\";
+					string strPath=this.jobDriver.GetValidFilePath(FilePath.ExportPath)+"\\"+jobDriver.DefaultJob+"\\";
 					string sExt = (instance.Properties["Name"]).ToString();
 					if(sExt.Length > 0)
 					{
@@ -860,7 +860,7 @@ namespace Weltador.Application.PlantDesign.Migration
 		{
 			if(this.jobDriver.Connection !=null)
 			{
-				string strPath = this.jobDriver.GetValidFilePath(FilePath.TempEditedFiles)+"\\"+jobDriver.DefaultJob+"\\";
+				string strPath = this.jobDriver.GetValidFilePath(FilePath.ExportPath)+"\\"+jobDriver.DefaultJob+"\\";
 				currentFilePathName = strPath+"\\Export.xml";
 			}
 			else

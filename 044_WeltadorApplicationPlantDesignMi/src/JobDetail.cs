@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Data;
 using Weltador.Elredor.Data;
 using Weltador.Application.AiimJobManagement;
-using Weltador.Application.PlantDesign.Aiim;
 using Weltador.Application.PlantDesign.Driver;
 using Weltador.Application.PlantDesign.Exceptions;
 using Weltador.Application.PlantDesign.XmlLocalization;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.Driver;
 using Weltador.Application.PlantDesign.XmlLocalization;
 

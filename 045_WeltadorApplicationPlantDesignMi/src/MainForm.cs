@@ -13,8 +13,6 @@ using Weltador.Application.PlantDesign.Schema;
 using Weltador.Application.PlantDesign.Migration;
 using Weltador.Application.PlantDesign.CommonControls.Task;
 using Weltador.Application.PlantDesign.CommonControls.Log;
-using Weltador.Application.PlantDesign.Aiim;
-using Weltador.Application.PlantDesign.ClientStartUp;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.CommonControls.Help;
 using Weltador.Application.AiimJobManagement;
@@ -1147,17 +1145,16 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
 
         private void jobDetail_PluginStateChange(object sender, ActivePluginEventArgs e)
         {
-            // Only outbound and inbound plug-in types change the pane. Any other type leaves it as
-            // it is.
+            // Export drives the outbound tasks and Import the inbound tasks.
             switch (e.ActivePluginType)
             {
-                case ActivePluginType.Outbound:
+                case ActivePluginType.Export:
                     taskAnalyzeIntegrationPackage.Visible = e.IsActive;
                     taskExportIntegrationPackage.Visible = e.IsActive;
                     taskOIPHeader.Enable = e.IsActive;
                     break;
 
-                case ActivePluginType.Inbound:
+                case ActivePluginType.Import:
                     taskAnalyzeInboundIntegrationPackage.Visible = e.IsActive;
                     taskImportIntegrationPackage.Visible = e.IsActive;
                     taskIIPHeader.Enable = e.IsActive;

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 
 namespace Weltador.Application.TimeClockServices
 {
-    [ElredorFeatureInfo("Time Clock", ElredorPageEditType.TitleEdit)]
-    [ElredorSecurityRequirements(ElredorSecurityRequirementType.EntityPermission, "TimeClockUtil")]
+    [ElredorFeatureInfo("Time Clock", ElredorPageEditType.Edit)]
+    [ElredorSecurityRequirements(ElredorSecurityRequirementType.Activity, "TimeClockUtil")]
     public class TimeClockFeature : ElredorSingleDocumentFeatureBase
     {
         private TimeClockControl timeClockUC;

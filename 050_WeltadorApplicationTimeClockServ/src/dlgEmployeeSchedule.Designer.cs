@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.PLSQL;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Windows.CommonControls;
 using Weltador.Elredor.Windows.Forms;
-using Weltador.Elredor.Windows.Resources;
 
 namespace Weltador.Application.TimeClockServices
 {

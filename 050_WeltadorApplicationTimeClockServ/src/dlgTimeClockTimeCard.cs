@@ -9,7 +9,6 @@ using System.Globalization;
 using Weltador.Elredor.Windows.Forms;
 using Weltador.Application.TimeClockServices;
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.AccessProvider.SqlTransform;
 using Weltador.Elredor.AccessProvider.PLSQL;
 using Weltador.Elredor.Data;
 

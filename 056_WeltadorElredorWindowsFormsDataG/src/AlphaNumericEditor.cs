@@ -23,7 +23,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
          this.ListType = ElredorDataGridDropDownListType.ListView;
          this.AlwaysReadOnly = false;
-         this.TextControl.Mru = ElredorMruActivationType.IfLimitedWithMru;
+         this.TextControl.Mru = ElredorMruActivationType.Default;
          this.Type = type;
          this.ReadOnly = false;
          

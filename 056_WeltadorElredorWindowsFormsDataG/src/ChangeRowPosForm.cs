@@ -12,13 +12,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 	{
 		#region Data members.
 		private Weltador.Elredor.Windows.Forms.ElredorTextBox textBox1;
-		private Weltador.Elredor.Windows.Forms.ElredorLabelEx label1; 
+		private Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx label1; 
 		
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private Weltador.Elredor.Windows.Forms.ElredorLabelEx label2;
+		private Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx label2;
 		private Weltador.Elredor.Windows.Forms.ElredorTextBox textBox2;
 
 		private int iRow;
@@ -120,7 +120,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			// ChangeRowPosForm
 			// 
 			resources.ApplyResources(this, "$this");
-			this.ButtonStyle = ElredorButtonStyle.OkCancel;
+			this.ButtonStyle = ElredorButtonStyle.OKCancel;
 			this.Name = "ChangeRowPosForm";
 			this.Activated += new System.EventHandler(this.ChangeRowPosForm_Activated);
 			this.panelBase.ResumeLayout(false);

@@ -98,7 +98,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             //ColumnEditor
             //
             c.ApplyResources(this, "$this");
-            ButtonStyle = ElredorButtonStyle.OkCancel;
+            ButtonStyle = ElredorButtonStyle.OKCancel;
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             IsResizable = true;
             MaximizeBox = true;
@@ -112,7 +112,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             dataGrid = ctrl;
             ArrayList visibleColumns = dataGrid.currentGrid.properties.allVisibleColumns;
-            DefaultColumnCollection visible = dataGrid.currentGrid.properties.defaultColumns.Clone();
+            ArrayList visible = dataGrid.currentGrid.properties.defaultColumns.Clone();
             // A new dictionary object is built from ColumnInfoDictionary. commandOk_Execute clears
             // ColumnInfoDictionary before it reads columnReorder.Columns, so the two must not be
             // the same instance.

@@ -78,7 +78,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             this.AcceptButton = this.btnOk;
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.Close;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKOnly;
             this.Name = "ColumnGrouppingForm";
             this.ShowButtonPanel = false;
             this.panelBase.ResumeLayout(false);

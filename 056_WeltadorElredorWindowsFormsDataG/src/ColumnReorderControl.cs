@@ -107,7 +107,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // btnUp
             // 
             this.btnUp.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.btnUp.Appearance = ElredorLovButton.ButtonAppearance.Arrow;
+            this.btnUp.Appearance = ElredorLovButton.ButtonAppearance.Flat;
             this.btnUp.BackColor = System.Drawing.SystemColors.Control;
             this.btnUp.DownDirection = false;
             this.btnUp.IconOffset = new System.Drawing.Point(1, 4);
@@ -120,7 +120,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // btnDown
             // 
             this.btnDown.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.btnDown.Appearance = ElredorLovButton.ButtonAppearance.Arrow;
+            this.btnDown.Appearance = ElredorLovButton.ButtonAppearance.Flat;
             this.btnDown.BackColor = System.Drawing.SystemColors.Control;
             this.btnDown.IconOffset = new System.Drawing.Point(1, 4);
             this.btnDown.Location = new System.Drawing.Point(137, 30);

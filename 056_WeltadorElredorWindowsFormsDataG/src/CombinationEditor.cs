@@ -149,7 +149,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 int y = rect.Y + (rect.Height - image.Height) / 2;
 
                 g.DrawImage(image, x, y);
-                g.DrawString(b ? Resources.And : Resources.Or, Font, Brushes.Black, new Point(x + image.Width, y));
+                g.DrawString(b ? Resources.And : Resources.Or, Font, Brushes.Black, new Rectangle(x + image.Width, y, rect.Right - (x + image.Width), rect.Bottom - y));
             }
             return ElredorDataGridCustomCellDrawStyle.None;
         }

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Weltador.Elredor.ThemeManager;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Core.Themes;
 using Weltador.Elredor.Windows.Forms.CommonControls;
 #endregion
 

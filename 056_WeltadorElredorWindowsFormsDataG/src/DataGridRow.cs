@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using Weltador.Elredor.Windows.Forms;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor;
-using Weltador.Elredor.ThemeManager.Enums;
-using Weltador.Elredor.Windows.Forms.Common;
 using Weltador.Elredor.ThemeManager;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Core;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
@@ -205,6 +202,22 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 			}
 		}
+		/// <summary>
+		/// The index of the row in the grid's rows.
+		/// </summary>
+		public int Index
+		{
+			get { return index; }
+		}
+
+		/// <summary>
+		/// The data source record the row is bound to, or null.
+		/// </summary>
+		public ElredorDataRow RowSource
+		{
+			get { return rowSource; }
+		}
+
 		public object DataBoundRecord
 		{
 			get
@@ -729,7 +742,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				switch(f.filteredText)
 				{
 					case "(Custom...)" :
-						filter = cell.column.filterRange( cell );
+						filter = cell.column.filterRange.Invoke( cell );
 						break;
 					case "(Show Only Rows Where Conditions Are Met)" :
 						filter = cell._RemarkRange;

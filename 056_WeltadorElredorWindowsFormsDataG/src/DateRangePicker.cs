@@ -95,7 +95,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             // buttonDropDown
             // 
-            this.buttonDropDown.Appearance = ((Weltador.Elredor.Windows.Forms.CommonControls.ElredorLovButton.ButtonAppearance)(4));
+            this.buttonDropDown.Appearance = ((Weltador.Elredor.Windows.Forms.ElredorLovButton.ButtonAppearance)(4));
             this.buttonDropDown.BackColor = global::System.Drawing.SystemColors.Control;
             this.buttonDropDown.Cursor = global::System.Windows.Forms.Cursors.Arrow;
             this.buttonDropDown.Dock = global::System.Windows.Forms.DockStyle.Right;
@@ -128,13 +128,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             // buttonCalendar
             // 
-            this.buttonCalendar.Appearance = ((Weltador.Elredor.Windows.Forms.CommonControls.ElredorLovButton.ButtonAppearance)(4));
+            this.buttonCalendar.Appearance = ((Weltador.Elredor.Windows.Forms.ElredorLovButton.ButtonAppearance)(4));
             this.buttonCalendar.BackColor = global::System.Drawing.SystemColors.Control;
             this.buttonCalendar.Cursor = global::System.Windows.Forms.Cursors.Hand;
             this.buttonCalendar.Dock = global::System.Windows.Forms.DockStyle.Right;
             this.buttonCalendar.IconOffset = new global::System.Drawing.Point(1, 4);
             this.buttonCalendar.Location = new global::System.Drawing.Point(80, 0);
-            this.buttonCalendar.LovStyle = ((Weltador.Elredor.Windows.Forms.CommonControls.ElredorLovButton.ButtonLovStyle)(1));
+            this.buttonCalendar.LovStyle = ((Weltador.Elredor.Windows.Forms.ElredorLovButton.ButtonLovStyle)(1));
             this.buttonCalendar.Name = "buttonCalendar";
             this.buttonCalendar.Size = new global::System.Drawing.Size(16, 20);
             this.buttonCalendar.TabIndex = 2;
@@ -349,23 +349,18 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				return "..                    (" + Properties.Resources.Between + ")";
 			case ElredorConditionOperatorType.Equal:
 				return "=                    (" + Properties.Resources.Equal + ")";
-			case ElredorConditionOperatorType.LargerThan:
+			case ElredorConditionOperatorType.GreaterThan:
 				return ">                    (" + Properties.Resources.LargerThan + ")";
-			case ElredorConditionOperatorType.LargerOrEqualTo:
+			case ElredorConditionOperatorType.GreaterThanOrEqual:
 				return ">=                  (" + Properties.Resources.LargerOrEqualTo + ")";
 			case ElredorConditionOperatorType.LessThan:
 				return "<                    (" + Properties.Resources.LessThan + ")";
-			case ElredorConditionOperatorType.LessThenOrEqualTo:
+			case ElredorConditionOperatorType.LessThanOrEqual:
 				return "<=                  (" + Properties.Resources.LessThenOrEqualTo  +")";
-			case ElredorConditionOperatorType.NotEmpty:
-			case ElredorConditionOperatorType.Empty:
+			case ElredorConditionOperatorType.AnyValue:
 				return "%                    (" + Properties.Resources.AnyValue + ")";
 			case ElredorConditionOperatorType.NotEqual:
-			case ElredorConditionOperatorType.IsNot:
 				return "<>                 (" + Properties.Resources.NotEqualTo + ")";
-			case ElredorConditionOperatorType.AllNotEqual:
-			case ElredorConditionOperatorType.AnyNotEqual:
-				return "!%                    (" + Properties.Resources.NotLike+ ")";
 			}
 			// Operators that have no case above give an empty entry, and ShowKeywordDropDown never
 			// lists an empty entry.
@@ -736,10 +731,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             get
             {
                 ElredorConditionOperatorType[] supportedOperators = { ElredorConditionOperatorType.Equal,
-																	ElredorConditionOperatorType.LargerThan,
+																	ElredorConditionOperatorType.GreaterThan,
 																	ElredorConditionOperatorType.LessThan,
-																	ElredorConditionOperatorType.LargerOrEqualTo,
-																	ElredorConditionOperatorType.LessThenOrEqualTo,
+																	ElredorConditionOperatorType.GreaterThanOrEqual,
+																	ElredorConditionOperatorType.LessThanOrEqual,
 																	ElredorConditionOperatorType.NotEqual,
                                                                     ElredorConditionOperatorType.Between};
                 return supportedOperators;

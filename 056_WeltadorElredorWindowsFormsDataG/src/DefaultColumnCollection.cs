@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Security.Principal;
 using System.Collections.Generic;
-using ApplicationResource = Weltador.Windows.Forms.DataGrid.Properties.Resources;
+using ApplicationResource = Weltador.Elredor.Windows.Forms.DataGrid.Properties.Resources;
 
 #region "Columns Collection"
 namespace Weltador.Elredor.Windows.Forms.DataGrid

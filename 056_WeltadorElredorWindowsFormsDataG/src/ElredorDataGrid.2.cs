@@ -12,8 +12,6 @@ using Weltador.Elredor.Windows.Forms.Interfaces;
 using System.Xml.Serialization;
 using Weltador.Elredor.ThemeManager;
 using Weltador.Elredor.Core;
-using Weltador.Elredor.Core.Diagnostics;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.AccessProvider.Activity;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid

@@ -496,12 +496,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     if (toolTipStyle.UseDropDown)
                     {
                         toolTip.Selectable = true;
-                        toolTip.TextStyle = ToolTipTextStyle.Dropdown;
+                        toolTip.TextStyle = ToolTipTextStyle.DropDown;
                     }
                     else if (toolTipStyle.Selectable)
-                        toolTip.TextStyle = ToolTipTextStyle.Selectable;
+                        toolTip.TextStyle = ToolTipTextStyle.MultilineText;
                     else
-                        toolTip.TextStyle = ToolTipTextStyle.Standard;
+                        toolTip.TextStyle = ToolTipTextStyle.Default;
 
                     // The tooltip is limited to half the primary screen's working area in each
                     // direction.
@@ -892,7 +892,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // the columns caption and, unless a detail is zoomed, the top caption. Example: with
             // bounds.Y 0, caption 30 and no columns caption, e.Y 45 becomes 15.
             int y = 0;
-            if (zoomedDetailGrid == null && captionMode != ElredorGridCaptionMode.Hidden)
+            if (zoomedDetailGrid == null && captionMode != ElredorDataGridCaptionMode.None)
                 y = captionHeight;
 
             currentGrid.OnGridMouseMove(new MouseEventArgs(e.Button, e.Clicks, ElredorRightToLeftUtilities.Transform(e.X, this) - currentGrid.bounds.X, e.Y - currentGrid.bounds.Y - GetColumnsCaptionHeight() - y, e.Delta));

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 
-using Weltador.Elredor.ApplicationForm;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using Weltador.Elredor.Data;
@@ -760,7 +759,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         /// <summary>
         /// The multiline dialog opens only for string cells in columns that support an edit window,
-        /// and only when the editor type is NotSet or MultilineTextBox. Other cells are ignored.
+        /// and only when the editor type is TextBox or MultilineTextBox. Other cells are ignored.
         /// </summary>
         internal void ShowTextEditDialog(ElredorDataGridCell cell)
         {
@@ -769,7 +768,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                 if (cell.DataType == TypeCode.String)
                 {
-                    if (editor.editorType == ElredorDataGridEditorType.NotSet ||
+                    if (editor.editorType == ElredorDataGridEditorType.TextBox ||
                         editor.editorType == ElredorDataGridEditorType.MultilineTextBox)
                     {
                         MultilineEditWindow editWnd = new MultilineEditWindow();

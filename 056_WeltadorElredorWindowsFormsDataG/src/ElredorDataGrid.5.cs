@@ -6,7 +6,6 @@ using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.ThemeManager;
 using Weltador.Elredor.Windows.Forms.CommonControls;
 using Weltador.Elredor.Windows.Forms.Interfaces;
-using Weltador.Elredor.Windows.Forms.Parameters;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -220,7 +219,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             this.ChangeRowPosForm.ShowDialogEx(this);
 
-            if (this.ChangeRowPosForm.DialogResult == ElredorDialogResult.Ok)
+            if (this.ChangeRowPosForm.DialogResult == ElredorDialogResult.OK)
             {
                 // The grid only moves when the user changed at least one of the two numbers.
                 if (this.ChangeRowPosForm.ColumnNumber != this.colOnEdit
@@ -609,7 +608,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                             editor.Visible &&
                                 editor.isChangeStarted))//SelectionDisabled
             {
-                ElredorDataGridProperties properties = currentGrid.properties;
+                ElredorDataGridComponentProperties properties = currentGrid.properties;
                 ElredorDataGridSelectionBase selectedGroup = selection.SelectedGroup;
                 ElredorDataGridRow row = null;
 
@@ -726,7 +725,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             int rowCount = currentGrid.rowBottomIndex - currentGrid.rowTopIndex - 1;
             int rowTop = selectedGroup.rowTop - rowCount;
 
-            Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridProperties properties = currentGrid.properties;
+            Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridComponentProperties properties = currentGrid.properties;
 
             if (rowTop < 0)
             {
@@ -765,7 +764,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             int rowCount = currentGrid.rowBottomIndex - currentGrid.rowTopIndex - 1;
             int topVisibleRow = currentGrid.rows.VisibleRowCount();
 
-            ElredorDataGridProperties properties = currentGrid.properties;
+            ElredorDataGridComponentProperties properties = currentGrid.properties;
 
             // Near the end, the page shrinks so the selection stops at the last visible row. For
             // example, with 20 rows, top 10, count 5 and page 8, the page becomes 5.
@@ -844,7 +843,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         private void ProcessGridKey_ShiftKey_Selection_Down(ref bool returnVal, ElredorDataGridSelectionBase selectedGroup)
         {
-            ElredorDataGridProperties properties = currentGrid.properties;
+            ElredorDataGridComponentProperties properties = currentGrid.properties;
 
             if (selectedGroup.rowTop + selectedGroup.rowCount < currentGrid.rows.VisibleRowCount())
             {
@@ -893,7 +892,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         private void ProcessGridKey_ShiftKey_Selection_Right(ref bool returnVal, ElredorDataGridSelectionBase selectedGroup)
         {
-            ElredorDataGridProperties properties = currentGrid.properties;
+            ElredorDataGridComponentProperties properties = currentGrid.properties;
             if (selectedGroup.colLeft + selectedGroup.colCount < currentGrid.DisplayingColumns.Count)
             {
                 // colStart is the column anchor, with the same grow and shrink rule as rows.

@@ -6,16 +6,12 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Weltador.Elredor.Windows.Forms;
-using Weltador.Elredor.Windows.Forms.Drawing;
-using Weltador.Elredor.Windows.Forms.FormLib;
 using System.Runtime.InteropServices;
 using System.Data;
-using Weltador.Elredor.Windows.Forms.ImageWrapper;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using System.Windows.Forms.Design;
 using System.Reflection;
 using Weltador.Elredor.Windows.Forms.Interfaces;
@@ -26,9 +22,7 @@ using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Windows.Forms.DataGrid.Properties;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Windows.Forms.CommonControls;
-using Weltador.Elredor.Windows.Forms.DragDrop;
 using System.Drawing.Drawing2D;
-using Weltador.Elredor.Explorer.Interfaces.Util;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {
@@ -89,9 +83,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     string[] mustShowProp = themeableProperties.Split(",".ToCharArray());
                     string allThemeableProps = GridConstant.AllThemeableProperties;
                     ElredorDataGridLine gridLines = ElredorDataGridLine.Horizontal;
-                    // check: need to be Tree view or not 
+                    // check: vertical grid lines wanted or not 
                     if (IElredorApplication.ElredorApplication != null &&
-                        IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>((ElredorProfileEntryId)ElredorDataGridPropertyProfileEntries.DataGridTreeView))
+                        IElredorApplication.ElredorApplication.UserProfileOptions.GetProfileValue<bool>(ElredorProfileEntryId.ShowVerticalGridLines))
                     {
                         gridLines = ElredorDataGridLine.Both;
                     }
@@ -345,7 +339,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         public Object GetTranslatableAt(int x, int y)
         {
-            ElredorDataGridColumn column = GetDataColumn(x);
+            ElredorDataGridColumn column = GetDataColumn((long)x);
             return column;
         }
 
@@ -797,7 +791,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 ShowMaximizer = true;
 
                 listBox = new ListBox();
-                listBox.BorderStyle = BorderStyle.None;
+                listBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
                 listBox.IntegralHeight = false;
                 listBox.Click += new EventHandler(listBox_Click);
                 FloatingControl = listBox;
@@ -822,7 +816,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 // The offset of 7 places the popup next to the cell's corner clue. The caption and
                 // column-header heights are added only when they are shown.
                 int top = ctrl.currentGrid.bounds.Y + cell.row.startPos + 7;
-                if (ctrl.captionMode != ElredorDataGridCaptionMode.Hidden)
+                if (ctrl.captionMode != ElredorDataGridCaptionMode.None)
                 {
                     top += ctrl.captionHeight;
                 }

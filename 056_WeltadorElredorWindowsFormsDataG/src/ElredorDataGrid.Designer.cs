@@ -49,51 +49,51 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.commandNew = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid.ElredorGridCommand(this.components);
             this.commandUnfreezePanes = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid.ElredorGridCommand(this.components);
             this.commandDissableDesignMode = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid.ElredorGridCommand(this.components);
-            this.contextMenuElredorDataGrid = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuStrip(this.components);
-            this.tsMenuItemSeparator1 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemRangeConditions = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemFilter = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemRemoveFilter = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemFilterSettings = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator4 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemFreezeColumn = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemUnfreezeColumns = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemGrouppingColumns = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemColumnGroupping = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator3 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemHideCol = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemColChooser = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator2 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemOptimizeThisCol = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemOptimizeAllCol = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemAutoSize = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemSeperator1 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemResetDefault = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator5 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemSeperator2 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemTextEdit = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemSeperator3 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemPrint = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator8 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemEdit = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemNew = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemDelete = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator6 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemCopy = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemPaste = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemUndo = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator7 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemFindReplace = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.tsMenuItemSeparator9 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemOutput = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemSeperator4 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemSelectAll = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemSeperator5 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.menuItemClearError = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
-            this.menuItemDissableDesignMode = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
+            this.contextMenuElredorDataGrid = new Weltador.Elredor.Windows.Forms.ElredorContextMenuStrip(this.components);
+            this.tsMenuItemSeparator1 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemRangeConditions = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemFilter = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemRemoveFilter = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemFilterSettings = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator4 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemFreezeColumn = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemUnfreezeColumns = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemGrouppingColumns = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemColumnGroupping = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator3 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemHideCol = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemColChooser = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator2 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemOptimizeThisCol = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemOptimizeAllCol = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemAutoSize = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemSeperator1 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemResetDefault = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator5 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemSeperator2 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemTextEdit = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemSeperator3 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemPrint = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator8 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemEdit = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemNew = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemDelete = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator6 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemCopy = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemPaste = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemUndo = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator7 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemFindReplace = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator9 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemOutput = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemSeperator4 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemSelectAll = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemSeperator5 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.menuItemClearError = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
+            this.menuItemDissableDesignMode = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
             this.massUpdateDropDown = new Weltador.Elredor.Windows.Forms.DataGrid.MassUpdateDropDown();
-            this.tsMenuItemSeparator10 = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripSeparator(this.components);
-            this.tsMenuItemQuickChart = new Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorToolStripMenuItem(this.components);
+            this.tsMenuItemSeparator10 = new Weltador.Elredor.Windows.Forms.ElredorToolStripSeparator(this.components);
+            this.tsMenuItemQuickChart = new Weltador.Elredor.Windows.Forms.ElredorToolStripMenuItem(this.components);
             this.contextMenuElredorDataGrid.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -389,14 +389,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             // tsMenuItemSeparator1
             // 
-            this.tsMenuItemSeparator1.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator1.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator1.Name = "tsMenuItemSeparator1";
             resources.ApplyResources(this.tsMenuItemSeparator1, "tsMenuItemSeparator1");
             // 
             // menuItemRangeConditions
             // 
             this.menuItemRangeConditions.Command = this.commandRangeConditions;
-            this.menuItemRangeConditions.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemRangeConditions.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemRangeConditions.Name = "menuItemRangeConditions";
             resources.ApplyResources(this.menuItemRangeConditions, "menuItemRangeConditions");
             this.menuItemRangeConditions.Text = "&Conditional Formatting...";
@@ -404,7 +404,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // menuItemFilter
             // 
             this.menuItemFilter.Command = this.commandFilter;
-            this.menuItemFilter.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemFilter.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemFilter.Name = "menuItemFilter";
             resources.ApplyResources(this.menuItemFilter, "menuItemFilter");
             this.menuItemFilter.Text = "Filter";
@@ -412,7 +412,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // menuItemRemoveFilter
             // 
             this.menuItemRemoveFilter.Command = this.commandRemoveFilter;
-            this.menuItemRemoveFilter.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemRemoveFilter.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemRemoveFilter.Name = "menuItemRemoveFilter";
             resources.ApplyResources(this.menuItemRemoveFilter, "menuItemRemoveFilter");
             this.menuItemRemoveFilter.Text = "Remove Filter";
@@ -420,21 +420,21 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // menuItemFilterSettings
             // 
             this.menuItemFilterSettings.Command = this.commandFilterSettings;
-            this.menuItemFilterSettings.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemFilterSettings.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemFilterSettings.Name = "menuItemFilterSettings";
             resources.ApplyResources(this.menuItemFilterSettings, "menuItemFilterSettings");
             this.menuItemFilterSettings.Text = "Filter Settings...";
             // 
             // tsMenuItemSeparator4
             // 
-            this.tsMenuItemSeparator4.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator4.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator4.Name = "tsMenuItemSeparator4";
             resources.ApplyResources(this.tsMenuItemSeparator4, "tsMenuItemSeparator4");
             // 
             // tsMenuItemFreezeColumn
             // 
             this.tsMenuItemFreezeColumn.Command = this.commandFreezePanes;
-            this.tsMenuItemFreezeColumn.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemFreezeColumn.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemFreezeColumn.Name = "tsMenuItemFreezeColumn";
             resources.ApplyResources(this.tsMenuItemFreezeColumn, "tsMenuItemFreezeColumn");
             this.tsMenuItemFreezeColumn.Text = "Freeze Column";
@@ -442,7 +442,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemUnfreezeColumns
             // 
             this.tsMenuItemUnfreezeColumns.Command = this.commandUnfreezePanes;
-            this.tsMenuItemUnfreezeColumns.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemUnfreezeColumns.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemUnfreezeColumns.Name = "tsMenuItemUnfreezeColumns";
             resources.ApplyResources(this.tsMenuItemUnfreezeColumns, "tsMenuItemUnfreezeColumns");
             this.tsMenuItemUnfreezeColumns.Text = "Unfreeze Columns";
@@ -450,7 +450,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // menuItemGrouppingColumns
             // 
             this.menuItemGrouppingColumns.Command = this.commandGrouppingColumns;
-            this.menuItemGrouppingColumns.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemGrouppingColumns.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemGrouppingColumns.Name = "menuItemGrouppingColumns";
             resources.ApplyResources(this.menuItemGrouppingColumns, "menuItemGrouppingColumns");
             this.menuItemGrouppingColumns.Text = "Group By This Column...";
@@ -458,21 +458,21 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // menuItemColumnGroupping
             // 
             this.menuItemColumnGroupping.Command = this.commandColumnGroupping;
-            this.menuItemColumnGroupping.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemColumnGroupping.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemColumnGroupping.Name = "menuItemColumnGroupping";
             resources.ApplyResources(this.menuItemColumnGroupping, "menuItemColumnGroupping");
             this.menuItemColumnGroupping.Text = "Column Grouping";
             // 
             // tsMenuItemSeparator3
             // 
-            this.tsMenuItemSeparator3.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator3.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator3.Name = "tsMenuItemSeparator3";
             resources.ApplyResources(this.tsMenuItemSeparator3, "tsMenuItemSeparator3");
             // 
             // tsMenuItemHideCol
             // 
             this.tsMenuItemHideCol.Command = this.commandColumnHide;
-            this.tsMenuItemHideCol.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemHideCol.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemHideCol.Name = "tsMenuItemHideCol";
             resources.ApplyResources(this.tsMenuItemHideCol, "tsMenuItemHideCol");
             this.tsMenuItemHideCol.Text = "&Hide This Column";
@@ -480,21 +480,21 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemColChooser
             // 
             this.tsMenuItemColChooser.Command = this.commandColumnEditor;
-            this.tsMenuItemColChooser.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemColChooser.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemColChooser.Name = "tsMenuItemColChooser";
             resources.ApplyResources(this.tsMenuItemColChooser, "tsMenuItemColChooser");
             this.tsMenuItemColChooser.Text = "Column &Chooser...";
             // 
             // tsMenuItemSeparator2
             // 
-            this.tsMenuItemSeparator2.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator2.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator2.Name = "tsMenuItemSeparator2";
             resources.ApplyResources(this.tsMenuItemSeparator2, "tsMenuItemSeparator2");
             // 
             // tsMenuItemOptimizeThisCol
             // 
             this.tsMenuItemOptimizeThisCol.Command = this.commandOptimize;
-            this.tsMenuItemOptimizeThisCol.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemOptimizeThisCol.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemOptimizeThisCol.Name = "tsMenuItemOptimizeThisCol";
             resources.ApplyResources(this.tsMenuItemOptimizeThisCol, "tsMenuItemOptimizeThisCol");
             this.tsMenuItemOptimizeThisCol.Text = "&Optimize This Column Width";
@@ -502,7 +502,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemOptimizeAllCol
             // 
             this.tsMenuItemOptimizeAllCol.Command = this.commandOptimizeAll;
-            this.tsMenuItemOptimizeAllCol.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemOptimizeAllCol.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemOptimizeAllCol.Name = "tsMenuItemOptimizeAllCol";
             resources.ApplyResources(this.tsMenuItemOptimizeAllCol, "tsMenuItemOptimizeAllCol");
             this.tsMenuItemOptimizeAllCol.Text = "Optimi&ze All Column Widths";
@@ -510,69 +510,69 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemAutoSize
             // 
             this.tsMenuItemAutoSize.Command = this.commandAutoFill;
-            this.tsMenuItemAutoSize.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemAutoSize.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemAutoSize.Name = "tsMenuItemAutoSize";
             resources.ApplyResources(this.tsMenuItemAutoSize, "tsMenuItemAutoSize");
             this.tsMenuItemAutoSize.Text = "&Auto Size";
             // 
             // menuItemSeperator1
             // 
-            this.menuItemSeperator1.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemSeperator1.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemSeperator1.Name = "menuItemSeperator1";
             resources.ApplyResources(this.menuItemSeperator1, "menuItemSeperator1");
             // 
             // menuItemResetDefault
             // 
             this.menuItemResetDefault.Command = this.commandResetDefault;
-            this.menuItemResetDefault.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemResetDefault.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemResetDefault.Name = "menuItemResetDefault";
             resources.ApplyResources(this.menuItemResetDefault, "menuItemResetDefault");
             this.menuItemResetDefault.Text = "&Reset Current View";
             // 
             // tsMenuItemSeparator5
             // 
-            this.tsMenuItemSeparator5.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator5.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator5.Name = "tsMenuItemSeparator5";
             resources.ApplyResources(this.tsMenuItemSeparator5, "tsMenuItemSeparator5");
             // 
             // menuItemSeperator2
             // 
-            this.menuItemSeperator2.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemSeperator2.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemSeperator2.Name = "menuItemSeperator2";
             resources.ApplyResources(this.menuItemSeperator2, "menuItemSeperator2");
             // 
             // menuItemTextEdit
             // 
             this.menuItemTextEdit.Command = this.commandTextEdit;
-            this.menuItemTextEdit.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemTextEdit.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemTextEdit.Name = "menuItemTextEdit";
             resources.ApplyResources(this.menuItemTextEdit, "menuItemTextEdit");
             this.menuItemTextEdit.Text = "Text Editor...";
             // 
             // menuItemSeperator3
             // 
-            this.menuItemSeperator3.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemSeperator3.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemSeperator3.Name = "menuItemSeperator3";
             resources.ApplyResources(this.menuItemSeperator3, "menuItemSeperator3");
             // 
             // menuItemPrint
             // 
             this.menuItemPrint.Command = this.commandPrint;
-            this.menuItemPrint.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemPrint.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemPrint.Name = "menuItemPrint";
             resources.ApplyResources(this.menuItemPrint, "menuItemPrint");
             this.menuItemPrint.Text = "Print";
             // 
             // tsMenuItemSeparator8
             // 
-            this.tsMenuItemSeparator8.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator8.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator8.Name = "tsMenuItemSeparator8";
             resources.ApplyResources(this.tsMenuItemSeparator8, "tsMenuItemSeparator8");
             // 
             // tsMenuItemEdit
             // 
             this.tsMenuItemEdit.Command = this.commandEdit;
-            this.tsMenuItemEdit.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemEdit.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemEdit.DropDownItems.AddRange(new ToolStripItem[] { this.tsMenuItemNew, this.tsMenuItemDelete, this.tsMenuItemSeparator6, this.tsMenuItemCopy, this.tsMenuItemPaste, this.tsMenuItemUndo, this.tsMenuItemSeparator7, this.tsMenuItemFindReplace });
             this.tsMenuItemEdit.Name = "tsMenuItemEdit";
             resources.ApplyResources(this.tsMenuItemEdit, "tsMenuItemEdit");
@@ -588,21 +588,21 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemDelete
             // 
             this.tsMenuItemDelete.Command = this.commandDelete;
-            this.tsMenuItemDelete.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemDelete.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             resources.ApplyResources(this.tsMenuItemDelete, "tsMenuItemDelete");
             this.tsMenuItemDelete.Name = "tsMenuItemDelete";
             this.tsMenuItemDelete.Text = "&Delete";
             // 
             // tsMenuItemSeparator6
             // 
-            this.tsMenuItemSeparator6.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator6.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator6.Name = "tsMenuItemSeparator6";
             resources.ApplyResources(this.tsMenuItemSeparator6, "tsMenuItemSeparator6");
             // 
             // tsMenuItemCopy
             // 
             this.tsMenuItemCopy.Command = this.commandCopy;
-            this.tsMenuItemCopy.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemCopy.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemCopy.Name = "tsMenuItemCopy";
             resources.ApplyResources(this.tsMenuItemCopy, "tsMenuItemCopy");
             this.tsMenuItemCopy.Text = "&Copy Object";
@@ -610,7 +610,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemPaste
             // 
             this.tsMenuItemPaste.Command = this.commandPaste;
-            this.tsMenuItemPaste.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemPaste.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemPaste.Name = "tsMenuItemPaste";
             resources.ApplyResources(this.tsMenuItemPaste, "tsMenuItemPaste");
             this.tsMenuItemPaste.Text = "&Paste Object";
@@ -618,63 +618,63 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemUndo
             // 
             this.tsMenuItemUndo.Command = this.commandUndo;
-            this.tsMenuItemUndo.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemUndo.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             resources.ApplyResources(this.tsMenuItemUndo, "tsMenuItemUndo");
             this.tsMenuItemUndo.Name = "tsMenuItemUndo";
             this.tsMenuItemUndo.Text = "&Undo Object Edits";
             // 
             // tsMenuItemSeparator7
             // 
-            this.tsMenuItemSeparator7.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator7.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator7.Name = "tsMenuItemSeparator7";
             resources.ApplyResources(this.tsMenuItemSeparator7, "tsMenuItemSeparator7");
             // 
             // tsMenuItemFindReplace
             // 
             this.tsMenuItemFindReplace.Command = this.commandFind;
-            this.tsMenuItemFindReplace.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemFindReplace.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemFindReplace.Name = "tsMenuItemFindReplace";
             resources.ApplyResources(this.tsMenuItemFindReplace, "tsMenuItemFindReplace");
             this.tsMenuItemFindReplace.Text = "&Find and Replace...";
             // 
             // tsMenuItemSeparator9
             // 
-            this.tsMenuItemSeparator9.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator9.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.tsMenuItemSeparator9.Name = "tsMenuItemSeparator9";
             resources.ApplyResources(this.tsMenuItemSeparator9, "tsMenuItemSeparator9");
             // 
             // menuItemOutput
             // 
             this.menuItemOutput.Command = this.commandOutput;
-            this.menuItemOutput.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemOutput.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemOutput.Name = "menuItemOutput";
             resources.ApplyResources(this.menuItemOutput, "menuItemOutput");
             this.menuItemOutput.Text = "&Output";
             // 
             // menuItemSeperator4
             // 
-            this.menuItemSeperator4.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemSeperator4.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemSeperator4.Name = "menuItemSeperator4";
             resources.ApplyResources(this.menuItemSeperator4, "menuItemSeperator4");
             // 
             // menuItemSelectAll
             // 
             this.menuItemSelectAll.Command = this.commandSelectAll;
-            this.menuItemSelectAll.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemSelectAll.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemSelectAll.Name = "menuItemSelectAll";
             resources.ApplyResources(this.menuItemSelectAll, "menuItemSelectAll");
             this.menuItemSelectAll.Text = "Select All";
             // 
             // menuItemSeperator5
             // 
-            this.menuItemSeperator5.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemSeperator5.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemSeperator5.Name = "menuItemSeperator5";
             resources.ApplyResources(this.menuItemSeperator5, "menuItemSeperator5");
             // 
             // menuItemClearError
             // 
             this.menuItemClearError.Command = this.commandClearError;
-            this.menuItemClearError.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.menuItemClearError.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             this.menuItemClearError.Name = "menuItemClearError";
             resources.ApplyResources(this.menuItemClearError, "menuItemClearError");
             this.menuItemClearError.Text = "Clear Error";
@@ -695,14 +695,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // tsMenuItemSeparator10
             // 
             this.tsMenuItemSeparator10.Name = "tsMenuItemSeparator10";
-            this.tsMenuItemSeparator10.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemSeparator10.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             resources.ApplyResources(this.tsMenuItemSeparator10, "tsMenuItemSeparator10");
             // 
             // tsMenuItemQuickChart
             // 
             this.tsMenuItemQuickChart.Command = this.commandQuickChart;
             this.tsMenuItemQuickChart.Name = "tsMenuItemQuickChart";
-            this.tsMenuItemQuickChart.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.First;
+            this.tsMenuItemQuickChart.ContextMenuSection = Weltador.Elredor.Windows.Forms.CommandUIProvider.ElredorContextMenuLocations.FeatureSection;
             resources.ApplyResources(this.tsMenuItemQuickChart, "tsMenuItemQuickChart");
             this.tsMenuItemQuickChart.Text = "Quick Chart...";
             // 

@@ -8,18 +8,15 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Threading;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.Commands;
 using Weltador.Elredor.Windows.Forms;
 using Weltador.Elredor.Windows.Forms.CommonControls;
 using Weltador.Elredor.Windows.Forms.Interfaces;
-using Weltador.Elredor.Windows.Forms.CommonControls.Print;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.ThemeManager;
 using Weltador.Elredor.Core;
-using Weltador.Elredor.Windows.Forms.CommonControls.Library;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Security.Principal;
-using Weltador.Elredor.ThemeEngine;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {

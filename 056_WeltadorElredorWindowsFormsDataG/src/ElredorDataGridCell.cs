@@ -449,11 +449,6 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                this._Error = string.Empty;
                this.FormattedText = null;
 
-               // A row marked Invalid goes back to Normal on any edit, but only outside a batch
-               // update.
-               if (this.row.RowState == ElredorDataRowState.Invalid && row.rows.endUpdate)
-                  this.row.RowState = ElredorDataRowState.Normal;
-
                // Editing a cell resets the column's incremental search, so the next search starts
                // fresh.
                column.incrementSearchString = string.Empty;
@@ -498,10 +493,6 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                   defVal = Validate(value, this.Value, true);
                }
 
-               if (this.row.RowState == ElredorDataRowState.Invalid && value != null && !ElredorString.IsEmpty(value.ToString()))
-               {
-                  oGrid._Refresh();
-               }
                // The error after validation is saved, so that below it can be dropped if the write
                // added nothing new and no custom validator is attached.
                oError = this._Error;
@@ -800,7 +791,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          get
          {
             // A removed row always reads as ReadOnly, whatever mode is stored.
-            if (this.row.RowState == ElredorDataRowState.Removed)
+            if (this.row.RowState == ElredorDataRowState.Deleted)
                return ElredorDataGridEditMode.ReadOnly;
             else
                return base.EditMode;
@@ -819,7 +810,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                this.row.rows.cellsInEditOnce.Remove(this);
 
             // Disabling the cell that is being edited hides the editor immediately.
-            if (value == ElredorDataGridEditMode.Disabled)
+            if (value == ElredorDataGridEditMode.ReadOnly)
             {
                ElredorDataGridEditor editor = row.rows.grid.editor;
                if (editor != null && editor.Visible && editor.Cell == this)
@@ -1268,7 +1259,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       internal Font GetVisibleFont()
       {
          // A removed row is drawn struck through when unmark is allowed.
-         if (column.columns.properties.allowUnmark &&  this.row.RowState == ElredorDataRowState.Removed)
+         if (column.columns.properties.allowUnmark &&  this.row.RowState == ElredorDataRowState.Deleted)
          {
             return new Font(column.columns.properties.gridFont, FontStyle.Strikeout);
          }

@@ -1427,7 +1427,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
   internal int startPos=0;
   internal short cellImage=-1;
   internal short cellRightImage=-1;
-  internal ElredorDataGridSearchParameters incrementSearchParameters = null;
+  internal ElredorDataGridSearchParameters incrementSearchParameters;
   internal ElredorDataGridDropDownStyle dropDownStyle = ElredorDataGridDropDownStyle.None;
   
   internal ElredorDataColumn elredorDataColumn = null;

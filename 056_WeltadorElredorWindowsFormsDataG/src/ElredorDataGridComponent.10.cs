@@ -72,7 +72,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       {
         if (dataGrid.detailsAlwaysSelected && row.SelectedDetail == null)
         {
-          SelectMasterDetail(properties.columns.detailColumns[0], row);
+          SelectMasterDetail((ElredorDataGridColumn)properties.columns.detailColumns[0], row);
         }
         else if (row.SelectedDetail != null)
         {
@@ -122,7 +122,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         ToolStripDisposeUtil.ClearAndDisposeItems(contextMenuDetail.Items);
         for (int i = 0; i < properties.columns.detailColumns.Count; i++)
         {
-          col = properties.columns.detailColumns[i];
+          col = (ElredorDataGridColumn)properties.columns.detailColumns[i];
           menuItem = new ElredorMenuItemEx();
           menuItem.Text = col.Text;
           menuItem.attributeName = col.attributeName;
@@ -738,7 +738,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       // Check boxes are not clipped at the right edge.
       if (cell.Right >= bounds.Width && !(control is ElredorGridCheckBox)) cell.Width -= cell.Right - bounds.Width + 1;
       cell.Y += bounds.Y + dataGrid.GetColumnsCaptionHeight();
-      if (dataGrid.captionMode != ElredorDataGridCaptionMode.Off) cell.Y += dataGrid.captionHeight;
+      if (dataGrid.captionMode != ElredorDataGridCaptionMode.None) cell.Y += dataGrid.captionHeight;
       cell.X += bounds.X;
 
       itemEditor.isFixedWidth = false;
@@ -787,7 +787,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       int s = 0;
       int height = bounds.Height;
       if (dataGrid.columnHeaders && properties.showColumnsCaption) height-=properties.columnsCaptionHeight;
-      if (dataGrid.captionMode != ElredorDataGridCaptionMode.Off && this == dataGrid.masterGrid) height-=dataGrid.captionHeight;
+      if (dataGrid.captionMode != ElredorDataGridCaptionMode.None && this == dataGrid.masterGrid) height-=dataGrid.captionHeight;
       if(hScroll.Visible) height -= hScroll.Height;
 
       ElredorDataGridRow row = null;
@@ -848,7 +848,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         else
         {
           calcWidth =
-            rows.MaxTextWidthInColumn(col.index) +
+            rows.MaxTextWidthInColumn(col.index, true) +
             GetColumnIconsSubWidth(col) + col.ImageWidth();
         }
       }
@@ -870,7 +870,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (!col.dataFixed)
             {
               col.width =
-                rows.MaxTextWidthInColumn(col.index) + 
+                rows.MaxTextWidthInColumn(col.index, true) + 
                 GetColumnIconsSubWidth(col) + col.ImageWidth();
             }
           }
@@ -1011,7 +1011,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       
       Rectangle r = bounds.realRect;
       if (dataGrid.columnHeaders && properties.showColumnsCaption) r.Height -= properties.columnsCaptionHeight;
-      if (dataGrid.captionMode != ElredorDataGridCaptionMode.Off) r.Height -= dataGrid.captionHeight;
+      if (dataGrid.captionMode != ElredorDataGridCaptionMode.None) r.Height -= dataGrid.captionHeight;
       
       _ClientRectangle = r;
     }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {

@@ -574,7 +574,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       if (properties.ctrl.RightToLeft == RightToLeft.Yes)
         vScroll.Left = bounds.X;
       else
-        vScroll.Left = bounds.X + bounds.Width - vScroll.Width - properties.highGraphicsRightPos - (properties.borderStyle==BorderStyle.None ? 0 : 1);
+        vScroll.Left = bounds.X + bounds.Width - vScroll.Width - properties.highGraphicsRightPos - (properties.borderStyle == ElredorDataGridBorderStyle.None ? 0 : 1);
       vScroll.Top = top;
 
       SetVScrollHeight();
@@ -589,7 +589,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       if (!vScroll.Visible) SetVScrollVisible();
       int horzHeight = hScroll.Visible ? hScroll.Height : 0;
       vScroll.Height = bounds.Height + bounds.Y + (dataGrid.masterGrid==this ? dataGrid.GetColumnsCaptionHeight() : 0) - vScroll.Top - horzHeight - properties.highGraphicsRightPos + (dataGrid.captionMode != ElredorDataGridCaptionMode.None ? dataGrid.captionHeight : 0)
-      - (properties.borderStyle==BorderStyle.None ? 0 : 1);
+      - (properties.borderStyle == ElredorDataGridBorderStyle.None ? 0 : 1);
     }
 
     internal void SetHScrollVisible()
@@ -614,7 +614,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       int left = (dataGrid.rowHeaders ? properties.rowHeaderWidth : properties.highGraphicsRightPos) + 1; //one pix is for border width
 
       //=== Setting horizontal scroll position ===
-      hScroll.Top = bounds.realRect.Bottom - hScroll.Height - properties.highGraphicsRightPos - + (properties.borderStyle==BorderStyle.None ? 0 : 1);
+      hScroll.Top = bounds.realRect.Bottom - hScroll.Height - properties.highGraphicsRightPos - + (properties.borderStyle == ElredorDataGridBorderStyle.None ? 0 : 1);
       hScroll.Left = bounds.realRect.X + left;
       SetHScrollWidth();
     }
@@ -637,7 +637,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         hScroll.Width = bounds.Width - left - visibleVScrWid;
       }
       else
-        hScroll.Width = bounds.Width - hScroll.Left - visibleVScrWid - properties.highGraphicsRightPos - (properties.borderStyle==BorderStyle.None ? 0 : 1);
+        hScroll.Width = bounds.Width - hScroll.Left - visibleVScrWid - properties.highGraphicsRightPos - (properties.borderStyle == ElredorDataGridBorderStyle.None ? 0 : 1);
       if (oldWidth != hScroll.Width) hScroll.Refresh();
     }
 	  #region Vertical Scroll Functions

@@ -8,7 +8,6 @@ using System.Collections;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Core;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.CommonControls;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 
@@ -249,7 +248,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             if (attributeInfo != null)
             {
-                cell.editMode = attributeInfo.Updatable ? ElredorDataGridEditMode.EditAsRequired : ElredorDataGridEditMode.ReadOnly;
+                cell.editMode = attributeInfo.Updatable ? ElredorDataGridEditMode.Editable : ElredorDataGridEditMode.ReadOnly;
                 // A cell is only mandatory while it is updatable, so read-only cells are never
                 // flagged as required.
                 cell.isMandatory = attributeInfo.Updatable && attributeInfo.Mandatory;
@@ -718,7 +717,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         attributeInfo = rc.elredorDataColumn.GetAttributeInfo(drSource);
                         if (attributeInfo != null && properties.allowEdit)
                         {
-                            cell.editMode = attributeInfo.Updatable ? ElredorDataGridEditMode.EditAsRequired : ElredorDataGridEditMode.ReadOnly;
+                            cell.editMode = attributeInfo.Updatable ? ElredorDataGridEditMode.Editable : ElredorDataGridEditMode.ReadOnly;
                             cell.isMandatory = attributeInfo.Updatable && attributeInfo.Mandatory;
                         }
                         // Marks the cell for validation again with the new value.

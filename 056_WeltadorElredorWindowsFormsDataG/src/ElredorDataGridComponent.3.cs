@@ -9,8 +9,6 @@ using System.ComponentModel;
 using Weltador.Elredor.ApplicationForms;
 using Weltador.Elredor.Windows.Forms.CommonControls;
 
-using Weltador.Elredor.Windows.Forms.DataBinding;
-using Weltador.Elredor.Explorer.Win;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 
 using Weltador.Elredor.Data;
@@ -138,7 +136,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					rect.Y = rect.Y - properties.columnsCaptionHeight;
 				}
 
-				if (dataGrid.captionMode != ElredorDataGridCaptionMode.NoCaption)
+				if (dataGrid.captionMode != ElredorDataGridCaptionMode.None)
 				{
 					rect.Y = rect.Y - dataGrid.captionHeight;
 				}
@@ -312,7 +310,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				// detail grid is zoomed.
 				int top = dataGrid.masterGrid != this ? dataGrid.GetColumnsCaptionHeight() : 0;
 
-				if (dataGrid.zoomedDetailGrid == null && dataGrid.captionMode != ElredorDataGridCaptionMode.NoCaption)
+				if (dataGrid.zoomedDetailGrid == null && dataGrid.captionMode != ElredorDataGridCaptionMode.None)
 				{
 					top = top - dataGrid.captionHeight;
 				}
@@ -350,7 +348,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					{
 						int columnsCaptionTop = properties.columnsCaptionTop;
 
-						if (dataGrid.zoomedDetailGrid == null && dataGrid.captionMode != ElredorDataGridCaptionMode.NoCaption)
+						if (dataGrid.zoomedDetailGrid == null && dataGrid.captionMode != ElredorDataGridCaptionMode.None)
 						{
 							// columnsCaptionTop is shifted up only while the captions are drawn
 							// and is restored right after, so later paints see the stored value.
@@ -452,7 +450,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 			}
 
-			if (properties.showColumnsCaption || dataGrid.captionMode != ElredorDataGridCaptionMode.NoCaption)
+			if (properties.showColumnsCaption || dataGrid.captionMode != ElredorDataGridCaptionMode.None)
 			{
 				// Captions are drawn with only the horizontal bounds offset, whatever vertical
 				// translation was set before.
@@ -470,7 +468,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				DrawColumnCaptions(g);
 			}
 
-			if (dataGrid.captionMode != ElredorDataGridCaptionMode.NoCaption)
+			if (dataGrid.captionMode != ElredorDataGridCaptionMode.None)
 			{
 				DrawGridCaption(g);
 			}
@@ -549,7 +547,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					g.FillPolygon(gradientOut4Brush, points);
 				}
 
-				ElredorSystemBorder.DrawBorder(g, rect, ElredorSystemBorder.ElredorBorderStyle.FixedSingle, properties.headerDarkDark, properties.headerDarkDark);
+				ElredorSystemBorder.DrawBorder(g.Graphics, rect, ElredorSystemBorder.ElredorBorderStyle.FixedSingle, properties.headerDarkDark, properties.headerDarkDark);
 
 				// The outer line is pushed out by borderValue + 1 on each side. For example, a
 				// width of 3 grows the rectangle by 4 pixels per side and 8 in width and height.
@@ -558,17 +556,17 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				rect.Width = rect.Width + ((borderValue + 1) * 2);
 				rect.Height = rect.Height + ((borderValue + 1) * 2);
 
-				ElredorSystemBorder.DrawBorder(g, rect, ElredorSystemBorder.ElredorBorderStyle.FixedSingle, borderDark, borderDark);
+				ElredorSystemBorder.DrawBorder(g.Graphics, rect, ElredorSystemBorder.ElredorBorderStyle.FixedSingle, borderDark, borderDark);
 			}
-			else if (properties.borderStyle != ElredorSystemBorder.ElredorBorderStyle.None)
+			else if (properties.borderStyle != ElredorDataGridBorderStyle.None)
 			{
-				if (dataGrid.captionMode != ElredorDataGridCaptionMode.NoCaption)
+				if (dataGrid.captionMode != ElredorDataGridCaptionMode.None)
 				{
 					// With a caption the border also takes in the caption height.
 					rect.Height += dataGrid.captionHeight;
 				}
 
-				ElredorSystemBorder.DrawBorder(g, rect, properties.borderStyle, properties.borderColor, properties.borderColor);
+				ElredorSystemBorder.DrawBorder(g.Graphics, rect, (ElredorSystemBorder.ElredorBorderStyle)properties.borderStyle, properties.borderColor, properties.borderColor);
 			}
 		}
 		#endregion

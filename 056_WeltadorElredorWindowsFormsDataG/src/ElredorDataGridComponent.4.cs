@@ -125,7 +125,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 brush.Color = cell.GetVisibleForeColor(cellEditable, cellSelected && !bOnPrinting, bSelectedCell && !bOnPrinting);
                 // The string is shortened to the box width before drawing, so it ends in "..."
                 // instead of being cut off mid-glyph.
-                g.DrawString(GenerateCellString(cellText, cell.GetVisibleFont(), cellRect, g), cell.GetVisibleFont(), brush, cellRect, dgColumn.style.stringFormat);
+                g.DrawString(GenerateCellString(cellText, cell.GetVisibleFont(), cellRect, g.Graphics), cell.GetVisibleFont(), brush, cellRect, dgColumn.style.stringFormat);
             }
 
             // This code parts responsible of drawing dropDown images on the cells..
@@ -479,10 +479,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         case ElredorDataRowState.Deleted:
                             DrawDeleteRowIcon(g);
                             break;
-                        case ElredorDataRowState.Edit:
+                        case ElredorDataRowState.Modified:
                             DrawEditRowIcon(g);
                             break;
-                        case ElredorDataRowState.New:
+                        case ElredorDataRowState.Added:
                             DrawNewRowIcon(g, dgRow);
                             break;
                     }
@@ -602,10 +602,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         case ElredorDataRowState.Deleted:
                             DrawDeleteRowIcon(g);
                             break;
-                        case ElredorDataRowState.Edit:
+                        case ElredorDataRowState.Modified:
                             DrawEditRowIcon(g);
                             break;
-                        case ElredorDataRowState.New:
+                        case ElredorDataRowState.Added:
                             DrawNewRowIcon(g, dgRow);
                             break;
                         default:

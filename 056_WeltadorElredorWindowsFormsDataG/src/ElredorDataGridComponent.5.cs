@@ -344,13 +344,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             brush.Color = properties.headerBack;
             g.FillRectangle(brush, new Rectangle(0, properties.columnsCaptionTop, bounds.Width, properties.columnsCaptionHeight));
-            pen.Color = graphicMode == ElredorDataGridGraphicMode.FlatGraphics ? properties.headerDark : properties.headerLight;
+            pen.Color = graphicMode == ElredorDataGridGraphicMode.Flat ? properties.headerDark : properties.headerLight;
             g.DrawLine(pen, 0, properties.columnsCaptionTop, bounds.Width, properties.columnsCaptionTop);
             g.DrawLine(pen, 0, properties.columnsCaptionTop, 0, properties.columnsCaptionTop + properties.columnsCaptionHeight);
             pen.Color = properties.headerDark;
             g.DrawLine(pen, bounds.Width - 1, properties.columnsCaptionTop, bounds.Width - 1, properties.columnsCaptionTop + properties.columnsCaptionHeight);
 
-            if (graphicMode != ElredorDataGridGraphicMode.FlatGraphics)
+            if (graphicMode != ElredorDataGridGraphicMode.Flat)
             {
                 g.DrawLine(pen, 0, properties.columnsCaptionTop + properties.columnsCaptionHeight - 1, bounds.Width, properties.columnsCaptionTop + properties.columnsCaptionHeight - 1);
             }
@@ -375,7 +375,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 pen.Color = properties.headerDark;
                 g.DrawLine(pen, newColumnLeft - 2, properties.columnsCaptionTop + dataGrid.headerVLineMargin, newColumnLeft - 2, properties.columnsCaptionTop + properties.columnsCaptionHeight - dataGrid.headerVLineMargin);
 
-                if (graphicMode != ElredorDataGridGraphicMode.FlatGraphics)
+                if (graphicMode != ElredorDataGridGraphicMode.Flat)
                 {
                     pen.Color = properties.headerLight;
                     g.DrawLine(pen, newColumnLeft - 1, properties.columnsCaptionTop + dataGrid.headerVLineMargin, newColumnLeft - 1, properties.columnsCaptionTop + properties.columnsCaptionHeight - dataGrid.headerVLineMargin);
@@ -461,7 +461,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     pen.Color = properties.headerDark;
                     g.DrawLine(pen, newColumnLeft - 2, properties.columnsCaptionTop + dataGrid.headerVLineMargin,
                                newColumnLeft - 2, properties.columnsCaptionTop + properties.columnsCaptionHeight - dataGrid.headerVLineMargin);
-                    if (graphicMode != ElredorDataGridGraphicMode.FlatGraphics)
+                    if (graphicMode != ElredorDataGridGraphicMode.Flat)
                     {
                         pen.Color = properties.headerLight;
                         g.DrawLine(pen, newColumnLeft - 1, properties.columnsCaptionTop + dataGrid.headerVLineMargin,
@@ -807,7 +807,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                 // Flat and gradient modes use a single dark separator. Other modes add a light
                 // line next to it, giving an etched look.
-                if (properties.graphicMode != ElredorDataGridGraphicMode.FlatGraphics && properties.graphicMode != ElredorDataGridGraphicMode.GradientGraphics)
+                if (properties.graphicMode != ElredorDataGridGraphicMode.Flat && properties.graphicMode != ElredorDataGridGraphicMode.GradientGraphics)
                 {
                     pen.Color = Color.FromArgb(alpha, properties.headerLight);
                     g.DrawLine(pen, rectangle.Right - 1, rectangle.Y + dataGrid.headerVLineMargin, rectangle.Right - 1,

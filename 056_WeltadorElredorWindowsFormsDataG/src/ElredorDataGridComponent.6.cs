@@ -436,7 +436,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             pen.Color = properties.headerDark;
             headerGraphics.DrawLine(pen, rInit, dataGrid.headerVLineMargin, rInit, headerHeight - dataGrid.headerVLineMargin);
-            if(graphicMode != ElredorDataGridGraphicMode.None)
+            if(graphicMode != ElredorDataGridGraphicMode.Flat)
             {
                pen.Color = properties.headerLight;
                headerGraphics.DrawLine(pen, rInit + 1, dataGrid.headerVLineMargin, rInit + 1, headerHeight - dataGrid.headerVLineMargin);               
@@ -452,7 +452,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                gDisplayingColsBmp.DrawLine(pen, rowHeaderW, 0, rowHeaderW + properties.treeWidth, 0);
             }
          }
-         if (dataGrid.rowHeaders && (graphicMode != ElredorDataGridGraphicMode.None))
+         if (dataGrid.rowHeaders && (graphicMode != ElredorDataGridGraphicMode.Flat))
          {
             pen.Color = properties.gridLineColor;
             headerGraphics.DrawLine(pen, rowHeaderW + 1, dataGrid.headerVLineMargin, rowHeaderW + 1, headerHeight - dataGrid.headerVLineMargin - properties.highGraphicsRightPos);

@@ -1,7 +1,6 @@
 using Weltador.Elredor.Data;
 using Weltador.Elredor.ThemeManager;
 using Weltador.Elredor.Windows.Forms.CommonControls;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using System;
 using System.Collections;

@@ -370,7 +370,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                 // The captions band sits above columnsCaptionTop. The caption bar height is taken
                 // off only for a top-level grid whose caption is shown.
-                if ((properties.columnsCaptionTop - (this.dataGrid.zoomedDetailGrid == null && (int)dataGrid.captionMode != (int)ElredorDataGridCaptionMode.CaptionHidden ?
+                if ((properties.columnsCaptionTop - (this.dataGrid.zoomedDetailGrid == null && (int)dataGrid.captionMode != (int)ElredorDataGridCaptionMode.None ?
                     dataGrid.captionHeight : 0) > eY))
                 {
                     this.dataGrid.Cursor = this.dataGrid.cursor;
@@ -451,7 +451,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // caption is shown.
             int y = bounds.Y + dataGrid.GetColumnsCaptionHeight();
             y += (y > 0) ? 1 : 0;
-            if (dataGrid.captionMode != ElredorDataGridCaptionMode.CaptionHidden)
+            if (dataGrid.captionMode != ElredorDataGridCaptionMode.None)
             {
                 y += dataGrid.captionHeight + 1;
             }
@@ -491,7 +491,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     {
                         if (oColumn.showToolTipVerticaly)
                         {
-                            dataGrid.ToolTip.SetToolTip(dataGrid, oColumn.Text, new System.Drawing.Point(x + 1, columnTop), ElredorToolTip.VerticalDirection.SE);
+                            dataGrid.ToolTip.SetToolTip(dataGrid, oColumn.Text, new System.Drawing.Point(x + 1, columnTop), ElredorToolTip.VerticalDirection.Down);
                         }
                         else
                         {
@@ -698,7 +698,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 // The top quarter of the header, measured from the column top without the
                 // captions, is the column-select strip. Below it, the header sorts the column.
                 int top = columnTopPos + properties.headerHeight / 4 - dataGrid.GetColumnsCaptionHeight();
-                if (dataGrid.zoomedDetailGrid == null && dataGrid.captionMode != ElredorDataGridCaptionMode.CaptionHidden)
+                if (dataGrid.zoomedDetailGrid == null && dataGrid.captionMode != ElredorDataGridCaptionMode.None)
                 {
                     top -= dataGrid.captionHeight;
                 }

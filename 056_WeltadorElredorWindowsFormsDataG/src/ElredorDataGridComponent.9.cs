@@ -3,12 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
-using Weltador.Elredor.Windows.Forms.Drawing;
-using Weltador.Elredor.Windows.Forms.DataBinding;
-using Weltador.Elredor.Windows.Forms.Utils;
 using System.Windows.Forms;
 using Weltador.Elredor.Explorer.Interfaces;
-using Weltador.Elredor.Windows.Forms.Styles;
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {
 	public partial class ElredorDataGridComponent : IDisposable
@@ -651,10 +647,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             }
 
 
-            if (dataGrid.captionMode != ElredorDataGridCaptionMode.Titlebar)
+            if (dataGrid.captionMode != ElredorDataGridCaptionMode.None)
             {
-                // Unless the caption is shown as a title bar, its height is taken off so Y is
-                // measured from the grid body.
+                // When a caption is shown, its height is taken off so Y is measured from the
+                // grid body.
                 eY = eY - dataGrid.captionHeight;
             }
 
@@ -1128,7 +1124,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 ElredorDataGridRow row = dataGrid.DataModel.Rows[dataGrid.DataModel.currentRow];
                 ArrayList list = dataGrid.Selection.Rows.Clone();
                 //Calls to the inbuilt sort only if the datagrid doesnt support grouping
-                if (properties.gridType == ElredorDataGridType.SimpleType || properties.gridType == ElredorDataGridType.TreeStyleGroupType || properties.gridTypeDefault == ElredorDataGridType.ListView)
+                if (properties.gridType == ElredorDataGridType.Normal || properties.gridType == ElredorDataGridType.TreeStyleGroupType || properties.gridTypeDefault == ElredorDataGridType.ListView)
                 {
                     dataGrid.Cursor = Cursors.WaitCursor;
                     rows.Sort(properties.defaultColumns[dataGrid.colOnEdit].index);

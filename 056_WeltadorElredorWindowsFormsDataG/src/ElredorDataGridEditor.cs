@@ -10,7 +10,6 @@ using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Windows.Forms.CommonControls;
-using Weltador.Elredor.Windows.Forms.Databinding;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
@@ -1591,7 +1590,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (ctrl is ElredorTextBox)
             {
                 ElredorTextBox txtBox = ctrl as ElredorTextBox;
-                txtBox.Mru = activate ? ElredorMruActivationType.Task : ElredorMruActivationType.None;
+                txtBox.Mru = activate ? ElredorMruActivationType.Enabled : ElredorMruActivationType.Disabled;
             }
             else if (ctrl is TextBox)
             {
@@ -1604,7 +1603,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 ElredorTextBox txt = ((ElredorDataGridTextBox)ctrl).TextControl as ElredorTextBox;
                 if (txt != null)
                 {
-                    txt.Mru = activate ? ElredorMruActivationType.Task : ElredorMruActivationType.None;
+                    txt.Mru = activate ? ElredorMruActivationType.Enabled : ElredorMruActivationType.Disabled;
                 }
             }
             else if (ctrl is ComboBox)
@@ -1618,7 +1617,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 ElredorTextBox txtBox = ((ElredorDropDownList)ctrl).TextControl as ElredorTextBox;
                 if (txtBox != null)
                 {
-                    txtBox.Mru = activate ? ElredorMruActivationType.Task : ElredorMruActivationType.None;
+                    txtBox.Mru = activate ? ElredorMruActivationType.Enabled : ElredorMruActivationType.Disabled;
                 }
             }
             else if (ctrl is ElredorDataGridEditableLov)
@@ -1630,19 +1629,19 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     ElredorTextBox txtBox = lov.TextControl as ElredorTextBox;
                     if (txtBox != null)
                     {
-                        txtBox.Mru = activate ? ElredorMruActivationType.Task : ElredorMruActivationType.None;
+                        txtBox.Mru = activate ? ElredorMruActivationType.Enabled : ElredorMruActivationType.Disabled;
                     }
                 }
             }
             else if (ctrl is ElredorDataGridReferenceBox)
             {
                 ElredorDataGridReferenceBox refBox = ctrl as ElredorDataGridReferenceBox;
-                refBox.Mru = activate ? ElredorMruActivationType.Task : ElredorMruActivationType.None;
+                refBox.Mru = activate ? ElredorMruActivationType.Enabled : ElredorMruActivationType.Disabled;
             }
             else
             {
                 // For any other control type the stored MRU mode falls back to None.
-                this.mru = ElredorMruActivationType.None;
+                this.mru = ElredorMruActivationType.Disabled;
             }
             this.mruPropertyChanged = false;
         }
@@ -1731,7 +1730,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             eventInfo = control.GetType().GetEvent("Enter");
             // The Enter handler, which switches autocomplete on or off, is attached only when an
             // MRU mode is set.
-            if (this.mru != ElredorMruActivationType.None)
+            if (this.mru != ElredorMruActivationType.Disabled)
             {
                 if (eventInfo != null)
                 {

@@ -413,7 +413,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         [Category("Display")]
         [Description("Enables/disables Mru support in editor control. Applies only when the editor is a TextBox, ComboBox or a ElredorDropDownList control.")]
-        [DefaultValue(ElredorMruActivationType.UseAccessProvider)]
+        [DefaultValue(ElredorMruActivationType.Default)]
         public ElredorMruActivationType Mru
         {
             get

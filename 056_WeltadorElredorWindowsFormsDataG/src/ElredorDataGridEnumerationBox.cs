@@ -100,7 +100,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         }
 
 
-		[DefaultValue(ElredorMruActivationType.NoMruActivation), Category("MostRecentlyUsed")]
+		[DefaultValue(ElredorMruActivationType.Disabled), Category("MostRecentlyUsed")]
 		public ElredorMruActivationType Mru 
 		{ 
 			get

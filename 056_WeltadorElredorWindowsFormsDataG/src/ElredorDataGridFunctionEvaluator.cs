@@ -13,7 +13,6 @@ using System.Text;
 using Weltador.Elredor;
 using Weltador.Elredor.Windows;
 using Weltador.Elredor.Windows.Forms;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.CommonControls;
 
 using Microsoft.CSharp;
@@ -297,7 +296,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			instance=null;
 			_Evaluator=null;
             CompilerResults results=compiler.CompileAssemblyFromSource(parameters, new string[]{code.ToString()});
-            if (results.Errors.Count < 1) 
+            if (!results.Errors.HasErrors) 
             {
                 instance =results.CompiledAssembly.CreateInstance("Weltador.Elredor.Windows.Forms.DataGrid.Evaluator");
 				_Evaluator=(instance as IElredorDataGridEvaluator);
@@ -325,7 +324,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			instance=null;
 			_Evaluator=null;
             CompilerResults results=compiler.CompileAssemblyFromSource(parameters, new string[]{code.ToString()});
-            if (results.Errors.Count < 1) 
+            if (!results.Errors.HasErrors) 
             {
                 instance =results.CompiledAssembly.CreateInstance("Weltador.Elredor.Windows.Forms.DataGrid.Evaluator");
 				_Evaluator=(instance as IElredorDataGridEvaluator);

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Collections;
 
 using Weltador.Elredor.ApplicationForms;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {

@@ -58,7 +58,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             if (RtfEnabled)
             {
-                ElredorRichTextBox rtbControl = (ElredorRichTextBox)fw.FloatingControl;
+                Weltador.Elredor.Windows.Forms.ElredorRichTextBox rtbControl = (Weltador.Elredor.Windows.Forms.ElredorRichTextBox)fw.FloatingControl;
                 rtbControl.Rtf = RtfControl.Rtf;
                 rtbControl.ReadOnly = ReadOnly;
             }
@@ -100,7 +100,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (isInternal == false)
             {
                 if (RtfEnabled)
-                    this.RtfControl.Rtf = ((ElredorRichTextBox)fw.FloatingControl).Rtf;
+                    this.RtfControl.Rtf = ((Weltador.Elredor.Windows.Forms.ElredorRichTextBox)fw.FloatingControl).Rtf;
                 else
                     TextControl.Text = fw.FloatingControl.Text;
             }

@@ -276,7 +276,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // column header, optional empty new row, caption and columns caption. For example,
             // header 20 and caption 25 give a first-page offset of 45.
             int totalG = (short)(prop.headerHeight + ((prop.showTopEmptyNewRow && prop.gridType != ElredorDataGridType.TreeType) ? ctrl.newRowHeight : 0));
-            if (ctrl.captionMode != ElredorDataGridCaptionMode.NoCaption)
+            if (ctrl.captionMode != ElredorDataGridCaptionMode.None)
                totalG += ctrl.captionHeight;
             if (prop.showColumnsCaption)
                totalG += prop.columnsCaptionHeight;            

@@ -7,7 +7,6 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
     using System.Text;
     using System.Windows.Forms;
     using Weltador.Elredor.Data;
-    using Weltador.Elredor.Windows.Forms.CommonTypeConverters;
     using Weltador.Elredor.Windows.Forms.CommonControls;
 
 	/// <summary>
@@ -1053,7 +1052,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		{
 			for (int i = 0; i < AllRowsCount; ++i)
 			{
-				((ElredorDataGridRow)AllRows[i]).RowState = ElredorDataRowState.Unmodified;
+				((ElredorDataGridRow)AllRows[i]).RowState = ElredorDataRowState.Unchanged;
 			}
 		}
 
@@ -1443,7 +1442,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                 // ItemAdded is reported only for rows whose state is Original. Rows created as new
                 // rows are left for other code to announce.
-                if (_ItemChange != null && row.RowState == ElredorDataRowState.Original)
+                if (_ItemChange != null && row.RowState == ElredorDataRowState.Unchanged)
                     _ItemChange(-1, row, null, ListChangedType.ItemAdded);
 				row._ItemChange = _ItemChange;
 

@@ -91,7 +91,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             int collen = this.Count;
             int index = -1;
-            ElredorDataGridRowCollection rows = this.selection.allColumns.Rows;
+            ElredorDataGridRowCollection rows = this.selection.allColumns.rows;
             ElredorDataGridRow row = null;
             int rowlen = rows.Count;
             for (int i = 0; i < collen; ++i)
@@ -152,7 +152,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // colLeft -1 marks an empty selection. It only moves left after that.
             if (colLeft == -1)
             {
-                colLeft = col.DisplayIndex;
+                colLeft = col.displayIndex;
                 colCount = 1;
             }
             else if (col.displayIndex < colLeft)

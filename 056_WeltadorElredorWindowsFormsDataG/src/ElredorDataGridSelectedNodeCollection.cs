@@ -60,7 +60,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     ElredorDataGridRow row = null;
                     for (int i = 0; i < this.Count; ++i)
                     {
-                        row = this[i].DataRow;
+                        row = this[i].Row;
                         if (row.node.parent != null)
                             row.node.parent.nodes.Remove(row);
                         else
@@ -211,7 +211,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (node.dataRow != null && this.ctrl.currentGrid.properties.gridType != ElredorDataGridType.TreeType)
             {
                 if (!node.dataRow.selected)
-                    this.selection.rows.QuickSelect(node.DataRow);
+                    this.selection.rows.QuickSelect(node.Row);
             }
             else
                 base.Add(item);
@@ -224,7 +224,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             ElredorDataGridNode node = (ElredorDataGridNode)item;
             if (node.dataRow != null && this.ctrl.currentGrid.properties.gridType != ElredorDataGridType.TreeType)
-                this.selection.rows.Unselect(node.DataRow);
+                this.selection.rows.Unselect(node.Row);
             else
                 base.Remove(item);
         }

@@ -240,9 +240,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             base.OnInsertComplete(index, value);
             ElredorDataGridRow row = (ElredorDataGridRow)value;
-            // Detached rows are skipped, so no data source index is added for them. The Contains
-            // check keeps SelectedIndices free of duplicates.
-            if (row.RowSource != null && row.RowSource.RowState != ElredorDataRowState.Detached)
+            // Rows whose record is not in the data source (detached) are skipped, so no data
+            // source index is added for them. The Contains check keeps SelectedIndices free of
+            // duplicates.
+            if (row.RowSource != null && ctrl.currentGrid.dataSource.IndexOf(row.RowSource) > -1)
             {
                 int ind = ctrl.currentGrid.dataSource.IndexOf(row.RowSource);
                 if (!ctrl.currentGrid.dataSource.SelectedIndices.Contains(ind))

@@ -82,7 +82,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
 
         private void commandInsertRows_Execute(object sender, ElredorCommandExecuteEventArgs e) {
             if(this.currentGrid.properties.allowAddNew) {
-                ElredorForm frm = new InsertNewRowsForm(IElredorApplication.GetExplorerFromCurrentThread());
+                InsertNewRowsForm frm = new InsertNewRowsForm(IElredorApplication.GetExplorerFromCurrentThread());
 
                 frm.ShowDialogEx(this);
 
@@ -118,7 +118,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
         }
 
         private void commandFilterSettings_Execute(object sender, ElredorCommandExecuteEventArgs e) {
-            ElredorForm filterFrm = new FiltersFrm(IElredorApplication.GetExplorerFromCurrentThread());
+            FiltersFrm filterFrm = new FiltersFrm(IElredorApplication.GetExplorerFromCurrentThread());
             filterFrm.ShowDialogEx(this);
         }
 
@@ -318,12 +318,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                 // column captions; clicking the column that is already the freeze point hides it.
                 this.commandFreezePanes.Visible = ((this.colOnEdit > -1 || this.currentGrid.freezingFieldCount > -1) &&
                                                !this.currentGrid.properties.showColumnsCaption
-                                               && (this.currentGrid.properties.gridType == ElredorDataGridType.NormalType || this.currentGrid.properties.gridTypeDefault == ElredorDataGridType.ListView)
+                                               && (this.currentGrid.properties.gridType == ElredorDataGridType.Normal || this.currentGrid.properties.gridTypeDefault == ElredorDataGridType.ListView)
                                                && this.onColumnHeader
                                               && this.currentGrid.freezingFieldCount != this.colOnEdit);
                 this.commandUnfreezePanes.Enabled = !this.currentGrid.properties.autoFillColumns;
                 this.commandUnfreezePanes.Visible = (this.colOnEdit > -1 || this.currentGrid.freezingFieldCount > -1) && !this.currentGrid.properties.showColumnsCaption
-                                               && (this.currentGrid.properties.gridType == ElredorDataGridType.NormalType || this.currentGrid.properties.gridTypeDefault == ElredorDataGridType.ListView)
+                                               && (this.currentGrid.properties.gridType == ElredorDataGridType.Normal || this.currentGrid.properties.gridTypeDefault == ElredorDataGridType.ListView)
                                                && this.onColumnHeader && this.currentGrid.freezingFieldCount > -1;
 
                 this.commandOptimizeAll.Visible = this.onColumnHeader || this.onTopHeader;
@@ -403,7 +403,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                 if(row != null && row.selected == true)
                     this.MergeMenu(this.contextMenu);
                 else
-                    this.MergeMenu(this.contextMenu, ElredorContextMenuLocations.Top);
+                    this.MergeMenu(this.contextMenu, ElredorContextMenuLocations.FeatureSection);
             }
 
             // The grid's own commands are merged after the external items, so the external items

@@ -107,7 +107,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       // dropButton
       // 
       this.dropButton.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right);
-      this.dropButton.Appearance = ElredorLovButtonEx.ButtonAppearance.Light;
+      this.dropButton.Appearance = ElredorLovButtonEx.ButtonAppearance.Flat;
       this.dropButton.BackColor = SystemColors.Control;
       this.dropButton.Cursor = Cursors.Arrow;
       this.dropButton.IconColor = SystemColors.ControlDarkDark;

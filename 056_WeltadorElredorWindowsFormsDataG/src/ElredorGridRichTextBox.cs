@@ -12,11 +12,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
    /// RTFValueType.
    /// </summary>
    [ToolboxItem(false)]
-   public class ElredorGridRichTextBox : ElredorRichTextBox, IElredorDataGridEditorText, IElredorDataGridEditorFormattedDisplayValue
+   public class ElredorGridRichTextBox : Weltador.Elredor.Windows.Forms.ElredorRichTextBox, IElredorDataGridEditorText, IElredorDataGridEditorFormattedDisplayValue
    {
       private bool ignor;
       private ElredorDataGridRTFValueType rtfValueType = ElredorDataGridRTFValueType.RTF;
-      private ElredorRichTextBox formatterBox = new ElredorRichTextBox();
+      private Weltador.Elredor.Windows.Forms.ElredorRichTextBox formatterBox = new Weltador.Elredor.Windows.Forms.ElredorRichTextBox();
       private event EventHandler datagridEditorValueChanged;
 
       public ElredorGridRichTextBox()

@@ -7,7 +7,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 {
    // This class delegates events to it's parent, normally a DataGridCell. 
    // This makes it possible for the cell to control this textbox.
-   internal class ElredorRichTextBoxEx : ElredorRichTextBox
+   internal class ElredorRichTextBoxEx : Weltador.Elredor.Windows.Forms.ElredorRichTextBox
    {
       private object parent;
       private MethodInfo parentMouseDown, parentTextChanged, parentLostFocus, parentKeyUp, parentKeyDown;

@@ -11,7 +11,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         internal EnumEditor()
         {
             this.AlwaysReadOnly = false;
-            this.TextControl.Mru = ElredorMruActivationType.ShowOnTextBox;
+            this.TextControl.Mru = ElredorMruActivationType.Enabled;
         }
 
         public override object CellValue

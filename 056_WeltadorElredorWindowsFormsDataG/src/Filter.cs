@@ -1,5 +1,4 @@
 using System;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.ApplicationForms;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid

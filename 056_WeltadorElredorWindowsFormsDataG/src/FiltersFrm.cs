@@ -223,7 +223,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			// FiltersFrm
 			// 
 			resources.ApplyResources(this, "$this");
-			this.ButtonStyle = ElredorButtonStyle.OkCancel;
+			this.ButtonStyle = ElredorButtonStyle.OKCancel;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
 			this.IsResizable = true;
 			this.Name = "FiltersFrm";
@@ -346,7 +346,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		{
 			// An empty name disables both Save and OK.
 			this.btnSave.Enabled = !ElredorString.IsEmpty(this.cmbName.Text);
-			this.ButtonEnabled(ElredorDialogButton.FirstButton, this.btnSave.Enabled);
+			this.ButtonEnabled(ElredorDialogButton.ButtonOK, this.btnSave.Enabled);
 			this.btnRemoveSavedFilter.Enabled = false;
 			Hashtable filtercollections = ctrl.currentGrid.properties.savedFilterCollections;
 			// A name that matches a saved set replaces the rows with that set. An unknown name

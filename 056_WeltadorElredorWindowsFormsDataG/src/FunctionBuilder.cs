@@ -122,7 +122,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.GridDropDownList_Value_23528640.AlwaysReadOnly = true;
             this.GridDropDownList_Value_23528640.ShowDropDownWindow += new EventHandler(GridDropDownList_Value_23528640_ShowDropDownWindow);
             this.elredorGridValues.DataModel.Columns["Variable Name",false].FormattedText += new ElredorFormattedTextEventHandler(FunctionBuilder_FormattedText);
-            ElredorSystemBorder.SetBorder(this.txtBodySimple, ElredorSystemBorder.ElredorBorderStyle.FlatBlackXP);
+            ElredorSystemBorder.SetBorder(this.txtBodySimple, ElredorSystemBorder.ElredorBorderStyle.FixedSingle);
 		}
         protected override void Dispose(bool disposing)
         {
@@ -160,28 +160,28 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.panel2 = new System.Windows.Forms.Panel();
             this.btnRemoveColumn = new Weltador.Elredor.Windows.Forms.ElredorButton();
             this.txtColumnName = new Weltador.Elredor.Windows.Forms.ElredorTextBox();
-            this.label4 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
-            this.panel4 = new Weltador.Elredor.Windows.Forms.PanelEx();
+            this.label4 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
+            this.panel4 = new Weltador.Elredor.Windows.Forms.DataGrid.PanelEx();
             this.btnRemove = new Weltador.Elredor.Windows.Forms.ElredorButton();
-            this.elredorGridValues = new Weltador.Elredor.Windows.Forms.ElredorDataGrid();
-            this.elredorGridValues_VariableName = new Weltador.Elredor.Windows.Forms.ElredorDataGridColumn();
-            this.elredorGridValues_Column = new Weltador.Elredor.Windows.Forms.ElredorDataGridColumn();
-            this.GridDropDownList_Value_23528640 = new Weltador.Elredor.Windows.Forms.ElredorDropDownList();
+            this.elredorGridValues = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid();
+            this.elredorGridValues_VariableName = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridColumn();
+            this.elredorGridValues_Column = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridColumn();
+            this.GridDropDownList_Value_23528640 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDropDownList();
             this.GridDropDownList_Value_23528640_ListBox = new System.Windows.Forms.ListBox();
-            this.elredorGridValues_RowIndex = new Weltador.Elredor.Windows.Forms.ElredorDataGridColumn();
-            this.elredorGridValues_Type = new Weltador.Elredor.Windows.Forms.ElredorDataGridColumn();
+            this.elredorGridValues_RowIndex = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridColumn();
+            this.elredorGridValues_Type = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridColumn();
             this.btnAdd = new Weltador.Elredor.Windows.Forms.ElredorButton();
-            this.elredorLabelEx1 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
+            this.elredorLabelEx1 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
             this.elredorSplitter1 = new Weltador.Elredor.Windows.Forms.ElredorSplitter();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.panel3 = new Weltador.Elredor.Windows.Forms.PanelEx();
+            this.panel3 = new Weltador.Elredor.Windows.Forms.DataGrid.PanelEx();
             this.rbAdvanced = new Weltador.Elredor.Windows.Forms.ElredorRadioButton();
             this.rbSimple = new Weltador.Elredor.Windows.Forms.ElredorRadioButton();
             this.lblErrors = new System.Windows.Forms.Label();
             this.pnlSimple = new System.Windows.Forms.Panel();
             this.txtBodySimple = new System.Windows.Forms.RichTextBox();
-            this.label3 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
-            this.label1 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
+            this.label3 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
+            this.label1 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
             this.tcComplex = new Weltador.Elredor.Windows.Forms.ElredorTabControl();
             this.tpMacro = new Weltador.Elredor.Windows.Forms.ElredorTabPage();
             this.txtBottomPart = new System.Windows.Forms.TextBox();
@@ -346,19 +346,19 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             resources.ApplyResources(this.elredorGridValues, "elredorGridValues");
             this.elredorGridValues.AutoFillColumns = false;
-            this.elredorGridValues.BorderStyle = Weltador.Elredor.Windows.Forms.ElredorDataGridBorderStyle.SystemFlat;
+            this.elredorGridValues.BorderStyle = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridBorderStyle.SystemFlat;
             this.elredorGridValues.CaptionFont = new System.Drawing.Font("Tahoma", 8.25F);
             this.elredorGridValues.ColumnHidingEnable = false;
             this.elredorGridValues.ColumnOrderingEnable = true;
             this.elredorGridValues.ColumnRepositionEnable = false;
-            this.elredorGridValues.DataModel.Columns.AddRange(new Weltador.Elredor.Windows.Forms.ElredorDataGridColumn[] {
+            this.elredorGridValues.DataModel.Columns.AddRange(new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridColumn[] {
             this.elredorGridValues_VariableName,
             this.elredorGridValues_Column,
             this.elredorGridValues_RowIndex,
             this.elredorGridValues_Type});
             this.elredorGridValues.DataModel.DisplayingFields = "0,1,2,3";
             this.elredorGridValues.FreezingEnable = false;
-            this.elredorGridValues.GraphicMode = Weltador.Elredor.Windows.Forms.ElredorDataGridGraphicMode.Flat;
+            this.elredorGridValues.GraphicMode = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridGraphicMode.Flat;
             this.elredorGridValues.GridContextMenuVisible = false;
             this.elredorGridValues.GridLineColor = System.Drawing.Color.FromArgb(((int)(((byte)(201)))), ((int)(((byte)(201)))), ((int)(((byte)(201)))));
             this.elredorGridValues.HeaderBackColorGradientBegin = System.Drawing.SystemColors.ControlLightLight;
@@ -368,15 +368,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.elredorGridValues.KeyboardDeleteEnable = false;
             this.elredorGridValues.KeyboardInsertEnable = false;
             this.elredorGridValues.Name = "elredorGridValues";
-            this.elredorGridValues.SelectionChanged += new Weltador.Elredor.Windows.Forms.ElredorSelectionChangeEventHandler(this.elredorGridValues_SelectionChange);
-            this.elredorGridValues.CellDirty += new Weltador.Elredor.Windows.Forms.ElredorCellDataEventHandler(this.elredorGridValues_CellDirty);
+            this.elredorGridValues.SelectionChanged += new Weltador.Elredor.Windows.Forms.DataGrid.ElredorSelectionChangeEventHandler(this.elredorGridValues_SelectionChange);
+            this.elredorGridValues.CellDirty += new Weltador.Elredor.Windows.Forms.DataGrid.ElredorCellDataEventHandler(this.elredorGridValues_CellDirty);
             this.elredorGridValues.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.elredorGridValues_HelpRequested);
             // 
             // elredorGridValues_VariableName
             // 
-            this.elredorGridValues_VariableName.EditMode = Weltador.Elredor.Windows.Forms.ElredorDataGridEditMode.ReadOnly;
-            this.elredorGridValues_VariableName.Editor.EditorProperties.CharacterMode = Weltador.Elredor.Windows.Forms.ElredorDataGridEditCharacterModes.NextValue;
-            this.elredorGridValues_VariableName.Editor.EditorType = Weltador.Elredor.Windows.Forms.ElredorDataGridEditorType.None;
+            this.elredorGridValues_VariableName.EditMode = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditMode.ReadOnly;
+            this.elredorGridValues_VariableName.Editor.EditorProperties.CharacterMode = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditCharacterModes.NextValue;
+            this.elredorGridValues_VariableName.Editor.EditorType = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditorType.None;
             this.elredorGridValues_VariableName.Key = "Variable Name";
             this.elredorGridValues_VariableName.Range.Type = typeof(string);
             this.elredorGridValues_VariableName.RuntimeColumnFunctionVisible = true;
@@ -385,10 +385,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             // elredorGridValues_Column
             // 
-            this.elredorGridValues_Column.DropDownStyle = Weltador.Elredor.Windows.Forms.ElredorDataGridDropDownStyle.ShowImageOnMouseMove;
+            this.elredorGridValues_Column.DropDownStyle = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridDropDownStyle.ShowImageOnMouseMove;
             this.elredorGridValues_Column.Editor.CustomControl = this.GridDropDownList_Value_23528640;
-            this.elredorGridValues_Column.Editor.EditorProperties.CharacterMode = Weltador.Elredor.Windows.Forms.ElredorDataGridEditCharacterModes.NextValue;
-            this.elredorGridValues_Column.Editor.EditorType = Weltador.Elredor.Windows.Forms.ElredorDataGridEditorType.DropDownList;
+            this.elredorGridValues_Column.Editor.EditorProperties.CharacterMode = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditCharacterModes.NextValue;
+            this.elredorGridValues_Column.Editor.EditorType = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditorType.DropDownList;
             this.elredorGridValues_Column.Key = "Column";
             this.elredorGridValues_Column.Range.Type = typeof(string);
             this.elredorGridValues_Column.RuntimeColumnFunctionVisible = true;
@@ -411,7 +411,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // elredorGridValues_RowIndex
             // 
             this.elredorGridValues_RowIndex.DataType = System.TypeCode.Int32;
-            this.elredorGridValues_RowIndex.Editor.EditorProperties.CharacterMode = Weltador.Elredor.Windows.Forms.ElredorDataGridEditCharacterModes.Integer;
+            this.elredorGridValues_RowIndex.Editor.EditorProperties.CharacterMode = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditCharacterModes.Integer;
             this.elredorGridValues_RowIndex.Key = "Row Index";
             this.elredorGridValues_RowIndex.Range.Type = typeof(int);
             this.elredorGridValues_RowIndex.RuntimeColumnFunctionVisible = true;
@@ -419,8 +419,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             // elredorGridValues_Type
             // 
-            this.elredorGridValues_Type.EditMode = Weltador.Elredor.Windows.Forms.ElredorDataGridEditMode.ReadOnly;
-            this.elredorGridValues_Type.Editor.EditorType = Weltador.Elredor.Windows.Forms.ElredorDataGridEditorType.None;
+            this.elredorGridValues_Type.EditMode = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditMode.ReadOnly;
+            this.elredorGridValues_Type.Editor.EditorType = Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridEditorType.None;
             this.elredorGridValues_Type.Key = "Type";
             this.elredorGridValues_Type.Range.Type = typeof(string);
             resources.ApplyResources(this.elredorGridValues_Type, "elredorGridValues_Type");
@@ -536,7 +536,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.tcComplex.ReadOnly = false;
             this.tcComplex.SelectedIndex = 2;
             this.tcComplex.SelectedTab = this.tpReferences;
-            this.tcComplex.Updatable = true;
+            this.tcComplex.AutoHandleUpdatable = true;
             this.tcComplex.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.txtReferences_HelpRequested);
             // 
             // tpMacro
@@ -620,7 +620,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.elredorToolTip1.AutoControl = false;
             this.elredorToolTip1.Font = null;
             this.elredorToolTip1.Selectable = true;
-            this.elredorToolTip1.TextStyle = Weltador.Elredor.Windows.Forms.ToolTipTextStyle.Callout;
+            this.elredorToolTip1.TextStyle = Weltador.Elredor.Windows.Forms.ToolTipTextStyle.Default;
             // 
             // contextMenuOperators
             // 
@@ -1069,7 +1069,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // FunctionBuilder
             // 
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.Simple;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.None;
             this.Name = "FunctionBuilder";
             this.Controls.SetChildIndex(this.dialogButtonsPanel, 0);
             this.Controls.SetChildIndex(this.panelBase, 0);
@@ -1231,12 +1231,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 string temp = txtBody.Text.Replace(" ", "");
                 this.evaluator.sBody = txtBody.Text;
                 this.evaluator.GenerateClass();
-                this.ButtonEnabled(ElredorDialogButton.Ok, this.evaluator.Compile());
+                this.ButtonEnabled(ElredorDialogButton.ButtonOK, this.evaluator.Compile());
 
                 // The simple text is kept only while simple mode is checked and the last compile
                 // succeeded; any other outcome discards it, so commandOk_Execute stores an empty
                 // sBodySimple and Init reopens the column in advanced form.
-                if (this.rbSimple.Checked && this.IsButtonEnabled(ElredorDialogButton.Ok))
+                if (this.rbSimple.Checked && this.IsButtonEnabled(ElredorDialogButton.ButtonOK))
                 {
                     this.bodySimple = this.txtBodySimple.Text;
                 }
@@ -1276,10 +1276,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 this.evaluator.GenerateClass();
                 // OK remains disabled when the using text is empty or whitespace; compiling is
                 // only tried when there is some text.
-                this.ButtonEnabled(ElredorDialogButton.Ok, false);
+                this.ButtonEnabled(ElredorDialogButton.ButtonOK, false);
                 if (temp != "")
                 {
-                    this.ButtonEnabled(ElredorDialogButton.Ok, this.evaluator.Compile());
+                    this.ButtonEnabled(ElredorDialogButton.ButtonOK, this.evaluator.Compile());
                 }
                 this.SetErrors();
             }
@@ -1292,12 +1292,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 string temp = this.txtReferences.Text.Replace(" ", "");
                 // An empty references box disables OK and leaves the evaluator's previous
                 // references unchanged.
-                this.ButtonEnabled(ElredorDialogButton.Ok, false);
+                this.ButtonEnabled(ElredorDialogButton.ButtonOK, false);
                 if (temp != "")
                 {
                     this.evaluator.sReferences = this.txtReferences.Text;
                     this.evaluator.GenerateAssemblies();
-                    this.ButtonEnabled(ElredorDialogButton.Ok, this.evaluator.Compile());
+                    this.ButtonEnabled(ElredorDialogButton.ButtonOK, this.evaluator.Compile());
                     this.SetErrors();
                 }
                 this.SetErrors();
@@ -1307,7 +1307,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             // The error label is visible exactly when OK is disabled, so every path that changes
             // the OK state has to call this afterwards.
-            this.lblErrors.Visible = !this.IsButtonEnabled(ElredorDialogButton.Ok);
+            this.lblErrors.Visible = !this.IsButtonEnabled(ElredorDialogButton.ButtonOK);
             if (this.lblErrors.Visible)
             {
                 this.errors.Text = this.evaluator.errors;
@@ -1413,7 +1413,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private void Rebuild()
         {
             this.evaluator.GenerateClass();
-            this.ButtonEnabled(ElredorDialogButton.Ok, this.evaluator.Compile());
+            this.ButtonEnabled(ElredorDialogButton.ButtonOK, this.evaluator.Compile());
             this.SetErrors();
         }
 
@@ -1468,7 +1468,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             KeyEventArgs ke = new KeyEventArgs((Keys)(((int)m.WParam)|(int)ModifierKeys));
             switch (m.Msg)
             {
-                case ElredorMessages.WM_KEYUP :
+                case (int)WindowsMessageEvents.WM_KEYUP :
                     this.focusedCtrl = null;
                     if (this.txtBodySimple.Focused)
                     {
@@ -1488,7 +1488,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         }
                     }
                 break;
-                case ElredorMessages.WM_KEYDOWN :
+                case (int)WindowsMessageEvents.WM_KEYDOWN :
                 break;
             }
             return base.ProcessKeyPreview(ref m);

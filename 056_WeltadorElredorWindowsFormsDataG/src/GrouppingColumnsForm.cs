@@ -46,7 +46,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GrouppingColumnsForm));
             this.columnReorder = new Weltador.Elredor.Windows.Forms.DataGrid.ColumnReorderControl();
-            this.label1 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
+            this.label1 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
             this.btnClearAll = new Weltador.Elredor.Windows.Forms.ElredorButton();
             this.grpGroupStyle = new Weltador.Elredor.Windows.Forms.ElredorGroupBox();
             this.rbMergeCell = new Weltador.Elredor.Windows.Forms.ElredorRadioButton();
@@ -120,7 +120,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // GrouppingColumnsForm
             // 
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.ApplyAndClose;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKCancel;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             this.IsResizable = true;
             this.Name = "GrouppingColumnsForm";

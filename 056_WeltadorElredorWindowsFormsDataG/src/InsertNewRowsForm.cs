@@ -98,7 +98,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             // The dialog is owned by the explorer window found from the grid's form, not by the
             // grid itself.
-            return ShowDialog((System.Windows.Forms.IWin32Window)Weltador.Elredor.ApplicationServices.Utilities.FindElredorExplorer(ctrl.FindForm()));
+            return ShowDialog((System.Windows.Forms.IWin32Window)Utilities.FindElredorExplorer(ctrl.FindForm()));
         }
 
         private void textBox1_TextChanged(object sender, System.EventArgs e)

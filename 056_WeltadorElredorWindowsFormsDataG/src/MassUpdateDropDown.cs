@@ -5,7 +5,6 @@ using System.Drawing;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {
-    public delegate void UpdateOptionClickHandler(ElredorDataGrid.ExtendMode mode);
     /// <summary>
     /// Button drawn from a bitmap that opens a menu to choose copy cells or fill series.
     /// OptionClick reports the chosen mode.

@@ -78,7 +78,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
          // Find out y position
          int y = grid.currentGrid.bounds.Y + cell.row.startPos + cell.row.height + 1;
-         if (grid.captionMode != CaptionMode.NoCaption)
+         if (grid.captionMode != ElredorDataGridCaptionMode.None)
          {
             y += grid.captionHeight;
          }

@@ -29,7 +29,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       {
          if (rtfEnable)
          {
-            ElredorRichTextBox richtext = new ElredorRichTextBox();
+            Weltador.Elredor.Windows.Forms.ElredorRichTextBox richtext = new Weltador.Elredor.Windows.Forms.ElredorRichTextBox();
             richtext.BorderStyle = BorderStyle.None;
             richtext.ScrollBars = RichTextBoxScrollBars.Both;
             this.FloatingControl = richtext;
@@ -52,7 +52,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       protected override void OnActivated(EventArgs e)
       {
          base.OnActivated (e);
-         ElredorRichTextBox isRichText = this.FloatingControl as ElredorRichTextBox;
+         Weltador.Elredor.Windows.Forms.ElredorRichTextBox isRichText = this.FloatingControl as Weltador.Elredor.Windows.Forms.ElredorRichTextBox;
          if (isRichText != null)
          {
             isRichText.SelectionStart = isRichText.Text.Length;

@@ -45,7 +45,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			printDialog.Document = ctrl.printing.GetPrintDocument();
 			// The form closes only after printing is confirmed. Cancelling the print dialog leaves
 			// the form open.
-			if (printDialog.ShowDialog() == DialogResult.OK)
+			if (printDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				printDialog.Document.Print();
 				Close();
@@ -134,7 +134,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             this.AcceptButton = this.btnPrint;
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.Cancel;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKOnly;
             this.CancelButton = this.btnCancel;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             this.IsResizable = true;

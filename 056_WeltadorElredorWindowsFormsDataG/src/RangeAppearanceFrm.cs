@@ -49,9 +49,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			this.foreColorPicker = new ColorFontPicker();
 			this.backColorPicker = new ColorFontPicker();
 			this.fontPicker = new ColorFontPicker();
-			this.label2 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
-			this.label4 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
-			this.label3 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
+			this.label2 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
+			this.label4 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
+			this.label3 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
 			this.panelBase.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -118,7 +118,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			// RangeAppearanceFrm
 			// 
 			resources.ApplyResources(this, "$this");
-			this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.ApplyAndClose;
+			this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKCancel;
 			this.HelpButton = false;
 			this.Name = "RangeAppearanceFrm";
 			this.panelBase.ResumeLayout(false);

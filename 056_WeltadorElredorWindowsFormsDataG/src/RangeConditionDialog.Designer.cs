@@ -339,7 +339,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // RangeConditionDialog
             // 
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.Standard;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKCancel;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
             this.IsResizable = true;
             this.Name = "RangeConditionDialog";

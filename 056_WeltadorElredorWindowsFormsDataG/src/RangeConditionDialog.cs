@@ -485,7 +485,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			base.OnClosing(e);			
 			// Checks run only for OK. The current column is saved here, and other columns were
 			// saved when the user left them.
-			if (this.DialogResult == ElredorDialogResult.Ok)
+			if (this.DialogResult == ElredorDialogResult.OK)
             {
 				if (IsEmptyConditionExist())
 				{
@@ -804,7 +804,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						System.Windows.Forms.MessageBoxButtons.OK,
 						System.Windows.Forms.MessageBoxIcon.Asterisk, 
 						System.Windows.Forms.MessageBoxDefaultButton.Button1, 
-						null) == DialogResult.OK);
+						null) == System.Windows.Forms.DialogResult.OK);
 					break;
 				}
 			return emptyConditionExist;
@@ -824,7 +824,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Asterisk,
                     System.Windows.Forms.MessageBoxDefaultButton.Button1,
-                    null) == DialogResult.OK);
+                    null) == System.Windows.Forms.DialogResult.OK);
             }
 
             return valueExceed;
@@ -988,7 +988,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			if (ElredorMessageBox.Show(Resources.ResetFormattingAllColumnsInTable,
 				System.Windows.Forms.MessageBoxButtons.YesNo, 
 				System.Windows.Forms.MessageBoxIcon.Exclamation, 
-				System.Windows.Forms.MessageBoxDefaultButton.Button2, null) == DialogResult.Yes)
+				System.Windows.Forms.MessageBoxDefaultButton.Button2, null) == System.Windows.Forms.DialogResult.Yes)
 				{
 				// This stays set. Later column switches neither save nor load, and the combo box
 				// stops drawing names in bold.

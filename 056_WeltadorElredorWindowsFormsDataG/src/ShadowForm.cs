@@ -6,7 +6,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
    /// <summary>
    /// Class for showing a drop shadow around the ToolTip window (and others)
    /// </summary>
-   public class ShadowForm : Weltador.Elredor.ApplicationForms.ElredorForm
+   public class ShadowForm : Weltador.Elredor.Windows.Forms.ElredorForm
    {
       private ShadowForm() : this(null)
       {

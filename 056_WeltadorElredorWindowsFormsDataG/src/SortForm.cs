@@ -38,7 +38,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SortForm));
-            this.label1 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
+            this.label1 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
             this.comboBox1 = new Weltador.Elredor.Windows.Forms.ElredorComboBox();
             this.panelBase.SuspendLayout();
             this.SuspendLayout();
@@ -69,7 +69,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // SortForm
             // 
             resources.ApplyResources(this, "$this");
-            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.ApplyAndClose;
+            this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKCancel;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.HelpButton = false;
             this.Name = "SortForm";

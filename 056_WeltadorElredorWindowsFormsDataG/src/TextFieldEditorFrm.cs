@@ -4,13 +4,10 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using Weltador.Elredor.Windows.Forms.CommonControls;
-using Weltador.Elredor.Core.ExceptionHandling;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.ThemeManager;
-using Weltador.Elredor.ThemeManager.Interfaces;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Core.Logging;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 
 namespace Weltador.Elredor.Windows.Forms.DataGrid
 {
@@ -56,7 +53,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       /// </summary>
       private void InitializeComponent()
       {
-          this.textBox1 = new Weltador.Elredor.Windows.Forms.CommonControls.ElredorTextBox();
+          this.textBox1 = new Weltador.Elredor.Windows.Forms.ElredorTextBox();
           this.panelBase.SuspendLayout();
           this.SuspendLayout();
           // 
@@ -83,7 +80,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
           // TextFieldEditorFrm
           // 
           this.AutoScaleDimensions = new System.Drawing.SizeF( 96F, 96F );
-          this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.Save;
+          this.ButtonStyle = Weltador.Elredor.Windows.Forms.ElredorButtonStyle.OKCancel;
           this.ClientSize = new System.Drawing.Size( 307, 242 );
           this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
           this.HelpButton = false;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using Weltador.Elredor;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 
 
 

@@ -568,7 +568,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     column.DataType = TypeCode.DateTime;
                     column.Editor.EditorType = ElredorDataGridEditorType.DropDownDatePicker;
                     column.dropDownStyle = ElredorDataGridDropDownStyle.None;
-                    ((ElredorGridDateTimePicker)column.Editor.Control).DateFormat = DateFormat.ShortDate;
+                    ((ElredorGridDateTimePicker)column.Editor.Control).DateFormat = DateFormat.Short;
                 }
                 else
                     column.DataType = TypeCode.Double;
@@ -776,7 +776,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this.btnSave = new Weltador.Elredor.Windows.Forms.ElredorButton();
             this.cmbName = new Weltador.Elredor.Windows.Forms.ElredorComboBox();
             this.btnRemoveRange = new Weltador.Elredor.Windows.Forms.ElredorButton();
-            this.label1 = new Weltador.Elredor.Windows.Forms.ElredorLabelEx();
+            this.label1 = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorLabelEx();
             this.grid = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid();
             this.grid_Condition = new Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridColumn();
             this.grid_Condition_DropDown = new ElredorDropDownListEx();
@@ -1114,7 +1114,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private void cmbName_TextChanged(object sender, EventArgs e)
         {
             this.btnSave.Enabled = !ElredorString.IsEmpty(cmbName.Text);
-            this.ButtonEnabled(ElredorDialogButton.Ok, this.btnSave.Enabled);
+            this.ButtonEnabled(ElredorDialogButton.ButtonOK, this.btnSave.Enabled);
             this.btnRemoveRange.Enabled = false;
             int index = valueRange.savedNames.IndexOf(this.cmbName.Text);
             if (index > -1)

@@ -11,7 +11,6 @@ using Weltador.Elredor.Core;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Windows.Forms.CommonControls;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.Windows.Forms.DataGrid.Properties;
 using Weltador.Elredor.Windows.Forms.Interfaces;
 using System.Linq;

@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlInsertShiftDirection { xlShiftDown = -4121, xlShiftToRight = -4161 }
     public enum XlDirection { xlDown = -4121, xlToLeft = -4159, xlToRight = -4161, xlUp = -4162 }
     public enum XlEnableSelection { xlNoRestrictions = 0, xlNoSelection = -4142, xlUnlockedCells = 1 }
-    public enum XlFileFormat { xlWorkbookNormal = -4143, xlCSV = 6, xlOpenXMLWorkbook = 51, xlOpenXMLWorkbookMacroEnabled = 52, xlWorkbookDefault = 51, xlOpenXMLTemplate = 54, xlExcel8 = 56 }
+    public enum XlFileFormat { xlWorkbookNormal = -4143, xlCSV = 6, xlOpenXMLWorkbook = 51, xlOpenXMLWorkbookMacroEnabled = 52, xlWorkbookDefault = 51, xlOpenXMLTemplate = 54, xlOpenXMLTemplateMacroEnabled = 53, xlExcel8 = 56 }
     public enum XlFindLookIn { xlComments = -4144, xlFormulas = -4123, xlValues = -4163 }
     public enum XlFixedFormatType { xlTypePDF = 0, xlTypeXPS = 1 }
     public enum XlFixedFormatQuality { xlQualityStandard = 0, xlQualityMinimum = 1 }

@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Excel
 {
     public class Names : IEnumerable
     {
-        private readonly Workbook wb;
+        internal readonly Workbook wb;
         internal readonly List<NameObject> items = new List<NameObject>();
         internal Names(Workbook wb) { this.wb = wb; }
 
@@ -123,7 +123,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 try
                 {
-                    Worksheet any = Scope ?? owner.Application.workbooks.SelectMany(w => w.sheets).FirstOrDefault(w => w.Names == owner);
+                    Worksheet any = Scope ?? owner.wb.sheets.FirstOrDefault();
                     if (any != null) { Target = any.Parse(s.Substring(1)); formula = null; }
                 }
                 catch (Exception) { }

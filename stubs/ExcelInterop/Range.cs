@@ -598,11 +598,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Name
         {
-            get
-            {
-                string addr = ws.Name + "!" + get_Address();
-                return ws.Workbook.Names.All().FirstOrDefault(n => n.Refers(this));
-            }
+            get { return ws.Workbook.Names.All().FirstOrDefault(n => n.Refers(this)); }
             set { ws.Workbook.Names.Add(Convert.ToString(value), this); }
         }
 

@@ -297,7 +297,7 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls
             IEnumerable<int> indices = selected;
             // Moving down goes bottom-up so each swap moves into a slot that is already free. For
             // example, {2, 3} swaps 3↔4 and then 2↔3, giving {3, 4}.
-            if (down) { indices = selected.Reverse(); }
+            if (down) { indices = Enumerable.Reverse(selected); }
 
             foreach (int i in indices)
             {

@@ -74,6 +74,14 @@ namespace Weltador.Elredor.Windows.Forms.DataPanel
         {
             return dataSource != null && dataSource is ElredorMasterBindingList;
         }
+        /// <summary>
+        /// The master list of a detail list; a master list or no list has no parent.
+        /// </summary>
+        private ElredorBindingListBase GetParentDataSource(ElredorBindingListBase dataSource)
+        {
+            ElredorDetailBindingList detail = dataSource as ElredorDetailBindingList;
+            return detail != null ? detail.MasterBindingList : null;
+        }
         #endregion
         #region Interface members - Setting properties
 

@@ -11,16 +11,18 @@ namespace Weltador.Application.Br.Core.Enumerations
         Transaction,
         Dimension,
         Fact,
-        LeafNode,
         NonLeafNode,
         LocalData,
         Empty,
-        Regular,
         Comparison,
         WritebackDisplay,
         CALCULATED,
         PHYSICAL,
         DATA_ITEM,
-        TABLE
+        TABLE,
+
+        // A result data set of sums is the ordinary (leaf, regular) data set of a report section.
+        LeafNode = Sum,
+        Regular = Sum
     }
 }

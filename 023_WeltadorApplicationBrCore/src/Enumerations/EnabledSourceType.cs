@@ -9,6 +9,7 @@ namespace Weltador.Application.Br.Core.Enumerations
         DataMart,
         All,
         NotDefined,
-        __na
+        __na,
+        Backup
     }
 }

@@ -8,8 +8,11 @@ namespace Weltador.Application.Br.Core.Enumerations
         Field,
         Cell,
         None,
-        Direct,
-        Indirect,
-        Formula
+
+        // Other names of the same kinds, as callers use them: a field's value is read directly,
+        // a cell reference indirectly, and a segment with neither is plain formula text.
+        Direct = Field,
+        Indirect = Cell,
+        Formula = None
     }
 }

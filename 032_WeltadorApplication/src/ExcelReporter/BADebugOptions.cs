@@ -44,7 +44,7 @@ namespace Weltador.Application.ExcelReporter
 
         public void DisableCheckBoxes()
         {
-            if (BrSystemTemplate.Instance.Mode != Application.Br.Core.Enumerations.ReportMode.Excel)
+            if (BrSystemTemplate.Instance.Mode != Application.Br.Core.Enumerations.ReportMode.Design)
             {
                 checkBoxShowDsrd.Enabled = false;
                 checkBoxShowDataSet.Enabled = false;

@@ -1,3 +1,4 @@
+using BrClientReportExecutionHandler = Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin;
 using System;
 using System.Collections.Generic;
@@ -5,7 +6,6 @@ using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls;
 using System.Windows.Forms;
-using Weltador.Application.ExcelReporter.BatchPublishing;
 using Weltador.Application.Br.Authenticator.Interactive;
 using Weltador.Application.Br.Server;
 using Microsoft.Win32;
@@ -27,12 +27,9 @@ using Weltador.Application.ExcelReporter.EndUserPane;
 using System.Deployment.Application;
 using Weltador.Application.ExcelReporter.Writeback;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.ExcelReporter.CommonControls.ConfigurationsSettings;
 using System.ComponentModel;
 using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.ExcelReporter.UsageTracking;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.ExcelReporter.ReportDesigner.Controllers;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.ExcelInterface;
@@ -43,6 +40,7 @@ namespace Weltador.Application.ExcelReporter
     public partial class BARibbon : RibbonBase
     {
         public event LoadRefreshEventHandler LoadRefreshClick;
+        public delegate void LoadRefreshEventHandler(object sender);
 
         private static BrReportBook ReportBook
         {
@@ -1696,7 +1694,7 @@ namespace Weltador.Application.ExcelReporter
 
             if (toggleButtonMarkDesignItems.Checked == true)
             {
-                DesignElementsHighlighter.ClearFormatConditions(repSheet, HighlightMode.Highlight);
+                DesignElementsHighlighter.ClearFormatConditions(repSheet, HighlightMode.All);
                 ShowHideHighlightOptions(true);
                 DesignElementsHighlighter.HighlightDesignItems(repSheet);
 
@@ -1707,7 +1705,7 @@ namespace Weltador.Application.ExcelReporter
             else
             {
                 ShowHideHighlightOptions(false);
-                DesignElementsHighlighter.ClearFormatConditions(repSheet, HighlightMode.Highlight);
+                DesignElementsHighlighter.ClearFormatConditions(repSheet, HighlightMode.All);
 
                 checkBoxRow.Checked = false;
                 checkBoxCol.Checked = false;
@@ -1717,7 +1715,7 @@ namespace Weltador.Application.ExcelReporter
                 checkBoxCellCrieria.Checked = false;
             }
 
-            DesignElementsHighlighter.CacheButtonState(repSheet, HighlightMode.Highlight, toggleButtonMarkDesignItems.Checked);
+            DesignElementsHighlighter.CacheButtonState(repSheet, HighlightMode.All, toggleButtonMarkDesignItems.Checked);
             DesignElementsHighlighter.CacheButtonState(repSheet, HighlightMode.DesignRow, checkBoxRow.Checked);
             DesignElementsHighlighter.CacheButtonState(repSheet, HighlightMode.DesignCol, checkBoxCol.Checked);
             DesignElementsHighlighter.CacheButtonState(repSheet, HighlightMode.CellOptions, checkCellOptions.Checked);
@@ -1841,7 +1839,7 @@ namespace Weltador.Application.ExcelReporter
         private void ControlHighlightButtonToggleState(IReportSheet repSheet)
         {
             Dictionary<HighlightMode, bool> highlightButtonState = new Dictionary<HighlightMode, bool>(repSheet.ButtonStates);
-            highlightButtonState.Remove(HighlightMode.Highlight);
+            highlightButtonState.Remove(HighlightMode.All);
             List<bool> buttonValues = highlightButtonState.Values.Distinct().ToList();
 
             if (buttonValues.Count == 1 && !buttonValues[0])
@@ -1878,7 +1876,7 @@ namespace Weltador.Application.ExcelReporter
                 return;
             }
 
-            if (repSheet.ButtonStates.ContainsKey(HighlightMode.Highlight) && repSheet.ButtonStates[HighlightMode.Highlight])
+            if (repSheet.ButtonStates.ContainsKey(HighlightMode.All) && repSheet.ButtonStates[HighlightMode.All])
             {
                 toggleButtonMarkDesignItems.Checked = true;
             }
@@ -1903,7 +1901,7 @@ namespace Weltador.Application.ExcelReporter
             {
                 if (!repSheet.IsFixedSheet)
                 {
-                    DesignElementsHighlighter.ClearFormatConditions(repSheet, HighlightMode.Highlight);
+                    DesignElementsHighlighter.ClearFormatConditions(repSheet, HighlightMode.All);
                     repSheet.ButtonStates.Clear();
                 }
             }

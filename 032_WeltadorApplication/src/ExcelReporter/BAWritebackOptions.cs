@@ -78,7 +78,7 @@ namespace Weltador.Application.ExcelReporter
 
         public void DisableCheckBoxes()
         {
-            if (BrSystemTemplate.Instance.Mode != ReportMode.DesignMode)
+            if (BrSystemTemplate.Instance.Mode != ReportMode.Design)
             {
                 // The auto-add-new-row box is left out here, so it stays editable outside design
                 // mode.

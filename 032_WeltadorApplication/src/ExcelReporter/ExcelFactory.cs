@@ -1,12 +1,21 @@
 using System;
 using System.Windows.Forms;
 using Weltador.Application.Br.Core.Interfaces;
+using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 
 namespace Weltador.Application.ExcelReporter
 {
     public class ExcelFactory : IExcelFactory
     {
+        /// <summary>
+        /// The Excel that hosts the report workbook, as the core sees it.
+        /// </summary>
+        public IExcelApplication GetExcelApplication()
+        {
+            return new Weltador.Application.Br.ExcelInterface.Vsto.ExcelApplication(ReportController.Application);
+        }
+
         /// <summary>
         /// Returns null when the active workbook has no version property; a match compares the
         /// exact, case-sensitive name.

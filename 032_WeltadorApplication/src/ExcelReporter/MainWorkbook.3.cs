@@ -32,7 +32,7 @@ namespace Weltador.Application.ExcelReporter
     {
         public void ChangeToDesign()
         {
-            if (BrSystemTemplate.Instance.Mode == ReportMode.Executed)
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Execute)
             {
                 //Restore the BackExecSheet
                 BrExecutionTemplate.Instance.RestoreFromBackedUpSheetForDynamicStructures();
@@ -60,7 +60,7 @@ namespace Weltador.Application.ExcelReporter
         {
             this.ActionsPane.Controls["StartPane"].Visible = true;
             this.ActionsPane.Controls["ActionsPane"].Visible = false;
-            Globals.Ribbons.IFSBARibbon.ChangeToMode(ReportMode.Executed);
+            Globals.Ribbons.IFSBARibbon.ChangeToMode(ReportMode.Execute);
             this.startPane.UpdateGui();
             Globals.Ribbons.IFSBARibbon.ActivateTab();
         }
@@ -125,7 +125,7 @@ namespace Weltador.Application.ExcelReporter
 
                 // The mode flag is set only after the sheets have been swapped, and the
                 // executed-mode named ranges are applied after that.
-                BrSystemTemplate.Instance.Mode = ReportMode.Executed;
+                BrSystemTemplate.Instance.Mode = ReportMode.Execute;
 
                 NameManager.ApplyExecutedModeRanges();
                 
@@ -185,7 +185,7 @@ namespace Weltador.Application.ExcelReporter
 
                                     chart.Name = tempName;
 
-                                    if (BrSystemTemplate.Instance.Mode == ReportMode.Executed)
+                                    if (BrSystemTemplate.Instance.Mode == ReportMode.Execute)
                                     {
                                         // Which name counts as the partner depends on the mode: in
                                         // executed mode the "Temp" part is stripped from this
@@ -208,7 +208,7 @@ namespace Weltador.Application.ExcelReporter
                                             if (matchingChart.Name.Equals(matchingName))
                                             {
                                                 matchingChart.Name = name;
-                                                if (BrSystemTemplate.Instance.Mode == ReportMode.Executed)
+                                                if (BrSystemTemplate.Instance.Mode == ReportMode.Execute)
                                                 {
                                                     matchingChart.Visible = Excel.XlSheetVisibility.xlSheetVeryHidden;
                                                 }
@@ -375,7 +375,7 @@ namespace Weltador.Application.ExcelReporter
                     }
                 }
             }
-            else if (BrSystemTemplate.Instance.Mode == ReportMode.Executed)
+            else if (BrSystemTemplate.Instance.Mode == ReportMode.Execute)
             {
                 if (BrDesignTemplate.Instance.ChartSheetsDesign.Count > 0)
                 {

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Microsoft.Office.Tools.Excel.Extensions;
 using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Core;
@@ -18,12 +17,10 @@ using System.Text;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Util;
-using Weltador.Elredor.AccessProvider.Client;
 using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.ExcelInterface.Vsto;
 using Weltador.Application.Br.ExcelInterface.Enumerations;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.Br.Core.Localization;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
@@ -31,19 +28,14 @@ using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.Br.Core.Interfaces.BuilderArgs;
 using Weltador.Elredor.Feature;
-using Weltador.Application.Br.Core.Interfaces.SoapProxy;
-using Weltador.Application.Br.Core.ServerProxy.Soap;
 using Weltador.Application.Br.Core.ExecutionModel;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin;
 using Weltador.Application.ExcelReporter.ServerAccess;
 using Weltador.Application.ExcelReporter.ReportDesigner;
-using Weltador.Application.ExcelReporter.ReportDesigner.Properties;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
-using Weltador.Application.ExcelReporter.ReportDesigner.SupportPack;
 using Microsoft.Office.Tools;
 using System.ComponentModel;
 using Weltador.Application.Br.Core.ContainerObjects;
@@ -51,9 +43,6 @@ using Weltador.Application.ExcelReporter.Writeback;
 using Weltador.Elredor.AccessProvider.Interactive;
 using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.Properties;
-using Weltador.Application.ExcelReporter.Constants;
-using Weltador.Application.Br.Core.CedEvaluations;
-using Weltador.Application.Br.Core.MetaData;
 
 namespace Weltador.Application.ExcelReporter
 {
@@ -339,7 +328,7 @@ namespace Weltador.Application.ExcelReporter
             }
             Globals.Ribbons.IFSBARibbon.UpdateSlicerVisibility();
 
-            if (BrSystemTemplate.Instance.Mode == ReportMode.DesignMode && sheet is Excel.Worksheet)
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Design && sheet is Excel.Worksheet)
             {
                 IReportSheet reportSheet = ReportBook.GetReportSheet(((Excel.Worksheet)sheet).Name);
                 Globals.Ribbons.IFSBARibbon.ControlHighlightOptionsStates(reportSheet);
@@ -475,7 +464,7 @@ namespace Weltador.Application.ExcelReporter
         {
             // In user mode, deleting cells on a sheet that holds pivot tables is refused and
             // Excel's delete is cancelled.
-            if ((BrSystemTemplate.Instance.Mode == ReportMode.UserMode) && (ActiveSheet is Excel.Worksheet))
+            if ((BrSystemTemplate.Instance.Mode == ReportMode.Report) && (ActiveSheet is Excel.Worksheet))
             {
                 if (((Excel.Worksheet)this.ActiveSheet).PivotTables(oMissing).Count > 0)
                 {
@@ -654,7 +643,7 @@ namespace Weltador.Application.ExcelReporter
                     return;
                 }
 
-                if (BrSystemTemplate.Instance.Mode == ReportMode.DesignMode && !BrStateUtil.ReportInProgress)
+                if (BrSystemTemplate.Instance.Mode == ReportMode.Design && !BrStateUtil.ReportInProgress)
                 {
                     this.Application.ScreenUpdating = false;
                     Excel.Worksheet worksheet = (Excel.Worksheet)ReportBook.ExecWb.ActiveSheet.ContextObject;
@@ -893,7 +882,7 @@ namespace Weltador.Application.ExcelReporter
                 // handling. In design mode it switches the pane to its pivot view.
                 if (this.PivotReportSelected(target))
                 {
-                    if (BrSystemTemplate.Instance.Mode == ReportMode.DesignMode && !BrStateUtil.ReportInProgress)
+                    if (BrSystemTemplate.Instance.Mode == ReportMode.Design && !BrStateUtil.ReportInProgress)
                     {
                         ReportController.MainCtrl.ChangeToDesign();
 
@@ -901,7 +890,7 @@ namespace Weltador.Application.ExcelReporter
                         actionsPane.UpdateControlVisibility(false, false, false, true, false);
                     }
                 }
-                else if (BrSystemTemplate.Instance.Mode == ReportMode.DesignMode && !BrStateUtil.ReportInProgress)
+                else if (BrSystemTemplate.Instance.Mode == ReportMode.Design && !BrStateUtil.ReportInProgress)
                 {
                     actionsPane.ReportDesignPane.SelectionChange(target);
                 }
@@ -1041,7 +1030,7 @@ namespace Weltador.Application.ExcelReporter
                 // hides StartPane, and ShowEndUserPane does the reverse.
                 this.ActionsPane.Controls["ActionsPane"].Visible = true;
                 this.ActionsPane.Controls["StartPane"].Visible = false;
-                Globals.Ribbons.IFSBARibbon.ChangeToMode(ReportMode.DesignMode);
+                Globals.Ribbons.IFSBARibbon.ChangeToMode(ReportMode.Design);
                 this.actionsPane.UpdateControlVisibility(true, true, true, true,true);
                 this.actionsPane.UpdateBaseToolStripButtonCheckedSate(true, false, false, false,false);
                 Globals.Ribbons.IFSBARibbon.ActivateTab();
@@ -1124,7 +1113,7 @@ namespace Weltador.Application.ExcelReporter
         public void ChangeToDesign()
         {
             // Runs only from user mode. Calling it in design mode does nothing.
-            if (BrSystemTemplate.Instance.Mode == ReportMode.UserMode)
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
             {
                 BrExecutionTemplate.Instance.RestoreFromBackedUpSheetForDynamicStructures();
                 try
@@ -1144,7 +1133,7 @@ namespace Weltador.Application.ExcelReporter
                     }
                     // The mode is switched before the design-mode ranges are applied, since name
                     // handling may depend on the current mode.
-                    BrSystemTemplate.Instance.Mode = ReportMode.DesignMode;
+                    BrSystemTemplate.Instance.Mode = ReportMode.Design;
                     NameManager.ApplyDesignModeRanges();
                 }
                 finally
@@ -1163,7 +1152,7 @@ namespace Weltador.Application.ExcelReporter
         {
             this.ActionsPane.Controls["StartPane"].Visible = true;
             this.ActionsPane.Controls["ActionsPane"].Visible = false;
-            Globals.Ribbons.IFSBARibbon.ChangeToMode(ReportMode.UserMode);
+            Globals.Ribbons.IFSBARibbon.ChangeToMode(ReportMode.Report);
             this.startPane.UpdateGui();
             Globals.Ribbons.IFSBARibbon.ActivateTab();
         }
@@ -1191,7 +1180,7 @@ namespace Weltador.Application.ExcelReporter
                     }
                     // The mode is forced to design only for creating the hidden sheet. It is
                     // restored to the saved mode at the end of every loop pass.
-                    BrSystemTemplate.Instance.Mode = ReportMode.DesignMode;
+                    BrSystemTemplate.Instance.Mode = ReportMode.Design;
                     hiddenSheet = BrDesignTemplate.Instance.GetHiddenSheet(currentReportSheet);
 
                     if (hiddenSheet != null)
@@ -1206,7 +1195,7 @@ namespace Weltador.Application.ExcelReporter
         public void ChangeToExecutedReport(string name)
         {
             // Switching to the executed view requires design mode and an existing executed result.
-            if (BrSystemTemplate.Instance.Mode == ReportMode.DesignMode && ReportController.ExecutedExist())
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Design && ReportController.ExecutedExist())
             {
                 // User-hidden sheets and design chart series are recorded before the swap changes
                 // what is visible.
@@ -1225,7 +1214,7 @@ namespace Weltador.Application.ExcelReporter
                     {
                         actionsPane.SetExecuteBookButton(true);
                     }
-                    BrSystemTemplate.Instance.Mode = ReportMode.UserMode;
+                    BrSystemTemplate.Instance.Mode = ReportMode.Report;
                     NameManager.ApplyExecutedModeRanges();
                 }
                 finally
@@ -1292,7 +1281,7 @@ namespace Weltador.Application.ExcelReporter
                                     // In user mode the counterpart is the name without "Temp", and
                                     // this sheet is shown. In design mode the counterpart is
                                     // "Temp" plus the name, and this sheet is very hidden.
-                                    if (BrSystemTemplate.Instance.Mode == ReportMode.UserMode)
+                                    if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
                                     {
                                         tempDestinationSheet = destinationSheet.Replace("Temp", string.Empty);
                                         sheetToFind.Visible = Excel.XlSheetVisibility.xlSheetVisible;
@@ -1308,7 +1297,7 @@ namespace Weltador.Application.ExcelReporter
                                         if (sheetToFind.PivotLayout!=null && chartSheet.Name.Equals(tempDestinationSheet))
                                         {
                                             chartSheet.Name = destinationSheet;
-                                            if (BrSystemTemplate.Instance.Mode == ReportMode.UserMode)
+                                            if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
                                             {
                                                 chartSheet.Visible = Excel.XlSheetVisibility.xlSheetVeryHidden;
                                             }
@@ -2191,7 +2180,7 @@ namespace Weltador.Application.ExcelReporter
                 IntializeCommandBarButtonVisibility();
             }
 
-            if (BrSystemTemplate.Instance.Mode == ReportMode.DesignMode)
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
             {
                 int noOfSelectedRows = target.Rows.Count;
                 // A full-row count together with a full-column count means the whole sheet is

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.Br.Core.MetaData;
 using Weltador.Application.ExcelReporter.Properties;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 using Weltador.Application.ExcelReporter.ServerAccess;

@@ -13,7 +13,6 @@ namespace Weltador.Application.ExcelReporter
     using Weltador.Application.Br.ExcelInterface.Vsto;
     using Weltador.Application.Br.ExcelInterface.Vsto.Enumerations;
     using Weltador.Application.Br.Util;
-    using Weltador.Application.ExcelReporter.FileProcessing;
     using Weltador.Application.ExcelReporter.Properties;
     using Weltador.Application.ExcelReporter.ReportDesigner;
     using Weltador.Application.ExcelReporter.ServerAccess;

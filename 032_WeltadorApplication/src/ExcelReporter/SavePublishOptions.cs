@@ -47,7 +47,7 @@ namespace Weltador.Application.ExcelReporter
 
         public void DisableCheckBoxes()
         {
-            if (BrSystemTemplate.Instance.Mode != Application.Br.Core.Enumerations.ReportMode.Excel)
+            if (BrSystemTemplate.Instance.Mode != Application.Br.Core.Enumerations.ReportMode.Design)
             {
                 checkBoxPublish.Enabled = false;
                 checkBoxViewWithPDF.Enabled = false;

@@ -102,7 +102,7 @@ namespace Weltador.Application.ExcelReporter
                      return value;
                   }
                   return double.NaN;
-               case XlrSysParamDataType.Timestamp:
+               case XlrSysParamDataType.Date:
                   DateTime date;
                   if (DateTime.TryParse(systemParameter.ParameterValue,
                                         CultureInfo.InvariantCulture.DateTimeFormat,

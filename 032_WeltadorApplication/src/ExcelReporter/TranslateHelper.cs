@@ -13,15 +13,15 @@ namespace Weltador.Application.ExcelReporter
         /// </summary>
         public string GetTranslatedUsedSourceType( string enumSourceType )
         {
-            if ( enumSourceType.Equals( Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.Online.ToString() ) )
+            if ( enumSourceType.Equals( Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.OnLine.ToString() ) )
             {
                 return Properties.Resources.MSGSOURCETYPEONLINE;
             }
-            else if ( enumSourceType.Equals( Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.BrDatamart.ToString() ) )
+            else if ( enumSourceType.Equals( Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.DataMart.ToString() ) )
             {
                 return Properties.Resources.MSGSOURCETYPEDATAMART;
             }
-            else if( enumSourceType.Equals( Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.Fixed.ToString() ) )
+            else if( enumSourceType.Equals( Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.NotDefined.ToString() ) )
             {
                 return Properties.Resources.MSGSOURCETYPEDEFAULT;
             }

@@ -4,12 +4,9 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Windows.Forms.DataBinding;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Application.PlantDesign.Driver;
-using Weltador.Application.PlantDesign.AISchema;
 using Weltador.Application.PlantDesign.Exceptions;
-using Weltador.Application.PlantDesign.Plades;
 using Weltador.Application.PlantDesign.XmlLocalization;
 using Weltador.Application.PlantDesign.Instance.Serialization;
 

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Weltador.Elredor.Core
 {
@@ -19,6 +20,31 @@ namespace Weltador.Elredor.Core
                     Add(new ElredorUrlParameter(formattedValue));
                 }
             }
+        }
+
+        /// <summary>
+        /// Tells whether a parameter of this name is in the collection.
+        /// </summary>
+        public bool Contains(string parameterName)
+        {
+            return this.Any(p => p.ParameterName == parameterName);
+        }
+
+        /// <summary>
+        /// Removes every parameter of this name; true when one was there.
+        /// </summary>
+        public bool Remove(string parameterName)
+        {
+            bool removed = false;
+            for (int i = Count - 1; i >= 0; i--)
+            {
+                if (this[i].ParameterName == parameterName)
+                {
+                    RemoveAt(i);
+                    removed = true;
+                }
+            }
+            return removed;
         }
     }
 }

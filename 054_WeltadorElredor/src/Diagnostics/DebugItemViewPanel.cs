@@ -270,7 +270,7 @@ namespace Weltador.Elredor.Diagnostics
 
 				UpdateRequestResponseViews();
 			}
-			else if (eventArgs.Category.Equals(ElredorCategoryType.Record))
+			else if (eventArgs.Category.Equals(ElredorCategoryType.DataRow))
 			{
 				// The record is saved to bytes and loaded back as a buffer to show its buffer
 				// form. Only the request side is filled.
@@ -355,25 +355,25 @@ namespace Weltador.Elredor.Diagnostics
 		{
 			switch (dataType)
 			{
-				case ElredorAttributeType.CharacterType:
+				case ElredorAttributeType.Text:
                     return "VARCHAR2(32000)";
-				case ElredorAttributeType.LargeCharacterType:
+				case ElredorAttributeType.LongText:
 		    		return "VARCHAR2(32000)";
-				case ElredorAttributeType.BooleanType:
+				case ElredorAttributeType.Boolean:
 					return "BOOLEAN";
-				case ElredorAttributeType.DateType:
+				case ElredorAttributeType.Date:
 					return "DATE";				
-				case ElredorAttributeType.LocalDateType:
+				case ElredorAttributeType.TimeStamp:
 					return "DATE";
-				case ElredorAttributeType.LocalTimeType:
+				case ElredorAttributeType.Time:
 					return "DATE";
-				case ElredorAttributeType.IntegerAttributeType:
+				case ElredorAttributeType.Integer:
 					return "NUMBER";
-				case ElredorAttributeType.ImageType:
+				case ElredorAttributeType.Alpha:
 					return "VARCHAR2(32000)";
-				case ElredorAttributeType.DecimalType:
+				case ElredorAttributeType.Decimal:
 					return "FLOAT";				
-				case ElredorAttributeType.RawType:
+				case ElredorAttributeType.Binary:
 					return "VARCHAR2(32000)";
 
 			}
@@ -404,10 +404,10 @@ namespace Weltador.Elredor.Diagnostics
 		/// </summary>
 		private static bool IsVariableVarchar(ElredorBindVariable variable)
 		{
-			return variable.Value.GetAttributeType() == ElredorAttributeType.CharacterType || 
-				variable.Value.GetAttributeType() == ElredorAttributeType.LargeCharacterType ||
-				variable.Value.GetAttributeType() == ElredorAttributeType.ImageType ||
-                variable.Value.GetAttributeType() == ElredorAttributeType.RawType;
+			return variable.Value.GetAttributeType() == ElredorAttributeType.Text || 
+				variable.Value.GetAttributeType() == ElredorAttributeType.LongText ||
+				variable.Value.GetAttributeType() == ElredorAttributeType.Alpha ||
+                variable.Value.GetAttributeType() == ElredorAttributeType.Binary;
 		}
 		/// <summary>
 		/// Date values are written through to_date with a fixed mask. The value's text has to fit
@@ -415,9 +415,9 @@ namespace Weltador.Elredor.Diagnostics
 		/// </summary>
 		private static bool IsDateOrTimeStamp(ElredorBindVariable variable)
 		{
-            return variable.Value.GetAttributeType() == ElredorAttributeType.DateType || 
-                variable.Value.GetAttributeType() == ElredorAttributeType.LocalDateType ||
-				variable.Value.GetAttributeType() == ElredorAttributeType.LocalTimeType;
+            return variable.Value.GetAttributeType() == ElredorAttributeType.Date || 
+                variable.Value.GetAttributeType() == ElredorAttributeType.TimeStamp ||
+				variable.Value.GetAttributeType() == ElredorAttributeType.Time;
 		}
 
         /// <summary>
@@ -2301,6 +2301,8 @@ namespace Weltador.Elredor.Diagnostics
 			// 
 			this.imageListPLSQLTrace.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListPLSQLTrace.ImageStream")));
 			this.imageListPLSQLTrace.TransparentColor = System.Drawing.Color.Transparent;
+			// The designer's trace level images are not in the code base: six blank placeholders.
+			for (int i = this.imageListPLSQLTrace.Images.Count; i < 6; i++) this.imageListPLSQLTrace.Images.Add(new System.Drawing.Bitmap(16, 16));
 			this.imageListPLSQLTrace.Images.SetKeyName(0, "PLSQLTraceInformation.png");
 			this.imageListPLSQLTrace.Images.SetKeyName(1, "PLSQLTraceWarning.png");
 			this.imageListPLSQLTrace.Images.SetKeyName(2, "PLSQLTraceError.png");

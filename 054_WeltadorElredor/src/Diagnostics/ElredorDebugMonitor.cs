@@ -256,7 +256,7 @@ namespace Weltador.Elredor.Diagnostics
 			RefreshDebugModes();
 
 			//The visibility of this controls dependes on if the ClickOnce Framework assemblies are available.
-			this.downloadAllPackagesToolStripMenuItem.Visible = this.toolStripDownloadSeparator.Visible = ElredorDeploymentUtilities.IsClickOnceDeployed;
+			this.downloadAllPackagesToolStripMenuItem.Visible = this.toolStripDownloadSeparator.Visible = Type.GetType("System.Deployment.Application.ApplicationDeployment, System.Deployment") != null && ElredorDeploymentUtilities.IsClickOnceDeployed;
 
 			toolStripComboBoxDebugModes.ComboBox.DisplayMember = "DisplayNameWithEditState";
 
@@ -486,7 +486,7 @@ namespace Weltador.Elredor.Diagnostics
 			this.profileServerInvokesControl = new Weltador.Elredor.Diagnostics.ProfileServerInvokesControl();
 			this.sqlTraceControl = new Weltador.Elredor.Diagnostics.SQLTraceControl();
 			this.debugItemViewPanel1 = new Weltador.Elredor.Diagnostics.DebugItemViewPanel();
-			this.toolStripDebugConsole = new Weltador.Elredor.ThemeManager.ToolStripEx();
+			this.toolStripDebugConsole = new Weltador.Elredor.Diagnostics.ToolStripEx();
 			this.toolStripComboBoxDebugModes = new System.Windows.Forms.ToolStripComboBox();
 			this.toolStripButtonPlay = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButtonPause = new System.Windows.Forms.ToolStripButton();
@@ -2274,23 +2274,23 @@ namespace Weltador.Elredor.Diagnostics
 			}
 
 			ElredorTraceEventArgs e = (ElredorTraceEventArgs)lvi.Tag;
-			if (this.showInformationTraces && e.Severity == ElredorTraceSeverityId.TraceSeverity_Info)
+			if (this.showInformationTraces && e.Severity == ElredorTraceSeverityId.Normal)
             {
 				result2 = true;
 			}
-			if (this.showWarningTraces && e.Severity == ElredorTraceSeverityId.TraceSeverity_Warning)
+			if (this.showWarningTraces && e.Severity == ElredorTraceSeverityId.Warning)
 			{
 				result2 = true;
 			}
 			if (this.showErrorTraces)
 			{
-				if (e.Severity == ElredorTraceSeverityId.TraceSeverity_Error ||
+				if (e.Severity == ElredorTraceSeverityId.Error ||
 					e != null && e.LastServerOutput != null && (((ElredorLastServerOutput)e.LastServerOutput).CausedException || !string.IsNullOrEmpty(((ElredorLastServerOutput)e.LastServerOutput).ServerErrorMessages)))
 				{
 					result2 = true;
 					// Writes the raised severity back onto the shared event args. The item is then
 					// counted and shown as an error in every later filter pass.
-					e.Severity = ElredorTraceSeverityId.TraceSeverity_Error;
+					e.Severity = ElredorTraceSeverityId.Error;
 				}
 			}
 
@@ -2456,7 +2456,7 @@ namespace Weltador.Elredor.Diagnostics
 			ListViewItem lvi;
 			ElredorLastServerOutput lastServerOutput;
 
-			if(e.Category.Equals(ElredorCategoryType.Middleware) && SelectedDebugMode.Settings.ServerCalls)
+			if(e.Category.Equals(ElredorCategoryType.ServerInvoke) && SelectedDebugMode.Settings.ServerCalls)
 			{
 				// server call
 				lastServerOutput = (ElredorLastServerOutput)e.LastServerOutput;
@@ -2471,7 +2471,7 @@ namespace Weltador.Elredor.Diagnostics
 
 				lvi.EnsureVisible();
 			}
-			else if(e.Category.Equals(ElredorCategoryType.Plsql) && SelectedDebugMode.Settings.PLSQLServerCalls)
+			else if(e.Category.Equals(ElredorCategoryType.PLSQLServerInvoke) && SelectedDebugMode.Settings.PLSQLServerCalls)
 			{
 				// server call : PLSQL command
 				lastServerOutput = (ElredorLastServerOutput)e.LastServerOutput;
@@ -2535,15 +2535,15 @@ namespace Weltador.Elredor.Diagnostics
 			if (!lvi.Text.Equals(ElredorDebugMonitor.pageBreakString))
 			{
 				ElredorTraceEventArgs e = (ElredorTraceEventArgs)lvi.Tag;
-				if (e.Severity == ElredorTraceSeverityId.TraceSeverity_Info)
+				if (e.Severity == ElredorTraceSeverityId.Normal)
                 {
 					this.numInformationTraces++;
 				}
-				if (e.Severity == ElredorTraceSeverityId.TraceSeverity_Warning)
+				if (e.Severity == ElredorTraceSeverityId.Warning)
 				{
 					this.numWarningTraces++;
 				}
-				if (e.Severity == ElredorTraceSeverityId.TraceSeverity_Error)
+				if (e.Severity == ElredorTraceSeverityId.Error)
 				{
 					this.numErrorTraces++;
 				}
@@ -2664,7 +2664,7 @@ namespace Weltador.Elredor.Diagnostics
 		{
 			ListViewItem lvi = null;
 
-			if(e.Category.Equals(ElredorCategoryType.Middleware) && SelectedDebugMode.Settings.ServerCalls)
+			if(e.Category.Equals(ElredorCategoryType.ServerInvoke) && SelectedDebugMode.Settings.ServerCalls)
 			{
 				// server call
 				ElredorLastServerOutput lastServerOutput = (ElredorLastServerOutput)e.LastServerOutput;
@@ -2688,7 +2688,7 @@ namespace Weltador.Elredor.Diagnostics
 
 				ShowServerInvoke(e, lvi, true);
 			}
-			else if(e.Category.Equals(ElredorCategoryType.Plsql) && SelectedDebugMode.Settings.PLSQLServerCalls)
+			else if(e.Category.Equals(ElredorCategoryType.PLSQLServerInvoke) && SelectedDebugMode.Settings.PLSQLServerCalls)
 			{
 				// server call : PLSQL command
 				ElredorLastServerOutput lastServerOutput = (ElredorLastServerOutput)e.LastServerOutput;
@@ -2707,7 +2707,7 @@ namespace Weltador.Elredor.Diagnostics
 
 				ShowServerInvoke(e, lvi, true);
 			}
-			else if (e.Category == ElredorCategoryType.Client)
+			else if (e.Category == ElredorCategoryType.APFFrameworkMessage)
 			{
 				// frmaework messages
 				if (this.CurrentAppFormsClientCategory(e.Subcategory) == AppFormsClientCategories.User)
@@ -2729,7 +2729,7 @@ namespace Weltador.Elredor.Diagnostics
 					}
 				}
 			}
-			else if (e.Category == ElredorCategoryType.Framework)
+			else if (e.Category == ElredorCategoryType.RWCFrameworkMessage)
 			{
 				// framework related messages
 				if (SelectedDebugMode.Settings.RWCFrameworkMessages)
@@ -2738,8 +2738,8 @@ namespace Weltador.Elredor.Diagnostics
 					this.AddInfoMessage(lvi, e);
 				}
 			}
-			else if ((e.Category == ElredorCategoryType.User && SelectedDebugMode.Settings.RWCFeatureMessages) ||
-				     (e.Category == ElredorCategoryType.AppForms && SelectedDebugMode.Settings.APFFeatureMessages))
+			else if ((e.Category == ElredorCategoryType.RWCFeatureMessage && SelectedDebugMode.Settings.RWCFeatureMessages) ||
+				     (e.Category == ElredorCategoryType.APFFeatureMessage && SelectedDebugMode.Settings.APFFeatureMessages))
 			{
 				// feature related messages or framework(framework/middleware) debug messages.
 				lvi = CreateListViewItem("Feature");
@@ -2860,13 +2860,13 @@ namespace Weltador.Elredor.Diagnostics
 
 			switch(e.Severity)
 			{
-				case ElredorTraceSeverityId.TraceSeverity_Error:
+				case ElredorTraceSeverityId.Error:
 					lvi.BackColor = System.Drawing.Color.Tomato;
 					break;
-				case ElredorTraceSeverityId.TraceSeverity_Warning:
+				case ElredorTraceSeverityId.Warning:
 					lvi.BackColor = System.Drawing.Color.Yellow;
 					break;
-				case ElredorTraceSeverityId.TraceSeverity_Info:
+				case ElredorTraceSeverityId.Normal:
 					// default color
 					break;
 			}
@@ -2932,7 +2932,7 @@ namespace Weltador.Elredor.Diagnostics
 			lvi.SubItems.Add(category);						// category
 			lvi.SubItems.Add(e.Subcategory);				// subcategory
 
-			if(e.Category.Equals(ElredorCategoryType.Plsql)
+			if(e.Category.Equals(ElredorCategoryType.PLSQLServerInvoke)
 					&& SelectedDebugMode.Settings.PLSQLServerCalls
 					&& l.RequestBodyBytes != null) 
 			{
@@ -3332,7 +3332,7 @@ namespace Weltador.Elredor.Diagnostics
 					switch (listViewDebugItems.Columns[i].Tag as string)
 					{
 						case "menuItemLIStartTime":
-							listViewDebugItems.SetColumnDataType(i, ElredorAttributeType.ElredorTime);
+							listViewDebugItems.SetColumnDataType(i, ElredorAttributeType.Time);
 							continue;
 
 						case "menuItemLIDuration":
@@ -3344,11 +3344,11 @@ namespace Weltador.Elredor.Diagnostics
 						case "menuItemLIBytesReceived":
 						case "menuItemLIBufferParsing":
 						case "menuItemLIRecordParsing":
-							listViewDebugItems.SetColumnDataType(i, ElredorAttributeType.ElredorNumber);
+							listViewDebugItems.SetColumnDataType(i, ElredorAttributeType.Number);
 							continue;
 					}
 
-					listViewDebugItems.SetColumnDataType(i, ElredorAttributeType.ElredorText);
+					listViewDebugItems.SetColumnDataType(i, ElredorAttributeType.Text);
 				}
 			}
 		}

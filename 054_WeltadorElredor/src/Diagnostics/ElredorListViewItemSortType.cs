@@ -5,15 +5,8 @@ using System.Windows.Forms;
 using Weltador.Elredor.Diagnostics;
 using Weltador.Elredor.Windows.Forms;
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.AccessProvider.Appearance.Color;
-using Weltador.Elredor.AccessProvider.Appearance.Languages;
 using Weltador.Elredor.ApplicationForms;
-using Weltador.Elredor.AccessProvider.Appearance.Images;
-using Weltador.Elredor.Buffers;
-using Weltador.Elredor.Robot;
-using Weltador.Elredor.ApplicationForms.Internal;
 using System.Xml.Schema;
-using Weltador.Elredor.ThemeManager.CommonThemeData;
 
 namespace Weltador.Elredor.Diagnostics
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
 using Weltador.Elredor.AccessProvider;
-using Weltador.Elredor.AccessProvider.Appearance.Color;
 using Weltador.Elredor.Diagnostics;
-using Weltador.Elredor.ApplicationForms.Internal;
 
 namespace Weltador.Elredor.Diagnostics
 {

@@ -2,7 +2,6 @@ using System.Runtime;
 using System.Net.Sockets;
 using System.Security;
 
-using Weltador.Elredor.Buffers;
 using Weltador.Elredor.Diagnostics;
 using Weltador.Elredor.AccessProvider;
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Packaging;
 using System.Xml;
+using PropertyTypes = Weltador.Application.BAReportUpgradeUtility.PropertyTypes;
 
 namespace Weltador.Application.BusinessAnalytics.Rendering
 {

@@ -20,9 +20,9 @@ using Weltador.Application.Br.Server;
 using Weltador.Application.Br.Server.BrClientBrExecutionServerHandler;
 using Weltador.Application.Br.Server.Impl;
 using Weltador.Application.Br.Server.Interfaces;
-using Weltador.Application.Br.Server.Interfaces.Bres;
-using Weltador.Application.Br.Server.LoggerImpl;
 using Microsoft.OData.Client;
+using Weltador.Application.Br.ExcelInterface.Enumerations;
+using Enumerations = Weltador.Application.Br.Authenticator.Enumerations;
 
 namespace Weltador.Application.BusinessAnalytics.Rendering
 {
@@ -218,8 +218,8 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             eventLog = new EventLog();
             eventLog.Source = LOG_SOURCE;
             // The log is capped at 4096 KB and the oldest entries are overwritten when full.
-            eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 4);
-            eventLog.MaximumKilobytes = 4096;
+            // Mono's event logs (the host here) keep no size or overflow policy and refuse both.
+            try { eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 4); eventLog.MaximumKilobytes = 4096; } catch (NotSupportedException) { }
             System.Configuration.Configuration configg = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
             try
             {

@@ -18,7 +18,9 @@ using Weltador.Application.Br.ExcelInterface.Ooxml;
 using System.IO.Packaging;
 using DocumentFormat.OpenXml.Packaging;
 using System.Threading.Tasks;
-using Weltador.Application.Br.Rendering.CloudIntegration;
+using Weltador.Application.Br.ExcelInterface.Enumerations;
+using BrClientBrExecutionServerHandler = Weltador.Application.Br.Server.BrClientBrExecutionServerHandler;
+using BrClientFrameworkServicesHandler = Weltador.Application.Br.Server.BrClientFrameworkServicesHandler;
 
 namespace Weltador.Application.BusinessAnalytics.Rendering
 {
@@ -202,7 +204,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
                     // Only this rendering mode owns an Excel process that has to be quit; the
                     // other mode keeps no process.
-                    if (((int)RenderingServer.RenderingMode) == 0)
+                    if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                     {
                         // The template id is used when the report info could be read; otherwise
                         // the report id is used, so ExcelProcessClosed always gets a name.
@@ -216,7 +218,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                 {
                     // Excel is released even when the status update fails, so a timed-out report
                     // does not leave its process running.
-                    if (((int)RenderingServer.RenderingMode) == 0)
+                    if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                     {
                         quitAndReleaseExcelApplication(true, reportId);
                     }
@@ -459,12 +461,12 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     switch (RenderingServer.RenderingMode)
                     {
 
-                        case RenderingServer.ERenderingMode.ExcelInterop:
+                        case RenderingMode.VSTO:
                             // In interop mode the status is set through an out parameter, which
                             // replaces the stages written above.
                             bRenderReport = RenderReportVsto(out eReportRenderingdStatus, templatename);
                             break;
-                        case RenderingServer.ERenderingMode.OpenXml:
+                        case RenderingMode.OOXML:
                             bRenderReport = RenderReportOoxml(reportInfo);
                             break;
                     }
@@ -482,12 +484,12 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
                         switch (RenderingServer.RenderingMode)
                         {
-                            case RenderingServer.ERenderingMode.ExcelInterop:
+                            case RenderingMode.VSTO:
                                 // The workbook is saved back to the same path, so the uploaded
                                 // file is the rendered workbook and not the downloaded template.
                                 wb.SaveAs(filePath, missingValue, missingValue, missingValue, missingValue, false, Excel.XlSaveAsAccessMode.xlNoChange, missingValue, missingValue, missingValue, missingValue, missingValue);
                                 break;
-                            case RenderingServer.ERenderingMode.OpenXml:
+                            case RenderingMode.OOXML:
                                 //All updates are done directly , donot need save here
                                 break;
                         }
@@ -498,14 +500,14 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
                         // In this path the PDF is made only by Excel interop. In OpenXml mode the
                         // PDF is produced by the cloud step inside RenderReportOoxml.
-                        if ((reportInfo.ShowWithPdf ?? false) && RenderingServer.RenderingMode == RenderingServer.ERenderingMode.ExcelInterop)
+                        if ((reportInfo.ShowWithPdf ?? false) && RenderingServer.RenderingMode == RenderingMode.VSTO)
                         {
                             // Only the extension changes, e.g. C:\work\42\Sales.xlsx becomes
                             // C:\work\42\Sales.pdf.
                             pdfFilePath = filePath.Replace(Path.GetExtension(filePath), ".pdf");
                             switch (RenderingServer.RenderingMode)
                             {
-                                case RenderingServer.ERenderingMode.ExcelInterop:
+                                case RenderingMode.VSTO:
                                     wb.ExportAsFixedFormat(Excel.XlFixedFormatType.xlTypePDF, pdfFilePath, missingValue, missingValue, missingValue, missingValue, missingValue, false, missingValue);
                                     break;
                             }
@@ -519,13 +521,13 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                         //Close the excel
                         switch (RenderingServer.RenderingMode)
                         {
-                            case RenderingServer.ERenderingMode.ExcelInterop:
+                            case RenderingMode.VSTO:
                                 // The workbook must be closed before the upload below opens the
                                 // file for reading.
                                 wb.Close(false, false, missingValue);
                                 wbs.Close();
                                 break;
-                            case RenderingServer.ERenderingMode.OpenXml:
+                            case RenderingMode.OOXML:
                                 break;
                         }
 
@@ -588,7 +590,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                             // report is marked with null ids before the exception goes on to the
                             // outer catch.
                             executedWithoutError = false;
-                            if (((int)RenderingServer.RenderingMode) == 0)
+                            if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                             {
                                 quitAndReleaseExcelApplication(true, templatename);
                             }
@@ -609,7 +611,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                             throw;
                         }
 
-                        if (((int)RenderingServer.RenderingMode) == 0)
+                        if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                         {
                             // false means the workbooks were already closed above, so only Quit
                             // and the COM release are needed.
@@ -635,13 +637,13 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     {
                         switch (RenderingServer.RenderingMode)
                         {
-                            case RenderingServer.ERenderingMode.ExcelInterop:
+                            case RenderingMode.VSTO:
                                 // After a failed render the workbook is closed without saving, so
                                 // the template on disk stays as it was downloaded.
                                 wb.Close(false, false, missingValue);
                                 wbs.Close();
                                 break;
-                            case RenderingServer.ERenderingMode.OpenXml:
+                            case RenderingMode.OOXML:
                                 break;
                         }
 
@@ -649,7 +651,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
 
 
-                        if (((int)RenderingServer.RenderingMode) == 0)
+                        if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                         {
                             quitAndReleaseExcelApplication(true, templatename);
                         }
@@ -665,7 +667,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                 else
                 {
                     brClientBrExecutionServerService.SaveRenderedReport(crudContainer, reportId, resultKey, null, null);
-                    if (((int)RenderingServer.RenderingMode) == 0)
+                    if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                     {
                         quitAndReleaseExcelApplication(false, templatename);
                     }
@@ -721,7 +723,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     lastSuccessfulExecutionLog), EventLogEntryType.Error);
                 // Excel is released with isException true, so open workbooks are closed before
                 // Quit.
-                if ((int)RenderingServer.RenderingMode == 0)
+                if (RenderingServer.RenderingMode == RenderingMode.VSTO)
                 {
                     quitAndReleaseExcelApplication(true, templatename);
                 }
@@ -874,8 +876,9 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             Excel.Application excelApp = null;
             try
             {
-                Type excelType = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
-                excelApp = (Excel.Application)Activator.CreateInstance(excelType);
+                // Excel's creatable class (CLSID 00024500-0000-0000-C000-000000000046), created
+                // through its interop type, which also reaches Excel where no COM registry is.
+                excelApp = new Excel.Application();
                 string version = excelApp.Version;
                 RenderingServer.WriteToBARSLog(String.Format(LOG_MESSAGE13, version), EventLogEntryType.Information);
                 lastSuccessfulExecutionLog = String.Format(LOG_MESSAGE13, version);

@@ -51,8 +51,8 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             timePicker.Location = new Point(Weltador.Elredor.Core.ElredorDPIUtilities.Scale(22), Weltador.Elredor.Core.ElredorDPIUtilities.Scale(3));
             timePicker.Width = Weltador.Elredor.Core.ElredorDPIUtilities.Scale(101);
 
-            timePicker.LostFocus += new EventHandler(timePicker_LostFocus);
-            timePicker.ValueChanged += new EventHandler(timePicker_ValueChanged);
+            timePicker.LostFocus += new System.EventHandler(timePicker_LostFocus);
+            timePicker.ValueChanged += new System.EventHandler(timePicker_ValueChanged);
             timePicker.KeyDown += new KeyEventHandler(timePicker_KeyDown);
             timePicker.Font = font;
             // Size is fixed to the DPI-scaled 145 by 30 box; the picker sits 22 by 3 in and is 101
@@ -82,8 +82,8 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
 
 
         /// <summary>
-        /// This nested type hides System.EventHandler in this class, so every EventHandler named
-        /// here, including the picker wiring, uses this delegate.
+        /// This nested type hides System.EventHandler in this class, so every unqualified EventHandler
+        /// here uses this delegate; the picker wiring names System.EventHandler.
         /// </summary>
         public delegate void EventHandler(object sender, EventArgs e);
 
@@ -247,9 +247,9 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
         {
             // Changes the shown time without raising TimeSelected. The stored SelectedTime value
             // is not updated either.
-            timePicker.ValueChanged -= new EventHandler(timePicker_ValueChanged);
+            timePicker.ValueChanged -= new System.EventHandler(timePicker_ValueChanged);
             timePicker.Value = timeToUpdate;
-            timePicker.ValueChanged += new EventHandler(timePicker_ValueChanged);
+            timePicker.ValueChanged += new System.EventHandler(timePicker_ValueChanged);
         }
 
 
@@ -282,8 +282,8 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             {
                 // Removal works because delegates compare equal by target and method, even across
                 // new wrapper instances.
-                timePicker.LostFocus -= new EventHandler(timePicker_LostFocus);
-                timePicker.ValueChanged -= new EventHandler(timePicker_ValueChanged);
+                timePicker.LostFocus -= new System.EventHandler(timePicker_LostFocus);
+                timePicker.ValueChanged -= new System.EventHandler(timePicker_ValueChanged);
                 timePicker.KeyDown -= new KeyEventHandler(timePicker_KeyDown);
                 font.Dispose();           
             }

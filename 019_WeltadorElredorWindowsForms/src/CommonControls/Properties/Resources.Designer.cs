@@ -1005,5 +1005,32 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.Properties {
                 return ResourceManager.GetString("Yesterday", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Address 1.
+        /// </summary>
+        internal static string AddressCtrlAddressOneLabel {
+            get {
+                return ResourceManager.GetString("AddressCtrlAddressOneLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Street Address.
+        /// </summary>
+        internal static string AddressCtrlStreetAddressLabel {
+            get {
+                return ResourceManager.GetString("AddressCtrlStreetAddressLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No default address layout is defined..
+        /// </summary>
+        internal static string AddressCtrlNoDefaultLayoutMsg {
+            get {
+                return ResourceManager.GetString("AddressCtrlNoDefaultLayoutMsg", resourceCulture);
+            }
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Common;
 using Weltador.Application.ExcelReporter.UIControls;
 
 namespace Weltador.Application.ExcelReporter.CommonControls

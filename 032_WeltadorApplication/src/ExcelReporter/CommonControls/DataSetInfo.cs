@@ -6,13 +6,10 @@ using System.Windows.Forms;
 
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core;
-using Weltador.Application.Br.Core.CommonUtilities;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.Br.Core.ExcelOperations;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.Br.ExcelInterface.Interfaces;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 namespace Weltador.Application.ExcelReporter.CommonControls
 {

@@ -16,7 +16,7 @@ using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.Br.Core.BrExecutionContext;
+using static Weltador.Application.Br.Core.BrExecutionContext;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.ExcelReporter.MetaDataModel;
 using Weltador.Application.ExcelReporter.Properties;

@@ -6,7 +6,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
   using System.Globalization;
   using System.Text;
   using System.Windows.Forms;
-  using Weltador.Application.Br.Core.BrExecutionContext;
+  using static Weltador.Application.Br.Core.BrExecutionContext;
   using Weltador.Application.Br.Core.ContainerObjects;
   using Weltador.Application.Br.Core.DesignModel.DesignElements;
   using Weltador.Application.Br.Core.DesignModel.MetaDataModel;

@@ -264,7 +264,7 @@ namespace Weltador.Application.ExcelReporter.DrillDown
                         if (!myItem.IsStructureItem())
                         {
                             DetailDisplayItem missingDisplayItem = new DetailDisplayItem(itemName);
-                            missingDisplayItem.Type = DetailDisplayItemType.MdPropertyValues;
+                            missingDisplayItem.Type = DetailDisplayItemType.ZoomInItem;
                             selectedDisplayItems.Add(itemName, missingDisplayItem);
                         }
                     } 

@@ -1,10 +1,7 @@
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.Enumerations;
-using Weltador.Application.Br.Helpers;
 using Weltador.Application.ExcelReporter.CommonControls;
-using Weltador.Application.ExcelReporter.Helpers;
-using Weltador.Application.ExcelReporter.ExceptionHandling;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 using Weltador.Application.ExcelReporter.ServerAccess;
 using System.Windows.Forms;

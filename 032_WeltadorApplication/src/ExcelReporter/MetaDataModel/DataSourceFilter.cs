@@ -190,7 +190,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
         /// </summary>
         public bool Allow(FactItem factItem)
         {
-            if (factItem.WriteBackType == Writebacktype.None || factItem.WriteBackType == Writebacktype.WriteBack ||
+            if (factItem.WriteBackType == Writebacktype.Nowriteback || factItem.WriteBackType == Writebacktype.CONSTANT ||
                 !BrSystemTemplate.Instance.UsedFactMaps.ContainsKey(factItem.Parent.Parent.Id))
                 return false;
 

@@ -33,12 +33,12 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
                 this.ImageIndex = 10;
                 this.SelectedImageIndex = 10;
             }
-            else if (indicator == PerformanceIndicatorType.Poor.ToString())
+            else if (indicator == PerformanceIndicatorType.Bad.ToString())
             {
                 this.ImageIndex = 11;
                 this.SelectedImageIndex = 11;
             }
-            else if (indicator == PerformanceIndicatorType.Neutral.ToString())
+            else if (indicator == PerformanceIndicatorType.Normal.ToString())
             {
                 this.ImageIndex = 9;
                 this.SelectedImageIndex = 9;

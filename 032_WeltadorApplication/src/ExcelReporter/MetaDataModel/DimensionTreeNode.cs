@@ -169,7 +169,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
                 this.ImageIndex = 7;
                 this.SelectedImageIndex = 7;
             }
-            else if (indicator == PerformanceIndicatorType.Poor.ToString())
+            else if (indicator == PerformanceIndicatorType.Bad.ToString())
             {
                 this.ImageIndex = 8;
                 this.SelectedImageIndex = 8;

@@ -110,7 +110,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
                     this.SelectedImageIndex = 15;
                 }
             }
-            else if (indicator == PerformanceIndicatorType.Poor.ToString())
+            else if (indicator == PerformanceIndicatorType.Bad.ToString())
             {
                 if (lightItem)
                 {
@@ -123,7 +123,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
                     this.SelectedImageIndex = 14;
                 }
             }
-            else if (indicator == PerformanceIndicatorType.Neutral.ToString())
+            else if (indicator == PerformanceIndicatorType.Normal.ToString())
             {
                 if (lightItem)
                 {

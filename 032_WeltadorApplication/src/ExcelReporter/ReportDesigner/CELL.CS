@@ -9,7 +9,6 @@ using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-using Weltador.Application.Br.Core.DesignModel.ReportElements.CriteriaModel;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.ErrorHandling;

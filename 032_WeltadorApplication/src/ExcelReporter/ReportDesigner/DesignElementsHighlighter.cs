@@ -10,7 +10,6 @@ using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.ContainerObjects;
-using Weltador.Application.Br.Core.BrExceptions;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Util;
 using System.Drawing;
@@ -78,12 +77,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // zoom-in/drill-down, cell options, write-back, cell criteria.
             string[] allcolor = new string[]
             {
-                $"{HighlightMode.DesignElementsDesignRow}^{ColorDesignRow.ToArgb()}",
-                $"{HighlightMode.DesignElementsDesignCol}^{ColorDesignCol.ToArgb()}",
-                $"{HighlightMode.DesignElementsZoomInDrillDown}^{ColorZoomInDrillDownCell.ToArgb()}",
-                $"{HighlightMode.DesignElementsCellOptions}^{ColorCellOptions.ToArgb()}",
-                $"{HighlightMode.DesignElementsWritebackCell}^{ColorWbCell.ToArgb()}",
-                $"{HighlightMode.DesignElementsCellCriterias}^{ColorCellCritera.ToArgb()}"
+                $"{HighlightMode.DesignRow}^{ColorDesignRow.ToArgb()}",
+                $"{HighlightMode.DesignCol}^{ColorDesignCol.ToArgb()}",
+                $"{HighlightMode.ZoomInDrillDownCell}^{ColorZoomInDrillDownCell.ToArgb()}",
+                $"{HighlightMode.CellOptions}^{ColorCellOptions.ToArgb()}",
+                $"{HighlightMode.WritebackCell}^{ColorWbCell.ToArgb()}",
+                $"{HighlightMode.CellCriteria}^{ColorCellCritera.ToArgb()}"
             };
 
             // Overwrites the whole file each time.
@@ -179,9 +178,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
                 cells.Add(temp);
             }
-            string allRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().GetSimplifiedRangeString(cells);
-            List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-            Excel.Range appliesTo = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+            string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
+            List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+            Excel.Range appliesTo = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                 .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
             condition.ModifyAppliesToRange(appliesTo);
             if (appliesTo != null) Marshal.ReleaseComObject(appliesTo);
@@ -213,9 +212,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
                 cells.Add(temp);
             }
-            string allRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().GetSimplifiedRangeString(cells);
-            List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-            Excel.Range appliesTo = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+            string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
+            List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+            Excel.Range appliesTo = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                 .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
             condition.ModifyAppliesToRange(appliesTo);
             if (appliesTo != null) Marshal.ReleaseComObject(appliesTo);
@@ -249,9 +248,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
                 cells.Add(temp);
             }
-            string allRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().GetSimplifiedRangeString(cells);
-            List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-            Excel.Range appliesTo = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+            string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
+            List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+            Excel.Range appliesTo = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                 .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
             condition.ModifyAppliesToRange(appliesTo);
             if (appliesTo != null) Marshal.ReleaseComObject(appliesTo);
@@ -282,9 +281,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
                 cells.Add(temp);
             }
-            string allRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().GetSimplifiedRangeString(cells);
-            List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-            Excel.Range appliesTo = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+            string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
+            List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+            Excel.Range appliesTo = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                 .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
             condition.ModifyAppliesToRange(appliesTo);
             if (appliesTo != null) Marshal.ReleaseComObject(appliesTo);
@@ -311,10 +310,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             // Joined with the list separator of the expand utility so MakeShortRanges can split it
             // again.
-            string allRanges = string.Join(BrExecutionContext.GetContextObject<IReportExpandUtil>().Listseperator,
+            string allRanges = string.Join(((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).Listseperator,
                                             allDesignRow.ToArray());
-            List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-            Excel.Range appliesTo = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+            List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+            Excel.Range appliesTo = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                 .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
             condition.ModifyAppliesToRange(appliesTo);
             if (appliesTo != null) Marshal.ReleaseComObject(appliesTo);
@@ -338,10 +337,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             Excel.FormatCondition condition = CreateConditionalFormating(range, DesignCol, ColorDesignCol);
 
-            string allRanges = string.Join(BrExecutionContext.GetContextObject<IReportExpandUtil>().Listseperator,
+            string allRanges = string.Join(((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).Listseperator,
                                             allDesignCol.ToArray());
-            List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-            Excel.Range appliesTo = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+            List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+            Excel.Range appliesTo = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                 .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
             condition.ModifyAppliesToRange(appliesTo);
             if (appliesTo != null) Marshal.ReleaseComObject(appliesTo);
@@ -412,37 +411,37 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// <summary>
         /// With no mode given, every kind of mark is removed; unknown modes do nothing.
         /// </summary>
-        public static void ClearFormatConditions(IReportSheet repSheet, HighlightMode mode = HighlightMode.DesignElementsAll)
+        public static void ClearFormatConditions(IReportSheet repSheet, HighlightMode mode = HighlightMode.All)
         {
             switch (mode)
             {
-                case HighlightMode.DesignElementsAll:
+                case HighlightMode.All:
                     List<string> allParams = new List<string> { DesignRow, DesignCol, CellCritera, ZoomInCell, DrillDownCell, WritebackCell, CellOptions };
                     DeleteFormatCondition(repSheet, true, allParams);
                     break;
-                case HighlightMode.DesignElementsDesignRow:
+                case HighlightMode.DesignRow:
                     DeleteFormatCondition(repSheet, false, DesignRow);
                     break;
-                case HighlightMode.DesignElementsDesignCol:
+                case HighlightMode.DesignCol:
                     DeleteFormatCondition(repSheet, false, DesignCol);
                     break;
-                case HighlightMode.DesignElementsZoomIn:
+                case HighlightMode.ZoomInCell:
                     DeleteFormatCondition(repSheet, false, ZoomInCell);
                     break;
-                case HighlightMode.DesignElementsDrillDown:
+                case HighlightMode.DrillDownCell:
                     DeleteFormatCondition(repSheet, false, DrillDownCell);
                     break;
-                case HighlightMode.DesignElementsWritebackCell:
+                case HighlightMode.WritebackCell:
                     DeleteFormatCondition(repSheet, false, WritebackCell);
                     break;
-                case HighlightMode.DesignElementsCellCriterias:
+                case HighlightMode.CellCriteria:
                     DeleteFormatCondition(repSheet, false, CellCritera);
                     break;
-                case HighlightMode.DesignElementsCellOptions:
+                case HighlightMode.CellOptions:
                     DeleteFormatCondition(repSheet, false, CellOptions);
                     break;
                 // The combined mode clears both markers, since they share one colour setting.
-                case HighlightMode.DesignElementsZoomInDrillDown:
+                case HighlightMode.ZoomInDrillDownCell:
                     DeleteFormatCondition(repSheet, false, ZoomInCell);
                     DeleteFormatCondition(repSheet, false, DrillDownCell);
                     break;
@@ -515,7 +514,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // A single-cell used range returns a scalar rather than an array, so the scan is
             // skipped then.
             if (!(usedRange.Formula is object[,])) return;
-            Object[,] designRangeDescription = repSheet.ExcelDesignSheet.UsedRange.Formula;
+            Object[,] designRangeDescription = (Object[,])repSheet.ExcelDesignSheet.UsedRange.Formula;
 
             // The Formula array is 1-based, so the bounds are used directly rather than zero.
             int firstRow = designRangeDescription.GetLowerBound(0);
@@ -561,9 +560,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             //Apply Conditional formatting at range
             if (cells.Count > 0)
             {
-                string allRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().GetSimplifiedRangeString(cells);
-                List<string> shortedRanges = BrExecutionContext.GetContextObject<IReportExpandUtil>().MakeShortRanges(allRanges);
-                Excel.Range applyConditionsToRange = BrExecutionContext.GetContextObject<IReportExpandUtil>()
+                string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
+                List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
+                Excel.Range applyConditionsToRange = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil)))
                     .GetOutputRange(repSheet.ExcelDesignSheet, shortedRanges).ContextObject as Excel.Range;
 
                 formatCondition.ModifyAppliesToRange(applyConditionsToRange);

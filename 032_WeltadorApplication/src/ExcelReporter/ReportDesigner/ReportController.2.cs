@@ -19,14 +19,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
     using Weltador.Application.Br.Core.ErrorHandling;
     using Weltador.Application.ExcelReporter.Properties;
     using Weltador.Application.Br.Server;
-    using Weltador.Application.Br.Core.DesignModel.MetadataReonciliationModel;
-    using Weltador.Application.Br.Util.InputValidation;
     using Weltador.Application.ExcelReporter.CommonControls;
-    using Weltador.Application.Br.Core.DesignModel.Formulas.Interfaces;
-    using Weltador.Application.ExcelReporter.ReportDesigner.ContainerObjects;
-    using Weltador.Application.ExcelReporter.ReportDesigner.Controller.ReportReconciliation;
     using Weltador.Application.ExcelReporter.ServerAccess;
-    using Weltador.Application.ExcelReporter.ReportDesigner.Dialogs;
 
     /// <summary>
     /// Class responsible for most of the operation as a whole on the book (client).

@@ -13,15 +13,13 @@ using Weltador.Application.Br.Authenticator.Interactive;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-using Weltador.Application.Br.Core.DesignModel.MetaDataModel.Base;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Excelinterface;
+using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.Rendering;
 using Weltador.Application.Br.Server.BrClientFrameworkServicesHandler;
 using Weltador.Application.ExcelReporter.ServerAccess;
 
-using AuthenticationHandlerWrapperForBrClientReportDesignHandler = Weltador.Application.Br.Server.BrClientReportDesignHandler.AuthenticationHandlerWrapper;
 using BrClientReportDesignHandlerXlrFactMap = Weltador.Application.Br.Server.BrClientReportDesignHandler.XlrFactMap;
 using BrClientReportDesignHandlerXlrFactMapDim = Weltador.Application.Br.Server.BrClientReportDesignHandler.XlrFactMapDim;
 using BrClientReportDesignHandlerXlrFactMapDimItemFunctionalParam = Weltador.Application.Br.Server.BrClientReportDesignHandler.XlrFactMapDimItemFunctionalParam;
@@ -57,7 +55,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 string writeBackType = mapItem.WriteBackType.ToString();
                 if (writeBackType.Equals("NoWriteBack"))
                 {
-                    factItem.WriteBackType = Writebacktype.NoWriteBack;
+                    factItem.WriteBackType = Writebacktype.Nowriteback;
                 }
                 else if (writeBackType.Equals("Mandatory"))
                 {
@@ -166,7 +164,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     PerformanceIndicator performanceIndicator = new PerformanceIndicator(mapSource.SourceType.ToString());
                     if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Excellent))
                     {
-                        performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Excellent;
+                        performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Good;
                     }
                     else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Good))
                     {
@@ -174,11 +172,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     }
                     else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Average))
                     {
-                        performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Average;
+                        performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Normal;
                     }
                     else
                     {
-                        performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Poor;
+                        performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Bad;
                     }
 
                     ((FactItem)factMap.GetItem(hintItem.FactItemId)).PerformanceIndicators.Add(performanceIndicator);
@@ -200,7 +198,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     // compared with the enum name. Unknown text maps to Poor.
                     if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Excellent.ToString()))
                     {
-                        performanceIndicator.JoinIndicator = PerformanceIndicatorType.Excellent;
+                        performanceIndicator.JoinIndicator = PerformanceIndicatorType.Good;
                     }
                     else if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Good.ToString()))
                     {
@@ -208,11 +206,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     }
                     else if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Average.ToString()))
                     {
-                        performanceIndicator.JoinIndicator = PerformanceIndicatorType.Average;
+                        performanceIndicator.JoinIndicator = PerformanceIndicatorType.Normal;
                     }
                     else
                     {
-                        performanceIndicator.JoinIndicator = PerformanceIndicatorType.Poor;
+                        performanceIndicator.JoinIndicator = PerformanceIndicatorType.Bad;
                     }
 
                     dimension.PerformanceIndicators.Add(performanceIndicator);
@@ -222,7 +220,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         PerformanceIndicator hintPerformanceIndicator = new PerformanceIndicator(mapSource.SourceType.ToString());
                         if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Excellent))
                         {
-                            hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Excellent;
+                            hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Good;
                         }
                         else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Good))
                         {
@@ -230,11 +228,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         }
                         else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Average))
                         {
-                            hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Average;
+                            hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Normal;
                         }
                         else
                         {
-                            hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Poor;
+                            hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Bad;
                         }
 
                         ((DimensionItem)factMap.GetItem(hintItem.DimensionItemId)).PerformanceIndicators.Add(hintPerformanceIndicator);

@@ -11,9 +11,6 @@ using Weltador.Application.Br.Core.DesignModel.Dsod;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.Core.UserModel.Interfaces.SerliazableObjects;
-using Weltador.Application.Br.Core.UserModel.SerializeableObjects;
-using Weltador.Application.Br.Core.UserModel.Dsod;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.Core.ContainerObjects;
@@ -22,10 +19,6 @@ using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
 using System.Windows.Forms;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
-using Weltador.Application.Br.Core.DesignModel.DesignElements.DesignSourceAreas.DesignAreaRows;
-using Weltador.Application.Br.Core.DesignModel.DesignElements.DesignSourceAreas;
-using Weltador.Application.ExcelReporter.ModelInterface.SerializeableObjects;
-using Weltador.Application.Br.Core.UiHelpers.PixelPoints;
 using Excel = Microsoft.Office.Interop.Excel;
 #endregion
 namespace Weltador.Application.ExcelReporter.ReportDesigner

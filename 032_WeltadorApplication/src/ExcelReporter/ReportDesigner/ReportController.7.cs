@@ -13,9 +13,7 @@ using System.IO;
 
 using Microsoft.Office.Interop.Excel;
 
-using Weltador.Application.ExcelReporter.BusinessInterface;
 using Weltador.Application.ExcelReporter.CommonControls;
-using Weltador.Application.ExcelReporter.Server;
 
 using Weltador.Application.Br.Authenticator;
 using Weltador.Application.Br.Authenticator.Interactive;
@@ -24,22 +22,17 @@ using Weltador.Application.Br.Authorizer;
 
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
-using Weltador.Application.Br.Core.DesignModel.Templates;
-using Weltador.Application.Br.Core.DesignModel.ParameterModel;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.ExecutionModel;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.Br.Core.Base;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core;
 using ExcelInterface = Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Server;
 using Weltador.Application.Br.Util;
-using BrConstants = Weltador.Application.Br.Core.Constants;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
-using Weltador.Application.Br.Core.Utils;
 
 using Microsoft.OData.Client;
 

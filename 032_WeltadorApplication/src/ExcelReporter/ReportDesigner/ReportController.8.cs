@@ -3,25 +3,14 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices.ComTypes;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.Br.Core.Services;
-using Weltador.Application.Br.Core.Util;
 using Weltador.Application.Br.Rendering;
 using Weltador.Application.Br.Util;
-using Weltador.Application.Br.Core.ExcelUI;
-using Weltador.Application.Br.Core.ReportObjectBinding;
-using Weltador.Application.Br.Util.BusinessAnalytics;
 using Microsoft.Office.Interop.Excel;
-using Application = Weltador.Application.Br.Server.Application;
-using ContentType = Weltador.Application.Br.Rendering.ContentType;
 using Range = Microsoft.Office.Interop.Excel.Range;
-using Weltador.Application.Br.Core.DesignModel.DataDefinition;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-using Weltador.Application.Br.Core.Infrastructure;
-using Weltador.Application.Br.Excelinterface;
-using Weltador.Application.Br.Util.ReportSummary;
+using Weltador.Application.Br.ExcelInterface;
 using System.Runtime.CompilerServices;
-using Weltador.Application.Br.Excelinterface.Utils;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner

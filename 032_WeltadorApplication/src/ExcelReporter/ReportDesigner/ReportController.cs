@@ -5,14 +5,11 @@ using System.IO;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
-using Weltador.Application.Br.Core.DesignModel.DataObjects;
-using Weltador.Application.Br.Core.DesignModel.ExcelInterface;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
-using Weltador.Application.Br.Core.Rendering;
 using Weltador.Application.Br.ExcelInterface;
 using Weltador.Application.Br.ExcelInterface.Vsto;
 using Weltador.Application.Br.Util;
@@ -20,8 +17,6 @@ using Weltador.Application.ExcelReporter;
 using Weltador.Application.ExcelReporter.ServerAccess;
 using Microsoft.Office.Interop.Excel;
 using Math = System.Math;
-using Weltador.Application.Br.Util.Logging;
-using Weltador.Application.Br.Util.ErrorHandling;
 
 using Weltador.Application.Br.Server.BrClientReportDesignHandler;
 using Weltador.Application.Br.Server;
@@ -30,13 +25,8 @@ using System.Diagnostics;
 using Weltador.Application.Br.Server.BrClientFrameworkServicesHandler;
 using Weltador.Application.Br.Core.Interfaces;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
-using Weltador.Application.Br.Util.Commonv90;
 using System.Net.Configuration;
 using System.Reflection;
-using Weltador.Application.Br.Core.CommonElements;
-using Weltador.Application.Br.Core.CommonElements.Resources;
-using Weltador.Application.Br.Core.Statistics;
-using Weltador.Application.Br.Server.BrClientAnalyzerHandler;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner
 {
@@ -626,11 +616,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 // the whole dimension with a report exception.
                 if (dimItemType.Equals("NoWriteBack"))
                 {
-                    di.WriteBackType = Writebacktype.NONE;
+                    di.WriteBackType = Writebacktype.Nowriteback;
                 }
                 else if (dimItemType.Equals("Mandatory"))
                 {
-                    di.WriteBackType = Writebacktype.MANDATORY;
+                    di.WriteBackType = Writebacktype.Mandatory;
                     di.WritebackIdentity = item.WriteBackIdentity;
                     // Adding the same item id twice throws, since every write-back item is keyed
                     // by its id.
@@ -638,13 +628,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 }
                 else if (dimItemType.Equals("Optional"))
                 {
-                    di.WriteBackType = Writebacktype.OPTIONAL;
+                    di.WriteBackType = Writebacktype.Optional;
                     di.WritebackIdentity = item.WriteBackIdentity;
                     factMap.WriteBackDimensionItems.Add(di.Id, di.WritebackIdentity);
                 }
                 else if (dimItemType.Equals("KeyItem"))
                 {
-                    di.WriteBackType = Writebacktype.KEY_ITEM;
+                    di.WriteBackType = Writebacktype.KeyItem;
                     di.WritebackIdentity = item.WriteBackIdentity;
                     factMap.WriteBackDimensionItems.Add(di.Id, di.WritebackIdentity);
                 }

@@ -18,7 +18,6 @@ using Weltador.Application.ExcelReporter.MetaDataModel;
 using Weltador.Application.ExcelReporter.Properties;
 
 using MsExcel = Microsoft.Office.Interop.Excel;
-using Weltador.Application.Br.Core.UiDto;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner
 {

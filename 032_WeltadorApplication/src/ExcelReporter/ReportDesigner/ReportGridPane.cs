@@ -1,10 +1,8 @@
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.UiHelpers;
-using Weltador.Application.ExcelReporter.BackendDataAccess.Builder;
 using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.MetaDataModel;
-using Weltador.Application.ExcelReporter.PluginInterfaces;
 using Weltador.Application.ExcelReporter.Properties;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls;
 using Weltador.Application.ExcelReporter.UIControls;

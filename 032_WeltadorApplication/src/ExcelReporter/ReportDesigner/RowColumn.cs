@@ -16,7 +16,6 @@ using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.Br.Util;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls;
-using Weltador.Application.ExcelReporter.ReportDesigner.MetaDataBrowser;
 using Weltador.Application.ExcelReporter.Properties;
 using Weltador.Application.Br.Core.Enumerations;
 using Res   = Weltador.Application.ExcelReporter.Properties.Resources;

@@ -28,7 +28,6 @@ using Weltador.Application.Br.Server.BrClientServerInfoHandler;
 using Weltador.Application.Br.Server.BrClientWritebackHandler;
 using Weltador.Application.Br.Server.Interfaces;
 using Weltador.Application.Br.Util;
-using Weltador.Application.ExcelReporter.FileProcessing;
 using Weltador.Application.ExcelReporter.Properties;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 namespace Weltador.Application.ExcelReporter.ServerAccess

@@ -5,16 +5,12 @@ using System.Diagnostics.CodeAnalysis;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
-using Weltador.Application.Br.Core.DesignModel.DataStructures.Dataset;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Dsod;
-using Weltador.Application.Br.Core.DesignModel.Dsod.Restriction;
 using Weltador.Application.Br.Core.DesignModel.StructureRepeaters;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.Br.Server.Interfaces;
 using Weltador.Application.ExcelReporter.ReportDesigner;
-using Weltador.Application.ExcelReporter.ReportDesigner.CommonReport;
-using Weltador.Application.ExcelReporter.ReportDesigner.CommonReport.Interactive.Logic;
 namespace Weltador.Application.ExcelReporter.ServerAccess
 {
     #region Server and Core object transform class
@@ -350,7 +346,7 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
             }
             if (!string.IsNullOrEmpty(designDsodCriteria.Operator))
             {
-                serverDsodCriteria.Operator = (XlrOperator)Enum.Parse(typeof(XlrOperator), designDsodCriteria.Operator ?? XlrOperator.EQUALS.ToString());
+                serverDsodCriteria.Operator = (XlrOperator)Enum.Parse(typeof(XlrOperator), designDsodCriteria.Operator ?? XlrOperator.EqualTo.ToString());
             }
             serverDsodCriteria.FunctionNo = designDsodCriteria.FunctionNo;
             serverDsodCriteria.DsodId = designDsodCriteria.DsodId;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using Weltador.Application.Br.Core.BrExecutionContext;
+using static Weltador.Application.Br.Core.BrExecutionContext;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;

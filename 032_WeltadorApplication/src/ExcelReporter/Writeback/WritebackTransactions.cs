@@ -234,7 +234,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                 // ByKey fields, repeaters and fields named in the criteria become the read-only
                 // blue columns shown first. criteria.Contains is a plain substring test, so an Id
                 // that occurs inside a longer Id in the criteria text also matches.
-                if (wbType == Writebacktype.ByKey || this.repeaters.Contains(item.Id) || this.criteria.Contains(item.Id))
+                if (wbType == Writebacktype.KeyItem || this.repeaters.Contains(item.Id) || this.criteria.Contains(item.Id))
                 {
                     WbFields.Add(fieldIndxInDataset, wbDisplayOrder);
                     continue;
@@ -1147,7 +1147,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                         {
                             // Key fields are read-only here and get placeholder values: -999 for
                             // numbers and "<Dummy Key>" for text.
-                            if (wbType == Writebacktype.ByKey)
+                            if (wbType == Writebacktype.KeyItem)
                             {
                                 row.Cells[column.Index].Value = -999;
                             }
@@ -1163,7 +1163,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
                         if (dataType == Datatype.Char)
                         {
-                            if (wbType == Writebacktype.ByKey)
+                            if (wbType == Writebacktype.KeyItem)
                             {
                                 row.Cells[column.Index].Value = "<Dummy Key>";
                             }

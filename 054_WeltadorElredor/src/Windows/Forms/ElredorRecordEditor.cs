@@ -136,6 +136,8 @@ namespace Weltador.Elredor.Windows.Forms
             // 
             this.imageListNodes.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListNodes.ImageStream")));
             this.imageListNodes.TransparentColor = System.Drawing.Color.Transparent;
+            // The designer's node images are not in the code base: four blank placeholders.
+            for (int i = this.imageListNodes.Images.Count; i < 4; i++) this.imageListNodes.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageListNodes.Images.SetKeyName(0, "");
             this.imageListNodes.Images.SetKeyName(1, "");
             this.imageListNodes.Images.SetKeyName(2, "");
@@ -408,7 +410,7 @@ namespace Weltador.Elredor.Windows.Forms
                 for( int i = 0; i< changes.Count; i++ )
                 {
                     ElredorDataRow row = (ElredorDataRow)changes[i];
-                    if ( row.RowState.Equals(ElredorDataRowState.Removed) )
+                    if ( row.RowState.Equals(ElredorDataRowState.Deleted) )
                     {
                         attrNode.Nodes.Add( NewRowNode( row ) );
                     }
@@ -484,9 +486,9 @@ namespace Weltador.Elredor.Windows.Forms
                 if ( arrCount > 0 )
                     node.Text += " (" + arrCount.ToString() + " Item" + (arrCount == 1 ? "" : "s") + ")";
             }
-            // The status is only spelled out when it differs from the usual UpdateAndQuery, for
+            // The status is only spelled out when it differs from the usual QueryInclude, for
             // example " (None)".
-            if ( !attr.Status.Equals(ElredorAttributeStatus.UpdateAndQuery) )
+            if ( !attr.Status.Equals(ElredorAttributeStatus.QueryInclude) )
                     node.Text +=  " (" + attr.Status.ToString() + ")";
             if( node.Parent != null )
             {
@@ -530,7 +532,7 @@ namespace Weltador.Elredor.Windows.Forms
         private void RefreshRowNodeProps( ElredorDataRow row, TreeNode node, bool refreshChildren, bool refreshParent )
         {
             node.Text = row.Columns.Type;
-            if( !row.RowState.Equals(ElredorDataRowState.Queried) )
+            if( !row.RowState.Equals(ElredorDataRowState.Unchanged) )
                 node.Text += " (" + row.RowState + ")";
 
             if ( row.HasRequestDefaultValues) 
@@ -777,9 +779,9 @@ namespace Weltador.Elredor.Windows.Forms
                     this.mnuRecordStatusQueried.Visible = true;
                     // Each state item is disabled for the state the row already has.
                     this.mnuRecordStatusModified.Enabled = !row.RowState.Equals(ElredorDataRowState.Modified);
-                    this.mnuRecordStatusNew.Enabled = !row.RowState.Equals(ElredorDataRowState.New);
-                    this.mnuRecordStatusRemoved.Enabled = !row.RowState.Equals(ElredorDataRowState.Removed);
-                    this.mnuRecordStatusQueried.Enabled = !row.RowState.Equals(ElredorDataRowState.Queried);
+                    this.mnuRecordStatusNew.Enabled = !row.RowState.Equals(ElredorDataRowState.Added);
+                    this.mnuRecordStatusRemoved.Enabled = !row.RowState.Equals(ElredorDataRowState.Deleted);
+                    this.mnuRecordStatusQueried.Enabled = !row.RowState.Equals(ElredorDataRowState.Unchanged);
                     this.mnuSep1.Visible = true;
                     this.mnuQueryIncludeAll.Visible = true;
                     this.mnuQueryExcludeAll.Visible = true;
@@ -879,7 +881,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 this.TopLevelControl.Cursor =  Cursors.WaitCursor; 
                 ElredorDataRow dataRow = ((ElredorRecordTreeNodeData)ctxMenuNode.Tag).Row;
-                dataRow.RowState = ElredorDataRowState.Queried;
+                dataRow.RowState = ElredorDataRowState.Unchanged;
                 RefreshRowNodeProps( dataRow, ctxMenuNode, true, true );
             }
             finally
@@ -894,7 +896,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 this.TopLevelControl.Cursor =  Cursors.WaitCursor; 
                 ElredorDataRow dataRow = ((ElredorRecordTreeNodeData)ctxMenuNode.Tag).Row;
-                dataRow.RowState = ElredorDataRowState.New;
+                dataRow.RowState = ElredorDataRowState.Added;
                 RefreshRowNodeProps( dataRow, ctxMenuNode, true, true );
             }
             finally
@@ -910,13 +912,13 @@ namespace Weltador.Elredor.Windows.Forms
                 this.TopLevelControl.Cursor =  Cursors.WaitCursor; 
                 ElredorDataRow dataRow = ((ElredorRecordTreeNodeData)ctxMenuNode.Tag).Row;
                 ElredorDataRowState prevState = dataRow.RowState;
-                dataRow.RowState = ElredorDataRowState.Removed;
+                dataRow.RowState = ElredorDataRowState.Deleted;
                 // Refresh before removing the node: refreshing the parents needs
                 // ctxMenuNode.Parent, which is lost once the node is detached.
                 RefreshRowNodeProps( dataRow, ctxMenuNode, true, true );
                 // A New row that is set to Removed inside an array loses its tree node. Rows in
                 // any other prior state stay visible, showing their Removed state.
-                if( prevState.Equals(ElredorDataRowState.New)  && ctxMenuNode.Parent != null && NodeData(ctxMenuNode.Parent).Attribute is ElredorArrayAttribute )
+                if( prevState.Equals(ElredorDataRowState.Added)  && ctxMenuNode.Parent != null && NodeData(ctxMenuNode.Parent).Attribute is ElredorArrayAttribute )
                 {
                     ctxMenuNode.Remove();
                 }
@@ -964,9 +966,9 @@ namespace Weltador.Elredor.Windows.Forms
             for ( int i = 0; i < dataRow.Columns.Count; i++ )
             {
                 ElredorAttribute attr = dataRow[i];
-                // Toggles between None and UpdateAndQuery. Any other status becomes None.
+                // Toggles between None and QueryInclude. Any other status becomes None.
                 if ( attr.Status == ElredorAttributeStatus.None )
-                    attr.Status = ElredorAttributeStatus.UpdateAndQuery;
+                    attr.Status = ElredorAttributeStatus.QueryInclude;
                 else
                     attr.Status = ElredorAttributeStatus.None;
             }
@@ -977,7 +979,7 @@ namespace Weltador.Elredor.Windows.Forms
         {
             ElredorDataRow dataRow = ((ElredorRecordTreeNodeData)ctxMenuNode.Tag).Row;
             for ( int i = 0; i < dataRow.Columns.Count; i++ )
-                dataRow[i].Status = ElredorAttributeStatus.UpdateAndQuery;
+                dataRow[i].Status = ElredorAttributeStatus.QueryInclude;
             RefreshRowNodeProps( dataRow, ctxMenuNode, true, false );
         }
 
@@ -987,7 +989,7 @@ namespace Weltador.Elredor.Windows.Forms
             for ( int i = 0; i < dataRow.Columns.Count; i++ )
             {
                 if ( IsSimple(dataRow.Columns[i].Type) )
-                    dataRow[i].Status = ElredorAttributeStatus.UpdateAndQuery;
+                    dataRow[i].Status = ElredorAttributeStatus.QueryInclude;
                 else
                     dataRow[i].Status = ElredorAttributeStatus.None;
             }
@@ -1001,7 +1003,7 @@ namespace Weltador.Elredor.Windows.Forms
         {
             switch ( type )
             {
-                case ElredorAttributeType.Any :
+                case ElredorAttributeType.Unknown :
                 case ElredorAttributeType.Array :
                 case ElredorAttributeType.Aggregate :
                     return false;

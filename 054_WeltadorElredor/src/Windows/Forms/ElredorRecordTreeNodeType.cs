@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Weltador.Elredor.Buffers;
 
 namespace Weltador.Elredor.Windows.Forms
 {

@@ -162,7 +162,7 @@ namespace Weltador.Elredor.Plugin
           uIProvider = explorer.Services.RequestService<ElredorCommandUIProvider>(null);
           contextMenuUILocation = new ElredorCommandUILocation();
           contextMenuUILocation.UIProvider = uIProvider;
-          contextMenuUILocation.InsertPosition = ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.Last;
+          contextMenuUILocation.InsertPosition = ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd;
           contextMenuUILocation.LocationName = ElredorCommandUILocation.LocationStandardContextMenu;
           
           if (!uIProvider.UILocations.Contains(contextMenuUILocation.LocationName))

@@ -9,11 +9,8 @@ using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces;
-using Weltador.Application.Br.CoreInterface;
-using Weltador.Application.Br.SQLHandler;
 using Weltador.Application.Br.Util;
 using Weltador.Application.ExcelReporter.CommonControls;
-using Weltador.Application.ExcelReporter.CommonForms;
 using Weltador.Application.ExcelReporter.Properties;
 using Excel = Microsoft.Office.Interop.Excel;
 namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls

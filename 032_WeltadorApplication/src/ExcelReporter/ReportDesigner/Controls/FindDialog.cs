@@ -11,8 +11,6 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
     using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
     using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
     using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
-    using Weltador.Application.Br.Core.DesignModel.RmCriteria;
-    using Weltador.Application.Br.Core.DesignModel.RmCriteria.Enitities;
     using Weltador.Application.Br.Core.UiHelpers;
     using Weltador.Application.ExcelReporter.Properties;
     using System;

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.Br.Server.Interfaces;
-using Weltador.Application.Br.Server.Services;
 using Weltador.Application.ExcelReporter.Properties;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin;
 using Weltador.Application.ExcelReporter.ServerAccess;

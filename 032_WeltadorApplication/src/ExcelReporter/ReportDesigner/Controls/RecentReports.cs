@@ -3,7 +3,7 @@ using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Weltador.Application.ManageExcelReport;
+using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
@@ -93,8 +93,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
       {
          ListViewItem listItem = new ListViewItem();
          // The first sub-item holds the template id that buttonOpen_Click reads back.
-         listItem.SubItems[0].Text = template.TemplateId.GetValue();
-         listItem.SubItems.Add(template.Description.GetValue());
+         listItem.SubItems[0].Text = template.TemplateId;
+         listItem.SubItems.Add(template.Description);
          listView1.Items.Add(listItem);
       }
 

@@ -1,3 +1,4 @@
+using BrClientReportExecutionHandler = Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -5,7 +5,6 @@ using System.Linq;
 
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
-using Weltador.Application.ExcelReporter.UIFramework.Util;
 using Weltador.Application.ExcelReporter.ServerAccess;
 using Weltador.Application.Br.Server.Interfaces;
 using Weltador.Application.ExcelReporter.Properties;

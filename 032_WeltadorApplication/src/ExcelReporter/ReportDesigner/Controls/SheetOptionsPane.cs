@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.ContainerObjects;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.MetaData;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls

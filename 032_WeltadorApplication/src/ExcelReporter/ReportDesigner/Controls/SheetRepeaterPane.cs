@@ -2,7 +2,6 @@ using Weltador.Application.Br.Core;
 
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.ContainerObjects;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.MetaData;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 
 using System;

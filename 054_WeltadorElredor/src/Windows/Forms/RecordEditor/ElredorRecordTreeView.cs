@@ -2,8 +2,6 @@ using Microsoft.VisualBasic;
 using System.Windows.Forms;
 
 using Weltador.Elredor.ApplicationForms;
-using Weltador.Elredor.ApplicationForms.Internal;
-using Weltador.Elredor.Buffers;
 using Weltador.Elredor.Diagnostics;
 
 namespace Weltador.Elredor.Windows.Forms.RecordEditor

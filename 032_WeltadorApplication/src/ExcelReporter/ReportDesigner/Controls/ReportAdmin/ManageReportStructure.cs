@@ -1,6 +1,5 @@
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
-using Weltador.Application.Br.Server.Entities.BrClientReportExecution;
 using Weltador.Application.Br.Util;
 using Weltador.Application.ExcelReporter.ServerAccess;
 using System;

@@ -3,7 +3,7 @@ using System.Reflection;
 using Microsoft.Win32;
 using Xunit;
 
-namespace Weltador.Tests
+namespace Weltador.Tests.Part002
 {
     public class LauncherTests
     {

@@ -1,0 +1,251 @@
+// Stand-in for the Explorer client program's main window (IElredorExplorer, 013) and the explorer
+// services a page uses (feature support, navigation and data notifications, navigation): it shows one
+// feature page and drives its life cycle (loading, activating, populating; deactivating and unloading
+// when the window closes). Members no page here calls are not offered by the stand-in.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Net;
+using System.Windows.Forms;
+using Weltador.Elredor.Core;
+using Weltador.Elredor.Explorer.Interfaces;
+using Weltador.Elredor.Feature;
+using Weltador.Elredor.Windows.Forms.CommandUIProvider;
+
+namespace Weltador.Stubs.ExplorerHost
+{
+    public sealed class HostExplorer : Form, IElredorExplorer, IElredorExplorerFeatureService,
+        IElredorExplorerNavigationNotificationService, IElredorExplorerDataNotificationService, IElredorExplorerNavigationService
+    {
+        private readonly HostApplication application;
+        private readonly HostServiceManager services = new HostServiceManager();
+        private readonly ElredorFeatureSettings featureSettings = new ElredorFeatureSettings();
+        private IElredorFeature feature;
+        private ElredorUrlAddress activeUrl;
+
+        internal HostExplorer(HostApplication application)
+        {
+            this.application = application;
+            this.Text = "Explorer";
+            this.Size = new System.Drawing.Size(900, 600);
+            // The page's commands are merged into the window's menu.
+            MenuStrip mainMenu = new MenuStrip();
+            this.Controls.Add(mainMenu);
+            this.MainMenuStrip = mainMenu;
+            ElredorCommandUIProvider commandUI = new ElredorCommandUIProvider();
+            commandUI.SetMainMenu(mainMenu, -1);
+            services.AddServiceProvider(commandUI);
+        }
+
+        private static NotSupportedException NotInStandIn(string member)
+        {
+            return new NotSupportedException(member + " is not offered by the Explorer stand-in.");
+        }
+
+        /// <summary>
+        /// The page shown in the window.
+        /// </summary>
+        public IElredorFeature Feature
+        {
+            get { return feature; }
+        }
+
+        /// <summary>
+        /// Shows a feature page the way the Explorer navigates to it: the page is loaded, put into the
+        /// window, activated and populated.
+        /// </summary>
+        public void Open(IElredorFeature page)
+        {
+            feature = page;
+            activeUrl = new ElredorUrlAddress(ElredorUrlAddress.ElredorUriSchemeFeature + ElredorUrlAddress.ElredorUriSchemeDelimiter + page.GetType().FullName);
+            Raise(Navigating);
+            page.FeatureLoading(this);
+            Control control = (Control)page;
+            control.Dock = DockStyle.Fill;
+            Controls.Add(control);
+            control.BringToFront();
+            // The page is put on screen before it is populated, so work it hands back to its own
+            // thread (Invoke) finds its window.
+            control.CreateControl();
+            page.FeatureLoaded();
+            Raise(NavigateFeatureActivating);
+            page.FeatureActivating();
+            Raise(NavigateFeaturePopulating);
+            page.FeaturePopulate();
+            Raise(NavigateFeaturePopulated);
+            page.FeatureActivated();
+            Raise(NavigateFeatureActivated);
+            IElredorFeatureInternal activation = page as IElredorFeatureInternal;
+            if (activation != null)
+                activation.ActivationComplete();
+            Text = page.Title + " - Explorer";
+            Raise(NavigateCompleted);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (feature == null || e.Cancel)
+                return;
+            ElredorCancelDiscardEventArgs leave = new ElredorCancelDiscardEventArgs();
+            Raise(NavigateFeatureDeactivating);
+            feature.FeatureDeactivating(leave);
+            if (leave.Cancel)
+            {
+                e.Cancel = true;
+                return;
+            }
+            feature.FeatureDeactivated();
+            Raise(NavigateFeatureDeactivated);
+            feature.FeatureUnloading();
+            feature.FeatureUnloaded();
+            feature = null;
+        }
+
+        private void Raise(ElredorNavigationEventHandler handler)
+        {
+            if (handler != null)
+                handler(this, new ElredorNavigationEventArgs(activeUrl));
+        }
+
+        #region IElredorExplorer
+        public Form ExplorerForm { get { return this; } }
+        public IElredorApplication Application { get { return application; } }
+        public IElredorServiceManager Services { get { return services; } }
+        public IElredorExplorerNavigationService Navigation { get { return this; } }
+        public IElredorExplorerFeatureService FeatureSupport { get { return this; } }
+        public IElredorInfoServicesService InfoServices { get { throw NotInStandIn("InfoServices"); } }
+        public IElredorBroadcastMessagesService BroadcastMessagesService { get { throw NotInStandIn("BroadcastMessagesService"); } }
+        public IElredorExplorerNavigationNotificationService NavigationNotification { get { return this; } }
+        public IElredorExplorerDataNotificationService DataNotification { get { return this; } }
+        public ArrayList Plugins { get { return application.Plugins; } }
+        public event EventHandler ExplorerStarted { add { } remove { } }
+        public NetworkCredential Credential { get { return new NetworkCredential(); } }
+        public ElredorExplorerNavigationService.ExplorerPaneVisibility ExplorerPaneVisibility { get { throw NotInStandIn("ExplorerPaneVisibility"); } }
+        public ElredorExplorerNavigationService.ContextPaneVisibility ContextPaneVisibility { get { throw NotInStandIn("ContextPaneVisibility"); } }
+        public void ShowToolbarMenu() { }
+        public Dictionary<string, string> WindowSettings { get { return new Dictionary<string, string>(); } }
+        public void ShowRecentScreens() { }
+        public bool IsRecordSelectorPinned { get { return false; } }
+        public bool IsRecordSelectorVisible { get { return false; } }
+        public void HidePinnedRecordSelector() { }
+        public void ShowPinnedRecordSelector() { }
+        #endregion
+
+        #region IElredorExplorerFeatureService
+        public string ExplorerTitle { get { return Text; } set { Text = value; } }
+        public string BannerTitle { get; set; }
+        public ElredorFeatureSettings FeatureSettings { get { return featureSettings; } }
+        public IElredorFrameworkControl LastActiveFrameworkControl { get; set; }
+        public object BeginRequestTransaction() { return new object(); }
+        public void EndRequestTransaction(object handle) { }
+        public bool RequestTransactionAborted(object handle) { return false; }
+        public void OnFeatureMainDataSourceChanged(string mainDataSourceName)
+        {
+            MainDataSourceChangedEventHandler handler = FeatureMainDataSourceChanged;
+            if (handler != null)
+                handler(this, new MainDataSourceChangedEventArgs(mainDataSourceName));
+        }
+        public void OnFeatureDocumentCountChanged() { }
+        public event EventHandler FeatureFocusChanged;
+        public void OnFeatureFocusChanged()
+        {
+            EventHandler handler = FeatureFocusChanged;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
+        }
+        public event EventHandler RefreshContextPane;
+        public void OnRefreshContextPane(EventArgs e)
+        {
+            EventHandler handler = RefreshContextPane;
+            if (handler != null)
+                handler(this, e);
+        }
+        #endregion
+
+        #region IElredorExplorerNavigationNotificationService
+        public event ElredorNavigationEventHandler Navigating;
+        public event ElredorNavigationEventHandler NavigateCompleted;
+        public event ElredorNavigationEventHandler NavigateCancelled { add { } remove { } }
+        public event ElredorNavigationEventHandler NavigateFeatureActivating;
+        public event ElredorNavigationEventHandler NavigateFeatureActivated;
+        public event ElredorNavigationEventHandler NavigateFeaturePopulating;
+        public event ElredorNavigationEventHandler NavigateFeaturePopulated;
+        public event ElredorNavigationEventHandler NavigateFeatureDeactivating;
+        public event ElredorNavigationEventHandler NavigateFeatureDeactivated;
+        public event ElredorNavigationErrorEventHandler NavigateError { add { } remove { } }
+        public event MainDataSourceChangedEventHandler FeatureMainDataSourceChanged;
+        public ElredorUrlAddress ActiveUrl { get { return activeUrl; } }
+        public ElredorUrlAddress RootUrl { get { return activeUrl; } }
+        public ContainerControl ActiveFeature { get { return feature as ContainerControl; } }
+        public event ElredorNavigationEventHandler ActiveUrlChanged { add { } remove { } }
+        #endregion
+
+        #region IElredorExplorerDataNotificationService
+        public event ElredorDataSourceNotificationEventHandler MainDataSourceChanged;
+        public event ElredorDataSourceNotificationEventHandler ChartModeChanged;
+        public event ElredorDataSourceNotificationEventHandler DataSourceChanged;
+        public event ElredorDataRecordNotificationEventHandler MainDataRecordChanged;
+        public event ElredorDataRecordNotificationEventHandler DataRecordChanged;
+        public event ElredorDataRecordNotificationEventHandler MainDataRecordStateChanged;
+        public event ElredorDataRecordNotificationEventHandler DataRecordStateChanged;
+
+        public void OnChartModeChanged(ElredorDataSourceNotificationEventArgs e) { Raise(ChartModeChanged, e); }
+        public void OnMainDataSourceChanged(ElredorDataSourceNotificationEventArgs e) { Raise(MainDataSourceChanged, e); }
+        public void OnDataSourceChanged(ElredorDataSourceNotificationEventArgs e) { Raise(DataSourceChanged, e); }
+        public void OnMainDataRecordChanged(ElredorDataRecordNotificationEventArgs e) { Raise(MainDataRecordChanged, e); }
+        public void OnDataRecordChanged(ElredorDataRecordNotificationEventArgs e) { Raise(DataRecordChanged, e); }
+        public void OnMainDataRecordStateChanged(ElredorDataRecordNotificationEventArgs e) { Raise(MainDataRecordStateChanged, e); }
+        public void OnDataRecordStateChanged(ElredorDataRecordNotificationEventArgs e) { Raise(DataRecordStateChanged, e); }
+
+        private void Raise(ElredorDataSourceNotificationEventHandler handler, ElredorDataSourceNotificationEventArgs e)
+        {
+            if (handler != null)
+                handler(this, e);
+        }
+
+        private void Raise(ElredorDataRecordNotificationEventHandler handler, ElredorDataRecordNotificationEventArgs e)
+        {
+            if (handler != null)
+                handler(this, e);
+        }
+        #endregion
+
+        #region IElredorExplorerNavigationService
+        // The stand-in shows the one page it was started with; it navigates nowhere else.
+        public void Navigate(string url) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorNavigatorEntry entry) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorUrlAddress url) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorUrlAddress url, bool newWindow) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorUrlAddress url, bool newWindow, bool repopulate) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorNavigatorEntry navigatorEntry, bool newWindow, bool repopulate) { throw NotInStandIn("Navigate"); }
+        public void Navigate(string url, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorNavigatorEntry entry, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }
+        public void Navigate(ElredorUrlAddress url, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }
+        public void NavigateHome() { throw NotInStandIn("NavigateHome"); }
+        /// <summary>
+        /// Populates the shown page again.
+        /// </summary>
+        public void NavigateRefresh()
+        {
+            if (feature == null)
+                return;
+            Raise(NavigateFeaturePopulating);
+            feature.FeaturePopulate();
+            Raise(NavigateFeaturePopulated);
+        }
+        public void NavigateBack() { throw NotInStandIn("NavigateBack"); }
+        public void NavigateForward() { throw NotInStandIn("NavigateForward"); }
+        public ElredorUrlAddressCollection NavigationHistory { get { throw NotInStandIn("NavigationHistory"); } }
+        public void UpdateCurrentUrl(string url) { activeUrl = new ElredorUrlAddress(url); }
+        public ElredorUrlAddressCollection GetAddresses(ElredorExplorerNavigationService.NavigationActivityType activityType, Type featureBaseType, string entity) { throw NotInStandIn("GetAddresses"); }
+        public ElredorUrlAddressCollection GetAddresses(ElredorExplorerNavigationService.NavigationActivityType activityType, Type featureBaseType) { throw NotInStandIn("GetAddresses"); }
+        public ElredorUrlAddressCollection GetAddresses(ElredorExplorerNavigationService.NavigationActivityType activityType, string entity) { throw NotInStandIn("GetAddresses"); }
+        public ElredorUrlAddressCollection GetAddressesForDetail(string entity) { throw NotInStandIn("GetAddressesForDetail"); }
+        public bool IsUrlSchemeWeltadorSpecific(ElredorUrlAddress urlAddress) { return urlAddress != null && urlAddress.ToString().StartsWith(ElredorUrlAddress.ElredorUriSchemeFeature + ElredorUrlAddress.ElredorUriSchemeDelimiter, StringComparison.OrdinalIgnoreCase); }
+        public bool IsUrlSchemeSupportedWithinExplorer(ElredorUrlAddress urlAddress) { return IsUrlSchemeWeltadorSpecific(urlAddress); }
+        public bool CanCreateExternalUrl() { return false; }
+        public string GetExternalUrl(ElredorUrlAddress urlAddress) { throw NotInStandIn("GetExternalUrl"); }
+        #endregion
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Weltador.Elredor.AccessProvider;
+using Weltador.Elredor.Data;
+using Weltador.Elredor.Explorer.Interfaces;
+using Weltador.Elredor.Windows.Forms.DataGrid;
+using Weltador.Stubs.ExplorerHost;
+using Xunit;
+
+namespace Weltador.Tests.Part007
+{
+    /// <summary>
+    /// The data grid of 056 on a page of the Explorer stand-in under Xvfb, bound to an Elredor data
+    /// table. The stand-in's application object does not offer the context substitution
+    /// variables and the user profile options the grid reads, so the application singleton is
+    /// only set while a step needs it (see the report); the explorer window is always there.
+    /// </summary>
+    public class DataGridTests : IDisposable
+    {
+        static readonly FieldInfo ApplicationField = typeof(IElredorApplication).GetField("application", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly HostApplication application;
+        readonly Form explorer;
+        readonly List<Exception> uiErrors = new List<Exception>();
+        readonly ThreadExceptionEventHandlerHolder handler;
+
+        public DataGridTests()
+        {
+            application = new HostApplication(new ElredorConnection("http://127.0.0.1:9/", "alice", "secret"));
+            explorer = application.CreateExplorer();
+            explorer.StartPosition = FormStartPosition.Manual;
+            explorer.Location = new System.Drawing.Point(0, 0);
+            explorer.Size = new System.Drawing.Size(400, 300);
+            ApplicationField.SetValue(null, null);
+            handler = new ThreadExceptionEventHandlerHolder(uiErrors);
+            explorer.Show();
+        }
+
+        public void Dispose()
+        {
+            handler.Dispose();
+            explorer.Dispose();
+            ApplicationField.SetValue(null, null);
+        }
+
+        /// <summary>
+        /// Collects the exceptions of the UI thread (Mono would otherwise end the message loop).
+        /// </summary>
+        sealed class ThreadExceptionEventHandlerHolder : IDisposable
+        {
+            readonly System.Threading.ThreadExceptionEventHandler handler;
+            public ThreadExceptionEventHandlerHolder(List<Exception> errors)
+            {
+                handler = delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { errors.Add(e.Exception); };
+                System.Windows.Forms.Application.ThreadException += handler;
+            }
+            public void Dispose()
+            {
+                System.Windows.Forms.Application.ThreadException -= handler;
+            }
+        }
+
+        static ElredorDataTable Parts(params string[] rows)
+        {
+            ElredorDataColumnCollection meta = new ElredorDataColumnCollection("PART");
+            meta.Add("PART_NO", ElredorAttributeType.Alpha);
+            meta.Add("QTY", ElredorAttributeType.Number);
+            ElredorDataTable table = new ElredorDataTable(meta);
+            foreach (string r in rows)
+            {
+                string[] f = r.Split(':');
+                ElredorDataRow row = table.NewRow();
+                ((ElredorAlphaAttribute)row["PART_NO"]).SetValue(f[0]);
+                ((ElredorNumberAttribute)row["QTY"]).SetValue(double.Parse(f[1]));
+                table.Rows.Add(row);
+            }
+            table.ClearDirty();
+            return table;
+        }
+
+        ElredorDataGrid Show(ElredorDataTable table)
+        {
+            ElredorDataGrid grid = new ElredorDataGrid();
+            grid.Dock = DockStyle.Fill;
+            explorer.Controls.Add(grid);
+            grid.BringToFront();
+            grid.DataSource = new ElredorStandaloneBindingList(table);
+            System.Windows.Forms.Application.DoEvents();
+            return grid;
+        }
+
+        static string[] Column(ElredorDataGrid grid, int column)
+        {
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+            return Enumerable.Range(0, rows.Count).Select(i => rows[i].Cells[column].Text).ToArray();
+        }
+
+        [Fact]
+        public void ShowsTheRowsOfADataTable()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5"));
+            Assert.Equal(new[] { "PART_NO", "QTY" }, grid.CurrentGrid.Columns.Cast<ElredorDataGridColumn>().Select(c => c.AttributeName).ToArray());
+            Assert.Equal(new[] { "P-1", "P-2" }, Column(grid, 0));
+            Assert.Equal(new[] { "3", "5" }, Column(grid, 1));
+        }
+
+        [Fact]
+        public void SortsByAColumnBothWays()
+        {
+            ElredorDataGrid grid = Show(Parts("P-2:3", "P-1:5", "P-3:1"));
+            grid.CurrentGrid.Rows.Sort(1, true);
+            Assert.Equal(new[] { "P-3", "P-2", "P-1" }, Column(grid, 0));
+            grid.CurrentGrid.Rows.Sort(1);
+            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0));
+        }
+
+        [Fact]
+        public void FiltersOnAColumnValueAndRemovesTheFilter()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
+            grid.CurrentGrid.Columns[1].Filter("3");
+            Assert.Equal(new[] { "P-1", "P-3" }, Column(grid, 0));
+            grid.CurrentGrid.Columns[1].RemoveFilters();
+            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0));
+        }
+
+        [Fact]
+        public void EditsACellThroughItsColumnEditorAndTheRowChanges()
+        {
+            ElredorDataTable table = Parts("P-1:3", "P-2:5");
+            ElredorDataGrid grid = Show(table);
+            ApplicationField.SetValue(null, application);
+            grid.MoveTo(0, 0, true, true, true, false);
+            System.Windows.Forms.Application.DoEvents();
+            Control editor = grid.CurrentGrid.Columns[0].Editor.Control;
+            Assert.True(editor.Visible);
+            Assert.Equal("P-1", editor.Text);
+            editor.Text = "P-9";
+            grid.MoveTo(1, 0, true, true, true, false);
+            System.Windows.Forms.Application.DoEvents();
+
+            ElredorDataRow changed = table.Rows.Cast<ElredorDataRow>().First();
+            Assert.Equal("P-9", changed["PART_NO"].ToString());
+            Assert.Equal(ElredorDataRowState.Modified, changed.RowState);
+            Assert.Equal(new[] { "P-9", "P-2" }, Column(grid, 0));
+        }
+
+        [Fact]
+        public void SavesItsLayoutAsAProfileAndAnotherGridReloadsIt()
+        {
+            ElredorDataGrid first = Show(Parts("P-2:3", "P-1:5", "P-3:1"));
+            first.CurrentGrid.Rows.Sort(1, false);
+            string saved = first.UserProfileEditable;
+            Assert.Contains("<SortedColumn>", saved);
+
+            ElredorDataGrid second = Show(Parts("P-2:3", "P-1:5", "P-3:1"));
+            Assert.Equal("", second.UserProfileEditable);
+            second.UserProfileEditable = saved;
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(second, 0));
+            Assert.Equal(saved, second.UserProfileEditable);
+        }
+
+        [Fact]
+        public void EvaluatesAFunctionColumnAndFollowsTheCellItReads()
+        {
+            ElredorDataGrid grid = new ElredorDataGrid();
+            grid.Dock = DockStyle.Fill;
+            ElredorDataGridColumnCollection columns = grid.CurrentGrid.Columns;
+            columns.Add("PART_NO", "Part", 90, TypeCode.String);
+            columns.Add("QTY", "Qty", 90, TypeCode.Double);
+            columns.Add("", "Twice", 90, TypeCode.String);
+            columns[2].ColumnFunction.FunctionParameters = ":1";
+            columns[2].ColumnFunction.FunctionBody = "returnValue = (v0 * 2).ToString();";
+            explorer.Controls.Add(grid);
+            grid.DataSource = new ElredorStandaloneBindingList(Parts("P-1:3", "P-2:5"));
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+
+            rows[0].Cells[2].Text = "";
+            Assert.Equal("6", rows[0].Cells[2].DisplayingText);
+            rows[1].Cells[1].Text = "7";
+            Assert.Equal("14", rows[1].Cells[2].DisplayingText);
+        }
+    }
+}

@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Weltador.Elredor.AccessProvider;
+using Weltador.Elredor.AccessProvider.Activity;
+using Weltador.Elredor.AccessProvider.PLSQL;
+using Weltador.Elredor.Data;
+using Weltador.Elredor.Diagnostics;
+using Weltador.Elredor.Feature;
+using Weltador.Elredor.Windows.Forms;
+using Weltador.Stubs.AppServer;
+using Weltador.Stubs.ExplorerHost;
+using Xunit;
+
+namespace Weltador.Tests.Part008
+{
+    /// <summary>
+    /// The record editor (054) against the application server stand-in on 127.0.0.1.
+    /// </summary>
+    public class RecordEditorTests : IDisposable
+    {
+        private readonly AppServer server = AppServer.Start(0);
+
+        public RecordEditorTests()
+        {
+            server.AddUser("alice", "secret");
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private ElredorActivityContext Context()
+        {
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            connection.InteractiveMode = false;
+            return new ElredorActivityContext(connection, server.Url);
+        }
+
+        private static ElredorDataRow Person(string objid, string name)
+        {
+            ElredorDataRow row = new ElredorDataRow("PERSON");
+            row.Add("OBJID", new ElredorTextAttribute(objid));
+            row.Add("NAME", new ElredorTextAttribute(name));
+            return row;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private string[] QueryNames(ElredorActivityContext context)
+        {
+            ElredorDataRow condition = new ElredorDataRow("PERSON");
+            condition.Columns.Add("OBJID", ElredorAttributeType.Text);
+            condition.Columns.Add("NAME", ElredorAttributeType.Text);
+            ElredorDataTable result = new ElredorDataTable("PERSON");
+            new ElredorActivityCommand(context, "PersonHandling.QueryPerson")
+                .ExecuteReader(new ElredorActivityQueryRow(condition, new ElredorQueryOptions(0, 0), result));
+            return result.Rows.Cast<ElredorDataRow>().Select(r => r["NAME"].ToString()).ToArray();
+        }
+
+        [Fact]
+        public void RowEditedInTheRecordEditorIsSavedToTheServer()
+        {
+            ElredorActivityContext context = Context();
+            new ElredorActivityCommand(context, "PersonHandling.SavePerson").ExecuteNonQuery(Person("P1", "Ann"));
+            ElredorDataRow key = Person("P1", null);
+            key.ClearDirty();
+            ElredorDataRow row = new ElredorDataRow();
+            new ElredorActivityCommand(context, "PersonHandling.GetPerson").ExecuteNonQuery(key, row);
+
+            using (Form form = new Form())
+            {
+                ElredorRecordEditor editor = new ElredorRecordEditor();
+                editor.Dock = DockStyle.Fill;
+                form.Controls.Add(editor);
+                form.Show();
+                editor.DataRow = row;
+
+                Assert.Equal("PERSON", editor.TreeView.Nodes[0].Text);
+                PropertyGrid grid = Find<PropertyGrid>(editor);
+                PropertyDescriptor name = TypeDescriptor.GetProperties(grid.SelectedObject)["NAME"];
+                Assert.Equal("Ann", name.GetValue(grid.SelectedObject));
+                name.SetValue(grid.SelectedObject, "Bea");
+                Assert.True(editor.DataRow.Dirty);
+
+                new ElredorActivityCommand(context, "PersonHandling.SavePerson").ExecuteNonQuery(editor.DataRow);
+            }
+
+            Assert.Equal(new[] { "Bea" }, QueryNames(context));
+        }
+    }
+
+    /// <summary>
+    /// The Debug Console (054) watching the server calls of a run against the application server stand-in.
+    /// </summary>
+    public class DebugConsoleTests : IDisposable
+    {
+        private readonly AppServer server = AppServer.Start(0);
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "Part008-" + Guid.NewGuid().ToString("N"));
+
+        public DebugConsoleTests()
+        {
+            server.AddUser("alice", "secret");
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            ElredorDebugMonitor.StopDebugMonitor();
+            server.Stop();
+            Directory.Delete(folder, true);
+        }
+
+        private static T WaitFor<T>(Func<T> probe, Func<T, bool> done)
+        {
+            DateTime until = DateTime.Now.AddSeconds(20);
+            T value = probe();
+            while (!done(value) && DateTime.Now < until)
+            {
+                Thread.Sleep(100);
+                value = probe();
+            }
+            return value;
+        }
+
+        private static T OnMonitor<T>(Form monitor, Func<T> work)
+        {
+            return (T)monitor.Invoke(work);
+        }
+
+        private static Control Named(Form monitor, string name)
+        {
+            return monitor.Controls.Find(name, true)[0];
+        }
+
+        private static ToolStripItem Tool(Form monitor, string strip, string name)
+        {
+            ToolStrip tools = strip == "menuStripMainMenu" ? monitor.MainMenuStrip : (ToolStrip)Named(monitor, strip);
+            return Find(tools.Items, name);
+        }
+
+        private static ToolStripItem Find(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+                ToolStripItem found = item.Name == name ? item : dropDown == null ? null : Find(dropDown.DropDownItems, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Clicks a console command on the console's thread and answers the file dialog it opens with
+        /// the given file; returns the captions of the message boxes it showed (answered with OK).
+        /// </summary>
+        private static List<string> ClickAndAnswer(Form monitor, ToolStripItem item, string file)
+        {
+            List<string> messages = new List<string>();
+            OnMonitor(monitor, () =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    foreach (Form dialog in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        ComboBox name = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                        if (name != null)
+                        {
+                            name.Text = file;
+                            dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        }
+                        else
+                        {
+                            messages.Add(dialog.Text);
+                            dialog.DialogResult = DialogResult.OK;
+                        }
+                    }
+                };
+                timer.Start();
+                item.PerformClick();
+                timer.Dispose();
+                return true;
+            });
+            return messages;
+        }
+
+        private static string[] Column(Form monitor, string header)
+        {
+            return OnMonitor(monitor, () =>
+            {
+                ListView list = (ListView)Named(monitor, "listViewDebugItems");
+                int column = list.Columns.Cast<ColumnHeader>().First(c => c.Text == header).Index;
+                return list.Items.Cast<ListViewItem>().Select(i => column < i.SubItems.Count ? i.SubItems[column].Text : "").ToArray();
+            });
+        }
+
+        [Fact]
+        public void ConsoleListsFiltersAndExportsTheServerCallsOfARun()
+        {
+            server.SetPlsqlRows("SELECT name FROM person", new Dictionary<string, object> { { "NAME", "Ann" } });
+            server.SetPlsqlRows("SELECT name FROM company", new Dictionary<string, object> { { "NAME", "Acme" } });
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            connection.InteractiveMode = false;
+
+            ElredorDebugMonitor.StartDebugMonitor(connection, null);
+            Form monitor = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ElredorDebugMonitor>().FirstOrDefault(), f => f != null && f.IsHandleCreated);
+            Assert.True(connection.DebugSettings.DebugMode);
+            // The "Framework" mode lists every server call.
+            OnMonitor(monitor, () => ((ToolStripComboBox)Tool(monitor, "toolStripDebugConsole", "toolStripComboBoxDebugModes")).SelectedIndex = 1);
+
+            new ElredorPLSQLSelectCommand(connection, "SELECT name FROM person").ExecuteReader("PERSON");
+            new ElredorPLSQLSelectCommand(connection, "SELECT name FROM company").ExecuteReader("COMPANY");
+            new ElredorActivityCommand(new ElredorActivityContext(connection, server.Url), "PersonHandling.SavePerson")
+                .ExecuteNonQuery(new ElredorDataRow("PERSON"));
+
+            string[] infos = WaitFor(() => Column(monitor, "Info"), i => i.Contains("SELECT name FROM company") && i.Contains("PersonHandling.SavePerson"));
+            Assert.Contains("SELECT name FROM person", infos);
+            Assert.Contains("SELECT name FROM company", infos);
+            Assert.Contains("PersonHandling.SavePerson", infos);
+
+            // Filter on one statement.
+            OnMonitor(monitor, () =>
+            {
+                ListView list = (ListView)Named(monitor, "listViewDebugItems");
+                int column = list.Columns.Cast<ColumnHeader>().First(c => c.Text == "Info").Index;
+                ComboBox filter = (ComboBox)Named(monitor, "comboBoxFilter" + column);
+                filter.SelectedItem = "SELECT name FROM company";
+                return true;
+            });
+            string[] shown = Column(monitor, "Info");
+            Assert.NotEmpty(shown);
+            Assert.All(shown, info => Assert.Equal("SELECT name FROM company", info));
+            Assert.All(Column(monitor, "Category"), category => Assert.Contains("[PL/SQL Command]", category));
+
+            // Export what is shown as XML.
+            string export = Path.Combine(folder, "trace.xml");
+            ClickAndAnswer(monitor, Tool(monitor, "toolStripDebugConsole", "toolStripButtonExport"), export);
+            XmlDocument xml = new XmlDocument();
+            xml.Load(export);
+            XmlNodeList entries = xml.SelectNodes("/TraceItems/Entry");
+            Assert.Equal(shown.Length, entries.Count);
+            Assert.Contains("Category : PLSQLServerInvoke", entries[0]["HeaderInfo"].InnerText);
+
+            // The console's settings go out to XML and come back in.
+            string settings = Path.Combine(folder, "console.dcs");
+            Assert.Equal(new[] { "Confirmation" }, ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "exportSettingsToolStripMenuItem"), settings));
+            xml.Load(settings);
+            Assert.Equal(new[] { "Application", "Framework" }, xml.SelectNodes("//*[local-name()='DisplayName']").Cast<XmlNode>().Take(2).Select(n => n.InnerText).ToArray());
+            Assert.Equal(new[] { "Confirmation" }, ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "importSettingsToolStripMenuItem"), settings));
+            Assert.Equal("Framework", OnMonitor(monitor, () => ((ElredorDebugMonitor)monitor).DebugModesDatasource[1].DisplayName));
+        }
+    }
+
+    /// <summary>
+    /// A feature page (025) in the Explorer stand-in, querying the application server stand-in.
+    /// </summary>
+    public class FeaturePageTests : IDisposable
+    {
+        private readonly AppServer server = AppServer.Start(0);
+
+        public FeaturePageTests()
+        {
+            server.AddUser("alice", "secret");
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        [Fact]
+        public void PageInTheHostQueriesRowsThroughItsCursor()
+        {
+            server.SetPlsqlRows("SELECT name FROM person",
+                new Dictionary<string, object> { { "NAME", "Ann" } },
+                new Dictionary<string, object> { { "NAME", "Bob" } });
+            HostApplication application = new HostApplication(new ElredorConnection(server.Url, "alice", "secret"));
+            HostExplorer explorer = null;
+            ExampleFeature page = null;
+            ManualResetEvent queried = new ManualResetEvent(false);
+            Thread ui = new Thread(delegate()
+            {
+                explorer = application.CreateExplorer();
+                page = new ExampleFeature();
+                page.RowsQueried += delegate { queried.Set(); };
+                explorer.Shown += delegate { explorer.Open(page); };
+                System.Windows.Forms.Application.Run(explorer);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            try
+            {
+                Assert.True(queried.WaitOne(20000), "the page's query did not come back: " + string.Join(" | ", server.Log));
+                string[] walked = (string[])explorer.Invoke((Func<string[]>)delegate
+                {
+                    List<string> names = new List<string>();
+                    for (int i = 0; i < page.Rows.Count; i++)
+                    {
+                        page.Rows.Position = i;
+                        names.Add(page.Rows.Current["NAME"].ToString());
+                    }
+                    return names.ToArray();
+                });
+                Assert.Equal(new[] { "Ann", "Bob" }, walked);
+                Assert.Same(page, explorer.NavigationNotification.ActiveFeature);
+                Assert.Equal("Example - Explorer", (string)explorer.Invoke((Func<string>)delegate { return explorer.Text; }));
+            }
+            finally
+            {
+                if (explorer != null)
+                    explorer.Invoke((MethodInvoker)delegate { explorer.Close(); });
+                ui.Join(10000);
+            }
+        }
+
+        [Fact]
+        public void QueryThatFailsReachesThePagesErrorCallback()
+        {
+            ElredorConnection unreachable = new ElredorConnection("http://127.0.0.1:1/", "alice", "secret");
+            unreachable.InteractiveMode = false;
+            new HostApplication(unreachable);
+            Exception failure = null;
+            bool answered = false;
+            ManualResetEvent done = new ManualResetEvent(false);
+            Thread ui = new Thread(delegate()
+            {
+                using (Form page = new Form())
+                using (ElredorQueuedBackgroundWorker worker = new ElredorQueuedBackgroundWorker(page, 1))
+                {
+                    page.Load += delegate
+                    {
+                        worker.InvokeSQLSelectCommand("SELECT name FROM person",
+                            delegate(ElredorDataTable table) { answered = true; done.Set(); },
+                            exceptionCallback: delegate(Exception ex) { failure = ex; done.Set(); page.Close(); return true; });
+                    };
+                    System.Windows.Forms.Application.Run(page);
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(done.WaitOne(30000));
+            ui.Join(10000);
+            Assert.False(answered);
+            Assert.IsType<ElredorConnectionFailedException>(failure);
+        }
+    }
+}
