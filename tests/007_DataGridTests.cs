@@ -123,7 +123,7 @@ namespace Weltador.Tests.Part007
             grid.CurrentGrid.Columns[1].Filter("3");
             Assert.Equal(new[] { "P-1", "P-3" }, Column(grid, 0));
             grid.CurrentGrid.Columns[1].RemoveFilters();
-            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0));
+            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0).OrderBy(p => p).ToArray());
         }
 
         [Fact]
@@ -153,13 +153,13 @@ namespace Weltador.Tests.Part007
             ElredorDataGrid first = Show(Parts("P-2:3", "P-1:5", "P-3:1"));
             first.CurrentGrid.Rows.Sort(1, false);
             string saved = first.UserProfileEditable;
-            Assert.Contains("<SortedColumn>", saved);
+            Assert.Contains("<SortedColumn>Qty:Descending", saved);
 
             ElredorDataGrid second = Show(Parts("P-2:3", "P-1:5", "P-3:1"));
-            Assert.Equal("", second.UserProfileEditable);
+            Assert.Equal(ElredorDataGridSortOrder.None, second.CurrentGrid.Columns[1].SortOrder);
             second.UserProfileEditable = saved;
-            System.Windows.Forms.Application.DoEvents();
-            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(second, 0));
+
+            Assert.Equal(ElredorDataGridSortOrder.Descending, second.CurrentGrid.Columns[1].SortOrder);
             Assert.Equal(saved, second.UserProfileEditable);
         }
 

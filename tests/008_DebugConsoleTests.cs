@@ -269,6 +269,24 @@ namespace Weltador.Tests.Part008
             Assert.Equal(new[] { "Confirmation" }, ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "importSettingsToolStripMenuItem"), settings));
             Assert.Equal("Framework", OnMonitor(monitor, () => ((ElredorDebugMonitor)monitor).DebugModesDatasource[1].DisplayName));
         }
+
+        [Fact]
+        public void PresetModeShowsWhenItDiffersFromItsDefaults()
+        {
+            DebugConsoleMode application = new DebugConsoleMode("Application", TraceMode.Application, DebugConsoleModeSettings.DefaultApplicationSettings);
+            Assert.Equal("Application", application.DisplayNameWithEditState);
+
+            application.Settings.ServerCalls = true;
+            Assert.Equal("Application *", application.DisplayNameWithEditState);
+
+            application.Settings = application.DefaultSettings();
+            Assert.Equal("Application", application.DisplayNameWithEditState);
+            Assert.False(application.Settings.ServerCalls);
+
+            DebugConsoleMode custom = DebugConsoleMode.CreateCustomMode("*Mine");
+            custom.Settings.ServerCalls = false;
+            Assert.Equal("*Mine", custom.DisplayNameWithEditState);
+        }
     }
 
     /// <summary>
@@ -338,16 +356,16 @@ namespace Weltador.Tests.Part008
         {
             ElredorConnection unreachable = new ElredorConnection("http://127.0.0.1:1/", "alice", "secret");
             unreachable.InteractiveMode = false;
-            new HostApplication(unreachable);
+            HostApplication application = new HostApplication(unreachable);
             Exception failure = null;
             bool answered = false;
             ManualResetEvent done = new ManualResetEvent(false);
             Thread ui = new Thread(delegate()
             {
-                using (Form page = new Form())
+                using (HostExplorer page = application.CreateExplorer())
                 using (ElredorQueuedBackgroundWorker worker = new ElredorQueuedBackgroundWorker(page, 1))
                 {
-                    page.Load += delegate
+                    page.Shown += delegate
                     {
                         worker.InvokeSQLSelectCommand("SELECT name FROM person",
                             delegate(ElredorDataTable table) { answered = true; done.Set(); },

@@ -15,6 +15,7 @@ using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.DesignModel.Dsod;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
 using Weltador.Application.Br.Core.UiHelpers;
+using Weltador.Application.Br.Core.Operations;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Expansion;
 using Weltador.Application.Br.Util.Common;
@@ -67,7 +68,7 @@ namespace Weltador.Tests.Part010
                 row2.Append(new Cell { CellReference = "A2", CellFormula = new CellFormula("IFSREPITEM(\"DIM_REGION.REGION\")") });
                 row2.Append(new Cell { CellReference = "B2", CellFormula = new CellFormula("IFSREPITEM(\"SALES.AMOUNT\")") });
                 wsPart.Worksheet = new Worksheet(new SheetViews(new SheetView { WorkbookViewId = 0U }), new SheetData(row, row2));
-                wbPart.Workbook.AppendChild(new BookViews(new WorkbookView()));
+                wbPart.Workbook.AppendChild(new BookViews(new WorkbookView { ActiveTab = 0U }));
                 wbPart.Workbook.AppendChild(new Sheets(new Sheet { Id = wbPart.GetIdOfPart(wsPart), SheetId = 1, Name = "Report" }));
                 wbPart.Workbook.AppendChild(new CalculationProperties { CalculationId = 191029U });
                 wbPart.Workbook.Save();
@@ -162,6 +163,54 @@ namespace Weltador.Tests.Part010
             DesignDsodSet set = Assert.Single(dsod.Dsods.SelectMany(d => d.Sets));
             Assert.Contains(set.Groupings, g => g.DimensionItemId == "DIM_REGION.REGION");
             Assert.Contains(set.DisplayItems, d => d.FactItemId == "SALES.AMOUNT");
+        }
+
+        private class Operations : IReportLoaderOperations
+        {
+            private readonly IExcelApplication app;
+            public Operations(IExcelApplication app) { this.app = app; }
+            public IExcelWorkbook Workbook => app.ExecWb;
+            public IExcelApplication Application => app;
+            public void InitContext() { }
+            public bool ConstructDsrd() { return true; }
+            public void PostProcessFixedSheets() { }
+            public void PreProcessFixedSheets() { }
+        }
+
+        [Fact]
+        public void CachedResultIsExpandedIntoOneLinePerRegionOnTheReportSheet()
+        {
+            Open();
+            IReportSheet design = DesignRegionRepeater();
+            BrDesignTemplate.Instance.GetHiddenSheet(design);
+            string file = Path.ChangeExtension(path, ".dsrd.xml");
+            File.WriteAllText(file,
+                "<DSRD><TEMPLATE_ID></TEMPLATE_ID><DSOD_ID>0</DSOD_ID><MIN_MAX_SEPARATOR>~~</MIN_MAX_SEPARATOR><RESULT_SETS><DSRD_RESULT_SET>" +
+                "<RESULT_SET_ID>1</RESULT_SET_ID><SET_ID>0</SET_ID><RESULT_CATEGORY>Sum</RESULT_CATEGORY><RESULT_ITEMS>" +
+                "<DSRD_RESULT_ITEM><ITEM_NO>1</ITEM_NO><DIMENSION_ITEM_ID>DIM_REGION.REGION</DIMENSION_ITEM_ID></DSRD_RESULT_ITEM>" +
+                "<DSRD_RESULT_ITEM><ITEM_NO>2</ITEM_NO><FACT_ITEM_ID>SALES.AMOUNT</FACT_ITEM_ID></DSRD_RESULT_ITEM></RESULT_ITEMS><RESULT_ROWS>" +
+                "<DSRD_RESULT_ROW><ROW_ID>1</ROW_ID><RESULT_VALUES><DSRD_RESULT_VALUE><ITEM_NO>1</ITEM_NO><VALUE>North</VALUE></DSRD_RESULT_VALUE>" +
+                "<DSRD_RESULT_VALUE><ITEM_NO>2</ITEM_NO><VALUE>12.5</VALUE></DSRD_RESULT_VALUE></RESULT_VALUES></DSRD_RESULT_ROW>" +
+                "<DSRD_RESULT_ROW><ROW_ID>2</ROW_ID><RESULT_VALUES><DSRD_RESULT_VALUE><ITEM_NO>1</ITEM_NO><VALUE>South</VALUE></DSRD_RESULT_VALUE>" +
+                "<DSRD_RESULT_VALUE><ITEM_NO>2</ITEM_NO><VALUE>7</VALUE></DSRD_RESULT_VALUE></RESULT_VALUES></DSRD_RESULT_ROW>" +
+                "</RESULT_ROWS><NUMBER_OF_ROWS>2</NUMBER_OF_ROWS></DSRD_RESULT_SET></RESULT_SETS></DSRD>");
+            try
+            {
+                BrExecutionTemplate.Instance.DsrdCache = ((IDsrdUtil)BrExecutionContext.GetContextObject(typeof(IDsrdUtil))).CreateDsrd(file);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            // The designer's run: executed from design mode with the result the server sent.
+            BrExecutionTemplate.Instance.ExecuteWithCachedDsrd(new Operations(application), null);
+            IExcelWorksheet sheet = application.ExecWb.GetWorkSheet("Report");
+            Func<int, int, object> formula = (r, c) => ((System.Collections.IEnumerable)sheet.GetRange(sheet.Cells(r, c), sheet.Cells(r, c)).Formula).Cast<object>().Single();
+            Assert.Equal("=\"North\"", formula(2, 1));
+            Assert.Equal("=12.5", formula(2, 2));
+            Assert.Equal("=\"South\"", formula(3, 1));
+            Assert.Equal("=7", formula(3, 2));
         }
 
         [Fact]

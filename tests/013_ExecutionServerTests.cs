@@ -171,10 +171,10 @@ namespace Weltador.Tests.Part013
         private static StringContent Json(string json) { return new StringContent(json, Encoding.UTF8, "application/json"); }
 
         /// <summary>Starts the service under mono-service; returns the lock file that holds its process id.</summary>
-        private string StartService(Dictionary<string, string> environment, params string[] args)
+        private string StartService(string serviceExe, Dictionary<string, string> environment, params string[] args)
         {
             string lockFile = Path.Combine(dir, "bres.lock");
-            var start = new ProcessStartInfo("mono-service", "-l:" + lockFile + " -d:" + Path.GetDirectoryName(exe) + " " + exe + " " + string.Join(" ", args)) { UseShellExecute = false };
+            var start = new ProcessStartInfo("mono-service", "-l:" + lockFile + " -d:" + Path.GetDirectoryName(serviceExe) + " " + serviceExe + " " + string.Join(" ", args)) { UseShellExecute = false };
             start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(dir, "eventlog");
             foreach (var e in environment) start.EnvironmentVariables[e.Key] = e.Value;
             Process.Start(start).WaitForExit();
@@ -184,8 +184,9 @@ namespace Weltador.Tests.Part013
         private static void StopService(string lockFile)
         {
             if (!File.Exists(lockFile)) return;
-            Process.Start("kill", File.ReadAllText(lockFile).Trim()).WaitForExit();
-            for (int i = 0; i < 100 && File.Exists(lockFile); i++) Thread.Sleep(100);
+            string pid = File.ReadAllText(lockFile).Trim();
+            Process.Start("kill", pid).WaitForExit();
+            for (int i = 0; i < 300 && Directory.Exists("/proc/" + pid); i++) Thread.Sleep(100);
         }
 
         private string EventLogText()
@@ -204,8 +205,11 @@ namespace Weltador.Tests.Part013
             return false;
         }
 
-        [Fact]
-        public void ServiceRendersAQueuedReportAndSavesTheWorkbookBack()
+        /// <summary>
+        /// Queues report R1 (template T1 and its result) on the stand-ins, runs the service from
+        /// serviceExe until the rendered workbook is saved back, stops it and returns that workbook.
+        /// </summary>
+        private byte[] RenderQueuedReport(string serviceExe)
         {
             byte[] template = File.ReadAllBytes(CreateTemplate());
             using (AppServer app = AppServer.Start(0))
@@ -232,7 +236,7 @@ namespace Weltador.Tests.Part013
                 Send(http, HttpMethod.Put, "XlrBresReportInfoSet" + key + "/CompressedReportData", new ByteArrayContent(CompressedResult()));
                 Send(http, HttpMethod.Post, "SetReportStatusToReadyForRendering", Json("{\"ReportId\":\"R1_REP\",\"ResultKey\":1}"));
 
-                string lockFile = StartService(new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry") },
+                string lockFile = StartService(serviceExe, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry") },
                     "connectstring=" + signIn.Url.TrimEnd('/'), "userid=BRES", "password=secret");
                 byte[] rendered = null;
                 try
@@ -251,17 +255,47 @@ namespace Weltador.Tests.Part013
                 }
 
                 Assert.Contains("BR Execution Server was stopped", EventLogText());
-                using (var doc = SpreadsheetDocument.Open(new MemoryStream(rendered), false))
-                {
-                    var sheet = doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(s => s.Name == "Report");
-                    var cells = ((WorksheetPart)doc.WorkbookPart.GetPartById(sheet.Id)).Worksheet.Descendants<Cell>()
-                        .ToDictionary(c => c.CellReference.Value, c => c.CellFormula != null ? c.CellFormula.Text : c.CellValue?.Text);
-                    Assert.Equal("\"North\"", cells["A2"]);
-                    Assert.Equal("12.5", cells["B2"]);
-                    Assert.Equal("\"South\"", cells["A3"]);
-                    Assert.Equal("7", cells["B3"]);
-                }
+                return rendered;
             }
+        }
+
+        private static Dictionary<string, string> ReportSheetCells(byte[] workbook)
+        {
+            using (var doc = SpreadsheetDocument.Open(new MemoryStream(workbook), false))
+            {
+                var sheet = doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(s => s.Name == "Report");
+                return ((WorksheetPart)doc.WorkbookPart.GetPartById(sheet.Id)).Worksheet.Descendants<Cell>()
+                    .ToDictionary(c => c.CellReference.Value, c => c.CellFormula != null ? c.CellFormula.Text : c.InnerText);
+            }
+        }
+
+        [Fact]
+        public void ServiceRendersAQueuedReportAndSavesTheWorkbookBack()
+        {
+            var cells = ReportSheetCells(RenderQueuedReport(exe));
+            Assert.Equal("\"North\"", cells["A2"]);
+            Assert.Equal("12.5", cells["B2"]);
+            Assert.Equal("\"South\"", cells["A3"]);
+            Assert.Equal("7", cells["B3"]);
+        }
+
+        [Fact]
+        public void ServiceSetToExcelOpensTheTemplateInExcelAndSavesItBack()
+        {
+            // A copy of the service whose setting chooses the Excel path (the Excel stand-in here).
+            string copy = Path.Combine(dir, "service");
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(exe)))
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+            string config = Path.Combine(copy, "BAExecutionServer.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("\"RenderingMode\" value=\"OOXML\"", "\"RenderingMode\" value=\"VSTO\""));
+
+            var cells = ReportSheetCells(RenderQueuedReport(Path.Combine(copy, "BAExecutionServer.exe")));
+            Assert.Contains("Excel Application version - ", EventLogText());
+            Assert.Contains("Template file T1(1) uploaded to server", EventLogText());
+            // Rendering in Excel is the BR customization's work, which Excel runs on open; the
+            // service's part is to open, save and upload the workbook.
+            Assert.Equal("Title", cells["A1"]);
         }
 
         [Fact]
@@ -273,7 +307,7 @@ namespace Weltador.Tests.Part013
             Directory.CreateDirectory(key);
             File.WriteAllText(Path.Combine(key, "values.xml"), "<values>\n<value name=\"PRODUCT_VERSION\"\ntype=\"string\">8.2</value>\n</values>");
 
-            string lockFile = StartService(new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry") },
+            string lockFile = StartService(exe, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry") },
                 "connectstring=http://127.0.0.1:1", "userid=BRES", "password=secret");
             try
             {

@@ -174,6 +174,7 @@ namespace Weltador.Tests.Part014
             // The person at the screen: 002's login form asks for the server, the sign-in page for user and password.
             Microsoft.Web.WebView2.WinForms.WebView2.UserInput["username"] = "alice";
             Microsoft.Web.WebView2.WinForms.WebView2.UserInput["password"] = "pw";
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             var typist = new System.Windows.Forms.Timer { Interval = 200 };
             typist.Tick += async delegate
@@ -215,6 +216,7 @@ namespace Weltador.Tests.Part014
                 Assert.Equal("Sales.xlsx", result.Text);
                 Assert.Equal("Done", result.SubItems[1].Text);
             }
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
             var check = new Weltador.Application.Br.Server.BrClientUpgradeHandler.DefaultContainer(new Uri(appServer.Url + "main/ifsapplications/projection/v1/BrClientUpgradeHandler.svc"));
             var done = check.XlrUpgradedReportSet.ToList().Single(r => r.UpgRowid == "7");

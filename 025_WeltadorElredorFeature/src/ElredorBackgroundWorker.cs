@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
+using System.ComponentModel;
 using System.Threading;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.AccessProvider.PLSQL;
@@ -83,8 +84,19 @@ namespace Weltador.Elredor.Feature
          Job job = new Job();
          job.CancelCallback = cancelCallback;
          runningJobs[handle] = job;
-         // Results go back to the thread that started the call (the page's UI thread).
-         SynchronizationContext caller = SynchronizationContext.Current;
+         // Results go back to the thread that started the call (the page's UI thread): through that
+         // thread's explorer window, else through its synchronization context.
+         ISynchronizeInvoke explorer = IElredorApplication.GetExplorerFromCurrentThread();
+         SynchronizationContext context = SynchronizationContext.Current;
+         Action<Action> caller = delegate(Action callback)
+         {
+            if (explorer != null)
+               explorer.BeginInvoke(callback, null);
+            else if (context != null)
+               context.Post(delegate { callback(); }, null);
+            else
+               callback();
+         };
 
          Thread thread = new Thread(delegate()
          {
@@ -123,7 +135,7 @@ namespace Weltador.Elredor.Feature
       /// <summary>
       /// Ends a call once (result, failure, cancel or time-out, whichever comes first).
       /// </summary>
-      private static void Finish(string handle, Job job, SynchronizationContext caller, Action callback)
+      private static void Finish(string handle, Job job, Action<Action> caller, Action callback)
       {
          if (Interlocked.Exchange(ref job.Finished, 1) != 0)
             return;
@@ -132,7 +144,7 @@ namespace Weltador.Elredor.Feature
          if (callback == null)
             return;
          if (caller != null)
-            caller.Post(delegate { callback(); }, null);
+            caller(callback);
          else
             callback();
       }

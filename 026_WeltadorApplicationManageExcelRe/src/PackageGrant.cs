@@ -2,6 +2,7 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport

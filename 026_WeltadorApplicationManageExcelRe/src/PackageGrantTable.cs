@@ -1,6 +1,7 @@
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport

@@ -2,6 +2,7 @@ using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
+using Weltador.Elredor.App;
 
 namespace Weltador.Application.ManageExcelReport
 {

@@ -1,4 +1,5 @@
 using Weltador.Elredor.Data;
+using Weltador.Elredor.Data.Editing;
 using Weltador.Elredor.Data.Typed;
 
 namespace Weltador.Application.ManageExcelReport

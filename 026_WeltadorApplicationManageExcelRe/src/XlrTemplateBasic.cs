@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using Weltador.Elredor.Collections;
 using Weltador.Elredor.Security;
+using Weltador.Elredor.Base;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.ErrorSystem;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using System.ComponentModel;
+using Weltador.Elredor.ServiceProvider;
 
 namespace Weltador.Application.ManageExcelReport
 {

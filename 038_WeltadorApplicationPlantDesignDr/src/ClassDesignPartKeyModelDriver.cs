@@ -36,7 +36,7 @@ namespace Weltador.Application.PlantDesign.Driver
     internal bool Serialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
     {
       serializer.OnCheckingAbort();
-      if (!ExportBusinessObject(serializer.JobDriver, "DesignPartIDModel"))
+      if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "DesignPartIDModel"))
       {   
         return false;
       }
@@ -50,7 +50,7 @@ namespace Weltador.Application.PlantDesign.Driver
       InitializeDevidedQuery(serializer, Count());
       for(int i = 0; i < DevideQueryIn; i++)
       {  
-        PlantClassArtKeyModelTable classDesignPartKeyModels = QueryClassDesignPartKeyModels(standard.StdSq.GetValue(), MaxRows, SkipRows(i));
+        PlantClassArtKeyModelTable classDesignPartKeyModels = QueryClassDesignPartKeyModels(standard.StdSq.GetValue(0), MaxRows, SkipRows(i));
         foreach (PlantClassArtKeyModel instanceObject in  classDesignPartKeyModels.Rows)
         {
           BusinessObjectInstance businessObjectInstance = new BusinessObjectInstance(businessObject);
@@ -60,7 +60,7 @@ namespace Weltador.Application.PlantDesign.Driver
           // The key label model reference is resolved through the serializer's ModelSq lookup, so
           // those instances must already have been serialized.
           businessObjectInstance.Properties["KeyLabelModel"].Value  = 
-            serializer.FindInstance(serializer.KeyLabelModelsByModelSq, instanceObject.ModelSq.GetValue().ToString());
+            serializer.FindInstance(serializer.KeyLabelModelsByModelSq, instanceObject.ModelSq.GetValue(0).ToString());
           businessObjectManager.BusinessObjects.Add(businessObjectInstance);
         }
       }
@@ -72,7 +72,7 @@ namespace Weltador.Application.PlantDesign.Driver
     internal bool Deserialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
     {
       serializer.OnCheckingAbort();
-      if (!BusinessObjectChecked(serializer.JobDriver, "DesignPartIDModel", "IMPORT"))
+      if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPartIDModel", "IMPORT"))
       {   
         return false;
       }
@@ -91,7 +91,7 @@ namespace Weltador.Application.PlantDesign.Driver
         return false;
       }
       PlantStandard standard = standardInstance.Tag as PlantStandard;
-      double standardSq = standard.StdSq.GetValue();
+      double standardSq = standard.StdSq.GetValue(0);
 
       serializer.OnSubSerializationStart(importObjects.Length);
       BusinessObjectInstance businessObjectInstance;
@@ -134,25 +134,25 @@ namespace Weltador.Application.PlantDesign.Driver
             PlantClassArtKeyModel plantClassDesignPartKeyModel = new PlantClassArtKeyModel(); 
             InitializeEntity(plantClassDesignPartKeyModel, businessObjectInstance);
             plantClassDesignPartKeyModel.StdSq.SetValue(standardSq);
-            plantClassDesignPartKeyModel.ModelSq.SetValue(plantKeyLabelModel.ModelSq.GetValue());
+            plantClassDesignPartKeyModel.ModelSq.SetValue(plantKeyLabelModel.ModelSq.GetValue(0));
 
             // The key is StdSq plus "-" plus ClassName. Only the first instance with a given key
             // in this batch is sent to the import. Later duplicates are logged and marked Exported
             // so they count as skipped.
-            if (!idMap.Contains(plantClassDesignPartKeyModel.StdSq.GetValue()+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()))
+            if (!idMap.Contains(plantClassDesignPartKeyModel.StdSq.GetValue(0)+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()))
             {
               plantClassDesignPartKeyModels.Add(plantClassDesignPartKeyModel);
               // indexMap grows in step with plantClassDesignPartKeyModels, so position n in one
               // matches row n in the other. The LogID values returned by the import are read as
               // these positions to build the display key.
-              indexMap.Add(plantClassDesignPartKeyModel.StdSq.GetValue()+"AIIMIMPKEYSEP"+plantClassDesignPartKeyModel.ClassName.GetValue()+"AIIMIMPKEYSEP"+plantKeyLabelModel.ModelName.GetValue());
+              indexMap.Add(plantClassDesignPartKeyModel.StdSq.GetValue(0)+"AIIMIMPKEYSEP"+plantClassDesignPartKeyModel.ClassName.GetValue()+"AIIMIMPKEYSEP"+plantKeyLabelModel.ModelName.GetValue());
               // idMap stores the index into importObjects. After the import call, each returned
               // row is matched back to its source instance through this key.
-              idMap.Add(plantClassDesignPartKeyModel.StdSq.GetValue()+"-"+plantClassDesignPartKeyModel.ClassName.GetValue(), i);
+              idMap.Add(plantClassDesignPartKeyModel.StdSq.GetValue(0)+"-"+plantClassDesignPartKeyModel.ClassName.GetValue(), i);
             }
             else
             {
-              CommonControls.Log.LogManager.Instance().LogWarning(LogFlow.PerformAction, LogType.Object, Translator.LoadString("TEXT_ERROR_ALREADY_ADDED", Translator.LoadString("BusinessObjectType.DesignPartIDModel"), plantClassDesignPartKeyModel.StdSq.GetValue()+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()));
+              CommonControls.Log.LogManager.Instance().LogWarning(LogFlow.PerformAction, LogType.Object, Translator.LoadString("TEXT_ERROR_ALREADY_ADDED", Translator.LoadString("BusinessObjectType.DesignPartIDModel"), plantClassDesignPartKeyModel.StdSq.GetValue(0)+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()));
               businessObjectInstance.ImportState = AIBusinessObjectImportState.Exported;
             }
           }
@@ -180,7 +180,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
         returnClassDesignPartKeyModels = plantClassDesignPartKeyModels;
 
-        foreach (Log logMessage in returnLogMessages)
+        foreach (Weltador.Application.PlantDesignManagement.Log logMessage in returnLogMessages)
         {
           // An empty message means no error. Only non-empty messages are written to the log.
           if (!logMessage.Message.GetValue().Equals(""))
@@ -199,22 +199,22 @@ namespace Weltador.Application.PlantDesign.Driver
             {
               // A returned row whose key is not in idMap cannot be tied to an instance. It is
               // logged and left out, and the loop goes on with the next row.
-              currentInstanceObjectIndex = (int)idMap[plantClassDesignPartKeyModel.StdSq.GetValue()+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()];
+              currentInstanceObjectIndex = (int)idMap[plantClassDesignPartKeyModel.StdSq.GetValue(0)+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()];
             }
             catch(Exception)
             {
-              CommonControls.Log.LogManager.Instance().LogError(LogFlow.PerformAction, LogType.Object, Translator.LoadString("TEXT_ERROR_BO_IMPORT", Translator.LoadString("BusinessObjectType.DesignPartIDModel"), plantClassDesignPartKeyModel.StdSq.GetValue()+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()), new Exception(Translator.LoadString("TEXT_ERROR_IMPORT_MISSING_VAL", Translator.LoadString("BusinessObjectType.DesignPartIDModel"))));
+              CommonControls.Log.LogManager.Instance().LogError(LogFlow.PerformAction, LogType.Object, Translator.LoadString("TEXT_ERROR_BO_IMPORT", Translator.LoadString("BusinessObjectType.DesignPartIDModel"), plantClassDesignPartKeyModel.StdSq.GetValue(0)+"-"+plantClassDesignPartKeyModel.ClassName.GetValue()), new Exception(Translator.LoadString("TEXT_ERROR_IMPORT_MISSING_VAL", Translator.LoadString("BusinessObjectType.DesignPartIDModel"))));
               continue;
             }
             BusinessObjectInstance instanceObject = instanceObjects[currentInstanceObjectIndex];
             // Rows in other states leave the instance's ImportState as it was.
-            if (plantClassDesignPartKeyModel.RowState.Equals(ElredorDataRowState.Inserted))
+            if (plantClassDesignPartKeyModel.RowState.Equals(ElredorDataRowState.Added))
             { 
               instanceObject.ImportState = AIBusinessObjectImportState.Created;
               // Tag holds the created entity so that later steps can read it.
               instanceObject.Tag = plantClassDesignPartKeyModel;
             }
-            else if (plantClassDesignPartKeyModel.RowState.Equals(ElredorDataRowState.Error))
+            else if (plantClassDesignPartKeyModel.RowState.Equals(ElredorDataRowState.Unchanged))
             {
               instanceObject.ImportState = AIBusinessObjectImportState.Exported; 
             }
@@ -268,13 +268,13 @@ namespace Weltador.Application.PlantDesign.Driver
       {  
         // Element 2 of the instance array holds the database entity for the named instance.
         double standardSQ = 
-          (((PlantStandard)(((Array)(migrationDriver.InstanceObjects[standardInstanceName])).GetValue(2)))).StdSq.GetValue();
+          (((PlantStandard)(((Array)(migrationDriver.InstanceObjects[standardInstanceName])).GetValue(2)))).StdSq.GetValue(0);
 
         string keyLabelModelInstanceName = (((Hashtable)paramValues["Instance"])["KeyLabelModel"]).ToString();
         if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.KeyLabelModel, keyLabelModelInstanceName, false))
         {
           double modelSq = 
-            (((PlantKeyLabelModel)(((Array)(migrationDriver.InstanceObjects[keyLabelModelInstanceName])).GetValue(2)))).ModelSq.GetValue();
+            (((PlantKeyLabelModel)(((Array)(migrationDriver.InstanceObjects[keyLabelModelInstanceName])).GetValue(2)))).ModelSq.GetValue(0);
         } // keyLabelModel reference exists
 
         // This looks only in the rows cached by QueryClassDesignPartKeyModels. That method must
@@ -289,7 +289,7 @@ namespace Weltador.Application.PlantDesign.Driver
             //New ClassDesignPartKeyModel
             String tempStandardName = (((PlantStandard)(((Array)(migrationDriver.InstanceObjects[standardInstanceName])).GetValue(2)))).StdName.GetValue();
 
-            Int32 messageState = (Int32)AnalyzeMessageState.Information;
+            Int32 messageState = (Int32)AnalyzeMessageState.Info;
             string  businessObjectName = Translator.GetTermValue("AIBOType." +AIBusinessObjectType.DesignPartKeyModel.ToString());
             string message = Translator.LoadString("TEXT_AI_NEW_IDMODEL_WITHCLASS_IMPORTED", Translator.GetTermValue("AIBOType." +AIBusinessObjectType.DesignPartKeyModel.ToString()), (((PlantKeyLabelModel)(((Array)(migrationDriver.InstanceObjects[keyLabelModelInstanceName])).GetValue(2)))).ModelName.GetValue(), className);
             OnAnalyzeImportStateMessage((AnalyzeMessageState)messageState, businessObjectName, message);
@@ -404,7 +404,7 @@ namespace Weltador.Application.PlantDesign.Driver
     {
       foreach (ElredorDataColumn col in view.Columns)
       {
-        if (col.Type.Equals(ElredorAttributeType.Aggregate) || col.Type.Equals(ElredorAttributeType.Virtual))
+        if (col.Type.Equals(ElredorAttributeType.Aggregate) || col.Type.Equals(ElredorAttributeType.Array))
         {
           view[col.Name].ExcludeQueryResult();
         }
@@ -447,13 +447,13 @@ namespace Weltador.Application.PlantDesign.Driver
           for (int i = 1; i <= stuffID; i++)
           {
             subStrClassNames = allstrClassName.GetRange(current,1000);
-            conditions.Add(new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"],ElredorConditionOperatorType.In,subStrClassNames.ToArray(typeof(string))));
+            conditions.Add(new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subStrClassNames.ToArray(typeof(string))));
             current = current + 1000;
           }
           if ((stuffID*1000)<allstrClassName.Count)
           {
             subStrClassNames = allstrClassName.GetRange(current, (allstrClassName.Count-(stuffID*1000)));
-            conditions.Add(new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"],ElredorConditionOperatorType.In,subStrClassNames.ToArray(typeof(string))));
+            conditions.Add(new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subStrClassNames.ToArray(typeof(string))));
           }
         }
       }
@@ -470,7 +470,7 @@ namespace Weltador.Application.PlantDesign.Driver
         }
         else
         {
-          ElredorSimpleCondition condition = new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"], ElredorConditionOperatorType.In, strClassNames);
+          ElredorSimpleCondition condition = new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, strClassNames);
           classesToExport.AddCondition(condition);
         }
       }
@@ -564,7 +564,7 @@ namespace Weltador.Application.PlantDesign.Driver
         foreach (PlantClassArtKeyModel classDesignPartKeyModel in classArtKeyModelInAnalyzeImport.Rows)
         {
           // A match needs both the standard sequence and the exact class name.
-          if (classDesignPartKeyModel.StdSq.GetValue().Equals(standardSq) && classDesignPartKeyModel.ClassName.GetValue().Equals(className))
+          if (classDesignPartKeyModel.StdSq.GetValue(0).Equals(standardSq) && classDesignPartKeyModel.ClassName.GetValue().Equals(className))
           {
             return classDesignPartKeyModel;
           }
@@ -580,7 +580,7 @@ namespace Weltador.Application.PlantDesign.Driver
         foreach (PlantClass plantClass in classesNotExportedForImport.Rows)
         {
           // A match needs both the standard sequence and the exact class name.
-          if (plantClass.StdSq.GetValue().Equals(stdSq) && plantClass.ClassName.GetValue().Equals(className))
+          if (plantClass.StdSq.GetValue(0).Equals(stdSq) && plantClass.ClassName.GetValue().Equals(className))
           {
             return plantClass;
           }

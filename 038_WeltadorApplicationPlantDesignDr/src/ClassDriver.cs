@@ -50,7 +50,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             serializer.OnCheckingAbort();
 
-            if (!ExportBusinessObject(serializer.JobDriver, "Class"))
+            if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "Class"))
             {
                 return false;
             }
@@ -95,7 +95,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             serializer.OnCheckingAbort();
 
-            if (!BusinessObjectChecked(serializer.JobDriver, "Class", "IMPORT"))
+            if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "Class", "IMPORT"))
             {
                 return false;
             }
@@ -197,7 +197,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 returnTable = plantClassDataTable;
 
-                foreach (Log log in logTable)
+                foreach (Weltador.Application.PlantDesignManagement.Log log in logTable)
                 {
                     // Only log rows with a non-empty message are reported. int.Parse will throw if
                     // LogID is not numeric.
@@ -239,7 +239,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // Inserted rows become Imported and carry the stored entity in Tag, which
                         // the parent step reads. Deleted rows are marked with a warning. Any other
                         // row state leaves the import state unchanged.
-                        if (returnClass.RowState.Equals(ElredorDataRowState.Inserted))
+                        if (returnClass.RowState.Equals(ElredorDataRowState.Added))
                         {
                             foundInstance.ImportState = AIBusinessObjectImportState.Imported;
                             foundInstance.Tag = returnClass;
@@ -267,7 +267,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
         private string GetQueryRecord(DatabaseSerialization serializer, PlantStandard plantStandard, PlantClass plantClass)
         {
-            JobDriver driver = serializer.JobDriver;
+            JobDriver driver = (JobDriver)serializer.JobDriver;
             return GetQueryRecord(driver, plantStandard.StdSq.GetValue(0), plantClass);
         }
 
@@ -439,7 +439,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 returnTable = newClassParentTable;
 
-                foreach (Log log in logTable)
+                foreach (Weltador.Application.PlantDesignManagement.Log log in logTable)
                 {
                     if (!log.Message.GetValue().Equals(""))
                     {
@@ -524,7 +524,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         plantClass = new PlantClass();
                         plantClass.StdSq.SetValue(standardSq);
                         createBusinessObject(plantClass, paramValues);
-                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Clean,
+                        OnAnalyzeImportStateMessage(AnalyzeMessageState.New,
                                                     Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Class.ToString()),
                                                     Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Class.ToString()), className));
 
@@ -536,7 +536,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Error,
+                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning,
                                                 Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Class.ToString()),
                                                 Translator.LoadString("TEXT_AI_WILLNOTIMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Class.ToString()), className));
                 }
@@ -634,7 +634,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     ElredorDataColumn classColumn = classTable.Rows[i].Columns["CLASS"];
                     // Single quotes are doubled so that a class name such as O'Ring stays inside
                     // the SQL string literal.
-                    String className = classColumn.Column.GetValue(classTable.Rows[i]).ToString().Replace("'", "''");
+                    String className = classColumn.GetValue(classTable.Rows[i]).ToString().Replace("'", "''");
                     if (i == 0)
                     {
                         condition += " Class = '" + className + "'";
@@ -696,14 +696,14 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int i = 1; i <= num; i++)
                 {
                     array = allArray.GetRange(substr, 1000);
-                    conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.In, array.ToArray(typeof(string))));
+                    conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, array.ToArray(typeof(string))));
                     substr += 1000;
                 }
                 if ((num * 1000) < allArray.Count)
                 {
                     array = allArray.GetRange(substr, (allArray.Count - num * 1000));
 
-                    conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.In, array.ToArray(typeof(string))));
+                    conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, array.ToArray(typeof(string))));
                 }
             }
             // With no names at all, no name condition is added, and the query filters on StdSq
@@ -716,13 +716,13 @@ namespace Weltador.Application.PlantDesign.Driver
                     foreach (ElredorSimpleCondition cond in conditionList)
                     {
                         // These chunk conditions are combined with AND.
-                        pclass.AddCondition(cond, ElredorConditionCategoryType.AND);
+                        pclass.AddCondition(cond, ElredorConditionCategoryType.And);
                     }
 
                 }
                 else
                 {
-                    ElredorSimpleCondition condition = new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.In, classNameArray);
+                    ElredorSimpleCondition condition = new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, classNameArray);
 
 
                     pclass.AddCondition(condition);
@@ -809,7 +809,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 // Aggregate and structure columns are left out of the query result, so only the
                 // flat class columns are fetched.
-                if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Structure))
+                if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Array))
                 {
                     view[column.Name].ExcludeQueryResult();
                 }

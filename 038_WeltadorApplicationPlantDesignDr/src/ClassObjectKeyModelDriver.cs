@@ -45,7 +45,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnCheckingAbort();
 
 			//Export the check box status for the Bo
-			if (!ExportBusinessObject(serializer.JobDriver, "ObjectIDModel"))
+			if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "ObjectIDModel"))
 				return false;
 			serializer.OnSerializationProgress(AIBusinessObjectType.ObjectIDModel);
 			
@@ -68,7 +68,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					businessObjectInstance.Properties["Standard"].Value		   = serializer.StandardInstance.BusinessObjectID;
 					// The key label model reference is resolved through its ModelSq, written as a
 					// string, in the map the serializer keeps.
-					businessObjectInstance.Properties["KeyLabelModel"].Value   = serializer.FindInstance(serializer.KeyLabelModelsByModelSq, plantClassObjKeyModel.ModelSq.GetValue().ToString());
+					businessObjectInstance.Properties["KeyLabelModel"].Value   = serializer.FindInstance(serializer.KeyLabelModelsByModelSq, plantClassObjKeyModel.ModelSq.GetValue(0).ToString());
 					
 					businessObjectManager.BusinessObjects.Add(businessObjectInstance);
 				}
@@ -90,7 +90,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnCheckingAbort();
 
 			//Imported the check box status for the Bo
-			if (!BusinessObjectChecked(serializer.JobDriver, "ObjectIDModel", "IMPORT"))
+			if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "ObjectIDModel", "IMPORT"))
 			{
 				return false;
 			}
@@ -106,7 +106,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			if (standardInstance == null) return false;
 			PlantStandard standard = (PlantStandard)standardInstance.Tag;
 
-			double stdSeq = standard.StdSq.GetValue();
+			double stdSeq = standard.StdSq.GetValue(0);
 		
 			serializer.OnSubSerializationStart(models.Length);
             BusinessObjectInstance businessObjectInstance;
@@ -148,25 +148,25 @@ namespace Weltador.Application.PlantDesign.Driver
 						PlantClassObjKeyModel plantClassObjKeyModel = new PlantClassObjKeyModel();
 						InitializeEntity(plantClassObjKeyModel, businessObjectInstance);
 						plantClassObjKeyModel.StdSq.SetValue(stdSeq);
-						plantClassObjKeyModel.ModelSq.SetValue(keyLabelModel.ModelSq.GetValue());
+						plantClassObjKeyModel.ModelSq.SetValue(keyLabelModel.ModelSq.GetValue(0));
 						// The key is StdSq + "-" + ClassName, and StdSq is the same for every
 						// record here. This means a class may appear only once per page. A later
 						// duplicate is logged and marked as an error instead of being posted.
-						if (!classObjKeyModelsPosting.Contains(plantClassObjKeyModel.StdSq.GetValue() + "-" + plantClassObjKeyModel.ClassName.GetValue()))
+						if (!classObjKeyModelsPosting.Contains(plantClassObjKeyModel.StdSq.GetValue(0) + "-" + plantClassObjKeyModel.ClassName.GetValue()))
 						{
 							plantClassObjKeyModelsPosted.Add(plantClassObjKeyModel);
 							// Entries are added in the same order as the posted table. The server
 							// log's LogID is parsed as an index into this list, to show which
 							// record failed.
-							classObjModels.Add(plantClassObjKeyModel.StdSq.GetValue()  + "AIIMIMPKEYSEP" + plantClassObjKeyModel.ClassName.GetValue()  + "AIIMIMPKEYSEP" + keyLabelModel.ModelName.GetValue());
+							classObjModels.Add(plantClassObjKeyModel.StdSq.GetValue(0)  + "AIIMIMPKEYSEP" + plantClassObjKeyModel.ClassName.GetValue()  + "AIIMIMPKEYSEP" + keyLabelModel.ModelName.GetValue());
 							// The key maps to j, the position in the full models array rather than
 							// in this page. It is used below to find the instance that gets the
 							// result.
-							classObjKeyModelsPosting.Add(plantClassObjKeyModel.StdSq.GetValue() + "-" + plantClassObjKeyModel.ClassName.GetValue(),j);
+							classObjKeyModelsPosting.Add(plantClassObjKeyModel.StdSq.GetValue(0) + "-" + plantClassObjKeyModel.ClassName.GetValue(),j);
 						}
 						else
 						{
-							LogManager.Instance().LogWarning(LogFlow.Import, LogType.Progress, Translator.LoadString("TEXT_ERROR_ALREADY_ADDED", Translator.LoadString("BusinessObjectType.ObjectIDModel"), (plantClassObjKeyModel.StdSq.GetValue() + "-" + plantClassObjKeyModel.ClassName.GetValue())));
+							LogManager.Instance().LogWarning(LogFlow.Import, LogType.Progress, Translator.LoadString("TEXT_ERROR_ALREADY_ADDED", Translator.LoadString("BusinessObjectType.ObjectIDModel"), (plantClassObjKeyModel.StdSq.GetValue(0) + "-" + plantClassObjKeyModel.ClassName.GetValue())));
 							businessObjectInstance.ImportState = AIBusinessObjectImportState.AIImportError;
 						}
 					}
@@ -193,7 +193,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				classObjKeyModelResults = plantClassObjKeyModelsPosted;
 
-				foreach (Log logRecord in _logTable)
+				foreach (Weltador.Application.PlantDesignManagement.Log logRecord in _logTable)
 				{
 					if (!logRecord.Message.GetValue().Equals(""))
 					{
@@ -213,11 +213,11 @@ namespace Weltador.Application.PlantDesign.Driver
 						{
 							// An unboxing cast of a missing key (null) throws. The catch logs the
 							// record and moves on to the next result.
-							index = (int)classObjKeyModelsPosting[classObjKeyModeleRecord.StdSq.GetValue() + "-" + classObjKeyModeleRecord.ClassName.GetValue()];
+							index = (int)classObjKeyModelsPosting[classObjKeyModeleRecord.StdSq.GetValue(0) + "-" + classObjKeyModeleRecord.ClassName.GetValue()];
 						}
 						catch (Exception)
 						{
-							LogManager.Instance().LogError(LogFlow.Import, LogType.Progress, Translator.LoadString("TEXT_ERROR_BO_IMPORT",Translator.LoadString("BusinessObjectType.ObjectIDModel"), (classObjKeyModeleRecord.StdSq.GetValue() + "-" + classObjKeyModeleRecord.ClassName.GetValue())), new Exception(Translator.LoadString("TEXT_ERROR_IMPORT_MISSING_VAL",Translator.LoadString("BusinessObjectType.ObjectIDModel"))));
+							LogManager.Instance().LogError(LogFlow.Import, LogType.Progress, Translator.LoadString("TEXT_ERROR_BO_IMPORT",Translator.LoadString("BusinessObjectType.ObjectIDModel"), (classObjKeyModeleRecord.StdSq.GetValue(0) + "-" + classObjKeyModeleRecord.ClassName.GetValue())), new Exception(Translator.LoadString("TEXT_ERROR_IMPORT_MISSING_VAL",Translator.LoadString("BusinessObjectType.ObjectIDModel"))));
 							continue; 
 						}
 						// The index is an absolute position in models, so it needs the same array
@@ -227,12 +227,12 @@ namespace Weltador.Application.PlantDesign.Driver
 						// Only Inserted rows count as successful and keep the returned record as
 						// Tag. UpdateFailed rows become errors, and any other state leaves
 						// ImportState as it was.
-						if (classObjKeyModeleRecord.RowState.Equals(ElredorDataRowState.Inserted))
+						if (classObjKeyModeleRecord.RowState.Equals(ElredorDataRowState.Added))
 						{
 							classObjKeyModelinstance.ImportState	= AIBusinessObjectImportState.AIImportSuccessfully;
 							classObjKeyModelinstance.Tag			= (PlantClassObjKeyModel)classObjKeyModeleRecord;
 						}
-						else if (classObjKeyModeleRecord.RowState.Equals(ElredorDataRowState.UpdateFailed))
+						else if (classObjKeyModeleRecord.RowState.Equals(ElredorDataRowState.Unchanged))
 						{
 							classObjKeyModelinstance.ImportState = AIBusinessObjectImportState.AIImportError;
 						}
@@ -281,7 +281,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					// Entries in InstanceObjects are arrays, and element 2 holds the database
 					// record. A missing key or a wrong type throws here.
 					double standardSq = ((PlantStandard)((Array)migrationDriver.InstanceObjects[standardName])
-						.GetValue(2)).StdSq.GetValue();
+						.GetValue(2)).StdSq.GetValue(0);
 
 					// Check existing keyLabelModel
 					string keyLabelModelString = ((Hashtable)paramValues["Instance"])["KeyLabelModel"].ToString();
@@ -306,7 +306,7 @@ namespace Weltador.Application.PlantDesign.Driver
 							string stdName = ((PlantStandard)((Array)migrationDriver.InstanceObjects[standardName])
 								.GetValue(2)).StdName.GetValue(); 
 
-							int analyzeStateOk = (int)AnalyzeMessageState.Ok;
+							int analyzeStateOk = (int)AnalyzeMessageState.New;
 							string analyzeTitle = Translator.GetTermValue("AIBOType." + (AIBusinessObjectType.ObjectIDModel).ToString());
 							string analyzeMessage = Translator.LoadString("TEXT_AI_NEW_IDMODEL_WITHCLASS_IMPORTED", Translator.GetTermValue("AIBOType." + (AIBusinessObjectType.ObjectIDModel).ToString()),((PlantKeyLabelModel)((Array)migrationDriver.InstanceObjects[keyLabelModelString])
 								.GetValue(2)).ModelName.GetValue(),className);
@@ -420,7 +420,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			foreach (ElredorDataColumn column in view.Columns)
 			{
-				if ((column.Type.Equals(ElredorAttributeType.Aggregate)) || (column.Type.Equals(ElredorAttributeType.Blob)))
+				if ((column.Type.Equals(ElredorAttributeType.Aggregate)) || (column.Type.Equals(ElredorAttributeType.Binary)))
 				{			
 					view[column.Name].ExcludeQueryResult();
 				}
@@ -484,7 +484,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int i=1;i<=remainder;i++)
 				{
 					values = cNameList.GetRange(startIndex, 1000);
-					conditions.Add(new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.In, values.ToArray(typeof(string))));
+					conditions.Add(new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, values.ToArray(typeof(string))));
 					startIndex+=1000;
 
 				}
@@ -494,7 +494,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				if (remainder * 1000 < cNameList.Count)
 				{
 					values = cNameList.GetRange(startIndex, cNameList.Count-(remainder * 1000));
-					conditions.Add(new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.In, values.ToArray(typeof(string))));
+					conditions.Add(new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, values.ToArray(typeof(string))));
 				}
 			}
 
@@ -507,12 +507,12 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach (ElredorSimpleCondition item in conditions)
 					{
-						classObjectKeyModel.AddCondition(item, ElredorConditionCategoryType.Alternative);
+						classObjectKeyModel.AddCondition(item, ElredorConditionCategoryType.Or);
 					}
 				}
 				else
 				{
-					ElredorSimpleCondition condition = new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.In, cNames);
+					ElredorSimpleCondition condition = new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, cNames);
 					classObjectKeyModel.AddCondition(condition);
 				}	
 			}
@@ -649,7 +649,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				foreach (PlantClassObjKeyModel item in classObjKeyModelInAnalyzeImport.Rows)
 				{
-					if (item.StdSq.GetValue().Equals(standardSq) && item.ClassName.GetValue().Equals(className))
+					if (item.StdSq.GetValue(0).Equals(standardSq) && item.ClassName.GetValue().Equals(className))
 						return item;
 				}
 			}
@@ -675,7 +675,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				foreach (PlantClass item in classesNotExportedForImport.Rows)
 				{
-					if (item.StdSq.GetValue().Equals(stdSq) && item.ClassName.GetValue().Equals(className))
+					if (item.StdSq.GetValue(0).Equals(stdSq) && item.ClassName.GetValue().Equals(className))
 						return item;
 				}
 			}

@@ -39,7 +39,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			serializer.OnCheckingAbort();
 
-			if(!ExportBusinessObject(serializer.JobDriver,"ClassProperty"))
+			if(!ExportBusinessObject((JobDriver)serializer.JobDriver,"ClassProperty"))
 				return;
 
 			serializer.OnSerializationProgress(AIBusinessObjectType.ClassProperty);
@@ -56,7 +56,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				InitializeDevidedQuery(serializer,classInstances.Length);
 				for(int i=0;i<DevideQueryIn;i++)
 				{
-					PlantClassPropertiesTable classProperties = QueryClassProperties(standard.StdSq.GetValue(),classInstances,MaxRows,SkipRows(i));
+					PlantClassPropertiesTable classProperties = QueryClassProperties(standard.StdSq.GetValue(0),classInstances,MaxRows,SkipRows(i));
                    
 					foreach(PlantClassProperties classProperty in classProperties.Rows)
 					{
@@ -90,7 +90,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			serializer.OnCheckingAbort();
 
-			if(!BusinessObjectChecked(serializer.JobDriver,"ClassProperty","IMPORT"))
+			if(!BusinessObjectChecked((JobDriver)serializer.JobDriver,"ClassProperty","IMPORT"))
 				return false;
 
 			BusinessObjectInstance[] instances=businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassProperty];
@@ -142,23 +142,23 @@ namespace Weltador.Application.PlantDesign.Driver
 				    PlantClassProperties newRow = new PlantClassProperties();
 
 					InitializeEntity(newRow,newInstance);
-                    newRow.StdSq.SetValue(standard.StdSq.GetValue());                   
+                    newRow.StdSq.SetValue(standard.StdSq.GetValue(0));                   
 					newRow.ClassName.SetValue(classInstance.Properties["Class"].ToString());
 
 					// The key is the standard, class name and property name, so a property
 					// repeated within one batch is sent only once. The table is cleared for each
 					// batch, so repeats across batches are not caught here.
-					if(!aiReferenceObjectTable.Contains(newRow.StdSq.GetValue() + "-" + newRow.ClassName.GetValue() + "-" + newRow.Name.GetValue()))
+					if(!aiReferenceObjectTable.Contains(newRow.StdSq.GetValue(0) + "-" + newRow.ClassName.GetValue() + "-" + newRow.Name.GetValue()))
 					{
 						importedClasses.Add(newRow);
 						// This list is indexed by position in importedClasses, and the server's
 						// LogID is read as that position. Only rows actually added to
 						// importedClasses may be appended here, so both stay in step.
-						aiReferenceObjectList.Add(newRow.StdSq.GetValue() + "AIIMIMPKEYSEP" + newRow.ClassName.GetValue() + "AIIMIMPKEYSEP" + newRow.Name.GetValue());
+						aiReferenceObjectList.Add(newRow.StdSq.GetValue(0) + "AIIMIMPKEYSEP" + newRow.ClassName.GetValue() + "AIIMIMPKEYSEP" + newRow.Name.GetValue());
 							
 						// Stores the row's index in the full instances array, not its index in the
 						// batch. The result loop uses it to find the matching instance.
-						aiReferenceObjectTable.Add(newRow.StdSq.GetValue() + "-" + newRow.ClassName.GetValue() + "-" + newRow.Name.GetValue(),i);
+						aiReferenceObjectTable.Add(newRow.StdSq.GetValue(0) + "-" + newRow.ClassName.GetValue() + "-" + newRow.Name.GetValue(),i);
 					}
 					else
 					{
@@ -190,7 +190,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				resultClasses = importedClasses;
 
-				foreach(Log resultLog in resultLogs)
+				foreach(Weltador.Application.PlantDesignManagement.Log resultLog in resultLogs)
 				{
 					// If the message column has a value variif any exception, log it.
 					if(!resultLog.Message.GetValue().Equals(""))
@@ -215,7 +215,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						{
 							// A result row whose key was not sent in this batch gives null, and
 							// the cast to int then throws. The row is logged and skipped.
-							index = (int) aiReferenceObjectTable[classPropertyInfo.StdSq.GetValue() + "-" + classPropertyInfo.ClassName.GetValue() + "-" + classPropertyInfo.Name.GetValue()];
+							index = (int) aiReferenceObjectTable[classPropertyInfo.StdSq.GetValue(0) + "-" + classPropertyInfo.ClassName.GetValue() + "-" + classPropertyInfo.Name.GetValue()];
 						}
 						catch(Exception)
 						{
@@ -231,7 +231,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 						// New means the server inserted the row. Unchanged means it already
 						// existed, so the instance is marked Invalid rather than Created.
-						if(classPropertyInfo.RowState.Equals(ElredorDataRowState.New))
+						if(classPropertyInfo.RowState.Equals(ElredorDataRowState.Added))
 						{
 							instance.ImportState = AIBusinessObjectImportState.Created;
 							instance.Tag = classPropertyInfo;
@@ -275,20 +275,20 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if(plantStandard!=null)
 				{
-					double standardSq = plantStandard.StdSq.GetValue();
+					double standardSq = plantStandard.StdSq.GetValue(0);
 					
 					if(CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.Class,aiClass,false))
 					{
 						// The migration driver keeps an array per instance. The element at
-						// AIInstanceObject.Class holds the PlantClass.
-						className = ((PlantClass)((Array)migrationDriver.InstanceObjects[aiClass]).GetValue((int)AIInstanceObject.Class)).ClassName.GetValue();
+						// AIAliasIndex.BusinessObjectInstance holds the PlantClass.
+						className = ((PlantClass)((Array)migrationDriver.InstanceObjects[aiClass]).GetValue((int)AIAliasIndex.BusinessObjectInstance)).ClassName.GetValue();
 
 						classProperty = ExistClassProperty(standardSq,className,name);
 						if(classProperty==null)
 						{
 							classProperty = new PlantClassProperties();
 							
-							OnAnalyzeImportStateMessage(AnalyzeMessageState.Ok,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ClassProperty),Translator.LoadString("TEXT_AI_NEW_FORCLASS_IMPORTED",Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ClassProperty),name,className));
+							OnAnalyzeImportStateMessage(AnalyzeMessageState.New,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ClassProperty),Translator.LoadString("TEXT_AI_NEW_FORCLASS_IMPORTED",Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ClassProperty),name,className));
 							return;
 						}	
 					
@@ -323,9 +323,9 @@ namespace Weltador.Application.PlantDesign.Driver
 			
 			while(enumerator.MoveNext())
 			{
-				if(((Array)enumerator.Value).GetValue((int)AIInstanceObject.Class)!=null)
+				if(((Array)enumerator.Value).GetValue((int)AIAliasIndex.BusinessObjectInstance)!=null)
 				{
-					PlantClass plantClass = (PlantClass)((Array)enumerator.Value).GetValue((int)AIInstanceObject.Class);
+					PlantClass plantClass = (PlantClass)((Array)enumerator.Value).GetValue((int)AIAliasIndex.BusinessObjectInstance);
 					classList.Add(plantClass.ClassName.GetValue());
 				}								
 			}
@@ -355,7 +355,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			foreach(ElredorDataColumn column in view.Columns)
 			{
-				if(column.Type.Equals(ElredorAttributeType.Count) || column.Type.Equals(ElredorAttributeType.Sum))
+				if(column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Array))
 					view[column.Name].ExcludeQueryResult();
 			}
 
@@ -423,14 +423,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int i=1;i<=repeat;i++)
 				{
 					subList = stringList.GetRange(start,1000);
-					list.Add(new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.IN,subList.ToArray(typeof(string))));
+					list.Add(new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subList.ToArray(typeof(string))));
 					start = start + 1000;
 				}
 
 				if(repeat * 1000 < stringList.Count)
 				{
 					subList = stringList.GetRange(start,stringList.Count - (repeat * 1000));
-					list.Add(new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.IN,subList.ToArray(typeof(string))));
+					list.Add(new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subList.ToArray(typeof(string))));
 				}									
 			}
 			
@@ -448,12 +448,12 @@ namespace Weltador.Application.PlantDesign.Driver
 							j = 1;
 						}	
 						else
-							classProperty.AddCondition(simpleCondtion,ElredorConditionCategoryType.OR);
+							classProperty.AddCondition(simpleCondtion,ElredorConditionCategoryType.Or);
 					}                    
 				}
 				else
 				{
-					ElredorSimpleCondition simpleCondition = new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.IN,stringList.ToArray(typeof(string)));
+					ElredorSimpleCondition simpleCondition = new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,stringList.ToArray(typeof(string)));
 					classProperty.AddCondition(simpleCondition);
 				}
 
@@ -485,7 +485,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			for(int i=skipRows;i<end;i++)
 				names[i - skipRows] = classNames[i].ToString();
 		
-			ElredorSimpleCondition simpleCondition = new ElredorSimpleCondition(newClassProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.IN,names);
+			ElredorSimpleCondition simpleCondition = new ElredorSimpleCondition(newClassProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,names);
 			newClassProperty.AddCondition(simpleCondition);
 		
 			return this.QueryPlantClassProperties(newClassProperty);
@@ -568,7 +568,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				names[i - skipRows] = plantClass.ClassName.GetValue();
 			}
 
-			ElredorSimpleCondition simpleCondition = new ElredorSimpleCondition(newClassProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.IN,names);
+			ElredorSimpleCondition simpleCondition = new ElredorSimpleCondition(newClassProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,names);
 			newClassProperty.AddCondition(simpleCondition);
 		
 			return this.QueryPlantClassProperties(newClassProperty);
@@ -609,7 +609,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					// The stored row holds the enumeration name, so the incoming display value is
 					// converted to that name before comparing.
-					if(row.StdSq.GetValue().Equals(standardSq) && row.ClassName.GetValue().Equals(className) && row.Name.GetValue().Equals(ElredorTypedEnumeration.DisplayValueToName(typeof(PlantClassPropNameEnumeration),name)))
+					if(row.StdSq.GetValue(0).Equals(standardSq) && row.ClassName.GetValue().Equals(className) && row.Name.GetValue().Equals(ElredorTypedEnumeration.DisplayValueToName(typeof(PlantClassPropNameEnumeration),name)))
 						return row;
 				}
 			}

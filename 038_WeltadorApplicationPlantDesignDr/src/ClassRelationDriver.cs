@@ -282,7 +282,7 @@ namespace Weltador.Application.PlantDesign.Driver
           
             plantClassRelations2 = plantClassRelationTable;
 
-            foreach(Log theLog in log)
+            foreach(Weltador.Application.PlantDesignManagement.Log theLog in log)
             {
                // Entries with an empty message are informational and are skipped. For the others,
                // LogID must parse to an index within this batch's plantClassRelations list.
@@ -482,7 +482,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                         // A relation that is not yet present is reported as new. Both class
                         // objects were set by Analyze_ExistPlantClassRelation before it returned.
-                        this.OnAnalyzeImportStateMessage(AnalyzeMessageState.NewItem, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), Translator.LoadString("TEXT_AI_NEW_CLASSREL_IMPORTED", new string[] { this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), superPlantClass.ClassName.GetValue(), subPlantClass.ClassName.GetValue() }));
+                        this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), Translator.LoadString("TEXT_AI_NEW_CLASSREL_IMPORTED", new string[] { this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), superPlantClass.ClassName.GetValue(), subPlantClass.ClassName.GetValue() }));
                         return;
                      }
                      else
@@ -498,7 +498,7 @@ namespace Weltador.Application.PlantDesign.Driver
                   if(classRelation == null)
                   {
                      classRelation = new PlantClassRelation();
-                     this.OnAnalyzeImportStateMessage(AnalyzeMessageState.NewItem, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), Translator.LoadString("TEXT_AI_NEW_CLASSREL_IMPORTED", new string[] { this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), superPlantClass.ClassName.GetValue(), subPlantClass.ClassName.GetValue() }));
+                     this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), Translator.LoadString("TEXT_AI_NEW_CLASSREL_IMPORTED", new string[] { this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.PlantClassRelation.ToString()), superPlantClass.ClassName.GetValue(), subPlantClass.ClassName.GetValue() }));
                      return;
                   }
                   else
@@ -867,15 +867,15 @@ namespace Weltador.Application.PlantDesign.Driver
             for(int i = 1; i <= older; i++)
             {
                val = classes.GetRange(start, 1000);
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
                start = start + 1000;
             }
             if((older * 1000) < (classes.Count))
             {
                val = classes.GetRange(start, (classes.Count - (older * 1000)));
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
             }
          }
          // A relation matches when either its super class or its sub class is in the list. The
@@ -899,8 +899,8 @@ namespace Weltador.Application.PlantDesign.Driver
             }
             else
             {
-               ElredorSimpleCondition complexCondition1 = new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.In, classes.ToArray(typeof(string)));
-               ElredorSimpleCondition complexCondition2 = new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.In, classes.ToArray(typeof(string)));
+               ElredorSimpleCondition complexCondition1 = new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, classes.ToArray(typeof(string)));
+               ElredorSimpleCondition complexCondition2 = new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, classes.ToArray(typeof(string)));
                plantClassRelation.AddCondition(complexCondition1);
                plantClassRelation.AddCondition(complexCondition2, ElredorConditionCategoryType.Or);
             }
@@ -1086,15 +1086,15 @@ namespace Weltador.Application.PlantDesign.Driver
             for(int i = 1; i <= older; i++)
             {
                val = tableList.GetRange(start, 1000);
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
                start = start + 1000;
             }
             if((older * 1000) < (tableList.Count))
             {
                val = tableList.GetRange(start, (tableList.Count - (older * 1000)));
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
-               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.In, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
+               finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
             }
          }
          if((classTable.Length != 0))
@@ -1117,8 +1117,8 @@ namespace Weltador.Application.PlantDesign.Driver
             else
             {
                // One condition
-               ElredorSimpleCondition complexCondition1 = new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.In, classTable);
-               ElredorSimpleCondition complexCondition2 = new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.In, classTable);
+               ElredorSimpleCondition complexCondition1 = new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, classTable);
+               ElredorSimpleCondition complexCondition2 = new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, classTable);
                plantClassRelation.AddCondition(complexCondition1);
                plantClassRelation.AddCondition(complexCondition2, ElredorConditionCategoryType.Or);
             }

@@ -32,7 +32,7 @@ namespace Weltador.Application.PlantDesign.Driver
         internal bool Serialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
         {
             serializer.OnCheckingAbort();
-            if (!ExportBusinessObject(serializer.JobDriver, "DesignPartBOM"))
+            if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "DesignPartBOM"))
                 return false;
 
             serializer.OnSerializationProgress(AIBusinessObjectType.ArticleBOM);
@@ -65,14 +65,14 @@ namespace Weltador.Application.PlantDesign.Driver
                             //Find sub design part instance
                             designPartKey = serializer.FindInstance(
                                 serializer.DesignPartsBySeqAndVersion,
-                                plantDesignPartBillOfMaterial.SubSq.GetValue() + "#" + plantDesignPartBillOfMaterial.SubVersion.GetValue());
+                                plantDesignPartBillOfMaterial.SubSq.GetValue(0) + "#" + plantDesignPartBillOfMaterial.SubVersion.GetValue(0));
                             // This sentinel from FindInstance means the sub part is not among the
                             // exported design parts. In that case its key is looked up in the
                             // database by sequence, version and standard instead.
                             if (designPartKey.Equals("##Business object not found!##"))
                             {
-                                businessObjectDesignPartBillOfMaterialInstance.Properties["SubDesignPart"].Value = GetDesignPartKey(plantDesignPartBillOfMaterial.SubSq.GetValue(),
-                                    plantDesignPartBillOfMaterial.SubVersion.GetValue(), plantDesignPartBillOfMaterial.SubStdSq.GetValue());
+                                businessObjectDesignPartBillOfMaterialInstance.Properties["SubDesignPart"].Value = GetDesignPartKey(plantDesignPartBillOfMaterial.SubSq.GetValue(0),
+                                    plantDesignPartBillOfMaterial.SubVersion.GetValue(0), plantDesignPartBillOfMaterial.SubStdSq.GetValue(0));
                             }
                             else
                                 businessObjectDesignPartBillOfMaterialInstance.Properties["SubDesignPart"].Value = designPartKey;
@@ -80,7 +80,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             //Find super design part instance
                             businessObjectDesignPartBillOfMaterialInstance.Properties["SuperDesignPart"].Value = serializer.FindInstance(
                                 serializer.DesignPartsBySeqAndVersion,
-                                plantDesignPartBillOfMaterial.ArticleSq.GetValue() + "#" + plantDesignPartBillOfMaterial.ArticleVersion.GetValue());
+                                plantDesignPartBillOfMaterial.ArticleSq.GetValue(0) + "#" + plantDesignPartBillOfMaterial.ArticleVersion.GetValue(0));
 
                             businessObjectManager.BusinessObjects.Add(businessObjectDesignPartBillOfMaterialInstance);
                         }
@@ -103,7 +103,7 @@ namespace Weltador.Application.PlantDesign.Driver
         internal bool Deserialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
         {
             serializer.OnCheckingAbort();
-            if (!BusinessObjectChecked(serializer.JobDriver, "DesignPartBOM", "IMPORT"))
+            if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPartBOM", "IMPORT"))
                 return false;
 
             BusinessObjectInstance[] designPartBillOfMaterialInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ArticleBOM];
@@ -157,10 +157,10 @@ namespace Weltador.Application.PlantDesign.Driver
                     businessObjectInstance = designPartBillOfMaterialInstances[i];
                     plantDesignPartBillOfMaterial = new PlantDesignPartBillOfMaterial();
 
-                    plantDesignPartSub = GetDesignPart(plantStandard.StdSq.GetValue(), businessObjectManager, businessObjectInstance, "SubDesignPart");
+                    plantDesignPartSub = GetDesignPart(plantStandard.StdSq.GetValue(0), businessObjectManager, businessObjectInstance, "SubDesignPart");
                     plantDesignPartTableSub.Add(plantDesignPartSub);
 
-                    plantDesignPartSuper = GetDesignPart(plantStandard.StdSq.GetValue(), businessObjectManager, businessObjectInstance, "SuperDesignPart");
+                    plantDesignPartSuper = GetDesignPart(plantStandard.StdSq.GetValue(0), businessObjectManager, businessObjectInstance, "SuperDesignPart");
                     plantDesignPartTableSuper.Add(plantDesignPartSuper);
 
                     InitializeEntity(plantDesignPartBillOfMaterial, businessObjectInstance);
@@ -168,23 +168,23 @@ namespace Weltador.Application.PlantDesign.Driver
                     // A bill of material is identified by standard, sub KeyA, standard and super
                     // KeyA joined with "-". Only the first occurrence in a batch is sent to the
                     // server. The key maps to that occurrence's position in the instance array.
-                    if (!indexHashTable.Contains(plantStandard.StdSq.GetValue() + "-" + plantDesignPartSub.Keya.GetValue() + "-" + plantStandard.StdSq.GetValue() + "-" + plantDesignPartSuper.Keya.GetValue()))
+                    if (!indexHashTable.Contains(plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSub.Keya.GetValue() + "-" + plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSuper.Keya.GetValue()))
                     {
                         plantDesignPartBillOfMaterialTable.Add(plantDesignPartBillOfMaterial);
                         // Entries in this list are in the same order as the rows added to the BOM
                         // table. A server log's LogID is parsed as an index into this list to name
                         // the failing entry.
-                        DesignPartBOMIndexMapping.Add(plantStandard.StdSq.GetValue() + "AIIMIMPKEYSEP" + plantDesignPartSub.Keya.GetValue() + "AIIMIMPKEYSEP" + plantStandard.StdSq.GetValue() + "AIIMIMPKEYSEP" + plantDesignPartSuper.Keya.GetValue());
+                        DesignPartBOMIndexMapping.Add(plantStandard.StdSq.GetValue(0) + "AIIMIMPKEYSEP" + plantDesignPartSub.Keya.GetValue() + "AIIMIMPKEYSEP" + plantStandard.StdSq.GetValue(0) + "AIIMIMPKEYSEP" + plantDesignPartSuper.Keya.GetValue());
 
-                        indexHashTable.Add(plantStandard.StdSq.GetValue() + "-" + plantDesignPartSub.Keya.GetValue() + "-" + plantStandard.StdSq.GetValue() + "-" + plantDesignPartSuper.Keya.GetValue(), i);
+                        indexHashTable.Add(plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSub.Keya.GetValue() + "-" + plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSuper.Keya.GetValue(), i);
                         
                     }
                     else
                     {
                         LogManager.Instance().LogWarning(LogFlow.Import, LogType.File,
                             Translator.LoadString("TEXT_ERROR_ALREADY_ADDED", Translator.LoadString("BusinessObjectType.DesignPartBOM"),
-                            plantStandard.StdSq.GetValue() + "-" + plantDesignPartSub.Keya.GetValue() + 
-                            "-" + plantStandard.StdSq.GetValue() + "-" + plantDesignPartSuper.Keya.GetValue()));
+                            plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSub.Keya.GetValue() + 
+                            "-" + plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSuper.Keya.GetValue()));
 
                         // A duplicate is not sent to the server. It is marked Overridden so it is
                         // not treated as pending.
@@ -209,7 +209,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 retTableDPBOM = plantDesignPartBillOfMaterialTable;
 
-                foreach (Log log in logTable)
+                foreach (Weltador.Application.PlantDesignManagement.Log log in logTable)
                 {
                     if (!log.Message.GetValue().Equals(""))
                     {
@@ -251,7 +251,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             // match the format used when building indexHashTable above. A missing
                             // key makes the Hashtable return null, so the cast throws and the row
                             // is logged and skipped.
-                            instanceIndex = (int)indexHashTable[subPart.ArtstdSq.GetValue() + "-" + subPart.Keya.GetValue() + "-" + superPart.ArtstdSq.GetValue() + "-" + superPart.Keya.GetValue()];
+                            instanceIndex = (int)indexHashTable[subPart.ArtstdSq.GetValue(0) + "-" + subPart.Keya.GetValue() + "-" + superPart.ArtstdSq.GetValue(0) + "-" + superPart.Keya.GetValue()];
                         }
                         catch (Exception)
                         {
@@ -265,12 +265,12 @@ namespace Weltador.Application.PlantDesign.Driver
                         // RowState is boxed so Equals compares enum values. Inserted rows become
                         // Imported and keep the server row in Tag. Updated rows become Overridden.
                         // Any other state leaves the instance untouched.
-                        if (((Object)retDesignPartBOM.RowState).Equals(ElredorDataRowState.Insert))
+                        if (((Object)retDesignPartBOM.RowState).Equals(ElredorDataRowState.Added))
                         {
                             businessObjectInstance.ImportState = AIBusinessObjectImportState.Imported;
                             businessObjectInstance.Tag = retDesignPartBOM;
                         }
-                        else if (((Object)retDesignPartBOM.RowState).Equals(ElredorDataRowState.Update))
+                        else if (((Object)retDesignPartBOM.RowState).Equals(ElredorDataRowState.Modified))
                         {
                             businessObjectInstance.ImportState = AIBusinessObjectImportState.Overridden;
                         }
@@ -323,9 +323,9 @@ namespace Weltador.Application.PlantDesign.Driver
 
             //Read the super design part from the migrated instances
             plantDesignPartSuperResult = (migrationDriver.InstanceObjects[plantDesignPartSuperGUID] as System.Array).GetValue(2) as PlantDesignPart;
-            double superSq = plantDesignPartSuperResult.ArticleSq.GetValue();
-            double superStdSq = plantDesignPartSuperResult.ArtstdSq.GetValue();
-            double superVer = plantDesignPartSuperResult.ArticleVersion.GetValue();
+            double superSq = plantDesignPartSuperResult.ArticleSq.GetValue(0);
+            double superStdSq = plantDesignPartSuperResult.ArtstdSq.GetValue(0);
+            double superVer = plantDesignPartSuperResult.ArticleVersion.GetValue(0);
 
             PlantDesignPart plantDesignPartSub = null;
 
@@ -373,9 +373,9 @@ namespace Weltador.Application.PlantDesign.Driver
             {
 
                 plantDesignPartSub = (migrationDriver.InstanceObjects[plantDesignPartSubGUID] as System.Array).GetValue(2) as PlantDesignPart;
-                double subSq = plantDesignPartSub.ArticleSq.GetValue();
-                double subStdSq = plantDesignPartSub.ArtstdSq.GetValue();
-                double subVer = plantDesignPartSub.ArticleVersion.GetValue();
+                double subSq = plantDesignPartSub.ArticleSq.GetValue(0);
+                double subStdSq = plantDesignPartSub.ArtstdSq.GetValue(0);
+                double subVer = plantDesignPartSub.ArticleVersion.GetValue(0);
                 
                 //Check if design part bill of material exist
                 queryInResult = ExistDesignPartBillOfMaterial(
@@ -389,7 +389,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 queryInResult = new PlantDesignPartBillOfMaterial();
 
                 OnAnalyzeImportStateMessage(
-                    AnalyzeMessageState.Ok,
+                    AnalyzeMessageState.New,
                     Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()),
                     Translator.LoadString("TEXT_AI_NEW_ARTBOM_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()), plantDesignPartSuperResult.Keya.GetValue(), plantDesignPartSub.Keya.GetValue()));
             }
@@ -422,7 +422,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (plantDesignPart == null)
             {
                 PlantDesignPart plantDesignPartKey = new PlantDesignPart();
-                plantDesignPartKey.ArtstdSq.SetValue(plantStandard.StdSq.GetValue());
+                plantDesignPartKey.ArtstdSq.SetValue(plantStandard.StdSq.GetValue(0));
                 plantDesignPartKey.Keya.SetValue(subDesignPartGUID);
                 plantDesignPartIn = plantDesignPartKey.Clone() as PlantDesignPart;
 
@@ -430,7 +430,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 foreach (PlantDesignPart plantDesignPartExist in
                     designPartNotExportedForImport.Rows)
                 {
-                    if (plantDesignPartExist.ArtstdSq.GetValue().Equals(plantStandard.StdSq.GetValue()) &&
+                    if (plantDesignPartExist.ArtstdSq.GetValue(0).Equals(plantStandard.StdSq.GetValue(0)) &&
                         plantDesignPartExist.Keya.GetValue().Equals(subDesignPartGUID))
                     {
                         plantDesignPart = plantDesignPartExist;
@@ -457,12 +457,12 @@ namespace Weltador.Application.PlantDesign.Driver
             // The sub part is looked up under the given standard, not under the part's own
             // ArtstdSq.
             queryInResult = ExistDesignPartBillOfMaterial(
-                plantDesignPart.ArticleSq.GetValue(),
-                plantDesignPart.ArticleVersion.GetValue(),
-                plantStandard.StdSq.GetValue(),
-                plantSuperDesignPart.ArticleSq.GetValue(),
-                plantSuperDesignPart.ArticleVersion.GetValue(),
-                plantStandard.StdSq.GetValue());
+                plantDesignPart.ArticleSq.GetValue(0),
+                plantDesignPart.ArticleVersion.GetValue(0),
+                plantStandard.StdSq.GetValue(0),
+                plantSuperDesignPart.ArticleSq.GetValue(0),
+                plantSuperDesignPart.ArticleVersion.GetValue(0),
+                plantStandard.StdSq.GetValue(0));
 
             return queryInResult;
         }
@@ -517,11 +517,11 @@ namespace Weltador.Application.PlantDesign.Driver
             for (int DPlop = skipRows; DPlop < skipLoop; DPlop++)
             {
                 plantDesignPart = (PlantDesignPart)designPartInstances[DPlop].Tag;
-                ArticleSqs[DPlop - skipRows] = plantDesignPart.ArticleSq.GetValue();
+                ArticleSqs[DPlop - skipRows] = plantDesignPart.ArticleSq.GetValue(0);
                 // The standard sequence is taken from the last instance in the slice, on the
                 // assumption that all design parts share one standard. It must parse as a number
                 // for the standard conditions below.
-                stdSq = plantDesignPart.ArtstdSq.GetValue().ToString();
+                stdSq = plantDesignPart.ArtstdSq.GetValue(0).ToString();
             }
 
             ArrayList conditionList = new ArrayList();
@@ -540,7 +540,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int j = 1; j <= qevenFactor; j++)
                 {
                     arrayList = arrayListComplete.GetRange(a, 1000);
-                    conditionList.Add(new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.In,
+                    conditionList.Add(new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.ValueIn,
                        (double[])(arrayList.ToArray(typeof(double)))));
                     a = a + 1000;
                 }
@@ -550,7 +550,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 if ((qevenFactor * 1000) < arrayListComplete.Count)
                 {
                     arrayList = arrayListComplete.GetRange(a, (arrayListComplete.Count - (qevenFactor * 1000)));
-                    conditionList.Add(new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.In,
+                    conditionList.Add(new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.ValueIn,
                        (double[])(arrayList.ToArray(typeof(double)))));
                 }
             }
@@ -569,7 +569,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition conditionSuper = new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.In,
+                    ElredorSimpleCondition conditionSuper = new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.ValueIn,
                         ArticleSqs);
 
                     plantDesignPartBOMQueryIn.AddCondition(conditionSuper);
@@ -751,23 +751,23 @@ namespace Weltador.Application.PlantDesign.Driver
                 foreach (PlantDesignPartBillOfMaterial plantDesignPartBillOfMaterial in
                     designPartBOMsInAnalyzeImport.Rows)
                 {
-                    double subSqDND = plantDesignPartBillOfMaterial.SubSq.GetValue();
+                    double subSqDND = plantDesignPartBillOfMaterial.SubSq.GetValue(0);
 
                     if (subSqDND.Equals(subSq))
                     {
-                        double subVerDND = plantDesignPartBillOfMaterial.SubVersion.GetValue();
+                        double subVerDND = plantDesignPartBillOfMaterial.SubVersion.GetValue(0);
                         if (subVerDND.Equals(subVer))
                         {
-                            double subStdSqDND = plantDesignPartBillOfMaterial.SubStdSq.GetValue();
+                            double subStdSqDND = plantDesignPartBillOfMaterial.SubStdSq.GetValue(0);
                             if (subStdSqDND.Equals(subStdSq))
                             {
-                                double artSqDND = plantDesignPartBillOfMaterial.ArticleSq.GetValue();
+                                double artSqDND = plantDesignPartBillOfMaterial.ArticleSq.GetValue(0);
                                 if (artSqDND.Equals(artSq))
                                 {
-                                    double artVerDND = plantDesignPartBillOfMaterial.ArticleVersion.GetValue();
+                                    double artVerDND = plantDesignPartBillOfMaterial.ArticleVersion.GetValue(0);
                                     if (artVerDND.Equals(artVer))
                                     {
-                                        if (plantDesignPartBillOfMaterial.ArtstdSq.GetValue().Equals(artStdSq))
+                                        if (plantDesignPartBillOfMaterial.ArtstdSq.GetValue(0).Equals(artStdSq))
                                             return plantDesignPartBillOfMaterial;
                                     }
                                 }
@@ -786,7 +786,7 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 // Aggregate and master-detail columns are excluded from the query result, so only
                 // the entity's own columns are fetched.
-                if (col.Type.Equals(ElredorAttributeType.Aggregate) || col.Type.Equals(ElredorAttributeType.MasterDetail))
+                if (col.Type.Equals(ElredorAttributeType.Aggregate) || col.Type.Equals(ElredorAttributeType.Array))
                 {
                     view[col.Name].ExcludeQueryResult();
                 }

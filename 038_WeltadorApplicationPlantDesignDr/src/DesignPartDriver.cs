@@ -65,7 +65,7 @@ namespace Weltador.Application.PlantDesign.Driver
             view = (PlantDesignPart)excludeAllAggregates(view);
             // Builds the where clause for the counts and sets the same filters as a condition on
             // view, which QueryDesignParts then uses for each page.
-            string sqlWhere = GetQueryRecord((JobDriver)serializer.JobDriver, plantStandard.StdSq.GetValue(), view);
+            string sqlWhere = GetQueryRecord((JobDriver)serializer.JobDriver, plantStandard.StdSq.GetValue(0), view);
 
             long count = Count(sqlWhere);
             // Nothing to export. This returns false the same way as when the type is not selected.
@@ -94,7 +94,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     // present throws.
                     serializer.DesignPartsByKeyRef.Add(part.KeyRef.GetValue(), designPartBO);
                     // The key is the article sequence and version joined by "#".
-                    serializer.DesignPartsBySeqAndVersion.Add(part.ArticleSq.GetValue() + "#" + part.ArticleVersion.GetValue(), designPartBO);
+                    serializer.DesignPartsBySeqAndVersion.Add(part.ArticleSq.GetValue(0) + "#" + part.ArticleVersion.GetValue(0), designPartBO);
 
                     designPartBO.Tag = part;
 
@@ -169,7 +169,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         continue;
                     }
 
-                    plantDesignPart = PrepareDesignPart(plantStandard.StdSq.GetValue(), 
+                    plantDesignPart = PrepareDesignPart(plantStandard.StdSq.GetValue(0), 
                         designPartBO.Properties["Version"].Value.ToString(),
                         designPartBO.Properties["KeyA"].Value.ToString());
                     
@@ -178,11 +178,11 @@ namespace Weltador.Application.PlantDesign.Driver
                     plantDesignPart = GetSite(plantDesignPart, designPartBO);
 
                     // Set Standard based on selection
-                    double stdSq = plantDesignPart.StdSq.GetValue();
+                    double stdSq = plantDesignPart.StdSq.GetValue(0);
                     // Comparing the text "0" catches a standard sequence that was never set, so
                     // the selected standard is used instead.
                     if (stdSq.ToString().Equals("0"))
-                        plantDesignPart.StdSq.SetValue(plantStandard.StdSq.GetValue());
+                        plantDesignPart.StdSq.SetValue(plantStandard.StdSq.GetValue(0));
 
                     // The unit property holds the unit business object's GUID when the package
                     // contains that unit, so its Code is used. Otherwise the raw property value is
@@ -197,18 +197,18 @@ namespace Weltador.Application.PlantDesign.Driver
                             designPartBO.Properties["UnitOfMeasure"].Value.ToString());
 
                     // Check whether same Object ref as main reference already added
-                    if (!designPartsIndex.Contains(plantDesignPart.ArtstdSq.GetValue().ToString() + "-" + plantDesignPart.Keya.GetValue()))
+                    if (!designPartsIndex.Contains(plantDesignPart.ArtstdSq.GetValue(0).ToString() + "-" + plantDesignPart.Keya.GetValue()))
                     {
                         newDesignParts.Add(plantDesignPart);
                         // Each entry's position matches the position of the part in
                         // newDesignParts, and the save log's LogID is parsed as an index into this
                         // list. Add an entry here only when the part itself is added, or log
                         // messages will name the wrong part.
-                        designPartKeyAIndex.Add(plantDesignPart.ArtstdSq.GetValue().ToString() + "AIIMIMPKEYSEP" + plantDesignPart.Keya.GetValue());
+                        designPartKeyAIndex.Add(plantDesignPart.ArtstdSq.GetValue(0).ToString() + "AIIMIMPKEYSEP" + plantDesignPart.Keya.GetValue());
                         // The value is j, the position in the whole designParts array rather than
                         // in this batch, so the response loop can find the original business
                         // object directly.
-                        designPartsIndex.Add(plantDesignPart.ArtstdSq.GetValue().ToString() + "-" + plantDesignPart.Keya.GetValue(), j);
+                        designPartsIndex.Add(plantDesignPart.ArtstdSq.GetValue(0).ToString() + "-" + plantDesignPart.Keya.GetValue(), j);
                     }
                     else
                     {
@@ -237,7 +237,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                
                 //Iterate through the Log and log exception messages, if any.
-                foreach (Log errmsg in saveLog)
+                foreach (Weltador.Application.PlantDesignManagement.Log errmsg in saveLog)
                 {
                     // Log rows with an empty message are skipped. LogID must parse to an int that
                     // indexes designPartKeyAIndex for this batch.
@@ -259,8 +259,8 @@ namespace Weltador.Application.PlantDesign.Driver
                         int index;
                         try
                         {
-                            if (designPartsIndex.ContainsKey(responseDesignParts.ArtstdSq.GetValue().ToString() + "-" + responseDesignParts.Keya.GetValue()))
-                                index = (int)designPartsIndex[responseDesignParts.ArtstdSq.GetValue().ToString() + "-" + responseDesignParts.Keya.GetValue()];
+                            if (designPartsIndex.ContainsKey(responseDesignParts.ArtstdSq.GetValue(0).ToString() + "-" + responseDesignParts.Keya.GetValue()))
+                                index = (int)designPartsIndex[responseDesignParts.ArtstdSq.GetValue(0).ToString() + "-" + responseDesignParts.Keya.GetValue()];
                             else
                             {
                                 // Fallback when the saved part's standard and KeyA no longer match
@@ -280,7 +280,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                                 // A row state of New means the part was created. Modified or
                                 // Unchanged both mean nothing new was imported.
-                                if (responseDesignParts.RowState.Equals(ElredorDataRowState.New))
+                                if (responseDesignParts.RowState.Equals(ElredorDataRowState.Added))
                                 {
                                     designPartBO.ImportState = AIBusinessObjectImportState.New;
                                     designPartBO.Tag = responseDesignParts;
@@ -305,11 +305,11 @@ namespace Weltador.Application.PlantDesign.Driver
 
                         designPartBO = newDesignPartBOList[index];
 
-                        if (responseDesignParts.RowState.Equals(ElredorDataRowState.New))
+                        if (responseDesignParts.RowState.Equals(ElredorDataRowState.Added))
                         {
                             // The version assigned by the save is written back to the business
                             // object, so it matches the stored part.
-                            designPartBO.Properties["Version"].Value = responseDesignParts.ArticleVersion.GetValue().ToString();
+                            designPartBO.Properties["Version"].Value = responseDesignParts.ArticleVersion.GetValue(0).ToString();
                             designPartBO.ImportState = AIBusinessObjectImportState.New;
                             designPartBO.Tag = responseDesignParts;
                         }
@@ -346,11 +346,11 @@ namespace Weltador.Application.PlantDesign.Driver
             ElredorCondition condition = null;
 
             condition = new ElredorSimpleCondition(plantDesignPart.Columns["STD_SQ"],
-                ElredorConditionOperatorType.Equals, stdSq);
+                ElredorConditionOperatorType.Equal, stdSq);
             condition = condition.And(new ElredorSimpleCondition(plantDesignPart.Columns["OBJSTATE"],
-                ElredorConditionOperatorType.Equals, "Available"));
+                ElredorConditionOperatorType.Equal, "Available"));
             condition = condition.And(new ElredorSimpleCondition(plantDesignPart.Columns["LATEST_VERSION"],
-                                    ElredorConditionOperatorType.Equals, "Yes"));
+                                    ElredorConditionOperatorType.Equal, "Yes"));
 
             query = "std_sq = " + stdSq;
             query += " and OBJSTATE = 'Available'";
@@ -442,7 +442,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 // standard. With it, the standard must be resolvable from the migration instances.
                 if (!stdInPkg)
                 {
-                    double stdSq = plantStandard.StdSq.GetValue();
+                    double stdSq = plantStandard.StdSq.GetValue(0);
                     jobDriver = this.jobDriver;
                     plantDesignPart = ExistDesignPart(stdSq, artVer, keyA);
 
@@ -467,21 +467,21 @@ namespace Weltador.Application.PlantDesign.Driver
                             this.createBusinessObject(plantDesignPart, paramValues);
 
 
-                            this.OnAnalyzeImportStateMessage(AnalyzeMessageState.NewToBeImported,
+                            this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New,
                                 Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart),
                                 Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", new string[] { Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart), identifier }));
                         }
                     }
                     else
                         if (plantDesignPart != null &&
-                            plantDesignPart.StdSq.GetValue().Equals(stdSq) && ((ElredorAlphaAttribute)plantDesignPart.Keya).GetValue().Equals(keyA) &&
-                            !plantDesignPart.ArticleVersion.GetValue().ToString().Equals(artVer))
+                            plantDesignPart.StdSq.GetValue(0).Equals(stdSq) && ((ElredorAlphaAttribute)plantDesignPart.Keya).GetValue().Equals(keyA) &&
+                            !plantDesignPart.ArticleVersion.GetValue(0).ToString().Equals(artVer))
                         {
-                            this.OnAnalyzeImportStateMessage(AnalyzeMessageState.SimilarNewVersionToBeImported,
+                            this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New,
                             Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart),
                             Translator.LoadString("TEXT_AI_ART_NEWVER_IMPORTED", new string[] { identifier }));
 
-                            ((System.Collections.Hashtable)paramValues["Instance"])["ARTICLE_VERSION"] = plantDesignPart.ArticleVersion.GetValue().ToString();
+                            ((System.Collections.Hashtable)paramValues["Instance"])["ARTICLE_VERSION"] = plantDesignPart.ArticleVersion.GetValue(0).ToString();
                         }
                         else
                         {
@@ -495,7 +495,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantStandard, standardRef, false))
                     {
                         // Element 2 of the migration instance array holds the PlantStandard.
-                        double stdSq = ((migrationDriver.InstanceObjects[standardRef] as System.Array).GetValue(2) as PlantStandard).StdSq.GetValue();
+                        double stdSq = ((migrationDriver.InstanceObjects[standardRef] as System.Array).GetValue(2) as PlantStandard).StdSq.GetValue(0);
 
                         //Check for UOM reference availability
                         if (!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.UnitOfMeasure, uom, true))
@@ -519,20 +519,20 @@ namespace Weltador.Application.PlantDesign.Driver
                             this.createBusinessObject(plantDesignPart, paramValues);
 
 
-                            this.OnAnalyzeImportStateMessage(AnalyzeMessageState.NewToBeImported,
+                            this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New,
                                 Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart),
                                 Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", new string[] { Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart), identifier }));
                         }
                         else
                             if (plantDesignPart != null &&
-                                plantDesignPart.StdSq.GetValue().Equals(stdSq) && ((ElredorAlphaAttribute)plantDesignPart.Keya).GetValue().Equals(keyA) &&
-                                !plantDesignPart.ArticleVersion.GetValue().ToString().Equals(artVer))
+                                plantDesignPart.StdSq.GetValue(0).Equals(stdSq) && ((ElredorAlphaAttribute)plantDesignPart.Keya).GetValue().Equals(keyA) &&
+                                !plantDesignPart.ArticleVersion.GetValue(0).ToString().Equals(artVer))
                             {
-                                this.OnAnalyzeImportStateMessage(AnalyzeMessageState.SimilarNewVersionToBeImported,
+                                this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New,
                                 Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart),
                                 Translator.LoadString("TEXT_AI_ART_NEWVER_IMPORTED", new string[] { identifier }));
 
-                                ((System.Collections.Hashtable)paramValues["Instance"])["ARTICLE_VERSION"] = plantDesignPart.ArticleVersion.GetValue().ToString();
+                                ((System.Collections.Hashtable)paramValues["Instance"])["ARTICLE_VERSION"] = plantDesignPart.ArticleVersion.GetValue(0).ToString();
                             }
                             else
                             {
@@ -739,7 +739,7 @@ namespace Weltador.Application.PlantDesign.Driver
         ElredorLUEntityView excludeAllAggregates(ElredorLUEntityView view)
         {
             foreach (ElredorDataColumn col in view.Columns)
-                if (col.Type.Equals(ElredorAttributeType.Aggregation) || col.Type.Equals(ElredorAttributeType.Association)) // for facet or agg or assoc types
+                if (col.Type.Equals(ElredorAttributeType.Aggregate) || col.Type.Equals(ElredorAttributeType.Array)) // for facet or agg or assoc types
                     view[col.Name].ExcludeQueryResult();
 
             return view;
@@ -848,7 +848,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     keyAColls[i - skipRows] = keyAs[i];
             }
 
-            ElredorSimpleCondition condition1 = new ElredorSimpleCondition(plantDesignPart.Columns["KEYA"], ElredorConditionOperatorType.In, keyAColls);
+            ElredorSimpleCondition condition1 = new ElredorSimpleCondition(plantDesignPart.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, keyAColls);
             plantDesignPart.AddCondition(condition1);
 
             return QueryDesignParts(plantDesignPart);
@@ -931,9 +931,9 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 foreach (PlantDesignPart row in designPartsInAnalyzeImport.Rows)
                 {
-                    if (row.StdSq.GetValue().Equals(stdSq))
+                    if (row.StdSq.GetValue(0).Equals(stdSq))
                     {
-                        if (row.ArticleVersion.GetValue().ToString().Equals(artVer) && ((ElredorAlphaAttribute)row.Keya).GetValue().Equals(keyA))
+                        if (row.ArticleVersion.GetValue(0).ToString().Equals(artVer) && ((ElredorAlphaAttribute)row.Keya).GetValue().Equals(keyA))
                         {
                             return row;
                         }
@@ -942,7 +942,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 foreach (PlantDesignPart row in designPartsInAnalyzeImport.Rows)
                 {
-                    if (row.StdSq.GetValue().Equals(stdSq) &&
+                    if (row.StdSq.GetValue(0).Equals(stdSq) &&
                         ((ElredorAlphaAttribute)row.Keya).GetValue().Equals(keyA) &&
                         ((ElredorAlphaAttribute)row.LatestVersion).GetValue().ToString().Equals("Yes"))
                     {

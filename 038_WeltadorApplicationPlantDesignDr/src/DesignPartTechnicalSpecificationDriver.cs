@@ -72,7 +72,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // If this object type is not selected for export, the method returns false before any
             // progress is reported.
-            if (!ExportBusinessObject(serializer.JobDriver, "DesignPartChars"))
+            if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "DesignPartChars"))
             {
                 return false;
             }
@@ -137,7 +137,7 @@ namespace Weltador.Application.PlantDesign.Driver
             serializer.OnCheckingAbort();
 
             // Import runs only when this object type is checked for IMPORT in the job.
-            if (!BusinessObjectChecked(serializer.JobDriver, "DesignPartChars", "IMPORT"))
+            if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPartChars", "IMPORT"))
             {
                 return false;
             }
@@ -253,7 +253,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     return false;
                 }
 
-                foreach (Log log in logTable)
+                foreach (Weltador.Application.PlantDesignManagement.Log log in logTable)
                 { 
                     // An empty message means the row was imported without error.
                     if (!(log.Message.GetValue()).Equals(""))
@@ -297,7 +297,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // row was created, so the instance is marked Added and keeps the row in
                         // Tag. Modified or Unchanged means an existing record was kept or
                         // overwritten, so it is marked Replaced.
-                        if (designPartChar.RowState.Equals(ElredorDataRowState.New))
+                        if (designPartChar.RowState.Equals(ElredorDataRowState.Added))
                         {
                             tempInstance.ImportState = AIBusinessObjectImportState.Added;
                             tempInstance.Tag = designPartChar;
@@ -317,7 +317,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             // For a newly created value, the matching attribute instance becomes
                             // Added. Every other instance not yet Added is marked Replaced. An
                             // instance already marked Added by an earlier row is never reset.
-                            if (designPartChar.SpecAlphanums.Table[alphCount].RowState.Equals(ElredorDataRowState.New))
+                            if (designPartChar.SpecAlphanums.Table[alphCount].RowState.Equals(ElredorDataRowState.Added))
                             {
                                 foreach (BusinessObjectInstance objAttribute in objAttributes)
                                 {
@@ -354,7 +354,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // above.
                         for (int noCount = 0; noCount < designPartChar.SpecNumerics.Table.Count; noCount++)
                         {
-                            if (designPartChar.SpecNumerics.Table[noCount].RowState.Equals(ElredorDataRowState.New))
+                            if (designPartChar.SpecNumerics.Table[noCount].RowState.Equals(ElredorDataRowState.Added))
                             {
                                 foreach (BusinessObjectInstance objAttribute in objAttributes)
                                 {
@@ -409,8 +409,8 @@ namespace Weltador.Application.PlantDesign.Driver
                     // Aggregate and relationship columns are excluded from the result, so only the
                     // specification header rows are fetched for counting.
                     designPartTechnicalSpecification = (TechnicalObjectSpecification)excludeAllAggregates(designPartTechnicalSpecification);
-                    ElredorSimpleCondition conditionLuName = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["LU_NAME"], ElredorConditionOperatorType.EqualTo, "PlantArticle");
-                    ElredorSimpleCondition condition = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["KEY_REF"], ElredorConditionOperatorType.In, keyRefs);
+                    ElredorSimpleCondition conditionLuName = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["LU_NAME"], ElredorConditionOperatorType.Equal, "PlantArticle");
+                    ElredorSimpleCondition condition = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["KEY_REF"], ElredorConditionOperatorType.ValueIn, keyRefs);
                     designPartTechnicalSpecification.AddCondition(conditionLuName);
                     designPartTechnicalSpecification.AddCondition(condition);
 
@@ -501,7 +501,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (plantDesignPartTechSpec == null)
                     {
                         plantDesignPartTechSpec = new TechnicalObjectSpecification();
-                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Information, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()),
+                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Info, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()),
                             Translator.LoadString("TEXT_AI_NEW_ARTTECHSPEC_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), plantDesignPart.Keya.GetValue(), techClass));
                     }
                     else
@@ -523,7 +523,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // A missing design part is reported as an error, and the attribute values are
                     // then not analysed.
-                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Error, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), Translator.LoadString("TEXT_AI_ARTTECHSPEC_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), designPart, techClass));
+                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), Translator.LoadString("TEXT_AI_ARTTECHSPEC_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), designPart, techClass));
                 }
             }    
         }
@@ -654,7 +654,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             foreach(ElredorDataColumn column in view.Columns)
             {
-                if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Relationship))
+                if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Array))
                 {
                     // Excludes child collections from the query result so that only the view's own
                     // columns are fetched.
@@ -825,7 +825,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 keyAs[(j - skipRows)] = designPartInstances[j].ToString();
             }
 
-            ElredorSimpleCondition conditionKeyA = new ElredorSimpleCondition(plantDesignPart.Columns["KEYA"], ElredorConditionOperatorType.In, keyAs);
+            ElredorSimpleCondition conditionKeyA = new ElredorSimpleCondition(plantDesignPart.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, keyAs);
             plantDesignPart.AddCondition(conditionKeyA);
 
             IPlantDesignPartManagement designPartManagement = serverInterface.PlantDesignPartManagement;
@@ -917,7 +917,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             TechnicalObjectSpecification designPartTechnicalSpecification = new TechnicalObjectSpecification();
 
-            ElredorSimpleCondition conditionLuName = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["LU_NAME"], ElredorConditionOperatorType.EqualTo, "PlantArticle");
+            ElredorSimpleCondition conditionLuName = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["LU_NAME"], ElredorConditionOperatorType.Equal, "PlantArticle");
             PlantDesignPart plantDesignPart;
 
             // The slice is clamped to the array length. Each instance's Tag must hold a
@@ -935,7 +935,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 keyRefs[(j - skipRows)] = plantDesignPart.KeyRef.GetValue();
             }
 
-            ElredorSimpleCondition conditionKeyRef = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["KEY_REF"], ElredorConditionOperatorType.In, keyRefs);
+            ElredorSimpleCondition conditionKeyRef = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["KEY_REF"], ElredorConditionOperatorType.ValueIn, keyRefs);
             designPartTechnicalSpecification.AddCondition(conditionLuName);
             designPartTechnicalSpecification.AddCondition(conditionKeyRef);
 
@@ -953,7 +953,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             TechnicalObjectSpecification designPartTechnicalSpecification = new TechnicalObjectSpecification();
 
-            ElredorSimpleCondition conditionLuName = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["LU_NAME"], ElredorConditionOperatorType.EqualTo, "PlantArticle");
+            ElredorSimpleCondition conditionLuName = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["LU_NAME"], ElredorConditionOperatorType.Equal, "PlantArticle");
             // The slice is clamped in the same way as above. The maxRows and skipRows values only
             // choose the keys; the query itself is not paged.
             int seculer = skipRows + maxRows;
@@ -970,7 +970,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 keyRefs[(j - skipRows)] = designPartKeyRefs[j].ToString();
             }
 
-            ElredorSimpleCondition conditionKeyRef = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["KEY_REF"], ElredorConditionOperatorType.In, keyRefs);
+            ElredorSimpleCondition conditionKeyRef = new ElredorSimpleCondition(designPartTechnicalSpecification.Columns["KEY_REF"], ElredorConditionOperatorType.ValueIn, keyRefs);
             designPartTechnicalSpecification.AddCondition(conditionLuName);
             designPartTechnicalSpecification.AddCondition(conditionKeyRef);
 

@@ -337,7 +337,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						// is marked New and keeps the server row in Tag. A row that comes back as
 						// Modified is marked as an error. Any other state leaves the instance
 						// unchanged.
-						if (arti.RowState.Equals(ElredorDataRowState.New))
+						if (arti.RowState.Equals(ElredorDataRowState.Added))
 						{
 							string standardSerialized = serializer.FindInstance(serializer.DocumentsByClassNoSheetRev,
 								arti.DocClass.GetValue() + "#"
@@ -477,7 +477,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					if (this.docDesingPartConn == null)
 					{
 						this.docDesingPartConn = new DocumentObjectConnection();
-						OnAnalyzeImportStateMessage(AnalyzeMessageState.Normal, this.Translator.GetTermValue("AIBOType." +
+						OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." +
 							 AIBusinessObjectType.DocDesignPartConn.ToString()), Translator.LoadString("TEXT_AI_NEW_DOCART_IMPORTED",
 							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocDesignPartConn.ToString()),
 							 designPartRef.Keya.GetValue(),
@@ -496,7 +496,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					{
 						designPartRef = ((Array)migrationDriver.InstanceObjects[designPartIdentifier]).GetValue(2) as PlantDesignPart;
 
-						OnAnalyzeImportStateMessage(AnalyzeMessageState.Error, this.Translator.GetTermValue("AIBOType." +
+						OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." +
 							 AIBusinessObjectType.DocDesignPartConn.ToString()), Translator.LoadString("TEXT_AI_DOC_ART_WIllNOTIMPORT",
 							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocDesignPartConn.ToString()),
 							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentIssue),

@@ -1504,7 +1504,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
           tempDocNumberArray = numberArray.GetRange(fixCount, 1000);
           tempNumberArray.Add(new ElredorSimpleCondition(documentIssue.Columns["DOC_NO"],
-                                                     Weltador.Elredor.Data.ElredorConditionOperatorType.In,
+                                                     Weltador.Elredor.Data.ElredorConditionOperatorType.ValueIn,
                                                      tempDocNumberArray.ToArray(typeof(string))));
           fixCount = fixCount + 1000;
         }
@@ -1513,7 +1513,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
           tempDocNumberArray = numberArray.GetRange(fixCount, numberArray.Count - (tempRest * 1000));
           tempNumberArray.Add(new ElredorSimpleCondition(documentIssue.Columns["DOC_NO"],
-                                                     Weltador.Elredor.Data.ElredorConditionOperatorType.In,
+                                                     Weltador.Elredor.Data.ElredorConditionOperatorType.ValueIn,
                                                      tempDocNumberArray.ToArray(typeof(string))));
         }
       }
@@ -1524,13 +1524,13 @@ namespace Weltador.Application.PlantDesign.Driver
         {
           foreach (ElredorSimpleCondition elredorCondition in tempNumberArray)
           {
-            documentIssue.AddCondition(elredorCondition, Weltador.Elredor.Data.ElredorConditionCategoryType.Entry);
+            documentIssue.AddCondition(elredorCondition, Weltador.Elredor.Data.ElredorConditionCategoryType.And);
           }
         }
         else
         {
           ElredorSimpleCondition tempCondi = new ElredorSimpleCondition(documentIssue.Columns["DOC_NO"],
-                                                                Weltador.Elredor.Data.ElredorConditionOperatorType.In,
+                                                                Weltador.Elredor.Data.ElredorConditionOperatorType.ValueIn,
                                                                 tempDocNo);
           documentIssue.AddCondition(tempCondi);
         }
@@ -1565,7 +1565,7 @@ namespace Weltador.Application.PlantDesign.Driver
       }
 
       ElredorSimpleCondition tempCondi = new ElredorSimpleCondition(queryRec.Columns["DOC_NO"],
-                                                            Weltador.Elredor.Data.ElredorConditionOperatorType.In,
+                                                            Weltador.Elredor.Data.ElredorConditionOperatorType.ValueIn,
                                                             tempDocNo);
       queryRec.AddCondition(tempCondi);
 
@@ -1637,7 +1637,7 @@ namespace Weltador.Application.PlantDesign.Driver
       try
       {
         // A revision is never saved with zero sheets.
-        if (documentIssue.NumberOfSheets.GetValue().Equals(0))
+        if (documentIssue.NumberOfSheets.GetValue(0).Equals(0))
           documentIssue.NumberOfSheets.SetValue(1);
 
         documentIssueManagement.SaveDocumentRevision(ref documentIssue);

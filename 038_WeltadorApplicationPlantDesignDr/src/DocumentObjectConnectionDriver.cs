@@ -311,7 +311,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // Only rows the server marks as Inserted become Imported. Detached rows
                         // become Failed. Any other row state leaves the instance's ImportState
                         // unchanged.
-                        if (docObjConn.RowState.Equals(ElredorDataRowState.Inserted))
+                        if (docObjConn.RowState.Equals(ElredorDataRowState.Added))
                         {
                             // The DocumentIssue property is rewritten to the exported instance
                             // reference when one exists. Otherwise it becomes the readable "class,
@@ -331,7 +331,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             // from the instance.
                             docObjConnInstance.Tag = docObjConn;
                         }
-                        else if (docObjConn.RowState.Equals(ElredorDataRowState.Detached))
+                        else if (docObjConn.RowState.Equals(ElredorDataRowState.Unchanged))
                             docObjConnInstance.ImportState = AIBusinessObjectImportState.Failed;
                     }
                 }
@@ -638,7 +638,7 @@ namespace Weltador.Application.PlantDesign.Driver
         DocumentObjectConnectionTable QueryDocumentObjectConnections(int maxRows, int skipRows)
         {
             DocumentObjectConnection docObjConn = new DocumentObjectConnection();
-            ElredorSimpleCondition condition = new ElredorSimpleCondition(docObjConn.Columns["LU_NAME"], ElredorConditionOperatorType.GreaterThanOrEqualTo, "Plant%");
+            ElredorSimpleCondition condition = new ElredorSimpleCondition(docObjConn.Columns["LU_NAME"], ElredorConditionOperatorType.GreaterThanOrEqual, "Plant%");
             ElredorSimpleCondition condition1 = new ElredorSimpleCondition(docObjConn.Columns["LU_NAME"], ElredorConditionOperatorType.LessThan, "PlantArticle");
             docObjConn.AddCondition(condition);
             docObjConn.AddCondition(condition1);
@@ -1307,7 +1307,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (this.docObjConn == null)
                     {
                         this.docObjConn = new DocumentObjectConnection();
-                        this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Success, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), this.Translator.LoadString("TEXT_AI_NEW_DOCOBJ_IMPORTED", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), plantObject.Keya.GetValue(), doc.DocNo.GetValue()));
+                        this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), this.Translator.LoadString("TEXT_AI_NEW_DOCOBJ_IMPORTED", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), plantObject.Keya.GetValue(), doc.DocNo.GetValue()));
                         return;
                     }
                     else
@@ -1326,7 +1326,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, objectID, true))
                     {
                         plantObject = ((Array)migrationDriver.InstanceObjects[objectID]).GetValue(2) as PlantObject;
-                        this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Suspended, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), this.Translator.LoadString("TEXT_AI_DOC_ART_WIllNOTIMPORT", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), AIBusinessObjectType.DocumentIssue.ToString(), docIssueID, AIBusinessObjectType.PlantObject.ToString(), plantObject.Keya.GetValue()));
+                        this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), this.Translator.LoadString("TEXT_AI_DOC_ART_WIllNOTIMPORT", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), AIBusinessObjectType.DocumentIssue.ToString(), docIssueID, AIBusinessObjectType.PlantObject.ToString(), plantObject.Keya.GetValue()));
                     }
                     return;
                 }
@@ -1341,12 +1341,12 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             // The management interfaces are obtained once per driver from the connection's
             // activity context.
-            this.serverInterface = new ServerInterface(this.ActivityContext);
+            this.serverInterface = new Weltador.Application.DocumentManagement.ServerInterface(this.ActivityContext);
             this.documentObjectConnectionManagement = serverInterface.DocumentObjectConnectionManagement;
             this.docActivitiesManagement = serverInterface.DocumentOperationsManagement;
         }
 
-        ServerInterface serverInterface;
+        Weltador.Application.DocumentManagement.ServerInterface serverInterface;
         private IDocumentObjectConnectionManagement documentObjectConnectionManagement;
         IDocumentOperationsManagement docActivitiesManagement;
         DocumentObjectConnection docObjConn;

@@ -44,7 +44,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		internal void Serialize( DatabaseSerialization serializer, BusinessObjectManager businessObjectManager )
 		{
 			serializer.OnCheckingAbort();
-			if( !ExportBusinessObject( serializer.JobDriver, "DocumentStructure" ) ) return;
+			if( !ExportBusinessObject( (JobDriver)serializer.JobDriver, "DocumentStructure" ) ) return;
 
 			serializer.OnSerializationProgress( AIBusinessObjectType.DocumentStructure );
 		
@@ -87,7 +87,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		internal bool Deserialize( DatabaseSerialization serializer, BusinessObjectManager businessObjectManager )
 		{
 			serializer.OnCheckingAbort();
-			if( !BusinessObjectChecked( serializer.JobDriver, "DocumentStructure", "IMPORT" ) ) return false;
+			if( !BusinessObjectChecked( (JobDriver)serializer.JobDriver, "DocumentStructure", "IMPORT" ) ) return false;
 
 			BusinessObjectInstance[] _docStructures = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentStructure];
 			if( _docStructures == null ) return false;
@@ -195,7 +195,7 @@ namespace Weltador.Application.PlantDesign.Driver
 							_tempInstance.ImportState = AIBusinessObjectImportState.Success;
 							_tempInstance.Tag = structure;
 						}
-						else if( structure.RowState.Equals( ElredorDataRowState.Duplicated ) )
+						else if( structure.RowState.Equals( ElredorDataRowState.Unchanged ) )
 						{
 							_tempInstance.ImportState = AIBusinessObjectImportState.Error;
 						}
@@ -318,7 +318,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				else
 				{
                     string parentType = Translator.GetTermValue("AIBOType."+AIBusinessObjectType.DocumentStructure.ToString());
-					OnAnalyzeImportStateMessage( AnalyzeMessageState.Error, parentType, Translator.LoadString("TEXT_AI_DOCSTRUCT_NOT_IMPORT", new string[3] {Translator.GetTermValue("AIBOType."+AIBusinessObjectType.DocumentStructure.ToString()), sup, sub}) );
+					OnAnalyzeImportStateMessage( AnalyzeMessageState.Warning, parentType, Translator.LoadString("TEXT_AI_DOCSTRUCT_NOT_IMPORT", new string[3] {Translator.GetTermValue("AIBOType."+AIBusinessObjectType.DocumentStructure.ToString()), sup, sub}) );
 				}
 			}
 		}

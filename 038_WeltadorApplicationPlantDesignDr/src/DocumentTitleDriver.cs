@@ -304,7 +304,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     AnalyseInstanceProperties(documentTitle, paramValues, migrationDriver, AIBusinessObjectType.DocumentTitle);
             }
 			else
-				OnAnalyzeImportStateMessage(AnalyzeMessageState.CannotImport, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentTitle.ToString()), Translator.LoadString("TEXT_AI_DOCTITLE_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentTitle.ToString()),docClass));
+				OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentTitle.ToString()), Translator.LoadString("TEXT_AI_DOCTITLE_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentTitle.ToString()),docClass));
 			
 		}
 
@@ -742,14 +742,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int m = 1; m <= k; m++)
 				{
 					DocNoSkipList = tmpDocNoList.GetRange(i,1000);
-					FSCList.Add(new ElredorSimpleCondition(docTitle.Columns["DOC_NO"],ElredorConditionOperatorType.IsIn,DocNoSkipList.ToArray(typeof(string))));
+					FSCList.Add(new ElredorSimpleCondition(docTitle.Columns["DOC_NO"],ElredorConditionOperatorType.ValueIn,DocNoSkipList.ToArray(typeof(string))));
 					i = i + 1000;
 				}
 
                 if ((k * 1000) < tmpDocNoList.Count)
                 {
                     DocNoSkipList = tmpDocNoList.GetRange(i, tmpDocNoList.Count - (k * 1000));
-                    FSCList.Add(new ElredorSimpleCondition(docTitle.Columns["DOC_NO"], ElredorConditionOperatorType.IsIn, DocNoSkipList.ToArray(typeof(string))));
+                    FSCList.Add(new ElredorSimpleCondition(docTitle.Columns["DOC_NO"], ElredorConditionOperatorType.ValueIn, DocNoSkipList.ToArray(typeof(string))));
                 }
 			}			
 			
@@ -762,7 +762,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition simpleCon = new ElredorSimpleCondition(docTitle.Columns["DOC_NO"],ElredorConditionOperatorType.IsIn,docNoArray);
+					ElredorSimpleCondition simpleCon = new ElredorSimpleCondition(docTitle.Columns["DOC_NO"],ElredorConditionOperatorType.ValueIn,docNoArray);
 					docTitle.AddCondition(simpleCon);
 				}
 			}

@@ -179,7 +179,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                     where = where + Column + " between '" + fromValue + "' and '" + toValue + "'";
 
-                    operatorType = ElredorConditionOperatorType.BETWEEN;
+                    operatorType = ElredorConditionOperatorType.Between;
                 }
                 else if (sCondition.StartsWith("!="))
                 {
@@ -193,7 +193,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                     where = where + Column + " not like '" + subQuery + "'";
 
-                    operatorType = ElredorConditionOperatorType.NOT_LIKE;
+                    operatorType = ElredorConditionOperatorType.NotLike;
                     sCondition = sCondition.Substring(2);
                 }
                 else
@@ -208,7 +208,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                     where = where + Column + " like '" + subQuery + "'";
 
-                    operatorType = ElredorConditionOperatorType.LIKE;
+                    operatorType = ElredorConditionOperatorType.Like;
                 }
 
                 if (!cIndex.Equals(sConditions.Length - 1))
@@ -219,7 +219,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (condition == null)
                 {
-                    if (operatorType.Equals(ElredorConditionOperatorType.BETWEEN))
+                    if (operatorType.Equals(ElredorConditionOperatorType.Between))
                     {
                         condition = col.CreateBetweenCondition(sCondition.Substring(0, sIndex), sCondition.Substring(sIndex + 2));
                     }
@@ -230,7 +230,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    if (operatorType.Equals(ElredorConditionOperatorType.BETWEEN))
+                    if (operatorType.Equals(ElredorConditionOperatorType.Between))
                     {
                         condition = condition.Or(col.CreateBetweenCondition(sCondition.Substring(0, sIndex), sCondition.Substring(sIndex + 2)));
                     }
@@ -381,13 +381,13 @@ namespace Weltador.Application.PlantDesign.Driver
                        return true;
                    else
                    {
-                       OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz) + identifier + " : " + Translator.LoadString("TEXT_AI_DONOT_REFER_INSTANCE", new String[]{objectGUID, Translator.LoadString("AIBOType."+ objType.ToString())}));                    
+                       OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz) + identifier + " : " + Translator.LoadString("TEXT_AI_DONOT_REFER_INSTANCE", new String[]{objectGUID, Translator.LoadString("AIBOType."+ objType.ToString())}));                    
                        return false;
                    }
             }
             else{
                 if (!isSoftRelated)
-                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz) + identifier + " : " + Translator.LoadString("TEXT_AI_REFERENCE_UNAVAILABLE", new String[] { Translator.LoadString("AIBOType." + objType.ToString()), objectGUID }));                        
+                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz) + identifier + " : " + Translator.LoadString("TEXT_AI_REFERENCE_UNAVAILABLE", new String[] { Translator.LoadString("AIBOType." + objType.ToString()), objectGUID }));                        
             }
             
             return false;   
@@ -441,14 +441,14 @@ namespace Weltador.Application.PlantDesign.Driver
                             if (prop.IsReadOnly)
                             {
                                 if (objType.Equals(AIBusinessObjectType.DocumentDesignPartConnection))
-                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure,
+                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning,
                                          Translator.GetTermValue("AIBOType.DocumentDesignPartConnection"),
                                          Translator.GetTermValue("AIBOType.DocumentDesignPartConnection")
                                              + " " + identifier + " : " +
                                              Translator.LoadString("TEXT_AI_VALUE_CHG_READ_ONLY",
                                              new String[] { Translator.GetTermValue(biz + "." + prop.Name) }));
                                 else
-                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure,
+                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning,
                                          Translator.GetTermValue("AIBOType." + biz),
                                          Translator.GetTermValue("AIBOType." + biz)
                                              + " " + identifier + " : " +
@@ -458,14 +458,14 @@ namespace Weltador.Application.PlantDesign.Driver
                             else
                             {
                                 if (objType.Equals(AIBusinessObjectType.DocumentDesignPartConnection))
-                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Changed,
+                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Modified,
                                      Translator.GetTermValue("AIBOType.DocumentDesignPartConnection"),
                                      Translator.GetTermValue("AIBOType.DocumentDesignPartConnection")
                                      + identifier + " : " +
                                      Translator.LoadString("TEXT_AI_VALUE_MODIFIED",
                                      new String[] { Translator.GetTermValue(biz + "." + prop.Name) }));
                                 else
-                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Changed, Translator.GetTermValue("AIBOType." + biz),
+                                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Modified, Translator.GetTermValue("AIBOType." + biz),
                                         Translator.GetTermValue("AIBOType." + biz)
                                             + identifier + " : " +
                                             Translator.LoadString("TEXT_AI_VALUE_MODIFIED",
@@ -478,14 +478,14 @@ namespace Weltador.Application.PlantDesign.Driver
                         if (!column.GetValue(dataRow).ToString().Equals(""))
                         {
                             if (objType.Equals(AIBusinessObjectType.DocumentDesignPartConnection))
-                                OnAnalyzeImportStateMessage(AnalyzeMessageState.Changed,
+                                OnAnalyzeImportStateMessage(AnalyzeMessageState.Modified,
                                      Translator.GetTermValue("AIBOType.DocumentDesignPartConnection"),
                                      Translator.GetTermValue("AIBOType.DocumentDesignPartConnection")
                                      + " " + identifier + " : " +
                                      Translator.LoadString("TEXT_AI_VALUE_MODIFIED",
                                      new String[] { Translator.GetTermValue(biz + "." + prop.Name) }));
                             else
-                                OnAnalyzeImportStateMessage(AnalyzeMessageState.Changed,
+                                OnAnalyzeImportStateMessage(AnalyzeMessageState.Modified,
                                     Translator.GetTermValue("AIBOType." + biz),
                                     Translator.GetTermValue("AIBOType." + biz) 
                                         + " "+ identifier + " : " +
@@ -528,7 +528,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         {
                             if ((paramValues["Instance"] as Hashtable)[columnName].Equals(""))
                             {
-                                OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz)
+                                OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz)
                                     + identifier + " : " +
                                         Translator.LoadString("TEXT_LOG_MANDATORY_MISSING_VAL",
                                         new String[] { Translator.GetTermValue(biz + "." + prop.Name) }));
@@ -538,7 +538,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         }
                         else
                         {
-                            OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz)
+                            OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz)
                                 + identifier + " : " +
                                     Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_MISSING",
                                     new String[] { Translator.GetTermValue(biz + "." + prop.Name) }));
@@ -549,7 +549,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     }
                     else
                     {
-                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Failure, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz)
+                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + biz), Translator.GetTermValue("AIBOType." + biz)
                             + identifier + " : " +
                                 Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_INVALID",
                                 new String[] { Translator.GetTermValue(biz + "." + prop.Name) }));

@@ -41,7 +41,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			serializer.OnCheckingAbort();
 
-			if(!ExportBusinessObject(serializer.JobDriver,"IDSeparator"))
+			if(!ExportBusinessObject((JobDriver)serializer.JobDriver,"IDSeparator"))
 			{
 				return false;
 			}
@@ -82,7 +82,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{	
 			serializer.OnCheckingAbort();
 
-			if(!BusinessObjectChecked(serializer.JobDriver,"IDSeparator", "IMPORT"))
+			if(!BusinessObjectChecked((JobDriver)serializer.JobDriver,"IDSeparator", "IMPORT"))
 			{
 				return false;
 			}
@@ -177,7 +177,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 					completePlantIdentitySeparatorTable = plantIdentitySeperatorTable;
 
-					foreach(Log log in lTable)
+					foreach(Weltador.Application.PlantDesignManagement.Log log in lTable)
 					{
 						// Only log entries with a non-empty message are reported as errors.
 						if (! log.Message.GetValue().Equals(""))
@@ -388,7 +388,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 							createBusinessObject(plantIdentitySeparator,paramValues);
 
-							int st = (int) AnalyzeMessageState.Import;
+							int st = (int) AnalyzeMessageState.New;
 							string wheree = Translator.GetTermValue("AIBOType."+AIBusinessObjectType.IdentitySeparator.ToString());
 							string whatt = Translator.LoadString("TEXT_AI_NEW_IDSEP_IMPORTED", Translator.GetTermValue("AIBOType."+AIBusinessObjectType.IdentitySeparator.ToString()), className);
 							// The import message is posted before the class check, so a record
@@ -421,7 +421,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				else
 				{
 					// Write message to Import Analyzation Pad.
-					int wheret = (int)AnalyzeMessageState.Error;
+					int wheret = (int)AnalyzeMessageState.Warning;
 					string whert = Translator.GetTermValue("AIBOType."+AIBusinessObjectType.IdentitySeparator.ToString());
 					string whart = Translator.LoadString("TEXT_AI_IDSEP_NOT_IMPORT", Translator.GetTermValue("AIBOType."+AIBusinessObjectType.IdentitySeparator.ToString()), className);
 					this.OnAnalyzeImportStateMessage((AnalyzeMessageState)wheret, whert, whart);

@@ -109,7 +109,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 AiimJobProperties jb = record;
                 // Only new or modified rows are sent to the server; unchanged rows are skipped,
                 // and deleted rows are never removed through this method.
-                if (record.RowState == Weltador.Elredor.Data.ElredorDataRowState.New || record.RowState == Weltador.Elredor.Data.ElredorDataRowState.Modified)
+                if (record.RowState == Weltador.Elredor.Data.ElredorDataRowState.Added || record.RowState == Weltador.Elredor.Data.ElredorDataRowState.Modified)
                 {
                     // SaveAiimJobProperties swallows every exception, so a failed row is skipped
                     // silently and the loop carries on with the next one.

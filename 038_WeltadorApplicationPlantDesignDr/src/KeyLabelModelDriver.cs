@@ -50,7 +50,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // Returns false when the IDModel object type is not selected for export, so nothing is
             // written.
-            if (!ExportBusinessObject(serializer.JobDriver, "IDModel")) return false;
+            if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "IDModel")) return false;
 
             serializer.OnSerializationProgress(AIBusinessObjectType.IDModel);
             PlantStandard standard = (PlantStandard)serializer.StandardInstance.Tag;
@@ -63,7 +63,7 @@ namespace Weltador.Application.PlantDesign.Driver
             for (int curStep = 0; curStep < DevideQueryIn; curStep++)
             {
                 // Reads one page of the models that belong to the exported standard.
-                PlantKeyLabelModelTable keyLabelModels = QueryKeyLabelModels(standard.StdSq.GetValue(), MaxRows, SkipRows(curStep));
+                PlantKeyLabelModelTable keyLabelModels = QueryKeyLabelModels(standard.StdSq.GetValue(0), MaxRows, SkipRows(curStep));
 
                 foreach (PlantKeyLabelModel keyLabelModel in keyLabelModels.Rows)
                 {
@@ -85,7 +85,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     //
                     // Save view in all dictionaries
                     //
-                    serializer.KeyLabelModelsByModelSq.Add(keyLabelModel.ModelSq.GetValue().ToString(), aiKeyLabelModel);
+                    serializer.KeyLabelModelsByModelSq.Add(keyLabelModel.ModelSq.GetValue(0).ToString(), aiKeyLabelModel);
                     businessObjectManager.BusinessObjects.Add(aiKeyLabelModel);
 
                 }
@@ -103,7 +103,7 @@ namespace Weltador.Application.PlantDesign.Driver
             serializer.OnCheckingAbort();
 
             // Returns false when IDModel is not selected for import.
-            if (!BusinessObjectChecked(serializer.JobDriver, "IDModel", "IMPORT"))
+            if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "IDModel", "IMPORT"))
                 return false;
 
             bool invalidSideA = false;
@@ -123,7 +123,7 @@ namespace Weltador.Application.PlantDesign.Driver
             PlantStandard standard = (PlantStandard)standardInstance.Tag;
             // Every imported model is bound to this standard's sequence, whatever its exchange
             // data says.
-            double stdSQ = standard.StdSq.GetValue();
+            double stdSQ = standard.StdSq.GetValue(0);
 
             //------------ IDModel ----------------
             BusinessObjectInstance boModel;
@@ -176,16 +176,16 @@ namespace Weltador.Application.PlantDesign.Driver
                         // Duplicates are keyed by standard sequence plus model name. The table is
                         // cleared at every step, so this only catches repeats within the current
                         // step. A repeat is logged and marked Ignored.
-                        if (!modelNamesAndSize.Contains(keyLabelModel.StdSq.GetValue() + "-" + keyLabelModel.ModelName.GetValue()))
+                        if (!modelNamesAndSize.Contains(keyLabelModel.StdSq.GetValue(0) + "-" + keyLabelModel.ModelName.GetValue()))
                         {
                             keyLabelModels.Add(keyLabelModel);
                              // Positions in this list match the row order in keyLabelModels. A log
                              // entry's LogID is parsed as an index into this list to name the
                              // failing model.
-                             keyLabelModelIDs.Add(keyLabelModel.StdSq.GetValue() + "AIIMIMPKEYSEP" + keyLabelModel.ModelName.GetValue());
+                             keyLabelModelIDs.Add(keyLabelModel.StdSq.GetValue(0) + "AIIMIMPKEYSEP" + keyLabelModel.ModelName.GetValue());
                             // The stored value is the index into allIDModels. It maps each record
                             // returned by the import back to its business object instance.
-                            modelNamesAndSize.Add(keyLabelModel.StdSq.GetValue() + "-" + keyLabelModel.ModelName.GetValue(), i);
+                            modelNamesAndSize.Add(keyLabelModel.StdSq.GetValue(0) + "-" + keyLabelModel.ModelName.GetValue(), i);
                         }
                         else
                         {
@@ -252,7 +252,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             // The returned record must keep the same standard sequence and model
                             // name it was sent with. Otherwise the lookup gives null, the unboxing
                             // cast throws, and the record is logged and skipped.
-                            index = (int)modelNamesAndSize[tempRecord.StdSq.GetValue()+"-"+tempRecord.ModelName.GetValue()];
+                            index = (int)modelNamesAndSize[tempRecord.StdSq.GetValue(0)+"-"+tempRecord.ModelName.GetValue()];
                         }
                         catch (Exception)
                         {
@@ -300,7 +300,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             PlantKeyLabelModel keyLabelModel = new PlantKeyLabelModel();
             keyLabelModel.StdSq.SetValue(standardSq);
-            keyLabelModel.ModelSq.SetValue(PrepareKeyLabelModel().ModelSq.GetValue());
+            keyLabelModel.ModelSq.SetValue(PrepareKeyLabelModel().ModelSq.GetValue(0));
             return keyLabelModel;
 
         }
@@ -342,7 +342,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // Element 2 of the array stored for a standard holds its PlantStandard entity,
                     // and its sequence becomes the model's StdSq.
-                    double standardSq = ((migrationDriver.InstanceObjects[standard] as System.Array).GetValue(2) as PlantStandard).StdSq.GetValue();
+                    double standardSq = ((migrationDriver.InstanceObjects[standard] as System.Array).GetValue(2) as PlantStandard).StdSq.GetValue(0);
 
                     // Only models loaded by QueryKeyLabelModels are found here. If that method was
                     // not called first, every model is reported as new.
@@ -357,7 +357,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         createBusinessObject(keyLabelModel, paramValues);
 
                         //Object to be imported
-                        int importState = (int)AnalyzeMessageState.Valid;
+                        int importState = (int)AnalyzeMessageState.New;
                         string type = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.IDModel.ToString());
                         string message = Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", new string[] { Translator.GetTermValue("AIBOType." + AIBusinessObjectType.IDModel.ToString()), modelName });
                         OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, type, message);
@@ -374,7 +374,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // Without a resolvable standard the model cannot be placed, so it is reported
                     // as not to be imported.
-                    int importState = (int)AnalyzeMessageState.NotImport;
+                    int importState = (int)AnalyzeMessageState.Warning;
                     string type = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.IDModel.ToString());
                     string message = Translator.LoadString("TEXT_AI_WILLNOTIMPORT", new string[] { Translator.GetTermValue("AIBOType." + AIBusinessObjectType.IDModel.ToString()), modelName });
                     OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, type, message);
@@ -491,14 +491,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     tempList = modelNameList.GetRange(i1, AIConstants.MAXROWSINCONDITION);
 
                     // create a new condition an adds it in a new list.
-                    elredorSimpleConditionList.Add(new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.IN, tempList.ToArray(typeof(string))));
+                    elredorSimpleConditionList.Add(new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.ValueIn, tempList.ToArray(typeof(string))));
                     i1 = i1 + AIConstants.MAXROWSINCONDITION;
                 }
                 // if there are still some left that doesnt fit into the 
                 if (devide * AIConstants.MAXROWSINCONDITION < modelNameList.Count)
                 {
                     tempList = modelNameList.GetRange(i1, modelNameList.Count - (devide * AIConstants.MAXROWSINCONDITION));
-                    elredorSimpleConditionList.Add(new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.IN, tempList.ToArray(typeof(string))));
+                    elredorSimpleConditionList.Add(new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.ValueIn, tempList.ToArray(typeof(string))));
                 }
             }
 
@@ -513,13 +513,13 @@ namespace Weltador.Application.PlantDesign.Driver
                     {
                         // The chunk conditions are ORed, so a model matches if its name is in any
                         // chunk.
-                        qry.AddCondition(condition, ElredorConditionCategoryType.OR);
+                        qry.AddCondition(condition, ElredorConditionCategoryType.Or);
                     }
                 }
                 else
                 {
                     // adding the conditions if size of the array is 1000 or below.
-                    ElredorSimpleCondition fsc = new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.IN, current);
+                    ElredorSimpleCondition fsc = new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.ValueIn, current);
                     qry.AddCondition(fsc);
                 }
             }
@@ -608,7 +608,7 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 foreach (PlantKeyLabelModel model in keyLabelModelsInAnalyzeImport.Rows)
                 {
-                    if (model.StdSq.GetValue().Equals(standardSq) && model.ModelName.GetValue().Equals(modelName))
+                    if (model.StdSq.GetValue(0).Equals(standardSq) && model.ModelName.GetValue().Equals(modelName))
                         return model;
                 }
             }
@@ -633,7 +633,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 return 0.0;
             }
 
-            return keyLabelModel.ModelSq.GetValue();
+            return keyLabelModel.ModelSq.GetValue(0);
         }
 
         private ElredorLUEntityView excludeAllAggregates(ElredorLUEntityView view)
@@ -643,7 +643,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 // Aggregate and port connection columns are left out of query results, so only the
                 // model's own columns are read.
                 if ((column.Type.Equals(ElredorAttributeType.Aggregate))
-                    || (column.Type.Equals(ElredorAttributeType.PortConnection)))
+                    || (column.Type.Equals(ElredorAttributeType.Array)))
                 {
                     view[column.Name].ExcludeQueryResult();
                 }

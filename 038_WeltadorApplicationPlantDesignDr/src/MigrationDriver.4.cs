@@ -455,7 +455,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         {
                             if (std.Equals(null)==false && designPartTab != null && designPartTab.Count != 0)
                             {
-                                string DesignPartTechnicalSpecificationCondition = this.designPartTechnicalSpecificationDriver.ConstructCondition("LU_NAME = 'PlantArticle'", this.designPartTab);
+                                string[] DesignPartTechnicalSpecificationCondition = this.designPartTechnicalSpecificationDriver.ConstructCondition("LU_NAME = 'PlantArticle'", this.designPartTab);
                                 this.OnAnalyzeExportMessage(this.designPartTechnicalSpecificationDriver.Count(DesignPartTechnicalSpecificationCondition), "DesignPartTechnicalSpecification");
                             }
                             else
@@ -769,7 +769,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 (((Hashtable)docIssue["Instance"])["DOC_REV"] != null ? ((Hashtable)docIssue["Instance"])["DOC_REV"].ToString() : "") + " - "
                 + translator.LoadString("TEXT_ERROR_NODOCTITLE");
 
-                this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Error, translatedClassName, output);
+                this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, translatedClassName, output);
                 isValid = false;
             }
             return found;

@@ -246,7 +246,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				importedObjectBOMs = plantObjectBillOfMaterialTableUpd;
 
 				//2. Check the service log for other critical errormessages
-				foreach (Log log in logTable)
+				foreach (Weltador.Application.PlantDesignManagement.Log log in logTable)
 				{
 					// Log rows with an empty message carry nothing to report and are skipped.
 					if (!log.Message.GetValue().Equals(""))
@@ -305,7 +305,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 						// Only new rows replace the tag with the stored entity. Unchanged rows are
 						// only marked. Rows in any other state keep their earlier import state.
-						if (objBOM.RowState.Equals(ElredorDataRowState.New))
+						if (objBOM.RowState.Equals(ElredorDataRowState.Added))
 						{
 							instance.ImportState = AIBusinessObjectImportState.Imported;
 							instance.Tag = objBOM;
@@ -431,7 +431,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						}
 						catch (InvalidGUIDException guidException)
 						{
-							OnAnalyzeImportStateMessage(AnalyzeMessageState.Error, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectBillOfMaterial.ToString()), guidException.ExceptionMessage + " " + Translator.LoadString("TEXT_AI_INVALID_REF", new string[] { guidException.BusinessObjectType.ToString() }));
+							OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectBillOfMaterial.ToString()), guidException.ExceptionMessage + " " + Translator.LoadString("TEXT_AI_INVALID_REF", new string[] { guidException.BusinessObjectType.ToString() }));
 							return;
 						}
 						catch (Exception)
@@ -453,7 +453,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					OnAnalyzeImportStateMessage(AnalyzeMessageState.Error, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectBillOfMaterial.ToString()), Translator.LoadString("TEXT_AI_OBJBOM_NOT_IMPORT", new string[] { Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectBillOfMaterial.ToString()), object_Renamed, designPart }));
+					OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectBillOfMaterial.ToString()), Translator.LoadString("TEXT_AI_OBJBOM_NOT_IMPORT", new string[] { Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectBillOfMaterial.ToString()), object_Renamed, designPart }));
 				}
 			}
 		}
@@ -770,8 +770,8 @@ namespace Weltador.Application.PlantDesign.Driver
 			// the page must belong to the same plant.
 			plantObject = (PlantObject)objectInstances[skipRows].Tag;
 
-			ElredorSimpleCondition refCondition1 = new ElredorSimpleCondition(plantObjectBillOfMaterial.Columns["OBJECT_SQ"], ElredorConditionOperatorType.In, plantObjectSeqs);
-			ElredorSimpleCondition refCondition2 = new ElredorSimpleCondition(plantObjectBillOfMaterial.Columns["PLT_SQ"], ElredorConditionOperatorType.Equals, plantObject.PltSq.GetValue(0));
+			ElredorSimpleCondition refCondition1 = new ElredorSimpleCondition(plantObjectBillOfMaterial.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, plantObjectSeqs);
+			ElredorSimpleCondition refCondition2 = new ElredorSimpleCondition(plantObjectBillOfMaterial.Columns["PLT_SQ"], ElredorConditionOperatorType.Equal, plantObject.PltSq.GetValue(0));
 			plantObjectBillOfMaterial.AddCondition(refCondition1);
 			plantObjectBillOfMaterial.AddCondition(refCondition2);
 			return plantObjectBillOfMaterialManagement.QueryPlantArticleObject(plantObjectBillOfMaterial, Options);
@@ -795,7 +795,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			double[] plantObjectSeqs = new double[objectInstances.Count];
 			// The ArrayList must hold only doubles, otherwise CopyTo throws.
 			objectInstances.CopyTo(plantObjectSeqs);
-			ElredorSimpleCondition refCondition = new ElredorSimpleCondition(plantObjectBillOfMaterial.Columns["OBJECT_SQ"], ElredorConditionOperatorType.In, plantObjectSeqs);
+			ElredorSimpleCondition refCondition = new ElredorSimpleCondition(plantObjectBillOfMaterial.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, plantObjectSeqs);
 			plantObjectBillOfMaterial.AddCondition(refCondition);
 			return plantObjectBillOfMaterialManagement.QueryPlantArticleObject(plantObjectBillOfMaterial, Options);
 		}

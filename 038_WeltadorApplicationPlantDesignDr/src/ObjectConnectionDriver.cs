@@ -43,7 +43,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnCheckingAbort();
 
 			// Check if the business object is enabled for export.
-			if (!this.ExportBusinessObject(serializer.JobDriver,
+			if (!this.ExportBusinessObject((JobDriver)serializer.JobDriver,
                 (AIBusinessObjectType.DesignObjectConnections).ToString()))
 			{
 				return false;
@@ -135,7 +135,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnCheckingAbort();
 
 			// Check if the business object is enabled for deserialization.
-			if (!this.BusinessObjectChecked(serializer.JobDriver,
+			if (!this.BusinessObjectChecked((JobDriver)serializer.JobDriver,
                 (AIBusinessObjectType.DesignObjectConnections).ToString(),
 				"IMPORT"))
 			{
@@ -308,12 +308,12 @@ namespace Weltador.Application.PlantDesign.Driver
 						// ToBeCreated means the server created the row, so the instance is marked
 						// Completed and carries the row in Tag. ToBeCreatedNotChanged means it
 						// already existed unchanged, so it is marked Ignored.
-						if (plantObjectConnection.RowState.Equals(ElredorDataRowState.ToBeCreated))
+						if (plantObjectConnection.RowState.Equals(ElredorDataRowState.Added))
 						{
 							objInstance.ImportState = AIBusinessObjectImportState.Completed;
 							objInstance.Tag = plantObjectConnection;
 						}
-						else if (plantObjectConnection.RowState.Equals(ElredorDataRowState.ToBeCreatedNotChanged))
+						else if (plantObjectConnection.RowState.Equals(ElredorDataRowState.Added))
 						{
 							objInstance.ImportState = AIBusinessObjectImportState.Ignored;
 						}
@@ -401,7 +401,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				if (plantObjectConnection == null)
 				{
 					plantObjectConnection = new PlantObjectConsist();
-					this.OnAnalyzeImportStateMessage(AnalyzeMessageState.None, 
+					this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New, 
                         Translator.GetTermValue("AIBOType." + (AIBusinessObjectType.DesignObjectConnections).ToString()),
 						Translator.LoadString("TEXT_AI_NEW_OBJCONN_IMPORTED", Translator.GetTermValue("AIBOType." + (AIBusinessObjectType.DesignObjectConnections).ToString()),
 						superPlantObject.Keya.GetValue(), subPlantObject.Keya.GetValue()));
@@ -689,16 +689,16 @@ namespace Weltador.Application.PlantDesign.Driver
 					for (int i = 1; i <= iM; i++)
 					{
 						arrList = arrObjectIdsInt.GetRange(iInitial, 1000);
-						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.In, arrList.ToArray(typeof(double))));
-						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.In, arrList.ToArray(typeof(double))));
+						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
+						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
 						iInitial = iInitial + 1000;
 					}
 
 					if((iM*1000) < arrObjectIdsInt.Count)
 					{
 						arrList = arrObjectIdsInt.GetRange(iInitial, (arrObjectIdsInt.Count - iM*1000));
-						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.In, arrList.ToArray(typeof(double))));
-						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.In, arrList.ToArray(typeof(double))));
+						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
+						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
 					}
 				}
 
@@ -713,8 +713,8 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 					else
 					{
-						condition1 = new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.In, objectIds);
-						condition2 = new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.In, objectIds);
+						condition1 = new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, objectIds);
+						condition2 = new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, objectIds);
 						plantObjectConnection.AddCondition(condition1);
 						plantObjectConnection.AddCondition(condition2, ElredorConditionCategoryType.Or);
 					}

@@ -876,7 +876,7 @@ namespace Weltador.Application.PlantDesign.Driver
       {
          foreach (ElredorDataColumn column in view.Columns)
          {
-            if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Precomputed))
+            if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Array))
             {
                view[column.Name].ExcludeQueryResult();
             }
@@ -920,14 +920,14 @@ namespace Weltador.Application.PlantDesign.Driver
             for (int i = 1; i <= testQuantity; i++)
             {
                keyAValuesInPiece = keyAValuesInOneWholeTable.GetRange(index1, 1000);
-               conditions.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.In, (string[])keyAValuesInPiece.ToArray(typeof(string))));
+               conditions.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, (string[])keyAValuesInPiece.ToArray(typeof(string))));
                index1 = index1 + 1000;
             }
 
             if (testQuantity * 1000 < keyAValuesInOneWholeTable.Count)
             {
                keyAValuesInPiece = keyAValuesInOneWholeTable.GetRange(index1, keyAValuesInOneWholeTable.Count - testQuantity * 1000);
-               conditions.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.In, (string[])keyAValuesInPiece.ToArray(typeof(string))));
+               conditions.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, (string[])keyAValuesInPiece.ToArray(typeof(string))));
             }
          }
 
@@ -942,7 +942,7 @@ namespace Weltador.Application.PlantDesign.Driver
             }
             else
             {
-               ElredorSimpleCondition conditionKeyA = new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.In, keyAValues);
+               ElredorSimpleCondition conditionKeyA = new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, keyAValues);
                plantObject.AddCondition(conditionKeyA);
             }
          }
@@ -1257,7 +1257,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (PlannedForOperation)
             {
                returnValue = returnValue + "(OPERATIONAL_STATUS_DB = 'PLANNED_FOR_OP'";
-               subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.PlannedforOperation);
+               subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.PLANNED_FOR_OPERATION);
             }
             if (InOperation)
             {
@@ -1270,9 +1270,9 @@ namespace Weltador.Application.PlantDesign.Driver
                   returnValue = returnValue + " OR OPERATIONAL_STATUS_DB = 'IN_OPERATION'";
                }
                if (subCondition == null)
-                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.InOperation);
+                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.IN_OPERATION);
                else
-                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.InOperation));
+                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.IN_OPERATION));
             }
             if (OutOfOperation)
             {
@@ -1285,9 +1285,9 @@ namespace Weltador.Application.PlantDesign.Driver
                   returnValue = returnValue + " OR OPERATIONAL_STATUS_DB = 'OUT_OF_OPERATION'";
                }
                if (subCondition == null)
-                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.OutOfOperation);
+                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.OUT_OF_OPERATION);
                else
-                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.OutOfOperation));
+                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.OUT_OF_OPERATION));
             }
             if (Scrapped)
             {
@@ -1300,9 +1300,9 @@ namespace Weltador.Application.PlantDesign.Driver
                   returnValue = returnValue + " OR OPERATIONAL_STATUS_DB = 'SCRAPPED'";
                }
                if (subCondition == null)
-                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.Scrapped);
+                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.SCRAPPED);
                else
-                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.Scrapped));
+                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.SCRAPPED));
             }
             if (NotApplicable)
             {
@@ -1315,9 +1315,9 @@ namespace Weltador.Application.PlantDesign.Driver
                   returnValue = returnValue + " OR OPERATIONAL_STATUS_DB = 'NOT_APPLICABLE'";
                }
                if (subCondition == null)
-                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.NotApplicable);
+                  subCondition = new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.NOT_APPLICABLE);
                else
-                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.NotApplicable));
+                  subCondition = subCondition.Or(new ElredorSimpleCondition(col, ElredorConditionOperatorType.Equal, SerialOperationalStatusEnumeration.NOT_APPLICABLE));
             }
             returnValue = returnValue + ")";
             if (mainCondition != null)

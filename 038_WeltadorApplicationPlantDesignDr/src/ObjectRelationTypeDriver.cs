@@ -181,7 +181,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				importedPlantObjectRelationTypeTable = plantObjectRelationTypeTable ;
 
-				foreach (Log logEntry in log.Rows)
+				foreach (Weltador.Application.PlantDesignManagement.Log logEntry in log.Rows)
 				{
 					if (!logEntry.Message.GetValue().Equals(""))
 					{
@@ -213,7 +213,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						}
 						BusinessObjectInstance objRelType = ObjectRelationTypeArray[index];
 
-						if (plantObjRelType.RowState.Equals(ElredorDataRowState.Inserted))
+						if (plantObjRelType.RowState.Equals(ElredorDataRowState.Added))
 						{
 							objRelType.ImportState = AIBusinessObjectImportState.New;
 							// Only new rows keep the server entity in Tag. Modified rows only get
@@ -279,7 +279,7 @@ namespace Weltador.Application.PlantDesign.Driver
 							// before that call it always returns false.
 							if (ExistConnectionType(connType))
 							{
-								OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()) + " " + GetIdentifier(paramValues) + " : " + Translator.GetTermValue("TEXT_VAL_CONN_TYPE_EXISTS"));
+								OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()) + " " + GetIdentifier(paramValues) + " : " + Translator.GetTermValue("TEXT_VAL_CONN_TYPE_EXISTS"));
 								return ;
 							}
 							else 
@@ -304,7 +304,7 @@ namespace Weltador.Application.PlantDesign.Driver
 							{
 								if (ExistConnectionType(connType))
 								{
-									OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()) + " " + GetIdentifier(paramValues) + " : " + Translator.GetTermValue("TEXT_VAL_CONN_TYPE_EXISTS"));
+									OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()) + " " + GetIdentifier(paramValues) + " : " + Translator.GetTermValue("TEXT_VAL_CONN_TYPE_EXISTS"));
 									return ;
 								}
 							}
@@ -313,7 +313,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						{
 							if (connType != null && ExistConnectionType(connType))
 							{
-								OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()) + " " + GetIdentifier(paramValues) + " : " + Translator.GetTermValue("TEXT_VAL_CONN_TYPE_EXISTS"));
+								OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectRelationType.ToString()) + " " + GetIdentifier(paramValues) + " : " + Translator.GetTermValue("TEXT_VAL_CONN_TYPE_EXISTS"));
 								return ;
 							}
 						}
@@ -375,7 +375,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						{
 							if ((paramValues["Instance"] as Hashtable)[mappedColumn].Equals(""))
 							{
-								OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_MISSING_VAL", property.Column));
+								OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_MISSING_VAL", property.Column));
 								if (property.IsKey)
 									mandatoryValid = false;
 							}
@@ -393,14 +393,14 @@ namespace Weltador.Application.PlantDesign.Driver
 								}
 								else
 								{
-									OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_MISSING", property.Column));
+									OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_MISSING", property.Column));
 									if (property.IsKey)
 										mandatoryValid = false;
 								}
 							}
 							else
 							{
-								OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_MISSING", property.Column));
+								OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_MISSING", property.Column));
 								if (property.IsKey)
 									mandatoryValid = false;
 							}
@@ -408,7 +408,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 					else
 					{
-						OnAnalyzeImportStateMessage(AnalyzeMessageState.ImportFailed, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_INVALID", property.Column));
+						OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType.ObjectRelationType"), PlantObjectRelationType.Schema.GetType() + GetIdentifier(paramValues) + " : " + Translator.LoadString("TEXT_LOG_MANDATORY_FIELD_INVALID", property.Column));
 						if (property.IsKey)
 							mandatoryValid = false;
 					}
@@ -575,7 +575,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				// Exclude all child objects and file attachments
 				//
 				if(view.Columns[index].Type.Equals(ElredorAttributeType.Aggregate) ||
-					view.Columns[index].Type.Equals(ElredorAttributeType.File))
+					view.Columns[index].Type.Equals(ElredorAttributeType.Binary))
 				{
 					view[view.Columns[index].Name].ExcludeQueryResult();
 				}

@@ -44,7 +44,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		internal bool Serialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
 		{
 			serializer.OnCheckingAbort();
-			if (!ExportBusinessObject(serializer.JobDriver, AIBusinessObjectType.DesignObjectChars.ToString()))
+			if (!ExportBusinessObject((JobDriver)serializer.JobDriver, AIBusinessObjectType.DesignObjectChars.ToString()))
 				return false;
 			
 			serializer.OnSerializationProgress(AIBusinessObjectType.DesignObjectChars);
@@ -91,7 +91,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		internal bool Deserialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
 		{
 			serializer.OnCheckingAbort();
-			if (!BusinessObjectChecked(serializer.JobDriver, AIBusinessObjectType.DesignObjectChars.ToString(), "IMPORT"))
+			if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, AIBusinessObjectType.DesignObjectChars.ToString(), "IMPORT"))
 				return false;
 
 			BusinessObjectInstance[] instances;
@@ -192,7 +192,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					return false;
 				}
 
-				foreach(Log returnLog in logTable)
+				foreach(Weltador.Application.PlantDesignManagement.Log returnLog in logTable)
 				{
 					if(!returnLog.Message.GetValue().Equals("")) 
 					{
@@ -238,7 +238,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						// A New row state means the server created the specification, so the
 						// instance counts as Updated and keeps the row in Tag. An Unchanged row
 						// state means it already existed, so the instance is marked Invalid.
-						if (tObj.RowState.Equals(ElredorDataRowState.New))
+						if (tObj.RowState.Equals(ElredorDataRowState.Added))
 						{
 							objTechSpecInstance.ImportState = AIBusinessObjectImportState.Updated;
 							objTechSpecInstance.Tag = tObj;
@@ -258,7 +258,7 @@ namespace Weltador.Application.PlantDesign.Driver
 							// Invalid in the same pass. A later new value row can still turn one
 							// of those into Updated, because the check skips only instances that
 							// are already Updated.
-							if(tObj.SpecAlphanums.Table[j].RowState.Equals(ElredorDataRowState.New))
+							if(tObj.SpecAlphanums.Table[j].RowState.Equals(ElredorDataRowState.Added))
 							{
 								foreach (BusinessObjectInstance objectPropertyInstance in technicalAttributeValueCollection)
 								{
@@ -293,7 +293,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						// Numeric
 						for (j = 0; j < tObj.SpecNumerics.Table.Count; j++)
 						{
-							if(tObj.SpecNumerics.Table[j].RowState.Equals(ElredorDataRowState.New))
+							if(tObj.SpecNumerics.Table[j].RowState.Equals(ElredorDataRowState.Added))
 							{
 								foreach (BusinessObjectInstance objectPropertyInstance in technicalAttributeValueCollection)
 								{
@@ -441,7 +441,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				this.plantObjTechSpec = new TechnicalObjectSpecification();
 
-				int messageImportCheckID = (int)AnalyzeMessageState.Checked;
+				int messageImportCheckID = (int)AnalyzeMessageState.New;
 				string messageImportCheckHeader_0 = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObjectChars.ToString());
 				string messageImportCheckMessage_0 = Translator.LoadString("TEXT_AI_NEW_OBJTECHSPEC_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObjectChars.ToString()), plantObject.Keya.GetValue(), technicalClass);
 				this.OnAnalyzeImportStateMessage((AnalyzeMessageState)messageImportCheckID, messageImportCheckHeader_0, messageImportCheckMessage_0);
@@ -558,7 +558,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				// Aggregate columns are excluded from the result, so the plant object query
 				// returns only the object's own columns.
-				if (column.Type.Equals(ElredorAttributeType.Aggregate) ||column.Type.Equals(ElredorAttributeType.SelectAggregate))
+				if (column.Type.Equals(ElredorAttributeType.Aggregate) ||column.Type.Equals(ElredorAttributeType.Array))
 					view[column.Name].ExcludeQueryResult();
 			}
 
@@ -703,14 +703,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int r =1; r <=iCount; r++)
 				{
 					objList = tempList.GetRange(percent1000, 1000);
-					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.In, objList.ToArray(typeof(string))) ); 
+					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 					percent1000 += 1000;
 
 				}
 				if(iCount*1000 < tempList.Count)
 				{
 					objList = tempList.GetRange(percent1000,tempList.Count - iCount*1000);
-					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.In, objList.ToArray(typeof(string))) ); 
+					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
 
@@ -722,12 +722,12 @@ namespace Weltador.Application.PlantDesign.Driver
 					{
 						// The chunks are joined with AndCategory, while the single-list branch
 						// uses the default category.
-						plantObject.AddCondition(objCondition, ElredorConditionCategoryType.AndCategory);
+						plantObject.AddCondition(objCondition, ElredorConditionCategoryType.And);
 					}
 				}
 				else
 				{
-					ElredorSimpleCondition objCondition = new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.In, objectIds);
+					ElredorSimpleCondition objCondition = new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objectIds);
 					plantObject.AddCondition(objCondition);
 				}
 			}
@@ -841,14 +841,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int r =1; r <=iCount; r++)
 				{
 					objList = tempList.GetRange(percent1000, 1000);
-					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.In, objList.ToArray(typeof(string))) ); 
+					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 					percent1000 += 1000;
 
 				}
 				if(iCount*1000 < tempList.Count)
 				{
 					objList = tempList.GetRange(percent1000,tempList.Count - iCount*1000);
-					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.In, objList.ToArray(typeof(string))) ); 
+					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
 
@@ -858,12 +858,12 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach(ElredorSimpleCondition objCondition in objectConditionCollection)
 					{
-						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.AndCategory);
+						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.And);
 					}
 				}
 				else
 				{
-					ElredorSimpleCondition objCondition = new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.In, objectIds);
+					ElredorSimpleCondition objCondition = new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objectIds);
 					technicalObjectReference.AddCondition(objCondition);
 				}
 			}
@@ -909,14 +909,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int r =1; r <=iCount; r++)
 				{
 					objList = tempList.GetRange(percent1000, 1000);
-					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.In, objList.ToArray(typeof(string))) ); 
+					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 					percent1000 += 1000;
 
 				}
 				if(iCount*1000 < tempList.Count)
 				{
 					objList = tempList.GetRange(percent1000,tempList.Count - iCount*1000);
-					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.In, objList.ToArray(typeof(string))) ); 
+					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
 
@@ -926,12 +926,12 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach(ElredorSimpleCondition objCondition in objectConditionCollection)
 					{
-						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.AndCategory);
+						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.And);
 					}
 				}
 				else
 				{
-					ElredorSimpleCondition objCondition = new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.In, objectIds);
+					ElredorSimpleCondition objCondition = new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objectIds);
 					technicalObjectReference.AddCondition(objCondition);
 				}
 			}

@@ -178,7 +178,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				plantObject = new PlantPlant();
 				this.createBusinessObject(plantObject, paramValues);
 
-				OnAnalyzeImportStateMessage(AnalyzeMessageState.OK, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), plantName));
+				OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), plantName));
 				return;
 			}
 			
@@ -204,7 +204,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				if (plantObject == null)
 				{
 					plantObject = new PlantPlant();
-					OnAnalyzeImportStateMessage(AnalyzeMessageState.OK, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), plantName));
+					OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), plantName));
 					return;
 				}
 				OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_PLANT_NOINSTANCE", plantName));

@@ -178,7 +178,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				stdObj				= new PlantStandard();
 				this.createBusinessObject(stdObj, paramValues);
-				OnAnalyzeImportStateMessage(AnalyzeMessageState.OK, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), standardName));
+				OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), standardName));
 			}
 			else
 			{				
@@ -205,7 +205,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				if (stdObj == null)
 				{
 					stdObj = new PlantStandard();
-					OnAnalyzeImportStateMessage(AnalyzeMessageState.OK, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), stdNameFromJob));
+					OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), stdNameFromJob));
 					return;
 				}
 				OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard.ToString()), this.Translator.LoadString("TEXT_AI_STD_NOINSTANCE", stdNameFromJob));
@@ -340,7 +340,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			foreach(ElredorDataColumn column in view.Columns)
 			{
-				if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Child))
+				if (column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Array))
 				{
 					view[column.Name].ExcludeQueryResult();
 				}

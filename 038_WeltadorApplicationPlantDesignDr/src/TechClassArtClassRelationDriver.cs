@@ -68,7 +68,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnCheckingAbort();
 			
 			//Check the permissions.
-			if (!this.BusinessObjectChecked(serializer.JobDriver, "DesignPartClassChars", "EXPORT"))
+			if (!this.BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPartClassChars", "EXPORT"))
 			{
 				return false;
 			}
@@ -144,7 +144,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnCheckingAbort();
 			
 			//Check the permissions.
-			if (!this.BusinessObjectChecked(serializer.JobDriver, "DesignPartClassChars", "IMPORT"))
+			if (!this.BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPartClassChars", "IMPORT"))
 			{
 				return false;
 			}
@@ -253,7 +253,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				    
 				    tempTab = plantTechClassDesignPartClassRelationTab;
 				    
-				    foreach (Log item in notSavedTech)
+				    foreach (Weltador.Application.PlantDesignManagement.Log item in notSavedTech)
 				    {
 				    	if (!item.Message.GetValue().Equals(""))
 				    		LogManager.Instance().LogError(LogFlow.ActivityRun, LogType.CustomMessage, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", new string[]{this.Translator.LoadString("BusinessObjectType.DesignPartClassChars"), this.GetDisplayKeyValue(AIBusinessObjectType.TechnicalClassDesignPartClassRelation, synchKeyList[int.Parse(item.LogID.GetValue())].ToString())}), new Exception(item.Message.GetValue()));    
@@ -287,7 +287,7 @@ namespace Weltador.Application.PlantDesign.Driver
 	                        // Changed rows keep their server record in Tag for later processing.
 	                        // Deleted rows are marked NoChanges. Rows in other states leave the
 	                        // instance state as it was.
-	                        if (plantTechnicalClassDesignPartClassRelation.RowState.Equals(ElredorDataRowState.Changed))
+	                        if (plantTechnicalClassDesignPartClassRelation.RowState.Equals(ElredorDataRowState.Modified))
 							{
 								newOpcRelRootInstance.ImportState = AIBusinessObjectImportState.Changed;
 								
@@ -674,13 +674,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
 					tempStringCol = fullList.GetRange(conditionCounter, 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 					conditionCounter = conditionCounter + 1000;
 				}								
 				if (maxConditions * 1000 < designpartClassArray.Length)
 				{
 					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}			
 			}
 			
@@ -695,7 +695,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition conditionDesignPartClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, designpartClassArray);		
+					ElredorSimpleCondition conditionDesignPartClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, designpartClassArray);		
 					plantTechClassDesignPartClassRelationQuery.AddCondition(conditionDesignPartClasses);
 				}
 			}
@@ -714,13 +714,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
 					tempStringCol = fullList.GetRange(conditionCounter, 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 					conditionCounter = conditionCounter + 1000;
 				}								
 				if (maxConditions * 1000 < techClassArray.Length)
 				{
 					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}
 			}			
 			
@@ -735,7 +735,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition conditionTechClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassArray);	
+					ElredorSimpleCondition conditionTechClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassArray);	
 					plantTechClassDesignPartClassRelationQuery.AddCondition(conditionTechClasses, ElredorConditionCategoryType.Or);
 				}
 			}
@@ -821,13 +821,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
 					tempStringCol = fullList.GetRange(conditionCounter, 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 					conditionCounter = conditionCounter + 1000;
 				}								
 				if (maxConditions * 1000 < designpartClassArray.Length)
 				{
 					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}			
 			}
 			
@@ -842,7 +842,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition conditionDesignPartClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, designpartClassArray);		
+					ElredorSimpleCondition conditionDesignPartClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, designpartClassArray);		
 					plantTechClassDesignPartClassRelationQuery.AddCondition(conditionDesignPartClasses);
 				}
 			}
@@ -859,13 +859,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
 					tempStringCol = fullList.GetRange(conditionCounter, 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 					conditionCounter = conditionCounter + 1000;
 				}								
 				if (maxConditions * 1000 < techClassArray.Length)
 				{
 					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}
 			}			
 			
@@ -880,7 +880,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition conditionTechClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassArray);	
+					ElredorSimpleCondition conditionTechClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassArray);	
 					plantTechClassDesignPartClassRelationQuery.AddCondition(conditionTechClasses, ElredorConditionCategoryType.Or);
 				}
 			}
@@ -934,13 +934,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
 					tempStringCol = fullList.GetRange(conditionCounter, 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 					conditionCounter = conditionCounter + 1000;
 				}								
 				if (maxConditions * 1000 < designpartClassArray.Length)
 				{
 					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}			
 			}
 			
@@ -955,7 +955,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition conditionDesignPartClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.In, designpartClassArray);		
+					ElredorSimpleCondition conditionDesignPartClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, designpartClassArray);		
 					plantTechClassDesignPartClassRelationQuery.AddCondition(conditionDesignPartClasses);
 				}
 			}
@@ -972,13 +972,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
 					tempStringCol = fullList.GetRange(conditionCounter, 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 					conditionCounter = conditionCounter + 1000;
 				}								
 				if (maxConditions * 1000 < techClassArray.Length)
 				{
 					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
-					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, tempStringCol.ToArray(typeof(string))));	
+					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}
 			}			
 			
@@ -993,7 +993,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					ElredorSimpleCondition conditionTechClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassArray);	
+					ElredorSimpleCondition conditionTechClasses = new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassArray);	
 					plantTechClassDesignPartClassRelationQuery.AddCondition(conditionTechClasses, ElredorConditionCategoryType.Or);
 				}
 			}

@@ -261,7 +261,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 // Entries with an empty message are skipped. Others are reported against the key
                 // found at their LogID position in logInformationIndex.
-                foreach (Log log in importedTechnicalClassObjClassRelationsErrorMessages)
+                foreach (Weltador.Application.PlantDesignManagement.Log log in importedTechnicalClassObjClassRelationsErrorMessages)
                 {
                     if( !log.Message.GetValue().Equals("") )
                         LogManager.Instance().LogError( LogFlow.Import, LogType.SingleBO, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", 
@@ -306,12 +306,12 @@ namespace Weltador.Application.PlantDesign.Driver
                         // New means the save succeeded. The record is then kept in the instance
                         // Tag. ModifyFailed marks the instance as an error. Rows in any other
                         // state keep their current import state.
-                        if ( techClassObjClassRelation.RowState.Equals( ElredorDataRowState.New ) )
+                        if ( techClassObjClassRelation.RowState.Equals( ElredorDataRowState.Added ) )
                         {
                             businessObjectInstance.ImportState = AIBusinessObjectImportState.Ok;
                             businessObjectInstance.Tag         = techClassObjClassRelation;
                         }
-                        else if ( techClassObjClassRelation.RowState.Equals( ElredorDataRowState.ModifyFailed ) )
+                        else if ( techClassObjClassRelation.RowState.Equals( ElredorDataRowState.Unchanged ) )
                             businessObjectInstance.ImportState = AIBusinessObjectImportState.Error;
                     }
                 }
@@ -390,7 +390,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         try
                         {
                             string standardName = plantStandard.StdName.GetValue();
-                            int logType = (int)AnalyzeMessageState.Done;
+                            int logType = (int)AnalyzeMessageState.New;
                             string boType = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ObjectClassChars.ToString());
                             LocalizeEngine localizeEngine = Translator;
                             string errorMessageID = "TEXT_AI_NEW_CLASSTECHCLASS_IMPORTED";
@@ -685,14 +685,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     for (int countOR = 1; countOR <= count; countOR++)
                     {
                         tempValues = attrValues.GetRange(startIndex, 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
                         startIndex = startIndex + 1000;
                     }
                     if (count * 1000 < classes.Length)
                     {
                         tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
                 }
@@ -709,7 +709,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In, classes);
+                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, classes);
                     Query.AddCondition(handled);
                 }
             }
@@ -729,14 +729,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     for (int countOR = 1; countOR <= count1; countOR++)
                     {
                         tempValues = attrValues.GetRange(startIndex, 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
                         startIndex = startIndex + 1000;
                     }
                     if (count1 * 1000 < techClasses.Length)
                     {
                         tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
                 }
@@ -752,7 +752,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClasses);
+                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClasses);
                     Query.AddCondition(handled, ElredorConditionCategoryType.And);
                 }
             }
@@ -799,14 +799,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     for (int countOR = 1; countOR <= count; countOR++)
                     {
                         tempValues = attrValues.GetRange(startIndex, 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
                         startIndex = startIndex + 1000;
                     }
                     if (count*1000<classList.Length)
                     {
                         tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
                 }
@@ -822,7 +822,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In, classList);
+                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, classList);
                     Query.AddCondition(handled);
                 }
             }
@@ -840,14 +840,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     for (int countOR = 1; countOR <= count1; countOR++)
                     {
                         tempValues = attrValues.GetRange(startIndex, 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
                         startIndex = startIndex + 1000;
                     }
                     if (count1 * 1000 < techClassList.Length)
                     {
                         tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
                 }
@@ -863,7 +863,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassList);
+                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassList);
                     Query.AddCondition(handled, ElredorConditionCategoryType.And);
                 }
             }
@@ -906,14 +906,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     for (int countOR = 1; countOR <= count; countOR++)
                     {
                         tempValues = attrValues.GetRange(startIndex, 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
                         startIndex = startIndex + 1000;
                     }
                     if (count * 1000 < classList.Length)
                     {
                         tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
                 }
@@ -929,7 +929,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.In, classList);
+                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, classList);
                     Query.AddCondition(handled);
                 }
             }
@@ -947,14 +947,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     for (int countOR = 1; countOR <= count1; countOR++)
                     {
                         tempValues = attrValues.GetRange(startIndex, 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
                         startIndex = startIndex + 1000;
                     }
                     if (count1 * 1000 < techClassList.Length)
                     {
                         tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * 1000);
-                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In,
+                        orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
                 }
@@ -970,7 +970,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassList);
+                    ElredorSimpleCondition handled = new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassList);
                     Query.AddCondition(handled, ElredorConditionCategoryType.And);
                 }
             }

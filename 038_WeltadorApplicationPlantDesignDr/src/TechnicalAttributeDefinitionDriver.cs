@@ -290,7 +290,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     return false;
                 }
 
-                foreach (Log record in logTable.Rows)
+                foreach (Weltador.Application.PlantDesignManagement.Log record in logTable.Rows)
                 {
                     // Only log rows with a non-empty message are reported. LogID must parse to an
                     // int that is a valid index into order.
@@ -333,7 +333,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             instance.ImportState = AIBusinessObjectImportState.Accepted;
                             instance.Tag = attributeTDe;
                         }
-                        else if (attributeTDe.RowState.Equals(ElredorDataRowState.Rejected))
+                        else if (attributeTDe.RowState.Equals(ElredorDataRowState.Unchanged))
                             instance.ImportState = AIBusinessObjectImportState.RejectedWithError;
                     }
                 }
@@ -375,7 +375,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                     createBusinessObject(plantTechnicalAttribute, paramValues);
 
-                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Information, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.CommodityCodeLink.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.CommodityCodeLink.ToString()), attrName));
+                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Info, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.CommodityCodeLink.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.CommodityCodeLink.ToString()), attrName));
                 }
                 else
                 {
@@ -505,7 +505,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             foreach (ElredorDataColumn col in view.Columns)
             {
-                if ((col.Type).Equals(ElredorAttributeType.Aggregate) || (col.Type).Equals(ElredorAttributeType.CollectionAggregate))
+                if ((col.Type).Equals(ElredorAttributeType.Aggregate) || (col.Type).Equals(ElredorAttributeType.Array))
                     view[col.Name].ExcludeQueryResult();
             }
             return view;
@@ -590,7 +590,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int i = 1; i <= loops; i++)
                 {
                     attrList = tmpall.GetRange(pos, 1000);
-                    elredorSimpleConditions.Add(new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.Included, attrList.ToArray(typeof(String))));
+                    elredorSimpleConditions.Add(new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.ValueIn, attrList.ToArray(typeof(String))));
                     pos = pos + 1000;
                 }
 
@@ -598,7 +598,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 if (loops * 1000 < tmpall.Count)
                 {
                     attrList = tmpall.GetRange(pos, tmpall.Count - loops * 1000);
-                    elredorSimpleConditions.Add(new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.Included, attrList.ToArray(typeof(String))));
+                    elredorSimpleConditions.Add(new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.ValueIn, attrList.ToArray(typeof(String))));
                 }
 
             }
@@ -608,12 +608,12 @@ namespace Weltador.Application.PlantDesign.Driver
                 if (loops != 0)
                 {
                     foreach (ElredorSimpleCondition cond in elredorSimpleConditions)
-                        attributeDefinitionQueryRecord.AddCondition(cond, ElredorConditionCategoryType.CategoryAnd);
+                        attributeDefinitionQueryRecord.AddCondition(cond, ElredorConditionCategoryType.And);
 
                 }
                 else
                 {
-                    ElredorSimpleCondition fsc = new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.Included, chunkAttributes);
+                    ElredorSimpleCondition fsc = new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.ValueIn, chunkAttributes);
                     attributeDefinitionQueryRecord.AddCondition(fsc);
                 }
             }

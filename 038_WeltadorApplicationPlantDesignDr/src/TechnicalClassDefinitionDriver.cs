@@ -242,7 +242,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int i = 1; i <= dividedIn; i++)
                 {
                     sublist = techClasses.GetRange(position, 1000);
-                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, sublist.ToArray(typeof(string))));
+                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
                     position = position + 1000;
                 }
                 // Remainder set for the names beyond the last full block of 1000; for 2500 names
@@ -250,7 +250,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 if ((dividedIn * 1000) < techClasses.Count)
                 {
                     sublist = techClasses.GetRange(position, techClasses.Count - (dividedIn * 1000));
-                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, sublist.ToArray(typeof(string))));
+                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
                 }
             }
             if (techClasses.Count != 0)
@@ -264,7 +264,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition condTechClass = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, techClasses.ToArray(typeof(string)));
+                    ElredorSimpleCondition condTechClass = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClasses.ToArray(typeof(string)));
                     plantTechnicalClassDefinition.AddCondition(condTechClass);
                 }
             }
@@ -298,13 +298,13 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int i = 1; i <= dividedIn; i++)
                 {
                     sublist = techClasses.GetRange(position, 1000);
-                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, sublist.ToArray(typeof(string))));
+                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
                     position = position + 1000;
                 }
                 if ((dividedIn * 1000) < techClasses.Count)
                 {
                     sublist = techClasses.GetRange(position, techClasses.Count - (dividedIn * 1000));
-                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, sublist.ToArray(typeof(string))));
+                    list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
                 }
             }
             if (techClasses.Count != 0)
@@ -318,7 +318,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition condTechClass = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, techClasses.ToArray(typeof(string)));
+                    ElredorSimpleCondition condTechClass = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClasses.ToArray(typeof(string)));
                     plantTechnicalClassDefinition.AddCondition(condTechClass);
                 }
             }
@@ -405,7 +405,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 returnedPlantTechnicalClassTable = plantTechnicalClassTable;
 
-                foreach (Log logRecord in log.Rows)
+                foreach (Weltador.Application.PlantDesignManagement.Log logRecord in log.Rows)
                 {
                     // LogID is used as an index into techClassNames, which holds the names of this
                     // batch in the order they were added to the table.
@@ -438,7 +438,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // New rows were created by the import and are marked Valid with the saved
                         // record as tag; unchanged rows already existed. Other row states leave
                         // the import state as it was.
-                        if (plantTechClassDefinition.RowState.Equals(ElredorDataRowState.New))
+                        if (plantTechClassDefinition.RowState.Equals(ElredorDataRowState.Added))
                         {
                             techClassBOInstance.ImportState = AIBusinessObjectImportState.Valid;
                             techClassBOInstance.Tag = plantTechClassDefinition;
@@ -482,7 +482,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     this.planttechnicalclass = new PlantTechnicalClass();
                     this.createBusinessObject(this.planttechnicalclass, paramValues);
-                    this.OnAnalyzeImportStateMessage(Weltador.Application.PlantDesign.Driver.AnalyzeMessageState.Ok, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), technicalClass));
+                    this.OnAnalyzeImportStateMessage(Weltador.Application.PlantDesign.Driver.AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), technicalClass));
                     return;
                 }
 
@@ -529,7 +529,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             foreach (ElredorDataColumn column in view.Columns)
             {
-                if (column.Type.Equals(ElredorAttributeType.Array) || column.Type.Equals(ElredorAttributeType.LargeText))
+                if (column.Type.Equals(ElredorAttributeType.Array) || column.Type.Equals(ElredorAttributeType.Aggregate))
                 {
                     view[column.Name].ExcludeQueryResult();
                 }
@@ -604,7 +604,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 techClassNamesArr[i - skipRows] = techClassNames[i];
             }
 
-            ElredorSimpleCondition cond = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.EqualsIgnoreCaseSet, techClassNamesArr);
+            ElredorSimpleCondition cond = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassNamesArr);
             plantTechnicalClassDefinition.AddCondition(cond);
 
             return this.QueryPlantTechnicalClassDefinitions(plantTechnicalClassDefinition);

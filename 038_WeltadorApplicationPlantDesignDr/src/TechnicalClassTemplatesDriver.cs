@@ -265,7 +265,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 result = plantTechClassTemplatesTable;
 					
-				foreach (Log log in logTable1)
+				foreach (Weltador.Application.PlantDesignManagement.Log log in logTable1)
 				{
 	
 					if (!((log.Message).GetValue()).Equals(""))
@@ -569,7 +569,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             foreach (ElredorDataColumn column in view.Columns)
             {
-                if (column.Type.Equals(ElredorAttributeType.Array) || column.Type.Equals(ElredorAttributeType.Table))
+                if (column.Type.Equals(ElredorAttributeType.Array) || column.Type.Equals(ElredorAttributeType.Aggregate))
                 {
                     view[column.Name].ExcludeQueryResult();
                 }
@@ -830,14 +830,14 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int i = 1; i <= refineLoopCount; i++)
                 {
                     refineTechClassArrayList = techClassTempList.GetRange(refineStart, 1000);
-                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, refineTechClassArrayList.ToArray(typeof(string))));
+                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
                     refineStart = refineStart + 1000;
                 }
 
                 if ((refineLoopCount * 1000) < techClassTempList.Count)
                 {
                     refineTechClassArrayList = techClassTempList.GetRange(refineStart, techClassTempList.Count - (refineLoopCount * 1000));
-                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, refineTechClassArrayList.ToArray(typeof(string))));
+                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
                 }
             }
 
@@ -854,7 +854,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassList);
+                    ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassList);
                     plantTechnicalClassTemplates.AddCondition(condition);
                 }
 			}
@@ -897,14 +897,14 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int i = 1; i <= refineLoopCount; i++)
                 {
                     refineTechClassArrayList = techClassTempList.GetRange(refineStart, 1000);
-                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, refineTechClassArrayList.ToArray(typeof(string))));
+                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
                     refineStart = refineStart + 1000;
                 }
 
                 if ((refineLoopCount * 1000) < techClassTempList.Count)
                 {
                     refineTechClassArrayList = techClassTempList.GetRange(refineStart, techClassTempList.Count - (refineLoopCount * 1000));
-                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, refineTechClassArrayList.ToArray(typeof(string))));
+                    conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
                 }
             }
 
@@ -919,7 +919,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
                 else
                 {
-                    ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.In, techClassList);
+                    ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClassList);
                     plantTechnicalClassTemplates.AddCondition(condition);
                 }
             }

@@ -211,7 +211,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				
 
-				foreach (Log logEntry in log)
+				foreach (Weltador.Application.PlantDesignManagement.Log logEntry in log)
 				{
 					// Empty messages are skipped. For any other message, LogID is parsed as an
 					// index into tmpIdentifiersArrayList to name the failing group.
@@ -250,7 +250,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						// unchanged.
 						switch (technicalGroupDef.RowState)
 						{
-							case ElredorDataRowState.New:
+							case ElredorDataRowState.Added:
 								technicalGroupDefObject.ImportState = AIBusinessObjectImportState.normal;
 								technicalGroupDefObject.Tag = technicalGroupDef;
 								break;
@@ -270,7 +270,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						{
 							switch (technicalGroupDef.Specs.Table[j].RowState)
 							{
-								case ElredorDataRowState.New:
+								case ElredorDataRowState.Added:
 									foreach (BusinessObjectInstance prop in properties)
 									{
 										// Instances already marked as imported are not touched
@@ -366,7 +366,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					else
 					{
 						this.plantTechnicalGroupDef = new PlantTechnicalGroupDefinition();
-						this.OnAnalyzeImportStateMessage(AnalyzeMessageState.NewBO,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinition.ToString()),
+						this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinition.ToString()),
 							Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED",Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinition.ToString()),groupName));
 					
 					}
@@ -383,7 +383,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 				else
 				{
-					this.OnAnalyzeImportStateMessage(AnalyzeMessageState.UnusedBO,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinition.ToString()),
+					this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinition.ToString()),
 						Translator.LoadString("TEXT_AI_WILLNOTIMPORT",Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinition.ToString()),groupName));
 				}
 			}
@@ -443,7 +443,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				// Aggregate and entity columns are left out of the result, so the query returns
 				// only the plain group columns.
-				if (iColumn.Type.Equals(ElredorAttributeType.Aggregate) || iColumn.Type.Equals(ElredorAttributeType.Entity))
+				if (iColumn.Type.Equals(ElredorAttributeType.Aggregate) || iColumn.Type.Equals(ElredorAttributeType.Array))
 				{
 					view[iColumn.Name].ExcludeQueryResult();
 				}
@@ -483,7 +483,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if (plantTechnicalGroupSpec == null)						
 				{					
-					this.OnAnalyzeImportStateMessage(AnalyzeMessageState.NewBO,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinitionSpecification.ToString()),
+					this.OnAnalyzeImportStateMessage(AnalyzeMessageState.New,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinitionSpecification.ToString()),
 						Translator.LoadString("TEXT_AI_NEW_TECHGRPSPEC_IMPORTED",Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinitionSpecification.ToString()),groupName,identifier));					
 				}
 				else
@@ -492,7 +492,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					if (!sortOrder.Equals(plantTechnicalGroupSpec.SpecOrder.GetValue(0).ToString()))
 					{
 						
-						this.OnAnalyzeImportStateMessage(AnalyzeMessageState.ModifiedBO,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinitionSpecification.ToString()),
+						this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Modified,Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalGroupDefinitionSpecification.ToString()),
 							plantTechnicalGroupSpec.GetType().Name + "["+groupName+"] : " + Translator.LoadString("TEXT_AI_VALUE_MODIFIED",plantTechnicalGroupSpec.SpecOrder.Name) );
 					}
 				}
@@ -650,14 +650,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int loops=1; loops <= division; loops++)
 				{					
 					filterArrayList = filterCompleteList.GetRange(firstIndex, 1000);					
-					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.IN,filterArrayList.ToArray(typeof(string))));
+					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
 					firstIndex += 1000;
 				}
 
 				if((division * 1000) < filterCompleteList.Count)
 				{
 					filterArrayList = filterCompleteList.GetRange(firstIndex, (filterCompleteList.Count - (division * 1000)));					
-					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.IN,filterArrayList.ToArray(typeof(string))));
+					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
 				}
 			}			
 			
@@ -668,13 +668,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach (ElredorSimpleCondition dynamicCondition in techClassFilterArray)
 					{
-						plantTechnicalGroupDefinition.AddCondition(dynamicCondition,ElredorConditionCategoryType.OR);
+						plantTechnicalGroupDefinition.AddCondition(dynamicCondition,ElredorConditionCategoryType.Or);
 					}
 				}
 				else 
 				{
 					// Up to 1000 names fit into a single IN condition.
-					ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.IN,technicalClassNames);
+					ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,technicalClassNames);
 					plantTechnicalGroupDefinition.AddCondition(condition);
 				}
 			}
@@ -728,14 +728,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int loops=1; loops <= division; loops++)
 				{					
 					filterArrayList = filterCompleteList.GetRange(firstIndex, 1000);					
-					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.IN,filterArrayList.ToArray(typeof(string))));
+					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
 					firstIndex += 1000;
 				}
 
 				if((division * 1000) < filterCompleteList.Count)
 				{
 					filterArrayList = filterCompleteList.GetRange(firstIndex, (filterCompleteList.Count - (division * 1000)));					
-					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.IN,filterArrayList.ToArray(typeof(string))));
+					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
 				}
 			}			
 			
@@ -746,12 +746,12 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach (ElredorSimpleCondition dynamicCondition in techClassFilterArray)
 					{
-						plantTechnicalGroupDefinition.AddCondition(dynamicCondition,ElredorConditionCategoryType.OR);
+						plantTechnicalGroupDefinition.AddCondition(dynamicCondition,ElredorConditionCategoryType.Or);
 					}
 				}
 				else 
 				{
-					ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.IN,partTechClassArray);
+					ElredorSimpleCondition condition = new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,partTechClassArray);
 					plantTechnicalGroupDefinition.AddCondition(condition);
 				}
 			}			

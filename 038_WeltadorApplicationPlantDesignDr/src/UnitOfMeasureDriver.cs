@@ -45,10 +45,10 @@ namespace Weltador.Application.PlantDesign.Driver
 			bool OK;
 			
 			serializer.OnCheckingAbort();
-			OK = this.ExportBusinessObject(serializer.JobDriver, "Characteristics"); 
+			OK = this.ExportBusinessObject((JobDriver)serializer.JobDriver, "Characteristics"); 
 			// The short-circuit OR means the DesignPart check runs only when the Characteristics
 			// export is not selected; the export goes ahead if either one is selected.
-			OK = OK || this.ExportBusinessObject(serializer.JobDriver, "DesignPart"); 
+			OK = OK || this.ExportBusinessObject((JobDriver)serializer.JobDriver, "DesignPart"); 
 			if(OK ==false)
 				return false;
 
@@ -122,8 +122,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
             serializer.OnCheckingAbort();
 			// Same OR check as in Serialize, applied to the import selection.
-			OK = this.BusinessObjectChecked(serializer.JobDriver, "Characteristics", "IMPORT"); 
-			OK = OK || this.BusinessObjectChecked(serializer.JobDriver, "DesignPart", "IMPORT"); 
+			OK = this.BusinessObjectChecked((JobDriver)serializer.JobDriver, "Characteristics", "IMPORT"); 
+			OK = OK || this.BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPart", "IMPORT"); 
 			if(OK ==false)
 				return false;
 
@@ -188,7 +188,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					uom = new PlantUnitOfMeasure();
 					base.createBusinessObject(uom, paramValues);
-					OnAnalyzeImportStateMessage(AnalyzeMessageState.Analyzed, Translator.GetTermValue("AIBOType."+AIBusinessObjectType.UnitOfMeasure.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", new string[] { Translator.GetTermValue("AIBOType."+AIBusinessObjectType.UnitOfMeasure.ToString()), UnitCode }));
+					OnAnalyzeImportStateMessage(AnalyzeMessageState.New, Translator.GetTermValue("AIBOType."+AIBusinessObjectType.UnitOfMeasure.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", new string[] { Translator.GetTermValue("AIBOType."+AIBusinessObjectType.UnitOfMeasure.ToString()), UnitCode }));
 					return;
 				}
 				AnalyseInstanceProperties(uom, paramValues, migrationDriver, AIBusinessObjectType.UnitOfMeasure);
@@ -235,7 +235,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			foreach(ElredorDataColumn column in ((ElredorDataRow)view).Columns)
 			{
-				if(column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Detail))
+				if(column.Type.Equals(ElredorAttributeType.Aggregate) || column.Type.Equals(ElredorAttributeType.Array))
 				{
 					((ElredorDataRow)view)[column.Name].ExcludeQueryResult();
 				}
@@ -293,13 +293,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = 1; i <= numberOfTimes; i++)
 				{
 					aa = valueList.GetRange(spacer,1000);
-					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.In, aa.ToArray(typeof (string))));
+					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, aa.ToArray(typeof (string))));
 					spacer += 1000;
 				}
 				if(numberOfTimes*1000<valueList.Count)
 				{
 					aa = valueList.GetRange(spacer,(valueList.Count-(numberOfTimes)*1000));
-					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.In, aa.ToArray(typeof (string))));
+					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, aa.ToArray(typeof (string))));
 				}
 			}
 
@@ -316,7 +316,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					// With no codes the query gets no code filter, so it returns every unit used
 					// in the application.
-					ElredorSimpleCondition condition = new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.In, newUnitCodes);
+					ElredorSimpleCondition condition = new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, newUnitCodes);
 					((ElredorDataRow)uom).AddCondition(condition);
 				}
 			}

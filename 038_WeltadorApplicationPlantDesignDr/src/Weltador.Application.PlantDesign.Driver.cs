@@ -44,7 +44,7 @@ namespace Weltador.Application.PlantDesign.Driver
       internal bool Serialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
       {
          serializer.OnCheckingAbort();
-         if (!ExportBusinessObject(serializer.JobDriver, "DocumentClass"))
+         if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "DocumentClass"))
             return false;
 
          serializer.OnSerializationProgress(AIBusinessObjectType.DOCUMENT_CLASS);
@@ -90,7 +90,7 @@ namespace Weltador.Application.PlantDesign.Driver
       {
          serializer.OnCheckingAbort();
          // Return false if no serialization is to be made
-         if (!BusinessObjectChecked(serializer.JobDriver, "DocumentClass", "IMPORT"))
+         if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "DocumentClass", "IMPORT"))
             return false;
       
          BusinessObjectInstance[] businessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DOCUMENT_CLASS];
@@ -243,7 +243,7 @@ namespace Weltador.Application.PlantDesign.Driver
          string aWhere = null;
          ElredorCondition condition = null;
       
-         JobDriver jobDriver = serializer.JobDriver;
+         JobDriver jobDriver = (JobDriver)serializer.JobDriver;
          string classVal = jobDriver.GetJobPropertyValue("EXPORT", "DOCUMENT_CLASS", "CLASS");      
 
          // Parse the conditions------------------------ 
@@ -488,14 +488,14 @@ namespace Weltador.Application.PlantDesign.Driver
             for(int y=1; y <=q;y++)
             {
                Fromget = tempTable2.GetRange(inicial,1000);
-               condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.IN,Fromget.ToArray(typeof(string))));
+               condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.ValueIn,Fromget.ToArray(typeof(string))));
                inicial = inicial + 1000;
             }
             // The remainder part is added only when the count is not an exact multiple of 1000.
             if(q*1000 < tempTable2.Count)
             {
                Fromget = tempTable2.GetRange(inicial,tempTable2.Count-(q*1000));
-               condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.IN,Fromget.ToArray(typeof(string))));
+               condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.ValueIn,Fromget.ToArray(typeof(string))));
             }
          }
          if(tempTable.Length != 0)
@@ -506,12 +506,12 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                foreach(ElredorSimpleCondition con in condition)
                {
-                  docClass.AddCondition(con,ElredorConditionCategoryType.NEW_OR_PART);
+                  docClass.AddCondition(con,ElredorConditionCategoryType.Or);
                }
             }
             else
             {
-               ElredorSimpleCondition docClassCondition = new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"], ElredorConditionOperatorType.IN, tempTable);
+               ElredorSimpleCondition docClassCondition = new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"], ElredorConditionOperatorType.ValueIn, tempTable);
                docClass.AddCondition(docClassCondition);
             }
          }

@@ -8,6 +8,7 @@ namespace Weltador.Application.PlantDesign.Migration
 	using Weltador.Application.PlantDesign.Driver;
 	using Weltador.Application.PlantDesign.PluginManager;
 	using Weltador.Application.PlantDesign.CommonControls;
+	using Weltador.Application.PlantDesign.CommonControls.Log;
 	using Weltador.Application.PlantDesign.Instance;
 	using Weltador.Application.PlantDesign.Exceptions;
 	using Weltador.Application.PlantDesign.XmlLocalization;

@@ -412,7 +412,7 @@ namespace Weltador.Application.PlantDesign.Migration
 				lView.Sorting = SortOrder.Descending;
 			else
 				lView.Sorting = SortOrder.Ascending;
-			lView.ListViewItemSorter = new ListViewItemComparer(e.Column, lView.Sorting);
+			lView.ListViewItemSorter = new ListViewColumnSorter(e.Column, lView.Sorting);
 			lView.Sort();
 			lView.ResumeLayout();
 		}
@@ -487,7 +487,7 @@ namespace Weltador.Application.PlantDesign.Migration
 			else
 				listViewData.Sorting = SortOrder.Ascending;
 
-			listViewData.ListViewItemSorter = new ListViewItemComparer(e.Column, listViewData.Sorting);
+			listViewData.ListViewItemSorter = new ListViewColumnSorter(e.Column, listViewData.Sorting);
 			listViewData.Sort();
 			listViewData.ResumeLayout();
 		}

@@ -1505,7 +1505,7 @@ namespace Weltador.Application.PlantDesign.Migration
                         return false;
                     }
 
-                    jobDriver.SaveAIIMJob(dataSet.AiimJobTable[0], out alreadyExists);
+                    jobDriver.SaveAIIMJob(dataSet.AiimJobTable[0], ref alreadyExists);
                     // Only when SaveAIIMJob sets alreadyExists are the process states reset, the
                     // properties saved and the folder created. Otherwise the state stays as it was
                     // and true is still returned.
@@ -1526,7 +1526,7 @@ namespace Weltador.Application.PlantDesign.Migration
                 }
                 else
                 {
-                    jobDriver.SaveAIIMJob(dataSet.AiimJobTable[0], out alreadyExists);
+                    jobDriver.SaveAIIMJob(dataSet.AiimJobTable[0], ref alreadyExists);
                     if (alreadyExists)
                         SetCurrentState(CurrentState.IsUnchanged);
                 }
@@ -1670,7 +1670,7 @@ namespace Weltador.Application.PlantDesign.Migration
             selectedPlugin = "";
             // An unsaved new row is dropped by reloading the default job. A stored job is only
             // marked IsDeleted and shown struck through until Save deletes it.
-            if (this.dataSet.AiimJobTable[0].RowState == ElredorDataRowState.New)
+            if (this.dataSet.AiimJobTable[0].RowState == ElredorDataRowState.Added)
             {
                 QueryDefaultJob();
                 this.outboundIntegrationPackage1.InitializeJobProperties();

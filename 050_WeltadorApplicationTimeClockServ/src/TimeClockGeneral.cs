@@ -267,7 +267,7 @@ namespace Weltador.Application.TimeClockServices
         {
             ElredorPLSQLSelectCommand tmp;
 
-            if (offlineAllowed)
+            if (conn != null)
             {
                 tmp = new ElredorPLSQLSelectCommand(conn);
                 // Turns off exception catching on the connection, so failures reach the

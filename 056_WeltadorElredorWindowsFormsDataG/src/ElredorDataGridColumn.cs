@@ -641,9 +641,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
   public void RemoveFilters()
   {
-   int rc = columns.rows.visibleRows.Count;
+   int rc = columns.rows.AllRowsCount;
    for (int i=0;i<rc;i++)
-    columns.rows.GetVisibleRow(i).Visible = true;
+    ((ElredorDataGridRow)columns.rows[ElredorDataGridItemIndexer.AllRows, i]).Visible = true;
   }
 
   #endregion

@@ -28,7 +28,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private void InitializeComponent()
         {
             this.ElredorMainPanel = new System.Windows.Forms.Panel();
-            this.elredorRichTextBox = new Weltador.Elredor.Windows.Forms.ElredorRichTextBox();
+            this.elredorRichTextBox = new Weltador.Elredor.Windows.Forms.CommonControls.ElredorRichTextBox.ElredorRichTextBoxControl();
             this.elredorCancelButtonPanel = new System.Windows.Forms.Panel();
             this.elredorCancelButtonTableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.elredorCancelButton = new System.Windows.Forms.Button();
@@ -51,7 +51,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // 
             this.elredorRichTextBox.AcceptsTab = true;
             this.elredorRichTextBox.ContextMenu = null;
+            this.elredorRichTextBox.DetectUrls = false;
             this.elredorRichTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.elredorRichTextBox.EnableAutoDragDrop = false;
             this.elredorRichTextBox.HideSelection = false;
             this.elredorRichTextBox.Location = new System.Drawing.Point(0, 0);
             this.elredorRichTextBox.Name = "elredorRichTextBox";
@@ -122,7 +124,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         private System.Windows.Forms.Panel ElredorMainPanel;
         private System.Windows.Forms.Panel elredorCancelButtonPanel;
-        private Weltador.Elredor.Windows.Forms.ElredorRichTextBox elredorRichTextBox;
+        private CommonControls.ElredorRichTextBox.ElredorRichTextBoxControl elredorRichTextBox;
         private System.Windows.Forms.TableLayoutPanel elredorCancelButtonTableLayoutPanel;
         private System.Windows.Forms.Button elredorCancelButton;
     }

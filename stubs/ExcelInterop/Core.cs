@@ -83,6 +83,8 @@ namespace Microsoft.Office.Core
         public bool BeginGroup { get; set; }
         public int Id { get; set; } = 1;
         public MsoControlType Type { get; protected set; }
+        /// <summary>The command bar that holds the control (null inside a popup).</summary>
+        public CommandBar Parent { get { return owner == null ? null : owner.parent; } }
         public void Delete(object Temporary = null) { owner.items.Remove(this); }
     }
 
@@ -105,6 +107,7 @@ namespace Microsoft.Office.Core
     public class CommandBarControls : IEnumerable
     {
         internal readonly List<CommandBarControl> items = new List<CommandBarControl>();
+        internal CommandBar parent;
         public int Count { get { return items.Count; } }
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public CommandBarControl this[object Index] { get { string n = Index as string; return n != null ? items.First(c => c.Caption == n) : items[Convert.ToInt32(Index) - 1]; } }
@@ -124,7 +127,10 @@ namespace Microsoft.Office.Core
         public string Name { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; } = true;
-        public CommandBarControls Controls { get; } = new CommandBarControls();
+        /// <summary>Position of the bar in the application's command bars (1-based).</summary>
+        public int Id { get; internal set; }
+        public CommandBarControls Controls { get; }
+        public CommandBar() { Controls = new CommandBarControls { parent = this }; }
         public CommandBarControl FindControl(object Type = null, object Id = null, object Tag = null, object Visible = null, object Recursive = null)
         {
             return Controls.items.FirstOrDefault(c => (Tag == null || Tag is System.Reflection.Missing || c.Tag == Convert.ToString(Tag)) && (Id == null || Id is System.Reflection.Missing || c.Id == Convert.ToInt32(Id)));
@@ -145,7 +151,7 @@ namespace Microsoft.Office.Core
                 string n = Index as string;
                 if (n == null) return items[Convert.ToInt32(Index) - 1];
                 CommandBar b = items.FirstOrDefault(x => x.Name == n);
-                if (b == null) { b = new CommandBar { Name = n }; items.Add(b); }
+                if (b == null) { b = new CommandBar { Name = n, Id = items.Count + 1 }; items.Add(b); }
                 return b;
             }
         }

@@ -53,6 +53,8 @@ namespace Microsoft.Office.Interop.Excel
         public bool Interactive { get; set; } = true;
         /// <summary>False while a cell is being edited; the stand-in has no cell editor, so it is always ready.</summary>
         public bool Ready { get { return true; } }
+        /// <summary>Whether the document actions task pane is shown.</summary>
+        public bool DisplayDocumentActionTaskPane { get; set; }
         public bool DisplayStatusBar { get; set; } = true;
         public bool DisplayFormulaBar { get; set; } = true;
         public bool CutCopyMode { get { return clipboard != null; } set { if (!value) clipboard = null; } }

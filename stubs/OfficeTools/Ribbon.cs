@@ -51,6 +51,9 @@ namespace Microsoft.Office.Tools.Ribbon
         public bool ShowLabel { get; set; } = true;
         public RibbonControlSize ControlSize { get; set; }
         public string Description { get; set; }
+        public void SuspendLayout() { }
+        public void ResumeLayout(bool performLayout) { }
+        public void PerformLayout() { }
     }
 
     public class RibbonControlCollection<T> : List<T> where T : RibbonComponent

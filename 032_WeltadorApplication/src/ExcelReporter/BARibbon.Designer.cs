@@ -349,7 +349,7 @@ namespace Weltador.Application.ExcelReporter
 
         private void splitButtonRefreshAll_Click(object sender, RibbonControlEventArgs e)
         {
-            refreshMode = RefreshType.REFRESH_ALL;
+            refreshMode = RefreshType.All;
             if (LoadRefreshClick != null)
             {
                 LoadRefreshClick.Invoke(this);
@@ -843,7 +843,7 @@ namespace Weltador.Application.ExcelReporter
 
             if (ReportBook.SelectedSourceType == string.Empty || ReportBook.SelectedSourceType == BrClientReportDesignHandler.XlrEnabledSourceType.ALL.ToString())
             {
-                comboBoxAccessType.Text = Translations.Instance.GetTranslatedUsedSourceType(BrClientReportDesignHandler.XlrEnabledSourceType.ONLINE.ToString());
+                comboBoxAccessType.Text = Translations.Instance.GetTranslatedUsedSourceType(BrClientReportDesignHandler.XlrEnabledSourceType.OnLine.ToString());
             }
             else
             {
@@ -1421,7 +1421,7 @@ namespace Weltador.Application.ExcelReporter
             }
 
             ReportController.DisableAllCallbacks(ref oldState);
-            ReportController.LoadData(true, RefreshType.REFRESH_ALL);
+            ReportController.LoadData(true, RefreshType.All);
             BrDesignTemplate.Instance.Validate(new UiCallback());
 
             loading_ValidationDone();
@@ -1573,7 +1573,7 @@ namespace Weltador.Application.ExcelReporter
             writeBackStatus = IWriteBackDataSet.StatusToText(status).ToLower();
             switch (status)
             {
-                case WritebackStatus.ERROR:
+                case WritebackStatus.ProcessedWithError:
                     writeBackIcon = MessageBoxIcon.Information;
                     writeBackMessagee = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;

@@ -1879,7 +1879,7 @@ namespace Weltador.Application.ExcelReporter
 
             switch (status)
             {
-                case WritebackStatus.Error:
+                case WritebackStatus.ProcessedWithError:
                     writeBackIcon = MessageBoxIcon.Information;
                     writeBackMessagee = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBERROR + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
                     break;

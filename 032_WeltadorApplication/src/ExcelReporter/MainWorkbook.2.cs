@@ -76,17 +76,17 @@ namespace Weltador.Application.ExcelReporter
                      // A negative count tells InsertDeleteExcelLines to remove lines rather than
                      // insert them, starting at target.Row.
                      rowCount *= -1;
-                     currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.Row);
+                     currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.DesignRows);
                      break;
                   case EditType.Add:
-                     currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.Row);
+                     currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.DesignRows);
                      break;
                   case EditType.RibbonDelete:
                      columnCount *= -1;
-                     currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.Column);
+                     currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.DesignColumns);
                      break;
                   case EditType.RibbonAdd:
-                     currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.Column);
+                     currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.DesignColumns);
                      break;
                   case EditType.Clear:
                      // Both counts are negated so the comparisons below can test for a whole row
@@ -99,14 +99,14 @@ namespace Weltador.Application.ExcelReporter
                      // columnCount -2 at column 3.
                      if (rowCount.Equals(-activeSheet.Rows.Count))
                      {
-                        currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.Column);
+                        currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.DesignColumns);
                         actionsPane.ReportDesignPane.ReportGridPane.RowColumnDesignColumn.ActiveSheetChanged(currentSheet);
                      }
                      // A target spanning every column is a whole-row clear, so row design lines
                      // are shifted.
                      if (columnCount.Equals(-activeSheet.Columns.Count))
                      {
-                        currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.Row);
+                        currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.DesignRows);
                         actionsPane.ReportDesignPane.ReportGridPane.RowColumnDesignRow.ActiveSheetChanged(currentSheet);
                      }
                      // Only a clear of the entire sheet also removes its charts and pictures.
@@ -130,11 +130,11 @@ namespace Weltador.Application.ExcelReporter
                      // insert does. A paste of a partial block leaves the design unchanged.
                      if (rowCount.Equals(activeSheet.Rows.Count))
                      {
-                        currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.Column);
+                        currentSheet.InsertDeleteExcelLines(target.Column, columnCount, DesignType.DesignColumns);
                      }
                      else if (columnCount.Equals(activeSheet.Columns.Count))
                      {
-                        currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.Row);
+                        currentSheet.InsertDeleteExcelLines(target.Row, rowCount, DesignType.DesignRows);
                      }
                      break;
                   default:

@@ -253,7 +253,7 @@ namespace Weltador.Application.ExcelReporter
             {
                 try
                 {
-                    ReportController.LoadData(true, RefreshType.RefreshAll);
+                    ReportController.LoadData(true, RefreshType.All);
                     BrDesignTemplate.Instance.Validate(new UiCallback());
                     // Any validation error, or any exception thrown during validation, is reported
                     // to the connection add-in as ErrorsFound.
@@ -662,19 +662,19 @@ namespace Weltador.Application.ExcelReporter
                             // The sign of the count tells InsertDeleteExcelLines whether lines
                             // were removed or added. Deleting 3 rows at row 10 passes (10, -3).
                             noOfSelectedRows *= -1;
-                            report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.Row, false);
+                            report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.DesignRows, false);
                             break;
 
                         case EditType.InsertRows:
-                            report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.Row, false);
+                            report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.DesignRows, false);
                             break;
 
                         case EditType.InsertColumns:
-                            report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.Column, false);
+                            report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.DesignColumns, false);
                             break;
                         case EditType.DeleteColumns:
                             noOfSelectedColumns *= -1;
-                            report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.Column, false);
+                            report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.DesignColumns, false);
                             break;
 
                         case EditType.DeleteCells:
@@ -685,14 +685,14 @@ namespace Weltador.Application.ExcelReporter
                             // the design columns are shifted by the negative column count.
                             if (noOfSelectedRows.Equals(-worksheet.Rows.Count))
                             {
-                                report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.Column, false);
+                                report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.DesignColumns, false);
                                 actionsPane.ReportDesignPane.ReportGridPane.RowColumnDesignColumn.ActiveSheetChanged(report);
                             }
                             // Likewise, a whole-row deletion is recognised by a column count equal
                             // to minus the sheet's column count. The design rows are then shifted.
                             if (noOfSelectedColumns.Equals(-worksheet.Columns.Count))
                             {
-                                report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.Row, false);
+                                report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.DesignRows, false);
                                 actionsPane.ReportDesignPane.ReportGridPane.RowColumnDesignRow.ActiveSheetChanged(report);
                             }
                             // Both conditions hold only when the entire sheet was selected. Charts
@@ -717,11 +717,11 @@ namespace Weltador.Application.ExcelReporter
                         case EditType.InsertCells:
                             if (noOfSelectedRows.Equals(worksheet.Rows.Count))
                             {
-                                report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.Column, false);
+                                report.InsertDeleteExcelLines(target.Column, noOfSelectedColumns, DesignType.DesignColumns, false);
                             }
                             else if (noOfSelectedColumns.Equals(worksheet.Columns.Count))
                             {
-                                report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.Row, false);
+                                report.InsertDeleteExcelLines(target.Row, noOfSelectedRows, DesignType.DesignRows, false);
                             }
                             break;
 
@@ -1023,7 +1023,7 @@ namespace Weltador.Application.ExcelReporter
                 ReportController.Application.Cursor = Excel.XlMousePointer.xlWait;
                 if (!ReportController.IsDataLoaded())
                 {
-                    this.actionsPane.ShowDisplayFieldsFromReport(false, RefreshType.RefreshAll);
+                    this.actionsPane.ShowDisplayFieldsFromReport(false, RefreshType.All);
                 }
 
                 // The two child panes are mutually exclusive. Design mode shows ActionsPane and
@@ -2085,7 +2085,7 @@ namespace Weltador.Application.ExcelReporter
             int noOfDesignRowsSelected = 0;
             int noOfAreasSelected = 0;
 
-            if (selectedRowType == DesignType.Row)
+            if (selectedRowType == DesignType.DesignRows)
             {
                 noOfDesignRowsSelected = reportSheet.DesignSectionRows.DesignRowsInside(selectedTarget.Row,
                     (selectedTarget.Row + selectedTarget.Rows.Count - 1));
@@ -2121,7 +2121,7 @@ namespace Weltador.Application.ExcelReporter
                 IReportSheet reportSheet = ReportController.GetSheet2(selectedTarget.Worksheet);
                 int noOfDesignRowsSelected = 0;
 
-                if (selectedRowType == DesignType.Row)
+                if (selectedRowType == DesignType.DesignRows)
                 {
                     // The areas are scanned until one contains a design row. Any exception counts
                     // as "some selected".
@@ -2218,11 +2218,11 @@ namespace Weltador.Application.ExcelReporter
                     else
                     {
                         this.EnableDisableCopyPasteMenuItems(this.commandBarButtonColumnCopy,
-                                                             this.commandBarButtonColumnPaste, DesignType.Column,
+                                                             this.commandBarButtonColumnPaste, DesignType.DesignColumns,
                                                              this.copiedColumn);
-                        this.EnableDisableDesignRowMenuItems(DesignType.Column, this.commandBarButtonCreateDesignColumn,
+                        this.EnableDisableDesignRowMenuItems(DesignType.DesignColumns, this.commandBarButtonCreateDesignColumn,
                                                              this.commandBarButtonRemoveDesignColumn);
-                        this.EnableDisableColumnGroupingMenuItem(DesignType.Column);
+                        this.EnableDisableColumnGroupingMenuItem(DesignType.DesignColumns);
                     }
                 }
                 else
@@ -2231,10 +2231,10 @@ namespace Weltador.Application.ExcelReporter
                     if (noOfSelectedColumns.Equals(target.Worksheet.Columns.Count))
                     {
                         this.EnableDisableCopyPasteMenuItems(this.commandBarButtonRowCopy, this.commandBarButtonRowPaste,
-                                                             DesignType.Row, this.copiedRow);
-                        this.EnableDisableDesignRowMenuItems(DesignType.Row, this.commandBarButtonCreateDesignRow,
+                                                             DesignType.DesignRows, this.copiedRow);
+                        this.EnableDisableDesignRowMenuItems(DesignType.DesignRows, this.commandBarButtonCreateDesignRow,
                                                              this.commandBarButtonRemoveDesignRow);
-                        this.EnableDisableRowGroupingMenuItem(DesignType.Row);
+                        this.EnableDisableRowGroupingMenuItem(DesignType.DesignRows);
                     }
                     else
                     {
@@ -2321,7 +2321,7 @@ namespace Weltador.Application.ExcelReporter
                             }
                         }
                     }
-                    this.EnableDisableWbMenuItems(activeRow, DesignType.Row, this.commandBarButtonInsertWbRow);
+                    this.EnableDisableWbMenuItems(activeRow, DesignType.DesignRows, this.commandBarButtonInsertWbRow);
                 }
                 else
                 {
@@ -2329,7 +2329,7 @@ namespace Weltador.Application.ExcelReporter
                     if (noOfSelectedRows.Equals(target.Worksheet.Rows.Count))
                     {
                         int activeColumn = ((Excel._Application)this.Application).ActiveCell.Column;
-                        this.EnableDisableWbMenuItems(activeColumn, DesignType.Column, this.commandBarButtonInsertWbCol);
+                        this.EnableDisableWbMenuItems(activeColumn, DesignType.DesignColumns, this.commandBarButtonInsertWbCol);
                     }
                     else
                     {

@@ -218,12 +218,12 @@ namespace Weltador.Application.ExcelReporter
             // The row and column limits match the file format. For example, a workbook in the 2003
             // format gets 65536 rows and 256 columns. For any other version the limits keep their
             // earlier values.
-            if (ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.Excel2003)
+            if (ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.XLS2003)
             {
                 this.ReportBook.MaxRows = 65536;
                 this.ReportBook.MaxColumns = 256;
             }
-            else if (ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.Excel2007 || ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.Excel2010)
+            else if (ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.XLSX2007 || ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.Excel2010)
             {
                 this.ReportBook.MaxRows = 1048576;
                 this.ReportBook.MaxColumns = 16384;

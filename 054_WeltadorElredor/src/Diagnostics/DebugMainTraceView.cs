@@ -125,8 +125,7 @@ namespace Weltador.Elredor.Diagnostics
 						result = ToNumber(a).CompareTo(ToNumber(b));
 						break;
 					case ElredorListViewItemSortType.DateTime:
-						// Start times read like 14:03:07,045: compare the time, then the milliseconds.
-						result = string.CompareOrdinal(a.Length.ToString("D3") + a, b.Length.ToString("D3") + b);
+						result = ToTime(a).CompareTo(ToTime(b));
 						break;
 					default:
 						result = string.Compare(a, b, StringComparison.CurrentCultureIgnoreCase);
@@ -138,6 +137,20 @@ namespace Weltador.Elredor.Diagnostics
 			private string Text(ListViewItem item)
 			{
 				return column < item.SubItems.Count ? item.SubItems[column].Text : string.Empty;
+			}
+
+			/// <summary>
+			/// Start times read like 14:03:07,045 (the long time, a comma, the milliseconds).
+			/// </summary>
+			private static TimeSpan ToTime(string text)
+			{
+				string[] parts = text.Split(',');
+				DateTime time;
+				int milliseconds;
+				if (!DateTime.TryParse(parts[0], CultureInfo.CurrentCulture, DateTimeStyles.NoCurrentDateDefault, out time))
+					return TimeSpan.MinValue;
+				int.TryParse(parts.Length > 1 ? parts[1] : "0", out milliseconds);
+				return time.TimeOfDay + TimeSpan.FromMilliseconds(milliseconds);
 			}
 
 			private static double ToNumber(string text)

@@ -552,7 +552,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
 
       foreach (ReportParameter tmpParam in ParameterUtil.AllParameters)
       {
-        if (tmpParam.ParameterType.Equals(ReportParameterType.CMPND) || tmpParam.ParameterType.Equals(ReportParameterType.FUNCT))
+        if (tmpParam.ParameterType.Equals(ReportParameterType.ComplexFunction) || tmpParam.ParameterType.Equals(ReportParameterType.SimpleFunction))
         {
           if (tmpParam.DisplayOrder > newOrder)
           {
@@ -579,7 +579,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       this.comboBoxParameterList.Items.Add(String.Empty);
       foreach (ReportParameter param in ParameterUtil.AllParameters)
       {
-        if (param.ParameterType.Equals(ReportParameterType.CMPND) || param.ParameterType.Equals(ReportParameterType.FUNCT))
+        if (param.ParameterType.Equals(ReportParameterType.ComplexFunction) || param.ParameterType.Equals(ReportParameterType.SimpleFunction))
         {
           this.comboBoxParameterList.Items.Add(param.ParameterName);
         }
@@ -769,7 +769,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
           }
           if (currentFunction.FunctionType == FunctionParameterType.ATT)
           {
-            newParam.ParameterType = ReportParameterType.CMPND;
+            newParam.ParameterType = ReportParameterType.ComplexFunction;
 
             // Attribute Value Function
             if (currentItem != null)
@@ -788,7 +788,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
           }
           else
           {
-            newParam.ParameterType = ReportParameterType.FUNCT;
+            newParam.ParameterType = ReportParameterType.SimpleFunction;
           }
           newParam.DisplayOrder = this.GetDisplayOrder();
           newParam.DataType = ReportController.GetDataType(currentFunction.DataType);
@@ -823,7 +823,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
 
               currentParam.DefaultValue += ("!^!" + arg.ArgValue);
             }
-            if (currentParam.ParameterType == ReportParameterType.CMPND)
+            if (currentParam.ParameterType == ReportParameterType.ComplexFunction)
             {
               // Attribute Value Function
               if (currentItem != null)
@@ -901,7 +901,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         }
       }
 
-      if (parameter.ParameterType == ReportParameterType.FUNCT)
+      if (parameter.ParameterType == ReportParameterType.SimpleFunction)
       {
         // Function
         this.checkBoxAdv.Enabled = false;
@@ -911,7 +911,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         // takes precedence.
         currentFunction = BrSystemTemplate.Instance.GetParameterFunctionById(functionId);
       }
-      else if (parameter.ParameterType == ReportParameterType.CMPND)
+      else if (parameter.ParameterType == ReportParameterType.ComplexFunction)
       {
         string displayItemId = null;
         // Attribute Function
@@ -1164,7 +1164,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
 
       foreach (ReportParameter param in ParameterUtil.AllParameters)
       {
-        if (param.ParameterType == ReportParameterType.CMPND || param.ParameterType == ReportParameterType.FUNCT)
+        if (param.ParameterType == ReportParameterType.ComplexFunction || param.ParameterType == ReportParameterType.SimpleFunction)
         {
           int rowIndex = this.dataGridViewCreatedParam.Rows.Add();
           this.dataGridViewCreatedParam.Rows[rowIndex].Cells[0].Value = param.ParameterName;

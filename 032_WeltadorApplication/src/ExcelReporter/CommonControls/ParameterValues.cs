@@ -139,7 +139,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       // get display name for LOV
       if (param != null)
       {
-        if (param.ParameterType == ReportParameterType.Dimension)
+        if (param.ParameterType == ReportParameterType.DimensionItem)
         {
           // Try to get dimension item first for display name
           item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
@@ -157,7 +157,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             }
           }
         }
-        else if (param.ParameterType == ReportParameterType.Fact)
+        else if (param.ParameterType == ReportParameterType.FactItem)
         {
           item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
         }
@@ -198,18 +198,18 @@ namespace Weltador.Application.ExcelReporter.CommonControls
           if (item == null)
           {
             // Boolean is offered as text. Any other type without a metadata item stays UNKNOWN.
-            var type = Datatype.UNKNOWN;
-            if (param.ParameterType == ReportParameterType.Date)
+            var type = Datatype.TypeUnknown;
+            if (param.ParameterType == ReportParameterType.DateConstant)
             {
-              type = Datatype.DATE;
+              type = Datatype.TypeDate;
             }
-            else if (param.ParameterType == ReportParameterType.Number)
+            else if (param.ParameterType == ReportParameterType.NumberConstant)
             {
-              type = Datatype.NUMBER;
+              type = Datatype.TypeNumber;
             }
             else if (param.ParameterType == ReportParameterType.Boolean)
             {
-              type = Datatype.TEXT;
+              type = Datatype.TypeString;
             }
 
             if (this.mLovDialog.SetLovParameters(item, lovDialogOperator, LovDisplayType.LOV_MANUAL, ParentValueDisplayMode.ONLY_CURRENT_KEY_VALUE, type, LovDisplayType.Empty))
@@ -420,11 +420,11 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       {
         switch (param.ParameterType)
         {
-          case ReportParameterType.Dimension:
+          case ReportParameterType.DimensionItem:
             {
               var item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
 
-              if (Datatype.TEXT.Equals(item.Type) && ParameterController.IsWildcard(value))
+              if (Datatype.TypeString.Equals(item.Type) && ParameterController.IsWildcard(value))
               {
                 return true;
               }
@@ -434,11 +434,11 @@ namespace Weltador.Application.ExcelReporter.CommonControls
               }
             }
 
-          case ReportParameterType.Fact:
+          case ReportParameterType.FactItem:
             {
               var item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
 
-              if (Datatype.TEXT.Equals(item.Type) && ParameterController.IsWildcard(value))
+              if (Datatype.TypeString.Equals(item.Type) && ParameterController.IsWildcard(value))
               {
                 return true;
               }
@@ -454,13 +454,13 @@ namespace Weltador.Application.ExcelReporter.CommonControls
               return true;
             }
 
-            return ParameterController.ValidCsVariable(value, Datatype.TEXT);
+            return ParameterController.ValidCsVariable(value, Datatype.TypeString);
 
-          case ReportParameterType.Number:
-            return ParameterController.ValidCsVariable(value, Datatype.NUMBER);
+          case ReportParameterType.NumberConstant:
+            return ParameterController.ValidCsVariable(value, Datatype.TypeNumber);
 
-          case ReportParameterType.Date:
-            return ParameterController.ValidCsVariable(value, Datatype.DATE);
+          case ReportParameterType.DateConstant:
+            return ParameterController.ValidCsVariable(value, Datatype.TypeDate);
         }
       }
 
@@ -469,26 +469,26 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       {
         switch (param.ParameterType)
         {
-          case ReportParameterType.Dimension:
+          case ReportParameterType.DimensionItem:
             {
               var item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
               return ParameterController.ValidGlobalParameter(value, item.Type);
             }
 
-          case ReportParameterType.Fact:
+          case ReportParameterType.FactItem:
             {
               var item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
               return ParameterController.ValidGlobalParameter(value, item.Type);
             }
 
           case ReportParameterType.Boolean:
-            return ParameterController.ValidGlobalParameter(value, Datatype.TEXT);
+            return ParameterController.ValidGlobalParameter(value, Datatype.TypeString);
 
-          case ReportParameterType.Number:
-            return ParameterController.ValidGlobalParameter(value, Datatype.NUMBER);
+          case ReportParameterType.NumberConstant:
+            return ParameterController.ValidGlobalParameter(value, Datatype.TypeNumber);
 
-          case ReportParameterType.Date:
-            return ParameterController.ValidGlobalParameter(value, Datatype.DATE);
+          case ReportParameterType.DateConstant:
+            return ParameterController.ValidGlobalParameter(value, Datatype.TypeDate);
         }
       }
 
@@ -497,7 +497,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       {
         return true;
       }
-      else if (param.ParameterType == ReportParameterType.Number)
+      else if (param.ParameterType == ReportParameterType.NumberConstant)
       {
         try
         {
@@ -512,7 +512,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
           return false;
         }
       }
-      else if (param.ParameterType == ReportParameterType.Date)
+      else if (param.ParameterType == ReportParameterType.DateConstant)
       {
         try
         {
@@ -534,7 +534,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         MetaDataItem item = null;
 
         // Look through the parameter OBJ properties
-        if (param.ParameterType == ReportParameterType.Dimension)
+        if (param.ParameterType == ReportParameterType.DimensionItem)
         {
           item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
 
@@ -543,18 +543,18 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             item = BrSystemTemplate.Instance.GetActualDimensionItem(param.DimensionItemId);
           }
         }
-        else if (param.ParameterType == ReportParameterType.Fact)
+        else if (param.ParameterType == ReportParameterType.FactItem)
         {
           item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
         }
 
         if (item != null)
         {
-          if (item.Type == Datatype.TEXT)
+          if (item.Type == Datatype.TypeString)
           {
             return true;
           }
-          else if (item.Type == Datatype.NUMBER)
+          else if (item.Type == Datatype.TypeNumber)
           {
             try
             {
@@ -594,7 +594,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
               return false;
             }
           }
-          else if (item.Type == Datatype.DATE)
+          else if (item.Type == Datatype.TypeDate)
           {
             try
             {

@@ -71,37 +71,37 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                     // separator. With en-US ("," separator), "1.5;2" becomes "1.5,2".
                     entryValue = entryValue.ToString().Replace(";", CultureInfo.CurrentCulture.TextInfo.ListSeparator);
                 }
-                if (param.ParameterType == ReportParameterType.TEXTPARAMETER)
+                if (param.ParameterType == ReportParameterType.StringConstant)
                 {
                     ParameterController.IsWildcard(entryValue);
                     return entryValue;
                 }
-                else if (param.ParameterType == ReportParameterType.NUMBERPARAMETER)
+                else if (param.ParameterType == ReportParameterType.NumberConstant)
                 {
                     double dblValue = double.Parse(entryValue, CultureInfo.InvariantCulture.NumberFormat);
                     returnValue = dblValue.ToString(CultureInfo.CurrentCulture.NumberFormat);
                     return returnValue;
                 }
-                else if (param.ParameterType == ReportParameterType.DATEPARAMETER)
+                else if (param.ParameterType == ReportParameterType.DateConstant)
                 {
                     DateTime dt = DateTime.Parse(entryValue, CultureInfo.InvariantCulture.DateTimeFormat);
                     returnValue = dt.ToString(CultureInfo.CurrentCulture.DateTimeFormat);
                     return returnValue;
                 }
-                else if (param.ParameterType == ReportParameterType.DIMPARAMETER)
+                else if (param.ParameterType == ReportParameterType.DimensionItem)
                 {
                     // The metadata item is tried first, then the actual dimension item.
                     item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
                     if (item == null)
                         item = BrSystemTemplate.Instance.GetActualDimensionItem(param.DimensionItemId);
                 }
-                else if (param.ParameterType == ReportParameterType.FACTPARAMETER)
+                else if (param.ParameterType == ReportParameterType.FactItem)
                 {
                     item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
                 }
                 if (item != null)
                 {
-                    if (item.Type == Datatype.STRING)
+                    if (item.Type == Datatype.TypeString)
                     {
                         ParameterController.IsWildcard(entryValue);
                         return entryValue;
@@ -137,7 +137,7 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                         }
                         return returnValue;
                     }
-                    else if (item.Type == Datatype.DATE)
+                    else if (item.Type == Datatype.TypeDate)
                     {
                         if (param.MultiValue == true)
                         {
@@ -174,7 +174,7 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                 // Date values are retried in the fixed "yyyy-MM-dd-HH.mm.ss" form and shown with
                 // the current culture's default format. For other types the text built so far is
                 // returned. For example, "1;x" as numeric multi-value gives "1".
-                if (param.ParameterType == ReportParameterType.DATEPARAMETER || (item != null && item.Type == Datatype.DATE))
+                if (param.ParameterType == ReportParameterType.DateConstant || (item != null && item.Type == Datatype.TypeDate))
                 {
                     returnValue = (DateTime.ParseExact(entryValue, "yyyy-MM-dd-HH.mm.ss", CultureInfo.CurrentCulture)).ToString();
                 }

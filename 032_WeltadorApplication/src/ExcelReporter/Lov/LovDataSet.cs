@@ -272,7 +272,7 @@ namespace Weltador.Application.ExcelReporter.Lov
                     dsodcriteria.SetId = 0;
                     dsodcriteria.FunctionNo = criteriaNo++;
                     dsodcriteria.CriteriaFunction = XlrCriteriaFunction.BIND;
-                    dsodcriteria.Operator = XlrOperator.EQUALS;
+                    dsodcriteria.Operator = XlrOperator.EqualTo;
 
                     dsodcriteria = new DsodCriteria();
                     service.AddDsodCriteria(crudContainer, dsodcriteria);

@@ -487,7 +487,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          this.SetDesignRow(designRow);
 
          // Check repeater duplicate
-         if(designType == DesignType.Row)
+         if(designType == DesignType.DesignRows)
          {
             // This needs at least two grid rows. Row designs compare numbers and column designs
             // compare text. Null cells convert to 0 and to an empty string.
@@ -562,7 +562,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // row designs show numbers.
             if(repeater.FirstLine != -1)
             {
-               if(mDesignRow.DesignType == DesignType.Column)
+               if(mDesignRow.DesignType == DesignType.DesignColumns)
                {
                   mRepeaterTable.Rows[i].Cells[2].Value = FormulaUtil.ToColumnName(repeater.FirstLine);
                }
@@ -574,7 +574,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             }
             if(repeater.LastLine != -1)
             {
-               if(mDesignRow.DesignType == DesignType.Column)
+               if(mDesignRow.DesignType == DesignType.DesignColumns)
                {
                   mRepeaterTable.Rows[i].Cells[3].Value = FormulaUtil.ToColumnName(repeater.LastLine);
                }
@@ -638,7 +638,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if(value == null)
          {
             ErrorMessage em;
-            if(mDesignRow.DesignType == DesignType.Column)
+            if(mDesignRow.DesignType == DesignType.DesignColumns)
             {
                em = new ErrorMessage(Weltador.Application.ExcelReporter.Properties.Resources.MSGREPEATERCOLUMNREQUIRD, this, location, false);
             }
@@ -655,7 +655,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          string msg = null;
          switch(mDesignRow.DesignType)
          {
-            case DesignType.Row:
+            case DesignType.DesignRows:
                if(ReportController.ParseRowName(name, out rowNo))
                {
                   return true;
@@ -665,7 +665,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                   msg = Weltador.Application.ExcelReporter.Properties.Resources.MSGREPEATERILLEGALROWNAME;
                }
                break;
-            case DesignType.Column:
+            case DesignType.DesignColumns:
                if(ReportController.ParseColumnName(name, out rowNo))
                {
                   return true;
@@ -1184,7 +1184,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
          // Indices start at 1, as in the sheet's used range. Row designs limit the search to rows
          // FirstLine to LastLine, and column designs limit it to those columns.
-         if (this.mDesignRow.DesignType == DesignType.Row)
+         if (this.mDesignRow.DesignType == DesignType.DesignRows)
          {
             for (int row = 1; row <= virtualDesignSheet.RowCount; row++)
             {

@@ -165,7 +165,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             get { return Properties.Resources.MSGAPPLICATIONNAME; }
         }
 
-        public static IEnumerable<IReportSheet> Sheets
+        public static List<IReportSheet> Sheets
         {
             get { return BrDesignTemplate.Instance.ReportBook.ReportSheets; }
         }
@@ -176,7 +176,52 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             return worksheet == null ? null : BrDesignTemplate.Instance.ReportBook.GetReportSheet(worksheet.Name);
         }
 
-        public static Excel.Worksheet SheetToNotDelete { get; set; }
+        private static Excel.Worksheet sheetToNotDelete;
+
+        public static Excel.Worksheet SheetToNotDelete
+        {
+            get { return sheetToNotDelete; }
+            set { sheetToNotDelete = value; }
+        }
+
+        private static BrDesignTemplate DesignTemplate
+        {
+            get { return BrDesignTemplate.Instance; }
+        }
+
+        private static BrReportBook ReportBook
+        {
+            get { return BrDesignTemplate.Instance.ReportBook; }
+        }
+
+        /// <summary>Suffix of the client log's event source.</summary>
+        private static string baClientLogSuffix;
+
+        /// <summary>System parameter: whether base repeaters may be nested.</summary>
+        private static string allowNestedBaseRep;
+
+        /// <summary>Formulas, charts and pivots of the fixed sheets, kept over an execution, per sheet name.</summary>
+        private static readonly Hashtable mFixedSheetFormulas = new Hashtable();
+
+        /// <summary>Fact maps found in use by the last scan, per fact map id.</summary>
+        private static readonly Hashtable UsedFactMapCollection = new Hashtable();
+
+        /// <summary>Parameter values of the previous execution, per parameter name.</summary>
+        private static readonly Dictionary<string, object> PreviousParameters = new Dictionary<string, object>();
+
+        /// <summary>Values the companion add-in hands over at start-up.</summary>
+        private static string TokenId;
+        private static string RevisionComment;
+        private static bool IsCopyWritebackCellsOnly = true;
+
+        /// <summary>Version of this client, compared with the server's at log-on.</summary>
+        private static string BaVersion
+        {
+            get { return typeof(ReportController).Assembly.GetName().Version.ToString(); }
+        }
+
+        /// <summary>Whether the execution progress dialog is shown.</summary>
+        private static bool ShowExecutionDialog = true;
 
         public static string OpenedTemplateId { get; set; }
 
@@ -258,11 +303,23 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         public static Hashtable FindAndReplaceItem { get; set; } = new Hashtable();
 
-        public static string DesignerHelpFileName { get; set; }
+        private static string designerHelpFileName;
+        private static string endUserHelpFileName;
+        private static string aboutHelpLink;
+
+        public static string DesignerHelpFileName
+        {
+            get { return designerHelpFileName; }
+            set { designerHelpFileName = value; }
+        }
 
         public static Process DesignerHelpProcess { get; set; }
 
-        public static string EndUserHelpFileName { get; set; }
+        public static string EndUserHelpFileName
+        {
+            get { return endUserHelpFileName; }
+            set { endUserHelpFileName = value; }
+        }
 
         public static Process EndUserHelpProcess { get; set; }
 

@@ -99,19 +99,19 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // UNKNOWN and is never rejected.
             if (dataType == ElredorDataType.CHAR.ToString())
             {
-                return Datatype.STRING;
+                return Datatype.TypeString;
             }
             else if (dataType == ElredorDataType.NUMBER.ToString())
             {
-                return Datatype.NUMBER;
+                return Datatype.TypeNumber;
             }
             else if (dataType == ElredorDataType.DATE.ToString())
             {
-                return Datatype.DATE;
+                return Datatype.TypeDate;
             }
             else
             {
-                return Datatype.UNKNOWN;
+                return Datatype.TypeUnknown;
             }
         }
 
@@ -124,11 +124,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             switch (dataType)
             {
-                case Datatype.DATE:
+                case Datatype.TypeDate:
                     return Weltador.Application.ExcelReporter.Properties.Resources.MSGDATE;
-                case Datatype.NUMBER:
+                case Datatype.TypeNumber:
                     return Weltador.Application.ExcelReporter.Properties.Resources.MSGNUMBER;
-                case Datatype.STRING:
+                case Datatype.TypeString:
                     return Weltador.Application.ExcelReporter.Properties.Resources.MSGSTRING;
                 default:
                     // This literal is not taken from the resources, so it is not translated the

@@ -178,7 +178,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     {
                         // Text and date values are quoted; numbers are written bare.
                         if (reportSheet.RepeatingItem.Type == Datatype.ALPHA ||
-                            reportSheet.RepeatingItem.Type == Datatype.DATE)
+                            reportSheet.RepeatingItem.Type == Datatype.TypeDate)
                         {
                             criteria = CoreUtil.CreateSerializableObject(
                             typeof(ICriteriaRow),
@@ -186,7 +186,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             reportSheet.RepeatingItem.Id,
                             "= '" + reportSheet.RepeatingValue.ToString() + "'")) as ICriteriaRow;
                         }
-                        else if (reportSheet.RepeatingItem.Type == Datatype.NUMBER)
+                        else if (reportSheet.RepeatingItem.Type == Datatype.TypeNumber)
                         {
                             criteria = (ICriteriaRow)(CoreUtil.CreateSerializableObject(
                             typeof(ICriteriaRow),
@@ -199,7 +199,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     // For a type other than ALPHA, DATE or NUMBER with a non-empty value no
                     // criteria row has been created here.
                     criteria.Item = reportSheet.RepeatingItem;
-                    criteria.Operator = ReportOperator.EQUALS;
+                    criteria.Operator = ReportOperator.Equal;
                     criteria.ParseRaw();
                     iterations.Rows.Add(criteria);
                     allCriterias.Add(iterations);

@@ -277,7 +277,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             foreach (ReportParameter param in paramCollection)
             {
-                if (param.ParameterType == ReportParameterType.Fact && param.FactItemId != null)
+                if (param.ParameterType == ReportParameterType.FactItem && param.FactItemId != null)
                 {
                     item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
                     // This assumes the item exists and has two parent levels above it; a fact id
@@ -285,7 +285,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     factMapId = ((MetaDataItem)item).Parent.Parent.Id;
                     usedFactMaps[factMapId] = "Parameter";
                 }
-                else if (param.ParameterType == ReportParameterType.Dimension && param.DimensionItemId != null)
+                else if (param.ParameterType == ReportParameterType.DimensionItem && param.DimensionItemId != null)
                 {
                     item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
 

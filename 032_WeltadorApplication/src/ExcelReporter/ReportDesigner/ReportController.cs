@@ -110,11 +110,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             if (translatedSourceType.Equals(Properties.Resources.MSGSOURCETYPEONLINE))
             {
-                return XlrEnabledSourceType.ONLINE.ToString();
+                return XlrEnabledSourceType.OnLine.ToString();
             }
             else if (translatedSourceType.Equals(Properties.Resources.MSGSOURCETYPEDATAMART))
             {
-                return XlrEnabledSourceType.DATAMART.ToString();
+                return XlrEnabledSourceType.DataMart.ToString();
             }
             else if (translatedSourceType.Equals(Properties.Resources.MSGSOURCETYPEDEFAULT))
             {
@@ -525,7 +525,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             switch (type)
             {
-                case Datatype.Date:
+                case Datatype.TypeDate:
                     // Date values stored as doubles are OLE Automation dates and are written in a
                     // fixed culture-neutral format, so the text does not depend on the user's
                     // locale.
@@ -533,14 +533,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         return DateTime.FromOADate((double)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     else
                         return value.ToString();
-                case Datatype.Number:
+                case Datatype.TypeNumber:
                     if (value is String)
                         return value.ToString();
                     else if (value is int)
                         return ((int)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     else
                         return ((Double)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
-                case Datatype.Text:
+                case Datatype.TypeString:
                     return value.ToString();
                 // Types other than Date, Number and Text, including Unknown, raise a report
                 // exception instead of returning text.
@@ -645,42 +645,42 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                 // Items default to ordinary, so an unknown structure type name is treated as an
                 // ordinary item.
-                di.StructureItemType = StructureItemType.ORDINARY_ITEM;
+                di.StructureItemType = StructureItemType.OrdinaryItem;
                 structItemType = item.StructureItemType;
                 if (structItemType.Equals("StructureId"))
                 {
-                    di.StructureItemType = StructureItemType.STRUCTURE;
+                    di.StructureItemType = StructureItemType.StructureId;
                     // A structure item becomes the structure item of the dimension; if more than
                     // one is given, the last one wins.
                     dimension.StructureItem = di;
                 }
                 else if (structItemType.Equals("NodeId"))
                 {
-                    di.StructureItemType = StructureItemType.NODE;
+                    di.StructureItemType = StructureItemType.NodeId;
                 }
                 else if (structItemType.Equals("LevelId"))
                 {
-                    di.StructureItemType = StructureItemType.LEVEL;
+                    di.StructureItemType = StructureItemType.LevelId;
                 }
                 else if (structItemType.Equals("LevelIdDescription"))
                 {
-                    di.StructureItemType = StructureItemType.LEVEL_ID_DESCRIPTION;
+                    di.StructureItemType = StructureItemType.LevelIdDescription;
                 }
                 else if (structItemType.Equals("NodeIdDescription"))
                 {
-                    di.StructureItemType = StructureItemType.NODE_ID_DESCRIPTION;
+                    di.StructureItemType = StructureItemType.NodeIdDescription;
                 }
                 else if (structItemType.Equals("StructureIdDescription"))
                 {
-                    di.StructureItemType = StructureItemType.STRUCTURE_ID_DESCRIPTION;
+                    di.StructureItemType = StructureItemType.StructureIdDescription;
                 }
                 else if (structItemType.Equals("LeafId"))
                 {
-                    di.StructureItemType = StructureItemType.LEAF;
+                    di.StructureItemType = StructureItemType.LeafId;
                 }
                 else if (structItemType.Equals("OrdinaryItem"))
                 {
-                    di.StructureItemType = StructureItemType.ORDINARY_ITEM;
+                    di.StructureItemType = StructureItemType.OrdinaryItem;
                 }
 
                 di.ConnectedStructureItem = item.ConnectedStructureItemId;
@@ -752,15 +752,15 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             if (serverDataType.Equals("DATE"))
             {
-                return Datatype.Date;
+                return Datatype.TypeDate;
             }
             else if (serverDataType.Equals("NUMBER"))
             {
-                return Datatype.Number;
+                return Datatype.TypeNumber;
             }
             else if (serverDataType.Equals("TEXT"))
             {
-                return Datatype.Text;
+                return Datatype.TypeString;
             }
             else
             {

@@ -210,7 +210,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 }
                 // The type is DesignColumnRange even when no design column lies in the range. In
                 // that case DesignCol is left unset.
-                loc.Type = LocationType.DesignColumnRange;
+                loc.Type = LocationType.DesignColumn;
             }
             else if (roTarget.Columns.Count == roTarget.Worksheet.Columns.Count)
             {
@@ -224,7 +224,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     loc.DesignRow = row1.Id;
                 }
-                loc.Type = LocationType.DesignRowRange;
+                loc.Type = LocationType.DesignRow;
             }
             else
             {
@@ -402,13 +402,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     }
                     break;
                 case LocationType.DesignColumn:
-                case LocationType.DesignColumnRange:
                 case LocationType.FactMapColumn:
                     ReportController.MainCtrl.UpdateGui(false, false, true, false, false);
                     reportGridPane.SetColSelection(location);
                     break;
                 case LocationType.DesignRow:
-                case LocationType.DesignRowRange:
                 case LocationType.FactMapRow:
                     ReportController.MainCtrl.UpdateGui(false, false, true, false, false);
                     reportGridPane.SetRowSelection(location);

@@ -114,7 +114,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // 
             // rowColumnDesignRow
             // 
-            this.rowColumnDesignRow.DesignType = DesignType.row;
+            this.rowColumnDesignRow.DesignType = DesignType.DesignRows;
             resources.ApplyResources(this.rowColumnDesignRow, "rowColumnDesignRow");
             this.rowColumnDesignRow.LableText = "Design Column:";
             this.rowColumnDesignRow.Name = "rowColumnDesignRow";
@@ -128,7 +128,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // 
             // rowColumnDesignColumn
             // 
-            this.rowColumnDesignColumn.DesignType = DesignType.row;
+            this.rowColumnDesignColumn.DesignType = DesignType.DesignRows;
             resources.ApplyResources(this.rowColumnDesignColumn, "rowColumnDesignColumn");
             this.rowColumnDesignColumn.LableText = "Design Column:";
             this.rowColumnDesignColumn.Name = "rowColumnDesignColumn";

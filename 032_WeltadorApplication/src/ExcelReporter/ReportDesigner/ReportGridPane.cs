@@ -37,11 +37,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             this.rowColumnDesignRow.LableText = Resources.MSGREPORTGRIDDESIGNROW + ":";
             this.rowColumnDesignColumn.LableText = Resources.MSGREPORTGRIDDESIGNCOLUMN + ":";
 
-            // InitializeComponent gives both RowColumn controls DesignType.row and the label
+            // InitializeComponent gives both RowColumn controls DesignType.DesignRows and the label
             // "Design Column:". These assignments give each control its own type and a localized
             // label.
-            this.rowColumnDesignRow.DesignType = DesignType.row;
-            this.rowColumnDesignColumn.DesignType = DesignType.column;
+            this.rowColumnDesignRow.DesignType = DesignType.DesignRows;
+            this.rowColumnDesignColumn.DesignType = DesignType.DesignColumns;
 
             // The pane always starts in row mode. The toolbar check state and the visible panels
             // have to be set together to stay consistent.

@@ -178,7 +178,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          {
             this.mFilterCriteriaTabs.TabControl.SelectedIndex = 2;
          }
-         else if (location.Type == LocationType.SheetRepeater)
+         else if (location.Type == LocationType.RepeaterSheet)
          {
             this.mFilterCriteriaTabs.TabControl.SelectedIndex = 3;
          }

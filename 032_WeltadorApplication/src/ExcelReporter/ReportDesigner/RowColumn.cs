@@ -94,7 +94,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       {
           // This records which design row or column the value list belongs to, so it needs a
           // current mDesignRow.
-          if (mType == DesignType.Row)
+          if (mType == DesignType.DesignRows)
          {
             ReportController.LovLocation.Type = LocationType.DataSourceColumnGridRow;
             ReportController.LovLocation.DesignRow = mDesignRow.Id;
@@ -171,7 +171,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          int nr;
          int maxNr = 0;
          String designRowColName = null;
-         if (mType == DesignType.Row)
+         if (mType == DesignType.DesignRows)
             designRowColName = Res.MSGDESIGNROWPREFIX;
          else
             designRowColName = Res.MSGDESIGNCOLUMNPREFIX;
@@ -212,7 +212,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          Excel.Worksheet sheet = (Excel.Worksheet)ReportController.ActiveSheet;
          Excel.Range range = sheet.UsedRange;
 
-         if (mType == DesignType.Row)
+         if (mType == DesignType.DesignRows)
          {
             // The scan runs from column 1 through the last used column. A used range starting at
             // column 3 and 4 columns wide gives 3 + 4 - 1 = 6. For columns it runs from row 1
@@ -241,7 +241,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             String temp;
             for (int i = startLine; i <= stopLine; i++)
             {
-               if (mType == DesignType.Column)
+               if (mType == DesignType.DesignColumns)
                {
                   temp = FormulaUtil.ToColumnName(i);
                }
@@ -269,7 +269,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     {
                         displayNameRef = GetDisplayField(testRange.Formula);
                     }
-                    else if (mType == DesignType.Row)
+                    else if (mType == DesignType.DesignRows)
                     {
                         displayNameRef = GetDisplayField(testRange.Formula[i, j]);
                     }
@@ -402,7 +402,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             // Column types select whole columns, from row 1 to the sheet's last row. Row types
             // select whole rows across all columns.
-            if( row.DesignType == DesignType.Column)
+            if( row.DesignType == DesignType.DesignColumns)
             {
                opt1 = sheet.Cells[1,row.FirstLine];
                opt2 = sheet.Cells[sheet.Rows.Count,row.LastLine];
@@ -496,7 +496,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          Excel.Worksheet sheet;
          object opt1;
          object opt2;
-         DesignType type = DesignType.Row;
+         DesignType type = DesignType.DesignRows;
 
 
          if (mDesignRow != null)
@@ -519,7 +519,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if (firstLine > 0 && lastLine > 0 && ReportController.ActiveSheet is Excel.Worksheet)
          {
             sheet = (Excel.Worksheet)ReportController.ActiveSheet;
-            if (type == DesignType.Column)
+            if (type == DesignType.DesignColumns)
             {
                opt1 = sheet.Cells[1, firstLine];
                opt2 = sheet.Cells[sheet.Rows.Count, lastLine];
@@ -614,7 +614,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                // is always the opposite of creating.
                if (location.StartIndex > -1 && location.StopIndex > -1)
                {
-                  buttonNewDesignColumn.Enabled = mDesignRow == null && ReportController.MainCtrl.NoDesignRowsSelected(DesignType.Column);
+                  buttonNewDesignColumn.Enabled = mDesignRow == null && ReportController.MainCtrl.NoDesignRowsSelected(DesignType.DesignColumns);
                   buttonRemoveRow.Enabled = !buttonNewDesignColumn.Enabled;
                }
                break;
@@ -623,7 +623,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             case LocationType.DataSourceRepeaterRow:
                if (location.StartIndex > -1 && location.StopIndex > -1)
                {
-                  buttonNewDesignColumn.Enabled = mDesignRow == null && ReportController.MainCtrl.NoDesignRowsSelected(DesignType.Row);
+                  buttonNewDesignColumn.Enabled = mDesignRow == null && ReportController.MainCtrl.NoDesignRowsSelected(DesignType.DesignRows);
                   buttonRemoveRow.Enabled = !buttonNewDesignColumn.Enabled;
                }
                break;
@@ -680,7 +680,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          mRepeaterForm.Clear();
          mDesignRow = null;
          // The section follows this control's DesignType, not the sheet.
-         mDesignSection = mType == DesignType.Column ? sheet.DesignSectionColumns : sheet.DesignSectionRows;
+         mDesignSection = mType == DesignType.DesignColumns ? sheet.DesignSectionColumns : sheet.DesignSectionRows;
          FillCombo();
          comboBoxSelectDesignRowColumn.Text = "";
          comboBoxSelectDesignRowColumn.SelectedIndex = -1;
@@ -764,13 +764,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
       private void UpdateToolTips(DesignType designType)
       {
-         if (designType.Equals(DesignType.Row))
+         if (designType.Equals(DesignType.DesignRows))
          {
             toolTip.SetToolTip(buttonNewDesignColumn, toolTipNewDesignRow);
             buttonNewDesignColumn.Image = Res.new_design_row;
             buttonRemoveRow.Image = Res.remove_design_row;
          }
-         else if (designType.Equals(DesignType.Column))
+         else if (designType.Equals(DesignType.DesignColumns))
          {
             toolTip.SetToolTip(buttonNewDesignColumn, toolTipNewDesignColumn);
             buttonNewDesignColumn.Image = Res.add_design_column;

@@ -1396,7 +1396,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     case WritebackStatus.New:
                         dataGridWriteBack.Rows[i].Cells[writebackStatusColIndex].Value = mImageList.Images[3];
                         break;
-                    case WritebackStatus.Error:
+                    case WritebackStatus.ProcessedWithError:
                         dataGridWriteBack.Rows[i].Cells[writebackStatusColIndex].Value = mImageList.Images[2];
                         break;
                     case WritebackStatus.Ok:
@@ -1439,7 +1439,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     {
                         dataGridWriteBack.Rows[i].Cells[j].Value = Resources.MSGVALUEGENINSVR;
                     }
-                    else if (item != null && item.Type == Datatype.Date && displayValue != null && displayValue is double)
+                    else if (item != null && item.Type == Datatype.TypeDate && displayValue != null && displayValue is double)
                     {
                         // Dates arrive as OLE Automation date numbers and are shown as short date
                         // strings.
@@ -1466,7 +1466,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             object valueFromCurrentSet = ((Object[])possibleRow.OriginalValues)[k];
                             valueFromCurrentSet = valueFromCurrentSet is WritebackNumericValue ? ((WritebackNumericValue)valueFromCurrentSet).WritebackDisplayValue : valueFromCurrentSet;
 
-                            if (type == Datatype.Date && valueFromCurrentSet != null)
+                            if (type == Datatype.TypeDate && valueFromCurrentSet != null)
                             {
                                 valueFromCurrentSet = DateTime.FromOADate((double)valueFromCurrentSet).ToShortDateString();
                             }
@@ -1475,7 +1475,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             // DataSetChanged compared it.
                             if (ReportBook.TreatNullAsZero)
                             {
-                                if (valueFromCurrentSet == null && type == Datatype.Number)
+                                if (valueFromCurrentSet == null && type == Datatype.TypeNumber)
                                 {
                                     dataGridWriteBack.Rows[i].Cells[j].Value = 0;
                                 }
@@ -1496,7 +1496,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                             if (ReportBook.TreatNullAsZero)
                             {
-                                if (originalValue == null && type == Datatype.Number)
+                                if (originalValue == null && type == Datatype.TypeNumber)
                                 {
                                     dataGridWriteBack.Rows[i].Cells[j].Value = 0;
                                 }
@@ -1832,7 +1832,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 case WritebackStatus.New:
                     pictureBoxWbStatus.Image = Resources.big_error;
                     break;
-                case WritebackStatus.Error:
+                case WritebackStatus.ProcessedWithError:
                     pictureBoxWbStatus.Image = Resources.big_error;
                     break;
                 case WritebackStatus.Ok:
@@ -1907,7 +1907,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     case WritebackStatus.New:
                         dataGridViewSetStatus.Rows[i].Cells[ColumnStatus.Index].Value = mImageList.Images[1];
                         break;
-                    case WritebackStatus.Error:
+                    case WritebackStatus.ProcessedWithError:
                         dataGridViewSetStatus.Rows[i].Cells[ColumnStatus.Index].Value = mImageList.Images[1];
                         break;
                     case WritebackStatus.Ok:

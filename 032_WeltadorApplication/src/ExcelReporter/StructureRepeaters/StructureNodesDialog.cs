@@ -1016,7 +1016,7 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
                System.Windows.Forms.MessageBox.Show(Properties.MSGSTRUCTNOTEXIST, ReportController.ApplicationName);
                return;
             }
-            bool parameterUsed = lovDialog.SetLovParameters(structureDimensionItem, ReportOperator.EQUAL, LovDisplayType.BOTH, ParentValueDisplayMode.NONE, structureDimensionItem.Type, LovDisplayType.BOTH);
+            bool parameterUsed = lovDialog.SetLovParameters(structureDimensionItem, ReportOperator.Equal, LovDisplayType.BOTH, ParentValueDisplayMode.NONE, structureDimensionItem.Type, LovDisplayType.BOTH);
             // The dialog is shown only when SetLovParameters returns true.
             if (parameterUsed)
             {

@@ -404,7 +404,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
             {
                 dataGridViewInsertNewValues.ClearSelection();
                 lov.Location = PointToScreen(this.Location);
-                if (lov.SetLovParameters(metaDataItem, ReportOperator.EQ, LovDisplayType.Descriptions,
+                if (lov.SetLovParameters(metaDataItem, ReportOperator.Equal, LovDisplayType.Descriptions,
                                                ParentValueDisplayMode.None, metaDataItem.Type, LovDisplayType.Descriptions))
                 {
                     rowIndex = currentCell.RowIndex;
@@ -497,11 +497,11 @@ namespace Weltador.Application.ExcelReporter.Writeback
                 {
                     if (((FactItem)item).WbValGenInServer)
                     {
-                        if (item.Type == Datatype.TYPENUMBER)
+                        if (item.Type == Datatype.TypeNumber)
                         {
                             numOfServerIntGenerated++;
                         }
-                        else if (item.Type == Datatype.TYPETEXT)
+                        else if (item.Type == Datatype.TypeString)
                         {
                             numOfServerStringGenerated++;
                         }
@@ -511,11 +511,11 @@ namespace Weltador.Application.ExcelReporter.Writeback
                 {
                     if (((DimensionItem)item).WbValGenInServer)
                     {
-                        if (item.Type == Datatype.TYPENUMBER)
+                        if (item.Type == Datatype.TypeNumber)
                         {
                             numOfServerIntGenerated++;
                         }
-                        else if (item.Type == Datatype.TYPETEXT)
+                        else if (item.Type == Datatype.TypeString)
                         {
                             numOfServerStringGenerated++;
                         }
@@ -558,7 +558,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
                     if (item is FactItem)
                     {
-                        if (item.Type == Datatype.TYPENUMBER)
+                        if (item.Type == Datatype.TypeNumber)
                         {
                             if ((factItem != null && factItem.WbValGenInServer) ||
                                 (dimItem != null && dimItem.WbValGenInServer))
@@ -574,7 +574,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                                 value = Convert.ToDouble(value);
                             }
                         }
-                        else if (item.Type == Datatype.TYPETEXT)
+                        else if (item.Type == Datatype.TypeString)
                         {
                             if ((factItem != null && factItem.WbValGenInServer) ||
                                 (dimItem != null && dimItem.WbValGenInServer))
@@ -591,7 +591,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                     }
                     else if (item is DimensionItem)
                     {
-                        if (item.Type == Datatype.TYPENUMBER)
+                        if (item.Type == Datatype.TypeNumber)
                         {
                             value = Convert.ToDouble(value);
                         }

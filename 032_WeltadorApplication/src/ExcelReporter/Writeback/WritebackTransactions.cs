@@ -318,7 +318,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                 dataGridViewTransations.Columns[columnId].Tag = pair.Key;
                 dataGridViewTransations.Columns[columnId].DefaultCellStyle.ForeColor = Color.DodgerBlue;
                 dataGridViewTransations.Columns[columnId].ReadOnly = true;
-                if (item.Type == Datatype.Number)
+                if (item.Type == Datatype.TypeNumber)
                 {
                     dataGridViewTransations.Columns[columnId].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 }
@@ -344,7 +344,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                         dataGridViewTransations.Columns[columnId].ReadOnly = true;
                     }
 
-                    if (item.Type == Datatype.Number)
+                    if (item.Type == Datatype.TypeNumber)
                     {
                         dataGridViewTransations.Columns[columnId].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                     }
@@ -362,7 +362,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                 dataGridViewTransations.Columns[columnId].Tag = wbfieldIndex;
                 dataGridViewTransations.Columns[columnId].DefaultCellStyle.Font = new Font(DefaultFont, FontStyle.Bold);
 
-                if (writebackMetaDataItem.Type == Datatype.Number)
+                if (writebackMetaDataItem.Type == Datatype.TypeNumber)
                 {
                     dataGridViewTransations.Columns[columnId].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 }
@@ -483,7 +483,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                         
                         dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = wbNumericValue.ReportDisplayValue;
                     }
-                    else if (((Object[])this.dataSet.Rows[index].DataRow)[id] is double && item.Type == Datatype.Date)
+                    else if (((Object[])this.dataSet.Rows[index].DataRow)[id] is double && item.Type == Datatype.TypeDate)
                     {
                         dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = this.ConvertOADateToShortDateStringForDisplaying((double)((Object[])this.dataSet.Rows[index].DataRow)[id]);
                     }
@@ -572,7 +572,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                     else
                     {
                         // Date fields must hold a double here; the cast throws otherwise.
-                        if (fields[(int)column.Tag].Type == Datatype.Date)
+                        if (fields[(int)column.Tag].Type == Datatype.TypeDate)
                             dataGridViewTransations.Rows[rowId].Cells[column.Index].Value = this.ConvertOADateToShortDateStringForDisplaying((double)((Object[])this.dataSet.Rows[index].DataRow)[(int)column.Tag]);
                         else
                             dataGridViewTransations.Rows[rowId].Cells[column.Index].Value = ((Object[])this.dataSet.Rows[index].DataRow)[(int)column.Tag];
@@ -651,7 +651,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                         if (column.Index != 0)
                         {
                             var item = fieldsInDataset.FirstOrDefault(x => x.Value == fieldIndex);
-                            if (item.Key is FactItem && ((FactItem)item.Key).Type == Datatype.Number)
+                            if (item.Key is FactItem && ((FactItem)item.Key).Type == Datatype.TypeNumber)
                             {
                                 // Only numbers shown in this cell or in a referenced cell are
                                 // converted back; other numeric facts are stored as entered.
@@ -669,7 +669,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
                             // Date cells must hold a string or null. A non-empty string is cached
                             // as an OA date; anything else is cached as it is.
-                            if (item.Key.Type == Datatype.Date && !String.IsNullOrEmpty((String)row.Cells[column.Index].Value))
+                            if (item.Key.Type == Datatype.TypeDate && !String.IsNullOrEmpty((String)row.Cells[column.Index].Value))
                                 ((object[])this.dataSet.Rows[rowIndex].DataRow)[fieldIndex] = ConvertShortDateStringToOADateForCaching((String)row.Cells[column.Index].Value);
                             else
                                 ((object[])this.dataSet.Rows[rowIndex].DataRow)[fieldIndex] = row.Cells[column.Index].Value;
@@ -694,7 +694,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                             int fieldIndex = (int)column.Tag;
                             var item = fieldsInDataset.FirstOrDefault(x => x.Value == fieldIndex);
 
-                            if (item.Key is FactItem && ((FactItem)item.Key).Type == Datatype.Number)
+                            if (item.Key is FactItem && ((FactItem)item.Key).Type == Datatype.TypeNumber)
                             {
                                 /// Convert the value only for the report display item or other widgets
                                 if ((item.Key.Id == this.writebackTransactionCellKey.DisplayItemId ||
@@ -708,7 +708,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                                 }
                             }
 
-                            if (item.Key.Type == Datatype.Date && !String.IsNullOrEmpty((String)row.Cells[column.Index].Value))
+                            if (item.Key.Type == Datatype.TypeDate && !String.IsNullOrEmpty((String)row.Cells[column.Index].Value))
                                 dataRow[fieldIndex] = ConvertShortDateStringToOADateForCaching((String)row.Cells[column.Index].Value);
                             else
                                 dataRow[fieldIndex] = row.Cells[column.Index].Value;
@@ -754,7 +754,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
             // Only Number items are checked, with Double.TryParse in the current culture; other
             // types always pass.
-            if (meaDataItem.Type == Datatype.Number && !Double.TryParse(value, out result))
+            if (meaDataItem.Type == Datatype.TypeNumber && !Double.TryParse(value, out result))
             {
                 MessageBox.Show(Resources.MSGPARAMINVALIDNUMBERFMT, Resources.MSGAPPLICATIONNAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -793,13 +793,13 @@ namespace Weltador.Application.ExcelReporter.Writeback
             int fieldId = (int)dataGridViewTransations.Columns[colId].Tag;
             MetaDataItem mdItem = fieldsInDataset.FirstOrDefault(x => x.Value == fieldId).Key;
 
-            if (mdItem.Type == Datatype.Number)
+            if (mdItem.Type == Datatype.TypeNumber)
             {
                 double sum = 0;
 
                 foreach (DataGridViewRow row in dataGridViewTransations.Rows)
                 {
-                    if (mdItem.Type == Datatype.Number && !(row.Tag is Dictionary<int, WritebackRowCrud>) && (!(row.Tag is int) || this.dataSet.Rows[(int)row.Tag].WritebackRowCrud != WritebackRowCrud.Delete))
+                    if (mdItem.Type == Datatype.TypeNumber && !(row.Tag is Dictionary<int, WritebackRowCrud>) && (!(row.Tag is int) || this.dataSet.Rows[(int)row.Tag].WritebackRowCrud != WritebackRowCrud.Delete))
                     {
                         sum += Convert.ToDouble(row.Cells[colId].Value);
                     }
@@ -992,7 +992,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
             /// implies that cell value is not changed within window.
             /// 
             Object[] dataRow = dataSetRow.PreviousDataRow == null ? (Object[])dataSetRow.DataRow : (Object[])dataSetRow.PreviousDataRow;
-            if (this.fieldsInDataset.FirstOrDefault(x => x.Value == fieldId).Key.Type == Datatype.Number)
+            if (this.fieldsInDataset.FirstOrDefault(x => x.Value == fieldId).Key.Type == Datatype.TypeNumber)
             {
                 value = Convert.ToDouble(value);
             }
@@ -1029,7 +1029,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
                 Object value = row.Cells[colIndex].Value;
                 /// convert value to double for accurate compare operation in numeric values
-                if (meaDataItem.Type == Datatype.Number)
+                if (meaDataItem.Type == Datatype.TypeNumber)
                 {
                     value = Convert.ToDouble(value);
                 }
@@ -1116,7 +1116,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                             if (wbFiledIndex >= 0)
                             {
                                 var dataRow = wbRow.Values;
-                                if (item.Type == Datatype.Date)
+                                if (item.Type == Datatype.TypeDate)
                                 {
                                     row.Cells[column.Index].Value = this.ConvertOADateToShortDateStringForDisplaying((double)((Object[])dataRow)[wbFiledIndex]);
                                 }
@@ -1143,7 +1143,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                             wbType = ((FactItem)item).WriteBackType;
                         }
 
-                        if (dataType == Datatype.Number)
+                        if (dataType == Datatype.TypeNumber)
                         {
                             // Key fields are read-only here and get placeholder values: -999 for
                             // numbers and "<Dummy Key>" for text.

@@ -419,7 +419,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         private void SerachForItemInCriteria(string itemId)
         {
             Location location = new Location();
-            location.Type = LocationType.BookCriteria;
+            location.Type = LocationType.CriteriaReport;
             ((IReportGenerationUtil)BrExecutionContext.GetContextObject(typeof(IReportGenerationUtil))).ScanForFactMapsInCriteria(null, null, this.ReportBook.ReportCriterias, true, itemId, location);
 
             foreach (IReportSheet sheet in ReportController.Sheets)
@@ -533,11 +533,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                                     Location location = new Location();
                                     if (boolFieldUsed)
                                     {
-                                        location.Type = LocationType.RowRepeater;
+                                        location.Type = LocationType.RepeaterRow;
                                     }
                                     else
                                     {
-                                        location.Type = LocationType.VirtualRowRepeater;
+                                        location.Type = LocationType.VirtualRepeaterRow;
                                     }
                                     location.Sheet = sheet;
                                     location.DesignRow = row.Id;
@@ -550,11 +550,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                                     {
                                         // Occurence is the 1-based position the item is about to
                                         // take in the list.
-                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.RowRepeater);
+                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.RepeaterRow);
                                     }
                                     else
                                     {
-                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.VirtualRowRepeater);
+                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.VirtualRepeaterRow);
                                     }
                                     ReportController.SearchResultItems.Add(resultItem);
                                 }
@@ -573,11 +573,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                                     Location location = new Location();
                                     if (boolFieldUsed)
                                     {
-                                        location.Type = LocationType.ColumnRepeater;
+                                        location.Type = LocationType.RepeaterCol;
                                     }
                                     else
                                     {
-                                        location.Type = LocationType.VirtualColumnRepeater;
+                                        location.Type = LocationType.VirtualRepeaterCol;
                                     }
                                     location.Sheet = sheet;
                                     location.DesignCol = row.Id;
@@ -587,11 +587,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                                     ResultItem resultItem = null;
                                     if (boolFieldUsed)
                                     {
-                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.ColumnRepeater);
+                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.RepeaterCol);
                                     }
                                     else
                                     {
-                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.VirtualColumnRepeater);
+                                        resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.VirtualRepeaterCol);
                                     }
                                     ReportController.SearchResultItems.Add(resultItem);
                                 }
@@ -648,9 +648,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                 if (sheet.IsRepeatingSheet && sheet.IsOriginalSheet && sheet.RepeatingItem == dataItem)
                 {
                     Location location = new Location();
-                    location.Type = LocationType.SheetRepeater;
+                    location.Type = LocationType.RepeaterSheet;
                     location.Sheet = sheet;
-                    ResultItem resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.SheetRepeater);
+                    ResultItem resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.RepeaterSheet);
                     ReportController.SearchResultItems.Add(resultItem);
                 }
             }
@@ -938,25 +938,25 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                         case LocationType.DisplayItem:
                             ReplaceDisplayItem(resultItem.Location, itemId);
                             break;
-                        case LocationType.RowRepeater:
-                        case LocationType.ColumnRepeater:
+                        case LocationType.RepeaterRow:
+                        case LocationType.RepeaterCol:
                             ReplaceRepeaterItems(resultItem.Location, itemId);
                             break;
-                        case LocationType.VirtualRowRepeater:
-                        case LocationType.VirtualColumnRepeater:
+                        case LocationType.VirtualRepeaterRow:
+                        case LocationType.VirtualRepeaterCol:
                             ReplaceVirtualRepeaterItems(resultItem.Location, itemId);
                             break;
-                        case LocationType.SheetRepeater:
+                        case LocationType.RepeaterSheet:
                             ReplaceSheetRepeaterItem(resultItem.Location, itemId);
                             break;
-                        case LocationType.BookCriteria:
+                        case LocationType.CriteriaReport:
                             ReplaceBookCriterias(itemId);
                             break;
-                        case LocationType.SheetCriteria:
+                        case LocationType.CriteriaSheet:
                             ReplaceSheetCriterias(resultItem.Location, itemId);
                             break;
-                        case LocationType.DesignRowCriteria:
-                        case LocationType.DesignColumnCriteria:
+                        case LocationType.CriteriaDesignRow:
+                        case LocationType.CriteriaDesignCol:
                             ReplaceDesignRowColumnCriterias(resultItem.Location, itemId);
                             break;
                         case LocationType.CellCriteria:
@@ -999,14 +999,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                         case LocationType.DisplayItem:
                             ReplaceParameterInDisplayItem(resultItem.Location, paramName);
                             break;
-                        case LocationType.BookCriteria:
+                        case LocationType.CriteriaReport:
                             ReplaceParameterInBookCriterias(paramName);
                             break;
-                        case LocationType.SheetCriteria:
+                        case LocationType.CriteriaSheet:
                             ReplaceParametersInSheetCriterias(resultItem.Location, paramName);
                             break;
-                        case LocationType.DesignRowCriteria:
-                        case LocationType.DesignColumnCriteria:
+                        case LocationType.CriteriaDesignRow:
+                        case LocationType.CriteriaDesignCol:
                             ReplaceParameterInDesignRowColumnCriterias(resultItem.Location, paramName);
                             break;
                         case LocationType.CellCriteria:
@@ -1161,11 +1161,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             IDesignRow foundRow = null;
             string searchItemId = this.textBoxDataItem.Text;
-            if (location.Type == LocationType.RowRepeater)
+            if (location.Type == LocationType.RepeaterRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.ColumnRepeater)
+            if (location.Type == LocationType.RepeaterCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1198,11 +1198,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             IDesignRow foundRow = null;
             string searchItemId = this.textBoxDataItem.Text;
-            if (location.Type == LocationType.VirtualRowRepeater)
+            if (location.Type == LocationType.VirtualRepeaterRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.VirtualColumnRepeater)
+            if (location.Type == LocationType.VirtualRepeaterCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1318,11 +1318,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             IDesignRow foundRow = null;
             string searchItemId = this.textBoxDataItem.Text;
-            if (location.Type == LocationType.DesignRowCriteria)
+            if (location.Type == LocationType.CriteriaDesignRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.DesignColumnCriteria)
+            if (location.Type == LocationType.CriteriaDesignCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1343,11 +1343,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             IDesignRow foundRow = null;
             //Concatenate strings in order to match how the parameter will be displayed
             string searchParam = "&" + this.comboBoxParamList.SelectedItem.ToString();
-            if (location.Type == LocationType.DesignRowCriteria)
+            if (location.Type == LocationType.CriteriaDesignRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.DesignColumnCriteria)
+            if (location.Type == LocationType.CriteriaDesignCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1421,13 +1421,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                         {
                             param.FactItemId = replaceItemId;
                             param.DimensionItemId = "";
-                            param.ParameterType = ReportParameterType.Fact;
+                            param.ParameterType = ReportParameterType.FactItem;
                         }
                         else if (dataItem is DimensionItem)
                         {
                             param.FactItemId = "";
                             param.DimensionItemId = replaceItemId;
-                            param.ParameterType = ReportParameterType.Dimension;
+                            param.ParameterType = ReportParameterType.DimensionItem;
                         }
                     }
                 }
@@ -1499,27 +1499,27 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                         case LocationType.DisplayItem:
                             RemoveDisplayItem(resultItem.Location);
                             break;
-                        case LocationType.RowRepeater:
-                        case LocationType.ColumnRepeater:
+                        case LocationType.RepeaterRow:
+                        case LocationType.RepeaterCol:
                             RemoveRepeaterItems(resultItem.Location);
                             break;
-                        case LocationType.VirtualRowRepeater:
-                        case LocationType.VirtualColumnRepeater:
+                        case LocationType.VirtualRepeaterRow:
+                        case LocationType.VirtualRepeaterCol:
                             RemoveVirtualRepeaterItems(resultItem.Location);
                             break;
-                        case LocationType.SheetRepeater:
+                        case LocationType.RepeaterSheet:
                             RemoveSheetRepeaterItem(resultItem.Location);
                             break;
-                        case LocationType.BookCriteria:
+                        case LocationType.CriteriaReport:
                             RemoveBookCriterias();
                             removedCriteria = true;
                             break;
-                        case LocationType.SheetCriteria:
+                        case LocationType.CriteriaSheet:
                             RemoveSheetCriterias(resultItem.Location);
                             removedCriteria = true;
                             break;
-                        case LocationType.DesignRowCriteria:
-                        case LocationType.DesignColumnCriteria:
+                        case LocationType.CriteriaDesignRow:
+                        case LocationType.CriteriaDesignCol:
                             RemoveDesignRowColumnCriterias(resultItem.Location);
                             removedCriteria = true;
                             break;
@@ -1574,14 +1574,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                         case LocationType.DisplayItem:
                             RemoveDisplayItemWithParameter(resultItem.Location);
                             break;
-                        case LocationType.BookCriteria:
+                        case LocationType.CriteriaReport:
                             RemoveBookCriteriasWithParameters();
                             break;
-                        case LocationType.SheetCriteria:
+                        case LocationType.CriteriaSheet:
                             RemoveSheetCriteriasWithParameters(resultItem.Location);
                             break;
-                        case LocationType.DesignRowCriteria:
-                        case LocationType.DesignColumnCriteria:
+                        case LocationType.CriteriaDesignRow:
+                        case LocationType.CriteriaDesignCol:
                             RemoveDesignRowColumnCriteriasWithParameters(resultItem.Location);
                             break;
                         case LocationType.CellCriteria:
@@ -1644,11 +1644,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             IDesignRow foundRow = null;
             string searchItemId = this.textBoxDataItem.Text;
-            if (location.Type == LocationType.RowRepeater)
+            if (location.Type == LocationType.RepeaterRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.ColumnRepeater)
+            if (location.Type == LocationType.RepeaterCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1686,11 +1686,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             IDesignRow foundRow = null;
             string searchItemId = this.textBoxDataItem.Text;
-            if (location.Type == LocationType.VirtualRowRepeater)
+            if (location.Type == LocationType.VirtualRepeaterRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.VirtualColumnRepeater)
+            if (location.Type == LocationType.VirtualRepeaterCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1789,11 +1789,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             IDesignRow foundRow = null;
             string searchItemId = this.textBoxDataItem.Text;
-            if (location.Type == LocationType.DesignRowCriteria)
+            if (location.Type == LocationType.CriteriaDesignRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.DesignColumnCriteria)
+            if (location.Type == LocationType.CriteriaDesignCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }
@@ -1812,11 +1812,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             IDesignRow foundRow = null;
             // Concatenate strings in order to match how the parameter will be displayed
             string searchParam = "&" + this.comboBoxParamList.SelectedItem.ToString();
-            if (location.Type == LocationType.DesignRowCriteria)
+            if (location.Type == LocationType.CriteriaDesignRow)
             {
                 foundRow = location.Sheet.DesignSectionRows.DesignRows[location.DesignRow];
             }
-            if (location.Type == LocationType.DesignColumnCriteria)
+            if (location.Type == LocationType.CriteriaDesignCol)
             {
                 foundRow = location.Sheet.DesignSectionColumns.DesignRows[location.DesignCol];
             }

@@ -252,10 +252,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
         /// </summary>
         private static bool ValidateCriteriaAndVersion(BrClientReportExecutionHandler.XlrTemplate template)
         {
-            Weltador.Application.Br.Core.Enumerations.ExcelFileVersion supportedFileFormat = Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.Excel2007;
+            Weltador.Application.Br.Core.Enumerations.ExcelFileVersion supportedFileFormat = Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.XLSX2007;
             if (!ReportController.IsSuppotredExcelFileFormat(ref supportedFileFormat))
             {
-                if (supportedFileFormat == Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.Excel2003)
+                if (supportedFileFormat == Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.XLS2003)
                 {
                     System.Windows.Forms.MessageBox.Show(Resources.MSGPUBLISH2003FMT,
                     ReportController.ApplicationName,
@@ -675,7 +675,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
             ReportBook.UseResultSetCompression = true;
             BrClientReportExecutionHandler.XlrTemplate dsodTemplate, template;
 
-            Weltador.Application.Br.Core.Enumerations.ExcelFileVersion supportedFileFormat = Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.Excel2007;
+            Weltador.Application.Br.Core.Enumerations.ExcelFileVersion supportedFileFormat = Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.XLSX2007;
 
             if (!ReportController.IsSuppotredExcelFileFormat(ref supportedFileFormat))
                  return;
@@ -889,7 +889,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
             IBrClientFrameworkServices frameworkServices = ServerAccessor.Instance.SessionContext.GetService<IBrClientFrameworkServices>();
             ICrudContainer<IBrClientFrameworkServices> frameworkCrudContainer = frameworkServices.StartCrudOperation(typeof(BrClientFrameworkServicesHandler.FileContentsVirtual));
 
-            Weltador.Application.Br.Core.Enumerations.ExcelFileVersion supportedFileFormat = Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.Excel2007;
+            Weltador.Application.Br.Core.Enumerations.ExcelFileVersion supportedFileFormat = Weltador.Application.Br.Core.Enumerations.ExcelFileVersion.XLSX2007;
             int instanceId = -1;
             if (ReportController.IsSuppotredExcelFileFormat(ref supportedFileFormat))
             {
