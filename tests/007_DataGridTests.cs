@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
@@ -14,13 +13,10 @@ namespace Weltador.Tests.Part007
 {
     /// <summary>
     /// The data grid of 056 on a page of the Explorer stand-in under Xvfb, bound to an Elredor data
-    /// table. The stand-in's application object does not offer the context substitution
-    /// variables and the user profile options the grid reads, so the application singleton is
-    /// only set while a step needs it (see the report); the explorer window is always there.
+    /// table, with the stand-in's application object and explorer window.
     /// </summary>
     public class DataGridTests : IDisposable
     {
-        static readonly FieldInfo ApplicationField = typeof(IElredorApplication).GetField("application", BindingFlags.NonPublic | BindingFlags.Static);
         readonly HostApplication application;
         readonly Form explorer;
         readonly List<Exception> uiErrors = new List<Exception>();
@@ -33,7 +29,6 @@ namespace Weltador.Tests.Part007
             explorer.StartPosition = FormStartPosition.Manual;
             explorer.Location = new System.Drawing.Point(0, 0);
             explorer.Size = new System.Drawing.Size(400, 300);
-            ApplicationField.SetValue(null, null);
             handler = new ThreadExceptionEventHandlerHolder(uiErrors);
             explorer.Show();
         }
@@ -42,7 +37,6 @@ namespace Weltador.Tests.Part007
         {
             handler.Dispose();
             explorer.Dispose();
-            ApplicationField.SetValue(null, null);
         }
 
         /// <summary>
@@ -131,7 +125,6 @@ namespace Weltador.Tests.Part007
         {
             ElredorDataTable table = Parts("P-1:3", "P-2:5");
             ElredorDataGrid grid = Show(table);
-            ApplicationField.SetValue(null, application);
             grid.MoveTo(0, 0, true, true, true, false);
             System.Windows.Forms.Application.DoEvents();
             Control editor = grid.CurrentGrid.Columns[0].Editor.Control;

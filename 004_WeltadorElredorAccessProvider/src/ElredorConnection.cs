@@ -418,6 +418,8 @@ namespace Weltador.Elredor.AccessProvider
         return ((ElredorDataRow)body).SaveBytes();
       if (body is ElredorBuffer)
         return ((ElredorBuffer)body).SaveBytes();
+      if (body is ElredorDataTable)
+        return ((ElredorDataTable)body).SaveBytes();
       throw new ArgumentException("Cannot send a body of type " + body.GetType().FullName, "body");
     }
 
@@ -427,6 +429,8 @@ namespace Weltador.Elredor.AccessProvider
         ((ElredorDataRow)response).LoadBytes(bytes);
       else if (response is ElredorBuffer)
         ((ElredorBuffer)response).LoadBytes(bytes);
+      else if (response is ElredorDataTable)
+        ((ElredorDataTable)response).LoadBytes(bytes);
     }
 
     private string Url(string kind)

@@ -64,9 +64,9 @@ namespace Weltador.Application.ManageExcelReport
          // The order of these Add calls fixes the offsets used by the accessors below; reordering
          // them breaks the casts there.
          column = schema.Add("ActivityName", ElredorAttributeType.Text, "ClientServices.ActivityGrant.ActivityName", 1);
-         column.Flags = ElredorColumnProperties.PropertyView;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = schema.Add("Granted", ElredorAttributeType.Boolean, "ClientServices.ActivityGrant.Granted", 2);
-         column.Flags = ElredorColumnProperties.PropertyView;
+         column.Flags = ElredorColumnProperties.NotQueryable;
       }
       #endregion
 

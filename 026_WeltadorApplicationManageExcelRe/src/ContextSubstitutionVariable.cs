@@ -64,23 +64,23 @@ namespace Weltador.Application.ManageExcelReport
          // Name is the only primary key column and is flagged upper case.
          column = schema.Add("Name", ElredorAttributeType.Text, "ContextSubstitutionVariable.AbstractContextSubstitutionVariable.Name", 1);
          schema.PrimaryKey.Add(column);
-         column.Flags = ElredorColumnProperties.UpperCase;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          // ServerMethod and Module get no flags and keep the column defaults.
          column = schema.Add("ServerMethod", ElredorAttributeType.Text, "ContextSubstitutionVariable.ContextSubstitutionVariable.ServerMethod", 2);
          // Enumeration columns need EnumerationType set so values map to the matching typed
          // attribute class.
          column = schema.Add("ImplementationType", ElredorAttributeType.Enumeration, "ContextSubstitutionVariable.ContextSubstitutionVariable.ImplementationType", 3);
          column.EnumerationType = typeof(ImplementationTypeEnumerationAttribute);
-         column.Flags = ElredorColumnProperties.UpperCase;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          // Stored as an enumeration via ElredorBooleanEnumerationAttribute, not as an
          // ElredorAttributeType.Boolean column.
          column = schema.Add("IsTransient", ElredorAttributeType.Enumeration, "ContextSubstitutionVariable.ContextSubstitutionVariable.IsTransient", 4);
          column.EnumerationType = typeof(ElredorBooleanEnumerationAttribute);
-         column.Flags = ElredorColumnProperties.PropertyView;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = schema.Add("Module", ElredorAttributeType.Text, "ContextSubstitutionVariable.ContextSubstitutionVariable.Module", 5);
          column = schema.Add("ElredorDataType", ElredorAttributeType.Enumeration, "ContextSubstitutionVariable.ContextSubstitutionVariable.ElredorDataType", 6);
          column.EnumerationType = typeof(ElredorDataTypeEnumerationAttribute);
-         column.Flags = ElredorColumnProperties.UpperCase;
+         column.Flags = ElredorColumnProperties.NotQueryable;
       }
       #endregion
 

@@ -62,9 +62,9 @@ namespace Weltador.Application.ManageExcelReport
          ElredorDataColumn column;
          // Both columns carry the PropertyView flag, like the ActivityGrant columns.
          column = schema.Add("Name", ElredorAttributeType.Text, "ManageExcelReport.ContextSubstitutionVariableValue.Name", 1);
-         column.Flags = ElredorColumnProperties.PropertyView;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = schema.Add("Value", ElredorAttributeType.Text, "ManageExcelReport.ContextSubstitutionVariableValue.Value", 2);
-         column.Flags = ElredorColumnProperties.PropertyView;
+         column.Flags = ElredorColumnProperties.NotQueryable;
       }
       #endregion
 

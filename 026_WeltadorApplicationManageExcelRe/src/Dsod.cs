@@ -64,7 +64,7 @@ namespace Weltador.Application.ManageExcelReport
          column = schema.Add("DsodId", ElredorAttributeType.Integer, "Dsod.AbstractDsod.DsodId", 2);
          schema.PrimaryKey.Add(column);
          column = schema.Add("CreatedBy", ElredorAttributeType.Text, "Dsod.AbstractDsod.CreatedBy", 3);
-         column = schema.Add("CreatedDate", ElredorAttributeType.Timestamp, "Dsod.AbstractDsod.CreatedDate", 4);
+         column = schema.Add("CreatedDate", ElredorAttributeType.TimeStamp, "Dsod.AbstractDsod.CreatedDate", 4);
          column = schema.Add("SourceType", ElredorAttributeType.Enumeration, "Dsod.Dsod.SourceType", 5);
          column.EnumerationType = typeof(XlrSourceTypeEnumerationAttribute);
          // Array columns are added without an ordinal and instead get ContainedRecordMeta naming

@@ -16,13 +16,13 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public DsodStructureRequest Current
       {
-         get{ return (DsodStructureRequest)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (DsodStructureRequest)this.CurrencyManager.Current;    }
          // Setting a row not in the list gives IndexOf -1, and the position is set to -1.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public DsodStructureRequest this[int index]
       {
-         get { return (DsodStructureRequest)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (DsodStructureRequest)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(DsodStructureRequest dsodStructureRequest)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsodStructureRequest);
+         this.CurrencyManager.List.Add(dsodStructureRequest);
       }
    #endregion
    }

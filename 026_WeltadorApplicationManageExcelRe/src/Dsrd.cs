@@ -49,10 +49,10 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = columns.Count;
          // The trailing numbers 1 to 4 run in the same order as the offsets 0 to 3 used by the
          // getters.
-         columns.Add("ReportResultId", ElredorAttributeType.Integer, "ManageExcelReport.Dsrd.ReportResultId", 1).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("DsodId", ElredorAttributeType.Integer, "ManageExcelReport.Dsrd.DsodId", 2).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("TemplateId", ElredorAttributeType.Text, "ManageExcelReport.Dsrd.TemplateId", 3).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("MinMaxSeparator", ElredorAttributeType.Text, "ManageExcelReport.Dsrd.MinMaxSeparator", 4).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("ReportResultId", ElredorAttributeType.Integer, "ManageExcelReport.Dsrd.ReportResultId", 1).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("DsodId", ElredorAttributeType.Integer, "ManageExcelReport.Dsrd.DsodId", 2).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("TemplateId", ElredorAttributeType.Text, "ManageExcelReport.Dsrd.TemplateId", 3).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("MinMaxSeparator", ElredorAttributeType.Text, "ManageExcelReport.Dsrd.MinMaxSeparator", 4).Flags = ElredorColumnProperties.NotQueryable;
          // Each array column carries the schema of its contained record, which fills that schema
          // too if it has not been built yet.
          columns.Add("ResultSets", ElredorAttributeType.Array, "ManageExcelReport.Dsrd.ResultSets").ContainedRecordMeta = DsrdResultSet.Schema;

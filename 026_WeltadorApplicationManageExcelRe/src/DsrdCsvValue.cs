@@ -41,8 +41,8 @@ namespace Weltador.Application.ManageExcelReport
          // Offset past the inherited ElredorView columns, so index 0 below means CsvName.
          attributeOffset = columns.Count;
          // The numbers 1 and 2 follow the same order as the getter offsets 0 and 1.
-         columns.Add("CsvName", ElredorAttributeType.Text, "ManageExcelReport.DsrdCsvValue.CsvName", 1).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("CsvValue", ElredorAttributeType.Text, "ManageExcelReport.DsrdCsvValue.CsvValue", 2).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("CsvName", ElredorAttributeType.Text, "ManageExcelReport.DsrdCsvValue.CsvName", 1).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("CsvValue", ElredorAttributeType.Text, "ManageExcelReport.DsrdCsvValue.CsvValue", 2).Flags = ElredorColumnProperties.NotQueryable;
       }
       public ElredorTextAttribute CsvName
       {

@@ -15,14 +15,14 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public DsrdCsvValue Current
       {
-         get{ return (DsrdCsvValue)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (DsrdCsvValue)this.CurrencyManager.Current;    }
          // A row not in the list gives IndexOf -1 as the position.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public DsrdCsvValue this[int index]
       {
          // Index is into the bound list view, not the table.
-         get { return (DsrdCsvValue)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (DsrdCsvValue)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(DsrdCsvValue dsrdCsvValue)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsrdCsvValue);
+         this.CurrencyManager.List.Add(dsrdCsvValue);
       }
    #endregion
    }

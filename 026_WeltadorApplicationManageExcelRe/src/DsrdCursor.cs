@@ -15,14 +15,14 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public Dsrd Current
       {
-         get{ return (Dsrd)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (Dsrd)this.CurrencyManager.Current;    }
          // A value not in the list gives IndexOf -1 as the position.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public Dsrd this[int index]
       {
          // Indexes the bound list, which may be sorted or filtered, not the table's row order.
-         get { return (Dsrd)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (Dsrd)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(Dsrd dsrd)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsrd);
+         this.CurrencyManager.List.Add(dsrd);
       }
    #endregion
    }

@@ -40,8 +40,8 @@ namespace Weltador.Application.ManageExcelReport
          // Skips the inherited ElredorView columns, so index 0 below is GpName.
          attributeOffset = columns.Count;
          // The numbers 1 and 2 follow the same order as the offsets 0 and 1 in the getters.
-         columns.Add("GpName", ElredorAttributeType.Text, "ManageExcelReport.DsrdGpValue.GpName", 1).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("GpValue", ElredorAttributeType.Text, "ManageExcelReport.DsrdGpValue.GpValue", 2).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("GpName", ElredorAttributeType.Text, "ManageExcelReport.DsrdGpValue.GpName", 1).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("GpValue", ElredorAttributeType.Text, "ManageExcelReport.DsrdGpValue.GpValue", 2).Flags = ElredorColumnProperties.NotQueryable;
       }
       public ElredorTextAttribute GpName
       {

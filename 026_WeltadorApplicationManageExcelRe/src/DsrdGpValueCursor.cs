@@ -15,14 +15,14 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public DsrdGpValue Current
       {
-         get{ return (DsrdGpValue)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (DsrdGpValue)this.CurrencyManager.Current;    }
          // A row not in the list sets the position to -1.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public DsrdGpValue this[int index]
       {
          // Index is into the bound list, which may differ from the table order.
-         get { return (DsrdGpValue)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (DsrdGpValue)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(DsrdGpValue dsrdGpValue)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsrdGpValue);
+         this.CurrencyManager.List.Add(dsrdGpValue);
       }
    #endregion
    }

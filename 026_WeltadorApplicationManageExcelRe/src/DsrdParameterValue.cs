@@ -40,8 +40,8 @@ namespace Weltador.Application.ManageExcelReport
          // Offset past the ElredorView base columns; ParameterName sits at index 0 after it.
          attributeOffset = columns.Count;
          // The numbers 1 and 2 follow the same order as the getter offsets 0 and 1.
-         columns.Add("ParameterName", ElredorAttributeType.Text, "ManageExcelReport.DsrdParameterValue.ParameterName", 1).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("ParameterValue", ElredorAttributeType.Text, "ManageExcelReport.DsrdParameterValue.ParameterValue", 2).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("ParameterName", ElredorAttributeType.Text, "ManageExcelReport.DsrdParameterValue.ParameterName", 1).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("ParameterValue", ElredorAttributeType.Text, "ManageExcelReport.DsrdParameterValue.ParameterValue", 2).Flags = ElredorColumnProperties.NotQueryable;
       }
       public ElredorTextAttribute ParameterName
       {

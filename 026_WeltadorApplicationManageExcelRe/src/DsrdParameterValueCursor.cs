@@ -15,14 +15,14 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public DsrdParameterValue Current
       {
-         get{ return (DsrdParameterValue)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (DsrdParameterValue)this.CurrencyManager.Current;    }
          // A value not found gives IndexOf -1 as the position.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public DsrdParameterValue this[int index]
       {
          // Index is into the bound list view, not the table rows.
-         get { return (DsrdParameterValue)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (DsrdParameterValue)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(DsrdParameterValue dsrdParameterValue)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsrdParameterValue);
+         this.CurrencyManager.List.Add(dsrdParameterValue);
       }
    #endregion
    }

@@ -40,12 +40,12 @@ namespace Weltador.Application.ManageExcelReport
          // Offset past the ElredorView base columns; ItemNo is index 0 after it.
          attributeOffset = columns.Count;
          // The numbers 1 to 4 run in the same order as the getter offsets 0 to 3.
-         columns.Add("ItemNo", ElredorAttributeType.Integer, "ManageExcelReport.DsrdResultItem.ItemNo", 1).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("DimensionItemId", ElredorAttributeType.Text, "ManageExcelReport.DsrdResultItem.DimensionItemId", 2).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
-         columns.Add("FactItemId", ElredorAttributeType.Text, "ManageExcelReport.DsrdResultItem.FactItemId", 3).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("ItemNo", ElredorAttributeType.Integer, "ManageExcelReport.DsrdResultItem.ItemNo", 1).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("DimensionItemId", ElredorAttributeType.Text, "ManageExcelReport.DsrdResultItem.DimensionItemId", 2).Flags = ElredorColumnProperties.NotQueryable;
+         columns.Add("FactItemId", ElredorAttributeType.Text, "ManageExcelReport.DsrdResultItem.FactItemId", 3).Flags = ElredorColumnProperties.NotQueryable;
          // MinMaxUsed is the only Boolean column in these schemas; its getter casts to
          // ElredorBoolAttribute.
-         columns.Add("MinMaxUsed", ElredorAttributeType.Boolean, "ManageExcelReport.DsrdResultItem.MinMaxUsed", 4).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("MinMaxUsed", ElredorAttributeType.Boolean, "ManageExcelReport.DsrdResultItem.MinMaxUsed", 4).Flags = ElredorColumnProperties.NotQueryable;
       }
       public ElredorIntegerAttribute ItemNo
       {

@@ -15,14 +15,14 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public DsrdResultItem Current
       {
-         get{ return (DsrdResultItem)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (DsrdResultItem)this.CurrencyManager.Current;    }
          // A row not in the list gives IndexOf -1 as the position.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public DsrdResultItem this[int index]
       {
          // Indexes the bound list, which may be sorted or filtered.
-         get { return (DsrdResultItem)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (DsrdResultItem)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(DsrdResultItem dsrdResultItem)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsrdResultItem);
+         this.CurrencyManager.List.Add(dsrdResultItem);
       }
    #endregion
    }

@@ -40,7 +40,7 @@ namespace Weltador.Application.ManageExcelReport
          schema.TermPath = "ManageExcelReport.DsrdResultRow";
          // Offset past the ElredorView base columns; RowId is index 0 after it.
          attributeOffset = columns.Count;
-         columns.Add("RowId", ElredorAttributeType.Integer, "ManageExcelReport.DsrdResultRow.RowId", 1).Flags = ElredorColumnProperties.Hidden | ElredorColumnProperties.UserSpec;
+         columns.Add("RowId", ElredorAttributeType.Integer, "ManageExcelReport.DsrdResultRow.RowId", 1).Flags = ElredorColumnProperties.NotQueryable;
          // Reading DsrdResultValue.Schema builds that schema now if it has not been built.
          columns.Add("ResultValues", ElredorAttributeType.Array, "ManageExcelReport.DsrdResultRow.ResultValues").ContainedRecordMeta = DsrdResultValue.Schema;
       }

@@ -15,14 +15,14 @@ namespace Weltador.Application.ManageExcelReport
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public DsrdResultRow Current
       {
-         get{ return (DsrdResultRow)((ElredorDataTableCursorBase)this).CurrencyManager.Current;    }
+         get{ return (DsrdResultRow)this.CurrencyManager.Current;    }
          // A row not in the list sets the position to -1.
-         set { ((ElredorDataTableCursorBase)this).CurrencyManager.Position = ((ElredorDataTableCursorBase)this).CurrencyManager.List.IndexOf((object)value); }
+         set { this.CurrencyManager.Position = this.CurrencyManager.List.IndexOf((object)value); }
       }
       public DsrdResultRow this[int index]
       {
          // Index is into the bound list view, not the table.
-         get { return (DsrdResultRow)((ElredorDataTableCursorBase)this).CurrencyManager.List[index];}
+         get { return (DsrdResultRow)this.CurrencyManager.List[index];}
       }
    #endregion
    #region Modifier methods
@@ -31,7 +31,7 @@ namespace Weltador.Application.ManageExcelReport
       /// </summary>
       private void Add(DsrdResultRow dsrdResultRow)
       {
-         ((ElredorDataTableCursorBase)this).CurrencyManager.List.Add(dsrdResultRow);
+         this.CurrencyManager.List.Add(dsrdResultRow);
       }
    #endregion
    }

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport
@@ -66,24 +65,24 @@ namespace Weltador.Application.ManageExcelReport
 			// Identity is the only primary key column and is required, so every row needs it to be
 			// identified.
 			s.PrimaryKey.Add(c);
-			c.Flags = ElredorColumnProperties.Required;
+			c.Flags = ElredorColumnProperties.NotQueryable;
 
 			// Private columns are kept out of public handling by the framework, as with the stored
 			// password and its expiry flag.
 			c = s.Add("OraclePassword", ElredorAttributeType.Text, "ElredorUser.AbstractElredorUser.OraclePassword", 2);
-			c.Flags = ElredorColumnProperties.Private;
+			c.Flags = ElredorColumnProperties.NotQueryable;
 
-			c = s.Add("ExpirePassword", ElredorAttributeType.Bool, "ElredorUser.AbstractElredorUser.ExpirePassword", 3);
-			c.Flags = ElredorColumnProperties.Private;
+			c = s.Add("ExpirePassword", ElredorAttributeType.Boolean, "ElredorUser.AbstractElredorUser.ExpirePassword", 3);
+			c.Flags = ElredorColumnProperties.NotQueryable;
 
 			c = s.Add("Description", ElredorAttributeType.Text, "ElredorUser.ElredorUser.Description", 4);
-			c.Flags = ElredorColumnProperties.Required;
+			c.Flags = ElredorColumnProperties.NotQueryable;
 
 			// Columns without Flags keep the default properties; the assignments to c are only so
 			// each line can use the same variable.
 			c = s.Add("OracleUser", ElredorAttributeType.Text, "ElredorUser.ElredorUser.OracleUser", 5);
 			c = s.Add("WebUser", ElredorAttributeType.Text, "ElredorUser.ElredorUser.WebUser", 6);
-			c = s.Add("Active", ElredorAttributeType.Bool, "ElredorUser.ElredorUser.Active", 7);
+			c = s.Add("Active", ElredorAttributeType.Boolean, "ElredorUser.ElredorUser.Active", 7);
 			c = s.Add("ValidFrom", ElredorAttributeType.Date, "ElredorUser.ElredorUser.ValidFrom", 8);
 			c = s.Add("ValidTo", ElredorAttributeType.Date, "ElredorUser.ElredorUser.ValidTo", 9);
 

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport
@@ -70,10 +69,10 @@ namespace Weltador.Application.ManageExcelReport
 			// Identity gets no Required flag while Name and Value do.
 			c = s.Add("Name", ElredorAttributeType.Text, "ElredorUser.AbstractElredorUserProperty.Name", 2);
 			s.PrimaryKey.Add(c);
-			c.Flags = ElredorColumnProperties.Required;
+			c.Flags = ElredorColumnProperties.NotQueryable;
 
 			c = s.Add("Value", ElredorAttributeType.Text, "ElredorUser.ElredorUserProperty.Value", 3);
-			c.Flags = ElredorColumnProperties.Required;
+			c.Flags = ElredorColumnProperties.NotQueryable;
 		}
 
 		// ----------------------------------------------------------------------

@@ -1,7 +1,6 @@
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport
@@ -66,19 +65,19 @@ namespace Weltador.Application.ManageExcelReport
 			attributeOffset = s.Count;
 
 			// Add the following attributes:           Name           Type ElredorAttributeType  Term
-			s.Add("FactId", ElredorAttributeType.Text, "ManageExcelReport.FactMapRequest.FactId", 1).Flags = ElredorColumnProperties.Private;
+			s.Add("FactId", ElredorAttributeType.Text, "ManageExcelReport.FactMapRequest.FactId", 1).Flags = ElredorColumnProperties.NotQueryable;
 			// Each Add appends one column after the inherited ones; the property getters below
 			// index by position, so this order must match their offsets exactly.
-			s.Add("LoadDimensions", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadDimensions", 2).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadItems", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadItems", 3).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadDrillDownItems", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadDrillDownItems", 4).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadZoomInItems", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadZoomInItems", 5).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadZoomInDrillDownUrls", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadZoomInDrillDownUrls", 6).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadMapSources", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadMapSources", 7).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadFunctionParameters", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadFunctionParameters", 8).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadWritebackInfo", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadWritebackInfo", 9).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadDimHierarchies", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadDimHierarchies", 10).Flags = ElredorColumnProperties.Private;
-			s.Add("LoadProgTexts", ElredorAttributeType.Bool, "ManageExcelReport.FactMapRequest.LoadProgTexts", 11).Flags = ElredorColumnProperties.Private;
+			s.Add("LoadDimensions", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadDimensions", 2).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadItems", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadItems", 3).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadDrillDownItems", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadDrillDownItems", 4).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadZoomInItems", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadZoomInItems", 5).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadZoomInDrillDownUrls", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadZoomInDrillDownUrls", 6).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadMapSources", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadMapSources", 7).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadFunctionParameters", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadFunctionParameters", 8).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadWritebackInfo", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadWritebackInfo", 9).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadDimHierarchies", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadDimHierarchies", 10).Flags = ElredorColumnProperties.NotQueryable;
+			s.Add("LoadProgTexts", ElredorAttributeType.Boolean, "ManageExcelReport.FactMapRequest.LoadProgTexts", 11).Flags = ElredorColumnProperties.NotQueryable;
 		}
 
 		// ----------------------------------------------------------------------

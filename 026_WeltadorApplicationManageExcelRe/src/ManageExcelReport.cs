@@ -103,7 +103,7 @@ namespace Weltador.Application.ManageExcelReport
       // The last argument is the column's 1-based position among this type's own columns. Member
       // is position 1, so its accessor reads attributeOffset + 0.
       column = schema.Add("Member", ElredorAttributeType.Text, "ManageExcelReport.ReportAccessMember.Member", 1);
-      column.Flags = ElredorColumnProperties.UpdOnly;
+      column.Flags = ElredorColumnProperties.NotQueryable;
     }
     /// <summary>
     /// This reads the column by position, not by name. Adding a column to this type ahead of Member
@@ -232,9 +232,9 @@ namespace Weltador.Application.ManageExcelReport
       attributeOffset = schema.Count;
       ElredorDataColumn column;
       column = schema.Add("ReportID", ElredorAttributeType.Text, "ClientServices.ReportGrant.ReportID", 1);
-      column.Flags = ElredorColumnProperties.UpdOnly;
+      column.Flags = ElredorColumnProperties.NotQueryable;
       column = schema.Add("ReportTitle", ElredorAttributeType.Text, "ClientServices.ReportGrant.ReportTitle", 2);
-      column.Flags = ElredorColumnProperties.UpdOnly;
+      column.Flags = ElredorColumnProperties.NotQueryable;
     }
     public ElredorTextAttribute ReportID
     {
@@ -358,17 +358,17 @@ namespace Weltador.Application.ManageExcelReport
       ElredorDataColumn column;
       // CacheVersion is the only plain Alpha column. All other columns here hold nested records.
       column = schema.Add("CacheVersion", ElredorAttributeType.Alpha, "ClientServices.SecurityInfo.CacheVersion", 1);
-      column.Flags = ElredorColumnProperties.UpdOnly;
+      column.Flags = ElredorColumnProperties.NotQueryable;
       // These view columns take no position argument. Their index comes only from the order in
       // which they are added after CacheVersion.
-      schema.Add("PackageGrants", ElredorAttributeType.View, "ClientServices.SecurityInfo.PackageGrants").ContainedRecordMeta = PackageGrant.Schema;
-      schema.Add("ViewGrants", ElredorAttributeType.View, "ClientServices.SecurityInfo.ViewGrants").ContainedRecordMeta = ViewGrant.Schema;
-      schema.Add("PresObjectGrants", ElredorAttributeType.View, "ClientServices.SecurityInfo.PresObjectGrants").ContainedRecordMeta = PresObjectGrant.Schema;
-      schema.Add("ActivityGrants", ElredorAttributeType.View, "ClientServices.SecurityInfo.ActivityGrants").ContainedRecordMeta = ActivityGrant.Schema;
+      schema.Add("PackageGrants", ElredorAttributeType.Array, "ClientServices.SecurityInfo.PackageGrants").ContainedRecordMeta = PackageGrant.Schema;
+      schema.Add("ViewGrants", ElredorAttributeType.Array, "ClientServices.SecurityInfo.ViewGrants").ContainedRecordMeta = ViewGrant.Schema;
+      schema.Add("PresObjectGrants", ElredorAttributeType.Array, "ClientServices.SecurityInfo.PresObjectGrants").ContainedRecordMeta = PresObjectGrant.Schema;
+      schema.Add("ActivityGrants", ElredorAttributeType.Array, "ClientServices.SecurityInfo.ActivityGrants").ContainedRecordMeta = ActivityGrant.Schema;
       // The attribute is named SystemPrivilegeGrants, but its rows use the SystemPrivilege schema.
       // No SystemPrivilegeGrant type is involved.
-      schema.Add("SystemPrivilegeGrants", ElredorAttributeType.View, "ClientServices.SecurityInfo.SystemPrivilegeGrants").ContainedRecordMeta = SystemPrivilege.Schema;
-      schema.Add("ReportGrants", ElredorAttributeType.View, "ClientServices.SecurityInfo.ReportGrants").ContainedRecordMeta = ReportGrant.Schema;
+      schema.Add("SystemPrivilegeGrants", ElredorAttributeType.Array, "ClientServices.SecurityInfo.SystemPrivilegeGrants").ContainedRecordMeta = SystemPrivilege.Schema;
+      schema.Add("ReportGrants", ElredorAttributeType.Array, "ClientServices.SecurityInfo.ReportGrants").ContainedRecordMeta = ReportGrant.Schema;
     }
     public ElredorAlphaAttribute CacheVersion
     {
@@ -508,7 +508,7 @@ namespace Weltador.Application.ManageExcelReport
       attributeOffset = schema.Count;
       ElredorDataColumn column;
       column = schema.Add("PrivilegeName", ElredorAttributeType.Text, "ClientServices.SystemPrivilege.PrivilegeName", 1);
-      column.Flags = ElredorColumnProperties.UpdOnly;
+      column.Flags = ElredorColumnProperties.NotQueryable;
     }
     public ElredorTextAttribute PrivilegeName
     {
@@ -628,13 +628,13 @@ namespace Weltador.Application.ManageExcelReport
       column = schema.Add("Name", ElredorAttributeType.Text, "UserGroup.AbstractUserGroup.Name", 2);
       // Name, CreatedBy and CreatedDate are QueryOnly, marking them as values that are read back
       // rather than sent.
-      column.Flags = ElredorColumnProperties.QueryOnly;
+      column.Flags = 0;
       column = schema.Add("CreatedBy", ElredorAttributeType.Text, "UserGroup.UserGroupBase.CreatedBy", 3);
-      column.Flags = ElredorColumnProperties.QueryOnly;
+      column.Flags = 0;
       // CreatedDate is the only TimeStamp column, which is why its accessor returns
       // ElredorTimeStampAttribute instead of ElredorTextAttribute.
       column = schema.Add("CreatedDate", ElredorAttributeType.TimeStamp, "UserGroup.UserGroupBase.CreatedDate", 4);
-      column.Flags = ElredorColumnProperties.QueryOnly;
+      column.Flags = 0;
     }
     public ElredorTextAttribute UserGroupId
     {
@@ -763,7 +763,7 @@ namespace Weltador.Application.ManageExcelReport
       attributeOffset = schema.Count;
       ElredorDataColumn column;
       column = schema.Add("ViewName", ElredorAttributeType.Text, "ClientServices.ViewGrant.ViewName", 1);
-      column.Flags = ElredorColumnProperties.UpdOnly;
+      column.Flags = ElredorColumnProperties.NotQueryable;
     }
     public ElredorTextAttribute ViewName
     {

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport
@@ -62,10 +61,10 @@ namespace Weltador.Application.ManageExcelReport
 			attributeOffset = s.Count;
 
 			// Add the following attributes:           Name           Type ElredorAttributeType  Term
-			s.Add("MethodName", ElredorAttributeType.Text, "ClientServices.MethodRestrictions.MethodName", 1).Flags = ElredorColumnProperties.Private;
+			s.Add("MethodName", ElredorAttributeType.Text, "ClientServices.MethodRestrictions.MethodName", 1).Flags = ElredorColumnProperties.NotQueryable;
 			// Both columns are private and there is no primary key, so the framework has no key to
 			// match duplicate method and package pairs on.
-			s.Add("PackageName", ElredorAttributeType.Text, "ClientServices.MethodRestrictions.PackageName", 2).Flags = ElredorColumnProperties.Private;
+			s.Add("PackageName", ElredorAttributeType.Text, "ClientServices.MethodRestrictions.PackageName", 2).Flags = ElredorColumnProperties.NotQueryable;
 		}
 
 		// ----------------------------------------------------------------------

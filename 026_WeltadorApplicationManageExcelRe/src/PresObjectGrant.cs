@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Service;
 
 
 namespace Weltador.Application.ManageExcelReport
@@ -62,7 +61,7 @@ namespace Weltador.Application.ManageExcelReport
 			attributeOffset = s.Count;
 
 			// Add the following attributes:            Name           Type ElredorAttributeType  Term
-			s.Add("PresObjectName", ElredorAttributeType.Text, "ClientServices.PresObjectGrant.PresObjectName", 1).Flags = ElredorColumnProperties.Private;
+			s.Add("PresObjectName", ElredorAttributeType.Text, "ClientServices.PresObjectGrant.PresObjectName", 1).Flags = ElredorColumnProperties.NotQueryable;
 		}
 
 		// ----------------------------------------------------------------------

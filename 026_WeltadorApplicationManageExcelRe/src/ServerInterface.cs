@@ -75,6 +75,7 @@ namespace Weltador.Application.ManageExcelReport
       private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand orderXlrReportGetPublishedTemplate;
       private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand orderXlrReportgetBaesRuntimeParameters;
       private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand orderXlrReportSaveBaesMonitor;
+      private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand orderXlrReportAddServerLogMessage;
       private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand userGrantsEnumeratePresObjects;
       private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand userGrantsEnumerateReportGrants;
       private Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand userGrantsEnumerateSecurityInfo;
@@ -203,6 +204,7 @@ namespace Weltador.Application.ManageExcelReport
          this.orderXlrReportGetPublishedTemplate = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "OrderXlrReport.GetPublishedTemplate");
          this.orderXlrReportgetBaesRuntimeParameters = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "OrderXlrReport.getBaesRuntimeParameters");
          this.orderXlrReportSaveBaesMonitor = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "OrderXlrReport.SaveBaesMonitor");
+         this.orderXlrReportAddServerLogMessage = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "OrderXlrReport.AddServerLogMessage");
          this.userGrantsEnumeratePresObjects = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "UserGrants.EnumeratePresObjects");
          this.userGrantsEnumerateReportGrants = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "UserGrants.EnumerateReportGrants");
          this.userGrantsEnumerateSecurityInfo = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityCommand(ctx, "UserGrants.EnumerateSecurityInfo");
@@ -439,7 +441,7 @@ namespace Weltador.Application.ManageExcelReport
          this.analyzeXlrResultGetWebApplicationRoot.ExecuteNonQuery(__pars);
          // Text results are read through ElredorAlphaAttribute after the cast to ElredorTextAttribute. The
          // same two-step cast is used for every string output in this class.
-         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"]))).GetValue());
+         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"])))).GetValue();
       }
 
       Weltador.Application.ManageExcelReport.Dsrd Weltador.Application.ManageExcelReport.IAnalyzeXlrResult.RequestDrillDownResult(string drillDownFromFactId, Weltador.Application.ManageExcelReport.XlrTemplate xlrTemplate, Weltador.Application.ManageExcelReport.XlrTemplateParamInput xlrTemplateParamInput)
@@ -846,8 +848,8 @@ namespace Weltador.Application.ManageExcelReport
          this.designXlrReportRequestPublishedTemplateAsIns.ExecuteNonQuery(__pars);
          // The out parameters are assigned only after the call returns. If ExecuteNonQuery throws,
          // the caller's variables stay unassigned.
-         insFile = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["InsFile"]))).GetValue());
-         fileName = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["FileName"]))).GetValue());
+         insFile = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["InsFile"])))).GetValue();
+         fileName = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["FileName"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IDesignXlrReport.ClearReportStructures()
@@ -962,7 +964,7 @@ namespace Weltador.Application.ManageExcelReport
          // integer attributes built from long.
          __pars.Add("ResultKey", new Weltador.Elredor.Data.ElredorNumberAttribute());
          this.orderXlrReportGetReportToRender.ExecuteNonQuery(__pars);
-         reportId = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["ReportId"]))).GetValue());
+         reportId = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["ReportId"])))).GetValue();
          // The number is read with GetValue(0) into the double out parameter.
          resultKey = ((Weltador.Elredor.Data.ElredorNumberAttribute)(__pars["ResultKey"])).GetValue(0);
       }
@@ -998,7 +1000,7 @@ namespace Weltador.Application.ManageExcelReport
          // The result key goes as an integer attribute from the long argument.
          __pars.Add("ResultKey", new Weltador.Elredor.Data.ElredorIntegerAttribute(resultKey));
          this.orderXlrReportGetPublishedTemplate.ExecuteNonQuery(__pars);
-         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"]))).GetValue());
+         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"])))).GetValue();
       }
 
       Weltador.Application.ManageExcelReport.XlrBaes Weltador.Application.ManageExcelReport.IOrderXlrReport.getBaesRuntimeParameters(Weltador.Application.ManageExcelReport.XlrBaes xlrBaes)
@@ -1017,6 +1019,15 @@ namespace Weltador.Application.ManageExcelReport
          this.orderXlrReportSaveBaesMonitor.ExecuteNonQuery(xlrBaesMonitor);
       }
 
+      void Weltador.Application.ManageExcelReport.IOrderXlrReport.AddServerLogMessage(string machineName, string message, string messageType)
+      {
+         Weltador.Elredor.Data.ElredorDataRow __pars = new Weltador.Elredor.Data.ElredorDataRow("ORDERXLRREPORT_ADDSERVERLOGMESSAGE_PARAMETERS");
+         __pars.Add("MachineName", new Weltador.Elredor.Data.ElredorTextAttribute(machineName));
+         __pars.Add("Message", new Weltador.Elredor.Data.ElredorTextAttribute(message));
+         __pars.Add("MessageType", new Weltador.Elredor.Data.ElredorTextAttribute(messageType));
+         this.orderXlrReportAddServerLogMessage.ExecuteNonQuery(__pars);
+      }
+
       void Weltador.Application.ManageExcelReport.IUserGrants.EnumeratePresObjects(out Weltador.Application.ManageExcelReport.PresObjectGrantTable presObjects, ref string infomsg)
       {
          Weltador.Elredor.Data.ElredorDataRow __pars = new Weltador.Elredor.Data.ElredorDataRow("USERGRANTS_ENUMERATEPRESOBJECTS_PARAMETERS");
@@ -1027,7 +1038,7 @@ namespace Weltador.Application.ManageExcelReport
          this.userGrantsEnumeratePresObjects.ExecuteNonQuery(__pars);
          presObjects = ((Weltador.Application.ManageExcelReport.PresObjectGrantTable)(((Weltador.Elredor.Data.ElredorArrayAttribute)(__pars["PresObjects"])).GetValue()));
          // The ref string is overwritten with whatever the server left in Infomsg.
-         infomsg = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["Infomsg"]))).GetValue());
+         infomsg = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["Infomsg"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IUserGrants.EnumerateReportGrants(out Weltador.Application.ManageExcelReport.ReportGrantTable availableReports, ref string userwhere)
@@ -1038,7 +1049,7 @@ namespace Weltador.Application.ManageExcelReport
          __pars.Add("Userwhere", new Weltador.Elredor.Data.ElredorTextAttribute(userwhere));
          this.userGrantsEnumerateReportGrants.ExecuteNonQuery(__pars);
          availableReports = ((Weltador.Application.ManageExcelReport.ReportGrantTable)(((Weltador.Elredor.Data.ElredorArrayAttribute)(__pars["AvailableReports"])).GetValue()));
-         userwhere = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["Userwhere"]))).GetValue());
+         userwhere = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["Userwhere"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IUserGrants.EnumerateSecurityInfo(out Weltador.Application.ManageExcelReport.ViewGrantTable viewGrants, out Weltador.Application.ManageExcelReport.PackageGrantTable packageGrants, ref string infoMsg)
@@ -1052,7 +1063,7 @@ namespace Weltador.Application.ManageExcelReport
          this.userGrantsEnumerateSecurityInfo.ExecuteNonQuery(__pars);
          viewGrants = ((Weltador.Application.ManageExcelReport.ViewGrantTable)(((Weltador.Elredor.Data.ElredorArrayAttribute)(__pars["ViewGrants"])).GetValue()));
          packageGrants = ((Weltador.Application.ManageExcelReport.PackageGrantTable)(((Weltador.Elredor.Data.ElredorArrayAttribute)(__pars["PackageGrants"])).GetValue()));
-         infoMsg = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["InfoMsg"]))).GetValue());
+         infoMsg = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["InfoMsg"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IUserGrants.EnumerateSecurityInfoCached(ref Weltador.Application.ManageExcelReport.SecurityInfo securityInfo)
@@ -1071,10 +1082,10 @@ namespace Weltador.Application.ManageExcelReport
          __pars.Columns.Add("AllActivities", Weltador.Elredor.Data.ElredorAttributeType.Array).ContainedRecordMeta = Weltador.Application.ManageExcelReport.ActivityGrant.Schema;
          __pars.Add("ClientCacheValue", new Weltador.Elredor.Data.ElredorTextAttribute(clientCacheValue));
          this.userGrantsGetSecurityInfo.ExecuteNonQuery(__pars);
-         securityInfo = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["SecurityInfo"]))).GetValue());
+         securityInfo = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["SecurityInfo"])))).GetValue();
          allActivities = ((Weltador.Application.ManageExcelReport.ActivityGrantTable)(((Weltador.Elredor.Data.ElredorArrayAttribute)(__pars["AllActivities"])).GetValue()));
          // The returned cache value replaces the one the caller passed in.
-         clientCacheValue = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["ClientCacheValue"]))).GetValue());
+         clientCacheValue = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["ClientCacheValue"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IUserGrants.EnumerateSystemPrivileges(out Weltador.Application.ManageExcelReport.SystemPrivilegeTable systemPrivilages, ref string infoMsg)
@@ -1086,7 +1097,7 @@ namespace Weltador.Application.ManageExcelReport
          __pars.Add("InfoMsg", new Weltador.Elredor.Data.ElredorTextAttribute(infoMsg));
          this.userGrantsEnumerateSystemPrivileges.ExecuteNonQuery(__pars);
          systemPrivilages = ((Weltador.Application.ManageExcelReport.SystemPrivilegeTable)(((Weltador.Elredor.Data.ElredorArrayAttribute)(__pars["SystemPrivilages"])).GetValue()));
-         infoMsg = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["InfoMsg"]))).GetValue());
+         infoMsg = ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["InfoMsg"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IUserGrants.GetActivityGrants(ref Weltador.Application.ManageExcelReport.ActivityGrantTable activityGrants)
@@ -1233,7 +1244,7 @@ namespace Weltador.Application.ManageExcelReport
          __pars.Add("Lobloc", new Weltador.Elredor.Data.ElredorBinaryAttribute(lobloc));
          this.xlrReportUpgManagerSaveUpgradedFileObject.ExecuteNonQuery(__pars);
          // The returned text is handed back unchanged.
-         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"]))).GetValue());
+         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"])))).GetValue();
       }
 
       void Weltador.Application.ManageExcelReport.IXlrReportUpgManager.GetReportFile(out byte[] fileobject, string sourcetablename, string sourceobjid)
@@ -1268,7 +1279,7 @@ namespace Weltador.Application.ManageExcelReport
          Weltador.Elredor.Data.ElredorDataRow __pars = new Weltador.Elredor.Data.ElredorDataRow("XLRSTARTUPSUPPORT_GETUSEDLANGCODE_PARAMETERS");
          __pars.Add("ClientLangCode", new Weltador.Elredor.Data.ElredorTextAttribute(clientLangCode));
          this.xlrStartupSupportGetUsedLangCode.ExecuteNonQuery(__pars);
-         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"]))).GetValue());
+         return ((Weltador.Elredor.Data.ElredorAlphaAttribute)(((Weltador.Elredor.Data.ElredorTextAttribute)(__pars["__RESULT"])))).GetValue();
       }
 
       Weltador.Application.ManageExcelReport.XlrTemplateTable Weltador.Application.ManageExcelReport.IXlrStartupSupport.ListDesignTemplate(bool includeSystemTemplates, bool sortByLatestDescending)

@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.App;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -80,17 +79,17 @@ namespace Weltador.Application.ManageExcelReport
          // InstanceId is the only primary key column, so each archive row is identified by this
          // number alone.
          columns.PrimaryKey.Add(column);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("FileName", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.FileName",2);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("Description", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.Description",3);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("CreatedDate", ElredorAttributeType.TimeStamp, "XlrBaClientArchive.AbstractXlrBaClientArchive.CreatedDate",4);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("Owner", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.Owner",5);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("ExpireDate", ElredorAttributeType.Date, "XlrBaClientArchive.AbstractXlrBaClientArchive.ExpireDate",6);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          // From here on no NotNull flag is set, so these columns may be left empty.
          column = columns.Add("TemplateId", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.TemplateId",7);
          column = columns.Add("OfflineExportFileName", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.OfflineExportFileName",8);

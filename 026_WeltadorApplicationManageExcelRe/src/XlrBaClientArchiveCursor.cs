@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Weltador.Elredor.Feature;
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Data.Collections;
 
 namespace Weltador.Application.ManageExcelReport
 {

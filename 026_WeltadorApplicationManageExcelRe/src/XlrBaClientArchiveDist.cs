@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.App;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -73,12 +72,12 @@ namespace Weltador.Application.ManageExcelReport
 
          column = columns.Add("InstanceId", ElredorAttributeType.Number, "XlrBaClientArchiveDist.AbstractXlrBaClientArchiveDist.InstanceId",1);
          columns.PrimaryKey.Add(column);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("Username", ElredorAttributeType.Text, "XlrBaClientArchiveDist.AbstractXlrBaClientArchiveDist.Username",2);
          // The key is made of InstanceId and Username together, so one archive can have several
          // rows, but only one per user.
          columns.PrimaryKey.Add(column);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          // ExpireDate has no NotNull flag, unlike the archive's ExpireDate, so a distribution row
          // may leave it empty. Its path names the view rather than the abstract entity.
          column = columns.Add("ExpireDate", ElredorAttributeType.Date, "XlrBaClientArchiveDist.XlrBaClientArchiveDist.ExpireDate",3);

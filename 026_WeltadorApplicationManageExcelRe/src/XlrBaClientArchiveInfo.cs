@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.App;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -76,17 +75,17 @@ namespace Weltador.Application.ManageExcelReport
          // agree with XlrBaClientArchive.
          column = columns.Add("InstanceId", ElredorAttributeType.Number, "XlrBaClientArchive.AbstractXlrBaClientArchive.InstanceId",1);
          columns.PrimaryKey.Add(column);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("FileName", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.FileName",2);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("Description", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.Description",3);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("CreatedDate", ElredorAttributeType.TimeStamp, "XlrBaClientArchive.AbstractXlrBaClientArchive.CreatedDate",4);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("Owner", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.Owner",5);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("ExpireDate", ElredorAttributeType.Date, "XlrBaClientArchive.AbstractXlrBaClientArchive.ExpireDate",6);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("TemplateId", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.TemplateId",7);
          column = columns.Add("OfflineExportFileName", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.OfflineExportFileName",8);
          column = columns.Add("OfflineExportPath", ElredorAttributeType.Text, "XlrBaClientArchive.AbstractXlrBaClientArchive.OfflineExportPath",9);

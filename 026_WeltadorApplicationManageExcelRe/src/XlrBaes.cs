@@ -2,7 +2,6 @@ using System;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.App;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -84,15 +83,15 @@ namespace Weltador.Application.ManageExcelReport
          column = columns.Add("DistributionFolder", ElredorAttributeType.Text, "ManageExcelReport.XlrBaes.DistributionFolder",7);
          // Each flag that switches behaviour on or off is required, so it always holds a true or
          // false value.
-         column = columns.Add("SaveErrorReports", ElredorAttributeType.Bool, "ManageExcelReport.XlrBaes.SaveErrorReports",8);
-         column.Flags = ElredorColumnProperties.NotNull;
-         column = columns.Add("SaveExecutedReports", ElredorAttributeType.Bool, "ManageExcelReport.XlrBaes.SaveExecutedReports",9);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column = columns.Add("SaveErrorReports", ElredorAttributeType.Boolean, "ManageExcelReport.XlrBaes.SaveErrorReports",8);
+         column.Flags = ElredorColumnProperties.NotQueryable;
+         column = columns.Add("SaveExecutedReports", ElredorAttributeType.Boolean, "ManageExcelReport.XlrBaes.SaveExecutedReports",9);
+         column.Flags = ElredorColumnProperties.NotQueryable;
          column = columns.Add("MaxReportExecutionLifeTime", ElredorAttributeType.Number, "ManageExcelReport.XlrBaes.MaxReportExecutionLifeTime",10);
-         column = columns.Add("DistributeReports", ElredorAttributeType.Bool, "ManageExcelReport.XlrBaes.DistributeReports",11);
-         column.Flags = ElredorColumnProperties.NotNull;
-         column = columns.Add("LogEnabled", ElredorAttributeType.Bool, "ManageExcelReport.XlrBaes.LogEnabled",12);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column = columns.Add("DistributeReports", ElredorAttributeType.Boolean, "ManageExcelReport.XlrBaes.DistributeReports",11);
+         column.Flags = ElredorColumnProperties.NotQueryable;
+         column = columns.Add("LogEnabled", ElredorAttributeType.Boolean, "ManageExcelReport.XlrBaes.LogEnabled",12);
+         column.Flags = ElredorColumnProperties.NotQueryable;
          #endregion
       }
       #endregion

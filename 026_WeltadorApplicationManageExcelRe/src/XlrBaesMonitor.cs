@@ -1,5 +1,4 @@
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Data.Editing;
 using Weltador.Elredor.Data.Typed;
 
 namespace Weltador.Application.ManageExcelReport
@@ -53,21 +52,21 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schema.Count;
 
          // Add columns to the interface view.
-         ElredorDataColumn timp0B = timp0A.Add( "MonitorLogSeq", Weltador.Elredor.Data.ElredorAttributeType.NUMERIC, "ManageExcelReport.XlrBaesMonitor.MonitorLogSeq", 1 );
+         ElredorDataColumn timp0B = timp0A.Add( "MonitorLogSeq", Weltador.Elredor.Data.ElredorAttributeType.Number, "ManageExcelReport.XlrBaesMonitor.MonitorLogSeq", 1 );
          // MonitorLogSeq alone forms the primary key.
          timp0A.PrimaryKey.Add( timp0B );
 
          // Set up for Info
-         timp0B = timp0A.Add( "MachineName", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrBaesMonitor.MachineName", 2 );
+         timp0B = timp0A.Add( "MachineName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrBaesMonitor.MachineName", 2 );
 
          // Set up for Info
-         timp0B = timp0A.Add( "ReportId", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrBaesMonitor.ReportId", 3 );
+         timp0B = timp0A.Add( "ReportId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrBaesMonitor.ReportId", 3 );
 
          // Set up for Info
-         timp0B = timp0A.Add( "ResultKey", Weltador.Elredor.Data.ElredorAttributeType.NUMERIC, "ManageExcelReport.XlrBaesMonitor.ResultKey", 4 );
+         timp0B = timp0A.Add( "ResultKey", Weltador.Elredor.Data.ElredorAttributeType.Number, "ManageExcelReport.XlrBaesMonitor.ResultKey", 4 );
 
          // Set up for Info
-         timp0B = timp0A.Add( "Message", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrBaesMonitor.Message", 5 );
+         timp0B = timp0A.Add( "Message", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrBaesMonitor.Message", 5 );
       }
 
       public ElredorNumberAttribute MonitorLogSeq

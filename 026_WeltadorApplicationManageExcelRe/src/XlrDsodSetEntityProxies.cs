@@ -72,7 +72,7 @@ namespace Weltador.Application.ManageExcelReport
          collection.PrimaryKey.Add(column);
          column = collection.Add("DimensionItemId", ElredorAttributeType.Text, "DsodSet.DsodDisplayItem.DimensionItemId", 5);
          column = collection.Add("FactItemId", ElredorAttributeType.Text, "DsodSet.DsodDisplayItem.FactItemId", 6);
-         column = collection.Add("SetNullValue", ElredorAttributeType.Bool, "DsodSet.DsodDisplayItem.SetNullValue", 7);
+         column = collection.Add("SetNullValue", ElredorAttributeType.Boolean, "DsodSet.DsodDisplayItem.SetNullValue", 7);
       }
 
       public ElredorTextAttribute TemplateId
@@ -454,7 +454,7 @@ namespace Weltador.Application.ManageExcelReport
          // accessor at offset 6.
          column = collection.Add("SourceType", ElredorAttributeType.Enumeration, "DsodSet.DsodSet.SourceType", 7);
          column.EnumerationType = typeof (XlrSourceTypeEnumerationAttribute);
-         column = collection.Add("ExecuteSql", ElredorAttributeType.Bool, "DsodSet.DsodSet.ExecuteSql", 8);
+         column = collection.Add("ExecuteSql", ElredorAttributeType.Boolean, "DsodSet.DsodSet.ExecuteSql", 8);
          column = collection.Add("LastExeTime", ElredorAttributeType.Number, "DsodSet.DsodSet.LastExeTime", 9);
          // Reading DsodDisplayItem.Schema here, and the other child schemas below, builds each
          // child schema the first time the set schema is built. Each array column then describes
@@ -686,7 +686,7 @@ namespace Weltador.Application.ManageExcelReport
          collection.PrimaryKey.Add(column);
          column = collection.Add("DimensionItemId", ElredorAttributeType.Text, "DsodSet.DsodSorting.DimensionItemId", 5);
          column = collection.Add("FactItemId", ElredorAttributeType.Text, "DsodSet.DsodSorting.FactItemId", 6);
-         column = collection.Add("AscendingSort", ElredorAttributeType.Bool, "DsodSet.DsodSorting.AscendingSort", 7);
+         column = collection.Add("AscendingSort", ElredorAttributeType.Boolean, "DsodSet.DsodSorting.AscendingSort", 7);
       }
 
       public ElredorTextAttribute TemplateId

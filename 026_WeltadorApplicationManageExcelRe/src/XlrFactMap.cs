@@ -1,5 +1,4 @@
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Data.Editing;
 using Weltador.Elredor.Data.Typed;
 
 namespace Weltador.Application.ManageExcelReport
@@ -53,91 +52,91 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schema.Count;
 
          // Add columns to the interface view.
-         ElredorDataColumn timp0B = timp0A.Add( "FactId", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMap.FactId", 1 );
+         ElredorDataColumn timp0B = timp0A.Add( "FactId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMap.FactId", 1 );
          // Every scalar column in this view is marked READONLY.
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "UserDefinedName", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMap.UserDefinedName", 2 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "UserDefinedName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMap.UserDefinedName", 2 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "NameProgText", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMap.NameProgText", 3 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "NameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMap.NameProgText", 3 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "WriteBackSupported", Weltador.Elredor.Data.ElredorAttributeType.BOOLEAN, "ManageExcelReport.XlrFactMap.WriteBackSupported", 4 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "WriteBackSupported", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMap.WriteBackSupported", 4 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "WriteBackSupportStoreFile", Weltador.Elredor.Data.ElredorAttributeType.BOOLEAN, "ManageExcelReport.XlrFactMap.WriteBackSupportStoreFile", 5 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "WriteBackSupportStoreFile", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMap.WriteBackSupportStoreFile", 5 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "ZoomInSupported", Weltador.Elredor.Data.ElredorAttributeType.BOOLEAN, "ManageExcelReport.XlrFactMap.ZoomInSupported", 6 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "ZoomInSupported", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMap.ZoomInSupported", 6 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "DrillDownSupported", Weltador.Elredor.Data.ElredorAttributeType.BOOLEAN, "ManageExcelReport.XlrFactMap.DrillDownSupported", 7 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "DrillDownSupported", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMap.DrillDownSupported", 7 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "DrillDownTargetFact", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMap.DrillDownTargetFact", 8 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "DrillDownTargetFact", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMap.DrillDownTargetFact", 8 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "EnabledSourceType", Weltador.Elredor.Data.ElredorAttributeType.ENUM, "ManageExcelReport.XlrFactMap.EnabledSourceType", 9 );
+         timp0B = timp0A.Add( "EnabledSourceType", Weltador.Elredor.Data.ElredorAttributeType.Enumeration, "ManageExcelReport.XlrFactMap.EnabledSourceType", 9 );
          // Enum columns need EnumerationType so the value is created as the matching typed
          // enumeration attribute that the property casts to.
          timp0B.EnumerationType = typeof( XlrEnabledSourceTypeEnumerationAttribute );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "SupportModifiedWriteback", Weltador.Elredor.Data.ElredorAttributeType.BOOLEAN, "ManageExcelReport.XlrFactMap.SupportModifiedWriteback", 10 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "SupportModifiedWriteback", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMap.SupportModifiedWriteback", 10 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "DefaultSourceType", Weltador.Elredor.Data.ElredorAttributeType.ENUM, "ManageExcelReport.XlrFactMap.DefaultSourceType", 11 );
+         timp0B = timp0A.Add( "DefaultSourceType", Weltador.Elredor.Data.ElredorAttributeType.Enumeration, "ManageExcelReport.XlrFactMap.DefaultSourceType", 11 );
          timp0B.EnumerationType = typeof( XlrSourceTypeEnumerationAttribute );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "WriteBackCategory", Weltador.Elredor.Data.ElredorAttributeType.ENUM, "ManageExcelReport.XlrFactMap.WriteBackCategory", 12 );
+         timp0B = timp0A.Add( "WriteBackCategory", Weltador.Elredor.Data.ElredorAttributeType.Enumeration, "ManageExcelReport.XlrFactMap.WriteBackCategory", 12 );
          timp0B.EnumerationType = typeof( XlrWriteBackCategoryEnumerationAttribute );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "SupportedWbAggrLevel", Weltador.Elredor.Data.ElredorAttributeType.ENUM, "ManageExcelReport.XlrFactMap.SupportedWbAggrLevel", 13 );
+         timp0B = timp0A.Add( "SupportedWbAggrLevel", Weltador.Elredor.Data.ElredorAttributeType.Enumeration, "ManageExcelReport.XlrFactMap.SupportedWbAggrLevel", 13 );
          timp0B.EnumerationType = typeof( XlrWriteBackAggrLevelEnumerationAttribute );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Array
-         timp0B = timp0A.Add( "Dimensions", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.Dimensions" );
+         timp0B = timp0A.Add( "Dimensions", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.Dimensions" );
          // Reading another view's Schema here may trigger that view's own lazy fill.
          timp0B.ContainedRecordMeta = XlrFactMapDim.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "Items", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.Items" );
+         timp0B = timp0A.Add( "Items", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.Items" );
          timp0B.ContainedRecordMeta = XlrFactMapItem.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "DrillDownItems", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.DrillDownItems" );
+         timp0B = timp0A.Add( "DrillDownItems", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.DrillDownItems" );
          timp0B.ContainedRecordMeta = XlrFactMapDrillDownItem.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "ZoomInItems", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.ZoomInItems" );
+         timp0B = timp0A.Add( "ZoomInItems", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.ZoomInItems" );
          timp0B.ContainedRecordMeta = XlrFactMapZoomInItem.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "DrillDownUrls", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.DrillDownUrls" );
+         timp0B = timp0A.Add( "DrillDownUrls", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.DrillDownUrls" );
          timp0B.ContainedRecordMeta = XlrFactMapDrillDownUrl.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "ZoomInUrls", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.ZoomInUrls" );
+         timp0B = timp0A.Add( "ZoomInUrls", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.ZoomInUrls" );
          timp0B.ContainedRecordMeta = XlrFactMapZoomInUrl.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "MapSources", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMap.MapSources" );
+         timp0B = timp0A.Add( "MapSources", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMap.MapSources" );
          // XlrFactMapSource is also the element schema of XlrFactMapDim.MapSources, so both share
          // one source record layout.
          timp0B.ContainedRecordMeta = XlrFactMapSource.Schema;

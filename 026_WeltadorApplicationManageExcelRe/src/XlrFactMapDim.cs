@@ -1,5 +1,4 @@
 using Weltador.Elredor.Data;
-using Weltador.Elredor.Data.Editing;
 using Weltador.Elredor.Data.Typed;
 
 namespace Weltador.Application.ManageExcelReport
@@ -51,36 +50,36 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schema.Count;
 
          // Add columns to the interface view.
-         ElredorDataColumn timp0B = timp0A.Add( "DimensionId", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMapDim.DimensionId", 1 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         ElredorDataColumn timp0B = timp0A.Add( "DimensionId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDim.DimensionId", 1 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "UserDefinedName", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMapDim.UserDefinedName", 2 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "UserDefinedName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDim.UserDefinedName", 2 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "NameProgText", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMapDim.NameProgText", 3 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "NameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDim.NameProgText", 3 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "DisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.INTEGER, "ManageExcelReport.XlrFactMapDim.DisplayOrder", 4 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "DisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDim.DisplayOrder", 4 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Info
-         timp0B = timp0A.Add( "InheritedFromDimensionId", Weltador.Elredor.Data.ElredorAttributeType.TEXT, "ManageExcelReport.XlrFactMapDim.InheritedFromDimensionId", 5 );
-         timp0B.Flags = ElredorColumnProperties.READONLY;
+         timp0B = timp0A.Add( "InheritedFromDimensionId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDim.InheritedFromDimensionId", 5 );
+         timp0B.Flags = ElredorColumnProperties.NotQueryable;
 
          // Set up for Array
-         timp0B = timp0A.Add( "Items", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMapDim.Items" );
+         timp0B = timp0A.Add( "Items", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapDim.Items" );
          timp0B.ContainedRecordMeta = XlrFactMapDimItem.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "MapSources", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMapDim.MapSources" );
+         timp0B = timp0A.Add( "MapSources", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapDim.MapSources" );
          // Shares the XlrFactMapSource element schema with XlrFactMap.MapSources.
          timp0B.ContainedRecordMeta = XlrFactMapSource.Schema;
 
          // Set up for Array
-         timp0B = timp0A.Add( "Hierarchies", Weltador.Elredor.Data.ElredorAttributeType.ARRAY, "ManageExcelReport.XlrFactMapDim.Hierarchies" );
+         timp0B = timp0A.Add( "Hierarchies", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapDim.Hierarchies" );
          timp0B.ContainedRecordMeta = XlrFactMapDimHierarchy.Schema;
       }
 

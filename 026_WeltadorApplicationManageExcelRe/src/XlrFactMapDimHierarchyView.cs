@@ -96,13 +96,13 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset        = c.Count;
          // Columns must be added in the same order as the accessor offsets. Inserting or moving
          // one shifts every later accessor onto the wrong column and makes its cast fail.
-         c.Add("Id", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.Id", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("Name", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.Name", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("NameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.NameProgText", 3).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayName", 4).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayNameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayNameProgText", 5).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayFolder", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayFolder", 6).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayFolderProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayFolderProgText", 7).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         c.Add("Id", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.Id", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("Name", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.Name", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("NameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.NameProgText", 3).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayName", 4).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayNameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayNameProgText", 5).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayFolder", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayFolder", 6).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayFolderProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimHierarchy.DisplayFolderProgText", 7).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
          // Levels is the only array column and has no order number. Its elements take the
          // XlrFactMapDimItem schema, which is built here if it does not exist yet.
          c.Add("Levels", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapDimHierarchy.Levels").ContainedRecordMeta = XlrFactMapDimItem.Schema;

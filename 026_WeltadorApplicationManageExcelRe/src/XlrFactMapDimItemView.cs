@@ -91,32 +91,32 @@ namespace Weltador.Application.ManageExcelReport
          // Own columns start right after the base ElredorView columns. Accessors add 0..16 to this
          // value, so the Add order below must stay aligned with them.
          attributeOffset        = c.Count;
-         c.Add("DimensionItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DimensionItemId", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("UserDefinedName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.UserDefinedName", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("NameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.NameProgText", 3).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DataType", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DataType", 4).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         c.Add("DimensionItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DimensionItemId", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("UserDefinedName", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.UserDefinedName", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("NameProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.NameProgText", 3).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DataType", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DataType", 4).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
          // Enumeration columns need EnumerationType so the column yields the typed attribute that
          // the WriteBackType accessor casts to.
          d = c.Add("WriteBackType", Weltador.Elredor.Data.ElredorAttributeType.Enumeration, "ManageExcelReport.XlrFactMapDimItem.WriteBackType", 5);
          d.EnumerationType = typeof(XlrWriteBackTypeEnumerationAttribute);
          // The NotNull flag is set on its own line here because d is also used to attach the
          // enumeration type.
-         d.Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("WriteBackIdentity", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.WriteBackIdentity", 6).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDimItem.DisplayOrder", 7).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("WbDisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDimItem.WbDisplayOrder", 8).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("WriteBackSelectable", Weltador.Elredor.Data.ElredorAttributeType.Bool, "ManageExcelReport.XlrFactMapDimItem.WriteBackSelectable", 9).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayFolder", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DisplayFolder", 10).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("DisplayFolderProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DisplayFolderProgText", 11).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("CodeKey", Weltador.Elredor.Data.ElredorAttributeType.Bool, "ManageExcelReport.XlrFactMapDimItem.CodeKey", 12).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         d.Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("WriteBackIdentity", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.WriteBackIdentity", 6).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDimItem.DisplayOrder", 7).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("WbDisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDimItem.WbDisplayOrder", 8).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("WriteBackSelectable", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMapDimItem.WriteBackSelectable", 9).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayFolder", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DisplayFolder", 10).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("DisplayFolderProgText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.DisplayFolderProgText", 11).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("CodeKey", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMapDimItem.CodeKey", 12).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
          // StructureItemType is built the same way as WriteBackType; the accessor at offset 12
          // depends on this enumeration type.
          d = c.Add("StructureItemType", Weltador.Elredor.Data.ElredorAttributeType.Enumeration, "ManageExcelReport.XlrFactMapDimItem.StructureItemType", 13);
          d.EnumerationType = typeof(XlrStructureItemTypeEnumerationAttribute);
-         d.Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("ConnectedStructureItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.ConnectedStructureItemId", 14).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("TranslatedDisplayFolder", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.TranslatedDisplayFolder", 15).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("WbValGenInServer", Weltador.Elredor.Data.ElredorAttributeType.Bool, "ManageExcelReport.XlrFactMapDimItem.WbValGenInServer", 16).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         d.Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("ConnectedStructureItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.ConnectedStructureItemId", 14).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("TranslatedDisplayFolder", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDimItem.TranslatedDisplayFolder", 15).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("WbValGenInServer", Weltador.Elredor.Data.ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMapDimItem.WbValGenInServer", 16).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
          // Array column without an order number. Its elements use the XlrFunctionalParameter
          // schema, which may be initialised at this point.
          c.Add("ParamFunctions", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapDimItem.ParamFunctions").ContainedRecordMeta = XlrFunctionalParameter.Schema;

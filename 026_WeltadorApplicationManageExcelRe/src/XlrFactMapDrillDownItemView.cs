@@ -84,11 +84,11 @@ namespace Weltador.Application.ManageExcelReport
          // Own columns begin after the inherited ones. DimensionItemId, FactItemId and
          // DisplayOrder sit at offsets 0, 1 and 2.
          attributeOffset        = c.Count;
-         c.Add("DimensionItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownItem.DimensionItemId", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("FactItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownItem.FactItemId", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         c.Add("DimensionItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownItem.DimensionItemId", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("FactItemId", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownItem.FactItemId", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
          // DisplayOrder is the only integer column. The accessor casts it to ElredorIntegerAttribute,
          // so changing its type breaks that accessor.
-         c.Add("DisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDrillDownItem.DisplayOrder", 3).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         c.Add("DisplayOrder", Weltador.Elredor.Data.ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapDrillDownItem.DisplayOrder", 3).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
       }
 
       public DataObjects.ElredorTextAttribute DimensionItemId

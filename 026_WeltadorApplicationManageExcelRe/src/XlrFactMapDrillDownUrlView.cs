@@ -85,8 +85,8 @@ namespace Weltador.Application.ManageExcelReport
          // UrlString, UrlText and DrillDownUrlItems map to offsets 0, 1 and 2 from here. Keep the
          // Add order in step with the accessors.
          attributeOffset        = c.Count;
-         c.Add("UrlString", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownUrl.UrlString", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
-         c.Add("UrlText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownUrl.UrlText", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotNull;
+         c.Add("UrlString", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownUrl.UrlString", 1).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
+         c.Add("UrlText", Weltador.Elredor.Data.ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapDrillDownUrl.UrlText", 2).Flags = Weltador.Elredor.Data.ElredorColumnProperties.NotQueryable;
          // The array column carries no order number. Its contained records follow the
          // XlrFactMapDrillDownUrlItem schema.
          c.Add("DrillDownUrlItems", Weltador.Elredor.Data.ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapDrillDownUrl.DrillDownUrlItems").ContainedRecordMeta = XlrFactMapDrillDownUrlItem.Schema;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Services;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Core;
@@ -54,9 +53,9 @@ namespace Weltador.Application.ManageExcelReport
 
          // All three columns are hidden. The trailing numbers 1 to 3 follow the order the columns
          // are added.
-         schema.Add("ItemId", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapSourceIndexItem.ItemId", 1).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("ColumnPosition", ElredorAttributeType.IntegerType, "ManageExcelReport.XlrFactMapSourceIndexItem.ColumnPosition", 2).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("VisibleInClient", ElredorAttributeType.BoolType, "ManageExcelReport.XlrFactMapSourceIndexItem.VisibleInClient", 3).Flags = ElredorColumnProperties.Hidden;
+         schema.Add("ItemId", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapSourceIndexItem.ItemId", 1).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("ColumnPosition", ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapSourceIndexItem.ColumnPosition", 2).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("VisibleInClient", ElredorAttributeType.Boolean, "ManageExcelReport.XlrFactMapSourceIndexItem.VisibleInClient", 3).Flags = ElredorColumnProperties.NotQueryable;
       }
 
       public ElredorTextAttribute ItemId

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Services;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Core;
@@ -52,9 +51,9 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schema.Count;
 
          // Moving or adding a column here shifts every index used by the accessors below.
-         schema.Add("DimensionItemId", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInItem.DimensionItemId", 1).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("FactItemId", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInItem.FactItemId", 2).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("DisplayOrder", ElredorAttributeType.IntegerType, "ManageExcelReport.XlrFactMapZoomInItem.DisplayOrder", 3).Flags = ElredorColumnProperties.Hidden;
+         schema.Add("DimensionItemId", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInItem.DimensionItemId", 1).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("FactItemId", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInItem.FactItemId", 2).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("DisplayOrder", ElredorAttributeType.Integer, "ManageExcelReport.XlrFactMapZoomInItem.DisplayOrder", 3).Flags = ElredorColumnProperties.NotQueryable;
       }
 
       public ElredorTextAttribute DimensionItemId

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Services;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Core;
@@ -52,9 +51,9 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schema.Count;
 
          // The order of these Add calls must match the accessor offsets.
-         schema.Add("DimensionItemId", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInUrlItem.DimensionItemId", 1).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("FactItemId", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInUrlItem.FactItemId", 2).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("QueryColumnName", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInUrlItem.QueryColumnName", 3).Flags = ElredorColumnProperties.Hidden;
+         schema.Add("DimensionItemId", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInUrlItem.DimensionItemId", 1).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("FactItemId", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInUrlItem.FactItemId", 2).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("QueryColumnName", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInUrlItem.QueryColumnName", 3).Flags = ElredorColumnProperties.NotQueryable;
       }
 
       public ElredorTextAttribute DimensionItemId

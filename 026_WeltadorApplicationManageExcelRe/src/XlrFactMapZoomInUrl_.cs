@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Services;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Core;
@@ -50,11 +49,11 @@ namespace Weltador.Application.ManageExcelReport
          // UrlString, UrlText and ZoomInUrlItems map to offsets 0, 1 and 2 from this count.
          attributeOffset = schema.Count;
 
-         schema.Add("UrlString", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInUrl.UrlString", 1).Flags = ElredorColumnProperties.Hidden;
-         schema.Add("UrlText", ElredorAttributeType.TextType, "ManageExcelReport.XlrFactMapZoomInUrl.UrlText", 2).Flags = ElredorColumnProperties.Hidden;
+         schema.Add("UrlString", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInUrl.UrlString", 1).Flags = ElredorColumnProperties.NotQueryable;
+         schema.Add("UrlText", ElredorAttributeType.Text, "ManageExcelReport.XlrFactMapZoomInUrl.UrlText", 2).Flags = ElredorColumnProperties.NotQueryable;
          // The array column's record layout is the item view's schema. Unlike the text columns, it
          // has no number argument and no Hidden flag.
-         schema.Add("ZoomInUrlItems", ElredorAttributeType.ArrayType, "ManageExcelReport.XlrFactMapZoomInUrl.ZoomInUrlItems").ContainedRecordMeta = XlrFactMapZoomInUrlItem.Schema;
+         schema.Add("ZoomInUrlItems", ElredorAttributeType.Array, "ManageExcelReport.XlrFactMapZoomInUrl.ZoomInUrlItems").ContainedRecordMeta = XlrFactMapZoomInUrlItem.Schema;
       }
 
       public ElredorTextAttribute UrlString

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.Services;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Core;
@@ -53,27 +52,27 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schema.Count;
 
          ElredorDataColumn column;
-         column = schema.Add("FunctionId", ElredorAttributeType.TextType, "XlrFunctionalParameters.XlrFunctionalParamArg.FunctionId", 1);
+         column = schema.Add("FunctionId", ElredorAttributeType.Text, "XlrFunctionalParameters.XlrFunctionalParamArg.FunctionId", 1);
          // FunctionId and ArgNo together form the primary key, so each pair is expected to appear
          // only once. For example, ("F1", 1) and ("F1", 2) are two distinct arguments of one
          // function.
          schema.PrimaryKey.Add(column);
-         column = schema.Add("ArgNo", ElredorAttributeType.IntegerType, "XlrFunctionalParameters.XlrFunctionalParamArg.ArgNo", 2);
+         column = schema.Add("ArgNo", ElredorAttributeType.Integer, "XlrFunctionalParameters.XlrFunctionalParamArg.ArgNo", 2);
          schema.PrimaryKey.Add(column);
-         column = schema.Add("ArgName", ElredorAttributeType.TextType, "XlrFunctionalParameters.XlrFunctionalParamArg.ArgName", 3);
+         column = schema.Add("ArgName", ElredorAttributeType.Text, "XlrFunctionalParameters.XlrFunctionalParamArg.ArgName", 3);
          // ArgName and every column after it is mandatory, including DefaultValue.
-         column.Flags = ElredorColumnProperties.Mandatory;
-         column = schema.Add("HelpText", ElredorAttributeType.TextType, "XlrFunctionalParameters.XlrFunctionalParamArg.HelpText", 4);
-         column.Flags = ElredorColumnProperties.Mandatory;
-         column = schema.Add("DataType", ElredorAttributeType.EnumType, "XlrFunctionalParameters.XlrFunctionalParamArg.DataType", 5);
+         column.Flags = ElredorColumnProperties.NotQueryable;
+         column = schema.Add("HelpText", ElredorAttributeType.Text, "XlrFunctionalParameters.XlrFunctionalParamArg.HelpText", 4);
+         column.Flags = ElredorColumnProperties.NotQueryable;
+         column = schema.Add("DataType", ElredorAttributeType.Enumeration, "XlrFunctionalParameters.XlrFunctionalParamArg.DataType", 5);
          // DataType stores its values through ElredorDataTypeEnumerationAttribute, which is the type
          // the DataType accessor casts to.
          column.EnumerationType = typeof(ElredorDataTypeEnumerationAttribute);
-         column.Flags = ElredorColumnProperties.Mandatory;
-         column = schema.Add("Mandatory", ElredorAttributeType.BoolType, "XlrFunctionalParameters.XlrFunctionalParamArg.Mandatory", 6);
-         column.Flags = ElredorColumnProperties.Mandatory;
-         column = schema.Add("DefaultValue", ElredorAttributeType.TextType, "XlrFunctionalParameters.XlrFunctionalParamArg.DefaultValue", 7);
-         column.Flags = ElredorColumnProperties.Mandatory;
+         column.Flags = ElredorColumnProperties.NotQueryable;
+         column = schema.Add("Mandatory", ElredorAttributeType.Boolean, "XlrFunctionalParameters.XlrFunctionalParamArg.Mandatory", 6);
+         column.Flags = ElredorColumnProperties.NotQueryable;
+         column = schema.Add("DefaultValue", ElredorAttributeType.Text, "XlrFunctionalParameters.XlrFunctionalParamArg.DefaultValue", 7);
+         column.Flags = ElredorColumnProperties.NotQueryable;
       }
 
       public ElredorTextAttribute FunctionId

@@ -57,10 +57,10 @@ namespace Weltador.Application.ManageExcelReport
          // The trailing number gives the column order, and it must match the offset used by the
          // accessor of the same name.
          column = schemaCollection.Add("DimensionItemId" , ElredorAttributeType.Text, "ManageExcelReport.XlrLovRequest.DimensionItemId", 1);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
 
          column = schemaCollection.Add("FactItemId" , ElredorAttributeType.Text, "ManageExcelReport.XlrLovRequest.FactItemId", 2);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
       }
 
       internal class AggregateAttribute : ElredorAggregateAttribute

@@ -51,15 +51,15 @@ namespace Weltador.Application.ManageExcelReport
          attributeOffset = schemaCollection.Count;
 
          column = schemaCollection.Add("DimensionItemId" , ElredorAttributeType.Text, "ManageExcelReport.XlrLovSortItem.DimensionItemId", 1);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
 
          column = schemaCollection.Add("FactItemId" , ElredorAttributeType.Text, "ManageExcelReport.XlrLovSortItem.FactItemId", 2);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
 
          // AscendingSort is NotNull like the two ids, so every sort item has to state its
          // direction.
          column = schemaCollection.Add("AscendingSort" , ElredorAttributeType.Boolean, "ManageExcelReport.XlrLovSortItem.AscendingSort", 3);
-         column.Flags = ElredorColumnProperties.NotNull;
+         column.Flags = ElredorColumnProperties.NotQueryable;
       }
 
       internal class AggregateAttribute : ElredorAggregateAttribute

@@ -70,7 +70,7 @@ namespace Weltador.Application.ManageExcelReport
 
          // Parents takes no order number, unlike every other column, yet the accessor still
          // reaches it at offset + 7, relying on it being added last.
-         column = schemaCollection.Add("Parents" , ElredorAttributeType.SubTable, "XlrStructRequest.XlrStructRequest.Parents");
+         column = schemaCollection.Add("Parents" , ElredorAttributeType.Array, "XlrStructRequest.XlrStructRequest.Parents");
          // Reading XlrStructRequestParent.Schema here fills the child schema first, so row
          // metadata for nested parents is ready as soon as this schema exists.
          column.ContainedRecordMeta = XlrStructRequestParent.Schema;

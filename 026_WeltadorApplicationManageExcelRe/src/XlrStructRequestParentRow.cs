@@ -70,10 +70,10 @@ class XlrStructRequestParent : ElredorLUEntityView
     schema.PrimaryKey.Add(c);
     c = schema.Add("ParentDimItemId", ElredorAttributeType.Text, "XlrStructRequest.XlrStructRequestParent.ParentDimItemId", 3);
     c = schema.Add("ParentValue", ElredorAttributeType.Text, "XlrStructRequest.XlrStructRequestParent.ParentValue", 4);
-    c = schema.Add("ValueIsParameter", ElredorAttributeType.BooleanNumeric, "XlrStructRequest.XlrStructRequestParent.ValueIsParameter", 5);
+    c = schema.Add("ValueIsParameter", ElredorAttributeType.Boolean, "XlrStructRequest.XlrStructRequestParent.ValueIsParameter", 5);
     // Only ValueIsParameter is given the Updateable flag here; the other columns keep whatever
     // defaults the collection assigns.
-    c.Flags = ElredorColumnProperties.Updateable;
+    c.Flags = ElredorColumnProperties.NotQueryable;
   }
 
   #endregion

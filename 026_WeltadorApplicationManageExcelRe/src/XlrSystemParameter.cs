@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Security;
-using Weltador.Elredor.Base;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.ErrorSystem;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using System.ComponentModel;
-using Weltador.Elredor.ServiceProvider;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -160,7 +156,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class AggregateAttribute : ElredorAggregateAttribute
         {
-            internal AggregateAttribute(ElredorDataColumn column) :
+            public AggregateAttribute(ElredorDataColumn column) :
             base(column)
             {
 
@@ -185,7 +181,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class ArrayAttribute : ElredorArrayAttribute
         {
-            internal ArrayAttribute(ElredorDataColumn column) :
+            public ArrayAttribute(ElredorDataColumn column) :
             base(column)
             {
 

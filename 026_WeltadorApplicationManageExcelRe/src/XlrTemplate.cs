@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Security;
-using Weltador.Elredor.Base;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.ErrorSystem;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using System.ComponentModel;
-using Weltador.Elredor.ServiceProvider;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -83,22 +79,22 @@ namespace Weltador.Application.ManageExcelReport
             
             column = columns.Add("Description", ElredorAttributeType.Text, "XlrTemplate.XlrTemplate.Description", 4);
             
-            column = columns.Add("SystemDefined", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.SystemDefined", 5);
+            column = columns.Add("SystemDefined", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.SystemDefined", 5);
             
             // Enumeration columns need EnumerationType so that the value is built as the attribute
             // type the DocumentCategory getter casts to.
             column = columns.Add("DocumentCategory", ElredorAttributeType.Enumeration, "XlrTemplate.XlrTemplate.DocumentCategory", 6);
             column.EnumerationType = typeof(XlrDocumentCategoryEnumerationAttribute);
 
-            column = columns.Add("PossibleToOrder", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.PossibleToOrder", 7);
+            column = columns.Add("PossibleToOrder", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.PossibleToOrder", 7);
             
-            column = columns.Add("VisibleInClient", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.VisibleInClient", 8);
+            column = columns.Add("VisibleInClient", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.VisibleInClient", 8);
             
             column = columns.Add("ParentTemplateId", ElredorAttributeType.Text, "XlrTemplate.XlrTemplate.ParentTemplateId", 9);
             
             column = columns.Add("LastModifiedDate", ElredorAttributeType.TimeStamp, "XlrTemplate.XlrTemplate.LastModifiedDate", 10);
             
-            column = columns.Add("Published", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.Published", 11);
+            column = columns.Add("Published", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.Published", 11);
             
             column = columns.Add("Creator", ElredorAttributeType.Text, "XlrTemplate.XlrTemplate.Creator", 12);
             
@@ -106,13 +102,13 @@ namespace Weltador.Application.ManageExcelReport
             
             column = columns.Add("Modifier", ElredorAttributeType.Text, "XlrTemplate.XlrTemplate.Modifier", 14);
             
-            column = columns.Add("Scheduled", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.Scheduled", 15);
+            column = columns.Add("Scheduled", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.Scheduled", 15);
             
-            column = columns.Add("BaPublishedOnly", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.BaPublishedOnly", 16);
+            column = columns.Add("BaPublishedOnly", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.BaPublishedOnly", 16);
             
-            column = columns.Add("CompressResult", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.CompressResult", 17);
+            column = columns.Add("CompressResult", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.CompressResult", 17);
             
-            column = columns.Add("ShowWithPdf", ElredorAttributeType.Bool, "XlrTemplate.XlrTemplate.ShowWithPdf", 18);
+            column = columns.Add("ShowWithPdf", ElredorAttributeType.Boolean, "XlrTemplate.XlrTemplate.ShowWithPdf", 18);
             
             column = columns.Add("FolderPath", ElredorAttributeType.Text, "XlrTemplate.XlrTemplate.FolderPath", 19);
             
@@ -124,13 +120,13 @@ namespace Weltador.Application.ManageExcelReport
 
             // Array and aggregate columns get no trailing number. They still take the next
             // positions after FileId in the collection.
-            column = columns.Add("Parameters", ElredorAttributeType.ArrayReference, "XlrTemplate.XlrTemplate.Parameters");
+            column = columns.Add("Parameters", ElredorAttributeType.Array, "XlrTemplate.XlrTemplate.Parameters");
 
             // Tells the framework which record schema each element of the Parameters array
             // follows.
             column.ContainedRecordMeta = XlrTemplateParameter.Schema;
 
-            column = columns.Add("Dsods", ElredorAttributeType.ArrayReference, "XlrTemplate.XlrTemplate.Dsods");
+            column = columns.Add("Dsods", ElredorAttributeType.Array, "XlrTemplate.XlrTemplate.Dsods");
 
             column.ContainedRecordMeta = Weltador.Application.ManageExcelReport.Dsod.Schema;
 
@@ -362,7 +358,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class AggregateAttribute : ElredorAggregateAttribute
         {
-            internal AggregateAttribute(ElredorDataColumn column) :
+            public AggregateAttribute(ElredorDataColumn column) :
             base(column)
             {
 
@@ -387,7 +383,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class ArrayAttribute : ElredorArrayAttribute
         {
-            internal ArrayAttribute(ElredorDataColumn column) :
+            public ArrayAttribute(ElredorDataColumn column) :
             base(column)
             {
 

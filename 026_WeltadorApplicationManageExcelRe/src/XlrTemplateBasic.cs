@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Security;
-using Weltador.Elredor.Base;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.ErrorSystem;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using System.ComponentModel;
-using Weltador.Elredor.ServiceProvider;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -74,18 +70,18 @@ namespace Weltador.Application.ManageExcelReport
             column = columns.Add("TemplateId", ElredorAttributeType.Text, "ManageExcelReport.XlrTemplateBasic.TemplateId", 1);
             // Assigning Flags replaces any flags the column already had. Every column of this view
             // is marked Queryable.
-            column.Flags = ElredorColumnProperties.Queryable;
+            column.Flags = 0;
             
             column = columns.Add("Description", ElredorAttributeType.Text, "ManageExcelReport.XlrTemplateBasic.Description", 2);
-            column.Flags = ElredorColumnProperties.Queryable;
+            column.Flags = 0;
             
             column = columns.Add("FileName", ElredorAttributeType.Text, "ManageExcelReport.XlrTemplateBasic.FileName", 3);
-            column.Flags = ElredorColumnProperties.Queryable;
+            column.Flags = 0;
             
             // Version and FileName here are Text columns. In XlrTemplateFile, columns with the
             // same names are Text as well, whereas FileId there is a Number.
             column = columns.Add("Version", ElredorAttributeType.Text, "ManageExcelReport.XlrTemplateBasic.Version", 4);
-            column.Flags = ElredorColumnProperties.Queryable;
+            column.Flags = 0;
         }
 
         #endregion
@@ -136,7 +132,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class AggregateAttribute : ElredorAggregateAttribute
         {
-            internal AggregateAttribute(ElredorDataColumn column) :
+            public AggregateAttribute(ElredorDataColumn column) :
             base(column)
             {
 
@@ -161,7 +157,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class ArrayAttribute : ElredorArrayAttribute
         {
-            internal ArrayAttribute(ElredorDataColumn column) :
+            public ArrayAttribute(ElredorDataColumn column) :
             base(column)
             {
 

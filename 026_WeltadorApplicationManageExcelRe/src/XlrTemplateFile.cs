@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Security;
-using Weltador.Elredor.Base;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.ErrorSystem;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using System.ComponentModel;
-using Weltador.Elredor.ServiceProvider;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -78,7 +74,7 @@ namespace Weltador.Application.ManageExcelReport
             
             // LargeBinary holds the file content. Its getter casts it to ElredorBinaryAttribute, so
             // the two must stay paired.
-            column = columns.Add("TemplateFile", ElredorAttributeType.LargeBinary, "XlrTemplate.XlrTemplateFile.TemplateFile", 2);
+            column = columns.Add("TemplateFile", ElredorAttributeType.Binary, "XlrTemplate.XlrTemplateFile.TemplateFile", 2);
             
             column = columns.Add("FileName", ElredorAttributeType.Text, "XlrTemplate.XlrTemplateFile.FileName", 3);
             
@@ -172,7 +168,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class AggregateAttribute : ElredorAggregateAttribute
         {
-            internal AggregateAttribute(ElredorDataColumn column) :
+            public AggregateAttribute(ElredorDataColumn column) :
             base(column)
             {
 
@@ -196,7 +192,7 @@ namespace Weltador.Application.ManageExcelReport
         /// </summary>
         internal class ArrayAttribute : ElredorArrayAttribute
         {
-            internal ArrayAttribute(ElredorDataColumn column) :
+            public ArrayAttribute(ElredorDataColumn column) :
             base(column)
             {
 

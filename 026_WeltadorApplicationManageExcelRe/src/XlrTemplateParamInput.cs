@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Data;
 using System.Drawing.Design;
-using Weltador.Elredor.Log;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.AccessProvider.Contexts;
 
 namespace Weltador.Application.ManageExcelReport
 {

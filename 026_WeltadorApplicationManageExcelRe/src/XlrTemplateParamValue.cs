@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Data;
 using System.Drawing.Design;
-using Weltador.Elredor.Log;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.AccessProvider.Contexts;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -81,11 +78,11 @@ namespace Weltador.Application.ManageExcelReport
          // Add the column definitions.
          // Adding a new column in the first position will change the index of those currently in place.
          // For that reason it is highly recommended to always set the index explicitly for each column.
-         schema.Add(/*Name*/"ParameterName", ElredorAttributeType.Text, /*TermPath*/"ManageExcelReport.XlrTemplateParamValue.ParameterName", /*Position*/ 1/*,  DefaultValue*/).Flags = ElredorColumnProperties.Updateable;
+         schema.Add(/*Name*/"ParameterName", ElredorAttributeType.Text, /*TermPath*/"ManageExcelReport.XlrTemplateParamValue.ParameterName", /*Position*/ 1/*,  DefaultValue*/).Flags = ElredorColumnProperties.NotQueryable;
          // Both columns are flagged Updateable, so a name/value pair can be edited in place. The
          // order of the two Add calls fixes the offsets read by the accessors: ParameterName is
          // offset + 0 and ParameterValue is offset + 1.
-         schema.Add(/*Name*/"ParameterValue", ElredorAttributeType.Text, /*TermPath*/"ManageExcelReport.XlrTemplateParamValue.ParameterValue", /*Position*/ 2/*,  DefaultValue*/).Flags = ElredorColumnProperties.Updateable;
+         schema.Add(/*Name*/"ParameterValue", ElredorAttributeType.Text, /*TermPath*/"ManageExcelReport.XlrTemplateParamValue.ParameterValue", /*Position*/ 2/*,  DefaultValue*/).Flags = ElredorColumnProperties.NotQueryable;
       }
 
       /// <summary>

@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Data;
 using System.Drawing.Design;
-using Weltador.Elredor.Log;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.AccessProvider.Contexts;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -102,14 +99,14 @@ namespace Weltador.Application.ManageExcelReport
          col = schema.Add(/*Name*/"FactItemId", ElredorAttributeType.Text, /*TermPath*/"XlrTemplate.XlrTemplateParameter.FactItemId", /*Position*/ 9/*,  DefaultValue*/);
          // VisibleToEndUser, Editable and Mandatory are separate Bool columns, so each is set on
          // its own.
-         col = schema.Add(/*Name*/"VisibleToEndUser", ElredorAttributeType.Bool, /*TermPath*/"XlrTemplate.XlrTemplateParameter.VisibleToEndUser", /*Position*/ 10/*,  DefaultValue*/);
-         col = schema.Add(/*Name*/"Editable", ElredorAttributeType.Bool, /*TermPath*/"XlrTemplate.XlrTemplateParameter.Editable", /*Position*/ 11/*,  DefaultValue*/);
-         col = schema.Add(/*Name*/"Mandatory", ElredorAttributeType.Bool, /*TermPath*/"XlrTemplate.XlrTemplateParameter.Mandatory", /*Position*/ 12/*,  DefaultValue*/);
+         col = schema.Add(/*Name*/"VisibleToEndUser", ElredorAttributeType.Boolean, /*TermPath*/"XlrTemplate.XlrTemplateParameter.VisibleToEndUser", /*Position*/ 10/*,  DefaultValue*/);
+         col = schema.Add(/*Name*/"Editable", ElredorAttributeType.Boolean, /*TermPath*/"XlrTemplate.XlrTemplateParameter.Editable", /*Position*/ 11/*,  DefaultValue*/);
+         col = schema.Add(/*Name*/"Mandatory", ElredorAttributeType.Boolean, /*TermPath*/"XlrTemplate.XlrTemplateParameter.Mandatory", /*Position*/ 12/*,  DefaultValue*/);
          col = schema.Add(/*Name*/"PublishedParameterName", ElredorAttributeType.Text, /*TermPath*/"XlrTemplate.XlrTemplateParameter.PublishedParameterName", /*Position*/ 13/*,  DefaultValue*/);
          col = schema.Add(/*Name*/"ReferTo", ElredorAttributeType.Text, /*TermPath*/"XlrTemplate.XlrTemplateParameter.ReferTo", /*Position*/ 14/*,  DefaultValue*/);
          // MultiValue is the fifteenth column added, so its accessor reads offset + 14. A new
          // column should go after it, or every later offset must be shifted.
-         col = schema.Add(/*Name*/"MultiValue", ElredorAttributeType.Bool, /*TermPath*/"XlrTemplate.XlrTemplateParameter.MultiValue", /*Position*/ 15/*,  DefaultValue*/);
+         col = schema.Add(/*Name*/"MultiValue", ElredorAttributeType.Boolean, /*TermPath*/"XlrTemplate.XlrTemplateParameter.MultiValue", /*Position*/ 15/*,  DefaultValue*/);
       }
 
       /// <summary>

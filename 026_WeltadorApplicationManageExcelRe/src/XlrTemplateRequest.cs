@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Data;
 using System.Drawing.Design;
-using Weltador.Elredor.Log;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
-using Weltador.Elredor.Collections;
 using Weltador.Elredor.Feature;
-using Weltador.Elredor.AccessProvider.Contexts;
 
 namespace Weltador.Application.ManageExcelReport
 {
@@ -78,7 +75,7 @@ namespace Weltador.Application.ManageExcelReport
          // Add the column definitions.
          // Adding a new column in the first position will change the index of those currently in place.
          // For that reason it is highly recommended to always set the index explicitly for each column.
-         schema.Add(/*Name*/"TemplateId", ElredorAttributeType.Text, /*TermPath*/"ManageExcelReport.XlrTemplateRequest.TemplateId", /*Position*/ 1/*,  DefaultValue*/).Flags = ElredorColumnProperties.Updateable;
+         schema.Add(/*Name*/"TemplateId", ElredorAttributeType.Text, /*TermPath*/"ManageExcelReport.XlrTemplateRequest.TemplateId", /*Position*/ 1/*,  DefaultValue*/).Flags = ElredorColumnProperties.NotQueryable;
       }
 
       /// <summary>

@@ -3,9 +3,7 @@ namespace Weltador.Application.ManageExcelReport
     using System;
     using System.ComponentModel;
     using Weltador.Elredor.Data;
-    using Weltador.Elredor.Data.Ast;
     using Weltador.Elredor.Data.Typed;
-    using Weltador.Elredor.Feature.Typed;
 
     /// <summary>
     /// Typed record for one write-back collection. Fields are reached by position from
@@ -67,7 +65,7 @@ namespace Weltador.Application.ManageExcelReport
             tempSchema.TermPath = "XlrManageWriteback.XlrWbCollection";
             // Must be read before the first Add so that it counts only the inherited columns.
             attributeOffset = tempSchema.Count;
-            column = tempSchema.Add("CollectionId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbCollection.CollectionId", 1);
+            column = tempSchema.Add("CollectionId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbCollection.CollectionId", 1);
             // CollectionId alone forms the primary key of a collection.
             tempSchema.PrimaryKey.Add(column);
             column = tempSchema.Add("ProcessStatus", ElredorAttributeType.Enumeration, "XlrManageWriteback.XlrWbCollection.ProcessStatus", 2);

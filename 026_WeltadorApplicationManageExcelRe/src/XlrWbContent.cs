@@ -3,9 +3,7 @@ namespace Weltador.Application.ManageExcelReport
     using System;
     using System.ComponentModel;
     using Weltador.Elredor.Data;
-    using Weltador.Elredor.Data.Ast;
     using Weltador.Elredor.Data.Typed;
-    using Weltador.Elredor.Feature.Typed;
 
     /// <summary>
     /// Typed record for one stored content part of a collection. The accessors index from
@@ -55,9 +53,9 @@ namespace Weltador.Application.ManageExcelReport
             tempSchema.TermPath = "XlrManageWriteback.XlrWbContent";
             // Captured before any Add so that the offset counts only the inherited base columns.
             attributeOffset = tempSchema.Count;
-            column = tempSchema.Add("CollectionId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbContent.CollectionId", 1);
+            column = tempSchema.Add("CollectionId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbContent.CollectionId", 1);
             tempSchema.PrimaryKey.Add(column);
-            column = tempSchema.Add("PartNo", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbContent.PartNo", 2);
+            column = tempSchema.Add("PartNo", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbContent.PartNo", 2);
             // The key is the pair CollectionId and PartNo, so several parts can share one
             // collection as long as each PartNo is different.
             tempSchema.PrimaryKey.Add(column);

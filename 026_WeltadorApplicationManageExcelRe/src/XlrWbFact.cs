@@ -3,9 +3,7 @@ namespace Weltador.Application.ManageExcelReport
     using System;
     using System.ComponentModel;
     using Weltador.Elredor.Data;
-    using Weltador.Elredor.Data.Ast;
     using Weltador.Elredor.Data.Typed;
-    using Weltador.Elredor.Feature.Typed;
 
     /// <summary>
     /// Typed record for one fact inside a collection. The accessors depend on the order of the Add
@@ -55,9 +53,9 @@ namespace Weltador.Application.ManageExcelReport
             tempSchema.TermPath = "XlrManageWriteback.XlrWbFact";
             // Read before any Add so that the offset counts only the inherited base columns.
             attributeOffset = tempSchema.Count;
-            column = tempSchema.Add("CollectionId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbFact.CollectionId", 1);
+            column = tempSchema.Add("CollectionId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbFact.CollectionId", 1);
             tempSchema.PrimaryKey.Add(column);
-            column = tempSchema.Add("MasterId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbFact.MasterId", 2);
+            column = tempSchema.Add("MasterId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbFact.MasterId", 2);
             // The key is CollectionId plus MasterId. FactId is not part of the key, so two facts
             // may share a FactId.
             tempSchema.PrimaryKey.Add(column);

@@ -3,9 +3,7 @@ namespace Weltador.Application.ManageExcelReport
     using System;
     using System.ComponentModel;
     using Weltador.Elredor.Data;
-    using Weltador.Elredor.Data.Ast;
     using Weltador.Elredor.Data.Typed;
-    using Weltador.Elredor.Feature.Typed;
 
     /// <summary>
     /// Typed record for the response to one fact. Its fields are ordered differently from
@@ -58,9 +56,9 @@ namespace Weltador.Application.ManageExcelReport
             tempSchema.TermPath = "XlrManageWriteback.XlrWbFactResponse";
             // Read before any Add so that the offset counts only the inherited base columns.
             attributeOffset = tempSchema.Count;
-            column = tempSchema.Add("CollectionId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbFactResponse.CollectionId", 1);
+            column = tempSchema.Add("CollectionId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbFactResponse.CollectionId", 1);
             tempSchema.PrimaryKey.Add(column);
-            column = tempSchema.Add("MasterId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbFactResponse.MasterId", 2);
+            column = tempSchema.Add("MasterId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbFactResponse.MasterId", 2);
             // The key is CollectionId plus MasterId, the same as for XlrWbFact.
             tempSchema.PrimaryKey.Add(column);
             column = tempSchema.Add("WbStatus", ElredorAttributeType.Enumeration, "XlrManageWriteback.XlrWbFactResponse.WbStatus", 3);

@@ -3,9 +3,7 @@ namespace Weltador.Application.ManageExcelReport
     using System;
     using System.ComponentModel;
     using Weltador.Elredor.Data;
-    using Weltador.Elredor.Data.Ast;
     using Weltador.Elredor.Data.Typed;
-    using Weltador.Elredor.Feature.Typed;
 
     /// <summary>
     /// Typed record for one item. It has eight fields, and their positions from attributeOffset
@@ -55,11 +53,11 @@ namespace Weltador.Application.ManageExcelReport
             tempSchema.TermPath = "XlrManageWriteback.XlrWbItem";
             // Read before any Add so that the offset counts only the inherited base columns.
             attributeOffset = tempSchema.Count;
-            column = tempSchema.Add("CollectionId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbItem.CollectionId", 1);
+            column = tempSchema.Add("CollectionId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbItem.CollectionId", 1);
             tempSchema.PrimaryKey.Add(column);
-            column = tempSchema.Add("MasterId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbItem.MasterId", 2);
+            column = tempSchema.Add("MasterId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbItem.MasterId", 2);
             tempSchema.PrimaryKey.Add(column);
-            column = tempSchema.Add("SetId", ElredorAttributeType.ElredorInteger, "XlrManageWriteback.XlrWbItem.SetId", 3);
+            column = tempSchema.Add("SetId", ElredorAttributeType.Integer, "XlrManageWriteback.XlrWbItem.SetId", 3);
             tempSchema.PrimaryKey.Add(column);
             column = tempSchema.Add("ItemId", ElredorAttributeType.Text, "XlrManageWriteback.XlrWbItem.ItemId", 4);
             // The key has four parts: CollectionId, MasterId, SetId and ItemId. An item is unique
@@ -68,8 +66,8 @@ namespace Weltador.Application.ManageExcelReport
             column = tempSchema.Add("DataType", ElredorAttributeType.Text, "XlrManageWriteback.XlrWbItem.DataType", 5);
             // These two flags use the plain ElredorBool type, not the Boolean enumeration that
             // XlrWbCollection.IsModifiedWb uses.
-            column = tempSchema.Add("IsFactItem", ElredorAttributeType.ElredorBool, "XlrManageWriteback.XlrWbItem.IsFactItem", 6);
-            column = tempSchema.Add("IsUniqueItem", ElredorAttributeType.ElredorBool, "XlrManageWriteback.XlrWbItem.IsUniqueItem", 7);
+            column = tempSchema.Add("IsFactItem", ElredorAttributeType.Boolean, "XlrManageWriteback.XlrWbItem.IsFactItem", 6);
+            column = tempSchema.Add("IsUniqueItem", ElredorAttributeType.Boolean, "XlrManageWriteback.XlrWbItem.IsUniqueItem", 7);
             // WriteBackIdentity is not part of the key.
             column = tempSchema.Add("WriteBackIdentity", ElredorAttributeType.Text, "XlrManageWriteback.XlrWbItem.WriteBackIdentity", 8);
         }

@@ -896,6 +896,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
         internal ElredorDataRow BusinessObject
         {
+            get { return iipBusinessObjectRow; }
             set { iipBusinessObjectRow = value; }
         }
 

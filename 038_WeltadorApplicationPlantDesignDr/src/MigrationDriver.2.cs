@@ -15,15 +15,15 @@ namespace Weltador.Application.PlantDesign.Driver
 	public partial class MigrationDriver
 	{
 		#region Event Handling
-		public event EventHandler ImportAnalyzeFinnish;
-		public event SerializationProgressHandler ImportAnalyzeProgress;
-		public event SerializationStartHandler SubImportAnalyzeStart;
-		public event EventHandler SubImportAnalyzeFinnish;
-		public event SerializationProgressHandler SubImportAnalyzeProgress;
-		public event SerializationRelProgressHandler SubImportAnalyzeRelProgress;
-		public event SerializationStartHandler ExportAnalyzeStart;
-		public event EventHandler ExportAnalyzeFinnish;
-		public event SerializationProgressHandler ExportAnalyzeProgress;
+		public event EventHandler ImportAnalyzeFinnish { add { importAnalyzeFinnishHandler += value; } remove { importAnalyzeFinnishHandler -= value; } }
+		public event SerializationProgressHandler ImportAnalyzeProgress { add { importAnalyzeProgressHandler += value; } remove { importAnalyzeProgressHandler -= value; } }
+		public event SerializationStartHandler SubImportAnalyzeStart { add { subImportAnalyzeStartHandler += value; } remove { subImportAnalyzeStartHandler -= value; } }
+		public event EventHandler SubImportAnalyzeFinnish { add { subImportAnalyzeFinnishHandler += value; } remove { subImportAnalyzeFinnishHandler -= value; } }
+		public event SerializationProgressHandler SubImportAnalyzeProgress { add { subSerializationProgressHandler += value; } remove { subSerializationProgressHandler -= value; } }
+		public event SerializationRelProgressHandler SubImportAnalyzeRelProgress { add { subSerializationRelProgressHandler += value; } remove { subSerializationRelProgressHandler -= value; } }
+		public event SerializationStartHandler ExportAnalyzeStart { add { exportAnalyzeStartHandler += value; } remove { exportAnalyzeStartHandler -= value; } }
+		public event EventHandler ExportAnalyzeFinnish { add { exportAnalyzeFinnishHandler += value; } remove { exportAnalyzeFinnishHandler -= value; } }
+		public event SerializationProgressHandler ExportAnalyzeProgress { add { exportAnalyzeProgressHandler += value; } remove { exportAnalyzeProgressHandler -= value; } }
 
 		#endregion
 		#region Method Definitions

@@ -16,16 +16,23 @@
 //   GET  .../fndext/soapgateway?test=true  <OK/>, the availability ping of 057's ApplicationServerUtils
 //   any path with /projection/  the OData projections (ODataProjections.cs)
 //   set-up for runs in another process: POST /admin/user (USER, PASSWORD),
-//   POST /admin/plsql (STATEMENT and one item per out bind name=value), GET /admin/log (one call per line)
+//   POST /admin/plsql (STATEMENT and one item per out bind name=value), POST /admin/rows (STATEMENT
+//   and one compound item ROW per row, holding one item per column name=value; type N gives a number,
+//   B a boolean, else text: what SetPlsqlRows does in-process), POST /admin/activity (INTERFACE,
+//   OPERATION and one item per attribute name=value, typed as for rows: what SetActivityAnswer does
+//   in-process), GET /admin/log (one call per line)
 // Answers: AnonymousAccess.ChangePassword changes a user's password (USER_NAME, OLD_PASSWORD,
-// NEW_PASSWORD); ClientApplication.IdentifyCurrentUser names the logged-on user; AccessPlsql.Invoke
+// NEW_PASSWORD); AnonymousAccess.ListEnabledForLogin gives the login dialog the languages set up
+// (SetLanguages; none set up: the one language the client sends, else en-US) in __RESULT, one row
+// each with the code in its fourth column; ClientApplication.IdentifyCurrentUser names the logged-on user; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface; a query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT; a row sent without a state but with an OBJID gets the kept row.
 // Values set up with SetActivityAnswer are put into the reply of that operation (AnonymousAccess
-// operations without such values are refused as not offered). Anything else is echoed.
+// operations without such values are refused as not offered); a table body (rows at top level, as
+// ElredorDataTable writes itself) gets them in each of its rows. Anything else is echoed.
 // Start: mono stubs/AppServer/bin/Debug/AppServer.exe port=8765 user=NAME:PASSWORD
 using System;
 using System.Collections.Generic;
@@ -52,6 +59,7 @@ namespace Weltador.Stubs.AppServer
         private readonly Dictionary<string, Dictionary<string, object>> activityAnswers = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, List<List<Tok>>> savedRows = new Dictionary<string, List<List<Tok>>>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> log = new List<string>();
+        private readonly List<string> languages = new List<string>();
         private Thread thread;
 
         /// <summary>Session time-out handed to the client's heartbeat, in milliseconds.</summary>
@@ -94,6 +102,12 @@ namespace Weltador.Stubs.AppServer
         public void SetPlsqlRows(string statement, params IDictionary<string, object>[] rows)
         {
             lock (sync) plsqlRows[Normalize(statement)] = rows.Select(r => r.ToList()).ToList();
+        }
+
+        /// <summary>The language codes (such as en-US) offered at log-on.</summary>
+        public void SetLanguages(params string[] codes)
+        {
+            lock (sync) { languages.Clear(); languages.AddRange(codes); }
         }
 
         /// <summary>Attribute values put into the reply row of an activity operation.</summary>
@@ -320,7 +334,20 @@ namespace Weltador.Stubs.AppServer
             string body = Item(request, "BODY");
             List<Tok> top = RowBuffer.Parse(string.IsNullOrEmpty(body) ? new byte[0] : Convert.FromBase64String(body));
             Entry row = RowBuffer.TopRow(top);
-            if (row != null && row.Block != null)
+            if (RowBuffer.IsTable(top))
+            {
+                // A table body (ElredorDataTable.SaveBytes): each row gets what a row body would.
+                Dictionary<string, object> values;
+                lock (sync) activityAnswers.TryGetValue(intface + "." + operation, out values);
+                foreach (Entry r in RowBuffer.Entries(top[0].Group))
+                    if (r.Block != null && licenceQuery)
+                        RowBuffer.Set(r.Block, "__RESULT", "A", "FALSE", null);
+                    else if (r.Block != null && values != null)
+                        foreach (KeyValuePair<string, object> v in values)
+                            SetValue(r.Block, v.Key, v.Value);
+                answer.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(RowBuffer.Write(top))));
+            }
+            else if (row != null && row.Block != null)
             {
                 List<Tok> attrs = row.Block;
                 if (licenceQuery)
@@ -343,6 +370,8 @@ namespace Weltador.Stubs.AppServer
                     AddUser(name, RowBuffer.Value(attrs, "NEW_PASSWORD") ?? "");
                     Write("  PASSWORD CHANGED " + name);
                 }
+                else if (intface == "AnonymousAccess" && operation == "ListEnabledForLogin")
+                    Languages(attrs, Item(request, "LANGUAGE"));
                 else
                 {
                     Dictionary<string, object> values;
@@ -434,6 +463,30 @@ namespace Weltador.Stubs.AppServer
                 }
                 RowBuffer.Set(cattrs, "BIND_VARIABLES", "R.B64", null, bindBuffer.SaveBytes());
             }
+        }
+
+        /// <summary>The languages offered at log-on: an array __RESULT, the code in each row's fourth column.</summary>
+        private void Languages(List<Tok> attrs, string clientLanguage)
+        {
+            List<string> codes;
+            lock (sync) codes = languages.ToList();
+            if (codes.Count == 0)
+                codes.Add(string.IsNullOrEmpty(clientLanguage) ? "en-US" : clientLanguage);
+            List<Tok> group = new List<Tok>();
+            foreach (string code in codes)
+            {
+                List<Tok> language = new List<Tok>();
+                SetValue(language, "LANG_CODE", code.Split('-')[0]);
+                SetValue(language, "DESCRIPTION", code);
+                SetValue(language, "STATUS", "Enabled");
+                SetValue(language, "CULTURE_CODE", code);
+                group.Add(new Tok { Delim = ElredorBuffer.NameMarker, Text = "LANGUAGE" });
+                group.Add(new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = language });
+            }
+            attrs.Add(new Tok { Delim = ElredorBuffer.NameMarker, Text = "__RESULT" });
+            attrs.Add(new Tok { Delim = ElredorBuffer.TypeMarker, Text = "ARRAY" });
+            attrs.Add(new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = group });
+            Write("  LANGUAGES " + string.Join(",", codes));
         }
 
         /// <summary>A select's rows as the client reads them: a group of DATA rows, each with all its columns.</summary>
@@ -564,6 +617,37 @@ namespace Weltador.Stubs.AppServer
                             if (request[i].Name != "STATEMENT")
                                 binds[request[i].Name] = request[i].Value;
                         SetPlsqlAnswer(Item(request, "STATEMENT"), binds);
+                        break;
+                    }
+                case "rows":
+                    {
+                        List<IDictionary<string, object>> rows = new List<IDictionary<string, object>>();
+                        for (int i = 0; i < request.Count; i++)
+                            if (request[i].Name == "ROW" && request[i].IsCompound)
+                            {
+                                ElredorBuffer columns = request[i].BufferValue;
+                                Dictionary<string, object> row = new Dictionary<string, object>();
+                                for (int c = 0; c < columns.Count; c++)
+                                {
+                                    ElredorItem column = columns[c];
+                                    row[column.Name] = column.Value == null ? null
+                                        : column.Type == "N" ? (object)decimal.Parse(column.Value, CultureInfo.InvariantCulture)
+                                        : column.Type == "B" ? (object)(column.Value == "TRUE") : column.Value;
+                                }
+                                rows.Add(row);
+                            }
+                        SetPlsqlRows(Item(request, "STATEMENT"), rows.ToArray());
+                        break;
+                    }
+                case "activity":
+                    {
+                        Dictionary<string, object> values = new Dictionary<string, object>();
+                        for (int i = 0; i < request.Count; i++)
+                            if (request[i].Name != "INTERFACE" && request[i].Name != "OPERATION")
+                                values[request[i].Name] = request[i].Value == null ? null
+                                    : request[i].Type == "N" ? (object)decimal.Parse(request[i].Value, CultureInfo.InvariantCulture)
+                                    : request[i].Type == "B" ? (object)(request[i].Value == "TRUE") : request[i].Value;
+                        SetActivityAnswer(Item(request, "INTERFACE"), Item(request, "OPERATION"), values);
                         break;
                     }
                 case "log":

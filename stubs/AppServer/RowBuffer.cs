@@ -205,6 +205,12 @@ namespace Weltador.Stubs.AppServer
             return null;
         }
 
+        /// <summary>A whole marshalled table: Begin, then the rows (each Name DATA ...), no type header.</summary>
+        public static bool IsTable(List<Tok> top)
+        {
+            return top.Count > 0 && top[0].Group != null && top[0].Group.Count > 0 && top[0].Group[0].Text == "DATA";
+        }
+
         public static Entry Attr(List<Tok> attrs, string name)
         {
             foreach (Entry e in Entries(attrs))

@@ -20,6 +20,9 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly ElredorActivityContext activityContext;
         private readonly HostServiceManager services = new HostServiceManager();
         private readonly HostProfile profile = new HostProfile();
+        private readonly HostProfileOptions profileOptions;
+        private readonly HostSecurity security = new HostSecurity();
+        private readonly HostContextVariables contextVariables = new HostContextVariables();
         private readonly Dictionary<string, string> systemSettings = new Dictionary<string, string>();
         private readonly ArrayList explorers = new ArrayList();
         private readonly DateTime started = DateTime.Now;
@@ -29,6 +32,7 @@ namespace Weltador.Stubs.ExplorerHost
             this.connection = connection;
             this.activityContext = new ElredorActivityContext(connection, connection.ConnectionString);
             services.AddServiceProvider<IElredorUserProfileService>(profile);
+            profileOptions = new HostProfileOptions(profile);
             application = this;
         }
 
@@ -72,15 +76,15 @@ namespace Weltador.Stubs.ExplorerHost
         public override IElredorDictionaryService Dictionary { get { throw NotInStandIn("Dictionary"); } }
         public override IElredorNavigatorStorageService Navigator { get { throw NotInStandIn("Navigator"); } }
         public override ElredorLocalUserSettings LocalSettings { get { throw NotInStandIn("LocalSettings"); } }
-        public override IElredorSecurityService Security { get { throw NotInStandIn("Security"); } }
+        public override IElredorSecurityService Security { get { return security; } }
         public override IElredorInfoServicesManager InfoServicesManager { get { throw NotInStandIn("InfoServicesManager"); } }
         public override IElredorSearchExploreManager SearchExplore { get { throw NotInStandIn("SearchExplore"); } }
         public override IElredorMapSourceManager MapSourceManager { get { throw NotInStandIn("MapSourceManager"); } }
         public override IElredorApplicationDeploymentService ApplicationDeploymentService { get { throw NotInStandIn("ApplicationDeploymentService"); } }
         public override IElredorResourceUtilities ResourceUtilities { get { throw NotInStandIn("ResourceUtilities"); } }
         public override IElredorUserProfileService Profile { get { return profile; } }
-        public override IElredorUserProfileOptions UserProfileOptions { get { throw NotInStandIn("UserProfileOptions"); } }
-        public override IElredorContextSubstitutionVariables ContextSubstitutionVariables { get { throw NotInStandIn("ContextSubstitutionVariables"); } }
+        public override IElredorUserProfileOptions UserProfileOptions { get { return profileOptions; } }
+        public override IElredorContextSubstitutionVariables ContextSubstitutionVariables { get { return contextVariables; } }
         /// <summary>
         /// The server's system settings (REMOTE_DEBUGGING, PROFILING, SQL_TRACE … = ON allow the debug
         /// console's advanced options); the stand-in server sends none, so all are off.

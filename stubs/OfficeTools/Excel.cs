@@ -105,8 +105,12 @@ namespace Microsoft.Office.Tools.Excel
         public void BeginInit() { }
         public void EndInit() { }
 
-        /// <summary>The runtime's start of a customization: Initialize, FinishInitialization, InitializeDataBindings.</summary>
-        public void RaiseStartup() { Initialize(); FinishInitialization(); InitializeDataBindings(); }
+        /// <summary>The ribbons of the customization, created by the runtime before the start-up.</summary>
+        protected virtual object[] CreateRibbonObjects() { return new object[0]; }
+        public object[] Ribbons { get; private set; }
+
+        /// <summary>The runtime's start of a customization: its ribbons, Initialize, FinishInitialization, InitializeDataBindings.</summary>
+        public void RaiseStartup() { Ribbons = CreateRibbonObjects(); Initialize(); FinishInitialization(); InitializeDataBindings(); }
         public void RaiseShutdown() { OnShutdown(); }
 
         public event EventHandler Startup;

@@ -42,6 +42,28 @@ namespace Weltador.Application.ExcelReporter
         public event LoadRefreshEventHandler LoadRefreshClick;
         public delegate void LoadRefreshEventHandler(object sender);
 
+        // Controls
+        private ReportDesigner.Controls.FindDialog findDialog;
+        private ReportValidation reportValidator;
+        private EndUserPane.StructureSelectionDialog structureSelectionDlg;
+        private SheetSlicerDialog slicerDialog;
+
+        // Based on new settings
+        private bool oldState;
+
+        // Refreshing Services
+        private RefreshType refreshMode;
+
+        private bool isReportExecuted = false;
+
+        /// <summary>Name of the ribbon button that opened the options dialog.</summary>
+        private string senderName;
+
+        // Write-back result shown to the user
+        private string writeBackStatus;
+        private string writeBackMessagee;
+        private MessageBoxIcon writeBackIcon;
+
         private static BrReportBook ReportBook
         {
             get { return BrDesignTemplate.Instance.ReportBook; }

@@ -110,7 +110,6 @@ namespace Weltador.Application.ExcelReporter
         /// </summary>
         private void ThisWorkbook_Startup(object sender, EventArgs e)
         {
-            Globals.Ribbons = new ThisRibbonCollection(Globals.Factory.GetRibbonFactory());
             var operations = new ReportLoaderOperations(new ExcelApplication(this.Application), this);
             ReportController.ReportLoaderOperationsObject = operations;
             operations.InitContext();
@@ -121,9 +120,36 @@ namespace Weltador.Application.ExcelReporter
         }
 
         /// <summary>The ribbons of this customization, as the runtime asks for them.</summary>
-        internal object[] CreateRibbonObjects()
+        protected override object[] CreateRibbonObjects()
         {
-            return new object[] { new BARibbon() };
+            var ribbon = new BARibbon();
+            Globals.Ribbons = new ThisRibbonCollection(Globals.Factory.GetRibbonFactory());
+            return new object[] { ribbon };
+        }
+
+        /// <summary>
+        /// Puts the designer's and the end user's panes into the document actions pane and shows the
+        /// one of the report's mode.
+        /// </summary>
+        internal void AddDesignGui()
+        {
+            if (!this.ActionsPane.Controls.Contains(this.actionsPane))
+            {
+                this.ActionsPane.Controls.Add(this.actionsPane);
+                this.ActionsPane.Controls.Add(this.startPane);
+                this.actionsPane.ExecuteClick += this.actionsPane_ExecuteClick;
+                this.actionsPane.ReportDesignPane.SetCtrl(this);
+            }
+            if (BrSystemTemplate.Instance.Mode == Br.Core.Enumerations.ReportMode.Design)
+                ShowDesignerPane();
+            else
+                ShowEndUserPane();
+        }
+
+        /// <summary>The designer ran the report: it is executed against the server.</summary>
+        private void actionsPane_ExecuteClick(object sender)
+        {
+            ExecuteClick(false);
         }
 
         /// <summary>Connects the workbook's events to their handlers (once).</summary>

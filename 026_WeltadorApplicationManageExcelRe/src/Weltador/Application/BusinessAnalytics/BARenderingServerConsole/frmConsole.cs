@@ -15,6 +15,9 @@ using System.Windows.Forms;
 using Weltador.Application.BusinessAnalytics.Rendering;
 using Weltador.Application.Br.NonInteractiveApi;
 using Weltador.Application.Biserv.Common;
+using RenderingMode = Weltador.Application.Br.ExcelInterface.Enumerations.RenderingMode;
+// No Windows service manager here: the stand-in in stubs/ServiceControl starts the service under mono-service.
+using ServiceController = ServiceControl.ServiceController;
 
 namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
 {
@@ -115,9 +118,9 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
          this.eventLog.Source = LOG_SOURCE;
          // With OverwriteAsNeeded the retention-days argument has no effect. Old entries are
          // overwritten once the size limit below is reached.
-         this.eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 4);
-         // MaximumKilobytes is in kilobytes, so 4 * 1024 caps the log at 4 MB.
-         this.eventLog.MaximumKilobytes = 4 * 1024;
+         // MaximumKilobytes is in kilobytes, so 4 * 1024 caps the log at 4 MB. Mono's event logs
+         // (the host here) keep no size or overflow policy and refuse both.
+         try { this.eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 4); this.eventLog.MaximumKilobytes = 4 * 1024; } catch (NotSupportedException) { }
 
          this.checkBoxAutoRefresh.Checked = this.autoRefresh;
          this.timer1.Start();
