@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,6 +8,7 @@ using System.Windows.Forms;
 using Weltador.Application.Biserv.Common;
 using Weltador.Application.BusinessAnalytics.BARenderingServerConsole;
 using Weltador.Stubs.AppServer;
+using Weltador.Stubs.SignIn;
 using Xunit;
 
 namespace Weltador.Tests.Part013
@@ -91,71 +90,97 @@ namespace Weltador.Tests.Part013
         [Fact]
         public void StartWithGrantedUserRunsServiceAndStopStopsIt()
         {
-            // What the service's installation gives the service manager: the exe behind "RenderingServer".
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["RenderingServer.Executable"] = "BAExecutionServer.exe";
             using (AppServer app = AppServer.Start(0))
+            using (SignInServer signIn = SignInServer.Start(0, "weltador", app.Url))
             {
                 app.AddUser("BRES", "secret");
+                // The service signs in through the sign-in stand-in and reads its projection.
+                signIn.AddUser("BRES", "secret");
+                signIn.Grant("BRES", "BrClientBrExecutionServerHandler");
                 app.SetActivityAnswer("UserGrants", "GetActivityGrants", new Dictionary<string, object> { { "Granted", true } });
-                var states = new List<string>();
-                Exception failure = null;
-                var ui = new Thread(() =>
+                // mono-service leaves its lock file behind after a stop, and refuses to start while it is there.
+                string lockFile = Path.Combine(Path.GetTempPath(), "RenderingServer.lock");
+                if (File.Exists(lockFile) && !Directory.Exists("/proc/" + File.ReadAllText(lockFile).Trim()))
+                    File.Delete(lockFile);
+                // The console runs with its own settings (the service manager stand-in finds the service's exe there).
+                string bin = AppDomain.CurrentDomain.BaseDirectory;
+                AppDomain domain = AppDomain.CreateDomain("console013", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "026_WeltadorApplicationManageExcelRe.exe.config") });
+                try
                 {
-                    try
-                    {
-                        var console = new frmConsole();
-                        MethodInfo update = typeof(frmConsole).GetMethod("UpdateBARSStatus", BindingFlags.NonPublic | BindingFlags.Instance);
-                        Control label = (Control)typeof(frmConsole).GetField("labelServiceStatusValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console);
-                        Func<string, string> waitFor = wanted =>
-                        {
-                            for (int i = 0; i < 150 && label.Text != wanted; i++)
-                            {
-                                Thread.Sleep(200);
-                                update.Invoke(console, null);
-                            }
-                            return label.Text;
-                        };
-                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                        timer.Tick += delegate
-                        {
-                            var login = System.Windows.Forms.Application.OpenForms.OfType<LoginDialog>().FirstOrDefault(f => f.Visible);
-                            if (login != null)
-                            {
-                                login.ConnectionString = app.Url.TrimEnd('/');
-                                login.UserName = "BRES";
-                                login.Password = "secret";
-                                login.AcceptButton.PerformClick();
-                            }
-                            Form question = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != console && !(f is LoginDialog));
-                            if (question != null)
-                                question.DialogResult = DialogResult.Yes;
-                        };
-                        console.Shown += delegate
-                        {
-                            timer.Start();
-                            typeof(frmConsole).GetMethod("buttonStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
-                            states.Add(waitFor("[Running]"));
-                            typeof(frmConsole).GetMethod("buttonStop_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
-                            timer.Stop();
-                            states.Add(waitFor("[Stopped]"));
-                            console.Close();
-                        };
-                        System.Windows.Forms.Application.Run(console);
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                });
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                Assert.True(ui.Join(TimeSpan.FromSeconds(90)), "console did not finish");
-                Assert.Null(failure);
-                Assert.Equal(new[] { "[Running]", "[Stopped]" }, states);
+                    var run = (ConsoleRun)domain.CreateInstanceAndUnwrap(typeof(ConsoleRun).Assembly.FullName, typeof(ConsoleRun).FullName);
+                    Assert.Equal(new[] { "[Running]", "[Stopped]" }, run.StartAndStop(signIn.Url.TrimEnd('/'), "BRES", "secret"));
+                }
+                finally
+                {
+                    AppDomain.Unload(domain);
+                }
                 Assert.Contains(app.Log, l => l.Contains("UserGrants.GetActivityGrants"));
             }
+        }
+    }
+
+    /// <summary>Starts the service from the console (logging in), then stops it; gives the status shown after each.</summary>
+    public class ConsoleRun : MarshalByRefObject
+    {
+        public string[] StartAndStop(string url, string user, string password)
+        {
+            var states = new List<string>();
+            string failure = null;
+            var ui = new Thread(() =>
+            {
+                try
+                {
+                    var console = new frmConsole();
+                    MethodInfo update = typeof(frmConsole).GetMethod("UpdateBARSStatus", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Control label = (Control)typeof(frmConsole).GetField("labelServiceStatusValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console);
+                    Func<string, string> waitFor = wanted =>
+                    {
+                        for (int i = 0; i < 150 && label.Text != wanted; i++)
+                        {
+                            Thread.Sleep(200);
+                            update.Invoke(console, null);
+                        }
+                        return label.Text;
+                    };
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += delegate
+                    {
+                        var login = System.Windows.Forms.Application.OpenForms.OfType<LoginDialog>().FirstOrDefault(f => f.Visible);
+                        if (login != null)
+                        {
+                            login.ConnectionString = url;
+                            login.UserName = user;
+                            login.Password = password;
+                            login.AcceptButton.PerformClick();
+                        }
+                        Form question = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != console && !(f is LoginDialog));
+                        if (question != null)
+                            question.DialogResult = DialogResult.Yes;
+                    };
+                    console.Shown += delegate
+                    {
+                        timer.Start();
+                        typeof(frmConsole).GetMethod("buttonStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+                        states.Add(waitFor("[Running]"));
+                        typeof(frmConsole).GetMethod("buttonStop_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+                        timer.Stop();
+                        states.Add(waitFor("[Stopped]"));
+                        console.Close();
+                    };
+                    System.Windows.Forms.Application.Run(console);
+                }
+                catch (Exception e)
+                {
+                    failure = e.ToString();
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            if (!ui.Join(TimeSpan.FromSeconds(90)))
+                failure = "console did not finish";
+            if (failure != null)
+                states.Add(failure);
+            return states.ToArray();
         }
     }
 }

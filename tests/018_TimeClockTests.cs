@@ -24,7 +24,7 @@ namespace Weltador.Tests.Part018
             server.Dispose();
         }
 
-        [Fact(Skip = "needs from the Explorer host stand-in: Application.User, an IElredorSavedSearchManager service, and the page's ActivityContext set from the application's")]
+        [Fact]
         public void PageOpensAndShowsTheTerminalsButtons()
         {
             server.AddUser("alice", "secret");

@@ -9,8 +9,8 @@ namespace Weltador.Application.PlantDesignManagement
    /// The display texts differ from the codes, for example "PlantCircuit" is shown as "Electrical
    /// Circuit" and "PlantObject" as "Design Object", so searches on stored data must use the codes.
    /// </summary>
-   [ElredorEnumNamesAttribute("PlantObject","PlantCircuit","PlantSignal","PlantCable","PlantConnectionPoint","PlantChannel","PlantIoCard")]
-	[ElredorEnumDisplayValuesAttribute("Design Object","Electrical Circuit","Electrical Signal","Electrical Cable","Electrical Connection Point","Electrical Channel","Electrical IO Card")]
+   [ElredorEnumNamesAttribute("PlantObject","PlantCircuit","PlantSignal","PlantCable","PlantConnectionPoint","PlantChannel","PlantIoCard","NewVersion")]
+	[ElredorEnumDisplayValuesAttribute("Design Object","Electrical Circuit","Electrical Signal","Electrical Cable","Electrical Connection Point","Electrical Channel","Electrical IO Card","New Version")]
    public enum PlantRecordTypeEnumeration
    {
       PlantObject,
@@ -20,6 +20,7 @@ namespace Weltador.Application.PlantDesignManagement
       PlantConnectionPoint,
       PlantChannel,
       PlantIoCard,
+      NewVersion,
       /// <summary>
       /// __na has no stored code and stays last.
       /// </summary>
@@ -29,8 +30,8 @@ namespace Weltador.Application.PlantDesignManagement
    /// <summary>
    /// These lists must match the enum's lists entry for entry.
    /// </summary>
-   [ElredorEnumNamesAttribute("PlantObject","PlantCircuit","PlantSignal","PlantCable","PlantConnectionPoint","PlantChannel","PlantIoCard")]
-	[ElredorEnumDisplayValuesAttribute("Design Object","Electrical Circuit","Electrical Signal","Electrical Cable","Electrical Connection Point","Electrical Channel","Electrical IO Card")]
+   [ElredorEnumNamesAttribute("PlantObject","PlantCircuit","PlantSignal","PlantCable","PlantConnectionPoint","PlantChannel","PlantIoCard","NewVersion")]
+	[ElredorEnumDisplayValuesAttribute("Design Object","Electrical Circuit","Electrical Signal","Electrical Cable","Electrical Connection Point","Electrical Channel","Electrical IO Card","New Version")]
    public class PlantRecordTypeEnumerationAttribute : ElredorEnumAttribute
    {
       public PlantRecordTypeEnumerationAttribute(ElredorDataColumn column) : base(column) { }

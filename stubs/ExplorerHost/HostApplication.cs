@@ -26,11 +26,13 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly Dictionary<string, string> systemSettings = new Dictionary<string, string>();
         private readonly ArrayList explorers = new ArrayList();
         private readonly DateTime started = DateTime.Now;
+        private readonly HostUser user;
 
         public HostApplication(ElredorConnection connection)
         {
             this.connection = connection;
             this.activityContext = new ElredorActivityContext(connection, connection.ConnectionString);
+            this.user = new HostUser(connection.Credential.UserName);
             services.AddServiceProvider<IElredorUserProfileService>(profile);
             profileOptions = new HostProfileOptions(profile);
             application = this;
@@ -50,6 +52,8 @@ namespace Weltador.Stubs.ExplorerHost
             HostExplorer explorer = new HostExplorer(this);
             explorers.Add(explorer);
             explorer.FormClosed += delegate { explorers.Remove(explorer); };
+            // A closed window is no longer the thread's explorer (message boxes then have no owner).
+            explorer.Disposed += delegate { if (GetExplorerFromCurrentThread() == explorer) SetThreadExplorer(null); };
             SetThreadExplorer(explorer);
             EventHandler added = ExplorerAdded;
             if (added != null)
@@ -69,7 +73,7 @@ namespace Weltador.Stubs.ExplorerHost
         public override string SystemBaseUrl { get { return connection.ConnectionString; } }
         public override bool GetServerSetting(string settingName, out string settingValue) { return systemSettings.TryGetValue(settingName, out settingValue); }
         public override TimeSpan Uptime { get { return DateTime.Now - started; } }
-        public override IElredorApplicationUser User { get { throw NotInStandIn("User"); } }
+        public override IElredorApplicationUser User { get { return user; } }
         public override IElredorUserSessionGlobalCollection UserSessionGlobalCollection { get { throw NotInStandIn("UserSessionGlobalCollection"); } set { throw NotInStandIn("UserSessionGlobalCollection"); } }
         public override string CurrentLanguage { get { return connection.Locale ?? "en"; } }
         public override IElredorServiceManager Services { get { return services; } }

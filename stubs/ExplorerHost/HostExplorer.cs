@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net;
 using System.Windows.Forms;
+using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Feature;
@@ -35,6 +36,7 @@ namespace Weltador.Stubs.ExplorerHost
             ElredorCommandUIProvider commandUI = new ElredorCommandUIProvider();
             commandUI.SetMainMenu(mainMenu, -1);
             services.AddServiceProvider(commandUI);
+            services.AddServiceProvider<IElredorSavedSearchManager>(new HostSavedSearchManager());
         }
 
         private static NotSupportedException NotInStandIn(string member)
@@ -59,6 +61,10 @@ namespace Weltador.Stubs.ExplorerHost
             feature = page;
             activeUrl = new ElredorUrlAddress(ElredorUrlAddress.ElredorUriSchemeFeature + ElredorUrlAddress.ElredorUriSchemeDelimiter + page.GetType().FullName);
             Raise(Navigating);
+            // A data page works on the application's connection, at the address it was opened with.
+            ElredorDataFeatureBase dataPage = page as ElredorDataFeatureBase;
+            if (dataPage != null)
+                dataPage.ActivityContext = new ElredorActivityContext(application.Connection, activeUrl);
             page.FeatureLoading(this);
             Control control = (Control)page;
             control.Dock = DockStyle.Fill;
@@ -109,7 +115,8 @@ namespace Weltador.Stubs.ExplorerHost
         }
 
         #region IElredorExplorer
-        public Form ExplorerForm { get { return this; } }
+        // Explicit, as the Explorer has it: the message box finds the window under this name.
+        Form IElredorExplorer.ExplorerForm { get { return this; } }
         public IElredorApplication Application { get { return application; } }
         public IElredorServiceManager Services { get { return services; } }
         public IElredorExplorerNavigationService Navigation { get { return this; } }
