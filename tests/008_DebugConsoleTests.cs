@@ -207,7 +207,10 @@ namespace Weltador.Tests.Part008
         {
             return OnMonitor(monitor, () =>
             {
-                ListView list = (ListView)Named(monitor, "listViewDebugItems");
+                // the trace list is made once the console has loaded its mode: until then there is nothing shown
+                ListView list = (ListView)monitor.Controls.Find("listViewDebugItems", true).FirstOrDefault();
+                if (list == null)
+                    return new string[0];
                 int column = list.Columns.Cast<ColumnHeader>().First(c => c.Text == header).Index;
                 return list.Items.Cast<ListViewItem>().Select(i => column < i.SubItems.Count ? i.SubItems[column].Text : "").ToArray();
             });
