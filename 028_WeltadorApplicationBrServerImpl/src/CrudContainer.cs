@@ -74,8 +74,8 @@ namespace Weltador.Application.Br.Server.Impl
         internal void WaitAndFetchResults(Dictionary<Type, object> asyncQueries)
         {
             bool completed = false;
-            // This is a busy loop with no sleep; it spins until UpdateInstanceWithResults reports
-            // completion.
+            // Loops until UpdateInstanceWithResults reports completion, sleeping between passes so
+            // that the pool threads finishing the queries get the processor.
             while (!completed)
             {
                 completed = true;
@@ -88,6 +88,10 @@ namespace Weltador.Application.Br.Server.Impl
                     // Each call overwrites completed, so only the result for the last type in this
                     // pass decides whether the loop ends.
                     completed = UpdateInstanceWithResults(asyncQueries, type);
+                }
+                if (!completed)
+                {
+                    Thread.Sleep(10);
                 }
             }
 
