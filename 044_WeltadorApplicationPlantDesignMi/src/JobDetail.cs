@@ -1195,7 +1195,9 @@ namespace Weltador.Application.PlantDesign.Migration
         {
             // The value is shown as short date and short time in the current culture, joined by a
             // space.
-            e.Value = ((DateTime)e.Value).ToShortDateString() + " " + ((DateTime)e.Value).ToShortTimeString();
+            // Under Mono the binding hands over the row's typed attribute, not the column value.
+            DateTime created = e.Value is ElredorTimeStampAttribute ? ((ElredorTimeStampAttribute)e.Value).GetValue(default(DateTime)) : (DateTime)e.Value;
+            e.Value = created.ToShortDateString() + " " + created.ToShortTimeString();
         }
 
         private void listViewHistory_ColumnClick(object sender, ColumnClickEventArgs e)

@@ -24,12 +24,16 @@
 // Answers: AnonymousAccess.ChangePassword changes a user's password (USER_NAME, OLD_PASSWORD,
 // NEW_PASSWORD); AnonymousAccess.ListEnabledForLogin gives the login dialog the languages set up
 // (SetLanguages; none set up: the one language the client sends, else en-US) in __RESULT, one row
-// each with the code in its fourth column; ClientApplication.IdentifyCurrentUser names the logged-on user; AccessPlsql.Invoke
+// each with the code in its fourth column; ClientApplication.IdentifyCurrentUser names the logged-on user,
+// and so does AiimJobUtilityManagement.GetElredorSessionUser (in __RESULT); AiimJobUtilityManagement.
+// SetUserPropertyValue keeps a property of a user (Identifier, Name, Value) and GetUserPropertyValue
+// (ElredorUser, Name) gives it back in __RESULT (empty when none was set); AiimJobManagement.
+// GetJobDescription (JobId) gives the DESCRIPTION of the job row kept for that interface; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface; a query (a request row with a RESULT array or a CONDITION) gets the rows kept
-// for its interface in RESULT; a row sent without a state but with an OBJID gets the kept row.
+// for its interface in RESULT, those that hold the values the condition row carries; a row sent without a state but with an OBJID gets the kept row.
 // Values set up with SetActivityAnswer are put into the reply of that operation (AnonymousAccess
 // operations without such values are refused as not offered); a table body (rows at top level, as
 // ElredorDataTable writes itself) gets them in each of its rows. Anything else is echoed.
@@ -59,6 +63,7 @@ namespace Weltador.Stubs.AppServer
         private readonly Dictionary<string, Dictionary<string, object>> activityAnswers = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, List<List<Tok>>> savedRows = new Dictionary<string, List<List<Tok>>>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> log = new List<string>();
+        private readonly Dictionary<string, string> userProperties = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> languages = new List<string>();
         private Thread thread;
 
@@ -372,6 +377,31 @@ namespace Weltador.Stubs.AppServer
                 }
                 else if (intface == "AnonymousAccess" && operation == "ListEnabledForLogin")
                     Languages(attrs, Item(request, "LANGUAGE"));
+                else if (intface == "AiimJobManagement" && operation == "GetJobDescription")
+                {
+                    string jobId = RowBuffer.Value(attrs, "JOB_ID");
+                    List<Tok> job;
+                    lock (sync)
+                    {
+                        List<List<Tok>> kept;
+                        job = savedRows.TryGetValue(intface, out kept) ? kept.Select(k => RowBuffer.Entries(k)[0].Block).FirstOrDefault(k => RowBuffer.Value(k, "JOB_ID") == jobId) : null;
+                    }
+                    RowBuffer.Set(attrs, "__RESULT", "A", job == null ? null : RowBuffer.Value(job, "DESCRIPTION"), null);
+                }
+                else if (intface == "AiimJobUtilityManagement" && operation == "GetElredorSessionUser")
+                    RowBuffer.Set(attrs, "__RESULT", "A", user, null);
+                else if (intface == "AiimJobUtilityManagement" && operation == "SetUserPropertyValue")
+                {
+                    string key = RowBuffer.Value(attrs, "IDENTIFIER") + "/" + RowBuffer.Value(attrs, "NAME");
+                    lock (sync) userProperties[key] = RowBuffer.Value(attrs, "VALUE");
+                    Write("  USER PROPERTY " + key + "=" + RowBuffer.Value(attrs, "VALUE"));
+                }
+                else if (intface == "AiimJobUtilityManagement" && operation == "GetUserPropertyValue")
+                {
+                    string value;
+                    lock (sync) userProperties.TryGetValue(RowBuffer.Value(attrs, "ELREDOR_USER") + "/" + RowBuffer.Value(attrs, "NAME"), out value);
+                    RowBuffer.Set(attrs, "__RESULT", "A", value ?? "", null);
+                }
                 else
                 {
                     Dictionary<string, object> values;
@@ -590,15 +620,26 @@ namespace Weltador.Stubs.AppServer
                     }
                 if (group == null) return;
             }
+            // The condition row's attributes that carry a value select the kept rows with the same values.
+            List<KeyValuePair<string, string>> condition = new List<KeyValuePair<string, string>>();
+            Entry conditionAttr = RowBuffer.Attr(attrs, "CONDITION");
+            List<Tok> conditionRow = conditionAttr == null ? null : conditionAttr.Block;
+            if (conditionRow != null && RowBuffer.Entries(conditionRow).Count == 1 && RowBuffer.Entries(conditionRow)[0].Block != null)
+                conditionRow = RowBuffer.Entries(conditionRow)[0].Block;
+            if (conditionRow != null)
+                foreach (Entry e in RowBuffer.Entries(conditionRow))
+                    if (e.Block == null && RowBuffer.Value(conditionRow, e.Name) != null)
+                        condition.Add(new KeyValuePair<string, string>(e.Name, RowBuffer.Value(conditionRow, e.Name)));
             List<List<Tok>> kept;
             lock (sync)
             {
                 if (!savedRows.TryGetValue(intface, out kept)) kept = new List<List<Tok>>();
+                kept = kept.Where(k => condition.All(c => RowBuffer.Value(RowBuffer.Entries(k)[0].Block, c.Key) == c.Value)).ToList();
                 group.RemoveAll(t => true);
                 foreach (List<Tok> k in kept)
                     group.AddRange(k.ConvertAll(t => t.Clone()));
             }
-            Write("  QUERY " + intface + " -> " + kept.Count + " row(s)");
+            Write("  QUERY " + intface + string.Concat(condition.Select(c => " " + c.Key + "=" + c.Value)) + " -> " + kept.Count + " row(s)");
         }
 
         private byte[] Admin(string what, byte[] body)

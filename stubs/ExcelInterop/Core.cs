@@ -93,6 +93,8 @@ namespace Microsoft.Office.Core
         public CommandBarButton() { Type = MsoControlType.msoControlButton; }
         public int FaceId { get; set; }
         public MsoButtonStyle Style { get; set; }
+        public stdole.IPictureDisp Picture { get; set; }
+        public stdole.IPictureDisp Mask { get; set; }
         public event _CommandBarButtonEvents_ClickEventHandler Click;
         /// <summary>What Office does when the user picks the button.</summary>
         public bool Execute() { bool cancel = false; if (Click != null) Click(this, ref cancel); return cancel; }

@@ -307,7 +307,14 @@ namespace Microsoft.Office.Interop.Excel
                     write(ws.GetCell(a.R1, a.C1 + c, true), c < arr.Length ? arr.GetValue(arr.GetLowerBound(0) + c) : null);
                 return;
             }
-            foreach (var k in AllCells()) write(ws.GetCell(k.Item1, k.Item2, true), value);
+            // Emptying touches only the cells that hold something; a value on whole rows or columns
+            // fills their used part.
+            if (value == null || "".Equals(value))
+            {
+                foreach (var kv in UsedCells()) write(kv.Value, value);
+                return;
+            }
+            foreach (var k in AllCellsCapped()) write(ws.GetCell(k.Item1, k.Item2, true), value);
         }
 
         #endregion

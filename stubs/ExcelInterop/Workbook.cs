@@ -57,7 +57,8 @@ namespace Microsoft.Office.Interop.Excel
         public bool DisplayDocumentActionTaskPane { get; set; }
         public bool DisplayStatusBar { get; set; } = true;
         public bool DisplayFormulaBar { get; set; } = true;
-        public bool CutCopyMode { get { return clipboard != null; } set { if (!value) clipboard = null; } }
+        /// <summary>0 when nothing is copied, else xlCopy (the stand-in only copies).</summary>
+        public XlCutCopyMode CutCopyMode { get { return clipboard != null ? XlCutCopyMode.xlCopy : 0; } set { if (value == 0) clipboard = null; } }
         public dynamic StatusBar { get; set; } = false;
         public string Caption { get; set; } = "Microsoft Excel";
         public string UserName { get; set; } = Environment.UserName;
@@ -327,6 +328,8 @@ namespace Microsoft.Office.Interop.Excel
         public XlWindowState WindowState { get; set; } = XlWindowState.xlNormal;
         public dynamic ActiveSheet { get { return wb.ActiveSheet; } }
         public Range ActiveCell { get { return wb.app.ActiveCell; } }
+        /// <summary>Closes the window, and with it the workbook it shows.</summary>
+        public bool Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null) { wb.Close(SaveChanges, Filename, RouteWorkbook); return true; }
         public Range VisibleRange { get { Worksheet ws = wb.ActiveSheet as Worksheet; return ws == null ? null : new Range(ws, ScrollRow, ScrollColumn, ScrollRow + 40, ScrollColumn + 20); } }
         public dynamic Selection { get { return wb.app.selection; } }
         public int Hwnd { get { return 0; } }

@@ -219,9 +219,11 @@ namespace Microsoft.Office.Interop.Excel
             if (workbook.activeSheet == this) workbook.activeSheet = workbook.sheets.FirstOrDefault();
         }
 
-        /// <summary>Copies the sheet, its cells and sheet objects, into this workbook before or after a sheet.</summary>
+        /// <summary>Copies the sheet, its cells and sheet objects, before or after a sheet (of this or another workbook).</summary>
         public void Copy(object Before = null, object After = null)
         {
+            Worksheet anchor = (Before as Worksheet) ?? (After as Worksheet);
+            Workbook workbook = anchor != null ? anchor.workbook : this.workbook;
             Worksheet copy = workbook.NewSheet(workbook.UniqueName(name));
             foreach (var kv in cells) copy.cells[kv.Key] = kv.Value.Clone();
             foreach (var kv in rowHeight) copy.rowHeight[kv.Key] = kv.Value;

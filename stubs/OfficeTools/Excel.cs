@@ -86,6 +86,7 @@ namespace Microsoft.Office.Tools.Excel
         public dynamic ActiveSheet { get { return InnerObject.ActiveSheet; } }
         public string Name { get { return InnerObject.Name; } }
         public string FullName { get { return InnerObject.FullName; } }
+        public string Path { get { return InnerObject.Path; } }
         public XL.XlFileFormat FileFormat { get { return InnerObject.FileFormat; } }
         public dynamic CustomDocumentProperties { get { return InnerObject.CustomDocumentProperties; } }
         public void Save() { InnerObject.Save(); }

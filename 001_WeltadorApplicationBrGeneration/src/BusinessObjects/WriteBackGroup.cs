@@ -347,13 +347,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
         public object GetWriteBackValue(VirtualSheet sheet, KeyValue keyValue, IReportSection rowSection, IReportSection colSection, ref string reference, bool collectDbValue, string itemId, IReportSheet reportSheet, ref bool manuallyAddedRow)
         {
-            // The reference is cleared first, so only a Cell value leaves a cell reference for the
+            // The reference is cleared first, so only a Cell or WritebackItem value leaves a cell reference for the
             // caller.
             reference = null;
 
             switch (keyValue.Type)
             {
                 case KeyValueType.Cell:
+                case KeyValueType.WritebackItem:
                     return GetWriteBackValueCell(sheet, keyValue, rowSection as ReportSection, colSection as ReportSection, ref reference, collectDbValue, itemId);
                 case KeyValueType.ColRepeater:
                 {

@@ -23,6 +23,8 @@ namespace Weltador.Application.Br.Core.Enumerations
 
         // A result data set of sums is the ordinary (leaf, regular) data set of a report section.
         LeafNode = Sum,
-        Regular = Sum
+        Regular = Sum,
+        DBWriteback = TABLE + 1,
+        LOV = TABLE + 2
     }
 }

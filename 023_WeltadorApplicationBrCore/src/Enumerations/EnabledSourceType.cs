@@ -10,6 +10,7 @@ namespace Weltador.Application.Br.Core.Enumerations
         All,
         NotDefined,
         __na,
-        Backup
+        Backup,
+        Fact
     }
 }

@@ -21,6 +21,17 @@ namespace Weltador.Application.Br.Core.Enumerations
 		/// <summary>
 		/// The bit 32 (because system parameter bit is 32)
 		/// </summary>
-		GlobalParam = 0x0040
+		GlobalParam = 0x0040,
+
+		/// <summary>
+		/// What the value list dialog lists: nothing chosen, typed-in values, the values of the
+		/// model, ids with descriptions, or descriptions only.
+		/// </summary>
+		Empty = 0,
+		LOV_MANUAL = 0x0080,
+		LOV_IN_MODEL = 0x0100,
+		Model = 0x0200,
+		BOTH = 0x0400,
+		DescriptionOnly = 0x0800
 	}
 }

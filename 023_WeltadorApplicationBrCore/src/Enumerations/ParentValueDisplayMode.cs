@@ -6,6 +6,9 @@ namespace Weltador.Application.Br.Core.Enumerations
     public enum ParentValueDisplayMode
     {
         DesignTime,
-        RunTime
+        RunTime,
+        None,
+        Value,
+        ONLY_CURRENT_KEY_VALUE
     }
 }

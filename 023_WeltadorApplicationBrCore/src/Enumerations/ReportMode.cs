@@ -8,6 +8,11 @@ namespace Weltador.Application.Br.Core.Enumerations
 		Design = 0,
 		Execute = 1,
 		Report = 2,
-		XML = 3
+		XML = 3,
+		View = 4,
+		TEMPLATE_MANAGER = 5,
+		Validate = 6,
+		ValidateOnDefine = 7,
+		ValidateOnRun = 8
 	}
 }

@@ -31,6 +31,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 		ContextSubVariable = 24,
 		GlobalParameterPrefix = 25,
 		Unknown = 26,
-		MATCH_CODE_NEW = 27
+		MATCH_CODE_NEW = 27,
+		None = 28
 	}
 }

@@ -15,6 +15,9 @@ namespace Weltador.Application.Br.Core.Enumerations
 		DateConstant,
 		SimpleFunction,
 		ComplexFunction,
-		NotSpecified = -1
+		NotSpecified = -1,
+		Boolean = 7,
+		DATERANGE = 8,
+		PERIODSTARTCALENDARVALUE = 9
 	}
 }

@@ -9,6 +9,8 @@ namespace Weltador.Application.Br.Core.Enumerations
         Edited,
         Saved,
         Na,
-        FormatOnly
+        FormatOnly,
+        Unused,
+        BLOCKED
     }
 }

@@ -6,6 +6,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 	public enum StructureRepeaterCriteria
 	{
 		Level,
-		Node
+		Node,
+		AnyVersion
 	}
 }

@@ -11,6 +11,7 @@ namespace Weltador.Application.Br.Core.Enumerations
 	public enum UrlType
 	{
 		DrillDown,
-		ZoomIn
+		ZoomIn,
+		Row
 	}
 }

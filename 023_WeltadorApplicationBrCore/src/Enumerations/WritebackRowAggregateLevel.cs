@@ -6,6 +6,8 @@ namespace Weltador.Application.Br.Core.Enumerations
     public enum WritebackRowAggregateLevel
     {
         Aggregate,
-        Transaction
+        Transaction,
+        ServerRow,
+        DbSourceRow
     }
 }

@@ -8,6 +8,7 @@ namespace Weltador.Application.Br.Core.Enumerations
         Collected,
         Posted,
         Processed,
-        ProcessedWithError
+        ProcessedWithError,
+        RuleError
     }
 }

@@ -10,7 +10,9 @@ namespace Weltador.Application.Br.Core.Enumerations
 		Mandatory = 1,
 		Optional = 2,
 		KeyItem = 3,
-		CONSTANT = 4
+		CONSTANT = 4,
+		UpdateRecord = 5,
+		InsertRecord = 6
 	}
 
 #pragma warning restore 1591

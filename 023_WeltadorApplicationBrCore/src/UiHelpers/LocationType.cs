@@ -51,6 +51,31 @@ namespace Weltador.Application.Br.Core.UiHelpers
 		SectionRow,
 		SectionColumn,
 		Fact,
-		CellFormula
+		CellFormula,
+		/// <summary>
+		/// Selections and places in the designer panes of the workbook client.
+		/// </summary>
+		Cell,
+		PivotCell,
+		EntireSheet,
+		Sheet,
+		FactMapSheet,
+		FactMapAsSheet,
+		FactMapColumn,
+		FactMapRow,
+		FactMapColumnRange,
+		ArrayHeader,
+		ArrayRecordLine,
+		ArrayFamilyLine,
+		ArrayElemenet,
+		ParameterComboItem,
+		Interrow,
+		InterRow0,
+		InterRow1,
+		ReportHeading,
+		ChartComponent,
+		MetaData,
+		DataSourceRow,
+		DataSourceCol
 	}
 }

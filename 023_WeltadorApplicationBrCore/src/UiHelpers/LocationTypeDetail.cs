@@ -12,6 +12,13 @@ namespace Weltador.Application.Br.Core.UiHelpers
 		RepeaterStop,
 		RepeaterStart,
 		RepeaterComplete,
-		RepeaterStructure
+		RepeaterStructure,
+		/// <summary>
+		/// Columns of the repeater grid and the title of a repeater.
+		/// </summary>
+		DataItemId,
+		RepeaterId,
+		SortOrder,
+		Title
 	}
 }

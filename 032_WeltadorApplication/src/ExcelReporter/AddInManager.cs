@@ -56,7 +56,7 @@ namespace Weltador.Application.ExcelReporter
             return null;
         }
 
-        public static void SetConnectionAddInProperty(String name, Object[] values)
+        public static void SetConnectionAddInProperty(String name, params Object[] values)
         {
             object addInObject = GetConnectionAddInObject();
             if (addInObject != null)

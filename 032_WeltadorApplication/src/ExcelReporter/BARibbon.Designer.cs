@@ -1,4 +1,5 @@
 using BrClientReportExecutionHandler = Weltador.Application.Br.Server.BrClientReportExecutionHandler;
+using BrClientReportDesignHandler = Weltador.Application.Br.Server.BrClientReportDesignHandler;
 using Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin;
 using System;
 using System.Collections.Generic;
@@ -264,7 +265,7 @@ namespace Weltador.Application.ExcelReporter
         private void buttonBulkDownload_Click(object sender, RibbonControlEventArgs e)
         {
             ServerAccessor.Instance.CheckManageReportAccess();
-            ShowReportManager(ReportManagerMode.DownloadAndValidate);
+            ShowReportManager(ReportManagerMode.BulkDownloadValidate);
 
         }
 
@@ -381,7 +382,7 @@ namespace Weltador.Application.ExcelReporter
 
         private void buttonRefreshIs_Click(object sender, RibbonControlEventArgs e)
         {
-            refreshMode = RefreshType.REFRESH_INFOSOURCE;
+            refreshMode = RefreshType.InformationSources;
             if (LoadRefreshClick != null)
             {
                 LoadRefreshClick.Invoke(this);
@@ -435,7 +436,7 @@ namespace Weltador.Application.ExcelReporter
             Location location = new Location
             {
                 ParameterId = "",
-                Type = LocationType.PARAMETER
+                Type = LocationType.StdParameterDesign
             };
             ReportController.DesignPane.ReportBookPane.SetFocus(location);
         }
@@ -445,7 +446,7 @@ namespace Weltador.Application.ExcelReporter
             ReportController.MainCtrl.UpdateGui(true, false, false, false, false);
             Location location = new Location
             {
-                Type = LocationType.BOOK_FILTER
+                Type = LocationType.CriteriaReport
             };
             ReportController.DesignPane.ReportBookPane.SetFocus(location);
         }
@@ -455,7 +456,7 @@ namespace Weltador.Application.ExcelReporter
             ReportController.MainCtrl.UpdateGui(true, false, false, false, false);
             Location location = new Location
             {
-                Type = LocationType.BOOK_SLICERS
+                Type = LocationType.BookSlicers
             };
             ReportController.DesignPane.ReportBookPane.SetFocus(location);
         }
@@ -465,7 +466,7 @@ namespace Weltador.Application.ExcelReporter
             ReportController.MainCtrl.UpdateGui(false, true, false, false, false);
             Location location = new Location
             {
-                Type = LocationType.SHEET_CRITERIA,
+                Type = LocationType.CriteriaSheet,
                 SheetName = BrStateUtil.CurrentReportSheet.SheetName
             };
             ReportController.DesignPane.ReportSheetPane.SetFocus(location);
@@ -476,7 +477,7 @@ namespace Weltador.Application.ExcelReporter
             ReportController.MainCtrl.UpdateGui(false, true, false, false, false);
             Location location = new Location
             {
-                Type = LocationType.SHEET_REPEATERS,
+                Type = LocationType.RepeaterSheet,
                 SheetName = BrStateUtil.CurrentReportSheet.SheetName
             };
             ReportController.DesignPane.ReportSheetPane.SetFocus(location);
@@ -487,7 +488,7 @@ namespace Weltador.Application.ExcelReporter
             ReportController.MainCtrl.UpdateGui(false, true, false, false, false);
             Location location = new Location
             {
-                Type = LocationType.SHEET_SLICER,
+                Type = LocationType.SheetSlicers,
                 SheetName = BrStateUtil.CurrentReportSheet.SheetName
             };
             ReportController.DesignPane.ReportSheetPane.SetFocus(location);
@@ -863,7 +864,7 @@ namespace Weltador.Application.ExcelReporter
         public void ShowUsedSourceType()
         {
 
-            if (ReportBook.SelectedSourceType == string.Empty || ReportBook.SelectedSourceType == BrClientReportDesignHandler.XlrEnabledSourceType.ALL.ToString())
+            if (ReportBook.SelectedSourceType == string.Empty || ReportBook.SelectedSourceType == BrClientReportDesignHandler.XlrEnabledSourceType.NotDefined.ToString())
             {
                 comboBoxAccessType.Text = Translations.Instance.GetTranslatedUsedSourceType(BrClientReportDesignHandler.XlrEnabledSourceType.OnLine.ToString());
             }
@@ -1495,7 +1496,8 @@ namespace Weltador.Application.ExcelReporter
 
         public void SetUserDetails()
         {
-            if (ServerAccessor.Instance != null)
+            // Logged on: the user and the environment are shown; otherwise the log-on button.
+            if (ServerAccessor.Instance.SessionContext != null)
             {
                 string logInText = string.Format(Properties.Resources.MSGRPTCNTRLLOGON, (ServerAccessor.Instance.UserId + " : " + ServerAccessor.Instance.UserName), ServerAccessor.Instance.ConnectString);
                 this.buttonEnvDesc.Label = ServerAccessor.Instance.SessionContext.GetSessionTokens().ConnectString;
@@ -1599,11 +1601,11 @@ namespace Weltador.Application.ExcelReporter
                     writeBackIcon = MessageBoxIcon.Information;
                     writeBackMessagee = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;
-                case WritebackStatus.OK:
+                case WritebackStatus.Processed:
                     writeBackIcon = MessageBoxIcon.Information;
                     writeBackMessagee = Properties.Resources.MSGWRBSUCCESS + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;
-                case WritebackStatus.VALIDATION_ERROR:
+                case WritebackStatus.RuleError:
                     writeBackIcon = MessageBoxIcon.Hand;
                     writeBackMessagee = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;

@@ -199,7 +199,7 @@ namespace Weltador.Application.ExcelReporter
                 {
                     ReportController.CustomizedSourceTypes.Add(factMapEntry.Key, factMapEntry.Value.SelectedSourceType);
                 }
-                if (refreshWhat == RefreshType.Both || refreshWhat == RefreshType.Reports)
+                if (refreshWhat == RefreshType.All || refreshWhat == RefreshType.InformationSources)
                 {
                     ReportController.MainCtrl.ShowDisplayFieldsFromReport(true, refreshWhat);
                 }

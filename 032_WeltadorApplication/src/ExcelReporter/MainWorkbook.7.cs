@@ -208,13 +208,13 @@ namespace Weltador.Application.ExcelReporter
             if (!string.IsNullOrEmpty(ReportController.RePublishTemplateId))
             {
                 SwapSheets();
-                ReportAdmin.ReSaveReportToDatabase(OperationMode.ForPublishingReport);
+                ReportAdmin.ReSaveReportToDatabase(OperationMode.Republish);
                 AddInManager.SetConnectionAddInProperty(AddInProperties.ErrorString, ReportController.ErrorString);
             }
             if (!string.IsNullOrEmpty(ReportController.ReSaveTemplateId))
             {
                 SwapSheets();
-                ReportAdmin.ReSaveReportToDatabase(OperationMode.DesignMode);
+                ReportAdmin.ReSaveReportToDatabase(OperationMode.ReSave);
                 AddInManager.SetConnectionAddInProperty(AddInProperties.ErrorString, ReportController.ErrorString);
             }
         }
@@ -240,7 +240,7 @@ namespace Weltador.Application.ExcelReporter
                 }
                 else
                 {
-                    ReportController.ReplaceWriteBackData(submittedData, ReportController.SheetSelection, ReportController.SelectedSheets);
+                    ReportController.ReplaceWriteBackData(submittedData, ReportController.SheetSelection, ReportController.SelectedSheets, ReportController.IsCopyWritebackCellsOnly);
                     this.Application.Cursor = previousCursor;
                 }
             }
@@ -734,9 +734,9 @@ namespace Weltador.Application.ExcelReporter
                                 MetaDataModel.MetaDataItemTreeNode displayNode = report.GetDisplayItem(cell.Formula.ToString(), target.Row, target.Column, null);
                                 if (displayNode == null)
                                 {
-                                    CellKey key = new CellKey(target.Row, target.Column);
-                                    report.ZoomInDesign.ZoomInItems.Remove(key);
-                                    report.DrillDownDesign.DrillDownItems.Remove(key);
+                                    CellKey cellKey = new CellKey(target.Row, target.Column);
+                                    report.ZoomInDesign.ZoomInItems.Remove(cellKey);
+                                    report.DrillDownDesign.DrillDownItems.Remove(cellKey);
                                 }
                             }
                             break;
@@ -1505,6 +1505,194 @@ namespace Weltador.Application.ExcelReporter
         }
 
 
+        /// <summary>
+        /// Swaps the design sheets and the executed report sheets. Called while the mode being left
+        /// is still set: from design mode the executed sheets take the report sheets' names and are
+        /// shown and the design sheets are made very hidden, from report mode the other way round.
+        /// </summary>
+        public void SwapSheets()
+        {
+            bool toReportMode = BrSystemTemplate.Instance.Mode == ReportMode.Design;
+            bool disableCallbacks = ReportController.DisableCallbacks;
+            ReportController.DisableCallbacks = true;
+            try
+            {
+                foreach (IReportSheet reportSheet in ReportController.Sheets.ToArray())
+                {
+                    if (reportSheet.IsFixedSheet || string.IsNullOrEmpty(reportSheet.HiddenSheetName))
+                    {
+                        continue;
+                    }
+                    IExcelWorksheet shownSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(reportSheet.SheetName);
+                    if (!toReportMode)
+                    {
+                        // In report mode the sheet under the report sheet's name is the executed one.
+                        ValidateVisibleSheet(reportSheet, ref shownSheet);
+                    }
+                    if (reportSheet.SheetName == reportSheet.HiddenSheetName)
+                    {
+                        // A generated repeating sheet exists only as an executed sheet: shown in
+                        // report mode, very hidden in design mode.
+                        if (shownSheet != null && toReportMode)
+                        {
+                            BrSystemTemplate.Instance.ExcelApplication.SetSheetVisibility(shownSheet, Weltador.Application.Br.ExcelInterface.Enumerations.XlSheetVisibility.xlSheetVisible);
+                        }
+                        else
+                        {
+                            MakeSheetVeryHidden(shownSheet, reportSheet);
+                        }
+                        continue;
+                    }
+                    IExcelWorksheet swappedSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(reportSheet.HiddenSheetName);
+                    if (shownSheet == null || swappedSheet == null)
+                    {
+                        continue;
+                    }
+                    BrDesignTemplate.Instance.SwapNames(shownSheet, swappedSheet);
+                    BrSystemTemplate.Instance.ExcelApplication.SetSheetVisibility(swappedSheet, Weltador.Application.Br.ExcelInterface.Enumerations.XlSheetVisibility.xlSheetVisible);
+                    MakeSheetVeryHidden(shownSheet, reportSheet);
+                }
+                MakeMarkedSheetVeryHidden();
+                SwapNonBaPivotChartSheets();
+                ReDrawChartSheetCharts();
+                ReportBook.HideUserHiddenSheets();
+            }
+            finally
+            {
+                ReportController.DisableCallbacks = disableCallbacks;
+            }
+        }
+
+        private void ReDrawChartSheetCharts()
+        {
+
+            // In design mode every chart sheet and embedded chart gets back the series formulas
+            // cached for it. Charts with no cached entry fail inside the try and are left as they
+            // are.
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
+            {
+                if (ReportController.ReportModeChartSeries.Count > 0)
+                {
+                    
+                    foreach (ExcelChart c in ReportBook.ExecWb.Charts)
+                    {
+                        Excel.Chart matchingChart = (Excel.Chart)c.ContextObject;
+
+                        try
+                        {
+                            Excel.SeriesCollection toBeDeleted = (Excel.SeriesCollection)((Excel._Chart)matchingChart).SeriesCollection(System.Reflection.Missing.Value);
+
+                            foreach (Excel.Series series in toBeDeleted)
+                            {
+                                series.Delete();
+                            }
+
+                            // A chart sheet and each chart embedded in it are keyed separately in
+                            // ReportModeChartSeries, so each one is rebuilt from its own list.
+                            foreach (String formular in (ArrayList)ReportController.ReportModeChartSeries[matchingChart])
+                            {
+                                toBeDeleted.NewSeries().Formula = formular;
+                            }
+
+                            foreach (Excel.ChartObject chartObj in (Excel.ChartObjects)((Excel._Chart)matchingChart).ChartObjects(System.Reflection.Missing.Value))
+                            {
+                                try
+                                {
+                                    Excel.Chart embeddedChart = chartObj.Chart;
+                                    Excel.SeriesCollection toBeDeletedEmbedded = (Excel.SeriesCollection)((Excel._Chart)embeddedChart).SeriesCollection(System.Reflection.Missing.Value);
+
+                                    foreach (Excel.Series series in toBeDeletedEmbedded)
+                                    {
+                                        series.Delete();
+                                    }
+
+                                    foreach (String formular in (ArrayList)ReportController.ReportModeChartSeries[embeddedChart])
+                                    {
+                                        toBeDeletedEmbedded.NewSeries().Formula = formular;
+                                    }
+                                }
+                                catch
+                                { }
+                            }
+                        }
+                        catch
+                        { }
+                    }
+                }
+            }
+            else if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
+            {
+                if (BrDesignTemplate.Instance.ChartSheetsDesign.Count > 0)
+                {
+                    foreach (ExcelChart ws in ReportBook.ExecWb.Charts)
+                    {
+                        Excel.Chart chartForSwap = (Excel.Chart)ws.ContextObject;
+
+                        try
+                        {
+                            Excel.SeriesCollection toBeDeleted = (Excel.SeriesCollection)((Excel._Chart)chartForSwap).SeriesCollection(System.Reflection.Missing.Value);
+
+                            foreach (Excel.Series series in toBeDeleted)
+                            {
+                                series.Delete();
+                            }
+
+                            toBeDeleted.NewSeries().Formula = BrDesignTemplate.Instance.GetFormularOfMatchingChartObject(new ExcelChart(chartForSwap), BrDesignTemplate.Instance.ChartSheetsDesign);
+
+                            foreach (Excel.ChartObject chartObj in (Excel.ChartObjects)((Excel._Chart)chartForSwap).ChartObjects(System.Reflection.Missing.Value))
+                            {
+                                try
+                                {
+                                    Excel.Chart embeddedChart = chartObj.Chart;
+                                    Excel.SeriesCollection toBeDeletedEmbedded = (Excel.SeriesCollection)((Excel._Chart)embeddedChart).SeriesCollection(System.Reflection.Missing.Value);
+
+                                    foreach (Excel.Series series in toBeDeletedEmbedded)
+                                    {
+                                        series.Delete();
+                                    }
+
+                                    toBeDeletedEmbedded.NewSeries().Formula = BrDesignTemplate.Instance.GetFormularOfMatchingChartObject(new ExcelChart(embeddedChart), BrDesignTemplate.Instance.ChartSheetsDesign);
+                                }
+                                catch
+                                { }
+                            }
+                        }
+                        catch
+                        { }
+                    }
+                }
+            }
+        }
+
+        private void ExportToPdf(Excel.Window wn)
+        {
+            // The PDF goes next to the workbook with the extension swapped, e.g. C:\r\Sales.xlsx
+            // becomes C:\r\Sales.pdf. Replace changes every occurrence of the extension text in
+            // the path, not just the last one.
+            string filename = this.FullName.Replace(System.IO.Path.GetExtension(this.FullName), ".pdf");
+
+            progress.Increment = 25;
+            base.ExportAsFixedFormat(Excel.XlFixedFormatType.xlTypePDF,
+            filename, missing, missing, missing, missing,
+            missing, true, missing);
+            progress.Increment = 50;
+
+            // The handle is released before Excel quits or the window closes.
+            xlMain.ReleaseHandle();
+
+            // When this is the only open workbook, Excel quits with alerts turned off so no save
+            // prompt appears; otherwise only this window closes without saving.
+            if (this.Application.Workbooks.Count == 1)
+            {
+                this.Application.DisplayAlerts = false;
+                this.Application.Quit();
+            }
+            else
+            {
+                wn.Close(false);
+            }
+        }
+
         private void CommandBars_OnUpdate()
         {
             if ((Globals.Ribbons != null) && (Globals.Ribbons.IFSBARibbon != null))
@@ -2260,7 +2448,7 @@ namespace Weltador.Application.ExcelReporter
                 }
                 else
                 {
-                    int noOfSelectedRows = target.Rows.Count;
+                    noOfSelectedRows = target.Rows.Count;
                     int noOfSelectedColumns = target.Columns.Count;
                     bool isSelectedAreaDesignCell = false;
 
@@ -2797,6 +2985,244 @@ namespace Weltador.Application.ExcelReporter
 
         #endregion
 
+        #region Context menus
+
+        // Names of Excel's context menus and ids of the built-in controls the customization follows.
+        private const string CellMenuName = "Cell";
+        private const string RowMenuName = "Row";
+        private const string ColumnMenuName = "Column";
+        private const string PivotMenuName = "PivotTable Context Menu";
+        private const string SheetTabMenuName = "Ply";
+        private const string WorksheetMenuBarName = "Worksheet Menu Bar";
+        private const string ContextMenuTag = "WeltadorBROptions";
+        private const string UrlButtonTagPrefix = "WeltadorUrl";
+        private const int IdDeleteCells = 292;
+        private const int IdDeleteRows = 293;
+        private const int IdDeleteColumns = 294;
+        private const int IdInsertCells = 295;
+        private const int IdInsertRows = 296;
+        private const int IdInsertColumns = 297;
+        private const int IdEditDelete = 478;
+        private const int IdDeleteSheet = 847;
+        private const int IdInsertRowColExcel2013 = 3183;
+
+        /// <summary>
+        /// Adds the customization's popups to Excel's cell, row and column context menus and
+        /// follows Excel's own insert and delete commands. Run on every activation of the workbook,
+        /// so the items are added once and belong to this workbook only.
+        /// </summary>
+        private void AddContextMenus()
+        {
+            ResetDesignMenus();
+            Office.CommandBars commandBars = this.Application.CommandBars;
+            this.commandBarSheetMenu = commandBars[CellMenuName];
+            this.commandBarRowMenu = commandBars[RowMenuName];
+            this.commandBarColumnMenu = commandBars[ColumnMenuName];
+            this.commandBarPivotMenu = commandBars[PivotMenuName];
+
+            this.commandBarPopupBROptionsSheet = AddOptionsPopup(this.commandBarSheetMenu);
+            this.commandBarButtonSheetCopy = AddMenuButton(this.commandBarPopupBROptionsSheet, Resources.MENUITEMCOPYSHEET, null, commandBarButtonSheetCopy_Click);
+            this.commandBarButtonSheetPaste = AddMenuButton(this.commandBarPopupBROptionsSheet, Resources.MENUITEMPASTESHEET, null, commandBarButtonSheetPaste_Click);
+            this.commandBarButtonCellCopy = AddMenuButton(this.commandBarPopupBROptionsSheet, Resources.MENUITEMCOPYDESIGNCELL, null, commandBarButtonCellCopy_Click);
+            this.commandBarButtonCellPaste = AddMenuButton(this.commandBarPopupBROptionsSheet, Resources.MENUITEMPASTEDESIGNCELL, null, commandBarButtonCellPaste_Click);
+            this.commandBarButtonZoomIn = AddMenuButton(this.commandBarPopupBROptionsSheet, Resources.MENUITEMZOOMIN, Resources.ZoomIn16x16, commandBarButtonZoomIn_Click);
+            this.commandBarButtonDrillDown = AddMenuButton(this.commandBarPopupBROptionsSheet, Resources.MENUITEMDRILLDOWN, Resources.DrillDown16x16, commandBarButtonDrillDown_Click);
+
+            this.commandBarPopupBROptionsRow = AddOptionsPopup(this.commandBarRowMenu);
+            this.commandBarButtonRowCopy = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMCOPYDESIGNROW, null, commandBarButtonRowCopy_Click);
+            this.commandBarButtonRowPaste = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMPASTEDESIGNROW, null, commandBarButtonRowPaste_Click);
+            this.commandBarButtonCreateDesignRow = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMCREATEROWREPEATER, null, commandBarButtonCreateDesignRow_Click);
+            this.commandBarButtonRemoveDesignRow = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMREMOVEROW, null, commandBarButtonRemoveDesignRow_Click);
+            this.commandBarButtonAddRowGrouping = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMADDROWGROUPING, null, commandBarButtonAddRowGrouping_Click);
+            this.commandBarButtonRemoveRowGrouping = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMREMOVEROWGROUPING, null, commandBarButtonRemoveRowGrouping_Click);
+            this.commandBarButtonInsertWbRow = AddMenuButton(this.commandBarPopupBROptionsRow, Resources.MENUITEMINSERTROW, null, commandBarButtonInsertWb_Click);
+
+            this.commandBarPopupBROptionsColumn = AddOptionsPopup(this.commandBarColumnMenu);
+            this.commandBarButtonColumnCopy = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMCOPYDESIGNCOLUMN, null, commandBarButtonColumnCopy_Click);
+            this.commandBarButtonColumnPaste = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMPASTEDESIGNCOLUMN, null, commandBarButtonColumnPaste_Click);
+            this.commandBarButtonCreateDesignColumn = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMCREATECOLREPEATER, null, commandBarButtonCreateDesignColumn_Click);
+            this.commandBarButtonRemoveDesignColumn = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMREMOVECOL, null, commandBarButtonRemoveDesignColumn_Click);
+            this.commandBarButtonAddColGrouping = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMADDCOLGROUPING, null, commandBarButtonAddColGrouping_Click);
+            this.commandBarButtonRemoveColGrouping = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMREMOVECOLGROUPING, null, commandBarButtonRemoveColGrouping_Click);
+            this.commandBarButtonInsertWbCol = AddMenuButton(this.commandBarPopupBROptionsColumn, Resources.MENUITEMINSERTCOL, null, commandBarButtonInsertWb_Click);
+
+            // Excel's own insert and delete commands are followed so that the design is moved with
+            // the cells (the change event reads the recorded operation).
+            FollowBuiltInControl(this.commandBarSheetMenu, IdDeleteCells, commandBarButtonDeleteCell_Click);
+            FollowBuiltInControl(this.commandBarSheetMenu, IdInsertCells, commandBarButtonInsertCell_Click);
+            FollowBuiltInControl(this.commandBarRowMenu, IdDeleteRows, commandBarButtonDeleteRow_Click);
+            FollowBuiltInControl(this.commandBarRowMenu, IdInsertRows, commandBarButtonInsertRow_Click);
+            FollowBuiltInControl(this.commandBarColumnMenu, IdDeleteColumns, commandBarButtonDeleteColumn_Click);
+            FollowBuiltInControl(this.commandBarColumnMenu, IdInsertColumns, commandBarButtonInsertColumn_Click);
+            FollowBuiltInControl(commandBars[WorksheetMenuBarName], IdEditDelete, commandMenuDelete_Click);
+            FollowBuiltInControl(commandBars[SheetTabMenuName], IdDeleteSheet, commandSheetDelete_Click);
+            AddEventsForRowColInsertForExcel2013();
+            IntializeCommandBarButtonVisibility();
+        }
+
+        /// <summary>
+        /// Takes the customization's items out of Excel's context menus again (when the workbook is
+        /// left), so other workbooks show Excel's plain menus.
+        /// </summary>
+        private void ResetDesignMenus()
+        {
+            ClearUrlCommandBarButtons();
+            foreach (Office.CommandBarButton builtInButton in this.builtInMenuButtons)
+            {
+                builtInButton.Click -= commandBarButtonDeleteCell_Click;
+                builtInButton.Click -= commandBarButtonInsertCell_Click;
+                builtInButton.Click -= commandBarButtonDeleteRow_Click;
+                builtInButton.Click -= commandBarButtonInsertRow_Click;
+                builtInButton.Click -= commandBarButtonDeleteColumn_Click;
+                builtInButton.Click -= commandBarButtonInsertColumn_Click;
+                builtInButton.Click -= commandMenuDelete_Click;
+                builtInButton.Click -= commandSheetDelete_Click;
+                builtInButton.Click -= commandBarButtonInsertRowCol_Click;
+            }
+            this.builtInMenuButtons.Clear();
+            foreach (Office.CommandBar menu in new[] { this.commandBarSheetMenu, this.commandBarRowMenu, this.commandBarColumnMenu })
+            {
+                if (menu == null)
+                {
+                    continue;
+                }
+                Office.CommandBarControl popup;
+                while ((popup = menu.FindControl(Office.MsoControlType.msoControlPopup, missing, ContextMenuTag, missing, missing)) != null)
+                {
+                    popup.Delete(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// From Excel 2013 on the row and column menus carry their own insert control; it is
+        /// followed as well (once), each time a menu is about to open.
+        /// </summary>
+        private void AddEventsForRowColInsertForExcel2013()
+        {
+            ExcelApplicationVersion version = BrSystemTemplate.Instance.ExcelApplication.GetExcelApplicationVersion();
+            if (version < ExcelApplicationVersion.Excel2013 || version == ExcelApplicationVersion.Na)
+            {
+                return;
+            }
+            FollowBuiltInControl(this.commandBarRowMenu, IdInsertRowColExcel2013, commandBarButtonInsertRowCol_Click);
+            FollowBuiltInControl(this.commandBarColumnMenu, IdInsertRowColExcel2013, commandBarButtonInsertRowCol_Click);
+        }
+
+        /// <summary>Removes the URL items of the previous right click from the row menu.</summary>
+        private void ClearUrlCommandBarButtons()
+        {
+            foreach (Office.CommandBarButton urlButton in this.urlCommandBarButtons)
+            {
+                urlButton.Click -= commandBarButtonUrl_Click;
+                try
+                {
+                    urlButton.Delete(true);
+                }
+                catch (COMException)
+                {
+                }
+            }
+            this.urlCommandBarButtons.Clear();
+            this.zoomInUrlList.Clear();
+        }
+
+        /// <summary>
+        /// Adds a URL of the explanation sheet's row to the row menu; the button's tag is the key
+        /// of its address in zoomInUrlList.
+        /// </summary>
+        public Office.CommandBarButton AddUrlCommandBarButton(UrlItem urlItem)
+        {
+            string key = UrlButtonTagPrefix + this.urlCommandBarButtons.Count;
+            string caption = string.IsNullOrEmpty(urlItem.UrlName) ? urlItem.UrlData : urlItem.UrlName;
+            Office.CommandBarButton urlButton = AddMenuButton(this.commandBarPopupBROptionsRow, caption, null, commandBarButtonUrl_Click);
+            urlButton.Tag = key;
+            urlButton.Visible = true;
+            urlButton.Enabled = true;
+            this.zoomInUrlList[key] = urlItem.UrlData;
+            this.urlCommandBarButtons.Add(urlButton);
+            return urlButton;
+        }
+
+        private Office.CommandBarPopup AddOptionsPopup(Office.CommandBar menu)
+        {
+            Office.CommandBarPopup popup = (Office.CommandBarPopup)menu.Controls.Add(Office.MsoControlType.msoControlPopup, missing, missing, missing, true);
+            popup.Caption = Resources.CMDBARPOPUPBROPTIONS;
+            popup.Tag = ContextMenuTag;
+            popup.BeginGroup = true;
+            return popup;
+        }
+
+        private Office.CommandBarButton AddMenuButton(Office.CommandBarPopup popup, string caption, Image icon, Office._CommandBarButtonEvents_ClickEventHandler click)
+        {
+            Office.CommandBarButton button = (Office.CommandBarButton)popup.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
+            button.Caption = caption;
+            button.Style = Office.MsoButtonStyle.msoButtonIconAndCaption;
+            if (icon != null)
+            {
+                button.Picture = GetImage(icon);
+            }
+            button.Click += click;
+            return button;
+        }
+
+        private void FollowBuiltInControl(Office.CommandBar menu, int id, Office._CommandBarButtonEvents_ClickEventHandler click)
+        {
+            Office.CommandBarButton builtInButton = menu.FindControl(missing, id, missing, missing, missing) as Office.CommandBarButton;
+            if (builtInButton == null)
+            {
+                return;
+            }
+            builtInButton.Click -= click;
+            builtInButton.Click += click;
+            if (!this.builtInMenuButtons.Contains(builtInButton))
+            {
+                this.builtInMenuButtons.Add(builtInButton);
+            }
+        }
+
+        private void commandBarButtonZoomIn_Click(Office.CommandBarButton ctrl, ref bool cancelDefault)
+        {
+            ShowDetailInformation(BrowseType.ZoomIn);
+        }
+
+        private void commandBarButtonDrillDown_Click(Office.CommandBarButton ctrl, ref bool cancelDefault)
+        {
+            ShowDetailInformation(BrowseType.DrillDown);
+        }
+
+        /// <summary>Zoom-in or drill-down on the active cell of the executed report.</summary>
+        private void ShowDetailInformation(BrowseType browseType)
+        {
+            try
+            {
+                Excel.Range activeCell = ((Excel._Application)this.Application).ActiveCell;
+                IReportSheet reportSheet = ReportController.GetSheet2((Excel.Worksheet)((ExcelWorksheet)(ReportBook.ExecWb.ActiveSheet)).ContextObject);
+                if (reportSheet != null)
+                {
+                    ReportController.GetDetailInformation(reportSheet, new CellKey(activeCell.Row, activeCell.Column), browseType);
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorManager.Report(ex);
+            }
+        }
+
+        /// <summary>Inserts new write-back values into the repeater of the clicked row or column.</summary>
+        private void commandBarButtonInsertWb_Click(Office.CommandBarButton ctrl, ref bool cancelDefault)
+        {
+            if (ReportController.CurrentReportSection != null)
+            {
+                using (WriteBackInsertNewValues insertDialog = new WriteBackInsertNewValues(ReportController.CurrentReportSection))
+                {
+                    insertDialog.ShowDialog();
+                }
+            }
+        }
+
+        #endregion
+
         #region VSTO generated code
 
         /// <summary>
@@ -2927,7 +3353,7 @@ namespace Weltador.Application.ExcelReporter
         private void InitializeComponents()
         {
             this.components = new System.ComponentModel.Container();
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(MainWorkbook));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainWorkbook));
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.ActionsPane)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
@@ -2935,6 +3361,8 @@ namespace Weltador.Application.ExcelReporter
             // imageList1
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            // No image data came with the code base: blank placeholders stand for the four images.
+            if (this.imageList1.Images.Count == 0) this.imageList1.Images.AddRange(new System.Drawing.Image[] { new Bitmap(16, 16), new Bitmap(16, 16), new Bitmap(16, 16), new Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "DrillDown16x16.gif");
             this.imageList1.Images.SetKeyName(1, "DrillDownMask16x16.gif");

@@ -58,6 +58,12 @@ namespace Weltador.Application.ExcelReporter
         private readonly List<string> deletedPivots = new List<string>();
         private readonly Hashtable zoomInUrlList = new Hashtable();
 
+        private CommandBar commandBarSheetMenu;
+        private CommandBar commandBarRowMenu;
+        private CommandBar commandBarColumnMenu;
+        private CommandBar commandBarPivotMenu;
+        private readonly List<CommandBarButton> builtInMenuButtons = new List<CommandBarButton>();
+        private readonly List<CommandBarButton> urlCommandBarButtons = new List<CommandBarButton>();
         private CommandBarPopup commandBarPopupBROptionsSheet;
         private CommandBarPopup commandBarPopupBROptionsRow;
         private CommandBarPopup commandBarPopupBROptionsColumn;

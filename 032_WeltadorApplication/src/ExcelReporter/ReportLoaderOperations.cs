@@ -86,6 +86,9 @@ namespace Weltador.Application.ExcelReporter
             BrExecutionContext.SetContextObject(typeof(IReportLoaderOperations), this, false);
             BrExecutionContext.SetContextObject(typeof(IErrorCallback), new ErrorCallback(), false);
             BrExecutionContext.SetParameterUtil(new ParameterUtil { SystemParameters = ReportController.SystemParameterControllerObject });
+            // Loads the engine's assemblies (rendering, expansion, generation), whose initiators
+            // InitContext looks for among the loaded assemblies.
+            Br.Rendering.RenderingDependencyLoader.Init();
             /// Initialize the Global State of Core
             BrExecutionContext.InitContext();
 
@@ -152,7 +155,7 @@ namespace Weltador.Application.ExcelReporter
             {
                 // The repeating sheet limit is read only when a session exists; with no logon the
                 // report book keeps its current limit.
-                this.ReportBook.RepeatingSheetLimit = (int)ReportController.SystemParameterControllerObject.GetSystemParameterValueNumber(SystemParameterNames.RepeatingSheetLimit);
+                this.ReportBook.RepeatingSheetLimit = (int)ReportController.SystemParameterControllerObject.GetSystemParameterValueNumber(SystemParameterNames.REPEATING_SHEETS_MAX_LIMIT);
             }
 
             return true;
@@ -223,7 +226,7 @@ namespace Weltador.Application.ExcelReporter
                 this.ReportBook.MaxRows = 65536;
                 this.ReportBook.MaxColumns = 256;
             }
-            else if (ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.XLSX2007 || ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.Excel2010)
+            else if (ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.XLSX2007 || ReportController.GetExcelFileVersion(Convert.ToInt32(this.workbook.FileFormat)) == ExcelFileVersion.XLSM2007)
             {
                 this.ReportBook.MaxRows = 1048576;
                 this.ReportBook.MaxColumns = 16384;
@@ -319,7 +322,7 @@ namespace Weltador.Application.ExcelReporter
                         // The last row is taken from the last column only. Every column before it
                         // is read to MaxRows, so the serialized text is assumed to fill each
                         // earlier column completely.
-                        lastRow = ((ExcelInterop.Range)dsrdRange.Columns[noOfColumns, Type.Missing]).End[ExcelInterop.XlDirection.xlDown].Row;
+                        lastRow = ((ExcelInterop.Range)dsrdRange.Columns[noOfColumns, Type.Missing]).get_End(ExcelInterop.XlDirection.xlDown).Row;
                     }
 
                     noOfRows = 0;

@@ -34,7 +34,7 @@ namespace Weltador.Application.ExcelReporter
          {
             return;
          }
-         XlrSystemParameterCollection systemParameters = ServerAccessor.Instance.QueryXlrSystemParameters();
+         Microsoft.OData.Client.DataServiceCollection<XlrSystemParameter> systemParameters = ServerAccessor.Instance.QueryXlrSystemParameters();
          foreach (XlrSystemParameter parameter in systemParameters)
          {
             Parameters.Add(parameter.ParameterName, parameter);

@@ -35,7 +35,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             ReportController.MainCtrl.UpdateGui(true, false, false, false, false);
 
             Location location = new Location();
-            location.Type = LocationType.FILTER;
+            location.Type = LocationType.CriteriaReport;
             ReportController.DesignPane.ReportBookPane.SetFocus(location);
             
             pictureBoxApplyFilter.Image = Resources.ok;
@@ -49,7 +49,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             ReportController.MainCtrl.UpdateGui(true, false, false, false, false);
             Location location = new Location();
             location.ParameterId = parameter.ParameterName;
-            location.Type = LocationType.PARAMETER;
+            location.Type = LocationType.StdParameterDesign;
             ReportController.DesignPane.ReportBookPane.SetFocus(location);
 
             pictureBoxNavigateToParam.Image = Resources.ok;

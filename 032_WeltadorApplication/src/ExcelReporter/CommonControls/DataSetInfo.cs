@@ -327,7 +327,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
                   ErrorManager.Report(ex);
                }
             }
-            ArrayList locations = new ArrayList();
+            List<Location> locations = new List<Location>();
             foreach (Location loc in def.CellReferences)
             {
                // The sheet cell holds the dictionary key from GetCellReference, so this keeps only
@@ -339,6 +339,25 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             }
             ReportController.SetFocus(locations, true);
          }
+      }
+
+      /// <summary>
+      /// Takes over the enabled flags chosen in the grid, keeps the sets for the run
+      /// (SavedPhysicalDataSets) and runs the report again (as Run does), which now goes on with them.
+      /// </summary>
+      private void buttonContinue_Click(object sender, EventArgs e)
+      {
+         this.dataGridViewPhysicalSets.EndEdit();
+         for (int i = 0; i < this.dataGridViewPhysicalSets.Rows.Count && i < this.allDataSetsToServer.Count; i++)
+         {
+            object value = this.dataGridViewPhysicalSets.Rows[i].Cells[this.ColumnEnabled.Index].Value;
+            this.allDataSetsToServer[i].Enabled = value != null && Convert.ToBoolean(value);
+         }
+         BrDesignTemplate.Instance.SavedPhysicalDataSets = new List<IDataSetDefinitionGeneric>(this.allDataSetsToServer);
+         BrDesignTemplate.Instance.PhysicalDataSetsSaved = true;
+         this.DialogResult = DialogResult.OK;
+         this.Close();
+         ReportController.MainCtrl.ExecuteClick(this.cacheEnabled);
       }
 
       private void buttonCencel_Click(object sender, EventArgs e)

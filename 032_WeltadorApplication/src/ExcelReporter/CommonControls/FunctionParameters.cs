@@ -16,7 +16,6 @@ using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.Core.ErrorHandling;
-using static Weltador.Application.Br.Core.BrExecutionContext;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.ExcelReporter.MetaDataModel;
 using Weltador.Application.ExcelReporter.Properties;
@@ -29,6 +28,8 @@ using FunctionParameterArg = Weltador.Application.Br.Core.DesignModel.MetaDataMo
 
 namespace Weltador.Application.ExcelReporter.CommonControls
 {
+  using static Weltador.Application.Br.Core.BrExecutionContext;
+
   public partial class FunctionParameters : UserControl
   {
     private bool dirty = false;
@@ -400,9 +401,9 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       BrClientReportExecutionHandler.Dsod dsod = new BrClientReportExecutionHandler.Dsod();
       executionService.AddDsod(crudExecution, dsod);
       dsod.DsodId = 0M;
-      // For an OLAP cube source the DSOD keeps its default source type. Any other source type name
+      // With no source type defined the DSOD keeps its default source type. Any other source type name
       // must parse as an XlrSourceType member, or Enum.Parse throws.
-      if (!BrDesignTemplate.Instance.ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.XlrOlapCube.ToString()))
+      if (!BrDesignTemplate.Instance.ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NotDefined.ToString()))
       {
         dsod.SourceType = (BrClientReportExecutionHandler.XlrSourceType)Enum.Parse(typeof(BrClientReportExecutionHandler.XlrSourceType), BrDesignTemplate.Instance.ReportBook.SelectedSourceType);
       }
@@ -696,7 +697,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
           // accepted as entered.
           switch (dta)
           {
-            case Datatype.DTTYP_NUMBER:
+            case Datatype.TypeNumber:
               if (!String.IsNullOrEmpty(constValue) && !ParameterController.ValidateNumber(constValue))
               {
                 System.Windows.Forms.MessageBox.Show(String.Format(Resources.PARAMTYPENOTMATCH, constValue), Resources.MSGAPPLICATIONNAME,
@@ -705,7 +706,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
               }
               break;
 
-            case Datatype.DTTYP_DATE:
+            case Datatype.TypeDate:
               if (!String.IsNullOrEmpty(constValue) && !ParameterController.ValidateDate(constValue))
               {
                 System.Windows.Forms.MessageBox.Show(String.Format(Resources.PARAMTYPENOTMATCH, constValue), Resources.MSGAPPLICATIONNAME,
@@ -767,7 +768,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             // on that order when it reads the values back.
             newParam.DefaultValue += ("!^!" + arg.ArgValue);
           }
-          if (currentFunction.FunctionType == FunctionParameterType.ATT)
+          if (currentFunction.FunctionType == FunctionParameterType.AdvancedParameter)
           {
             newParam.ParameterType = ReportParameterType.ComplexFunction;
 
@@ -1205,7 +1206,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
     /// <param name="loc"></param>
     public void SetFocus(Location loc)
     {
-      if (loc.Type == LocationType.FUNCTIONPARAMTER)
+      if (loc.Type == LocationType.FncParameterDesign)
       {
         string name = loc.ParameterId;
         // With the DropDownList style, changing the selection raises SelectedIndexChanged, which

@@ -6,6 +6,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
   using System.Globalization;
   using System.Text;
   using System.Windows.Forms;
+  using Weltador.Application.Br.Core;
   using static Weltador.Application.Br.Core.BrExecutionContext;
   using Weltador.Application.Br.Core.ContainerObjects;
   using Weltador.Application.Br.Core.DesignModel.DesignElements;
@@ -133,7 +134,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
     private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
     {
       MetaDataItem item = null;
-      ReportController.LovLocation.Type = LocationType.ParameterLov;
+      ReportController.LovLocation.Type = LocationType.ParameterValue;
       var param = (ReportParameter)this.parameters[e.RowIndex];
 
       // get display name for LOV

@@ -45,14 +45,14 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         {
             // Location types other than these two are ignored, and the selected tab stays as it
             // is.
-            if (loc.Type == LocationType.CellParameter)
+            if (loc.Type == LocationType.StdParameterDesign)
             {
                 // The tab is switched before focus is passed on, so the target control is on the
                 // visible page.
                 tabControlParameters.SelectedTab = tabPageStandardParam;
                 parameterPane1.SetFocus(loc);
             }
-            else if (loc.Type == LocationType.Function)
+            else if (loc.Type == LocationType.FncParameterDesign)
             {
                 tabControlParameters.SelectedTab = tabPageFunctionalParam;
                 functionParameters1.SetFocus(loc);

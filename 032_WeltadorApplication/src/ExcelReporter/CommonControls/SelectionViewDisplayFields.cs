@@ -8,12 +8,14 @@ using Weltador.Application.ExcelReporter.MetaDataModel;
 namespace Weltador.Application.ExcelReporter.CommonControls
 {
     /// <summary>
-    /// The information-source tree of the design panes: a list of the used fact maps and, below it,
-    /// the tree of the chosen one (or of all), built from the MetaDataModel tree nodes through a filter.
+    /// The information-source tree of the design panes: a button that chooses the used fact maps
+    /// (SelectFactMaps), a list of them and, below it, the tree of the chosen one (or of all), built
+    /// from the MetaDataModel tree nodes through a filter.
     /// </summary>
     public class SelectionViewDisplayFields : UserControl
     {
         private readonly ComboBox comboBoxFactMaps = new ComboBox();
+        private readonly Button buttonSelectFactMaps = new Button();
         private readonly TreeView treeView = new TreeView();
         private IDataSourceFilter filter;
         private string selectedFactMap;
@@ -29,8 +31,22 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             };
             treeView.Dock = DockStyle.Fill;
             treeView.HideSelection = false;
+            buttonSelectFactMaps.Dock = DockStyle.Top;
+            buttonSelectFactMaps.Text = "Select Information Sources...";
+            buttonSelectFactMaps.Click += (s, e) =>
+            {
+                using (var dialog = new SelectFactMaps())
+                    if (dialog.ShowDialog(this) == DialogResult.OK) LoadFactMaps();
+            };
             Controls.Add(treeView);
             Controls.Add(comboBoxFactMaps);
+            Controls.Add(buttonSelectFactMaps);
+        }
+
+        /// <summary>Keeps the fact maps as they are: the button that chooses them is disabled.</summary>
+        public void DisableSelectFactMapButton()
+        {
+            buttonSelectFactMaps.Enabled = false;
         }
 
         public TreeView TreeViewDisplayFields { get { return treeView; } }

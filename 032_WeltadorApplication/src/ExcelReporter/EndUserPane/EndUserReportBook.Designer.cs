@@ -45,6 +45,10 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
             this.toolStripButtonWriteBacks = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonParameters = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonHome = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonSourceTypes = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonExport = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonImport = new System.Windows.Forms.ToolStripButton();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerMain)).BeginInit();
             this.splitContainerMain.Panel1.SuspendLayout();
             this.splitContainerMain.Panel2.SuspendLayout();
@@ -148,6 +152,10 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
             this.headerToolStrip1.ForeColor = System.Drawing.Color.Black;
             this.headerToolStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.headerToolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripButtonHome,
+            this.toolStripButtonSourceTypes,
+            this.toolStripButtonExport,
+            this.toolStripButtonImport,
             this.toolStripButtonOptions,
             this.toolStripSeparator2,
             this.toolStripButtonWriteBacks,
@@ -192,6 +200,34 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
             this.toolStripButtonParameters.Name = "toolStripButtonParameters";
             this.toolStripButtonParameters.Click += new System.EventHandler(this.toolStripButtonParameters_Click);
             // 
+            // toolStripButtonHome
+            // 
+            this.toolStripButtonHome.Image = global::Weltador.Application.ExcelReporter.Properties.Resources.HomePage16x16;
+            this.toolStripButtonHome.Name = "toolStripButtonHome";
+            this.toolStripButtonHome.ToolTipText = "Home";
+            this.toolStripButtonHome.Click += new System.EventHandler(this.toolStripButtonHome_Click);
+            // 
+            // toolStripButtonSourceTypes
+            // 
+            this.toolStripButtonSourceTypes.Image = global::Weltador.Application.ExcelReporter.Properties.Resources.Dataset;
+            this.toolStripButtonSourceTypes.Name = "toolStripButtonSourceTypes";
+            this.toolStripButtonSourceTypes.ToolTipText = "Information sources";
+            this.toolStripButtonSourceTypes.Click += new System.EventHandler(this.toolStripButtonSourceTypes_Click);
+            // 
+            // toolStripButtonExport
+            // 
+            this.toolStripButtonExport.Image = global::Weltador.Application.ExcelReporter.Properties.Resources.ExportToExcelFile16x16;
+            this.toolStripButtonExport.Name = "toolStripButtonExport";
+            this.toolStripButtonExport.ToolTipText = "Export to Excel";
+            this.toolStripButtonExport.Click += new System.EventHandler(this.toolStripButtonExport_Click);
+            // 
+            // toolStripButtonImport
+            // 
+            this.toolStripButtonImport.Image = global::Weltador.Application.ExcelReporter.Properties.Resources.import_from_excel;
+            this.toolStripButtonImport.Name = "toolStripButtonImport";
+            this.toolStripButtonImport.ToolTipText = "Import from Excel";
+            this.toolStripButtonImport.Click += new System.EventHandler(this.toolStripButtonImport_Click);
+            // 
             // EndUserReportBook
             // 
             resources.ApplyResources(this, "$this");
@@ -226,6 +262,10 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
         private Weltador.Application.ExcelReporter.CommonControls.HeaderToolStrip headerToolStrip1;
         private System.Windows.Forms.SplitContainer splitContainerMain;        
         private System.Windows.Forms.ToolStripButton toolStripButtonParameters;
+        private System.Windows.Forms.ToolStripButton toolStripButtonHome;
+        private System.Windows.Forms.ToolStripButton toolStripButtonSourceTypes;
+        private System.Windows.Forms.ToolStripButton toolStripButtonExport;
+        private System.Windows.Forms.ToolStripButton toolStripButtonImport;
         private System.Windows.Forms.ToolStripButton toolStripButtonWriteBacks;
         private EndUserHome endUserHome;
         private System.Windows.Forms.SplitContainer splitContainerSub;            

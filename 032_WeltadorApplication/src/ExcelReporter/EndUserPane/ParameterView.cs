@@ -106,7 +106,7 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                         ParameterController.IsWildcard(entryValue);
                         return entryValue;
                     }
-                    else if (item.Type == Datatype.NUMERIC)
+                    else if (item.Type == Datatype.TypeNumber)
                     {
                         if (param.MultiValue == true)
                         {

@@ -13,6 +13,7 @@ using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.DataStructures;
 using Weltador.Application.Br.Util;
 using Weltador.Application.Br.Server.BrClientReportDesignHandler;
+using XlrSourceType = Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType;
 
 namespace Weltador.Application.ExcelReporter.Lov
 {
@@ -89,9 +90,9 @@ namespace Weltador.Application.ExcelReporter.Lov
 
             dsod.TemplateId = newTemplateId;
             dsod.DsodId = 0;
-            // Source type is set only when the report book's selection is not NONE. The selected
+            // Source type is set only when the report book's selection is not NotDefined. The selected
             // name must match an XlrSourceType member, or Enum.Parse throws.
-            if (!(BrDesignTemplate.Instance.ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NONE.ToString())))
+            if (!(BrDesignTemplate.Instance.ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NotDefined.ToString())))
                 dsod.SourceType = (XlrSourceType)Enum.Parse(typeof(XlrSourceType), BrDesignTemplate.Instance.ReportBook.SelectedSourceType);
 
             DsodSet dsodSet = new DsodSet();
@@ -101,7 +102,7 @@ namespace Weltador.Application.ExcelReporter.Lov
             dsodSet.SetId = 0;
             // DsodId is nullable. The fallback 0 matches the id assigned just above.
             dsodSet.DsodId = dsod.DsodId ?? 0;
-            dsodSet.DsodSetCategory = XlrDsodSetCategory.LOV;
+            dsodSet.DsodSetCategory = XlrDsodSetCategory.Lov;
 
             XlrLovDisplayItem item = null;
             // DisplayItemId is the list index, so result columns follow this order. displayItems
@@ -165,7 +166,7 @@ namespace Weltador.Application.ExcelReporter.Lov
                     // With no configured sort items, a system parameter decides. "NONE" adds no
                     // sorting, "ASC" sorts ascending by the item itself, and any other value sorts
                     // descending.
-                    string systemDefaultLovSorting = ReportController.SystemParameterControllerObject.GetSystemParameterValue(SystemParameterNames.LOV_DEFAULT_SORTING);
+                    string systemDefaultLovSorting = ReportController.SystemParameterControllerObject.GetSystemParameterValue(SystemParameterNames.DEFAULT_DIM_LOV_SORTING);
                     if (!"NONE".Equals(systemDefaultLovSorting))
                     {
                         DimensionItem di = (DimensionItem)lovItem;
@@ -252,8 +253,8 @@ namespace Weltador.Application.ExcelReporter.Lov
                         dsodcriteria.DsodId = 0;
                         dsodcriteria.SetId = 0;
                         dsodcriteria.FunctionNo = criteriaNo++;
-                        dsodcriteria.CriteriaFunction = XlrCriteriaFunction.BIND;
-                        dsodcriteria.Operator = XlrOperator.AND;
+                        dsodcriteria.CriteriaFunction = XlrCriteriaFunction.XlrOperator;
+                        dsodcriteria.Operator = XlrOperator.And;
                     }
                     dsodcriteria = new DsodCriteria();
                     service.AddDsodCriteria(crudContainer, dsodcriteria);
@@ -261,7 +262,7 @@ namespace Weltador.Application.ExcelReporter.Lov
                     dsodcriteria.DsodId = 0;
                     dsodcriteria.SetId = 0;
                     dsodcriteria.FunctionNo = criteriaNo++;
-                    dsodcriteria.CriteriaFunction = XlrCriteriaFunction.DIMENSION_ITEM;
+                    dsodcriteria.CriteriaFunction = XlrCriteriaFunction.XlrItem;
                     // The filter uses the true dimension id, not the parent criteria id.
                     dsodcriteria.DimensionItemId = lpi.TrueDimentionId;
 
@@ -271,7 +272,7 @@ namespace Weltador.Application.ExcelReporter.Lov
                     dsodcriteria.DsodId = 0;
                     dsodcriteria.SetId = 0;
                     dsodcriteria.FunctionNo = criteriaNo++;
-                    dsodcriteria.CriteriaFunction = XlrCriteriaFunction.BIND;
+                    dsodcriteria.CriteriaFunction = XlrCriteriaFunction.XlrOperator;
                     dsodcriteria.Operator = XlrOperator.EqualTo;
 
                     dsodcriteria = new DsodCriteria();
@@ -280,7 +281,7 @@ namespace Weltador.Application.ExcelReporter.Lov
                     dsodcriteria.DsodId = 0;
                     dsodcriteria.SetId = 0;
                     dsodcriteria.FunctionNo = criteriaNo++;
-                    dsodcriteria.CriteriaFunction = XlrCriteriaFunction.VALUE;
+                    dsodcriteria.CriteriaFunction = XlrCriteriaFunction.XlrString;
                     dsodcriteria.BindValue = lpi.Value;
                 }
             }

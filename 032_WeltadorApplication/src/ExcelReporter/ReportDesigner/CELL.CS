@@ -74,7 +74,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         }
         private void filterCriteriaGrid_LovClicked()
         {
-            ReportController.LovLocation.Type = LocationType.PropertyCell;
+            ReportController.LovLocation.Type = LocationType.CellCriteria;
         }
 
         public void ActiveSheetChanged(IReportSheet reportSheet)
@@ -271,8 +271,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             }
             switch (loc.Type)
             {
-                case LocationType.PropertyCell:
-                    if (ReportController.LastControl == LocationType.PropertyCell)
+                case LocationType.CellCriteria:
+                    if (ReportController.LastControl == LocationType.CellCriteria)
                     {
                         if (ReportController.LastTabIndex >= 0 && ReportController.LastTabIndex <= 5)
                         {
@@ -305,21 +305,21 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             ReportController.LastTabIndex = 0;
                         }
                     }
-                    ReportController.LastControl = LocationType.PropertyCell;
+                    ReportController.LastControl = LocationType.CellCriteria;
                     break;
-                case LocationType.Writeback:
+                case LocationType.CellWriteBackItem:
                     mWriteBackSetup.SetFocus(loc);
                     filterCriteriaTabs.TabControl.SelectedIndex = 2;
                     break;
-                case LocationType.ZoomIn:
+                case LocationType.CellZoomIn:
                     if (mTabPageZoomIn.Enabled)
                         filterCriteriaTabs.TabControl.SelectedIndex = 3;
                     break;
-                case LocationType.DrillDown:
+                case LocationType.CellDrillDown:
                     if (mTabPageDrillDown.Enabled)
                         filterCriteriaTabs.TabControl.SelectedIndex = 4;
                     break;
-                case LocationType.PropertyCellFormat:
+                case LocationType.CellOptions:
                     filterCriteriaTabs.TabControl.SelectedIndex = 5;
                     break;
 

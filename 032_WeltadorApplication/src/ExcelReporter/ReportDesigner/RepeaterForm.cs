@@ -23,6 +23,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
    using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
    using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
    using Weltador.Application.Br.Core.DesignModel.Interfaces;
+   using SortOrder = Weltador.Application.Br.Core.Enumerations.SortOrder;
 
    #region public partial class RepeaterForm : UserControl
 
@@ -656,7 +657,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          switch(mDesignRow.DesignType)
          {
             case DesignType.DesignRows:
-               if(ReportController.ParseRowName(name, out rowNo))
+               if(ReportController.ParseRowName(name, ref rowNo))
                {
                   return true;
                }
@@ -666,7 +667,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                }
                break;
             case DesignType.DesignColumns:
-               if(ReportController.ParseColumnName(name, out rowNo))
+               if(ReportController.ParseColumnName(name, ref rowNo))
                {
                   return true;
                }
@@ -803,7 +804,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if(metaDataItem != null && metaDataItem is DimensionItem && metaDataItem.IsStructureItem())
          {
             string metaDataItemParentId = ((MetaDataItem)metaDataItem).Parent.Id;
-            MetaDataItem metaDataItemStructure = BrSystemTemplate.Instance.GetStructureTypeItem(metaDataItemParentId, StructureItemType.Node);
+            MetaDataItem metaDataItemStructure = BrSystemTemplate.Instance.GetStructureTypeItem(metaDataItemParentId, StructureItemType.NodeId);
             if(repeater.StructureItem == null)
             {
                repeater.StructureItem = metaDataItemStructure;
@@ -900,7 +901,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          repeater.StructureParentItems.Clear();
          repeater.StructureRequestIdentity = -1;
          repeater.SelectedFilterNodes.Clear();
-         repeater.StructureFilterMethod = StructRepeaterFilterMethod.LeafFilter;
+         repeater.StructureFilterMethod = StructRepeaterFilterMethod.Na;
       }
 
       #endregion
@@ -916,7 +917,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          {
             try
             {
-               if(loc.LocationTypeDetail != LocationTypeDetail.Unknown)
+               if(loc.LocationTypeDetail != LocationTypeDetail.NotDefined)
                {
                   mRepeaterTable.CurrentCell = mRepeaterTable[GetColIndex(loc.LocationTypeDetail), loc.RowNo];
                }
@@ -951,9 +952,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                return 4;
             case LocationTypeDetail.RepeaterId:
                return 0;
-            case LocationTypeDetail.RepeaterRowStart:
+            case LocationTypeDetail.RepeaterStart:
                return 2;
-            case LocationTypeDetail.RepeaterRowStop:
+            case LocationTypeDetail.RepeaterStop:
                return 3;
             case LocationTypeDetail.SortOrder:
                return 6;
@@ -1172,13 +1173,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       /// </summary>
       private void FindUsedFactMapsInDesignRow()
       {   
-         bool allowCallback;  
+         bool allowCallback = false;  
 
          IReportSheet reportSheet = this.mDesignRow.ReportSheet;
 
          // Callbacks are turned off only while the sheet snapshot is built, then restored to their
          // earlier state.
-         ReportController.DisableAllCallbacks(out allowCallback );
+         ReportController.DisableAllCallbacks(ref allowCallback );
          VirtualSheet virtualDesignSheet = new VirtualSheet(reportSheet.ExcelDesignSheet, true, -1, -1, false);
          ReportController.ReenableCallbacks(allowCallback);
 
@@ -1196,7 +1197,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                      if (value is string && !String.IsNullOrEmpty(value.ToString()))
                      {
-                        MetaDataItem metaDataItem = this.mDesignRow.ReportSheet.GetDisplayItem(value.ToString(), 0, 0);
+                        MetaDataItem metaDataItem = this.mDesignRow.ReportSheet.GetDisplayItem(value.ToString(), 0, 0, null);
 
                         if (metaDataItem is FactItem)
                         {
@@ -1225,7 +1226,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                      if (value is string && !String.IsNullOrEmpty(value.ToString()))
                      {
-                        MetaDataItem metaDataItem = this.mDesignRow.ReportSheet.GetDisplayItem(value.ToString(), 0, 0);
+                        MetaDataItem metaDataItem = this.mDesignRow.ReportSheet.GetDisplayItem(value.ToString(), 0, 0, null);
 
                         if (metaDataItem is FactItem)
                         {

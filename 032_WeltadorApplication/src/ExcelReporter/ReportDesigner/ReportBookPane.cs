@@ -34,7 +34,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             splitContainer3.SplitterDistance = ((splitContainer3.Height * 65) / 100);
 
             // Init BookSlicer
-            bookSlicer = new SheetSlicer(Br.Core.Enumerations.SlicerMode.WorkBook);
+            bookSlicer = new SheetSlicer(Br.Core.Enumerations.SlicerMode.ReportBook);
             bookSlicer.Dock = DockStyle.Fill;
             bookSlicer.Location = new System.Drawing.Point(3, 3);
             bookSlicer.Margin = new Padding(0);
@@ -66,7 +66,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         private void mFilterCriteriaTabs_LovClicked()
         {
-            ReportController.LovLocation.Type = LocationType.FilterCriterias;
+            ReportController.LovLocation.Type = LocationType.CriteriaReport;
         }
 
         public void SaveGui()
@@ -79,22 +79,22 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             switch (loc.Type)
             {
-                case LocationType.BookSlicerItem:
-                case LocationType.FilterCriterias:
+                case LocationType.BookSlicers:
+                case LocationType.CriteriaReport:
                     this.UpdateButtonCheckedState(true, false);
                     this.UpdateControlVisibility(true, false, false, false);
-                    if (loc.Type == LocationType.FilterCriterias)
+                    if (loc.Type == LocationType.CriteriaReport)
                     {
                         // Filter criteria focus selects tab 0 and passes the location on. A slicer
                         // item only selects tab 2.
                         mFilterCriteriaTabs.TabControl.SelectedIndex = 0;
                         mFilterCriteriaTabs.SetFocus(loc);
                     }
-                    else if (loc.Type == LocationType.BookSlicerItem)
+                    else if (loc.Type == LocationType.BookSlicers)
                         mFilterCriteriaTabs.TabControl.SelectedIndex = 2;
                     break;
-                case LocationType.Parameter:
-                case LocationType.Parameters:
+                case LocationType.StdParameterDesign:
+                case LocationType.FncParameterDesign:
                     this.UpdateButtonCheckedState(false, true);
                     this.UpdateControlVisibility(false, true, false, false);
                     parameters1.SetFocus(loc);

@@ -28,7 +28,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         public static Excel.Application Application { get; set; }
 
         /// <summary>The workbook the report is executed in.</summary>
-        public static Excel.Workbook ExecWb { get; set; }
+        public static Excel.Workbook ExecWb
+        {
+            get { return execWb; }
+            set { execWb = value; }
+        }
+
+        private static Excel.Workbook execWb;
 
         public static object ActiveSheet
         {
@@ -113,6 +119,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "." + GetFileExtension());
             try
             {
+                // SaveCopyAs raises no BeforeSave, so the design is written into its sheet first.
+                BeforeSave();
                 Application.ActiveWorkbook.SaveCopyAs(file);
                 return File.ReadAllBytes(file);
             }
@@ -127,7 +135,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         #region Callbacks
 
         /// <summary>While true, the workbook event handlers return at once.</summary>
-        public static bool DisableCallbacks { get; set; }
+        public static bool DisableCallbacks
+        {
+            get { return mDisableCallbacks; }
+            set { mDisableCallbacks = value; }
+        }
+
+        private static bool mDisableCallbacks;
 
         /// <summary>Stops Excel events and the handlers; the old state is handed back for ReenableCallbacks.</summary>
         public static void DisableAllCallbacks(ref bool oldState)
@@ -201,24 +215,36 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         private static string allowNestedBaseRep;
 
         /// <summary>Formulas, charts and pivots of the fixed sheets, kept over an execution, per sheet name.</summary>
-        private static readonly Hashtable mFixedSheetFormulas = new Hashtable();
+        private static Hashtable mFixedSheetFormulas = new Hashtable();
 
         /// <summary>Fact maps found in use by the last scan, per fact map id.</summary>
-        private static readonly Hashtable UsedFactMapCollection = new Hashtable();
+        private static Hashtable UsedFactMapCollection = new Hashtable();
 
         /// <summary>Parameter values of the previous execution, per parameter name.</summary>
-        private static readonly Dictionary<string, object> PreviousParameters = new Dictionary<string, object>();
+        private static Dictionary<string, string> PreviousParameters = new Dictionary<string, string>();
 
         /// <summary>Values the companion add-in hands over at start-up.</summary>
         private static string TokenId;
         private static string RevisionComment;
-        private static bool IsCopyWritebackCellsOnly = true;
+        public static bool IsCopyWritebackCellsOnly { get; set; } = true;
 
         /// <summary>Version of this client, compared with the server's at log-on.</summary>
         private static string BaVersion
         {
             get { return typeof(ReportController).Assembly.GetName().Version.ToString(); }
         }
+
+        /// <summary>Time stamp of the last execution.</summary>
+        private static string TimeStamp;
+
+        /// <summary>Series formulas of the charts in report mode, per chart, to redraw them in design mode.</summary>
+        public static Hashtable ReportModeChartSeries { get; set; } = new Hashtable();
+
+        /// <summary>The result set of the last execution, kept while the report is rendered.</summary>
+        private static Weltador.Application.Br.Core.DesignModel.DataStructures.Dsrd TempDsrd;
+
+        /// <summary>Whether rendering the last execution's result has ended.</summary>
+        public static bool RenderingFinished { get; set; }
 
         /// <summary>Whether the execution progress dialog is shown.</summary>
         private static bool ShowExecutionDialog = true;
@@ -258,7 +284,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         public static bool SourceTypeChangedPivot { get; set; }
 
         /// <summary>Fact map id to the source type the user chose for it.</summary>
-        public static Dictionary<string, string> CustomizedSourceTypes { get; } = new Dictionary<string, string>();
+        public static Hashtable CustomizedSourceTypes { get; set; } = new Hashtable();
 
         public static string CurrentFactMapId { get; set; }
 
@@ -301,7 +327,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         public static List<ResultItem> SearchResultItems { get; } = new List<ResultItem>();
 
-        public static Hashtable FindAndReplaceItem { get; set; } = new Hashtable();
+        public static Hashtable FindAndReplaceItem
+        {
+            get { return findAndReplaceItem; }
+            set { findAndReplaceItem = value; }
+        }
+
+        private static Hashtable findAndReplaceItem = new Hashtable();
 
         private static string designerHelpFileName;
         private static string endUserHelpFileName;
@@ -313,7 +345,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             set { designerHelpFileName = value; }
         }
 
-        public static Process DesignerHelpProcess { get; set; }
+        private static Process designerHelpProcess;
+
+        public static Process DesignerHelpProcess
+        {
+            get { return designerHelpProcess; }
+            set { designerHelpProcess = value; }
+        }
 
         public static string EndUserHelpFileName
         {
@@ -321,7 +359,16 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             set { endUserHelpFileName = value; }
         }
 
-        public static Process EndUserHelpProcess { get; set; }
+        private static Process endUserHelpProcess;
+
+        public static Process EndUserHelpProcess
+        {
+            get { return endUserHelpProcess; }
+            set { endUserHelpProcess = value; }
+        }
+
+        /// <summary>The browser process opened on the about link.</summary>
+        private static Process aboutLinkProcess;
 
         /// <summary>Remembers when a template was last opened, for the recent-reports list.</summary>
         public static void WriteRegistry(string templateId, string time)

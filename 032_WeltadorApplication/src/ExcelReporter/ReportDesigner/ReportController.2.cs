@@ -44,7 +44,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             Excel.Worksheet sheet = (Excel.Worksheet)ActiveSheet;
 
-            if (designType == DesignType.RowDesign)
+            if (designType == DesignType.DesignRows)
             { // Repeat Down
                 // Each row of the range is one entry, keyed by its row number, with the block's
                 // last line as the value; a row with no formula is left out.
@@ -97,15 +97,15 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             // Only CHAR, NUMBER and DATE are mapped; any other string, null included, gives
             // UNKNOWN and is never rejected.
-            if (dataType == ElredorDataType.CHAR.ToString())
+            if (dataType == ElredorDataType.String.ToString())
             {
                 return Datatype.TypeString;
             }
-            else if (dataType == ElredorDataType.NUMBER.ToString())
+            else if (dataType == ElredorDataType.Number.ToString())
             {
                 return Datatype.TypeNumber;
             }
-            else if (dataType == ElredorDataType.DATE.ToString())
+            else if (dataType == ElredorDataType.Date.ToString())
             {
                 return Datatype.TypeDate;
             }
@@ -156,7 +156,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             if (BrSystemTemplate.Instance.AccessDesignReport)
             {
                 // Refresh system parameters
-                if (refreshWhat == RefreshType.Client)
+                if (refreshWhat == RefreshType.BASettings)
                 {
                     //Refresh BA settings
                     RefreshBASettings();
@@ -205,10 +205,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             SystemParameterControllerObject.Refresh();
             ServerAccessor.Instance.GetAllSimpleFunctions();
             // Set the runtime limit for repeating sheet
-            allowNestedBaseRep = SystemParameterControllerObject.GetSystemParameterValue(SystemParameterNames.ALLOW_NESTED_BASE_REP);
+            allowNestedBaseRep = SystemParameterControllerObject.GetSystemParameterValue(SystemParameterNames.ALLOW_NESTED_BASIC_REPEATERS);
             // The number parameter is cast straight to int, so any fractional part is dropped.
             ReportBook.RepeatingSheetLimit = (int)SystemParameterControllerObject.GetSystemParameterValueNumber(
-                SystemParameterNames.REPEATING_SHEET_LIMIT);
+                SystemParameterNames.REPEATING_SHEETS_MAX_LIMIT);
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 BrSystemTemplate.Instance.SetParentDataSource();
             }
 
-            if (refreshWhat == RefreshType.Client)
+            if (refreshWhat == RefreshType.BASettings)
             {
                 ServerAccessor.Instance.LoadCsVariables();
                 ServerAccessor.Instance.LoadGlobalParameters();
@@ -343,22 +343,21 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             factMap.WriteBackSupported = map.WriteBackSupported ?? false;
             factMap.WriteBackSupportStoreFile = map.WriteBackSupportStoreFile ?? false;
             factMap.SupportModifiedWriteback = map.SupportModifiedWriteback ?? false;
-            // The server category names are mapped crosswise: CALCULATIONS becomes TRANSACTION and
-            // ALLOCATIONS becomes CALCULATION. Any other value leaves the current category
-            // unchanged.
+            // The server's general category becomes General and its advanced one Advanced. Any
+            // other value leaves the current category unchanged.
             switch (map.WriteBackCategory)
             {
-                case XlrWriteBackCategory.CALCULATIONS:
-                    factMap.WritebackCategory = WritebackCategory.TRANSACTION;
+                case XlrWriteBackCategory.GeneralWriteBack:
+                    factMap.WritebackCategory = WritebackCategory.General;
                     break;
-                case XlrWriteBackCategory.ALLOCATIONS:
-                    factMap.WritebackCategory = WritebackCategory.CALCULATION;
+                case XlrWriteBackCategory.AdvancedWriteBack:
+                    factMap.WritebackCategory = WritebackCategory.Advanced;
                     break;
             }
             factMap.WriteBackSupported = map.WriteBackSupported ?? false;
             factMap.WriteBackSupportStoreFile = map.WriteBackSupportStoreFile ?? false;
             // Value on a null SupportedWbAggrLevel throws InvalidOperationException.
-            factMap.WritebackAggrLevel = map.SupportedWbAggrLevel.Value;
+            factMap.WritebackAggrLevel = (WritebackAggrLevel)map.SupportedWbAggrLevel.Value;
         }
 
         /// <summary>
@@ -373,7 +372,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             //Assign source type
             if (string.IsNullOrEmpty(factMap.SelectedSourceType)
-                || factMap.SelectedSourceType == XlrEnabledSourceType.None.ToString())
+                || factMap.SelectedSourceType == XlrEnabledSourceType.NotDefined.ToString())
             {
                 if (CustomizedSourceTypes.ContainsKey(map.FactId))
                 {
@@ -381,7 +380,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 }
                 else
                 {
-                    factMap.SelectedSourceType = XlrEnabledSourceType.Dw.ToString();
+                    factMap.SelectedSourceType = XlrEnabledSourceType.DataMart.ToString();
                 }
             }
         }
@@ -396,7 +395,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             foreach (XlrFactMapZoomInItem zoomInItem in map.ZoomInItems)
             {
                 var item = new DetailDisplayItem();
-                item.Type = DetailDisplayItemType.ZoomIn;
+                item.Type = DetailDisplayItemType.ZoomInItem;
                 item.Enabled = true;
                 // A missing display order counts as 0; text that is not an integer makes
                 // Int32.Parse throw. The user-defined order starts equal to the default.
@@ -430,7 +429,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             foreach (XlrFactMapDrillDownItem drillDownItem in map.DrillDownItems)
             {
                 var item = new DetailDisplayItem();
-                item.Type = DetailDisplayItemType.DrillDown;
+                item.Type = DetailDisplayItemType.DrillDownItem;
                 item.Enabled = true;
                 // Same ordering rule as for zoom-in items: a null order becomes 0, and text that
                 // is not an integer throws.

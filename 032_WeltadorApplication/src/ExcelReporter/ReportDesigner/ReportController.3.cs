@@ -98,18 +98,18 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     XlrFunctionalParameter paramfn = new XlrFunctionalParameter();
                     paramfn.FunctionId = param.FunctionId;
                     // Any function type other than BuiltInFunction is treated as PublicQuery.
-                    paramfn.FunctionType = param.FunctionType == XlrFunctionType.BuiltInFunction.ToString() ? XlrFunctionType.BuiltInFunction : XlrFunctionType.PublicQuery;
+                    paramfn.FunctionType = param.FunctionType == XlrFunctionType.SimpleFunction.ToString() ? XlrFunctionType.SimpleFunction : XlrFunctionType.AdvancedFunction;
                     if (param.DataType == ElredorDataType.Number.ToString())
                     {
                         paramfn.DataType = ElredorDataType.Number;
                     }
-                    else if (param.DataType == ElredorDataType.TimeStamp.ToString())
+                    else if (param.DataType == ElredorDataType.Date.ToString())
                     {
-                        paramfn.DataType = ElredorDataType.TimeStamp;
+                        paramfn.DataType = ElredorDataType.Date;
                     }
                     else
                     {
-                        paramfn.DataType = ElredorDataType.Text;
+                        paramfn.DataType = ElredorDataType.String;
                     }
                     paramfn.Description = param.Description;
                     paramfn.HelpText = param.HelpText;
@@ -128,13 +128,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         {
                             paramArg.DataType = ElredorDataType.Number;
                         }
-                        else if (arg.ArgDataType == ElredorDataType.TimeStamp.ToString())
+                        else if (arg.ArgDataType == ElredorDataType.Date.ToString())
                         {
-                            paramArg.DataType = ElredorDataType.TimeStamp;
+                            paramArg.DataType = ElredorDataType.Date;
                         }
                         else
                         {
-                            paramArg.DataType = ElredorDataType.Text;
+                            paramArg.DataType = ElredorDataType.String;
                         }
                         paramArg.ArgName = arg.ArgName;
                         paramArg.HelpText = arg.ArgHelpText;
@@ -162,7 +162,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     // A new indicator is created for every hint item, tagged with its source type.
                     // Any value other than Excellent, Good or Average maps to Poor.
                     PerformanceIndicator performanceIndicator = new PerformanceIndicator(mapSource.SourceType.ToString());
-                    if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Excellent))
+                    if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Good))
                     {
                         performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Good;
                     }
@@ -170,7 +170,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     {
                         performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Good;
                     }
-                    else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Average))
+                    else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Normal))
                     {
                         performanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Normal;
                     }
@@ -196,7 +196,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     PerformanceIndicator performanceIndicator = new PerformanceIndicator(mapSource.SourceType.ToString());
                     // JoinIndicator arrives as a string, unlike the hint indicators, so it is
                     // compared with the enum name. Unknown text maps to Poor.
-                    if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Excellent.ToString()))
+                    if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Good.ToString()))
                     {
                         performanceIndicator.JoinIndicator = PerformanceIndicatorType.Good;
                     }
@@ -204,7 +204,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     {
                         performanceIndicator.JoinIndicator = PerformanceIndicatorType.Good;
                     }
-                    else if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Average.ToString()))
+                    else if (mapSource.JoinIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Normal.ToString()))
                     {
                         performanceIndicator.JoinIndicator = PerformanceIndicatorType.Normal;
                     }
@@ -218,7 +218,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     foreach (BrClientReportDesignHandlerXlrFactMapDimSourceHintItem hintItem in mapSource.HintItems)
                     {
                         PerformanceIndicator hintPerformanceIndicator = new PerformanceIndicator(mapSource.SourceType.ToString());
-                        if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Excellent))
+                        if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Good))
                         {
                             hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Good;
                         }
@@ -226,7 +226,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         {
                             hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Good;
                         }
-                        else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Average))
+                        else if (hintItem.ItemHintIndicator.Equals(BrClientReportDesignHandlerXlrPerformanceIndicator.Normal))
                         {
                             hintPerformanceIndicator.ItemHintIndicator = PerformanceIndicatorType.Normal;
                         }
@@ -354,7 +354,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             ISessionTokens authenticationSessionTokens = null;
             if (!AddInManager.IsConnectionAddInConnected())
             {
-                return AddinLoginStatus.Failed;
+                return AddinLoginStatus.Fail;
             }
 
             // An explicit login click always shows the login form. Without a click, existing
@@ -363,7 +363,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 if (!Authenticate())
                 {
-                    return AddinLoginStatus.UserCancelled;
+                    return AddinLoginStatus.Cancel;
                 }
             }
             else
@@ -377,11 +377,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     // instead.
                     if (BrStateUtil.DsrdCached || BrStateUtil.ReportRendered)
                     {
-                        return AddinLoginStatus.UserCancelled;
+                        return AddinLoginStatus.Cancel;
                     }
                     if (!Authenticate())
                     {
-                        return AddinLoginStatus.UserCancelled;
+                        return AddinLoginStatus.Cancel;
                     }
                 }
             }

@@ -45,6 +45,7 @@ using System.Web;
 using Weltador.Application.Br.Authenticator;
 using Weltador.Application.Br.Server;
 using Weltador.Application.Br.Core.DesignModel.Dsod;
+using Enumerations = Weltador.Application.Br.Core.Enumerations;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner
 {
@@ -71,11 +72,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 AddInManager.SetConnectionAddInProperty("RenderedThroughBars", BrStateUtil.RenderedThroughBars);
                 // Scenario 242800: Implement  ClientBrIntegration API feature request
                 var addInLoginStatus = LoginViaPlugin();
-                if (addInLoginStatus == Enumerations.AddinLoginStatus.UserCancelled)
+                if (addInLoginStatus == Enumerations.AddinLoginStatus.Cancel)
                 {
                     return false;
                 }
-                else if (addInLoginStatus == Enumerations.AddinLoginStatus.NoConnectionObject)
+                else if (addInLoginStatus == Enumerations.AddinLoginStatus.Fail)
                 {
                     // Without a connection object and without an explicit Login click, a workbook
                     // that already holds cached or rendered data is not signed in automatically.
@@ -149,10 +150,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 ConnectionDetails = string.Format(Resources.MSGRPTCNTRLLOGON, ServerAccessor.Instance.UserName, ServerAccessor.Instance.ConnectString);
                 Globals.Ribbons.IFSBARibbon.SetUserDetails();
 
-                allowNestedBaseRep = SystemParameterControllerObject.GetSystemParameterValue(SystemParameterNames.AllowNestedBaseReps);
+                allowNestedBaseRep = SystemParameterControllerObject.GetSystemParameterValue(SystemParameterNames.ALLOW_NESTED_BASIC_REPEATERS);
                 // The numeric parameter is truncated toward zero by the int cast, so 10.9 becomes
                 // 10.
-                ReportBook.RepeatingSheetLimit = (int)SystemParameterControllerObject.GetSystemParameterValueNumber(SystemParameterNames.RepeatingSheetLimit);
+                ReportBook.RepeatingSheetLimit = (int)SystemParameterControllerObject.GetSystemParameterValueNumber(SystemParameterNames.REPEATING_SHEETS_MAX_LIMIT);
 
                 ServerAccessor.Instance.LoadGlobalParameters();
                 ServerAccessor.Instance.GetAllSimpleFunctions();
@@ -245,7 +246,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     // Data is loaded only on the first successful logon. An existing session
                     // returns true without reloading.
-                    bool ret = Weltador.Application.ExcelReporter.ReportDesigner.ReportController.LoadData(false, Enumerations.RefreshType.RefershAll);
+                    bool ret = Weltador.Application.ExcelReporter.ReportDesigner.ReportController.LoadData(false, Enumerations.RefreshType.All);
                     ShowUsedFactMaps();
                     return ret;
                 }
@@ -477,7 +478,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             }
 
             var physicalDatasets = new List<IDataSetDefinitionGeneric>();
-            if (!BrStateUtil.DsrdCached && BrSystemTemplate.Instance.Mode == Enumerations.ReportMode.Edit && !WarnInvalidSourceTypes())
+            if (!BrStateUtil.DsrdCached && BrSystemTemplate.Instance.Mode == Enumerations.ReportMode.Design && !WarnInvalidSourceTypes())
             {
                 // The in-progress flag is cleared so another run can start after the user declines
                 // to continue with invalid source types.
@@ -601,8 +602,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     if (BrStateUtil.AutoExecutionForInsertWb)
                     {
-                        WritebackController.Instance.AddManualWbRows(((IDataSetDefinition)dataset).DataSet, Enumerations.DesignType.Metadata);
-                        WritebackController.Instance.AddManualWbRows(((IDataSetDefinition)dataset).DataSet, Enumerations.DesignType.DataSetDefinition);
+                        WritebackController.Instance.AddManualWbRows(((IDataSetDefinition)dataset).DataSet, Enumerations.DesignType.DesignRows);
+                        WritebackController.Instance.AddManualWbRows(((IDataSetDefinition)dataset).DataSet, Enumerations.DesignType.DesignColumns);
                     }
                     reportGeneratorBase.Add(((IDataSetDefinition)dataset).DataSet);
                 }

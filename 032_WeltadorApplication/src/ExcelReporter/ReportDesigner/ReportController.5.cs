@@ -184,7 +184,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             // When Definition is the selected source type, no check is done and the message built
             // above is not used.
-            if (BrStateUtil.SelectedSourceType.Equals(EnabledSourceType.Definition.ToString()))
+            if (BrStateUtil.SelectedSourceType.Equals(EnabledSourceType.OnLine.ToString()))
                 return true;
 
             foreach (FactMap fm in BrSystemTemplate.Instance.UsedFactMaps.Values)
@@ -194,7 +194,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
 
                 }
-                else if(fm.EnabledSourceType == EnabledSourceType.Definition.ToString()) // if only Definiton fms are there, report should run no matter what the source type.
+                else if(fm.EnabledSourceType == EnabledSourceType.OnLine.ToString()) // if only Definiton fms are there, report should run no matter what the source type.
                 {
                     if(fm.DefaultSourceType != fm.SelectedSourceType)
                     {
@@ -204,8 +204,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         cnt++;
                     }
                 }
-                else if (fm.EnabledSourceType == EnabledSourceType.Cube.ToString() ||
-                    fm.EnabledSourceType == EnabledSourceType.Both.ToString())
+                else if (fm.EnabledSourceType == EnabledSourceType.DataMart.ToString() ||
+                    fm.EnabledSourceType == EnabledSourceType.All.ToString())
                 {
                     // Cube and Both maps are compared against their enabled type, while Definition
                     // maps are compared against their default type.

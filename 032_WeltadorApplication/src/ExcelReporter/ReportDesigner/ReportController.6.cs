@@ -129,12 +129,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                 ICriterias rowCriterias =
                     DesignTemplate.BuildCriteriasForZoomInDrillDown(targetFactId,
-                    LocationType.RowDetail, reportSheet, rowHeader, columnHeader);
+                    LocationType.CriteriaReport, reportSheet, rowHeader, columnHeader);
                 allCriterias.Add(rowCriterias);
 
                 ICriterias columnCriterias =
                     DesignTemplate.BuildCriteriasForZoomInDrillDown(targetFactId,
-                    LocationType.ColumnDetailHeader, reportSheet, rowHeader, columnHeader);
+                    LocationType.CriteriaSheet, reportSheet, rowHeader, columnHeader);
                 allCriterias.Add(columnCriterias);
 
                 // Header criteria are added only when the cell lies inside a design row or column
@@ -143,7 +143,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     ICriterias rowHeaderCriterias =
                            DesignTemplate.BuildCriteriasForZoomInDrillDown(targetFactId,
-                           LocationType.RowHeader, reportSheet, rowHeader, null);
+                           LocationType.DrillDownCriterias, reportSheet, rowHeader, null);
                     allCriterias.Add(rowHeaderCriterias);
                 }
 
@@ -151,7 +151,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     ICriterias columnHeaderCriterias =
                            DesignTemplate.BuildCriteriasForZoomInDrillDown(targetFactId,
-                           LocationType.ColumnHeader, reportSheet, null, columnHeader);
+                           LocationType.FormattingCriterias, reportSheet, null, columnHeader);
                     allCriterias.Add(columnHeaderCriterias);
                 }
 
@@ -177,7 +177,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     else
                     {
                         // Text and date values are quoted; numbers are written bare.
-                        if (reportSheet.RepeatingItem.Type == Datatype.ALPHA ||
+                        if (reportSheet.RepeatingItem.Type == Datatype.TypeString ||
                             reportSheet.RepeatingItem.Type == Datatype.TypeDate)
                         {
                             criteria = CoreUtil.CreateSerializableObject(
@@ -337,9 +337,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             masterDsod = new Br.Server.BrClientReportExecutionHandler.Dsod();
             reportService.AddDsod(crudContainer, masterDsod);
             masterDsod.DsodId = (decimal)0;
-            // Project sources have no matching execution source type, so the source type is left
+            // An undefined source type has no matching execution source type, so the source type is left
             // unset for them here.
-            if (!BrStateUtil.SelectedSourceType.Equals(Weltador.Application.Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.Project.ToString()))
+            if (!BrStateUtil.SelectedSourceType.Equals(Weltador.Application.Br.Server.BrClientReportDesignHandler.XlrEnabledSourceType.NotDefined.ToString()))
             {
                 masterDsod.SourceType = (Br.Server.BrClientReportExecutionHandler.XlrSourceType)Enum.Parse(typeof(Br.Server.BrClientReportExecutionHandler.XlrSourceType), BrStateUtil.SelectedSourceType);
             }          masterDsod.TemplateId = masterTemplate.TemplateId;

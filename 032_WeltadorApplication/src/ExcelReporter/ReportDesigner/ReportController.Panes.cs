@@ -1,7 +1,17 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
+using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.ErrorHandling;
 using Weltador.Application.Br.Core.UiHelpers;
+using Weltador.Application.Br.ExcelInterface;
+using Weltador.Application.Br.ExcelInterface.Vsto.Enumerations;
+using Weltador.Application.Br.Util;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Weltador.Application.ExcelReporter.ReportDesigner
 {
@@ -12,10 +22,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
     public partial class ReportController
     {
         /// <summary>The workbook customization (set when it starts up).</summary>
-        public static MainWorkbook MainCtrl
-        {
-            get { return Globals.MainWorkbook; }
-        }
+        public static MainWorkbook MainCtrl { get; set; }
 
         public static SystemParameterController SystemParameterControllerObject { get; set; }
 
@@ -26,8 +33,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// <summary>The designer's pane (inside the document actions pane).</summary>
         public static ReportDesignPane DesignPane
         {
-            get { return MainCtrl.ActionPaneControl.ReportDesignPane; }
+            get { return designPane ?? (MainCtrl != null && MainCtrl.ActionPaneControl != null ? MainCtrl.ActionPaneControl.ReportDesignPane : null); }
+            set { designPane = value; }
         }
+
+        private static ReportDesignPane designPane;
 
         /// <summary>The progress window of the running execution.</summary>
         public static ReportExecutionProgress ProgressDialog { get; set; }
@@ -64,6 +74,240 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             if (LoadReportDone != null)
                 LoadReportDone(status);
+        }
+
+        /// <summary>Raised when the information sources have been loaded from the server.</summary>
+        public static event EventHandler DataLoaded;
+
+        private static bool dataLoaded;
+
+        /// <summary>Whether the information sources have been loaded since the workbook opened.</summary>
+        public static bool IsDataLoaded()
+        {
+            return dataLoaded;
+        }
+
+        /// <summary>Marks the information sources as loaded and lets the designer's pane take them up.</summary>
+        private static void LoadDone()
+        {
+            dataLoaded = true;
+            if (DesignPane != null)
+            {
+                DesignPane.LoadDone();
+            }
+        }
+
+        /// <summary>
+        /// Fills the shared message texts of the core from this client's resources; must run
+        /// before the first read of Translations.Instance.
+        /// </summary>
+        public static void LoadTranslations()
+        {
+            Dictionary<string, string> translations = new Dictionary<string, string>();
+
+            // Each resource string of the generated Resources class becomes a key; images and
+            // missing strings are skipped.
+            foreach (PropertyInfo property in typeof(Properties.Resources).GetProperties(BindingFlags.Static | BindingFlags.NonPublic))
+            {
+                if (property.PropertyType != typeof(string))
+                {
+                    continue;
+                }
+                string value = property.GetValue(null) as string;
+                if (value != null)
+                {
+                    translations.Add(property.Name, value);
+                }
+            }
+
+            Translations.TranslationValues = translations;
+            Translations.Instance.Utilities = new TranslateHelper();
+        }
+
+        /// <summary>The designer's pane follows the sheet that became active.</summary>
+        public static void ActiveSheetChanged(object sheet)
+        {
+            IReportSheet reportSheet = GetSheet2(sheet as Excel.Worksheet);
+            if (reportSheet != null && DesignPane != null)
+            {
+                DesignPane.ActiveSheetChanged(reportSheet);
+            }
+        }
+
+        /// <summary>
+        /// Whether an executed report stands behind the design: a report sheet whose hidden
+        /// (executed) sheet is in the workbook.
+        /// </summary>
+        public static bool ExecutedExist()
+        {
+            foreach (IReportSheet sheet in Sheets)
+            {
+                if (!string.IsNullOrEmpty(sheet.HiddenSheetName) && BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(sheet.HiddenSheetName) != null)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public static void SetSheetVisibility(IExcelWorksheet sheet, Excel.XlSheetVisibility visibility, IExcelWorkbook workbook)
+        {
+            BrSystemTemplate.Instance.ExcelApplication.SetSheetVisibility(sheet, EnumUtil.ToInterfaceXlSheetVisibility(visibility), workbook);
+        }
+
+        /// <summary>Every report sheet takes the name of its Excel sheet again.</summary>
+        public static void RenameSheets()
+        {
+            foreach (IReportSheet sheet in Sheets)
+            {
+                sheet.Rename();
+            }
+        }
+
+        /// <summary>The design is written into its hidden sheet, so that it is saved with the workbook.</summary>
+        public static void BeforeSave()
+        {
+            if (DesignTemplate.DesignSerializedSheet != null)
+            {
+                DesignTemplate.SaveReport(new UiCallback());
+            }
+        }
+
+        /// <summary>Closes the windows the controller opened for this workbook and forgets its state.</summary>
+        public static void CloseWorkbook()
+        {
+            if (ProgressDialog != null)
+            {
+                ProgressDialog.Close();
+                ProgressDialog = null;
+            }
+            if (ReportValidator != null)
+            {
+                ReportValidator.Close();
+                ReportValidator = null;
+            }
+            if (aboutLinkProcess != null && !aboutLinkProcess.HasExited)
+            {
+                aboutLinkProcess.CloseMainWindow();
+                aboutLinkProcess.Close();
+            }
+            aboutLinkProcess = null;
+            dataLoaded = false;
+            ExecWb = null;
+        }
+
+        /// <summary>
+        /// Puts back what PreProcessFixedSheets kept of the fixed sheets: the formulas, the series
+        /// of the charts and the sources of the pivots, which the sheet swaps of the execution
+        /// pointed at the hidden sheets. A fixed sheet that can't be restored shows the error.
+        /// </summary>
+        internal static void PostProcessFixedSheets()
+        {
+            bool callbacksAreDisabled = false;
+            bool screenUpdating = Application.ScreenUpdating;
+            try
+            {
+                DisableAllCallbacks(ref callbacksAreDisabled);
+                Application.ScreenUpdating = false;
+                foreach (IReportSheet sheet in DesignTemplate.EnabledSheets)
+                {
+                    Hashtable storage = mFixedSheetFormulas[sheet.SheetName] as Hashtable;
+                    if (!sheet.IsFixedSheet || storage == null)
+                    {
+                        continue;
+                    }
+                    Excel.Worksheet excelSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(sheet.SheetName).ContextObject as Excel.Worksheet;
+                    try
+                    {
+                        object formulas = storage[1];
+                        Excel.Range start = (Excel.Range)excelSheet.UsedRange.Cells[1, 1];
+                        object[,] formulaArray = formulas as object[,];
+                        if (formulaArray != null)
+                        {
+                            start.get_Resize(formulaArray.GetLength(0), formulaArray.GetLength(1)).Formula = formulaArray;
+                        }
+                        else
+                        {
+                            start.Formula = formulas;
+                        }
+
+                        Hashtable chartMap = storage[3] as Hashtable;
+                        int chartHandle = 0;
+                        if (chartMap != null)
+                        {
+                            foreach (Excel.ChartObject chartObject in (Excel.ChartObjects)excelSheet.ChartObjects(Type.Missing))
+                            {
+                                Hashtable fm = chartMap[chartObject.Index] as Hashtable;
+                                if (fm == null)
+                                {
+                                    continue;
+                                }
+                                try
+                                {
+                                    foreach (Excel.Series serie in (Excel.SeriesCollection)chartObject.Chart.SeriesCollection(Type.Missing))
+                                    {
+                                        string key = StringUtil.AnyValue + chartHandle.ToString();
+                                        if (fm.ContainsKey(key))
+                                        {
+                                            serie.Formula = (string)fm[key];
+                                        }
+                                        chartHandle++;
+                                    }
+                                }
+                                catch (System.Runtime.InteropServices.COMException)//if the chart type does not support formula
+                                { }
+                            }
+                            chartHandle = 0;
+                        }
+
+                        Hashtable pivRef = (Hashtable)storage[2];
+                        if (excelSheet.PivotTables(Type.Missing) is Excel.PivotTables)
+                        {
+                            foreach (Excel.PivotTable pivot in (Excel.PivotTables)excelSheet.PivotTables(Type.Missing))
+                            {
+                                string key = StringUtil.AnyValue + chartHandle.ToString();
+                                try
+                                {
+                                    object source = pivot.SourceData;
+                                    chartHandle++;
+                                    if (pivRef.ContainsKey(key))
+                                    {
+                                        pivot.SourceData = pivRef[key];
+                                    }
+                                    if (sheet.IsFixedSheetRefreshPivots)
+                                    {
+                                        pivot.RefreshTable();
+                                    }
+                                }
+                                catch (System.Runtime.InteropServices.COMException)
+                                { }
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        PrintFixedSheetErrorMessage(excelSheet, ex.Message);
+                    }
+                }
+            }
+            finally
+            {
+                ReenableCallbacks(callbacksAreDisabled);
+                Application.ScreenUpdating = screenUpdating;
+            }
+        }
+
+        /// <summary>
+        /// A zoom-in or drill-down fetches rows from the server: it needs a log-on and an
+        /// executed report.
+        /// </summary>
+        private static bool ValidateBeforZoomInDrillDown(BrowseType executeType)
+        {
+            if (BrSystemTemplate.Instance.Mode != ReportMode.Report)
+            {
+                return false;
+            }
+            return LoginStatus();
         }
 
         /// <summary>Shows the design item at the location in the designer's pane.</summary>

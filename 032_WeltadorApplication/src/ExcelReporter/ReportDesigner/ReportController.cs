@@ -44,7 +44,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 // The help suffix is appended before the empty check, so siteDoc is never empty at
                 // this point and the check below always passes.
-                string siteDoc = ServerAccessor.Instance.GetElredorSetting(SystemParameterNames.ELREDOR_HELP).Value + "/ifsdoc/documentation/";
+                string siteDoc = ServerAccessor.Instance.GetElredorSetting(SystemParameterNames.HELPSERVER).Value + "/ifsdoc/documentation/";
                 if (string.IsNullOrEmpty(siteDoc) == false)
                 {
                     UriBuilder baseUri = new UriBuilder(siteDoc);
@@ -118,7 +118,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             }
             else if (translatedSourceType.Equals(Properties.Resources.MSGSOURCETYPEDEFAULT))
             {
-                return XlrEnabledSourceType.DEFAULT.ToString();
+                return XlrEnabledSourceType.NotDefined.ToString();
             }
             // Returns null when the text matches none of the translated source type names, so
             // callers must check for it.
@@ -693,15 +693,15 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     XlrFunctionalParameter p = new XlrFunctionalParameter();
                     p.FunctionId = param.FunctionId;
                     // Any function type other than SQL is taken as PLSQL.
-                    p.FunctionType = param.FunctionType == XlrFunctionType.SQL.ToString() ? XlrFunctionType.SQL : XlrFunctionType.PLSQL;
+                    p.FunctionType = param.FunctionType == XlrFunctionType.SimpleFunction.ToString() ? XlrFunctionType.SimpleFunction : XlrFunctionType.AdvancedFunction;
                     // The parameter data type must match the upper-case enum name exactly, while
                     // argument types below are compared ignoring case.
                     if (param.DataType == (ElredorDataType.Number).ToString().ToUpper())
                         p.DataType = ElredorDataType.Number;
-                    else if (param.DataType == (ElredorDataType.Text).ToString().ToUpper())
-                        p.DataType = ElredorDataType.Text;
+                    else if (param.DataType == (ElredorDataType.String).ToString().ToUpper())
+                        p.DataType = ElredorDataType.String;
                     else
-                        p.DataType = ElredorDataType.Null;
+                        p.DataType = null;
                     p.Description = param.Description;
                     p.HelpText = param.HelpText;
                     p.Syntax = param.Syntax;
@@ -717,13 +717,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         {
                             fpa.DataType = ElredorDataType.Number;
                         }
-                        else if (String.Equals(arg.ArgDataType, ElredorDataType.Text.ToString(), StringComparison.OrdinalIgnoreCase))
+                        else if (String.Equals(arg.ArgDataType, ElredorDataType.String.ToString(), StringComparison.OrdinalIgnoreCase))
                         {
-                            fpa.DataType = ElredorDataType.Text;
+                            fpa.DataType = ElredorDataType.String;
                         }
                         else
                         {
-                            fpa.DataType = ElredorDataType.Null;
+                            fpa.DataType = null;
                         }
 
                         fpa.ArgName = arg.ArgName;
@@ -767,7 +767,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 // An unknown server data type is shown to the user and mapped to Unknown;
                 // ValueToString then throws for that type.
                 System.Windows.Forms.MessageBox.Show(Properties.Resources.MSGRPTCNTRLUNKNOWNTYPE + " '" + serverDataType + "'");
-                return Datatype.Unknown;
+                return Datatype.TypeUnknown;
             }
         }
         #endregion // Server Dim Function Items

@@ -29,6 +29,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// itself are not handled again as user input.
         /// </summary>
         private bool mDropCallback = false;
+        private MainWorkbook mMainCtrl;
 
         private IContainer components = null;
         private SplitContainer splitContainer1;
@@ -116,7 +117,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// </summary>
         public void SelectDesignRow(IDesignRow designRow)
         {
-            if (designRow.DesignType == DesignType.DesignColumn)
+            if (designRow.DesignType == DesignType.DesignColumns)
             {
                 reportGridPane.RowColumnDesignColumn.FillCombo();
                 reportGridPane.RowColumnDesignColumn.Update(designRow);
@@ -411,7 +412,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     ReportController.MainCtrl.UpdateGui(false, false, true, false, false);
                     reportGridPane.SetRowSelection(location);
                     break;
-                case LocationType.ReportParameter:
+                case LocationType.StdParameterDesign:
                 case LocationType.ParameterComboItem:
                 case LocationType.Interrow:
                 case LocationType.ReportHeading:

@@ -145,7 +145,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       {
          // Records in shared controller state that the value list was opened from the sheet
          // criteria grid.
-         ReportController.LovLocation.Type = LocationType.SheetCriteriaGrid;
+         ReportController.LovLocation.Type = LocationType.CriteriaSheet;
       }
 
       /// <summary>
@@ -167,14 +167,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       {
          // The tab indices below are fixed positions and must follow the tab order in
          // mFilterCriteriaTabs. Other location types leave the selection unchanged.
-         if (location.Type == LocationType.SheetCriteriaGrid)
+         if (location.Type == LocationType.CriteriaSheet)
          {
             this.mFilterCriteriaTabs.TabControl.SelectedIndex = 1;
             // Only criteria grid locations are passed on, so focus can reach the item inside the
             // grid.
             this.mFilterCriteriaTabs.SetFocus(location);
          }
-         else if (location.Type == LocationType.SheetSlicer)
+         else if (location.Type == LocationType.SheetSlicers)
          {
             this.mFilterCriteriaTabs.TabControl.SelectedIndex = 2;
          }

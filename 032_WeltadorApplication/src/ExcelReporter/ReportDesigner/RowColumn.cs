@@ -36,6 +36,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       private RepeaterForm mRepeaterForm;
       private bool nameChanged = false;
       private DesignRowOptions mDesignRowOptions;
+      private MainWorkbook mMainCtrl;
 
       private System.ComponentModel.IContainer components;
       private System.Windows.Forms.Panel panel1;
@@ -96,12 +97,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
           // current mDesignRow.
           if (mType == DesignType.DesignRows)
          {
-            ReportController.LovLocation.Type = LocationType.DataSourceColumnGridRow;
+            ReportController.LovLocation.Type = LocationType.CriteriaDesignRow;
             ReportController.LovLocation.DesignRow = mDesignRow.Id;
          }
          else
          {
-            ReportController.LovLocation.Type = LocationType.DataSourceColumnGridCol;
+            ReportController.LovLocation.Type = LocationType.CriteriaDesignCol;
             ReportController.LovLocation.DesignCol = mDesignRow.Id;
          }
       }
@@ -542,15 +543,15 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
          switch (location.Type)
          {
-            case LocationType.DataSourceColumnCol:
-            case LocationType.DataSourceColumnGridCol:
-            case LocationType.DataSourceRepeaterCol:
+            case LocationType.DesignColumn:
+            case LocationType.CriteriaDesignCol:
+            case LocationType.RepeaterCol:
                mDesignSection = location.Sheet.DesignSectionColumns;
                designRow      = location.DesignCol;
                break;
-            case LocationType.DataSourceColumnRow:
-            case LocationType.DataSourceColumnGridRow:
-            case LocationType.DataSourceRepeaterRow:
+            case LocationType.DesignRow:
+            case LocationType.CriteriaDesignRow:
+            case LocationType.RepeaterRow:
                mDesignSection = location.Sheet.DesignSectionRows;
                designRow      = location.DesignRow;
                break;
@@ -592,23 +593,23 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
          switch (location.Type)
          {
-            case LocationType.DataSourceColumnCol:
-            case LocationType.DataSourceColumnRow:
-            case LocationType.DataSourceRepeaterCol:
-            case LocationType.DataSourceRepeaterRow:
+            case LocationType.DesignColumn:
+            case LocationType.DesignRow:
+            case LocationType.RepeaterCol:
+            case LocationType.RepeaterRow:
                mRepeaterForm.SetFocus(location);
                break;
-            case LocationType.DataSourceColumnGridCol:
-            case LocationType.DataSourceColumnGridRow:
+            case LocationType.CriteriaDesignCol:
+            case LocationType.CriteriaDesignRow:
                mFilterCriteriaTabs.TabControl.SelectedIndex = 0;
                mFilterCriteriaTabs.SetFocus(location);
                break;
          }
          switch (location.Type)
          {
-            case LocationType.DataSourceColumnCol:
-            case LocationType.DataSourceColumnGridCol:
-            case LocationType.DataSourceRepeaterCol:
+            case LocationType.DesignColumn:
+            case LocationType.CriteriaDesignCol:
+            case LocationType.RepeaterCol:
                // The buttons change only for a real start/stop range. Creating is allowed only
                // when no row is current and MainCtrl reports none selected for this type. Removing
                // is always the opposite of creating.
@@ -618,9 +619,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                   buttonRemoveRow.Enabled = !buttonNewDesignColumn.Enabled;
                }
                break;
-            case LocationType.DataSourceColumnRow:
-            case LocationType.DataSourceColumnGridRow:
-            case LocationType.DataSourceRepeaterRow:
+            case LocationType.DesignRow:
+            case LocationType.CriteriaDesignRow:
+            case LocationType.RepeaterRow:
                if (location.StartIndex > -1 && location.StopIndex > -1)
                {
                   buttonNewDesignColumn.Enabled = mDesignRow == null && ReportController.MainCtrl.NoDesignRowsSelected(DesignType.DesignRows);
@@ -744,7 +745,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
          // The tab last used here is restored only if the previous call also came from this
          // control. Indices outside 0..2 fall back to 2.
-         if (ReportController.LastControl == LocationType.DataSourceColumnRow)
+         if (ReportController.LastControl == LocationType.DesignRow)
          {
              if (ReportController.LastTabIndex >= 0 && ReportController.LastTabIndex <= 2)
              {
@@ -756,7 +757,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
              }
          }
 
-         ReportController.LastControl = LocationType.DataSourceColumnRow;
+         ReportController.LastControl = LocationType.DesignRow;
          ReportController.LastTabIndex = mFilterCriteriaTabs.TabControl.SelectedIndex;
       }
 

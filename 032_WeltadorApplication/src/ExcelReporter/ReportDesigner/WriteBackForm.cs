@@ -14,7 +14,6 @@ using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using System.Collections;
-using Microsoft.Win32;
 using Weltador.Application.ExcelReporter.Properties;
 using Weltador.Application.ExcelReporter.Writeback;
 using System.Collections.ObjectModel;
@@ -535,7 +534,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             if (fillControls)
             {
-                mSetStatus.Text = IWriteBackDataSet.StatusToText(WritebackStatus.New);
+                mSetStatus.Text = IWriteBackDataSet.StatusToText(WritebackStatus.Collected);
                 if (mAllDataSets.Count > 0)
                 {                    
                     toolStripButtonCollectiveWriteback.Enabled = true;
@@ -1056,7 +1055,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         // whose key matches one of them is dropped. Any other unchanged row is
                         // kept and marks the set as changed, so a row cached as Ok stays in the
                         // modified set.
-                        ReadOnlyDictionary<string, IWriteBackRow> validPrvRows = new ReadOnlyDictionary<string, IWriteBackRow>(previousWritebackCache.Where(kv => kv.Value.Status != WritebackStatus.Ok).ToDictionary(kv => kv.Key, kv => kv.Value));
+                        ReadOnlyDictionary<string, IWriteBackRow> validPrvRows = new ReadOnlyDictionary<string, IWriteBackRow>(previousWritebackCache.Where(kv => kv.Value.Status != WritebackStatus.Processed).ToDictionary(kv => kv.Key, kv => kv.Value));
 
                         if (validPrvRows.ContainsKey(key))
                         {
@@ -1393,13 +1392,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 // ok.png and RuleError shows error.png.
                 switch (possibleRow.Status)
                 {
-                    case WritebackStatus.New:
+                    case WritebackStatus.Collected:
                         dataGridWriteBack.Rows[i].Cells[writebackStatusColIndex].Value = mImageList.Images[3];
                         break;
                     case WritebackStatus.ProcessedWithError:
                         dataGridWriteBack.Rows[i].Cells[writebackStatusColIndex].Value = mImageList.Images[2];
                         break;
-                    case WritebackStatus.Ok:
+                    case WritebackStatus.Processed:
                         dataGridWriteBack.Rows[i].Cells[writebackStatusColIndex].Value = mImageList.Images[0];
                         // to handle writeback on the fly, need to cache the writeback values. 
                         // this cache will be used to identify that report at server does not have latest information. 
@@ -1706,7 +1705,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                     foreach (IWriteBackRow row in dataSet.Rows)
                     {
-                        if (row.SelectiveWriteBack && row.Status == WritebackStatus.Ok)
+                        if (row.SelectiveWriteBack && row.Status == WritebackStatus.Processed)
                         {
                             // normal writeback
                             if (row.WbRowAggregateLevel == WritebackRowAggregateLevel.DbSourceRow)
@@ -1829,13 +1828,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             switch (status)
             {
                 // Only Ok shows the success image; New also shows the error image.
-                case WritebackStatus.New:
+                case WritebackStatus.Collected:
                     pictureBoxWbStatus.Image = Resources.big_error;
                     break;
                 case WritebackStatus.ProcessedWithError:
                     pictureBoxWbStatus.Image = Resources.big_error;
                     break;
-                case WritebackStatus.Ok:
+                case WritebackStatus.Processed:
                     pictureBoxWbStatus.Image = Resources.big_ok;
                     break;
                 case WritebackStatus.RuleError:
@@ -1904,13 +1903,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 // Only Ok gets ok.png; New, Error and RuleError all get error.png.
                 switch (writebackDataSet.Status)
                 {
-                    case WritebackStatus.New:
+                    case WritebackStatus.Collected:
                         dataGridViewSetStatus.Rows[i].Cells[ColumnStatus.Index].Value = mImageList.Images[1];
                         break;
                     case WritebackStatus.ProcessedWithError:
                         dataGridViewSetStatus.Rows[i].Cells[ColumnStatus.Index].Value = mImageList.Images[1];
                         break;
-                    case WritebackStatus.Ok:
+                    case WritebackStatus.Processed:
                         dataGridViewSetStatus.Rows[i].Cells[ColumnStatus.Index].Value = mImageList.Images[0];
                         break;
                     case WritebackStatus.RuleError:

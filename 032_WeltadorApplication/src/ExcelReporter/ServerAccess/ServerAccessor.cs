@@ -65,6 +65,9 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
 
         public SessionContext SessionContext { get; set; }
 
+        /// <summary>The connection to the server: the log-on session, null while not logged on.</summary>
+        public SessionContext Connection => SessionContext;
+
         bool languageInstalled = true;
         private string userId = string.Empty;
         private string username = string.Empty;
@@ -220,7 +223,7 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
             {
                 // Only SIMPLE functions are kept; the list is cleared first, so functions of other
                 // types are not left in it from an earlier load.
-                if (functionParameter.FunctionType.Equals(XlrFunctionType.SIMPLE))
+                if (functionParameter.FunctionType.Equals(XlrFunctionType.SimpleFunction))
                 {
                     FunctionParameter fParam = FunctionParameterUtil.CreateFunctionParam(functionParameter);
                     BrSystemTemplate.Instance.AllSimpleFunctions.Add(fParam);
@@ -279,7 +282,7 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
                 // because an empty BrbaseProperty is used in its place.
                 ReportController.WeltadorCloudBrMajorVersion = (properties.FirstOrDefault(p => p.Name.Equals("WELTADOR_BR_MAJOR_VERSION")) ?? new BrbaseProperty()).Value;
                 ReportController.WeltadorCloudBrVersion = (properties.FirstOrDefault(p => p.Name.Equals("WELTADOR_BR_VERSION")) ?? new BrbaseProperty()).Value;
-                ReportController.WeltadorCloudDownloadUrl = (this.GetElredorSetting(SystemParameterNames.WRS_MSI_DOWNLOAD_URL) ?? new ElredorSetting()).Value;
+                ReportController.WeltadorCloudDownloadUrl = (this.GetElredorSetting(SystemParameterNames.DOWNLOAD_URL) ?? new ElredorSetting()).Value;
             }
             catch (Exception ex)
             {
@@ -860,11 +863,11 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
             newCloneRequest.StructureItemValue = sourceRequest.StructureItemValue;
             newCloneRequest.StructureItemId = sourceRequest.StructureItemId;
             newCloneRequest.ValueIsParameter = sourceRequest.ValueIsParameter;
-            // With AUTO selected the source type is left unset; otherwise anything other than FAC
-            // is stored as CUB.
-            if (!Br.Core.ContainerObjects.BrDesignTemplate.Instance.ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.AUTO.ToString()))
+            // With no source type selected it is left unset; otherwise anything other than OnLine
+            // is stored as DataMart.
+            if (!Br.Core.ContainerObjects.BrDesignTemplate.Instance.ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NotDefined.ToString()))
             {
-                newCloneRequest.SourceType = Br.Core.ContainerObjects.BrDesignTemplate.Instance.ReportBook.SelectedSourceType == XlrSourceType.FAC.ToString() ? XlrSourceType.FAC : XlrSourceType.CUB;
+                newCloneRequest.SourceType = Br.Core.ContainerObjects.BrDesignTemplate.Instance.ReportBook.SelectedSourceType == Br.Server.BrClientReportExecutionHandler.XlrSourceType.OnLine.ToString() ? Br.Server.BrClientReportExecutionHandler.XlrSourceType.OnLine : Br.Server.BrClientReportExecutionHandler.XlrSourceType.DataMart;
             }
             int cloneChildRequestNo = 0; // Preserve the order of the parent items. 
             foreach (Br.Core.DesignModel.StructureRepeaters.StructureRequestParent parentItem in sourceRequest.ParentItems)

@@ -160,14 +160,14 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          {
             structRequest.StructureItemValue = structureItemValue;
          }
-         // The source type is left unset for the Rd data source. Any other selection maps to
-         // PARAMETER only when it matches that name exactly, and to DATASOURCE otherwise.
-         if (!ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.WeltadorRdDataSource.ToString()))
-             structRequest.SourceType = ReportBook.SelectedSourceType == Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.PARAMETER.ToString()
+         // The source type is left unset when none is defined. Any other selection maps to
+         // OnLine only when it matches that name exactly, and to DataMart otherwise.
+         if (!ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NotDefined.ToString()))
+             structRequest.SourceType = ReportBook.SelectedSourceType == Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.OnLine.ToString()
                                             ? Weltador.Application.Br.Server.BrClientReportExecutionHandler.
-                                                  XlrSourceType.PARAMETER
+                                                  XlrSourceType.OnLine
                                             : Weltador.Application.Br.Server.
-                                                  BrClientReportExecutionHandler.XlrSourceType.DATASOURCE;
+                                                  BrClientReportExecutionHandler.XlrSourceType.DataMart;
          
          structRequest.ValueIsParameter = valueIsParam;
 
@@ -233,12 +233,12 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          {
             structRequest.StructureItemValue = sourceRequest.StructureItemValue;
          }
-         if (!ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.WeltadorRdDataSource.ToString()))
-             structRequest.SourceType = ReportBook.SelectedSourceType == Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.PARAMETER.ToString()
+         if (!ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NotDefined.ToString()))
+             structRequest.SourceType = ReportBook.SelectedSourceType == Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.OnLine.ToString()
                                             ? Weltador.Application.Br.Server.BrClientReportExecutionHandler.
-                                                  XlrSourceType.PARAMETER
+                                                  XlrSourceType.OnLine
                                             : Weltador.Application.Br.Server.BrClientReportExecutionHandler.
-                                                  XlrSourceType.DATASOURCE;
+                                                  XlrSourceType.DataMart;
          structRequest.ValueIsParameter = sourceRequest.ValueIsParameter;
 
          int index = 0;
@@ -351,10 +351,10 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          {
             structRequest.StructureItemValue = structureItemValue;
          }
-         if (!ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.WeltadorRdDataSource.ToString()))
-            structRequest.SourceType = ReportBook.SelectedSourceType == XlrSourceType.PARAMETER.ToString()
-                                           ? XlrSourceType.PARAMETER
-                                           : XlrSourceType.DATASOURCE;
+         if (!ReportBook.SelectedSourceType.Equals(XlrEnabledSourceType.NotDefined.ToString()))
+            structRequest.SourceType = ReportBook.SelectedSourceType == Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.OnLine.ToString()
+                                           ? Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.OnLine
+                                           : Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrSourceType.DataMart;
          // Always false, because every parameter value has already been resolved to its default.
          structRequest.ValueIsParameter = false;
 

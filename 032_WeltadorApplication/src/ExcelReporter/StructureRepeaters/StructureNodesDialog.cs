@@ -57,7 +57,7 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
       /// <summary>
       /// This variable store the selected filter method
       /// </summary>
-      private StructRepeaterFilterMethod filterMethod = StructRepeaterFilterMethod.ALL;
+      private StructRepeaterFilterMethod filterMethod = StructRepeaterFilterMethod.Na;
       /// <summary>
       /// This varialbe is to store the structure repeater
       /// </summary>
@@ -157,11 +157,11 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          comboBoxIncludeOptions.Items.Add(Properties.MSGSTRUCTINCINDIRECTLYATTACHED);
 
          // Any filter method other than direct or indirect is shown as include all.
-         if (repeater.StructLeafFilterMethod == StructLeafFilterMethod.STRUCT_DIRECT)
+         if (repeater.StructLeafFilterMethod == StructLeafFilterMethod.Directly)
          {
             comboBoxIncludeOptions.Text = Properties.MSGSTRUCTINCDIRECTLYATTACHED;
          }
-         else if (repeater.StructLeafFilterMethod == StructLeafFilterMethod.STRUCT_INDIRECT)
+         else if (repeater.StructLeafFilterMethod == StructLeafFilterMethod.Indirectly)
          {
             comboBoxIncludeOptions.Text = Properties.MSGSTRUCTINCINDIRECTLYATTACHED;
          }
@@ -265,17 +265,17 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
             // one, yields ALL.
             if (comboBoxIncludeOptions.Text == Properties.MSGSTRUCTINCLUDEALL)
             {
-               return StructLeafFilterMethod.ALL;
+               return StructLeafFilterMethod.All;
             }
             else if (comboBoxIncludeOptions.Text == Properties.MSGSTRUCTINCDIRECTLYATTACHED)
             {
-               return StructLeafFilterMethod.STRUCT_DIRECT;
+               return StructLeafFilterMethod.Directly;
             }
             else if (comboBoxIncludeOptions.Text == Properties.MSGSTRUCTINCINDIRECTLYATTACHED)
             {
-               return StructLeafFilterMethod.STRUCT_INDIRECT;
+               return StructLeafFilterMethod.Indirectly;
             }
-            return StructLeafFilterMethod.ALL;
+            return StructLeafFilterMethod.All;
          }
       }
 
@@ -586,7 +586,7 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          }
          else
          {
-            // An empty node box reopens the level box only for structures that have a JOIN_VALUE
+            // An empty node box reopens the level box only for structures that have a level id
             // item.
             if (AccountingStructure())
             {
@@ -949,7 +949,7 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          this.buttonLovLevel.Enabled = true;
          this.buttonLovNode.Enabled = true;
 
-         // A level parameter is offered only for structures that have a JOIN_VALUE item.
+         // A level parameter is offered only for structures that have a level id item.
          if (!AccountingStructure())
          {
             this.textBoxSelectedLevel.Enabled = false;
@@ -992,14 +992,14 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          // The parent of the repeater field is the structure type whose items are looked up.
          string structureTypeId = ((DimensionItem)repeater.Field).Parent.Id;
          MetaDataItem structureItem = null;
-         // Level values come from the JOIN_VALUE item and node values from the JOIN_NODE item.
+         // Level values come from the level id item and node values from the node id item.
          if (repeaterCriteria == StructureRepeaterCriteria.Level)
          {
-            structureItem = BrSystemTemplate.Instance.GetStructureTypeItem(structureTypeId, StructureItemType.JOIN_VALUE);
+            structureItem = BrSystemTemplate.Instance.GetStructureTypeItem(structureTypeId, StructureItemType.LevelId);
          }
          else if (repeaterCriteria == StructureRepeaterCriteria.Node)
          {
-            structureItem = BrSystemTemplate.Instance.GetStructureTypeItem(structureTypeId, StructureItemType.JOIN_NODE);
+            structureItem = BrSystemTemplate.Instance.GetStructureTypeItem(structureTypeId, StructureItemType.NodeId);
          }
 
          MetaDataItem structureDimensionItem = new DimensionItem(((DimensionItem)structureItem).ItemName, ((DimensionItem)structureItem).ConnectedStructureItem, structureItem.Type, false, true);
@@ -1016,7 +1016,7 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
                System.Windows.Forms.MessageBox.Show(Properties.MSGSTRUCTNOTEXIST, ReportController.ApplicationName);
                return;
             }
-            bool parameterUsed = lovDialog.SetLovParameters(structureDimensionItem, ReportOperator.Equal, LovDisplayType.BOTH, ParentValueDisplayMode.NONE, structureDimensionItem.Type, LovDisplayType.BOTH);
+            bool parameterUsed = lovDialog.SetLovParameters(structureDimensionItem, ReportOperator.Equal, LovDisplayType.BOTH, ParentValueDisplayMode.None, structureDimensionItem.Type, LovDisplayType.BOTH);
             // The dialog is shown only when SetLovParameters returns true.
             if (parameterUsed)
             {
@@ -1082,10 +1082,10 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
       /// <returns>True if Accounting Structure, False if not</returns>
       private bool AccountingStructure()
       {
-         // A structure counts as an accounting structure exactly when its type has a JOIN_VALUE
+         // A structure counts as an accounting structure exactly when its type has a level id
          // item.
          string structureTypeId = ((DimensionItem)repeater.Field).Parent.Id;
-         MetaDataItem structureItem = BrSystemTemplate.Instance.GetStructureTypeItem(structureTypeId, StructureItemType.JOIN_VALUE);
+         MetaDataItem structureItem = BrSystemTemplate.Instance.GetStructureTypeItem(structureTypeId, StructureItemType.LevelId);
          if (structureItem == null)
             return false;
          return true;

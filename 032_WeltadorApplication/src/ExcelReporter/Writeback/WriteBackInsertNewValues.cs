@@ -404,8 +404,8 @@ namespace Weltador.Application.ExcelReporter.Writeback
             {
                 dataGridViewInsertNewValues.ClearSelection();
                 lov.Location = PointToScreen(this.Location);
-                if (lov.SetLovParameters(metaDataItem, ReportOperator.Equal, LovDisplayType.Descriptions,
-                                               ParentValueDisplayMode.None, metaDataItem.Type, LovDisplayType.Descriptions))
+                if (lov.SetLovParameters(metaDataItem, ReportOperator.Equal, LovDisplayType.DescriptionOnly,
+                                               ParentValueDisplayMode.None, metaDataItem.Type, LovDisplayType.DescriptionOnly))
                 {
                     rowIndex = currentCell.RowIndex;
                     dataGridViewInsertNewValues.CurrentCell = dataGridViewInsertNewValues[currentCell.ColumnIndex, rowIndex];

@@ -1161,7 +1161,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                             }
                         }
 
-                        if (dataType == Datatype.Char)
+                        if (dataType == Datatype.TypeString)
                         {
                             if (wbType == Writebacktype.KeyItem)
                             {

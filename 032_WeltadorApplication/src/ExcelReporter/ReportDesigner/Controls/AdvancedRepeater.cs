@@ -169,14 +169,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             checkBoxEnableWBInsertValues.Enabled = false;
             foreach (IWriteBackItem wbItem in writeBackItems.Values)
             {
-                if (repeater.DesignRow.DesignType == DesignType.Vertical)
+                if (repeater.DesignRow.DesignType == DesignType.DesignRows)
                 {
                     if (wbItem.RowIndex < repeater.FirstLine || wbItem.RowIndex > repeater.LastLine)
                         continue;
                     checkBoxEnableWBInsertValues.Enabled = true;
                     break;
                 }
-                else if (repeater.DesignRow.DesignType == DesignType.Horizontal)
+                else if (repeater.DesignRow.DesignType == DesignType.DesignColumns)
                 {
                     if (wbItem.ColIndex >= repeater.FirstLine && wbItem.ColIndex <= repeater.LastLine)
                     {

@@ -615,12 +615,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                 if ((param.DimensionItemId != null && param.DimensionItemId == itemId) || (param.FactItemId != null && param.FactItemId == itemId))
                 {
                     Location location = new Location();
-                    location.Type = LocationType.Parameter;
+                    location.Type = LocationType.StdParameterDesign;
                     location.ParameterId = param.ParameterName;
                     // The scan runs before param.Used is read, so Used reflects the current
                     // design.
                     ParameterController.ScanForUsedParameters(false, false, param.ParameterName);
-                    ResultItem resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.Parameter);
+                    ResultItem resultItem = new ResultItem(ReportController.SearchResultItems.Count + 1, location, LocationType.StdParameterDesign);
 
                     if (param.Used)
                     {
@@ -962,7 +962,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                         case LocationType.CellCriteria:
                             ReplaceCellCriterias(resultItem.Location, itemId);
                             break;
-                        case LocationType.Parameter:
+                        case LocationType.StdParameterDesign:
                             ReplaceItemInParameters(itemId);
                             break;
                         default:
@@ -1527,7 +1527,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                             RemoveCellCriterias(resultItem.Location);
                             removedCriteria = true;
                             break;
-                        case LocationType.Parameter:
+                        case LocationType.StdParameterDesign:
                             // Used-parameter cells must be cleared while the parameters still
                             // exist, because the scan finds them through the parameters bound to
                             // the item. RemoveParameters then deletes those parameters.

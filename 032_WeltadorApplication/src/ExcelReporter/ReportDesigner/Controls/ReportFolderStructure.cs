@@ -1259,7 +1259,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                 // The context menu appears only in Normal report mode, only when the click lands
                 // on the selected row, and only for version rows. Folder and report-set rows get
                 // no menu.
-                if (listViewReportVersions.SelectedItems.Count > 0 && listViewReportVersions.SelectedItems[0].Bounds.Contains(e.Location) && BrSystemTemplate.Instance.Mode == Weltador.Application.Br.Core.Enumerations.ReportMode.Normal)
+                if (listViewReportVersions.SelectedItems.Count > 0 && listViewReportVersions.SelectedItems[0].Bounds.Contains(e.Location) && BrSystemTemplate.Instance.Mode == Weltador.Application.Br.Core.Enumerations.ReportMode.Design)
                 {
                     if (listViewReportVersions.SelectedItems[0] is ReportListViewItem)
                     {

@@ -44,7 +44,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Error
             this.labelDescription = new System.Windows.Forms.Label();
             this.panelBottom = new System.Windows.Forms.Panel();
             this.buttonClose = new System.Windows.Forms.Button();
-            this.errorList1 = new Weltador.Application.ExcelReporter.ReportDesigner.Error.ErrorList();
+            this.errorList1 = new Weltador.Application.ExcelReporter.ReportDesigner.ErrorList();
             this.toolTipButton = new System.Windows.Forms.ToolTip(this.components);
             this.panelTop.SuspendLayout();
             this.panelBottom.SuspendLayout();

@@ -1,4 +1,6 @@
 using BrClientReportExecutionHandler = Weltador.Application.Br.Server.BrClientReportExecutionHandler;
+using BrClientFrameworkServicesHandler = Weltador.Application.Br.Server.BrClientFrameworkServicesHandler;
+using BrClientReportArchiveHandler = Weltador.Application.Br.Server.BrClientReportArchiveHandler;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -607,7 +609,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
         {
             XlrTemplate template = null;
             var templateIds = new List<string>();
-            if (mode == Weltador.Application.Br.Core.Enumerations.OperationMode.Publish)
+            if (mode == Weltador.Application.Br.Core.Enumerations.OperationMode.Republish)
             {
                 templateIds.Add(ReportController.RePublishTemplateId);
                 template = ServerAccessor.Instance.GetXlrTemplate(
@@ -766,10 +768,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
             {
                 switch (mode)
                 {
-                    case Weltador.Application.Br.Core.Enumerations.OperationMode.Save:
+                    case Weltador.Application.Br.Core.Enumerations.OperationMode.ReSave:
                         ServerAccessor.Instance.Save(dsodTemplate, execCrudContainer, true);
                         break;
-                    case Weltador.Application.Br.Core.Enumerations.OperationMode.Publish:
+                    case Weltador.Application.Br.Core.Enumerations.OperationMode.Republish:
                         ServerAccessor.Instance.Publish(dsodTemplate, execCrudContainer);
                         break;
                 }
