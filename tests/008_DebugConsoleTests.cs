@@ -141,7 +141,12 @@ namespace Weltador.Tests.Part008
 
         private static T OnMonitor<T>(Form monitor, Func<T> work)
         {
-            return (T)monitor.Invoke(work);
+            // the console may make its window again while it loads its settings: wait for the new handle
+            for (int i = 0; ; i++)
+            {
+                try { return (T)monitor.Invoke(work); }
+                catch (InvalidOperationException) when (!monitor.IsHandleCreated && i < 100) { Thread.Sleep(100); }
+            }
         }
 
         private static Control Named(Form monitor, string name)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Weltador.Application.AiimJobManagement;
 using Weltador.Application.PlantDesign.Driver;
+using Weltador.Application.PlantDesign.Migration;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Application.PlantDesign.Migration.Manager;
 using Weltador.Elredor.AccessProvider;
@@ -103,17 +104,14 @@ namespace Weltador.Tests.Part017
         }
 
         private const string HelpBaseSelect = "SELECT VALUE FROM Elredor_setting where PARAMETER like 'URL_HELP_BASE'";
-        private const string ObjectCountSelect = "SELECT count(*) FROM PLANT_OBJECT where std_sq = 7 and plt_sq = 1";
 
         /// <summary>
-        /// What the server holds before a run: the help setting, job J1 with its export properties
-        /// (plant P1 and its design objects), plant P1 and two of its objects, saved through the
-        /// program's own client proxies (034, 038, 046).
+        /// What the server holds before a run: the help setting and job J1 with export active, saved
+        /// through the program's own client proxies (034, 038).
         /// </summary>
-        private void SetUpJobWithPlantObjects()
+        private void SetUpJob()
         {
             server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
-            server.SetPlsqlRows(ObjectCountSelect, new Dictionary<string, object> { { "COUNT(*)", 2 } });
             ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
             connection.CatchExceptions = false;
             ElredorActivityContext context = new ElredorActivityContext(connection, "");
@@ -128,12 +126,30 @@ namespace Weltador.Tests.Part017
             JobPropertyDriver properties = new JobPropertyDriver();
             properties.Connection = connection;
             properties.SaveJobProperty("J1", "EXPORT", "MAIN", "ACTIVE", "True");
+            properties.SaveJobProperty("J1", "IMPORT", "MAIN", "ACTIVE", "True");
+            properties.SaveJobProperty("J1", "IMPORT", "PLANT", "PLANT_NAME", "P1");
+        }
+
+        /// <summary>
+        /// Plant P1 (standard 7) with two design objects on the server, and job J1 exporting them.
+        /// </summary>
+        private void SetUpPlantObjects()
+        {
+            server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT where std_sq = 7 and plt_sq = 1"
+                + " and (OBJSTATE = 'UnderDesign' OR OBJSTATE = 'ReDesign' OR OBJSTATE = 'PlannedForScrap' OR OBJSTATE = 'Completed')"
+                + " and (OPERATIONAL_STATUS_DB = 'PLANNED_FOR_OP' OR OPERATIONAL_STATUS_DB = 'IN_OPERATION' OR OPERATIONAL_STATUS_DB = 'OUT_OF_OPERATION'"
+                + " OR OPERATIONAL_STATUS_DB = 'SCRAPPED' OR OPERATIONAL_STATUS_DB = 'NOT_APPLICABLE')", new Dictionary<string, object> { { "COUNT(*)", 2 } });
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            JobPropertyDriver properties = new JobPropertyDriver();
+            properties.Connection = connection;
             properties.SaveJobProperty("J1", "EXPORT", "Plant", "CHECKED", "True");
             properties.SaveJobProperty("J1", "EXPORT", "PLANT", "PLANT_NAME", "P1");
             properties.SaveJobProperty("J1", "EXPORT", "PLANT", "PLANT", "1");
             properties.SaveJobProperty("J1", "EXPORT", "DesignObject", "CHECKED", "True");
-
-            Weltador.Application.PlantDesignManagement.ServerInterface plantDesign = new Weltador.Application.PlantDesignManagement.ServerInterface(context);
+            properties.SaveJobProperty("J1", "IMPORT", "Plant", "CHECKED", "True");
+            properties.SaveJobProperty("J1", "IMPORT", "DesignObject", "CHECKED", "True");
+            Weltador.Application.PlantDesignManagement.ServerInterface plantDesign = new Weltador.Application.PlantDesignManagement.ServerInterface(new ElredorActivityContext(connection, ""));
             PlantPlant plant = new PlantPlant();
             plant.PltSq.SetValue(1);
             plant.StdSq.SetValue(7);
@@ -151,6 +167,22 @@ namespace Weltador.Tests.Part017
                 pump.Denom1.SetValue("Pump " + i);
                 plantDesign.PlantObjectManagement.SavePlantObject(ref pump);
             }
+        }
+
+        private static void Invoke(MainForm form, string method, params object[] args)
+        {
+            typeof(MainForm).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        private IList<string> HistoryActions(string jobId = "J1")
+        {
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            AiimJobHistory condition = new AiimJobHistory();
+            condition.JobId.SetValue(jobId);
+            AiimJobHistoryTable history = new Weltador.Application.AiimJobManagement.ServerInterface(new ElredorActivityContext(connection, "")).AiimJobHistoryManagement
+                .QueryAiimJobHistory(condition, new Weltador.Elredor.Data.ElredorQueryOptions(-1, -1));
+            return Enumerable.Range(0, history.Count).Select(i => history[i].Action.GetValue()).ToList();
         }
 
         /// <summary>
@@ -174,20 +206,11 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
-        public void ScratchH17()
-        {
-            AiimJobDataSet ds = new AiimJobDataSet();
-            var bl = new Weltador.Elredor.Data.ElredorMasterBindingList();
-            bl.DataSet = ds;
-            var pdc = ((System.ComponentModel.ITypedList)bl).GetItemProperties(null);
-            Console.WriteLine("count " + pdc.Count + " find " + pdc.Find("CreatedDay", true) + " names " + string.Join(",", pdc.Cast<System.ComponentModel.PropertyDescriptor>().Select(p => p.Name)));
-        }
-
-        [Fact]
-        public void UnattendedRunExportsTheJobAndWritesTheScheduledTaskLog()
+        public void UnattendedRunExportsThePlantObjectsAndWritesTheScheduledTaskLog()
         {
             string exe = InstallProgram(Path.Combine(dataPath, "program"));
-            SetUpJobWithPlantObjects();
+            SetUpJob();
+            SetUpPlantObjects();
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" \"username=alice;password=secret;host=" + server.Url + ";job=J1;task=Export\"")
             {
                 UseShellExecute = false,
@@ -195,16 +218,195 @@ namespace Weltador.Tests.Part017
             };
             using (Process program = Process.Start(start))
             {
-                bool ended = program.WaitForExit(20000);
+                bool ended = program.WaitForExit(60000);
                 if (!ended) program.Kill();
-                Console.WriteLine(string.Join("\n", server.Log));
                 Assert.True(ended, "the unattended run did not end");
             }
             string log = File.ReadAllText(Path.Combine(dataPath, "program", "logs", "ScheduledTaskLog.txt"));
-            Console.WriteLine(log);
-            Console.WriteLine(string.Join("\n", server.Log));
-            foreach (string f in Directory.GetFiles(Path.Combine(dataPath, "program"), "*", SearchOption.AllDirectories).Where(f => !f.EndsWith(".dll") && !f.EndsWith(".pdb")))
-                Console.WriteLine(f + " " + new FileInfo(f).Length + (f.EndsWith(".log") ? File.ReadAllText(f) : ""));
+            Assert.StartsWith("Started :", log);
+            Assert.Contains("Finished :", log);
+            Assert.DoesNotContain("Failed", log);
+            System.Xml.Linq.XElement package = System.Xml.Linq.XElement.Load(Path.Combine(dataPath, "program", "xml", "J1", "Export.xml"));
+            System.Xml.Linq.XElement plant = package.Elements("Plant").Single();
+            Assert.Equal("P1", (string)plant.Element("Name"));
+            Assert.Equal(new[] { "PUMP-01", "PUMP-02" }, package.Elements("Object").Select(o => (string)o.Element("KeyA")).OrderBy(k => k).ToArray());
+            Assert.All(package.Elements("Object"), o => Assert.Equal((string)plant.Attribute("ID"), (string)o.Element("Plant")));
+            Assert.Contains(server.Log, l => l == "  USER PROPERTY alice/DEFAULTJOB=J1");
+            Assert.Contains(server.Log, l => l.EndsWith("AiimJobHistoryManagement.SaveAiimJobHistory"));
+        }
+        /// <summary>
+        /// Starts MainForm in this process as the program does (its folder is the runner's start-up
+        /// folder, where it keeps Server.xml), logs on through its dialog and runs the given steps.
+        /// Dialogs the steps open go to answerDialog; any other (an error message box) and any still
+        /// open after 30 s is closed and fails the test, so nothing is left waiting.
+        /// </summary>
+        private void RunMainForm(Action<MainForm> steps, Func<Form, bool> answerDialog)
+        {
+            string home = System.Windows.Forms.Application.StartupPath;
+            List<string> made = new List<string>();
+            foreach (string sub in new[] { "schema", "help", "plugins", "xml", "logs" })
+                if (!Directory.Exists(Path.Combine(home, sub)))
+                    made.Add(Directory.CreateDirectory(Path.Combine(home, sub)).FullName);
+            foreach (string file in new[] { "schema/WELTADORAssetInformationSchema.xml", "help/AIIMHelpLinks.xml" })
+                if (!File.Exists(Path.Combine(home, file)))
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(home, file));
+            if (!File.Exists(Path.Combine(home, "Server.xml")))
+                made.Add(Path.Combine(home, "Server.xml"));
+            List<string> unexpected = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            DateTime until = DateTime.Now.AddSeconds(30);
+            timer.Tick += delegate
+            {
+                foreach (Form open in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (open is MainForm || !open.Visible || open.Tag != null)
+                        continue;
+                    if (open is LogIn)
+                    {
+                        open.Tag = "answered";
+                        open.Controls.Find("comboBoxServer", true).Single().Text = server.Url;
+                        open.Controls.Find("textBoxUser", true).Single().Text = "alice";
+                        open.Controls.Find("textBoxPassword", true).Single().Text = "secret";
+                        ((Button)open.Controls.Find("buttonOK", true).Single()).PerformClick();
+                    }
+                    else if (DateTime.Now > until || !answerDialog(open))
+                    {
+                        // a message box (an error the program shows) or a dialog left open
+                        unexpected.Add(open.Text + ": " + open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(open));
+                        open.Close();
+                    }
+                    else
+                        open.Tag = "answered";
+                }
+            };
+            timer.Start();
+            MainForm form = new MainForm();
+            try
+            {
+                form.Show();
+                steps(form);
+            }
+            finally
+            {
+                timer.Stop();
+                form.Hide();
+                form.Dispose();
+                foreach (string path in made)
+                    if (Directory.Exists(path)) Directory.Delete(path, true); else File.Delete(path);
+            }
+            Assert.Empty(unexpected);
+        }
+
+        private static T Field<T>(MainForm form, string name)
+        {
+            return (T)typeof(MainForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        }
+
+        [Fact]
+        public void OptionsDialogKeepsTheTimeOutAndPathsInServerXml()
+        {
+            server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
+            ConfigurationData saved = null;
+            RunMainForm(form =>
+            {
+                Assert.Equal("alice", form.User);
+                Field<MenuItem>(form, "menuItemOptions").PerformClick();
+                using (FileStream stream = File.OpenRead(Path.Combine(form.DefaultApplicationFilePath, "Server.xml")))
+                    saved = (ConfigurationData)new XmlSerializer(typeof(ConfigurationData)).Deserialize(stream);
+            }, dialog =>
+            {
+                if (!(dialog is Options))
+                    return false;
+                dialog.Controls.Find("textBoxTimeout", true).Single().Text = "120";
+                dialog.Controls.Find("textBoxExportPath", true).Single().Text = "{ApplicationRoot}\\out";
+                ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                return true;
+            });
+
+            Assert.Equal("120", saved.Timeout);
+            Assert.Equal("{ApplicationRoot}\\out", saved.Paths.Single(p => p.FileType == "Export Root Path").Location);
+        }
+            [Fact]
+        public void AnalyseReportsAPackageAndRecordsItInTheJobHistory()
+        {
+            SetUpJob();
+            SetUpPlantObjects();
+            string report = null;
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
+                string package = Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml");
+                Directory.CreateDirectory(Path.GetDirectoryName(package));
+                File.WriteAllText(package, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><AIInstances schema=\"WELTADOR Asset Information\" version=\"1.0\">"
+                    + "<Object ID=\"7b0c55d4-5a43-4c43-9d57-1f1f0e2b0a03\" State=\"Added\" ImportState=\"NotImported\"><KeyA>PUMP-03</KeyA><Description>Pump 3</Description><Plant>5e7f2a10-3c5b-4f4e-8d0a-6a1b2c3d4e01</Plant></Object>"
+                    + "<Plant ID=\"5e7f2a10-3c5b-4f4e-8d0a-6a1b2c3d4e01\" State=\"Added\" ImportState=\"NotImported\"><Name>P1</Name></Plant></AIInstances>");
+                Invoke(form, "LoadControl", "AnalyzeIIP");
+                report = Field<AnalyzeInboundIntegrationPackage>(form, "analyzeInboundIntegrationPackage").ToStartAnalyze();
+            }, dialog => false);
+
+            // The package validated against the schema; its plant and objects were looked up on the server.
+            Assert.DoesNotContain(Environment.NewLine + "Object reference", report);
+            Assert.Contains("  QUERY PlantPlantManagement PLT_NAME=P1 -> 1 row(s)", server.Log);
+            Assert.Contains("INVOKE alice PlantObjectManagement.GetKeyAValuesForObjects", server.Log);
+            Assert.Equal(new[] { "Analyze2", "Analyze2" }, HistoryActions());
+        }
+
+        [Fact]
+        public void ImportReadsThePackageBackAndRecordsItInTheJobHistory()
+        {
+            SetUpJob();
+            SetUpPlantObjects();
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
+                Invoke(form, "LoadControl", "ExportOIP");
+                Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
+                Assert.True(File.Exists(Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml")));
+                Invoke(form, "LoadControl", "ImportIIP");
+                Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
+                Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
+            }, dialog => false);
+
+            // The two exported objects went back to the server in one import call.
+            int import = server.Log.IndexOf("INVOKE alice PlantObjectManagement.ImportPlantObjects");
+            Assert.True(import >= 0);
+            Assert.Equal(2, server.Log.Skip(import + 1).TakeWhile(l => l.StartsWith("  KEEP PlantObjectManagement")).Count());
+            Assert.Equal(new[] { "Export", "Export", "Import", "Import" }, HistoryActions());
+        }
+
+        [Fact]
+        public void NewJobTypedInTheJobDetailIsSavedWithItsIdAndExported()
+        {
+            server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
+            RunMainForm(form =>
+            {
+                Invoke(form, "jobPortlet1_DetailClicked", form, EventArgs.Empty);
+                JobDetail detail = Field<JobDetail>(form, "jobDetail");
+                ToolBar toolBar = (ToolBar)detail.Controls.Find("toolBar1", true).Single();
+                Action<string> click = tag => typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == tag)) });
+                click("NEW");
+                detail.Controls.Find("tbJob", true).Single().Text = "J2";
+                detail.Controls.Find("tbDesc", true).Single().Text = "Valves of P2";
+                click("SAVE");
+                // a saved job starts with export off: the user turns it on and saves again
+                ((CheckBox)detail.Controls.Find("chkExportActive", true).Single()).Checked = true;
+                click("SAVE");
+                Invoke(form, "LoadControl", "ExportOIP");
+                Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
+                Assert.True(File.Exists(Path.Combine(form.DefaultApplicationFilePath, "xml", "J2", "Export.xml")));
+            }, dialog => false);
+
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            AiimJob condition = new AiimJob();
+            condition.JobId.SetValue("J2");
+            AiimJobTable jobs = new Weltador.Application.AiimJobManagement.ServerInterface(new ElredorActivityContext(connection, "")).AiimJobManagement
+                .QueryAiimJob(condition, new Weltador.Elredor.Data.ElredorQueryOptions(-1, -1));
+            // The job row reached the server under the typed id, and the export was recorded for it.
+            Assert.Equal(1, jobs.Count);
+            Assert.Equal("Valves of P2", jobs[0].Description.GetValue());
+            Assert.Equal(new[] { "Export", "Export" }, HistoryActions("J2"));
         }
     }
 }

@@ -35,6 +35,33 @@ namespace Weltador.Elredor.Data
         public int Flags;
     }
 
+    /// <summary>
+    /// Describes a row to TypeDescriptor by its columns, the descriptors a binding list hands out
+    /// through ITypedList. Mono's simple binding (Control.DataBindings) reads and writes the current
+    /// row through TypeDescriptor.GetProperties(row), not through the list's item properties.
+    /// </summary>
+    private sealed class ColumnsTypeDescriptionProvider : TypeDescriptionProvider
+    {
+      public ColumnsTypeDescriptionProvider() : base(TypeDescriptor.GetProvider(typeof(ElredorDataRow))) { }
+
+      public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+      {
+        ElredorDataRow row = instance as ElredorDataRow;
+        return row == null ? base.GetTypeDescriptor(objectType, instance) : new ColumnsTypeDescriptor(base.GetTypeDescriptor(objectType, instance), row);
+      }
+    }
+
+    private sealed class ColumnsTypeDescriptor : CustomTypeDescriptor
+    {
+      private readonly ElredorDataRow row;
+
+      public ColumnsTypeDescriptor(ICustomTypeDescriptor parent, ElredorDataRow row) : base(parent) { this.row = row; }
+
+      public override PropertyDescriptorCollection GetProperties() { return row.meta; }
+
+      public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return row.meta; }
+    }
+
     #endregion
 
     #region Constants
@@ -119,6 +146,13 @@ namespace Weltador.Elredor.Data
     #endregion
 
     #region Constructor/destructor
+
+    static ElredorDataRow()
+    {
+      // Only Mono needs it: the .NET Framework binds through the list's ITypedList already.
+      if (Type.GetType("Mono.Runtime") != null)
+        TypeDescriptor.AddProvider(new ColumnsTypeDescriptionProvider(), typeof(ElredorDataRow));
+    }
 
     public ElredorDataRow()
       : this(new ElredorDataColumnCollection()) { }

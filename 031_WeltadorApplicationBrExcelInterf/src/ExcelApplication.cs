@@ -207,11 +207,11 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
 			  var dest1 = ((ExcelVsto.Worksheet)dest.ContextObject).get_Range(((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1],
 						   ((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1]);
 			  source.Copy(dest1);
-			  System.Runtime.InteropServices.Marshal.ReleaseComObject(usedRange);
+			  Marshal.ReleaseComObject(usedRange);
 			  usedRange = null;
-			  System.Runtime.InteropServices.Marshal.ReleaseComObject(dest1);
+			  Marshal.ReleaseComObject(dest1);
 			  dest1 = null;
-			  System.Runtime.InteropServices.Marshal.ReleaseComObject(source);
+			  Marshal.ReleaseComObject(source);
 			  source = null;
 			  GC.Collect();
 			  vstoObject.DisplayAlerts = displayAlert;

@@ -512,7 +512,7 @@ namespace Weltador.Application.PlantDesign.Driver
                                    this.objectTab = this.objectDriver.GetTreeExportRecords(jobDriver);
                                    this.OnAnalyzeExportMessage(this.objectTab.Rows.Count, "Object");
                                }
-                            this.OnExportAnalyzeProgress(AIBusinessObjectType.DesignObject);
+                            this.OnExportAnalyzeProgress(AIBusinessObjectType.Object);
                         }
                     }
                     break;

@@ -40,7 +40,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					driver = plantDriver;
 					if (bos.Count == 0) plantDriver.AnalyzeImportWhenNullPlantInstance(jobDriver);
 					break;
-				case AIBusinessObjectType.DesignObject:
+				case AIBusinessObjectType.Object:
 					driver = objectDriver;
 					if (importStandard == null && (importStandard = QueryImportStandard()) != null)
 						stdSq = importStandard.StdSq.GetValue(0);
@@ -135,12 +135,12 @@ namespace Weltador.Application.PlantDesign.Driver
 					break;
 				case AIBusinessObjectType.DesignObjectBOM:
 					driver = objectBillOfMaterialDriver;
-					objectBillOfMaterialDriver.QueryObjectBOMs(stdSq, pltSq, GetBuisnessObjectNodes(AIBusinessObjectType.DesignObject), this);
+					objectBillOfMaterialDriver.QueryObjectBOMs(stdSq, pltSq, GetBuisnessObjectNodes(AIBusinessObjectType.Object), this);
 					objectBillOfMaterialDriver.QueryDesignPartsForAnalyzeImport(stdSq, bos, this);
 					break;
 				case AIBusinessObjectType.DesignObjectConn:
 					driver = objectConnectionDriver;
-					objectConnectionDriver.QueryObjectConnections(pltSq, GetBuisnessObjectNodes(AIBusinessObjectType.DesignObject));
+					objectConnectionDriver.QueryObjectConnections(pltSq, GetBuisnessObjectNodes(AIBusinessObjectType.Object));
 					objectConnectionDriver.QueryObjectsForAnalyzeImport(stdSq, pltSq, bos, this);
 					break;
 				case AIBusinessObjectType.DocumentTitle:
@@ -157,7 +157,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					break;
 				case AIBusinessObjectType.DocumentObjectConn:
 					driver = documentObjectConnectionDriver;
-					documentObjectConnectionDriver.QueryDocObjConnections(GetParametersForImportObjects(GetBuisnessObjectNodes(AIBusinessObjectType.DesignObject)), GetParametersForImportObjects(GetBuisnessObjectNodes(AIBusinessObjectType.DocumentIssue)));
+					documentObjectConnectionDriver.QueryDocObjConnections(GetParametersForImportObjects(GetBuisnessObjectNodes(AIBusinessObjectType.Object)), GetParametersForImportObjects(GetBuisnessObjectNodes(AIBusinessObjectType.DocumentIssue)));
 					documentObjectConnectionDriver.QueryObjectsForAnalyzeImport(stdSq, pltSq, bos, this);
 					break;
 				case AIBusinessObjectType.DocumentDesignPartConn:
@@ -178,7 +178,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				switch (type)
 				{
 					case AIBusinessObjectType.Plant: plantDriver.AnalyzeImport(jobDriver, bo, this); break;
-					case AIBusinessObjectType.DesignObject: objectDriver.AnalyzeImport(jobDriver, bo, this, importPlant, GetBuisnessObjectNodes(AIBusinessObjectType.Plant).Count > 0); break;
+					case AIBusinessObjectType.Object: objectDriver.AnalyzeImport(jobDriver, bo, this, importPlant, GetBuisnessObjectNodes(AIBusinessObjectType.Plant).Count > 0); break;
 					case AIBusinessObjectType.RelationType: objectRelationTypeDriver.AnalyzeImport(jobDriver, bo, this); break;
 					case AIBusinessObjectType.ConfigStandard: standardDriver.AnalyzeImport(jobDriver, bo, this); break;
 					case AIBusinessObjectType.IDModel: keyLabelModelDriver.AnalyzeImport(jobDriver, bo, this); break;

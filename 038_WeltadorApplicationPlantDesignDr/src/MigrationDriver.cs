@@ -284,7 +284,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				// DesignPartChars, DesignObjectChars, AttributeValue, DocumentFile or
 				// DocumentChars step.
 				AnalyzeImportBusinessObj (AIBusinessObjectType.Plant);
-				AnalyzeImportBusinessObj (AIBusinessObjectType.DesignObject);
+				AnalyzeImportBusinessObj (AIBusinessObjectType.Object);
 				AnalyzeImportBusinessObj(AIBusinessObjectType.RelationType);
 				AnalyzeImportBusinessObj (AIBusinessObjectType.ConfigStandard);
 				AnalyzeImportBusinessObj(AIBusinessObjectType.IDModel);

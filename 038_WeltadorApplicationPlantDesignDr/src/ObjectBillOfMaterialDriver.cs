@@ -53,7 +53,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			AIBusinessObject schema = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ObjectBillOfMaterial];
 			// Links are exported per design object, so the design object instances drive the
 			// query. Their Tag must hold a PlantObject.
-			BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObject];
+			BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
 			if (objectInstances == null)
 				return false;
 
@@ -259,7 +259,7 @@ namespace Weltador.Application.PlantDesign.Driver
 							// drops the next character, the "O" or the design part marker, and
 							// leaves only the reference that could not be resolved.
 							if (log.Message.GetValue().StartsWith("AIIM Error : O"))
-								LogManager.Instance().LogWarning(LogFlow.Import, LogType.MessageBox, Translator.LoadString("TEXT_WARNING") + "-" + Translator.LoadString("Type.Object"), Translator.LoadString("TEXT_NON_EXIST_DB_OR_NOT_EXPORTED", new string[] { AIBusinessObjectType.DesignObject.ToString(), log.Message.GetValue().Substring(14) }));
+								LogManager.Instance().LogWarning(LogFlow.Import, LogType.MessageBox, Translator.LoadString("TEXT_WARNING") + "-" + Translator.LoadString("Type.Object"), Translator.LoadString("TEXT_NON_EXIST_DB_OR_NOT_EXPORTED", new string[] { AIBusinessObjectType.Object.ToString(), log.Message.GetValue().Substring(14) }));
 							else
 								LogManager.Instance().LogWarning(LogFlow.Import, LogType.MessageBox, Translator.LoadString("TEXT_WARNING") + "-" + Translator.LoadString("Type.DesignPart"), Translator.LoadString("TEXT_NON_EXIST_DB_OR_NOT_EXPORTED", new string[] { AIBusinessObjectType.DesignPart.ToString(), log.Message.GetValue().Substring(14) }));
 						}
@@ -403,7 +403,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				string object_Renamed = ((Hashtable)paramValues["Instance"])["Object"].ToString();
 				string designPart = ((Hashtable)paramValues["Instance"])["DesignPart"].ToString();
 
-				if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObject, object_Renamed, false))
+				if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, object_Renamed, false))
 				{
                     // Each InstanceObjects entry is an array whose element 2 holds the database
                     // entity resolved for that reference.
@@ -627,7 +627,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			object designPart = ((Hashtable)paramValues["Instance"])["DesignPart"];
 
 			// out flags, if the object/designpart is set.
-			if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObject, object_Renamed.ToString(), true))
+			if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, object_Renamed.ToString(), true))
 			{
                 var objectTable = (migrationDriver.InstanceObjects[object_Renamed] as Array).GetValue(2) as PlantObject;
                 object_Renamed = objectTable.Keya.GetValue();
@@ -722,7 +722,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		private PlantObject GetObject(double standard, double plant, BusinessObjectManager businessObjectManager, BusinessObjectInstance objBOMInstance)
 		{
 			// Search reference part.
-			BusinessObjectInstance referencePartInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.DesignObject, objBOMInstance.Properties["Object"].Value.ToString());
+			BusinessObjectInstance referencePartInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.Object, objBOMInstance.Properties["Object"].Value.ToString());
 
 			// Create a new reference part entity and assign the proper values.
 			PlantObject objObject = (PlantObject)excludeAllAggregates(new PlantObject());

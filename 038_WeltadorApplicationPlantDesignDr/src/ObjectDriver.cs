@@ -41,9 +41,9 @@ namespace Weltador.Application.PlantDesign.Driver
          serializer.OnCheckingAbort();
          if (!this.ExportBusinessObject((JobDriver)serializer.JobDriver, "DesignObject"))
             return false;
-         serializer.OnSerializationProgress(AIBusinessObjectType.DesignObject);
+         serializer.OnSerializationProgress(AIBusinessObjectType.Object);
          PlantPlant plant = (PlantPlant)serializer.PlantInstance.Tag;
-         AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignObject];
+         AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.Object];
          jobDriver = (JobDriver)serializer.JobDriver;
          PlantObject plantObject = new PlantObject();
          plantObject = (PlantObject)excludeAllAggregates(plantObject);
@@ -123,13 +123,13 @@ namespace Weltador.Application.PlantDesign.Driver
          PlantObject plantObject;
          BusinessObjectInstance instance;
 
-         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObject];
+         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
          if (objectInstances == null)
             return;
          serializer.OnSubSerializationStart(objectInstances.Length);
          for (long n = 0; n < objectInstances.Length; n++)
          {
-            serializer.OnSubSerializationProgress(AIBusinessObjectType.DesignObject);
+            serializer.OnSubSerializationProgress(AIBusinessObjectType.Object);
             instance = objectInstances[n];
             plantObject = (PlantObject)instance.Tag;
 
@@ -193,7 +193,7 @@ namespace Weltador.Application.PlantDesign.Driver
          objectInstance.Source.Value = instance.BusinessObjectID;
          if (isObject)
          {
-            objectInstance.Target.Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.DesignObject, "KeyA", relatedKeya, relatedKeya);
+            objectInstance.Target.Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.Object, "KeyA", relatedKeya, relatedKeya);
          }
          else
          {
@@ -208,10 +208,10 @@ namespace Weltador.Application.PlantDesign.Driver
          if (!this.BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignObject", "IMPORT"))
             return false;
 
-         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObject];
+         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
          if (objectInstances == null)
             return false;
-         serializer.OnSerializationProgress(AIBusinessObjectType.DesignObject);
+         serializer.OnSerializationProgress(AIBusinessObjectType.Object);
          jobDriver = (JobDriver)serializer.JobDriver;
          BusinessObjectInstance plantInstance = serializer.PlantInstance;
          if (plantInstance == null)
@@ -236,7 +236,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
          for (int i = 0; i < DevideQueryIn; i++)
          {
-            serializer.OnSubSerializationProgress(AIBusinessObjectType.DesignObject);
+            serializer.OnSubSerializationProgress(AIBusinessObjectType.Object);
 
             ArrayList idxObjects = new ArrayList();
             idxObjectList.Clear();
@@ -316,12 +316,12 @@ namespace Weltador.Application.PlantDesign.Driver
                if (!log.Message.GetValue().Equals(""))
                {
                   //Log Error
-                  LogManager.Instance().LogError(LogFlow.Import, LogType.WriteToLogFile, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.Object"), this.GetDisplayKeyValue(AIBusinessObjectType.DesignObject, idxObjects[int.Parse(log.LogID.GetValue())].ToString())), new Exception(log.Message.GetValue()));
+                  LogManager.Instance().LogError(LogFlow.Import, LogType.WriteToLogFile, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.Object"), this.GetDisplayKeyValue(AIBusinessObjectType.Object, idxObjects[int.Parse(log.LogID.GetValue())].ToString())), new Exception(log.Message.GetValue()));
                }
             }
             if (existingRecords != null)
             {
-               BusinessObjectInstance[] items = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObject];
+               BusinessObjectInstance[] items = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
                for (int x = 0; x < existingRecords.Count; x++)
                {
                   plantObjectToWork = existingRecords[x];
@@ -454,7 +454,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
       private void DeserializeObjectRelations(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
       {
-         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObject];
+         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
          serializer.OnSerializationProgress(AIBusinessObjectType.DesignObjectRelation);
          serializer.OnSubSerializationStart(objectInstances.Length);
          BusinessObjectInstance instance;
@@ -706,13 +706,13 @@ namespace Weltador.Application.PlantDesign.Driver
 
                   plantObj.Keya.SetValue(keyAVal);
                   int importState = 0;
-                  string title = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject);
-                  OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, title, Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject), keyAVal));
+                  string title = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object);
+                  OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, title, Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object), keyAVal));
                }
                else
                {
                   ((Hashtable)paramValues["Instance"])["OperationalStatus"] = EncodeOperationalStatus(((Hashtable)paramValues["Instance"])["OperationalStatus"] != null ? ((Hashtable)paramValues["Instance"])["OperationalStatus"].ToString() : "");
-                  this.AnalyseInstanceProperties(plantObj, paramValues, migrationDriver, AIBusinessObjectType.DesignObject);
+                  this.AnalyseInstanceProperties(plantObj, paramValues, migrationDriver, AIBusinessObjectType.Object);
                }
             }
             else
@@ -733,20 +733,20 @@ namespace Weltador.Application.PlantDesign.Driver
 
                      plantObj.Keya.SetValue(keyAVal);
                      int importState = 0;
-                     string title = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject);
-                     OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, title, Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject), keyAVal));
+                     string title = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object);
+                     OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, title, Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object), keyAVal));
                   }
                   else
                   {
                      ((Hashtable)paramValues["Instance"])["OperationalStatus"] = EncodeOperationalStatus(((Hashtable)paramValues["Instance"])["OperationalStatus"] != null ? ((Hashtable)paramValues["Instance"])["OperationalStatus"].ToString() : "");
-                     this.AnalyseInstanceProperties(plantObj, paramValues, migrationDriver, AIBusinessObjectType.DesignObject);
+                     this.AnalyseInstanceProperties(plantObj, paramValues, migrationDriver, AIBusinessObjectType.Object);
                   }
                }
                else
                {
                   int importState = 3;
-                  string title = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject);
-                  OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, title, Translator.LoadString("TEXT_AI_WILLNOTIMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject), keyAVal));
+                  string title = Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object);
+                  OnAnalyzeImportStateMessage((AnalyzeMessageState)importState, title, Translator.LoadString("TEXT_AI_WILLNOTIMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object), keyAVal));
                }
             }
          }
@@ -1023,7 +1023,7 @@ namespace Weltador.Application.PlantDesign.Driver
          }
          catch (Exception e)
          {
-            LogManager.Instance().LogWarning(LogFlow.ExportImport, LogType.Display, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObject) + " : " + (e.InnerException != null ? e.InnerException.Message : e.Message));
+            LogManager.Instance().LogWarning(LogFlow.ExportImport, LogType.Display, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object), Translator.GetTermValue("AIBOType." + AIBusinessObjectType.Object) + " : " + (e.InnerException != null ? e.InnerException.Message : e.Message));
          }
          return null;
       }
@@ -1366,7 +1366,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
       public void SetCompleted(BusinessObjectManager businessObjectManager, JobDriver jobDriver)
       {
-         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObject];
+         BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
          PlantObjectTable tableToModify = new PlantObjectTable();
          string complete = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "COMPLETE").Equals("") ? "False" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "COMPLETE");
 

@@ -53,7 +53,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 
 			// Issue the Serlialization Progress event...
-			serializer.OnSerializationProgress(Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant);		
+			serializer.OnSerializationProgress(Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant);		
 
 
 			// The job property "PLANT" holds the plant sequence as text, so Double.Parse throws if
@@ -64,7 +64,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			
 			// The instance is built only after the query succeeds, so a missing plant adds nothing
 			// to the manager.
-			Weltador.Application.PlantDesign.Schema.AIBusinessObject			businessObject			= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant];
+			Weltador.Application.PlantDesign.Schema.AIBusinessObject			businessObject			= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant];
 			BusinessObjectInstance											businessObjectInstance	= new BusinessObjectInstance(businessObject);
 			
 			// Hold the query result in the business object...
@@ -94,13 +94,13 @@ namespace Weltador.Application.PlantDesign.Driver
 			if (plantName == "") return false;
 			// Read before the new instance is added, so only the previously registered plant
 			// instance is removed below.
-			Weltador.Application.PlantDesign.Instance.BusinessObjectInstance[]	currentList	= businessObjectManager.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant];
+			Weltador.Application.PlantDesign.Instance.BusinessObjectInstance[]	currentList	= businessObjectManager.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant];
 
 			// Issue the de-serialization event...
-			serializer.OnSerializationProgress(Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant);		
+			serializer.OnSerializationProgress(Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant);		
 
 			PlantPlant plantObject1 = QueryPlant(plantName);
-			Weltador.Application.PlantDesign.Schema.AIBusinessObject	businessObject				= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant];
+			Weltador.Application.PlantDesign.Schema.AIBusinessObject	businessObject				= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant];
 			BusinessObjectInstance								businessObjectInstance1		= new BusinessObjectInstance(businessObject);
 
 			// Runs even when the query returned null, so the schema instance is still added and
@@ -152,7 +152,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				if (plantNameFromJob == "")
 				{
 					OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, 
-												this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), 
+												this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), 
 												this.Translator.GetTermValue("TEXT_ERROR_PLANT_MISSING") + ". " + this.Translator.GetTermValue("TEXT_ERROR_GET_PLANT_INFO") );										
 					OnAnalyzeImportStateMessage(AnalyzeMessageState.Ignore);
 					return;
@@ -164,8 +164,8 @@ namespace Weltador.Application.PlantDesign.Driver
 				plantObject		= QueryPlant(plantName);
 
 				OnAnalyzeImportStateMessage(AnalyzeMessageState.Info, 
-											this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), 
-											this.Translator.LoadString("TEXT_IMPORT_TO_NEW", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString())) + " : " + plantName);
+											this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), 
+											this.Translator.LoadString("TEXT_IMPORT_TO_NEW", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString())) + " : " + plantName);
 				return;
 			}
 
@@ -178,13 +178,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				plantObject = new PlantPlant();
 				this.createBusinessObject(plantObject, paramValues);
 
-				OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), plantName));
+				OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), plantName));
 				return;
 			}
 			
 			//Compare the instance status with the install values for Publish, Used and Deliver.
 			//Error messages are added to check the compatibility of settings
-			AnalyseInstanceProperties(plantObject, paramValues, migrationDriver, Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant);
+			AnalyseInstanceProperties(plantObject, paramValues, migrationDriver, Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant);
 		}
 
 		/// <summary>
@@ -204,10 +204,10 @@ namespace Weltador.Application.PlantDesign.Driver
 				if (plantObject == null)
 				{
 					plantObject = new PlantPlant();
-					OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), plantName));
+					OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), this.Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), plantName));
 					return;
 				}
-				OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantPlant.ToString()), this.Translator.LoadString("TEXT_AI_PLANT_NOINSTANCE", plantName));
+				OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." + Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant.ToString()), this.Translator.LoadString("TEXT_AI_PLANT_NOINSTANCE", plantName));
 			}
 		}
 

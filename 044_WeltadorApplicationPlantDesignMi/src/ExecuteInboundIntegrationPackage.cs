@@ -356,7 +356,12 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationProgress(Object sender, Weltador.Application.PlantDesign.Instance.Serialization.SerializationProgressEventArgs e)
 		{
-			progressBarOverall.Value = e.CurrentValue;
+			// As in the outbound view: the object relation step is reported also when the package
+			// holds no relation types, one past the maximum the import counted.
+			if (e.CurrentValue >= progressBarOverall.Minimum && e.CurrentValue <= progressBarOverall.Maximum)
+			{
+				progressBarOverall.Value = e.CurrentValue;
+			}
         }
 
         private void SerializationFinnish(System.Object sender, System.EventArgs e)

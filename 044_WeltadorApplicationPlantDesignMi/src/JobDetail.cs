@@ -1474,7 +1474,9 @@ namespace Weltador.Application.PlantDesign.Migration
             if (CheckJobIDInvalidChars()) return false;
 
             this.Cursor = Cursors.WaitCursor;
-            // EndEdit pushes pending text box edits into the row before it is validated or saved.
+            // Validating the text boxes pushes their pending edits into the row (Mono's EndEdit
+            // does not), and EndEdit ends the row's edit before it is validated or saved.
+            this.ValidateChildren();
             this.bindingList.EndEdit();
             selectedPlugin = "";
 

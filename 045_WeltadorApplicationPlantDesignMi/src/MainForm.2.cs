@@ -56,7 +56,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
             catch (Exception ex)
             {
                 LogManager.Instance().LogError(LogFlow.General, LogType.Error, ex);
-                CreateLogForSchedule("Failed", ex.ToString()); //DEBUGH17
+                CreateLogForSchedule("Failed", ex.InnerException != null ? ex.InnerException.Message : ex.Message);
             }
 
             // An unattended run ends with the program; MainForm_Closing asks nothing in this mode.

@@ -870,6 +870,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
 
                 // assign translator instance to child forms
                 jobDriver.Translator = translator;
+                schema.Translator = translator;
                 jobPortlet1.Translator = translator;
                 jobDetail.Translator = translator;
                 jobOverview.Translator = translator;
@@ -1277,6 +1278,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
 
                 // assign translator instance to child forms
                 jobDriver.Translator = translator;
+                schema.Translator = translator;
                 jobPortlet1.Translator = translator;
                 jobDetail.Translator = translator;
                 jobOverview.Translator = translator;

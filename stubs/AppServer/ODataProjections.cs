@@ -222,11 +222,41 @@ namespace Weltador.Stubs.AppServer
             if (defaults != null) foreach (var d in defaults) row.Values[d.Key] = d.Value;
             foreach (var p in body.Where(p => !p.Key.Contains("@"))) row.Values[p.Key] = p.Value;
             Store.Complete(Model.Handler, type, row);
+            ReportTemplateDefaults(type, row);
             Store.Rows(Model.Handler, type.Name).Add(row);
             string id = ServiceRoot + "/" + EntityId(type, setName, row);
             Context.Response.AddHeader("Location", id);
             Context.Response.AddHeader("OData-EntityId", id);
             ReplyEntity(type, setName, row, 201, ServiceRoot + "/$metadata#" + setName + "/$entity");
+        }
+
+        /// <summary>Entities of a report template: the server stores them as not system defined.</summary>
+        private static readonly HashSet<string> TemplateParts = new HashSet<string> { "XlrTemplate", "XlrTemplateFile", "XlrTemplateParameter", "Dsod", "DsodSet",
+            "DsodStructureRequest", "DsodDisplayItem", "DsodCriteria", "DsodGrouping", "DsodSorting" };
+
+        /// <summary>
+        /// What the server does with a new part of a report template: SystemDefined defaults to
+        /// false, and a template refers to its (newest) file through FileId, whichever of the two
+        /// is stored first.
+        /// </summary>
+        private void ReportTemplateDefaults(ODataType type, ODataRow row)
+        {
+            if (Model.Handler != "BrClientReportExecutionHandler" || !TemplateParts.Contains(type.Name))
+                return;
+            if (row.Get("SystemDefined") == null)
+                row.Values["SystemDefined"] = false;
+            object templateId = row.Get("TemplateId");
+            if (type.Name == "XlrTemplateFile")
+            {
+                foreach (var template in Store.Rows(Model.Handler, "XlrTemplate").Where(r => Equals(r.Get("TemplateId"), templateId)))
+                    template.Values["FileId"] = row.Get("FileId");
+            }
+            else if (type.Name == "XlrTemplate" && row.Get("FileId") == null)
+            {
+                var file = Store.Rows(Model.Handler, "XlrTemplateFile").Where(r => Equals(r.Get("TemplateId"), templateId)).OrderBy(r => r.Get("FileId") as decimal?).LastOrDefault();
+                if (file != null)
+                    row.Values["FileId"] = file.Get("FileId");
+            }
         }
 
         private void StreamProperty(ODataType type, string setName, ODataRow row, string name)

@@ -369,9 +369,14 @@ namespace Weltador.Stubs.ExcelHost
             {
                 return;
             }
+            // The right click selects what it is on first, as in Excel.
             target.Select();
             bool cancel = false;
-            Run(() => cancel = customization.RaiseSheetBeforeRightClick(ActiveWorksheet, target));
+            Run(() =>
+            {
+                customization.RaiseSheetSelectionChange(ActiveWorksheet, target);
+                cancel = customization.RaiseSheetBeforeRightClick(ActiveWorksheet, target);
+            });
             if (cancel)
                 return;
             ContextMenuStrip menu = new ContextMenuStrip();

@@ -4,26 +4,40 @@
 // then shows the ribbon, the document actions pane and the sheet in a window whose buttons can be clicked.
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using Weltador.Application.Br.Authenticator;
+using Weltador.Application.Br.Authenticator.Enumerations;
+using Weltador.Application.Br.Connectioninfo.Interfaces;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Weltador.Stubs.ExcelHost
 {
     internal static class Program
     {
-        /// <summary>Usage: ExcelHost.exe [workbook.xlsx] — without a file a new workbook is opened.</summary>
+        /// <summary>
+        /// Usage: ExcelHost.exe [workbook.xlsx] [signin=URL [realm=REALM] account=NAME secret=SECRET] — without a file a new
+        /// workbook is opened. With signin= the connection add-in is signed in first (what its own log-on window
+        /// does), so the customization's start-up logs on with the add-in's session; else it asks in its log-on dialog.
+        /// </summary>
         [STAThread]
         private static int Main(string[] args)
         {
             System.Windows.Forms.Application.EnableVisualStyles();
+            string file = args.FirstOrDefault(a => !a.Contains("="));
             Excel.Application excel = new Excel.ApplicationClass { Visible = true, UserControl = true };
-            Excel.Workbook workbook = args.Length > 0 && File.Exists(args[0])
-                ? excel.Workbooks.Open(Path.GetFullPath(args[0]))
+            Excel.Workbook workbook = file != null && File.Exists(file)
+                ? excel.Workbooks.Open(Path.GetFullPath(file))
                 : excel.Workbooks.Add(Type.Missing);
 
             // Office loads the installed connection add-in and publishes its automation object.
-            var connectionAddIn = new Weltador.Application.BusinessAnalyticsAddIn.ThisAddIn();
-            excel.COMAddIns.Register("Weltador.Application.BusinessAnalyticsAddIn", connectionAddIn.RequestComAddInAutomationService());
+            var connectionAddIn = (Weltador.Application.BusinessAnalyticsAddIn.AddinUtilities)new Weltador.Application.BusinessAnalyticsAddIn.ThisAddIn().RequestComAddInAutomationService();
+            excel.COMAddIns.Register("Weltador.Application.BusinessAnalyticsAddIn", connectionAddIn);
+            string signIn = Argument(args, "signin");
+            if (signIn != null)
+            {
+                connectionAddIn.SessionTokens = SignIn(signIn, Argument(args, "realm") ?? "weltador", Argument(args, "account"), Argument(args, "secret"));
+            }
 
             // The add-in runtime creates the document customization for the opened workbook and starts it.
             var customization = new Weltador.Application.ExcelReporter.MainWorkbook(
@@ -46,6 +60,29 @@ namespace Weltador.Stubs.ExcelHost
                 System.Windows.Forms.Application.Run(window);
             }
             return 0;
+        }
+
+        private static string Argument(string[] args, string name)
+        {
+            string argument = args.FirstOrDefault(a => a.StartsWith(name + "=", StringComparison.OrdinalIgnoreCase));
+            return argument == null ? null : argument.Substring(name.Length + 1);
+        }
+
+        /// <summary>Signs the account in at the sign-in service, as the add-in's log-on window does.</summary>
+        private static ISessionTokens SignIn(string signInUrl, string realm, string account, string secret)
+        {
+            AuthenticatorDependencyLoader.Init();
+            var session = new SessionContext(AuthTypeEnum.OpenIdResourceOwner, EndpointTypeEnum.Main, new Uri(signInUrl), "v1");
+            session.SetSessionProperty(SessionPropertyNamesEnum.ClientId, account);
+            session.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdClientSecret, secret);
+            session.SetSessionProperty(SessionPropertyNamesEnum.AuthorityUrl, signInUrl.TrimEnd('/') + "/auth/realms/" + realm);
+            if (!session.AuthenticationService.Authenticate())
+            {
+                Console.Error.WriteLine("Sign-in of " + account + " at " + signInUrl + " refused.");
+                return null;
+            }
+            session.GetSessionTokens().ClientLang = "en-US";
+            return session.GetSessionTokens();
         }
     }
 

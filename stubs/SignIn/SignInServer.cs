@@ -4,7 +4,7 @@
 // signed tokens and publishes its key. It answers the server's realm probe with a 401 naming the realm, serves the
 // user's projection grants (BrClientAuthorizationHandler) from grants set up in it, and forwards every other request
 // to the application server stand-in (setting "forward"). It carries no business logic.
-// Start: mono stubs/SignIn/bin/Debug/SignIn.exe port=8764 realm=weltador forward=http://127.0.0.1:8765/ user=NAME:PASSWORD grant=NAME:PROJECTION
+// Start: mono stubs/SignIn/bin/Debug/SignIn.exe port=8764 realm=weltador forward=http://127.0.0.1:8765/ user=NAME:PASSWORD grant=NAME:PROJECTION[:ACTION[:ENTITY]]
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -101,11 +101,11 @@ namespace Weltador.Stubs.SignIn
             {
                 var kv = a.Split(new[] { '=' }, 2);
                 if (kv.Length < 2) continue;
-                var parts = kv[1].Split(new[] { ':' }, 2);
+                var parts = kv[1].Split(new[] { ':' }, kv[0] == "grant" ? 4 : 2);
                 if (parts.Length < 2) continue;
                 if (kv[0] == "user") server.AddUser(parts[0], parts[1]);
                 else if (kv[0] == "client") server.AddClient(parts[0], parts[1]);
-                else if (kv[0] == "grant") server.Grant(parts[0], parts[1]);
+                else if (kv[0] == "grant") server.Grant(parts[0], parts[1], parts.Length > 2 ? parts[2] : " ", parts.Length > 3 ? parts[3] : " ");
             }
             Console.WriteLine("Sign-in stand-in listening on " + server.Url + " (authority " + server.Authority + ")");
             server.thread.Join();

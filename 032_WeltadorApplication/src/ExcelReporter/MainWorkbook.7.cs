@@ -3361,8 +3361,6 @@ namespace Weltador.Application.ExcelReporter
             // imageList1
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
-            // No image data came with the code base: blank placeholders stand for the four images.
-            if (this.imageList1.Images.Count == 0) this.imageList1.Images.AddRange(new System.Drawing.Image[] { new Bitmap(16, 16), new Bitmap(16, 16), new Bitmap(16, 16), new Bitmap(16, 16) });
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "DrillDown16x16.gif");
             this.imageList1.Images.SetKeyName(1, "DrillDownMask16x16.gif");

@@ -219,16 +219,24 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     Excel.Worksheet excelSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(sheet.SheetName).ContextObject as Excel.Worksheet;
                     try
                     {
+                        // Only the formulas are written back; the constants of the sheet stay as they are.
                         object formulas = storage[1];
                         Excel.Range start = (Excel.Range)excelSheet.UsedRange.Cells[1, 1];
                         object[,] formulaArray = formulas as object[,];
                         if (formulaArray != null)
                         {
-                            start.get_Resize(formulaArray.GetLength(0), formulaArray.GetLength(1)).Formula = formulaArray;
+                            int firstRow = formulaArray.GetLowerBound(0), firstColumn = formulaArray.GetLowerBound(1);
+                            for (int row = firstRow; row <= formulaArray.GetUpperBound(0); row++)
+                            {
+                                for (int column = firstColumn; column <= formulaArray.GetUpperBound(1); column++)
+                                {
+                                    RestoreFormula((Excel.Range)excelSheet.Cells[start.Row + row - firstRow, start.Column + column - firstColumn], formulaArray[row, column] as string);
+                                }
+                            }
                         }
                         else
                         {
-                            start.Formula = formulas;
+                            RestoreFormula(start, formulas as string);
                         }
 
                         Hashtable chartMap = storage[3] as Hashtable;
@@ -294,6 +302,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 ReenableCallbacks(callbacksAreDisabled);
                 Application.ScreenUpdating = screenUpdating;
+            }
+        }
+
+        private static void RestoreFormula(Excel.Range cell, string formula)
+        {
+            if (formula != null && formula.StartsWith("=") && !formula.Equals(cell.Formula as string))
+            {
+                cell.Formula = formula;
             }
         }
 

@@ -580,7 +580,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 Weltador.Application.Br.Core.ProtectionUtil.ForcedProtect(sheet.ExcelDesignSheet);
                 // The used range is released right away so the COM reference does not stay alive
                 // until garbage collection.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpRange);
+                Marshal.ReleaseComObject(tmpRange);
             }
             // Alerts and events are restored only when the loop finishes; if any step throws, they
             // stay turned off.

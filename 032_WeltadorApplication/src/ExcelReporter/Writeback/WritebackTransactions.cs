@@ -877,7 +877,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                         // Releases the COM wrapper of the source cell right away instead of
                         // waiting for garbage collection.
                         if(srcRange != null)
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(srcRange);
+                            Marshal.ReleaseComObject(srcRange);
                         srcRange = null;
                         ReportController.Application.EnableEvents = enableEvents;
                     }

@@ -1,0 +1,126 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.DesignElements;
+using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
+using Weltador.Application.Br.Core.Enumerations;
+using Weltador.Application.ExcelReporter.CommonControls;
+using Weltador.Application.ExcelReporter.DrillDown;
+using Weltador.Application.ExcelReporter.ReportDesigner;
+using Xunit;
+
+namespace Weltador.Tests.Part015
+{
+    /// <summary>
+    /// The designer's information-source dialogs and the drill-down tab of a fact cell.
+    /// </summary>
+    public class DesignerTabsTests
+    {
+        public DesignerTabsTests()
+        {
+            // The report context as ReportLoaderOperations.InitContext sets it up for an open workbook.
+            var excel = new Microsoft.Office.Interop.Excel.Application();
+            excel.Workbooks.Add();
+            ReportController.Application = excel;
+            BrExecutionContext.RemoveAllFactories();
+            BrExecutionContext.RemoveContextObjects();
+            BrExecutionContext.SetFactory(typeof(Weltador.Application.Br.Core.Interfaces.IExcelFactory), new Weltador.Application.ExcelReporter.ExcelFactory(), false);
+            BrExecutionContext.SetParameterUtil(new ParameterUtil());
+            Weltador.Application.Br.Rendering.RenderingDependencyLoader.Init();
+            BrExecutionContext.InitContext();
+            BrSystemTemplate.Instance.UsedFactMaps.Clear();
+        }
+
+        private static T Find<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true).Single();
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { System.EventArgs.Empty });
+        }
+
+        [Fact]
+        public void AccessTypeForAllIsStoredOnlyWhereTheFactMapEnablesIt()
+        {
+            var sales = new FactMap("Sales", "FM_SALES") { EnabledSourceType = "All", SelectedSourceType = "OnLine" };
+            var stock = new FactMap("Stock", "FM_STOCK") { EnabledSourceType = "OnLine", SelectedSourceType = "OnLine" };
+            BrSystemTemplate.Instance.UsedFactMaps.Add(sales.Id, sales);
+            BrSystemTemplate.Instance.UsedFactMaps.Add(stock.Id, stock);
+
+            using (var dialog = new DataAccessTypeSelector())
+            {
+                Find<ComboBox>(dialog, "comboBoxAll").SelectedIndex = 1;
+                Click(Find<Button>(dialog, "buttonOk"));
+            }
+
+            Assert.Equal("DataMart", sales.SelectedSourceType);
+            Assert.Equal("OnLine", stock.SelectedSourceType);
+        }
+
+        [Fact]
+        public void SelectedInformationSourcesBecomeTheUsedFactMaps()
+        {
+            var root = new DataSource("Root", 1) { ParentId = -1 };
+            var byId = new Dictionary<long, DataSource>
+            {
+                { 1, root },
+                { 2, new DataSource("Sales", 2) { ParentId = 1, FactId = "FM_SALES" } },
+                { 3, new DataSource("Orders", 3) { ParentId = 1, FactId = "FM_ORDERS" } },
+            };
+            foreach (DataSource source in byId.Values)
+                source.SetParent(byId);
+            BrSystemTemplate.Instance.AllFactNames = byId;
+            BrSystemTemplate.Instance.DataSources.Clear();
+            BrSystemTemplate.Instance.DataSources.Add(root);
+            BrSystemTemplate.Instance.UsedFactMaps.Add("FM_SALES", new FactMap("Sales", "FM_SALES"));
+            new FactMap("Orders", "FM_ORDERS");
+
+            using (var dialog = new SelectFactMaps())
+            {
+                TreeNode folder = Find<TreeView>(dialog, "treeViewFactMaps").Nodes[0];
+                TreeNode sales = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "Sales");
+                Assert.True(sales.Checked);
+                sales.Checked = false;
+                folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "Orders").Checked = true;
+                folder.Checked = true;
+                Assert.False(folder.Checked);
+                Click(Find<Button>(dialog, "buttonOk"));
+            }
+
+            Assert.Equal(new[] { "FM_ORDERS" }, BrSystemTemplate.Instance.UsedFactMaps.Keys.ToArray());
+        }
+
+        [Fact]
+        public void DrillDownTabTakesTheFactMapItemsOnlyForFactsThatDrillDown()
+        {
+            var factMap = new FactMap("Sales", "FM_DRILL") { DrillDownSupported = true };
+            var amount = new FactItem("Amount", "F_AMOUNT") { SupportsDrillDown = true };
+            factMap.Add(amount);
+            factMap.AddDrillDownItem(new DetailDisplayItem("F_QTY", DetailDisplayItemType.DrillDownItem) { Enabled = true });
+            var item = new DrillDownDesignItem { DrillDownFromFactId = "FM_DRILL", Enabled = true };
+
+            using (var tab = new DrillDownSetup())
+            {
+                tab.SetDrillDownItems(item, new ArrayList(), amount);
+                Assert.True(item.DrillDownItemList["F_QTY"].Enabled);
+                Assert.NotSame(factMap.DrillDownItems["F_QTY"], item.DrillDownItemList["F_QTY"]);
+
+                Find<DataGridView>(tab, "dataGridViewDrillDownItems").Rows[0].Cells[2].Value = false;
+                Find<CheckBox>(tab, "checkBoxDrillDown").Checked = false;
+                tab.SaveGui();
+                Assert.False(item.DrillDownItemList["F_QTY"].Enabled);
+                Assert.False(item.Enabled);
+
+                tab.SetDrillDownItems(new DrillDownDesignItem { DrillDownFromFactId = "FM_DRILL" }, new ArrayList(), new FactItem("Cost", "F_COST"));
+                Assert.False(tab.Enabled);
+            }
+        }
+    }
+}
