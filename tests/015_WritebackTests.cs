@@ -26,7 +26,8 @@ using Weltador.Stubs.SignIn;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
-namespace Weltador.Tests.Part015
+// a run of its own (build.sh runs one process per namespace): the report it runs leaves the shared report context set up
+namespace Weltador.Tests.Part015Writeback
 {
     /// <summary>
     /// Write-back from the end user's write-back pane: a report with a writeback cell is run from a

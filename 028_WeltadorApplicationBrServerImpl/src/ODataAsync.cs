@@ -59,9 +59,6 @@ namespace Weltador.Application.Br.Server.Impl
         {
             IsCompleted = true;
             waitHandle.Set();
-            // The handle is disposed as soon as it is set; any later wait on AsyncWaitHandle would
-            // hit a disposed handle.
-            waitHandle.Dispose();
         }
         public void Dispose()
         {
