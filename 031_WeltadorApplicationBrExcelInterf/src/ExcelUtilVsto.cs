@@ -9,8 +9,8 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
     public class ExcelUtilVsto
     {
         /// <summary>
-        /// Passing an object that is not a COM object throws ArgumentException, which the wrappers
-        /// do not catch.
+        /// Goes through this assembly's Marshal: an object that is not a COM object holds nothing to
+        /// release and gives 0.
         /// </summary>
         public static int ReleaseComObject(object o)
         {

@@ -170,6 +170,9 @@ namespace Weltador.Application.PlantDesign.Driver
 			businessObjectCount = 0;
 			errorneousCount = 0;
 			this.OnSubImportAnalyzeStart(bos.Count);
+			// whether the package holds plants / standards does not change while its records are analysed
+			bool packageHasPlant = type == AIBusinessObjectType.Object && GetBuisnessObjectNodes(AIBusinessObjectType.Plant).Count > 0;
+			bool packageHasStandard = type == AIBusinessObjectType.DesignPart && GetBuisnessObjectNodes(AIBusinessObjectType.ConfigStandard).Count > 0;
 			foreach (Hashtable bo in bos)
 			{
 				this.OnCheckingAnalyzeAbort();
@@ -178,7 +181,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				switch (type)
 				{
 					case AIBusinessObjectType.Plant: plantDriver.AnalyzeImport(jobDriver, bo, this); break;
-					case AIBusinessObjectType.Object: objectDriver.AnalyzeImport(jobDriver, bo, this, importPlant, GetBuisnessObjectNodes(AIBusinessObjectType.Plant).Count > 0); break;
+					case AIBusinessObjectType.Object: objectDriver.AnalyzeImport(jobDriver, bo, this, importPlant, packageHasPlant); break;
 					case AIBusinessObjectType.RelationType: objectRelationTypeDriver.AnalyzeImport(jobDriver, bo, this); break;
 					case AIBusinessObjectType.ConfigStandard: standardDriver.AnalyzeImport(jobDriver, bo, this); break;
 					case AIBusinessObjectType.IDModel: keyLabelModelDriver.AnalyzeImport(jobDriver, bo, this); break;
@@ -196,7 +199,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					case AIBusinessObjectType.ObjectClassChars: techClassObjClassRelationDriver.AnalyzeImport(jobDriver, bo, this, importStandard); break;
 					case AIBusinessObjectType.DesignPartClassChars: techClassArtClassRelationDriver.AnalyzeImport(jobDriver, bo, this, importStandard); break;
 					case AIBusinessObjectType.DocumentClass: docClassDriver.AnalyzeImport(jobDriver, bo, this); break;
-					case AIBusinessObjectType.DesignPart: designPartDriver.AnalyzeImport(jobDriver, bo, this, importStandard, GetBuisnessObjectNodes(AIBusinessObjectType.ConfigStandard).Count > 0); break;
+					case AIBusinessObjectType.DesignPart: designPartDriver.AnalyzeImport(jobDriver, bo, this, importStandard, packageHasStandard); break;
 					case AIBusinessObjectType.DesignPartBOM: designPartBillOfMaterialDriver.AnalyzeImport(jobDriver, bo, this, importStandard); break;
 					case AIBusinessObjectType.DesignObjectBOM: objectBillOfMaterialDriver.AnalyzeImport(jobDriver, bo, this, importPlant); break;
 					case AIBusinessObjectType.DesignObjectConn: objectConnectionDriver.AnalyzeImport(jobDriver, bo, this, importPlant); break;

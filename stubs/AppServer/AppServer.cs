@@ -423,6 +423,14 @@ namespace Weltador.Stubs.AppServer
             return answer;
         }
 
+        /// <summary>A set-up item's value as SetPlsqlRows/SetActivityAnswer take it: type N a number, B a boolean, else text.</summary>
+        private static object Typed(ElredorItem item)
+        {
+            return item.Value == null ? null
+                : item.Type == "N" ? (object)decimal.Parse(item.Value, CultureInfo.InvariantCulture)
+                : item.Type == "B" ? (object)(item.Value == "TRUE") : item.Value;
+        }
+
         private static void SetValue(List<Tok> attrs, string name, object value)
         {
             if (value is byte[])
@@ -624,12 +632,16 @@ namespace Weltador.Stubs.AppServer
             List<KeyValuePair<string, string>> condition = new List<KeyValuePair<string, string>>();
             Entry conditionAttr = RowBuffer.Attr(attrs, "CONDITION");
             List<Tok> conditionRow = conditionAttr == null ? null : conditionAttr.Block;
-            if (conditionRow != null && RowBuffer.Entries(conditionRow).Count == 1 && RowBuffer.Entries(conditionRow)[0].Block != null)
-                conditionRow = RowBuffer.Entries(conditionRow)[0].Block;
+            var entries = conditionRow == null ? null : RowBuffer.Entries(conditionRow);
+            if (entries != null && entries.Count == 1 && entries[0].Block != null)
+                conditionRow = entries[0].Block;
             if (conditionRow != null)
                 foreach (Entry e in RowBuffer.Entries(conditionRow))
-                    if (e.Block == null && RowBuffer.Value(conditionRow, e.Name) != null)
-                        condition.Add(new KeyValuePair<string, string>(e.Name, RowBuffer.Value(conditionRow, e.Name)));
+                {
+                    string value = e.Block == null ? RowBuffer.Value(conditionRow, e.Name) : null;
+                    if (value != null)
+                        condition.Add(new KeyValuePair<string, string>(e.Name, value));
+                }
             List<List<Tok>> kept;
             lock (sync)
             {
@@ -669,12 +681,7 @@ namespace Weltador.Stubs.AppServer
                                 ElredorBuffer columns = request[i].BufferValue;
                                 Dictionary<string, object> row = new Dictionary<string, object>();
                                 for (int c = 0; c < columns.Count; c++)
-                                {
-                                    ElredorItem column = columns[c];
-                                    row[column.Name] = column.Value == null ? null
-                                        : column.Type == "N" ? (object)decimal.Parse(column.Value, CultureInfo.InvariantCulture)
-                                        : column.Type == "B" ? (object)(column.Value == "TRUE") : column.Value;
-                                }
+                                    row[columns[c].Name] = Typed(columns[c]);
                                 rows.Add(row);
                             }
                         SetPlsqlRows(Item(request, "STATEMENT"), rows.ToArray());
@@ -685,9 +692,7 @@ namespace Weltador.Stubs.AppServer
                         Dictionary<string, object> values = new Dictionary<string, object>();
                         for (int i = 0; i < request.Count; i++)
                             if (request[i].Name != "INTERFACE" && request[i].Name != "OPERATION")
-                                values[request[i].Name] = request[i].Value == null ? null
-                                    : request[i].Type == "N" ? (object)decimal.Parse(request[i].Value, CultureInfo.InvariantCulture)
-                                    : request[i].Type == "B" ? (object)(request[i].Value == "TRUE") : request[i].Value;
+                                values[request[i].Name] = Typed(request[i]);
                         SetActivityAnswer(Item(request, "INTERFACE"), Item(request, "OPERATION"), values);
                         break;
                     }

@@ -18,10 +18,18 @@ namespace Weltador.Elredor.Core
                 if (!invoked)
                 {
                     invoked = true;
-                    isClickOnceDeployed = System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed;
+                    // Without the ClickOnce assemblies (Mono) the process is not ClickOnce deployed.
+                    isClickOnceDeployed = System.Type.GetType("System.Deployment.Application.ApplicationDeployment, System.Deployment") != null && ReadIsNetworkDeployed();
                 }
                 return isClickOnceDeployed;
             }
+        }
+
+        // A method of its own, so that System.Deployment is only loaded when it is there.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static bool ReadIsNetworkDeployed()
+        {
+            return System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed;
         }
     }
 }

@@ -256,7 +256,7 @@ namespace Weltador.Elredor.Diagnostics
 			RefreshDebugModes();
 
 			//The visibility of this controls dependes on if the ClickOnce Framework assemblies are available.
-			this.downloadAllPackagesToolStripMenuItem.Visible = this.toolStripDownloadSeparator.Visible = Type.GetType("System.Deployment.Application.ApplicationDeployment, System.Deployment") != null && ElredorDeploymentUtilities.IsClickOnceDeployed;
+			this.downloadAllPackagesToolStripMenuItem.Visible = this.toolStripDownloadSeparator.Visible = ElredorDeploymentUtilities.IsClickOnceDeployed;
 
 			toolStripComboBoxDebugModes.ComboBox.DisplayMember = "DisplayNameWithEditState";
 

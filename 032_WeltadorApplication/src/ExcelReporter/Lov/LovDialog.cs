@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
+using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 
 namespace Weltador.Application.ExcelReporter.Lov
@@ -129,14 +130,12 @@ namespace Weltador.Application.ExcelReporter.Lov
                 {
                     continue;
                 }
-                double number;
-                DateTime date;
-                if (valueType == Datatype.TypeNumber && !double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out number))
+                if (valueType == Datatype.TypeNumber && !ParameterController.ValidateNumber(text))
                 {
                     MessageBox.Show(this, string.Format("{0}: {1}", Properties.Resources.MSGCRITERIAPSRNUMBERTYPEMISMATCH, text), ReportController.ApplicationName);
                     return false;
                 }
-                if (valueType == Datatype.TypeDate && !DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                if (valueType == Datatype.TypeDate && !ParameterController.ValidateDate(text))
                 {
                     MessageBox.Show(this, string.Format("{0}: {1}", Properties.Resources.MSGCRITERIAPSRDATETYPEMISMATCH, text), ReportController.ApplicationName);
                     return false;

@@ -230,7 +230,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             {
                                 for (int column = firstColumn; column <= formulaArray.GetUpperBound(1); column++)
                                 {
-                                    RestoreFormula((Excel.Range)excelSheet.Cells[start.Row + row - firstRow, start.Column + column - firstColumn], formulaArray[row, column] as string);
+                                    // only a saved formula can need restoring: other cells are not fetched from Excel
+                                    string formula = formulaArray[row, column] as string;
+                                    if (formula != null && formula.StartsWith("="))
+                                    {
+                                        RestoreFormula((Excel.Range)excelSheet.Cells[start.Row + row - firstRow, start.Column + column - firstColumn], formula);
+                                    }
                                 }
                             }
                         }
