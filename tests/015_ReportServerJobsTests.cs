@@ -96,15 +96,15 @@ namespace Weltador.Tests.Part015Server
 
     /// <summary>
     /// The workbook customization started by its host for a new workbook, with the log-on taken
-    /// from the connection add-in, and then the ribbon's report buttons clicked.
+    /// from the connection add-in; the tests then click the ribbon's report buttons.
     /// </summary>
-    public class ReportServerJobsTests : IClassFixture<ReportServerFixture>, IDisposable
+    public abstract class StartedWorkbook : IDisposable
     {
-        private readonly ReportServerFixture fixture;
-        private MainWorkbook customization;
-        private Excel.Workbook workbook;
+        protected readonly ReportServerFixture fixture;
+        protected MainWorkbook customization;
+        protected Excel.Workbook workbook;
 
-        public ReportServerJobsTests(ReportServerFixture fixture)
+        protected StartedWorkbook(ReportServerFixture fixture)
         {
             this.fixture = fixture;
             // Each customization starts in a report context of its own, as in its own domain.
@@ -149,7 +149,7 @@ namespace Weltador.Tests.Part015Server
         /// Runs what the user started; each window that opens meanwhile is answered as a user does:
         /// filled in (answer) and confirmed with its default button. Returns the window texts seen.
         /// </summary>
-        private static List<string> Answering(Action started, Action<Form> answer = null)
+        protected static List<string> Answering(Action started, Action<Form> answer = null)
         {
             var seen = new List<string>();
             // The user's eye and hand: a timer of the thread that shows the windows, so it ticks
@@ -183,12 +183,19 @@ namespace Weltador.Tests.Part015Server
             return seen;
         }
 
-        private List<string> StartWorkbook(string account)
+        protected List<string> StartWorkbook(string account)
         {
             fixture.AddIn.SessionTokens = fixture.SignedIn(account);
             workbook = fixture.Excel.Workbooks.Add();
             customization = new MainWorkbook(new Microsoft.Office.Tools.Excel.Factory(), new Host(fixture.Excel, workbook));
             return Answering(() => customization.RaiseStartup());
+        }
+    }
+
+    public class ReportServerJobsTests : StartedWorkbook, IClassFixture<ReportServerFixture>
+    {
+        public ReportServerJobsTests(ReportServerFixture fixture) : base(fixture)
+        {
         }
 
         [Fact]
