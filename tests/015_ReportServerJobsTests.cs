@@ -190,6 +190,33 @@ namespace Weltador.Tests.Part015Server
             customization = new MainWorkbook(new Microsoft.Office.Tools.Excel.Factory(), new Host(fixture.Excel, workbook));
             return Answering(() => customization.RaiseStartup());
         }
+
+        /// <summary>A control as the user finds it on the ribbon (which Office loads after the start-up).</summary>
+        protected T Ribbon<T>(string name) where T : RibbonControl
+        {
+            BARibbon ribbon = customization.Ribbons.OfType<BARibbon>().Single();
+            if (ribbon.RibbonUI == null)
+                ribbon.PerformLoad();
+            return ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == name);
+        }
+
+        protected static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child)) yield return inner;
+            }
+        }
+
+        protected static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode inner in Nodes(node.Nodes)) yield return inner;
+            }
+        }
     }
 
     public class ReportServerJobsTests : StartedWorkbook, IClassFixture<ReportServerFixture>

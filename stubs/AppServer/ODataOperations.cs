@@ -73,6 +73,11 @@ namespace Weltador.Stubs.AppServer
                     return true;
                 }
 
+                // ---- report execution (ODataExecution.cs) ----
+                case "BrClientReportExecutionHandler.Execute":
+                    result = ODataExecution.Execute(request, p["TemplateId"] as string);
+                    return true;
+
                 // ---- new identities ----
                 case "BrClientReportExecutionHandler.GetNewTemplateId":
                     result = "T" + store.Next("TemplateId").ToString(CultureInfo.InvariantCulture);

@@ -104,8 +104,9 @@ namespace Microsoft.Office.Interop.Excel
         {
             get
             {
+                // Rows["2:3"] (Columns["B:C"]) stays a collection of rows (columns), as in Excel.
                 if (rowIndex is string || rowIndex is Range || columnIndex is string || columnIndex is Range)
-                    return get_Range(rowIndex, columnIndex);
+                    return kind == RangeKind.Cells ? get_Range(rowIndex, columnIndex) : new Range(ws, get_Range(rowIndex, columnIndex).areas, kind);
                 int i = Convert.ToInt32(rowIndex);
                 if (columnIndex == null || columnIndex == Type.Missing || columnIndex is System.Reflection.Missing)
                 {

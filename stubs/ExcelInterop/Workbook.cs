@@ -137,9 +137,11 @@ namespace Microsoft.Office.Interop.Excel
 
         public Workbook Add(object Template = null)
         {
-            var wb = new Workbook(app, "Book" + (app.workbooks.Count + 1));
             string path = Template as string;
-            if (path != null && File.Exists(path)) OpenXmlIo.Load(wb, path);
+            // As Excel: a template that isn't there is an error; the new workbook is named after its template.
+            if (path != null && !File.Exists(path)) throw new System.Runtime.InteropServices.COMException("Sorry, we couldn't find '" + path + "'.");
+            var wb = new Workbook(app, (path != null ? Path.GetFileNameWithoutExtension(path) : "Book") + (app.workbooks.Count + 1));
+            if (path != null) OpenXmlIo.Load(wb, path);
             else wb.NewSheet("Sheet1");
             app.workbooks.Add(wb);
             wb.Activate();

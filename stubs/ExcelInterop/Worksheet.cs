@@ -48,7 +48,18 @@ namespace Microsoft.Office.Interop.Excel
         }
         public string CodeName { get { return name; } }
         public int Index { get { return workbook.sheets.IndexOf(Self) + 1; } }
-        public XlSheetVisibility Visible { get; set; } = XlSheetVisibility.xlSheetVisible;
+        private XlSheetVisibility visible = XlSheetVisibility.xlSheetVisible;
+        // hiding the active sheet activates the first visible one, as in Excel
+        public XlSheetVisibility Visible
+        {
+            get { return visible; }
+            set
+            {
+                visible = value;
+                if (value != XlSheetVisibility.xlSheetVisible && workbook.activeSheet == (object)Self)
+                    workbook.activeSheet = workbook.sheets.FirstOrDefault(s => s.Visible == XlSheetVisibility.xlSheetVisible) ?? Self;
+            }
+        }
         public XlSheetType Type { get { return XlSheetType.xlWorksheet; } }
         public double StandardHeight { get { return 15; } }
         public double StandardWidth { get; set; } = 8.43;

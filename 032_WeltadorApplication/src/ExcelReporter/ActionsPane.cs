@@ -101,9 +101,10 @@ namespace Weltador.Application.ExcelReporter
             return reportDesignPane.ValidateForms();
         }
 
-        /// <summary>Leaves the designer for the end-user view.</summary>
+        /// <summary>Leaves the designer for the end-user view (the executed report, when there is one).</summary>
         public void GotoReportMode()
         {
+            ReportController.MainCtrl.ChangeToExecutedReport(null);
             ReportController.MainCtrl.ShowEndUserPane();
         }
 

@@ -936,7 +936,7 @@ namespace Weltador.Application.ExcelReporter
             String newReportPath = String.Empty;
             String weltadorReportTemplate = @"WELTADORBusinessReporter.xltx";
 
-            if (ApplicationDeployment.IsNetworkDeployed)
+            if (Weltador.Elredor.Core.ElredorDeploymentUtilities.IsClickOnceDeployed)
             {
                 var myDocuments = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELTADOR\\WELTADOR Business Reporter");
                 newReportPath = Path.Combine(myDocuments, weltadorReportTemplate);

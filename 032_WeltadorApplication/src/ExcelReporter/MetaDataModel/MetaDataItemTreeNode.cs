@@ -86,7 +86,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
             MetaDataItemTreeNode other = (MetaDataItemTreeNode)obj;
             if (this.metaItem.Type != other.metaItem.Type)
                 return false;
-            return ((this.metaItem.Id.Equals(other.metaItem.Id, StringComparison.OrdinalIgnoreCase)));
+            return string.Equals(this.metaItem.Id, other.metaItem.Id, StringComparison.OrdinalIgnoreCase);
         }
 
 
@@ -227,7 +227,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
             if (this.metaItem.Type != other.metaItem.Type)
                 return false;
 
-            return ((this.metaItem.Id.Equals(other.metaItem.Id, StringComparison.OrdinalIgnoreCase)));
+            return string.Equals(this.metaItem.Id, other.metaItem.Id, StringComparison.OrdinalIgnoreCase);
         }
     }
 

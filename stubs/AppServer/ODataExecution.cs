@@ -1,0 +1,107 @@
+// Stand-in for the application server's report execution (BrClientReportExecutionHandler.Execute):
+// the data set definitions (DSOD) the client saved for a template are run against the rows of the
+// information sources' facts kept in the stand-in (FactTables.Set), and the result goes back as a
+// gzipped DSRD document in a new XlrReportResult.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Security;
+using System.Text;
+
+namespace Weltador.Stubs.AppServer
+{
+    /// <summary>The rows of the facts (by fact map id), each a value per fact or dimension item id.</summary>
+    public static class FactTables
+    {
+        private static readonly Dictionary<string, List<IDictionary<string, object>>> tables = new Dictionary<string, List<IDictionary<string, object>>>();
+
+        /// <summary>The rows of a fact on the given server, replacing those it had.</summary>
+        public static void Set(AppServer server, string factId, params IDictionary<string, object>[] rows)
+        {
+            lock (tables) tables[server.Port + "/" + factId] = rows.ToList();
+        }
+
+        internal static List<IDictionary<string, object>> Rows(int port, string factId)
+        {
+            List<IDictionary<string, object>> rows;
+            lock (tables) return tables.TryGetValue(port + "/" + factId, out rows) ? rows : new List<IDictionary<string, object>>();
+        }
+    }
+
+    internal static class ODataExecution
+    {
+        private const string Execution = "BrClientReportExecutionHandler";
+        private const string Design = "BrClientReportDesignHandler";
+
+        /// <summary>Runs the template's data sets and stores the result; answers its ReportResultId.</summary>
+        internal static decimal Execute(ODataRequest request, string templateId)
+        {
+            ODataStore store = request.Store;
+            int port = request.Context.Request.LocalEndPoint.Port;
+            var xml = new StringBuilder("<DSRD><TEMPLATE_ID>" + Text(templateId) + "</TEMPLATE_ID>");
+            var dsods = store.Rows(Execution, "Dsod").Where(d => Equals(d.Get("TemplateId"), templateId)).ToList();
+            xml.Append("<DSOD_ID>" + Text(dsods.Select(d => d.Get("DsodId")).FirstOrDefault() ?? 0m) + "</DSOD_ID><MIN_MAX_SEPARATOR>~~</MIN_MAX_SEPARATOR><RESULT_SETS>");
+            int resultSetId = 0;
+            foreach (ODataRow set in store.Rows(Execution, "DsodSet").Where(s => Equals(s.Get("TemplateId"), templateId)).OrderBy(s => s.Get("DsodId") as decimal?).ThenBy(s => s.Get("SetId") as decimal?))
+            {
+                var items = store.Rows(Execution, "DsodDisplayItem").Where(i => Equals(i.Get("TemplateId"), templateId) && Equals(i.Get("DsodId"), set.Get("DsodId")) && Equals(i.Get("SetId"), set.Get("SetId")))
+                    .OrderBy(i => i.Get("DisplayItemId") as decimal?).Select(i => string.IsNullOrEmpty(i.Get("FactItemId") as string) ? (string)i.Get("DimensionItemId") : (string)i.Get("FactItemId")).ToList();
+                var facts = new HashSet<string>(store.Rows(Execution, "DsodDisplayItem").Where(i => Equals(i.Get("TemplateId"), templateId) && Equals(i.Get("SetId"), set.Get("SetId")) && !string.IsNullOrEmpty(i.Get("FactItemId") as string)).Select(i => (string)i.Get("FactItemId")));
+                // The fact the set reads: the one its items belong to in the information sources.
+                string factId = store.Rows(Design, "XlrFactMapItem").Where(f => items.Contains(f.Get("FactItemId"))).Select(f => f.Get("FactId") as string)
+                    .Concat(store.Rows(Design, "XlrFactMapDimItem").Where(f => items.Contains(f.Get("DimensionItemId"))).Select(f => f.Get("FactId") as string)).FirstOrDefault();
+                IEnumerable<object[]> rows = FactTables.Rows(port, factId).Select(r => items.Select(i => { object v; return r.TryGetValue(i, out v) ? v : null; }).ToArray());
+                string category = Convert.ToString(set.Get("DsodSetCategory"));
+                if (category == "Sum")
+                {
+                    // Summed over the dimension items' values, in the order they first come.
+                    rows = rows.GroupBy(r => string.Join("\u0001", items.Select((i, n) => facts.Contains(i) ? "" : Text(r[n]))))
+                        .Select(g => items.Select((i, n) => facts.Contains(i) ? (object)g.Sum(r => Convert.ToDecimal(r[n] ?? 0m, CultureInfo.InvariantCulture)) : g.First()[n]).ToArray());
+                }
+                List<object[]> result = rows.ToList();
+                xml.Append("<DSRD_RESULT_SET><RESULT_SET_ID>" + (++resultSetId) + "</RESULT_SET_ID><TEMPLATE_ID>" + Text(templateId) + "</TEMPLATE_ID><DSOD_ID>" + Text(set.Get("DsodId")) +
+                    "</DSOD_ID><SET_ID>" + Text(set.Get("SetId")) + "</SET_ID><RESULT_CATEGORY>" + Text(category) + "</RESULT_CATEGORY><RESULT_ITEMS>");
+                for (int n = 0; n < items.Count; n++)
+                {
+                    string tag = facts.Contains(items[n]) ? "FACT_ITEM_ID" : "DIMENSION_ITEM_ID";
+                    xml.Append("<DSRD_RESULT_ITEM><ITEM_NO>" + (n + 1) + "</ITEM_NO><" + tag + ">" + Text(items[n]) + "</" + tag + "></DSRD_RESULT_ITEM>");
+                }
+                xml.Append("</RESULT_ITEMS><RESULT_ROWS>");
+                for (int r = 0; r < result.Count; r++)
+                {
+                    xml.Append("<DSRD_RESULT_ROW><ROW_ID>" + (r + 1) + "</ROW_ID><RESULT_VALUES>");
+                    for (int n = 0; n < items.Count; n++)
+                        xml.Append("<DSRD_RESULT_VALUE><ITEM_NO>" + (n + 1) + "</ITEM_NO><VALUE>" + Text(result[r][n]) + "</VALUE></DSRD_RESULT_VALUE>");
+                    xml.Append("</RESULT_VALUES></DSRD_RESULT_ROW>");
+                }
+                xml.Append("</RESULT_ROWS><NUMBER_OF_ROWS>" + result.Count + "</NUMBER_OF_ROWS></DSRD_RESULT_SET>");
+            }
+            xml.Append("</RESULT_SETS></DSRD>");
+
+            var row = new ODataRow();
+            row.Values["TemplateId"] = templateId;
+            store.Complete(Execution, request.Model.Types["XlrReportResult"], row);
+            using (var zipped = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(zipped, CompressionMode.Compress))
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(xml.ToString());
+                    gzip.Write(bytes, 0, bytes.Length);
+                }
+                row.Streams["CompressedReportData"] = new ODataStream { Content = zipped.ToArray(), ContentType = "application/octet-stream" };
+            }
+            store.Rows(Execution, "XlrReportResult").Add(row);
+            return (decimal)row.Get("ReportResultId");
+        }
+
+        private static string Text(object value)
+        {
+            // Numbers as the server writes them: no trailing zeros (0.0 and 12.50 are 0 and 12.5).
+            string text = value is decimal ? ((decimal)value).ToString("0.############################", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
+            return SecurityElement.Escape(text ?? "");
+        }
+    }
+}
