@@ -97,8 +97,15 @@ namespace Weltador.Tests.Part015Design
                 Control newRepeater = pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single();
                 Answering(() => ((Button)newRepeater).PerformClick());
 
+                // The debug options: the request and response shown in the debug console.
+                Answering(Ribbon<RibbonButton>("buttonSettings").PerformClick, form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form.Controls.Find("checkBoxShowDsrd", true).Single(), new object[] { EventArgs.Empty }));
                 List<string> seen = Answering(() => Ribbon<RibbonButton>("buttonRun").PerformClick());
                 Assert.DoesNotContain(seen, s => s.StartsWith("Message"));
+                // The end user's pane's debug console shows the run's request and response (the DSRD's properties).
+                Control console = All(customization.ActionsPane.Controls["StartPane"]).OfType<Weltador.Application.ExcelReporter.CommonControls.DebugConsole>().Single();
+                Assert.Contains("DesignDsodTemplate", All(console).Single(c => c.Name == "richTextBoxDSOD").Text);
+                Assert.Contains("=Dsrd=", All(console).Single(c => c.Name == "richTextBoxDSRD").Text);
 
                 // The executed report (its own Sheet1): the regions' summed amounts from the server, one line each.
                 Assert.Equal(ReportMode.Report, BrSystemTemplate.Instance.Mode);
