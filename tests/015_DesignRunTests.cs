@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
@@ -26,15 +25,6 @@ namespace Weltador.Tests.Part015Design
         {
         }
 
-        private void Post(string handler, string set, string json)
-        {
-            using (var client = new WebClient())
-            {
-                client.Headers["Content-Type"] = "application/json";
-                client.UploadString(fixture.Server.Url + "main/ifsapplications/projection/v1/" + handler + ".svc/" + set, json);
-            }
-        }
-
         /// <summary>Ticks the information source in the dialog that chooses them.</summary>
         private static void Tick(Form form, string factId)
         {
@@ -53,13 +43,13 @@ namespace Weltador.Tests.Part015Design
         public void RepeaterAndFactDesignedInThePaneShowTheServersValuesInTheSheet()
         {
             const string design = "BrClientReportDesignHandler";
-            Post(design, "XlrSourceNavigatorSet", "{\"Id\":1,\"Name\":\"Finance\",\"IsFolder\":true}");
-            Post(design, "XlrSourceNavigatorSet", "{\"Id\":2,\"ParentId\":1,\"Name\":\"Sales\",\"IsFolder\":false,\"FactId\":\"SALES\"}");
-            Post(design, "XlrFactMapSet", "{\"FactId\":\"SALES\",\"UserDefinedName\":\"Sales\",\"EnabledSourceType\":\"OnLine\",\"DefaultSourceType\":\"OnLine\",\"WriteBackSupported\":false,\"ZoomInSupported\":false,\"DrillDownSupported\":false,\"SupportedWbAggrLevel\":\"Aggregated\"}");
-            Post(design, "XlrFactMapSourceSet", "{\"FactId\":\"SALES\",\"SourceType\":\"OnLine\",\"DefaultSourceType\":true}");
-            Post(design, "XlrFactMapItemSet", "{\"FactId\":\"SALES\",\"FactItemId\":\"SALES.AMOUNT\",\"UserDefinedName\":\"Amount\",\"DataType\":\"NUMBER\",\"IsFact\":true,\"WriteBackType\":\"NoWriteBack\"}");
-            Post(design, "XlrFactMapDimSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"UserDefinedName\":\"Region\"}");
-            Post(design, "XlrFactMapDimItemSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"DimensionItemId\":\"REGION.NAME\",\"UserDefinedName\":\"Region\",\"DataType\":\"TEXT\",\"WriteBackType\":\"NoWriteBack\",\"StructureItemType\":\"OrdinaryItem\"}");
+            fixture.Post(design, "XlrSourceNavigatorSet", "{\"Id\":1,\"Name\":\"Finance\",\"IsFolder\":true}");
+            fixture.Post(design, "XlrSourceNavigatorSet", "{\"Id\":2,\"ParentId\":1,\"Name\":\"Sales\",\"IsFolder\":false,\"FactId\":\"SALES\"}");
+            fixture.Post(design, "XlrFactMapSet", "{\"FactId\":\"SALES\",\"UserDefinedName\":\"Sales\",\"EnabledSourceType\":\"OnLine\",\"DefaultSourceType\":\"OnLine\",\"WriteBackSupported\":false,\"ZoomInSupported\":false,\"DrillDownSupported\":false,\"SupportedWbAggrLevel\":\"Aggregated\"}");
+            fixture.Post(design, "XlrFactMapSourceSet", "{\"FactId\":\"SALES\",\"SourceType\":\"OnLine\",\"DefaultSourceType\":true}");
+            fixture.Post(design, "XlrFactMapItemSet", "{\"FactId\":\"SALES\",\"FactItemId\":\"SALES.AMOUNT\",\"UserDefinedName\":\"Amount\",\"DataType\":\"NUMBER\",\"IsFact\":true,\"WriteBackType\":\"NoWriteBack\"}");
+            fixture.Post(design, "XlrFactMapDimSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"UserDefinedName\":\"Region\"}");
+            fixture.Post(design, "XlrFactMapDimItemSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"DimensionItemId\":\"REGION.NAME\",\"UserDefinedName\":\"Region\",\"DataType\":\"TEXT\",\"WriteBackType\":\"NoWriteBack\",\"StructureItemType\":\"OrdinaryItem\"}");
             FactTables.Set(fixture.Server, "SALES",
                 new Dictionary<string, object> { { "REGION.NAME", "North" }, { "SALES.AMOUNT", 10m } },
                 new Dictionary<string, object> { { "REGION.NAME", "South" }, { "SALES.AMOUNT", 7m } },

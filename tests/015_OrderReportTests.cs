@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.ExcelReporter;
@@ -27,18 +26,15 @@ namespace Weltador.Tests.Part015Order
         /// <summary>A template saved and published on the server (its file, the template, the publish action).</summary>
         private void PublishedTemplate(string templateId, string fileName, byte[] content)
         {
-            string service = fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc/";
+            const string execution = "BrClientReportExecutionHandler";
+            fixture.Post(execution, "XlrTemplateFileSet", "{\"FileId\":71,\"TemplateId\":\"" + templateId + "\",\"FileName\":\"" + fileName + "\",\"RevisionComment\":\"first\"}");
             using (var client = new WebClient())
             {
-                client.Headers["Content-Type"] = "application/json";
-                client.UploadString(service + "XlrTemplateFileSet", "{\"FileId\":71,\"TemplateId\":\"" + templateId + "\",\"FileName\":\"" + fileName + "\",\"RevisionComment\":\"first\"}");
                 client.Headers["Content-Type"] = "application/octet-stream";
-                client.UploadData(service + "XlrTemplateFileSet(71)/TemplateFile", "PUT", content);
-                client.Headers["Content-Type"] = "application/json";
-                client.UploadString(service + "XlrTemplateSet", "{\"TemplateId\":\"" + templateId + "\",\"ReportDefinitionId\":\"SALES\",\"ReportVersionId\":\"V1\",\"Description\":\"Sales by region\",\"FolderPath\":\"Root\"}");
-                client.Headers["Content-Type"] = "application/json";
-                client.UploadString(service + "XlrTemplateSet('" + templateId + "')/WeltadorApp.BrClientReportExecutionHandler.XlrTemplate_Publish", "{}");
+                client.UploadData(fixture.Server.Url + "main/ifsapplications/projection/v1/" + execution + ".svc/XlrTemplateFileSet(71)/TemplateFile", "PUT", content);
             }
+            fixture.Post(execution, "XlrTemplateSet", "{\"TemplateId\":\"" + templateId + "\",\"ReportDefinitionId\":\"SALES\",\"ReportVersionId\":\"V1\",\"Description\":\"Sales by region\",\"FolderPath\":\"Root\"}");
+            fixture.Post(execution, "XlrTemplateSet('" + templateId + "')/WeltadorApp.BrClientReportExecutionHandler.XlrTemplate_Publish", "{}");
         }
 
         [Fact]

@@ -53,11 +53,7 @@ namespace Weltador.Tests.Part015Server
                     foreach (string action in Actions)
                         SignIn.Grant("service-account-excel", projection, action, type.Name);
             }
-            using (var client = new WebClient())
-            {
-                client.Headers["Content-Type"] = "application/json";
-                client.UploadString(Server.Url + "main/ifsapplications/projection/v1/BrClientFrameworkServicesHandler.svc/AvailableLanguageSet", "{\"LangCodeRfc3066\":\"en-US\"}");
-            }
+            Post("BrClientFrameworkServicesHandler", "AvailableLanguageSet", "{\"LangCodeRfc3066\":\"en-US\"}");
             // The customization's start-up gives the process's one Translations its texts; in this
             // test process another test may have built them empty before.
             ReportController.LoadTranslations();
@@ -72,6 +68,16 @@ namespace Weltador.Tests.Part015Server
             }
             AddIn = (AddinUtilities)new ThisAddIn().RequestComAddInAutomationService();
             Excel.COMAddIns.Register("Weltador.Application.BusinessAnalyticsAddIn", AddIn);
+        }
+
+        /// <summary>Posts the JSON to a projection's entity set or action on the application server stand-in.</summary>
+        public void Post(string handler, string path, string json)
+        {
+            using (var client = new WebClient())
+            {
+                client.Headers["Content-Type"] = "application/json";
+                client.UploadString(Server.Url + "main/ifsapplications/projection/v1/" + handler + ".svc/" + path, json);
+            }
         }
 
         /// <summary>Signs the account in, as the add-in's log-on window does, and hands back its tokens.</summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;

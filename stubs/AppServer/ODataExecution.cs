@@ -47,9 +47,10 @@ namespace Weltador.Stubs.AppServer
             int resultSetId = 0;
             foreach (ODataRow set in store.Rows(Execution, "DsodSet").Where(s => Equals(s.Get("TemplateId"), templateId)).OrderBy(s => s.Get("DsodId") as decimal?).ThenBy(s => s.Get("SetId") as decimal?))
             {
-                var items = store.Rows(Execution, "DsodDisplayItem").Where(i => Equals(i.Get("TemplateId"), templateId) && Equals(i.Get("DsodId"), set.Get("DsodId")) && Equals(i.Get("SetId"), set.Get("SetId")))
-                    .OrderBy(i => i.Get("DisplayItemId") as decimal?).Select(i => string.IsNullOrEmpty(i.Get("FactItemId") as string) ? (string)i.Get("DimensionItemId") : (string)i.Get("FactItemId")).ToList();
-                var facts = new HashSet<string>(store.Rows(Execution, "DsodDisplayItem").Where(i => Equals(i.Get("TemplateId"), templateId) && Equals(i.Get("SetId"), set.Get("SetId")) && !string.IsNullOrEmpty(i.Get("FactItemId") as string)).Select(i => (string)i.Get("FactItemId")));
+                var displayItems = store.Rows(Execution, "DsodDisplayItem").Where(i => Equals(i.Get("TemplateId"), templateId) && Equals(i.Get("DsodId"), set.Get("DsodId")) && Equals(i.Get("SetId"), set.Get("SetId")))
+                    .OrderBy(i => i.Get("DisplayItemId") as decimal?).ToList();
+                var facts = new HashSet<string>(displayItems.Select(i => i.Get("FactItemId") as string).Where(f => !string.IsNullOrEmpty(f)));
+                var items = displayItems.Select(i => string.IsNullOrEmpty(i.Get("FactItemId") as string) ? (string)i.Get("DimensionItemId") : (string)i.Get("FactItemId")).ToList();
                 // The fact the set reads: the one its items belong to in the information sources.
                 string factId = store.Rows(Design, "XlrFactMapItem").Where(f => items.Contains(f.Get("FactItemId"))).Select(f => f.Get("FactId") as string)
                     .Concat(store.Rows(Design, "XlrFactMapDimItem").Where(f => items.Contains(f.Get("DimensionItemId"))).Select(f => f.Get("FactId") as string)).FirstOrDefault();
