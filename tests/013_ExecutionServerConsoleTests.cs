@@ -31,6 +31,38 @@ namespace Weltador.Tests.Part013
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
+        /// <summary>Runs the console on a UI thread of its own; once it is shown, runs the given steps and closes it.</summary>
+        private static void RunConsole(Action<frmConsole> shown)
+        {
+            Exception failure = null;
+            var ui = new Thread(() =>
+            {
+                try
+                {
+                    var console = new frmConsole();
+                    console.Shown += delegate
+                    {
+                        shown(console);
+                        console.Close();
+                    };
+                    System.Windows.Forms.Application.Run(console);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "console did not finish");
+            Assert.Null(failure);
+        }
+
+        private static T Field<T>(frmConsole console, string name)
+        {
+            return (T)typeof(frmConsole).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console);
+        }
+
         [Fact]
         public void StartWithWrongPasswordKeepsLoginOpenWithServerRefusalAndStartsNothing()
         {
@@ -39,52 +71,49 @@ namespace Weltador.Tests.Part013
                 app.AddUser("BRES", "secret");
                 string loginError = null;
                 string status = null;
-                Exception failure = null;
-                var ui = new Thread(() =>
+                RunConsole(console =>
                 {
-                    try
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += delegate
                     {
-                        var console = new frmConsole();
-                        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                        timer.Tick += delegate
+                        var login = System.Windows.Forms.Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
+                        if (login == null || !login.Visible) return;
+                        if (loginError == null)
                         {
-                            var login = System.Windows.Forms.Application.OpenForms.OfType<LoginDialog>().FirstOrDefault();
-                            if (login == null || !login.Visible) return;
-                            if (loginError == null)
-                            {
-                                login.ConnectionString = app.Url.TrimEnd('/');
-                                login.UserName = "BRES";
-                                login.Password = "wrong";
-                                login.AcceptButton.PerformClick();
-                                loginError = login.ErrorMessage;
-                            }
-                            else
-                            {
-                                login.CancelButton.PerformClick();
-                            }
-                        };
-                        console.Shown += delegate
+                            login.ConnectionString = app.Url.TrimEnd('/');
+                            login.UserName = "BRES";
+                            login.Password = "wrong";
+                            login.AcceptButton.PerformClick();
+                            loginError = login.ErrorMessage;
+                        }
+                        else
                         {
-                            timer.Start();
-                            typeof(frmConsole).GetMethod("buttonStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
-                            timer.Stop();
-                            status = ((Control)typeof(frmConsole).GetField("labelServiceStatusValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console)).Text;
-                            console.Close();
-                        };
-                        System.Windows.Forms.Application.Run(console);
-                    }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
+                            login.CancelButton.PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    typeof(frmConsole).GetMethod("buttonStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+                    timer.Stop();
+                    status = Field<Control>(console, "labelServiceStatusValue").Text;
                 });
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "console did not finish");
-                Assert.Null(failure);
                 Assert.False(string.IsNullOrEmpty(loginError));
                 Assert.Equal("[Stopped]", status);
             }
+        }
+
+        [Fact]
+        public void StatusStripShowsTheFileVersionAndBuildDate()
+        {
+            string version = null, built = null;
+            RunConsole(console =>
+            {
+                version = Field<ToolStripItem>(console, "toolStripStatusLabelVersion").Text;
+                built = Field<ToolStripItem>(console, "toolStripStatusLabelBuildDate").Text;
+            });
+            Assert.Equal("File Version: 8.2.0.0", version);
+            // The build time in the executable's header: a date of this era, not a hash.
+            DateTime date = DateTime.Parse(built.Substring("Build Date: ".Length));
+            Assert.InRange(date, new DateTime(2020, 1, 1), DateTime.UtcNow.AddMinutes(1));
         }
 
         [Fact]

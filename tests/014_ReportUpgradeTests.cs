@@ -119,7 +119,7 @@ namespace Weltador.Tests.Part014
         public ServerUpgradeTests()
         {
             appServer = AppServer.Start(0);
-            signIn = SignInServer.Start(0, "weltador", appServer.Url);
+            signIn = SignInServer.Start(0, "weltador", appServer.Url, true);
             signIn.AddUser("alice", "pw");
             signIn.Grant("alice", "BrClientUpgradeHandler");
             signIn.Grant("alice", "BrClientFrameworkServicesHandler");
@@ -185,8 +185,8 @@ namespace Weltador.Tests.Part014
                 // Mono hands awaits of every WinForms thread to the first one of the process; this form's come back through it.
                 System.Threading.SynchronizationContext.SetSynchronizationContext(new FormContext(login));
                 AllControls(login).OfType<System.Windows.Forms.TextBox>().Single().Text = signIn.Url;
-                // As OK does (OK itself takes https addresses only, and the sign-in stand-in speaks http).
-                if (await login.Authenticate()) login.DialogResult = System.Windows.Forms.DialogResult.OK;
+                // OK takes https addresses only: the sign-in stand-in serves https here.
+                AllControls(login).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick();
             };
             typist.Start();
 
@@ -265,6 +265,9 @@ namespace Weltador.Tests.Part014
             string root = OldReport.Temp(), target = Path.Combine(root, "BR") + "/", src = Path.Combine(root, "media") + "/";
             string bin = Path.GetDirectoryName(new Uri(typeof(InstallerTests).Assembly.CodeBase).LocalPath);
             Directory.CreateDirectory(target);
+            FormulaAddIn(target);
+            // The Office key is what an installed Office holds: the test does the host's part.
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Office").Close();
             Directory.CreateDirectory(src + "Assemblies/de");
             File.WriteAllText(src + "Assemblies/de/Weltador.Application.BusinessAnalytics.resources.dll", "satellite");
             string document = target + "WELTADORBusinessReporter.xltx";
@@ -295,11 +298,27 @@ namespace Weltador.Tests.Part014
             }
         }
 
+        const string FormulaClsid = @"CLSID\{5B1F0C2E-7A4D-4E3B-9C61-2F8D0A4B7E19}";
+
+        /// <summary>The formula add-in in the install folder: a COM-visible class, as regasm registers it.</summary>
+        static void FormulaAddIn(string target)
+        {
+            var name = new AssemblyName("Weltador.Application.BaFormula");
+            var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(name, System.Reflection.Emit.AssemblyBuilderAccess.Save, target);
+            var type = assembly.DefineDynamicModule(name.Name, name.Name + ".dll").DefineType("Weltador.Application.BaFormula.Functions", TypeAttributes.Public);
+            type.SetCustomAttribute(new System.Reflection.Emit.CustomAttributeBuilder(typeof(System.Runtime.InteropServices.ComVisibleAttribute).GetConstructor(new[] { typeof(bool) }), new object[] { true }));
+            type.SetCustomAttribute(new System.Reflection.Emit.CustomAttributeBuilder(typeof(System.Runtime.InteropServices.GuidAttribute).GetConstructor(new[] { typeof(string) }), new object[] { FormulaClsid.Substring(7, 36) }));
+            type.DefineDefaultConstructor(MethodAttributes.Public);
+            type.CreateType();
+            assembly.Save(name.Name + ".dll");
+        }
+
         static void InstallAndUninstall(string target, string src, string document)
         {
             string dll = new Uri(typeof(ManifestCustomActions.UpdateApplicationManifest).Assembly.CodeBase).LocalPath;
 
-            Assert.Equal(0, RunInstallUtil("/productVersion=8.2.0.0", "/targetDir=" + target, "/deploymentManifest=Weltador.Application.BusinessAnalytics.vsto",
+            // The Windows Installer hands the folder on with its separator doubled ("[TARGETDIR]\" in the custom action data).
+            Assert.Equal(0, RunInstallUtil("/productVersion=8.2.0.0", "/targetDir=" + target + "/", "/deploymentManifest=Weltador.Application.BusinessAnalytics.vsto",
                 "/document=WELTADORBusinessReporter.xltx", "/assembly=Weltador.Application.BusinessAnalytics.dll", "/addinName=BusinessAnalyticsAddIn.dll",
                 "/useRoamingProfiles=1", "/allUsers=1", "/SrcDir=" + src, dll));
 
@@ -307,7 +326,7 @@ namespace Weltador.Tests.Part014
             {
                 Assert.Equal("8.2.0.0", key.GetValue("PRODUCT_VERSION"));
             }
-            Assert.Equal(target.TrimEnd('/'), Environment.GetEnvironmentVariable("WELTADOR_BUSINESS_ANALYTICS_HOME_PROCESS"));
+            Assert.Equal(target, Environment.GetEnvironmentVariable("WELTADOR_BUSINESS_ANALYTICS_HOME_PROCESS"));
             Assert.True(Microsoft.VisualStudio.Tools.Applications.ServerDocument.IsCustomized(document));
             Assert.Equal("Weltador.Application.BusinessAnalytics.vsto|5c725371-594a-4917-a85d-314b1921bf18|vstolocal", OpenXmlFileProcessor.GetCustomProperty(document, "_AssemblyLocation"));
             Assert.Equal("8.2.0.0", OpenXmlFileProcessor.GetCustomProperty(document, "WELTADOR BA Client Version"));
@@ -319,6 +338,11 @@ namespace Weltador.Tests.Part014
             using (var addIn = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Office\Excel\Addins\BusinessAnalyticsAddIn"))
             {
                 Assert.Equal(3, Convert.ToInt32(addIn.GetValue("LoadBehavior")));
+                Assert.Equal(target.TrimEnd('/') + "\\Weltador.Application.BusinessAnalyticsAddIn.vsto|vstolocal", addIn.GetValue("Manifest"));
+            }
+            using (var formula = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(FormulaClsid + @"\InprocServer32"))
+            {
+                Assert.Equal(new Uri(target + "Weltador.Application.BaFormula.dll").AbsoluteUri, formula.GetValue("CodeBase"));
             }
 
             Assert.Equal(0, RunInstallUtil("/uninstall", dll));
@@ -328,6 +352,7 @@ namespace Weltador.Tests.Part014
                 Assert.Equal("", key.GetValue("PRODUCT_VERSION"));
             }
             Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Office\Excel\Addins\BusinessAnalyticsAddIn"));
+            Assert.Null(Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(FormulaClsid));
             Assert.False(Directory.Exists(target + "de"));
             Assert.False(Directory.Exists("/WELTADOR Business Reporter"));
             Assert.True(File.Exists(document));

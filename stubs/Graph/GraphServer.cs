@@ -1,7 +1,6 @@
 // Stand-in for Microsoft Graph (the signed-in user's OneDrive and the Excel Online workbook calls) and for the
 // Microsoft identity platform's device code sign-in, which can't be had here. HTTPS on 127.0.0.1 (the sign-in
-// library accepts HTTPS authorities only): on start it makes a certificate for 127.0.0.1 with openssl, puts it
-// where Mono's HttpListener looks for it and adds it to the user's Mono trust store.
+// library accepts HTTPS authorities only), with the certificate of LoopbackCertificate.cs.
 // Identity: POST /{tenant}/oauth2/v2.0/devicecode, POST /{tenant}/oauth2/v2.0/token (device code and refresh token
 // grants); the user approves a code at /devicelogin (form fields code, username). Graph: /v1.0/me/drive/... items
 // kept in memory (folders, files, path lookup, children, upload sessions, content, delete); a workbook range PATCH
@@ -67,7 +66,7 @@ namespace Weltador.Stubs.Graph
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            InstallCertificate(port);
+            LoopbackCertificate.Install(port);
             var server = new GraphServer { Port = port };
             server.items["root"] = new Item { Id = "root", Name = "root", IsFolder = true };
             server.listener.Prefixes.Add(server.Url);
@@ -90,9 +89,7 @@ namespace Weltador.Stubs.Graph
         public void Stop()
         {
             try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }
-            string listenerDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener");
-            File.Delete(Path.Combine(listenerDir, Port + ".cer"));
-            File.Delete(Path.Combine(listenerDir, Port + ".pvk"));
+            LoopbackCertificate.Remove(Port);
         }
 
         public void Dispose() { Stop(); }
@@ -111,46 +108,6 @@ namespace Weltador.Stubs.Graph
             names.ForEach(server.AddUser);
             Console.WriteLine("Graph stand-in listening on " + server.Url + " (authority " + server.Authority + ", API " + server.ApiRoot + ")");
             server.thread.Join();
-        }
-
-        /// <summary>
-        /// One certificate for 127.0.0.1 serves every port: made once with openssl, trusted in the
-        /// user's Mono store, and copied to HttpListener's place for the port.
-        /// </summary>
-        private static void InstallCertificate(int port)
-        {
-            string mono = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono");
-            string own = Path.Combine(mono, "standin-graph");
-            string pem = Path.Combine(own, "cert.pem"), pvk = Path.Combine(own, "key.pvk"), der = Path.Combine(own, "cert.cer");
-            if (!File.Exists(der))
-            {
-                Directory.CreateDirectory(own);
-                string keyPem = Path.Combine(own, "key.pem");
-                OpenSsl("req -x509 -newkey rsa:2048 -nodes -keyout \"" + keyPem + "\" -out \"" + pem + "\" -subj /CN=127.0.0.1 -days 3650"
-                    + " -addext subjectAltName=IP:127.0.0.1,DNS:127.0.0.1,DNS:localhost -addext basicConstraints=critical,CA:TRUE");
-                OpenSsl("rsa -in \"" + keyPem + "\" -outform PVK -pvk-none -out \"" + pvk + "\"");
-                OpenSsl("x509 -in \"" + pem + "\" -outform DER -out \"" + der + "\"");
-                string trust = Path.Combine(mono, "new-certs", "Trust");
-                Directory.CreateDirectory(trust);
-                File.Copy(pem, Path.Combine(trust, OpenSsl("x509 -in \"" + pem + "\" -noout -subject_hash").Trim() + ".0"), true);
-            }
-            string listenerDir = Path.Combine(mono, "httplistener");
-            Directory.CreateDirectory(listenerDir);
-            File.Copy(der, Path.Combine(listenerDir, port + ".cer"), true);
-            File.Copy(pvk, Path.Combine(listenerDir, port + ".pvk"), true);
-        }
-
-        private static string OpenSsl(string arguments)
-        {
-            var start = new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            using (var process = Process.Start(start))
-            {
-                string output = process.StandardOutput.ReadToEnd();
-                string error = process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                if (process.ExitCode != 0) throw new InvalidOperationException("openssl " + arguments + ": " + error);
-                return output;
-            }
         }
 
         private void Serve()

@@ -4,7 +4,9 @@
 // signed tokens and publishes its key. It answers the server's realm probe with a 401 naming the realm, serves the
 // user's projection grants (BrClientAuthorizationHandler) from grants set up in it, and forwards every other request
 // to the application server stand-in (setting "forward"). It carries no business logic.
-// Start: mono stubs/SignIn/bin/Debug/SignIn.exe port=8764 realm=weltador forward=http://127.0.0.1:8765/ user=NAME:PASSWORD grant=NAME:PROJECTION[:ACTION[:ENTITY]]
+// With "https" it serves https://127.0.0.1:PORT/ (the certificate of stubs/Graph/LoopbackCertificate.cs), as the real
+// service does for the clients whose log-on form takes https addresses only.
+// Start: mono stubs/SignIn/bin/Debug/SignIn.exe port=8764 realm=weltador forward=http://127.0.0.1:8765/ [https] user=NAME:PASSWORD grant=NAME:PROJECTION[:ACTION[:ENTITY]]
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -41,11 +43,12 @@ namespace Weltador.Stubs.SignIn
         public string ForwardTo { get; set; }
         /// <summary>Lifetime of the access tokens issued, in seconds.</summary>
         public int AccessTokenLifetime = 300;
-        public string Url { get { return "http://127.0.0.1:" + Port + "/"; } }
+        public bool Https { get; private set; }
+        public string Url { get { return (Https ? "https" : "http") + "://127.0.0.1:" + Port + "/"; } }
         public string Authority { get { return Url + "auth/realms/" + Realm; } }
 
         /// <summary>Starts the stand-in on 127.0.0.1; port 0 takes a free port.</summary>
-        public static SignInServer Start(int port, string realm, string forwardTo)
+        public static SignInServer Start(int port, string realm, string forwardTo, bool https = false)
         {
             if (port == 0)
             {
@@ -54,7 +57,8 @@ namespace Weltador.Stubs.SignIn
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            var server = new SignInServer { Port = port, Realm = realm, ForwardTo = forwardTo };
+            if (https) LoopbackCertificate.Install(port);
+            var server = new SignInServer { Port = port, Realm = realm, ForwardTo = forwardTo, Https = https };
             server.listener.Prefixes.Add(server.Url);
             server.listener.Start();
             server.thread = new Thread(server.Serve) { IsBackground = true, Name = "SignIn" };
@@ -78,6 +82,7 @@ namespace Weltador.Stubs.SignIn
         public void Stop()
         {
             try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }
+            if (Https) LoopbackCertificate.Remove(Port);
         }
 
         public void Dispose() { Stop(); }
@@ -88,15 +93,17 @@ namespace Weltador.Stubs.SignIn
             if (!int.TryParse(ConfigurationManager.AppSettings["port"], out port)) port = 8764;
             string realm = ConfigurationManager.AppSettings["realm"] ?? "weltador";
             string forward = ConfigurationManager.AppSettings["forward"];
+            bool https = false;
             var setup = new List<string>();
             foreach (var a in args)
             {
                 if (a.StartsWith("port=")) port = int.Parse(a.Substring(5));
                 else if (a.StartsWith("realm=")) realm = a.Substring(6);
                 else if (a.StartsWith("forward=")) forward = a.Substring(8);
+                else if (a == "https") https = true;
                 else setup.Add(a);
             }
-            var server = Start(port, realm, forward);
+            var server = Start(port, realm, forward, https);
             foreach (var a in setup)
             {
                 var kv = a.Split(new[] { '=' }, 2);
