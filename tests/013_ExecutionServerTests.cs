@@ -216,14 +216,15 @@ namespace Weltador.Tests.Part013
             using (SignInServer signIn = SignInServer.Start(0, "weltador", app.Url))
             {
                 signIn.AddUser("BRES", "secret");
-                foreach (string projection in new[] { "BrClientBrExecutionServerHandler", "BrClientFrameworkServicesHandler" })
+                // The grants of the README's start: each projection, and per entity what the service reads and writes (uploading
+                // the rendered file is checked as the file entity's stream update, named by no action).
+                foreach (string grant in new[] { "BrClientBrExecutionServerHandler", "BrClientBrExecutionServerHandler:_CRUD_READ_:XlrBaes",
+                    "BrClientBrExecutionServerHandler:_CRUD_READ_:XlrBresReportInfo", "BrClientBrExecutionServerHandler:_CRUD_ALL_:XlrBresServerLog",
+                    "BrClientFrameworkServicesHandler", "BrClientFrameworkServicesHandler:_CRUD_ALL_:FileContentsVirtual", "BrClientFrameworkServicesHandler::FileContentsVirtual" })
                 {
-                    signIn.Grant("BRES", projection);
-                    foreach (string entity in new[] { "XlrBaes", "XlrBresReportInfo", "XlrBresReportQueueMember", "XlrBresServerLog", "ExcelReportArchive", "FileContentsVirtual" })
-                        signIn.Grant("BRES", projection, "_CRUD_ALL_", entity);
+                    string[] g = grant.Split(':');
+                    signIn.Grant("BRES", g[0], g.Length > 1 ? g[1] : " ", g.Length > 1 ? g[2] : " ");
                 }
-                // Uploading the rendered file is checked as the file entity's stream update, named by no action.
-                signIn.Grant("BRES", "BrClientFrameworkServicesHandler", string.Empty, "FileContentsVirtual");
 
                 var http = new HttpClient { BaseAddress = new Uri(app.Url + Projection) };
                 string key = "(ReportId='R1_REP',ResultKey=1)";
