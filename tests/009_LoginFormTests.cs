@@ -146,7 +146,35 @@ namespace Weltador.Tests.Part009
             Assert.False(string.IsNullOrEmpty(tokens.RefreshToken));
             Assert.True(tokens.AccessTokenExpireTime > DateTime.Now);
         }
-            [Fact]
+        [Fact]
+        public void SignsInWithWhatTheUserTypesAtTheSignInPageAfterAWrongPassword()
+        {
+            var messages = new List<string>();
+            var submitted = new List<string>();
+            bool signedIn = false;
+
+            ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) => signedIn = authenticated, messages, window =>
+            {
+                // The person at the screen types into the page's boxes and presses its button; the refusal is shown above them.
+                var page = AllControls(window).OfType<Microsoft.Web.WebView2.WinForms.WebView2>().Single();
+                var boxes = page.Controls.OfType<TextBox>().ToList();
+                if (boxes.Count != 2 || !boxes[0].Enabled)
+                    return;
+                string shown = string.Join(" ", page.Controls.OfType<Label>().Select(l => l.Text));
+                if (submitted.Count == 1 && !shown.Contains("Invalid username or password"))
+                    return;
+                boxes[0].Text = "alice";
+                boxes[1].Text = submitted.Count == 0 ? "wrong" : "secret pw";
+                submitted.Add(shown);
+                page.Controls.OfType<Button>().Single(b => b.Text == "Sign In").PerformClick();
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal(2, submitted.Count);
+            Assert.True(signedIn);
+        }
+
+        [Fact]
         public void WrongPasswordAndClosedSignInWindowLeaveNoSession()
         {
             Microsoft.Web.WebView2.WinForms.WebView2.UserInput["username"] = "alice";

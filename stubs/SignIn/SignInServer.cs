@@ -245,7 +245,8 @@ namespace Weltador.Stubs.SignIn
             string action = HttpUtility.HtmlAttributeEncode(ctx.Request.Url.PathAndQuery);
             Reply(ctx, 200, "text/html", "<html><head><title>Sign in to " + Realm + "</title></head><body>" + error +
                 "<form id=\"kc-form-login\" method=\"post\" action=\"" + action + "\">" +
-                "<input type=\"text\" name=\"username\" value=\"\"/><input type=\"password\" name=\"password\" value=\"\"/>" +
+                "<label for=\"username\">Username</label><input type=\"text\" id=\"username\" name=\"username\" value=\"\"/>" +
+                "<label for=\"password\">Password</label><input type=\"password\" id=\"password\" name=\"password\" value=\"\"/>" +
                 "<input type=\"submit\" name=\"login\" value=\"Sign In\"/></form></body></html>");
         }
 

@@ -1,10 +1,14 @@
 // Stand-in for Microsoft Edge WebView2 (the real control needs the Edge runtime, a Windows DLL).
-// It renders nothing: it loads pages over HTTP with cookies, follows redirects, and submits a
-// page's form with what the person at the screen typed (UserInput), raising the navigation events
-// a real WebView2 raises.
+// It loads pages over HTTP with cookies, follows redirects, and raises the navigation events a real
+// WebView2 raises. Of a page it shows only its first form's fields the user fills (text and password
+// inputs), each as a text box labelled with the page's label for it (else its name), the page's text
+// outside the form (say, a sign-in error) above them, and a button that submits the form as typed
+// (Enter does too); hidden fields keep their values. A page whose form has a field named in
+// UserInput (what code types for the person at the screen) is filled and submitted once without them.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -120,15 +124,21 @@ namespace Microsoft.Web.WebView2.WinForms
                         formBody = null;
                         continue;
                     }
+                    string html;
                     using (var reader = new StreamReader(response.GetResponseStream()))
-                        DocumentText = reader.ReadToEnd();
+                        DocumentText = html = reader.ReadToEnd();
                     bool ok = status >= 200 && status < 300;
                     Raise(() => NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs(ok, status, CoreWebView2WebErrorStatus.Unknown)));
-                    // The user types into a page once; a page shown again (say, with an error) waits for them.
-                    if (!ok || typed || !TryFillForm(uri, DocumentText, out uri, out formBody))
-                        return;
-                    typed = true;
-                    method = "POST";
+                    // UserInput types into a page once; a page shown again (say, with an error) waits for the user at its fields.
+                    Uri page = uri;
+                    if (ok && !typed && TryFillForm(page, html, out uri, out formBody))
+                    {
+                        typed = true;
+                        method = "POST";
+                        continue;
+                    }
+                    Raise(() => ShowFields(ok ? page : null, html));
+                    return;
                 }
             }
         }
@@ -139,29 +149,99 @@ namespace Microsoft.Web.WebView2.WinForms
         /// </summary>
         private static bool TryFillForm(Uri page, string html, out Uri action, out string body)
         {
-            action = null; body = null;
+            body = null;
+            List<string[]> fields;
+            if (!ReadForm(page, html, out action, out fields) || !fields.Any(f => UserInput.ContainsKey(f[0])))
+                return false;
+            body = FormBody(fields, name => UserInput.ContainsKey(name) ? UserInput[name] : null);
+            return true;
+        }
+
+        /// <summary>
+        /// The page's first form: its address and, per named input, its name, type, value and
+        /// label (the page's label for it, else its name).
+        /// </summary>
+        private static bool ReadForm(Uri page, string html, out Uri action, out List<string[]> fields)
+        {
+            action = null; fields = new List<string[]>();
             var form = Regex.Match(html, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             if (!form.Success)
                 return false;
-            var fields = new List<string>();
-            bool typed = false;
             foreach (Match input in Regex.Matches(form.Groups[2].Value, "<input[^>]*>", RegexOptions.IgnoreCase))
             {
-                var name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                string name = Attribute(input.Value, "name"), type = Attribute(input.Value, "type").ToLowerInvariant(), id = Attribute(input.Value, "id");
                 if (name.Length == 0)
                     continue;
-                string value;
-                if (UserInput.TryGetValue(name, out value))
-                    typed = true;
-                else
-                    value = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-                fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value));
+                var label = Regex.Match(html, "<label[^>]*\\sfor=\"" + Regex.Escape(id) + "\"[^>]*>(.*?)</label>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+                string text = id.Length > 0 && label.Success ? PlainText(label.Groups[1].Value) : "";
+                fields.Add(new[] { name, type.Length == 0 ? "text" : type, Attribute(input.Value, "value"), text.Length > 0 ? text : name });
             }
-            if (!typed)
-                return false;
             action = new Uri(page, WebUtility.HtmlDecode(form.Groups[1].Value));
-            body = string.Join("&", fields);
             return true;
+        }
+
+        private static string Attribute(string tag, string name)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value);
+        }
+
+        private static string PlainText(string html)
+        {
+            return WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(html, "<[^>]*>", " "), "\\s+", " ")).Trim();
+        }
+
+        /// <summary>The form's fields as posted: what was typed (typed gives null for the others), else their values.</summary>
+        private static string FormBody(List<string[]> fields, Func<string, string> typed)
+        {
+            return string.Join("&", fields.Select(f => Uri.EscapeDataString(f[0]) + "=" + Uri.EscapeDataString(typed(f[0]) ?? f[2])));
+        }
+
+        /// <summary>
+        /// Shows the text boxes of the page's first form that the user fills, under the page's text
+        /// outside the form, and the button that submits what they typed; a page without such fields clears them.
+        /// </summary>
+        private void ShowFields(Uri page, string html)
+        {
+            while (Controls.Count > 0)
+                Controls[0].Dispose();
+            Uri action;
+            List<string[]> fields;
+            if (page == null || !ReadForm(page, html, out action, out fields) || !fields.Any(f => f[1] == "text" || f[1] == "password"))
+                return;
+            var boxes = new Dictionary<string, TextBox>();
+            var submitField = fields.FirstOrDefault(f => f[1] == "submit");
+            var submit = new Button { Text = submitField != null && submitField[2].Length > 0 ? submitField[2] : "Submit", AutoSize = true, Left = 140 };
+            int top = 12;
+            string text = PlainText(Regex.Replace(html, "<head.*?</head>|<form.*?</form>|<script.*?</script>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase));
+            if (text.Length > 0)
+            {
+                Controls.Add(new Label { Text = text, Left = 12, Top = top, AutoSize = true });
+                top += 30;
+            }
+            foreach (var field in fields.Where(f => f[1] == "text" || f[1] == "password"))
+            {
+                var box = new TextBox { Left = 140, Top = top, Width = 240, Text = field[2], UseSystemPasswordChar = field[1] == "password" };
+                box.KeyDown += (sender, e) =>
+                {
+                    if (e.KeyCode != Keys.Enter) return;
+                    e.SuppressKeyPress = true;
+                    submit.PerformClick();
+                };
+                Controls.Add(new Label { Text = field[3], Left = 12, Top = top + 3, Width = 120 });
+                Controls.Add(box);
+                boxes[field[0]] = box;
+                top += 30;
+            }
+            submit.Top = top;
+            submit.Click += delegate
+            {
+                string body = FormBody(fields, name => boxes.ContainsKey(name) ? boxes[name].Text : null);
+                foreach (Control c in Controls)
+                    c.Enabled = false;
+                Task.Run(() => Navigate(action, "POST", body));
+            };
+            Controls.Add(submit);
+            boxes.Values.First().Focus();
         }
 
         private void Raise(Action action)
