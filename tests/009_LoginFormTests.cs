@@ -150,7 +150,7 @@ namespace Weltador.Tests.Part009
         public void SignsInWithWhatTheUserTypesAtTheSignInPageAfterAWrongPassword()
         {
             var messages = new List<string>();
-            var submitted = new List<string>();
+            int submitted = 0;
             bool signedIn = false;
 
             ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) => signedIn = authenticated, messages, window =>
@@ -160,17 +160,15 @@ namespace Weltador.Tests.Part009
                 var boxes = page.Controls.OfType<TextBox>().ToList();
                 if (boxes.Count != 2 || !boxes[0].Enabled)
                     return;
-                string shown = string.Join(" ", page.Controls.OfType<Label>().Select(l => l.Text));
-                if (submitted.Count == 1 && !shown.Contains("Invalid username or password"))
+                if (submitted == 1 && !page.Controls.OfType<Label>().Any(l => l.Text.Contains("Invalid username or password")))
                     return;
                 boxes[0].Text = "alice";
-                boxes[1].Text = submitted.Count == 0 ? "wrong" : "secret pw";
-                submitted.Add(shown);
+                boxes[1].Text = submitted++ == 0 ? "wrong" : "secret pw";
                 page.Controls.OfType<Button>().Single(b => b.Text == "Sign In").PerformClick();
             });
 
             Assert.Empty(messages);
-            Assert.Equal(2, submitted.Count);
+            Assert.Equal(2, submitted);
             Assert.True(signedIn);
         }
 
