@@ -204,6 +204,11 @@ namespace Weltador.Application.PlantDesign.Driver
             ApplicationProgress.Instance().OnApplicationProgressProgress(2);
             try
             {
+                // A new job's first settings were set under its temporary id (JobDetail.OnNewJobCreate):
+                // the rows not saved yet go under the id the job is saved with.
+                foreach (AiimJobProperties property in this.propertyTable.Rows)
+                    if (property.RowState == ElredorDataRowState.Added)
+                        property.JobId.SetValue(((ElredorAlphaAttribute)aIIMJob.JobId).GetValue());
                 this.SaveJobProperties();
 
             }

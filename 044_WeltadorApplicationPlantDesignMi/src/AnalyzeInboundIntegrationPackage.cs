@@ -250,7 +250,7 @@ namespace Weltador.Application.PlantDesign.Migration
             if (!analyzeAborted)
             {
                 string businessObjectName = translator.GetTermValue("AIBOType." + e.Name);
-                richTextBox1.AppendText(translator.LoadString("TEXT_IMPORTBO") + " '" + businessObjectName + "' - " + e.BOCount + " " + translator.GetTermValue("TEXT_ROWS") + ", " + e.ErrorBOCount + " " + translator.GetTermValue("TEXT_ERRORS") + "\n");
+                PrintAnalyzeStateMessage(translator.LoadString("TEXT_IMPORTBO") + " '" + businessObjectName + "' - " + e.BOCount + " " + translator.GetTermValue("TEXT_ROWS") + ", " + e.ErrorBOCount + " " + translator.GetTermValue("TEXT_ERRORS"), Color.Black);
             }
         }
 
@@ -292,8 +292,16 @@ namespace Weltador.Application.PlantDesign.Migration
             }
         }
 
+        /// <summary>
+        /// The analysis runs on a worker thread: the text box is written on the form's own thread.
+        /// </summary>
         private void PrintAnalyzeStateMessage(string message, Color color)
         {
+            if (InvokeRequired && IsHandleCreated)
+            {
+                BeginInvoke(new Action<string, Color>(PrintAnalyzeStateMessage), message, color);
+                return;
+            }
             this.richTextBox1.SelectionColor = color;
             this.richTextBox1.AppendText(message + "\n");
             this.richTextBox1.SelectionColor = Color.Black;
@@ -307,7 +315,7 @@ namespace Weltador.Application.PlantDesign.Migration
             string packagePath = this.jobDriver.GetValidFilePath(FilePath.ImportPath) + "\\" + this.jobDriver.DefaultJob + "\\Export.xml";
             try
             {
-                richTextBox1.Text = this.translator.LoadString("TEXT_START_ANALYZE_IMPORT") + " : " + DateTime.Now.ToString() + " ---\n";
+                PrintAnalyzeStateMessage(this.translator.LoadString("TEXT_START_ANALYZE_IMPORT") + " : " + DateTime.Now.ToString() + " ---", Color.Black);
                 if (!File.Exists(packagePath))
                 {
                     PrintAnalyzeStateMessage(translator.LoadString("TEXT_ERROR_MISSING_XML") + " " + packagePath, Color.Red);
@@ -348,7 +356,7 @@ namespace Weltador.Application.PlantDesign.Migration
             catch (ThreadAbortException)
             {
                 Thread.ResetAbort();
-                this.richTextBox1.AppendText(this.translator.LoadString("TEXT_ANALYZE_IMPORT_ABORT_MSG") + " : " + DateTime.Now.ToString() + " ---\n");
+                PrintAnalyzeStateMessage(this.translator.LoadString("TEXT_ANALYZE_IMPORT_ABORT_MSG") + " : " + DateTime.Now.ToString() + " ---", Color.Black);
                 return;
             }
             catch (Exception ex)
@@ -359,7 +367,7 @@ namespace Weltador.Application.PlantDesign.Migration
             }
 
             OnTaskStatusChange(TaskState.COMPLETE, translator.LoadString("TEXT_COMPLETE_ANALYZE_IMPORT"));
-            this.richTextBox1.AppendText(this.translator.LoadString("TEXT_COMPLETE_ANALYZE_IMPORT") + " : " + DateTime.Now.ToString() + " ---\n");
+            PrintAnalyzeStateMessage(this.translator.LoadString("TEXT_COMPLETE_ANALYZE_IMPORT") + " : " + DateTime.Now.ToString() + " ---", Color.Black);
         }
     }
 }

@@ -257,8 +257,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			myDataGrid.CaptionVisible = false;
 
 			// Collapses the grid's first child control so it takes no space in the fixed-size
-			// grid.
-			myDataGrid.Controls[0].Height = 0;
+			// grid (Mono's grid keeps its scroll bars out of Controls).
+			if (myDataGrid.Controls.Count > 0) myDataGrid.Controls[0].Height = 0;
 
 			this.Controls.Add(myDataGrid);
 

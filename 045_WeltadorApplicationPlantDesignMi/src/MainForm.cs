@@ -727,6 +727,8 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
         {
             helpLink1.Portlet = "ManageJob";
             ViewControl(jobDetail, translator.GetTermValue("ClientLabel.JobDetail"));
+            // The link of the view now shown goes inactive (ViewControl leaves the view when it can't be left).
+            if (currentView == jobDetail) jobPortlet1.SetLinks(true);
         }
 
         /// <summary>
@@ -739,6 +741,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
             // detail link sets no flag, so no save runs.
             isTask = true;
             ViewControl(jobOverview, translator.GetTermValue("ClientLabel.JobOverview"));
+            if (currentView == jobOverview) jobPortlet1.SetLinks(false);
         }
 
         /// <summary>
@@ -912,6 +915,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
                 taskPane.Tasks.Add(taskGeneralHeader);
                 taskPane.Tasks.Add(taskViewSchema);
                 taskPane.Tasks.Add(taskManageInstanceXML);
+                taskPane.InitializeTaskPane();
             }
 
             // Arguments from Main pick the command-line logon. Otherwise the interactive logon
@@ -1036,6 +1040,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
             // The status path is ProjectPath and DefaultJob joined as they are, then a trailing
             // backslash, so ProjectPath must already end with a separator.
             toolStripStatusLabelPath.Text = translator.LoadString("TEXT_CURRENTPATH") + ": " + jobDriver.ProjectPath + jobDriver.DefaultJob + "\\";
+            taskPane.InitializeTaskPane();
             taskPane.ResumeLayout();
         }
 
@@ -1728,6 +1733,7 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
             taskImportPluginPackage.Visible = status;
             taskOPPHeader.Enable = status;
             taskIPPHeader.Enable = status;
+            taskPane.InitializeTaskPane();
         }
 
         /// <summary>

@@ -37,6 +37,8 @@ namespace Weltador.Application.PlantDesignManagement
          column = schemaTemp.Add("PltSq", ElredorAttributeType.Number, "PlantPlant.PltSq", 1);
          column = schemaTemp.Add("StdSq", ElredorAttributeType.Number, "PlantPlant.StdSq", 2);
          column = schemaTemp.Add("PltName", ElredorAttributeType.Text, "PlantPlant.PltName", 3);
+         column = schemaTemp.Add("StdName", ElredorAttributeType.Text, "PlantPlant.StdName", 4);
+         column = schemaTemp.Add("Denom1", ElredorAttributeType.Text, "PlantPlant.Denom1", 5);
       }
                
       public ElredorNumberAttribute PltSq
@@ -52,6 +54,16 @@ namespace Weltador.Application.PlantDesignManagement
       public ElredorTextAttribute PltName
       {
          get { return (ElredorTextAttribute)this[attributeOffset + 2]; } 
+      }
+               
+      public ElredorTextAttribute StdName
+      {
+         get { return (ElredorTextAttribute)this[attributeOffset + 3]; } 
+      }
+               
+      public ElredorTextAttribute Denom1
+      {
+         get { return (ElredorTextAttribute)this[attributeOffset + 4]; } 
       }
             
       public class AggregateAttribute : ElredorAggregateAttribute

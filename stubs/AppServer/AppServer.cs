@@ -32,7 +32,8 @@
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
-// kept per interface; a query (a request row with a RESULT array or a CONDITION) gets the rows kept
+// kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*);
+// a query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT, those that hold the values the condition row carries; a row sent without a state but with an OBJID gets the kept row.
 // Values set up with SetActivityAnswer are put into the reply of that operation (AnonymousAccess
 // operations without such values are refused as not offered); a table body (rows at top level, as
@@ -415,7 +416,7 @@ namespace Weltador.Stubs.AppServer
                         Query(intface, attrs);
                     else if (StateOf(row) == null && KeyOf(row) != null && KeyOf(row).StartsWith("OBJID="))
                         Fetch(intface, row);
-                    else
+                    else if (!System.Text.RegularExpressions.Regex.IsMatch(operation ?? "", "^(Get|Query|List|Populate|Prepare|Check)"))
                         Keep(intface, row);
                 }
                 answer.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(RowBuffer.Write(top))));
