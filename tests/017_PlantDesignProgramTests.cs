@@ -109,7 +109,7 @@ namespace Weltador.Tests.Part017
         /// What the server holds before a run: the help setting and job J1 with export active, saved
         /// through the program's own client proxies (034, 038).
         /// </summary>
-        private void SetUpJob()
+        private void SetUpJob(string jobId = "J1", string description = "Pumps of P1")
         {
             server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
             ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
@@ -117,17 +117,17 @@ namespace Weltador.Tests.Part017
             ElredorActivityContext context = new ElredorActivityContext(connection, "");
 
             AiimJob job = new AiimJob();
-            job.JobId.SetValue("J1");
-            job.Description.SetValue("Pumps of P1");
+            job.JobId.SetValue(jobId);
+            job.Description.SetValue(description);
             job.CreatedBy.SetValue("ALICE");
             job.CreatedDay.SetValue(DateTime.Now);
             job.PluginName.SetValue("");
             new Weltador.Application.AiimJobManagement.ServerInterface(context).AiimJobManagement.SaveAiimJob(ref job);
             JobPropertyDriver properties = new JobPropertyDriver();
             properties.Connection = connection;
-            properties.SaveJobProperty("J1", "EXPORT", "MAIN", "ACTIVE", "True");
-            properties.SaveJobProperty("J1", "IMPORT", "MAIN", "ACTIVE", "True");
-            properties.SaveJobProperty("J1", "IMPORT", "PLANT", "PLANT_NAME", "P1");
+            properties.SaveJobProperty(jobId, "EXPORT", "MAIN", "ACTIVE", "True");
+            properties.SaveJobProperty(jobId, "IMPORT", "MAIN", "ACTIVE", "True");
+            properties.SaveJobProperty(jobId, "IMPORT", "PLANT", "PLANT_NAME", "P1");
         }
 
         /// <summary>
@@ -302,6 +302,16 @@ namespace Weltador.Tests.Part017
             return (T)typeof(MainForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
         }
 
+        /// <summary>
+        /// Clicks the job detail's tool bar button with the given tag, as the user does.
+        /// </summary>
+        private static void ClickToolBar(JobDetail detail, string tag)
+        {
+            ToolBar toolBar = (ToolBar)detail.Controls.Find("toolBar1", true).Single();
+            typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == tag)) });
+        }
+
         [Fact]
         public void OptionsDialogKeepsTheTimeOutAndPathsInServerXml()
         {
@@ -382,9 +392,7 @@ namespace Weltador.Tests.Part017
             {
                 Invoke(form, "jobPortlet1_DetailClicked", form, EventArgs.Empty);
                 JobDetail detail = Field<JobDetail>(form, "jobDetail");
-                ToolBar toolBar = (ToolBar)detail.Controls.Find("toolBar1", true).Single();
-                Action<string> click = tag => typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == tag)) });
+                Action<string> click = tag => ClickToolBar(detail, tag);
                 click("NEW");
                 detail.Controls.Find("tbJob", true).Single().Text = "J2";
                 detail.Controls.Find("tbDesc", true).Single().Text = "Valves of P2";
@@ -407,6 +415,33 @@ namespace Weltador.Tests.Part017
             Assert.Equal(1, jobs.Count);
             Assert.Equal("Valves of P2", jobs[0].Description.GetValue());
             Assert.Equal(new[] { "Export", "Export" }, HistoryActions("J2"));
+        }
+
+        [Fact]
+        public void SearchInTheJobDetailOpensTheJobFound()
+        {
+            SetUpJob();
+            SetUpJob("J2", "Valves of P2");
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J2");
+                Invoke(form, "jobPortlet1_DetailClicked", form, EventArgs.Empty);
+                JobDetail detail = Field<JobDetail>(form, "jobDetail");
+                ClickToolBar(detail, "SEARCH");
+                Assert.Equal("J1", Field<JobDriver>(form, "jobDriver").DefaultJob);
+                Assert.Equal("J1", detail.Controls.Find("tbJob", true).Single().Text);
+            }, dialog =>
+            {
+                // the query dialog: the job's id in the value column of its first row
+                if (!(dialog is QueryJob))
+                    return false;
+                dialog.Controls.OfType<DataGrid>().Single()[0, 1] = "J1";
+                ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                return true;
+            });
+
+            Assert.Contains("  QUERY AiimJobManagement JOB_ID=J1 -> 1 row(s)", server.Log);
+            Assert.Contains("  USER PROPERTY alice/DEFAULTJOB=J1", server.Log);
         }
     }
 }
