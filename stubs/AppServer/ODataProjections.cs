@@ -80,6 +80,13 @@ namespace Weltador.Stubs.AppServer
             get
             {
                 string auth = Context.Request.Headers["Authorization"];
+                if (auth != null && auth.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+                {
+                    // A token of the sign-in service in front: its payload names the user.
+                    string payload = auth.Substring(7).Trim().Split('.')[1].Replace('-', '+').Replace('_', '/');
+                    payload = payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=');
+                    return json.Deserialize<Dictionary<string, object>>(Encoding.UTF8.GetString(Convert.FromBase64String(payload)))["preferred_username"] as string;
+                }
                 if (auth == null || !auth.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase)) return null;
                 string pair = Encoding.UTF8.GetString(Convert.FromBase64String(auth.Substring(6).Trim()));
                 return Uri.UnescapeDataString(pair.Split(new[] { ':' }, 2)[0]);

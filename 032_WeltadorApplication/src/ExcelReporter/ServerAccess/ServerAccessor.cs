@@ -283,6 +283,9 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
                 ReportController.WeltadorCloudBrMajorVersion = (properties.FirstOrDefault(p => p.Name.Equals("WELTADOR_BR_MAJOR_VERSION")) ?? new BrbaseProperty()).Value;
                 ReportController.WeltadorCloudBrVersion = (properties.FirstOrDefault(p => p.Name.Equals("WELTADOR_BR_VERSION")) ?? new BrbaseProperty()).Value;
                 ReportController.WeltadorCloudDownloadUrl = (this.GetElredorSetting(SystemParameterNames.DOWNLOAD_URL) ?? new ElredorSetting()).Value;
+                // The server names the logged-on user; the ribbon shows it (UserId, UserName).
+                SessionContext.GetSessionTokens().UsernameForDisplay = service.GetCurrentUsername(crudContainer);
+                SessionContext.GetSessionTokens().UserDescriptionForDisplay = service.GetCurrentUserDescription(crudContainer);
             }
             catch (Exception ex)
             {
