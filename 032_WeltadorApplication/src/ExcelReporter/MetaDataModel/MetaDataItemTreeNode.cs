@@ -78,13 +78,16 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
         }
 
         /// <summary>
-        /// Equal when Type matches and Id matches ignoring case. obj must be a
-        /// MetaDataItemTreeNode; null or another type throws.
+        /// Equal when Type matches and Id matches ignoring case; the fact folder and the light
+        /// folder of one fact map (same item) differ. obj must be a MetaDataItemTreeNode; null or
+        /// another type throws.
         /// </summary>
         public override bool Equals(object obj)
         {
             MetaDataItemTreeNode other = (MetaDataItemTreeNode)obj;
             if (this.metaItem.Type != other.metaItem.Type)
+                return false;
+            if (this is FactItemsTreeNode folder && other is FactItemsTreeNode otherFolder && folder.IsFact != otherFolder.IsFact)
                 return false;
             return string.Equals(this.metaItem.Id, other.metaItem.Id, StringComparison.OrdinalIgnoreCase);
         }
