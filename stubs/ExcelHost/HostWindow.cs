@@ -46,10 +46,15 @@ namespace Weltador.Stubs.ExcelHost
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
             sheetGrid.CellMouseClick += SheetGrid_CellMouseClick;
+            sheetGrid.AllowDrop = true;
+            sheetGrid.DragEnter += (s, e) => e.Effect = e.Data.GetDataPresent(DataFormats.Text) ? DragDropEffects.Copy : DragDropEffects.None;
+            sheetGrid.DragDrop += SheetGrid_DragDrop;
             stateTimer.Tick += (s, e) => SyncRibbon();
             stateTimer.Start();
             ShowActiveSheet();
             Shown += (s, e) => shown = true;
+            // This window is Excel's main window (the owner of the customization's dialogs).
+            excel.Hwnd = Handle.ToInt32();
         }
 
         private Excel.Worksheet ActiveWorksheet
@@ -337,8 +342,22 @@ namespace Weltador.Stubs.ExcelHost
         {
             if (filling || ActiveWorksheet == null)
                 return;
-            Excel.Range target = CellOf(e.RowIndex, e.ColumnIndex);
-            target.Formula = Convert.ToString(sheetGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+            Enter(e.RowIndex, e.ColumnIndex, Convert.ToString(sheetGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
+        }
+
+        /// <summary>Text dropped on a cell (such as an item dragged from the customization's pane) is entered there, as in Excel.</summary>
+        private void SheetGrid_DragDrop(object sender, DragEventArgs e)
+        {
+            Point point = sheetGrid.PointToClient(new Point(e.X, e.Y));
+            DataGridView.HitTestInfo hit = sheetGrid.HitTest(point.X, point.Y);
+            if (hit.Type == DataGridViewHitTestType.Cell && ActiveWorksheet != null)
+                Enter(hit.RowIndex, hit.ColumnIndex, (string)e.Data.GetData(DataFormats.Text));
+        }
+
+        private void Enter(int rowIndex, int columnIndex, string formula)
+        {
+            Excel.Range target = CellOf(rowIndex, columnIndex);
+            target.Formula = formula;
             Excel.Worksheet worksheet = ActiveWorksheet;
             BeginInvoke(new Action(() => Run(() => customization.RaiseSheetChange(worksheet, target))));
         }

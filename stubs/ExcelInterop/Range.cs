@@ -525,14 +525,14 @@ namespace Microsoft.Office.Interop.Excel
                 var next = SearchDirection == XlSearchDirection.xlPrevious ? list.Where(k => key(k) < at).LastOrDefault() : list.Where(k => key(k) > at).FirstOrDefault();
                 hit = next ?? hit;
             }
-            lastFind = Tuple.Create(what, whole, matchCase, formulas, byColumns);
+            ws.Workbook.Application.lastFind = Tuple.Create(what, whole, matchCase, formulas, byColumns);
             return new Range(ws, hit.Item1, hit.Item2, hit.Item1, hit.Item2);
         }
 
-        private Tuple<string, bool, bool, bool, bool> lastFind;
-
+        /// <summary>As Excel: goes on with the application's last Find, in this range, after the given cell.</summary>
         public Range FindNext(object After = null)
         {
+            var lastFind = ws.Workbook.Application.lastFind;
             if (lastFind == null) return null;
             return Find(lastFind.Item1, After, lastFind.Item4 ? XlFindLookIn.xlFormulas : XlFindLookIn.xlValues, lastFind.Item2 ? XlLookAt.xlWhole : XlLookAt.xlPart, lastFind.Item5 ? XlSearchOrder.xlByColumns : XlSearchOrder.xlByRows, XlSearchDirection.xlNext, lastFind.Item3);
         }

@@ -15,6 +15,8 @@ namespace Microsoft.Office.Interop.Excel
         internal Workbook activeWorkbook;
         internal Range clipboard;
         internal object selection;
+        /// <summary>The last Find's settings (what, whole, match case, formulas, by columns), which FindNext goes on with.</summary>
+        internal Tuple<string, bool, bool, bool, bool> lastFind;
 
         public Application Application { get { return (Application)this; } }
         public Workbooks Workbooks { get { return new Workbooks((Application)this); } }
@@ -67,7 +69,8 @@ namespace Microsoft.Office.Interop.Excel
         public XlReferenceStyle ReferenceStyle { get; set; } = XlReferenceStyle.xlA1;
         public bool AskToUpdateLinks { get; set; } = true;
         public bool IgnoreRemoteRequests { get; set; }
-        public int Hwnd { get { return 0; } }
+        /// <summary>Excel's main window: the host sets the handle of the window it shows.</summary>
+        public int Hwnd { get; set; }
         public string DefaultFilePath { get; set; } = Path.GetTempPath();
         public string PathSeparator { get { return Path.DirectorySeparatorChar.ToString(); } }
         public dynamic International(XlApplicationInternational Index) { return Index == XlApplicationInternational.xlDecimalSeparator ? DecimalSeparator : Index == XlApplicationInternational.xlListSeparator ? "," : (object)null; }

@@ -73,7 +73,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     // For network-deployed installs the designer guide sits next to the executing
                     // assembly; otherwise its location comes from the folder part of the
                     // install-home environment variable.
-                    if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+                    if (Weltador.Elredor.Core.ElredorDeploymentUtilities.IsClickOnceDeployed)
                     {
                         executablePath = Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath);
                     }
