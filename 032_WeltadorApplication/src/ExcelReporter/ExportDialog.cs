@@ -74,6 +74,13 @@ namespace Weltador.Application.ExcelReporter
                 {
                     firstSheet.Delete();
                 }
+                // The copies keep their sheets' names (a copy next to the new book's own sheet of
+                // the same name was named "Sheet1 (2)"), so Import finds the report's sheets.
+                int index = 1;
+                foreach (string sheetName in sheetNames)
+                {
+                    ((Excel.Worksheet)exportBook.Worksheets[index++]).Name = sheetName;
+                }
                 exportBook.SaveAs(fileName);
             }
             finally

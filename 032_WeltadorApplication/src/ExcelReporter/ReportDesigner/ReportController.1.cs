@@ -27,10 +27,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// <summary>The Excel that hosts the report workbook; set by ReportLoaderOperations.InitContext.</summary>
         public static Excel.Application Application { get; set; }
 
-        /// <summary>The workbook the report is executed in.</summary>
+        /// <summary>The workbook the report is executed in (by default the report book's, set by InitContext).</summary>
         public static Excel.Workbook ExecWb
         {
-            get { return execWb; }
+            get { return execWb ?? (ReportBook.ExecWb as Weltador.Application.Br.ExcelInterface.IExcelBase)?.ContextObject as Excel.Workbook; }
             set { execWb = value; }
         }
 
