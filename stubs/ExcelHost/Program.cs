@@ -76,9 +76,19 @@ namespace Weltador.Stubs.ExcelHost
             session.SetSessionProperty(SessionPropertyNamesEnum.ClientId, account);
             session.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdClientSecret, secret);
             session.SetSessionProperty(SessionPropertyNamesEnum.AuthorityUrl, signInUrl.TrimEnd('/') + "/auth/realms/" + realm);
-            if (!session.AuthenticationService.Authenticate())
+            try
             {
-                Console.Error.WriteLine("Sign-in of " + account + " at " + signInUrl + " refused.");
+                if (!session.AuthenticationService.Authenticate())
+                {
+                    Console.Error.WriteLine("Sign-in of " + account + " at " + signInUrl + " refused.");
+                    return null;
+                }
+            }
+            catch (Exception ex)
+            {
+                // A refused sign-in is shown as the log-on window shows it; the start-up then asks in its log-on dialog.
+                Console.Error.WriteLine("Sign-in of " + account + " at " + signInUrl + " refused: " + ex.Message);
+                MessageBox.Show(ex.Message, "WELTADOR Cloud - End User Login", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
             }
             session.GetSessionTokens().ClientLang = "en-US";
