@@ -22,7 +22,7 @@ namespace Weltador.Tests.Part015Save
         }
 
         /// <summary>The user's answer in the save, publish and load dialogs.</summary>
-        private static void SalesReport(Form form)
+        internal static void SalesReport(Form form)
         {
             if (form.Text == "MSGPUBLISHREPORTSAVETEXT")
             {

@@ -1,7 +1,7 @@
 // Stand-in for the application server's report execution (BrClientReportExecutionHandler.Execute):
 // the data set definitions (DSOD) the client saved for a template are run against the rows of the
 // information sources' facts kept in the stand-in (FactTables.Set), and the result goes back as a
-// gzipped DSRD document in a new XlrReportResult.
+// gzipped DSRD document in a new XlrReportResult, with the parameter values the run was given.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,14 +36,18 @@ namespace Weltador.Stubs.AppServer
         private const string Execution = "BrClientReportExecutionHandler";
         private const string Design = "BrClientReportDesignHandler";
 
-        /// <summary>Runs the template's data sets and stores the result; answers its ReportResultId.</summary>
-        internal static decimal Execute(ODataRequest request, string templateId)
+        /// <summary>Runs the template's data sets with the given parameter values and stores the result; answers its ReportResultId.</summary>
+        internal static decimal Execute(ODataRequest request, string templateId, string parameterObjkey)
         {
             ODataStore store = request.Store;
             int port = request.Context.Request.LocalEndPoint.Port;
             var xml = new StringBuilder("<DSRD><TEMPLATE_ID>" + Text(templateId) + "</TEMPLATE_ID>");
             var dsods = store.Rows(Execution, "Dsod").Where(d => Equals(d.Get("TemplateId"), templateId)).ToList();
-            xml.Append("<DSOD_ID>" + Text(dsods.Select(d => d.Get("DsodId")).FirstOrDefault() ?? 0m) + "</DSOD_ID><MIN_MAX_SEPARATOR>~~</MIN_MAX_SEPARATOR><RESULT_SETS>");
+            xml.Append("<DSOD_ID>" + Text(dsods.Select(d => d.Get("DsodId")).FirstOrDefault() ?? 0m) + "</DSOD_ID><MIN_MAX_SEPARATOR>~~</MIN_MAX_SEPARATOR><PARAMETER_VALUES>");
+            // The parameter values sent with the run go back in the result, as the server's do.
+            foreach (ODataRow value in store.Rows(Execution, "XlrTemplateParamValue").Where(v => parameterObjkey != null && Equals(v.Get("ParentObjkey"), parameterObjkey)))
+                xml.Append("<DSRD_PARAMETER_VALUE><PARAMETER_NAME>" + Text(value.Get("ParameterName")) + "</PARAMETER_NAME><PARAMETER_VALUE>" + Text(value.Get("ParameterValue")) + "</PARAMETER_VALUE></DSRD_PARAMETER_VALUE>");
+            xml.Append("</PARAMETER_VALUES><RESULT_SETS>");
             int resultSetId = 0;
             foreach (ODataRow set in store.Rows(Execution, "DsodSet").Where(s => Equals(s.Get("TemplateId"), templateId)).OrderBy(s => s.Get("DsodId") as decimal?).ThenBy(s => s.Get("SetId") as decimal?))
             {

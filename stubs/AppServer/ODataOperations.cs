@@ -75,7 +75,7 @@ namespace Weltador.Stubs.AppServer
 
                 // ---- report execution (ODataExecution.cs) ----
                 case "BrClientReportExecutionHandler.Execute":
-                    result = ODataExecution.Execute(request, p["TemplateId"] as string);
+                    result = ODataExecution.Execute(request, p["TemplateId"] as string, p["ParameterObjkey"] as string);
                     return true;
 
                 // ---- new identities ----
