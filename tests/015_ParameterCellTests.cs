@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.Br.Core.ContainerObjects;
@@ -26,23 +25,18 @@ namespace Weltador.Tests.Part015Param
             return All(customization.ActionsPane).Single(c => c.Name == "defineParameters1").Controls.Find(name, true).Single();
         }
 
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { System.EventArgs.Empty });
-        }
-
         [Fact]
         public void ParameterCellIsSavedAndRunWithTheEnteredValue()
         {
             StartWorkbook("excel");
             // The parameter YEAR (a number, 2024 by default) defined in the pane the ribbon opens.
             Ribbon<RibbonButton>("buttonParameters").PerformClick();
-            Click(PaneControl("buttonNew"));
+            Weltador.Tests.Part015.ParametersTests.Click(PaneControl("buttonNew"));
             PaneControl("textBoxName").Text = "YEAR";
             PaneControl("textBoxPrompt").Text = "Year";
             ((ComboBox)PaneControl("comboBoxType")).SelectedIndex = 2;
             PaneControl("textBoxDefault").Text = "2024";
-            Click(PaneControl("buttonSave"));
+            Weltador.Tests.Part015.ParametersTests.Click(PaneControl("buttonSave"));
             // The parameter's value typed into a cell as its formula.
             var sheet = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
             sheet.Range["C1"].Formula = "=IFSREPPARAM(\"YEAR.Value\")";

@@ -40,7 +40,7 @@ namespace Weltador.Tests.Part015
             BrExecutionTemplate.Instance.ParamInputs.Clear();
         }
 
-        private static void Click(Control control)
+        internal static void Click(Control control)
         {
             // What a user's click does.
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
