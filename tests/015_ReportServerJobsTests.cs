@@ -238,6 +238,8 @@ namespace Weltador.Tests.Part015Server
 
             Assert.True(BrSystemTemplate.Instance.AccessDesignReport);
             Assert.True(ReportController.IsDataLoaded());
+            // The ribbon names the user the server knows for the session.
+            Assert.Equal("service-account-excel", Ribbon<RibbonSplitButton>("splitButtonLogIn").Label);
         }
 
         [Fact]
