@@ -243,6 +243,23 @@ namespace Weltador.Tests.Part015Server
         }
 
         [Fact]
+        public void SessionWhoseTokenRunsOutSignsInAgain()
+        {
+            // Tokens due at once (as after a long design session): each call signs the account in again.
+            fixture.SignIn.AccessTokenLifetime = 10;
+            try
+            {
+                StartWorkbook("excel");
+            }
+            finally
+            {
+                fixture.SignIn.AccessTokenLifetime = 300;
+            }
+
+            Assert.True(ReportController.IsDataLoaded());
+        }
+
+        [Fact]
         public void LogOnOfAUserWithoutTheGrantIsRefused()
         {
             List<string> seen = StartWorkbook("visitor");

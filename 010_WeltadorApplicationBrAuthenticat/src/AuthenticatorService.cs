@@ -60,6 +60,8 @@ namespace Weltador.Application.Br.Authenticator
             sessionContext.SetSessionProperty(SessionPropertyNamesEnum.ClientLang, sessionTokens.ClientLang);
             sessionContext.SetSessionProperty(SessionPropertyNamesEnum.ServerLang, sessionTokens.ServerLang);
             sessionContext.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdClientId, sessionTokens.ClientId);
+            // The secret too, so a resource-owner session signs in again when its token runs out.
+            sessionContext.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdClientSecret, this.sessionTokens.ClientSecret);
             sessionContext.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdScope, sessionTokens.Scope);
             sessionContext.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdAuthority, sessionTokens.Authority);
             sessionContext.SetSessionProperty(SessionPropertyNamesEnum.AuthOpenIdRedirectUri, sessionTokens.RedirectUrl);
