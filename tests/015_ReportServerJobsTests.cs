@@ -238,6 +238,25 @@ namespace Weltador.Tests.Part015Server
 
             Assert.True(BrSystemTemplate.Instance.AccessDesignReport);
             Assert.True(ReportController.IsDataLoaded());
+            // The ribbon names the user the server knows for the session.
+            Assert.Equal("service-account-excel", Ribbon<RibbonSplitButton>("splitButtonLogIn").Label);
+        }
+
+        [Fact]
+        public void SessionWhoseTokenRunsOutSignsInAgain()
+        {
+            // Tokens due at once (as after a long design session): each call signs the account in again.
+            fixture.SignIn.AccessTokenLifetime = 10;
+            try
+            {
+                StartWorkbook("excel");
+            }
+            finally
+            {
+                fixture.SignIn.AccessTokenLifetime = 300;
+            }
+
+            Assert.True(ReportController.IsDataLoaded());
         }
 
         [Fact]
