@@ -302,6 +302,8 @@ namespace Weltador.Elredor.AccessProvider
     {
       ElredorLastServerOutput output = new ElredorLastServerOutput();
       output.Clear();
+      // The Debug Console pairs a call's start and end by this id.
+      output.RequestId = Guid.NewGuid().ToString("N");
       output.RequestInterface = intface;
       output.RequestOperation = operation;
       output.RequestContext = new ElredorRequestContext(RunAs, CallerInformation, TransactionId);

@@ -34,7 +34,8 @@
 // applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface; a query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT, those that hold the values the condition row carries; a row sent without a state but with an OBJID gets the kept row.
-// Values set up with SetActivityAnswer are put into the reply of that operation (AnonymousAccess
+// Values set up with SetActivityAnswer are put into the reply of that operation (a text value the row
+// does not hold, such as __RESULT, typed as the row's binds ask: Alpha if they are Alpha, else Text; AnonymousAccess
 // operations without such values are refused as not offered); a table body (rows at top level, as
 // ElredorDataTable writes itself) gets them in each of its rows. Anything else is echoed.
 // Start: mono stubs/AppServer/bin/Debug/AppServer.exe port=8765 user=NAME:PASSWORD
@@ -349,7 +350,7 @@ namespace Weltador.Stubs.AppServer
                         RowBuffer.Set(r.Block, "__RESULT", "A", "FALSE", null);
                     else if (r.Block != null && values != null)
                         foreach (KeyValuePair<string, object> v in values)
-                            SetValue(r.Block, v.Key, v.Value);
+                            SetValue(r.Block, v.Key, v.Value, TextType(r.Block));
                 answer.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(RowBuffer.Write(top))));
             }
             else if (row != null && row.Block != null)
@@ -386,10 +387,10 @@ namespace Weltador.Stubs.AppServer
                         List<List<Tok>> kept;
                         job = savedRows.TryGetValue(intface, out kept) ? kept.Select(k => RowBuffer.Entries(k)[0].Block).FirstOrDefault(k => RowBuffer.Value(k, "JOB_ID") == jobId) : null;
                     }
-                    RowBuffer.Set(attrs, "__RESULT", "A", job == null ? null : RowBuffer.Value(job, "DESCRIPTION"), null);
+                    RowBuffer.Set(attrs, "__RESULT", TextType(attrs), job == null ? null : RowBuffer.Value(job, "DESCRIPTION"), null);
                 }
                 else if (intface == "AiimJobUtilityManagement" && operation == "GetElredorSessionUser")
-                    RowBuffer.Set(attrs, "__RESULT", "A", user, null);
+                    RowBuffer.Set(attrs, "__RESULT", TextType(attrs), user, null);
                 else if (intface == "AiimJobUtilityManagement" && operation == "SetUserPropertyValue")
                 {
                     string key = RowBuffer.Value(attrs, "IDENTIFIER") + "/" + RowBuffer.Value(attrs, "NAME");
@@ -400,7 +401,7 @@ namespace Weltador.Stubs.AppServer
                 {
                     string value;
                     lock (sync) userProperties.TryGetValue(RowBuffer.Value(attrs, "ELREDOR_USER") + "/" + RowBuffer.Value(attrs, "NAME"), out value);
-                    RowBuffer.Set(attrs, "__RESULT", "A", value ?? "", null);
+                    RowBuffer.Set(attrs, "__RESULT", TextType(attrs), value ?? "", null);
                 }
                 else
                 {
@@ -410,7 +411,7 @@ namespace Weltador.Stubs.AppServer
                         throw new RefusedException("FAULT", intface + "." + operation + " is not offered by this server");
                     if (values != null)
                         foreach (KeyValuePair<string, object> v in values)
-                            SetValue(attrs, v.Key, v.Value);
+                            SetValue(attrs, v.Key, v.Value, TextType(attrs));
                     if (RowBuffer.Attr(attrs, "RESULT") != null || RowBuffer.Attr(attrs, "CONDITION") != null)
                         Query(intface, attrs);
                     else if (StateOf(row) == null && KeyOf(row) != null && KeyOf(row).StartsWith("OBJID="))
@@ -431,7 +432,18 @@ namespace Weltador.Stubs.AppServer
                 : item.Type == "B" ? (object)(item.Value == "TRUE") : item.Value;
         }
 
-        private static void SetValue(List<Tok> attrs, string name, object value)
+        /// <summary>
+        /// The type of a text answer that the caller's row does not hold yet, as its binds ask: Alpha where
+        /// the row binds its text as Alpha only, else Text (the callers' proxies bind text as Text and
+        /// read the answer back as Text).
+        /// </summary>
+        private static string TextType(List<Tok> attrs)
+        {
+            List<string> types = RowBuffer.Entries(attrs).Select(e => e.Type).ToList();
+            return types.Any(t => t == "A" || t == "LPA") && !types.Any(t => t == "T" || t == "LPT") ? "A" : "T";
+        }
+
+        private static void SetValue(List<Tok> attrs, string name, object value, string textType = "A")
         {
             if (value is byte[])
                 RowBuffer.Set(attrs, name, "R.B64", null, (byte[])value);
@@ -440,7 +452,7 @@ namespace Weltador.Stubs.AppServer
             else if (value is IConvertible && !(value is string))
                 RowBuffer.Set(attrs, name, "N", Convert.ToString(value, CultureInfo.InvariantCulture), null);
             else
-                RowBuffer.Set(attrs, name, "A", value == null ? null : value.ToString(), null);
+                RowBuffer.Set(attrs, name, textType, value == null ? null : value.ToString(), null);
         }
 
         private static string Text(object value)

@@ -21,7 +21,7 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly HostServiceManager services = new HostServiceManager();
         private readonly HostProfile profile = new HostProfile();
         private readonly HostProfileOptions profileOptions;
-        private readonly HostSecurity security = new HostSecurity();
+        private readonly HostSecurity security;
         private readonly HostContextVariables contextVariables = new HostContextVariables();
         private readonly Dictionary<string, string> systemSettings = new Dictionary<string, string>();
         private readonly ArrayList explorers = new ArrayList();
@@ -33,6 +33,7 @@ namespace Weltador.Stubs.ExplorerHost
             this.connection = connection;
             this.activityContext = new ElredorActivityContext(connection, connection.ConnectionString);
             this.user = new HostUser(connection.Credential.UserName);
+            this.security = new HostSecurity(connection);
             services.AddServiceProvider<IElredorUserProfileService>(profile);
             profileOptions = new HostProfileOptions(profile);
             application = this;

@@ -11,6 +11,7 @@ using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.Windows.Forms;
 using Weltador.Elredor.Windows.Forms.CommandUIProvider;
 
 namespace Weltador.Stubs.ExplorerHost
@@ -29,12 +30,21 @@ namespace Weltador.Stubs.ExplorerHost
             this.application = application;
             this.Text = "Explorer";
             this.Size = new System.Drawing.Size(900, 600);
-            // The page's commands are merged into the window's menu.
+            // The page's commands are merged into the window's menu: its record commands into the
+            // File menu, its toolbar buttons into the page toolbar under the menu.
             MenuStrip mainMenu = new MenuStrip();
+            ToolStripMenuItem fileMenu = new ToolStripMenuItem("&File");
+            mainMenu.Items.Add(fileMenu);
+            ToolStrip pageToolBar = new ToolStrip();
+            this.Controls.Add(pageToolBar);
             this.Controls.Add(mainMenu);
             this.MainMenuStrip = mainMenu;
             ElredorCommandUIProvider commandUI = new ElredorCommandUIProvider();
             commandUI.SetMainMenu(mainMenu, -1);
+            commandUI.UILocations.Add(new ElredorCommandUILocation(ElredorCommandUILocation.LocationInternalMenuFile, fileMenu,
+                ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd, commandUI));
+            commandUI.UILocations.Add(new ElredorCommandUILocation(ElredorCommandUILocation.LocationFrameworkPageToolBar, pageToolBar,
+                ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd, commandUI));
             services.AddServiceProvider(commandUI);
             services.AddServiceProvider<IElredorSavedSearchManager>(new HostSavedSearchManager());
         }
@@ -53,11 +63,22 @@ namespace Weltador.Stubs.ExplorerHost
         }
 
         /// <summary>
-        /// Shows a feature page the way the Explorer navigates to it: the page is loaded, put into the
-        /// window, activated and populated.
+        /// Shows a feature page the way the Explorer navigates to it: a page whose required activities
+        /// or views the user is not granted is refused; else the page is loaded, put into the window,
+        /// activated and populated, and its commands that are not granted are hidden.
         /// </summary>
-        public void Open(IElredorFeature page)
+        /// <returns>False when the page was refused.</returns>
+        public bool Open(IElredorFeature page)
         {
+            foreach (ElredorSecurityRequirementsAttribute requirement in page.GetType().GetCustomAttributes(typeof(ElredorSecurityRequirementsAttribute), true))
+                foreach (string name in requirement.SecurityRequirements)
+                    if (requirement.Required && !(requirement.SecurityRequirementType == ElredorSecurityRequirementType.Activity
+                        ? application.Security.IsActivityGranted(name) : application.Security.IsViewGranted(name)))
+                    {
+                        ElredorMessageBox.Show("You are not granted " + requirement.SecurityRequirementType + " " + name + ", which the page needs.",
+                            page.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Stop, this);
+                        return false;
+                    }
             feature = page;
             activeUrl = new ElredorUrlAddress(ElredorUrlAddress.ElredorUriSchemeFeature + ElredorUrlAddress.ElredorUriSchemeDelimiter + page.GetType().FullName);
             Raise(Navigating);
@@ -84,8 +105,12 @@ namespace Weltador.Stubs.ExplorerHost
             IElredorFeatureInternal activation = page as IElredorFeatureInternal;
             if (activation != null)
                 activation.ActivationComplete();
+            IElredorUISecurity uiSecurity = page as IElredorUISecurity;
+            if (uiSecurity != null)
+                uiSecurity.ApplyUISecurity();
             Text = page.Title + " - Explorer";
             Raise(NavigateCompleted);
+            return true;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

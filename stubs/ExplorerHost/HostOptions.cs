@@ -1,13 +1,15 @@
 // Stand-in for the Explorer client program's user profile options, security service and context
 // substitution variables (013's IElredorUserProfileOptions, IElredorSecurityService,
 // IElredorContextSubstitutionVariables). Options are kept in the stand-in's profile (HostProfile);
-// the stand-in server sets up no grants, so every object is granted, and no context variables,
-// so nothing is substituted.
+// grants are asked of the application server (HostSecurity); the stand-in server sets up no context
+// variables, so nothing is substituted.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using Weltador.Elredor.AccessProvider;
+using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Explorer.Interfaces;
 
@@ -127,16 +129,50 @@ namespace Weltador.Stubs.ExplorerHost
         }
     }
 
+    /// <summary>
+    /// The user's grants, as the application server holds them: each object is asked for once (until
+    /// RefreshSecurityInfo) through UserGrants.Get&lt;Kind&gt;Grants with a row of its name and Granted
+    /// false; what the server does not answer granted is refused.
+    /// </summary>
     public sealed class HostSecurity : IElredorSecurityService
     {
-        public bool IsActivityGranted(string activityName) { return true; }
-        public bool IsViewGranted(string viewName) { return true; }
-        public bool IsPresObjectGranted(string presObjectName) { return true; }
-        public bool IsReportGranted(string reportName) { return true; }
-        public bool IsMethodGranted(string packageName, string methodName) { return true; }
-        public bool IsPackageGranted(string packageName) { return true; }
-        public bool IsSystemPrivilegeGranted(string systemPrivilage) { return true; }
-        public void RefreshSecurityInfo() { }
+        private readonly ElredorConnection connection;
+        private readonly Dictionary<string, bool> grants = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+
+        public HostSecurity(ElredorConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        private bool IsGranted(string kind, string name)
+        {
+            string key = kind + "/" + name;
+            bool granted;
+            lock (grants)
+                if (grants.TryGetValue(key, out granted))
+                    return granted;
+            ElredorDataRow row = new ElredorDataRow("USERGRANTS_GET" + kind.ToUpperInvariant() + "GRANTS_PARAMETERS");
+            row.Add("Name", new ElredorTextAttribute(name));
+            row.Add("Granted", new ElredorBoolAttribute(false));
+            new ElredorActivityCommand(new ElredorActivityContext(connection, ""), "UserGrants.Get" + kind + "Grants").ExecuteNonQuery(row);
+            granted = ((ElredorBoolAttribute)row["Granted"]).GetValue(false);
+            lock (grants)
+                grants[key] = granted;
+            return granted;
+        }
+
+        public bool IsActivityGranted(string activityName) { return IsGranted("Activity", activityName); }
+        public bool IsViewGranted(string viewName) { return IsGranted("View", viewName); }
+        public bool IsPresObjectGranted(string presObjectName) { return IsGranted("PresObject", presObjectName); }
+        public bool IsReportGranted(string reportName) { return IsGranted("Report", reportName); }
+        public bool IsMethodGranted(string packageName, string methodName) { return IsGranted("Method", packageName + "." + methodName); }
+        public bool IsPackageGranted(string packageName) { return IsGranted("Package", packageName); }
+        public bool IsSystemPrivilegeGranted(string systemPrivilage) { return IsGranted("SystemPrivilege", systemPrivilage); }
+        public void RefreshSecurityInfo()
+        {
+            lock (grants)
+                grants.Clear();
+        }
     }
 
     public sealed class HostContextVariables : IElredorContextSubstitutionVariables

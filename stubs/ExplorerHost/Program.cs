@@ -40,7 +40,7 @@ namespace Weltador.Stubs.ExplorerHost
                 }
             }
 
-            Application.EnableVisualStyles();
+            System.Windows.Forms.Application.EnableVisualStyles();
             ElredorConnection connection = new ElredorConnection(server);
             if (user != null)
             {
@@ -66,8 +66,8 @@ namespace Weltador.Stubs.ExplorerHost
                 IElredorFeature feature = (IElredorFeature)Activator.CreateInstance(Type.GetType(featureType, true));
                 if (select != null && feature is ExampleFeature)
                     ((ExampleFeature)feature).SelectStatement = select;
-                explorer.Shown += delegate { explorer.Open(feature); };
-                Application.Run(explorer);
+                explorer.Shown += delegate { if (!explorer.Open(feature)) explorer.Close(); };
+                System.Windows.Forms.Application.Run(explorer);
             }
             finally
             {
