@@ -897,15 +897,16 @@ namespace Weltador.Elredor.Feature
       [Browsable(false)]
       public void EndAllCurrentEdits()
       {
-         // Each BindingContext entry value is treated as a WeakReference to a BindingManagerBase.
-         // Collected targets are skipped.
+         // Each BindingContext entry value is a WeakReference to a BindingManagerBase (.NET) or the
+         // manager itself (Mono). Collected targets are skipped.
          if (BindingContext != null)
          {
             foreach (DictionaryEntry entry in BindingContext)
             {
-               if (entry.Value != null && ((WeakReference)entry.Value).Target != null)//No matter that target can't be null since we want to cover any multithread scenario
+               BindingManagerBase manager = entry.Value is WeakReference ? ((WeakReference)entry.Value).Target as BindingManagerBase : entry.Value as BindingManagerBase;
+               if (manager != null)//No matter that target can't be null since we want to cover any multithread scenario
                {
-                  ((BindingManagerBase)((WeakReference)entry.Value).Target).EndCurrentEdit();
+                  manager.EndCurrentEdit();
                }
             }
          }

@@ -33,7 +33,8 @@
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface; a query (a request row with a RESULT array or a CONDITION) gets the rows kept
-// for its interface in RESULT, those that hold the values the condition row carries; a row sent without a state but with an OBJID gets the kept row.
+// for its interface in RESULT, those that hold the values the condition row carries (in its attributes or
+// as equality tests of its condition tree); a row sent without a state but with an OBJID gets the kept row.
 // Values set up with SetActivityAnswer are put into the reply of that operation (a text value the row
 // does not hold, such as __RESULT, typed as the row's binds ask: Alpha if they are Alpha, else Text; AnonymousAccess
 // operations without such values are refused as not offered); a table body (rows at top level, as
@@ -568,7 +569,7 @@ namespace Weltador.Stubs.AppServer
             return identity == null ? null : identity.Text;
         }
 
-        /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state.</summary>
+        /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state; the kept ones are answered without it.</summary>
         private void Keep(string intface, Entry row)
         {
             List<Entry> rows = new List<Entry> { row };
@@ -598,6 +599,11 @@ namespace Weltador.Stubs.AppServer
                     Write("  KEEP " + intface + " " + (key ?? "(row " + kept.Count + ")"));
                 }
             }
+            // A saved row goes back as the server now holds it: unchanged (last rows first, so the
+            // positions of the earlier ones stay).
+            foreach (Entry r in Enumerable.Reverse(rows))
+                if (StateOf(r) != null && StateOf(r) != "Remove")
+                    RowBuffer.ClearState(r);
         }
 
         /// <summary>A row sent without a state but with an OBJID gets the attributes of the row kept under that key.</summary>
@@ -654,6 +660,8 @@ namespace Weltador.Stubs.AppServer
                     if (value != null)
                         condition.Add(new KeyValuePair<string, string>(e.Name, value));
                 }
+            if (conditionRow != null)
+                EqualTests(conditionRow, condition);
             List<List<Tok>> kept;
             lock (sync)
             {
@@ -664,6 +672,17 @@ namespace Weltador.Stubs.AppServer
                     group.AddRange(k.ConvertAll(t => t.Clone()));
             }
             Write("  QUERY " + intface + string.Concat(condition.Select(c => " " + c.Key + "=" + c.Value)) + " -> " + kept.Count + " row(s)");
+        }
+
+        /// <summary>The equality tests of a condition tree the row carries (as a search sets it: __SIMPLE
+        /// entries, in __COMPOUND ones), as column=value pairs.</summary>
+        private static void EqualTests(List<Tok> block, List<KeyValuePair<string, string>> into)
+        {
+            foreach (Entry e in RowBuffer.Entries(block))
+                if (e.Block != null && e.Type == "__SIMPLE" && RowBuffer.Value(e.Block, "OPERATOR") == "=")
+                    into.Add(new KeyValuePair<string, string>(RowBuffer.Value(e.Block, "NAME"), RowBuffer.Value(e.Block, "VALUE")));
+                else if (e.Block != null && e.Type == "__COMPOUND")
+                    EqualTests(e.Block, into);
         }
 
         private byte[] Admin(string what, byte[] body)

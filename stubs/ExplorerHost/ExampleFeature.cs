@@ -1,36 +1,43 @@
-// One short example page for the Explorer stand-in (the code base's own pages need more than the
-// framework): it runs a PL/SQL select in the background when populated and walks the rows through a
-// data-table cursor, showing them in a grid.
+// One short example data page for the Explorer stand-in (the code base's own pages need more than the
+// framework): a list of persons over the application server's activity interface ExamplePersons,
+// whose rows the stand-in server keeps. 025's record commands run on it from the host's File menu and
+// page toolbar: New adds a row, the grid edits it, Save sends the changed rows (ExamplePersons.Save),
+// Delete marks the current row removed, Find asks for a name and queries (ExamplePersons.Query).
 using System;
 using System.Windows.Forms;
+using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Data;
+using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
 
 namespace Weltador.Stubs.ExplorerHost
 {
-    public class ExampleFeature : ElredorFeatureBase
+    public class ExampleFeature : ElredorDocumentCollectionFeatureBase
     {
         private readonly DataGridView grid = new DataGridView();
         private readonly ExampleCursor rows = new ExampleCursor();
-        private readonly ElredorQueuedBackgroundWorker worker;
+        private readonly ElredorDataSet dataSet = new ElredorDataSet();
+        private readonly ElredorMasterBindingList list = new ElredorMasterBindingList();
 
         public ExampleFeature()
         {
+            Name = "ExampleFeature";
             grid.Dock = DockStyle.Fill;
-            grid.ReadOnly = true;
             grid.AllowUserToAddRows = false;
             Controls.Add(grid);
-            worker = new ElredorQueuedBackgroundWorker(this, 1);
-            SelectStatement = "SELECT name FROM person";
+            dataSet.Tables.Add(ExamplePerson.Schema.CreateTable());
+            ElredorActivityDataAdapter adapter = new ElredorActivityDataAdapter();
+            adapter.ActivityHandler = new ExamplePersonsHandler();
+            adapter.DataSet = dataSet;
+            adapter.SelectCommand = "IExamplePersons.Query";
+            adapter.SaveCommand = "IExamplePersons.Save";
+            MainDataAdapter = adapter;
+            list.DataSet = dataSet;
+            rows.BindingList = list;
         }
 
         /// <summary>
-        /// The select the page runs when it is populated.
-        /// </summary>
-        public string SelectStatement { get; set; }
-
-        /// <summary>
-        /// The cursor over the rows of the last query.
+        /// The cursor over the page's rows.
         /// </summary>
         public ExampleCursor Rows
         {
@@ -47,26 +54,41 @@ namespace Weltador.Stubs.ExplorerHost
             get { return "Example"; }
         }
 
-        public override void FeaturePopulate()
+        public override void FeatureLoaded()
         {
-            base.FeaturePopulate();
-            worker.InvokeSQLSelectCommand(SelectStatement, delegate(ElredorDataTable table)
-            {
-                ElredorStandaloneBindingList list = new ElredorStandaloneBindingList(table);
-                rows.BindingList = list;
-                rows.SetBindingContext(BindingContext);
-                grid.DataSource = list;
-                EventHandler handler = RowsQueried;
-                if (handler != null)
-                    handler(this, EventArgs.Empty);
-            });
+            MainDataAdapter.ActivityHandler.ActivityContext = ActivityContext;
+            base.FeatureLoaded();
+            MainBindingList = list;
+            grid.DataSource = list;
         }
 
-        protected override void Dispose(bool disposing)
+        protected override void AfterSearch(ElredorDataRow row, ElredorQueryOptions options)
         {
-            if (disposing)
-                worker.Dispose();
-            base.Dispose(disposing);
+            base.AfterSearch(row, options);
+            EventHandler handler = RowsQueried;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Adds an empty row and makes it the current one.
+        /// </summary>
+        public override void New()
+        {
+            base.New();
+            ElredorDataTable table = dataSet.Tables[0];
+            table.Rows.Add(table.NewRow());
+            rows.Position = rows.Count - 1;
+        }
+
+        /// <summary>
+        /// Marks the current row removed; Save sends the removal.
+        /// </summary>
+        public override void Delete()
+        {
+            base.Delete();
+            if (rows.Count > 0)
+                dataSet.Tables[0].Rows.Remove(rows.Current);
         }
     }
 
@@ -75,6 +97,56 @@ namespace Weltador.Stubs.ExplorerHost
         public ElredorDataRow Current
         {
             get { return (ElredorDataRow)CurrencyManager.Current; }
+        }
+    }
+
+    /// <summary>
+    /// A row of the example page: a person's name and city.
+    /// </summary>
+    public class ExamplePerson : ElredorTypedDataRowBase
+    {
+        private static ElredorDataColumnCollection schema;
+
+        public ExamplePerson() : base(Schema)
+        {
+        }
+
+        public static ElredorDataColumnCollection Schema
+        {
+            get
+            {
+                if (schema == null)
+                {
+                    schema = new ElredorDataColumnCollection("ExamplePersons", "ExamplePerson", "ExamplePerson");
+                    schema.ObjectType = typeof(ExamplePerson);
+                    schema.Add("NAME", ElredorAttributeType.Text, "ExamplePerson.Name");
+                    schema.Add("CITY", ElredorAttributeType.Text, "ExamplePerson.City");
+                }
+                return schema;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The server interface the example page's adapter calls: a query (the condition's values select
+    /// the rows) and a save of one changed row.
+    /// </summary>
+    public interface IExamplePersons
+    {
+        void Query(ElredorDataRow condition, ElredorQueryOptions options, ElredorDataTable destination);
+        void Save(ElredorDataRow row);
+    }
+
+    public sealed class ExamplePersonsHandler : ElredorActivityHandlerBase, IExamplePersons
+    {
+        public void Query(ElredorDataRow condition, ElredorQueryOptions options, ElredorDataTable destination)
+        {
+            new ElredorActivityCommand(ActivityContext, "ExamplePersons.Query").ExecuteReader(new ElredorActivityQueryRow(condition, options, destination));
+        }
+
+        public void Save(ElredorDataRow row)
+        {
+            new ElredorActivityCommand(ActivityContext, "ExamplePersons.Save").ExecuteNonQuery(row);
         }
     }
 }

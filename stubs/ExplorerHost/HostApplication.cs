@@ -23,6 +23,7 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly HostProfileOptions profileOptions;
         private readonly HostSecurity security;
         private readonly HostContextVariables contextVariables = new HostContextVariables();
+        private readonly HostSearchExplore searchExplore = new HostSearchExplore();
         private readonly Dictionary<string, string> systemSettings = new Dictionary<string, string>();
         private readonly ArrayList explorers = new ArrayList();
         private readonly DateTime started = DateTime.Now;
@@ -83,7 +84,7 @@ namespace Weltador.Stubs.ExplorerHost
         public override ElredorLocalUserSettings LocalSettings { get { throw NotInStandIn("LocalSettings"); } }
         public override IElredorSecurityService Security { get { return security; } }
         public override IElredorInfoServicesManager InfoServicesManager { get { throw NotInStandIn("InfoServicesManager"); } }
-        public override IElredorSearchExploreManager SearchExplore { get { throw NotInStandIn("SearchExplore"); } }
+        public override IElredorSearchExploreManager SearchExplore { get { return searchExplore; } }
         public override IElredorMapSourceManager MapSourceManager { get { throw NotInStandIn("MapSourceManager"); } }
         public override IElredorApplicationDeploymentService ApplicationDeploymentService { get { throw NotInStandIn("ApplicationDeploymentService"); } }
         public override IElredorResourceUtilities ResourceUtilities { get { throw NotInStandIn("ResourceUtilities"); } }

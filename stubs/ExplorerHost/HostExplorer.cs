@@ -1,6 +1,6 @@
 // Stand-in for the Explorer client program's main window (IElredorExplorer, 013) and the explorer
 // services a page uses (feature support, navigation and data notifications, navigation): it shows one
-// feature page and drives its life cycle (loading, activating, populating; deactivating and unloading
+// feature page (navigating only to other addresses of it) and drives its life cycle (loading, activating, populating; deactivating and unloading
 // when the window closes). Members no page here calls are not offered by the stand-in.
 using System;
 using System.Collections;
@@ -24,6 +24,7 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly ElredorFeatureSettings featureSettings = new ElredorFeatureSettings();
         private IElredorFeature feature;
         private ElredorUrlAddress activeUrl;
+        private readonly ElredorCommandUIProvider commandUI;
 
         internal HostExplorer(HostApplication application)
         {
@@ -39,7 +40,7 @@ namespace Weltador.Stubs.ExplorerHost
             this.Controls.Add(pageToolBar);
             this.Controls.Add(mainMenu);
             this.MainMenuStrip = mainMenu;
-            ElredorCommandUIProvider commandUI = new ElredorCommandUIProvider();
+            commandUI = new ElredorCommandUIProvider();
             commandUI.SetMainMenu(mainMenu, -1);
             commandUI.UILocations.Add(new ElredorCommandUILocation(ElredorCommandUILocation.LocationInternalMenuFile, fileMenu,
                 ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd, commandUI));
@@ -47,6 +48,7 @@ namespace Weltador.Stubs.ExplorerHost
                 ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd, commandUI));
             services.AddServiceProvider(commandUI);
             services.AddServiceProvider<IElredorSavedSearchManager>(new HostSavedSearchManager());
+            services.AddServiceProvider<ITemplateManagerService>(new HostTemplateManager());
         }
 
         private static NotSupportedException NotInStandIn(string member)
@@ -101,6 +103,14 @@ namespace Weltador.Stubs.ExplorerHost
             page.FeaturePopulate();
             Raise(NavigateFeaturePopulated);
             page.FeatureActivated();
+            // A data page's record commands are shared by the pages of a thread: the Explorer points
+            // them at the page and shows them.
+            IElredorPreDefinedCommands recordCommands = page as IElredorPreDefinedCommands;
+            if (recordCommands != null)
+            {
+                recordCommands.ActivatePreDefinedCommands();
+                commandUI.LoadCommandManager(recordCommands.PreDefinedCommandManager);
+            }
             Raise(NavigateFeatureActivated);
             IElredorFeatureInternal activation = page as IElredorFeatureInternal;
             if (activation != null)
@@ -127,6 +137,8 @@ namespace Weltador.Stubs.ExplorerHost
                 return;
             }
             feature.FeatureDeactivated();
+            if (feature is IElredorPreDefinedCommands)
+                commandUI.UnloadCommandManager(((IElredorPreDefinedCommands)feature).PreDefinedCommandManager);
             Raise(NavigateFeatureDeactivated);
             feature.FeatureUnloading();
             feature.FeatureUnloaded();
@@ -249,7 +261,20 @@ namespace Weltador.Stubs.ExplorerHost
         public void Navigate(ElredorNavigatorEntry entry) { throw NotInStandIn("Navigate"); }
         public void Navigate(ElredorUrlAddress url) { throw NotInStandIn("Navigate"); }
         public void Navigate(ElredorUrlAddress url, bool newWindow) { throw NotInStandIn("Navigate"); }
-        public void Navigate(ElredorUrlAddress url, bool newWindow, bool repopulate) { throw NotInStandIn("Navigate"); }
+        /// <summary>
+        /// Goes to another address of the shown page (a search, a populate) in this window: the page
+        /// works on the new address and is populated again.
+        /// </summary>
+        public void Navigate(ElredorUrlAddress url, bool newWindow, bool repopulate)
+        {
+            if (newWindow || feature == null || !string.Equals(url.BaseUrl, activeUrl.BaseUrl, StringComparison.OrdinalIgnoreCase))
+                throw NotInStandIn("Navigate to another page");
+            activeUrl = url;
+            ElredorDataFeatureBase dataPage = feature as ElredorDataFeatureBase;
+            if (dataPage != null)
+                dataPage.ActivityContext = new ElredorActivityContext(application.Connection, activeUrl);
+            NavigateRefresh();
+        }
         public void Navigate(ElredorNavigatorEntry navigatorEntry, bool newWindow, bool repopulate) { throw NotInStandIn("Navigate"); }
         public void Navigate(string url, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }
         public void Navigate(ElredorNavigatorEntry entry, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }

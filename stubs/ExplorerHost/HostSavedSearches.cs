@@ -1,7 +1,7 @@
 // Stand-in for the Explorer client program's saved-search manager (013's IElredorSavedSearchManager),
 // which data pages look up when loaded and subscribe to when activated. The stand-in keeps no saved or
 // previous searches for the run (nothing here saves one), so the lists are empty and no subscriber is
-// ever called back. Also the signed-in user (IElredorApplicationUser, 013) the application hands out.
+// ever called back. Also the record templates (none kept) and the signed-in user (IElredorApplicationUser, 013) the application hands out.
 // Members no page here calls are not offered.
 using System;
 using System.Collections.Generic;
@@ -60,6 +60,28 @@ namespace Weltador.Stubs.ExplorerHost
             ElredorSearchSource searchSource, PublishedConditionInfo publishedConditionInfo) { throw NotInStandIn("SaveSearch"); }
         public void ShowConnectedNavigatorNodes(IElredorExplorer explorer, string name, string datasource, string entity) { throw NotInStandIn("ShowConnectedNavigatorNodes"); }
         public bool ValidateName(string name) { throw NotInStandIn("ValidateName"); }
+    }
+
+    /// <summary>
+    /// The Explorer's record templates (013's ITemplateManagerService), which data pages ask for their
+    /// New command: the stand-in keeps none (saving one needs the EE_TEMPLATES_CONFIG grant and the
+    /// Explorer's template store), so no page has a default template.
+    /// </summary>
+    public sealed class HostTemplateManager : ITemplateManagerService
+    {
+        private static NotSupportedException NotInStandIn(string member)
+        {
+            return new NotSupportedException(member + " is not offered by the Explorer stand-in.");
+        }
+
+        public bool GetDefaultTemplate(ref string templateTitle, ref string templateId, string name = null, string entity = null) { return false; }
+        public List<ElredorTemplate> GetTemplates(string entity, string dataSourceName) { return new List<ElredorTemplate>(); }
+        public void AddStandardTemplateMenuItems(System.Windows.Forms.ToolStripItemCollection items) { }
+        public bool NewFromDefaultTemplate() { return false; }
+        public ElredorDataRow GetTemplate(string templateId, ElredorDataRow row) { throw NotInStandIn("GetTemplate"); }
+        public void SaveTemplate(IElredorExplorer explorer, ElredorDataTable dataTable, string entity, string defaultTitle, string featureName) { throw NotInStandIn("SaveTemplate"); }
+        public void ApplyTemplate(string templateId) { throw NotInStandIn("ApplyTemplate"); }
+        public void SetDefaultTemplate(string entity = null, string dataSourceName = null) { throw NotInStandIn("SetDefaultTemplate"); }
     }
 
     /// <summary>

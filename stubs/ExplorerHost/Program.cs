@@ -3,8 +3,8 @@
 // feature page in it and, when the user asked for it at log-on, the Debug Console.
 //
 // Start (the application server stand-in running on 127.0.0.1:8765 with user alice:secret):
-//   MONO_IOMAP=all xvfb-run -a mono stubs/ExplorerHost/bin/Debug/ExplorerHost.exe server=http://127.0.0.1:8765/ user=alice:secret [feature="Namespace.Type, Assembly"] [select="SELECT ..."] [debugconsole]
-// The page shown by default is the example page (ExampleFeature.cs); select= sets the select it runs.
+//   MONO_IOMAP=all xvfb-run -a mono stubs/ExplorerHost/bin/Debug/ExplorerHost.exe server=http://127.0.0.1:8765/ user=alice:secret [feature="Namespace.Type, Assembly"] [debugconsole]
+// The page shown by default is the example data page (ExampleFeature.cs).
 // Without user= the log-on dialog (012) asks for the user; its debug console switch starts the console.
 using System;
 using System.Windows.Forms;
@@ -21,7 +21,6 @@ namespace Weltador.Stubs.ExplorerHost
         public static int Main(string[] args)
         {
             string server = "http://127.0.0.1:8765/", user = null, featureType = "Weltador.Stubs.ExplorerHost.ExampleFeature";
-            string select = null;
             bool debugConsole = false;
             foreach (string arg in args)
             {
@@ -32,10 +31,9 @@ namespace Weltador.Stubs.ExplorerHost
                     case "server": server = value; break;
                     case "user": user = value; break;
                     case "feature": featureType = value; break;
-                    case "select": select = value; break;
                     case "debugconsole": debugConsole = true; break;
                     default:
-                        Console.Error.WriteLine("usage: ExplorerHost.exe server=URL user=NAME:PASSWORD [feature=\"Type, Assembly\"] [select=\"SELECT ...\"] [debugconsole]");
+                        Console.Error.WriteLine("usage: ExplorerHost.exe server=URL user=NAME:PASSWORD [feature=\"Type, Assembly\"] [debugconsole]");
                         return 2;
                 }
             }
@@ -64,8 +62,6 @@ namespace Weltador.Stubs.ExplorerHost
             {
                 HostExplorer explorer = application.CreateExplorer();
                 IElredorFeature feature = (IElredorFeature)Activator.CreateInstance(Type.GetType(featureType, true));
-                if (select != null && feature is ExampleFeature)
-                    ((ExampleFeature)feature).SelectStatement = select;
                 explorer.Shown += delegate { if (!explorer.Open(feature)) explorer.Close(); };
                 System.Windows.Forms.Application.Run(explorer);
             }

@@ -344,8 +344,10 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
         /// <param name="itemToAdd"></param>
         private void AddContextMenuItem(ToolStripDropDownMenu parentMenu, ToolStripItem itemToAdd)
         {
-            // Items are matched by Name, so a second command with the same name is ignored.
-            if (!parentMenu.Items.ContainsKey(itemToAdd.Name))
+            // Items are matched by Name, so a second command with the same name is ignored. An
+            // unnamed item matches none (as ContainsKey of an empty key answers on .NET; Mono's
+            // would match every unnamed item).
+            if (!ContainsName(parentMenu.Items, itemToAdd))
             {
                 IElredorMenuItem newMenuItem = itemToAdd as IElredorMenuItem;
 
@@ -443,7 +445,7 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
         /// <param name="subMenu"></param>
         private void AddToolStripDropDownItem(ToolStripDropDownItem parentMenu, ToolStripItem subMenu)
         {
-            if (!parentMenu.DropDownItems.ContainsKey(subMenu.Name))
+            if (!ContainsName(parentMenu.DropDownItems, subMenu))
             {
                 IElredorMenuItem newSubMenu = subMenu as IElredorMenuItem;
 
@@ -525,6 +527,11 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
             }
         }
 
+        private static bool ContainsName(ToolStripItemCollection items, ToolStripItem item)
+        {
+            return !string.IsNullOrEmpty(item.Name) && items.ContainsKey(item.Name);
+        }
+
         /// <summary>
         /// Adds a ToolStripItem to the ToolStrip
         /// </summary>
@@ -534,7 +541,7 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
         {
             // Checked both by name and by reference so neither a same-named item nor the same
             // instance is added twice.
-            if (!toolBar.Items.ContainsKey(tsItem.Name) &&
+            if (!ContainsName(toolBar.Items, tsItem) &&
                 !toolBar.Items.Contains(tsItem))
             {
                 toolBar.Items.Insert(currentIndex, tsItem);
