@@ -1,6 +1,6 @@
 // Stand-in for the Explorer client program's application object (IElredorApplication, 013): one per
 // process, holding the connection to the application server stand-in, the services the pages ask for
-// and the open explorer windows. Members no page here calls are not offered by the stand-in.
+// and the open explorer windows; it starts the theme manager with the theme archive beside it. Members no page here calls are not offered by the stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +11,7 @@ using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Explorer.Interfaces;
+using Weltador.Elredor.ThemeManager;
 
 namespace Weltador.Stubs.ExplorerHost
 {
@@ -38,6 +39,8 @@ namespace Weltador.Stubs.ExplorerHost
             services.AddServiceProvider<IElredorUserProfileService>(profile);
             profileOptions = new HostProfileOptions(profile);
             application = this;
+            // The theme archive ships beside the program (themes\themes.zip, from 055).
+            ElredorThemeManager.Start(CodeBase);
         }
 
         public ElredorConnection Connection

@@ -11,6 +11,7 @@ using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.ThemeManager;
 using Weltador.Elredor.Windows.Forms;
 using Weltador.Elredor.Windows.Forms.CommandUIProvider;
 
@@ -36,6 +37,20 @@ namespace Weltador.Stubs.ExplorerHost
             MenuStrip mainMenu = new MenuStrip();
             ToolStripMenuItem fileMenu = new ToolStripMenuItem("&File");
             mainMenu.Items.Add(fileMenu);
+            // The themes of the archive, the current one checked; choosing one switches to it.
+            ToolStripMenuItem themeMenu = new ToolStripMenuItem("&Theme");
+            mainMenu.Items.Add(themeMenu);
+            themeMenu.DropDownItems.Add(new ToolStripSeparator());
+            themeMenu.DropDownOpening += delegate
+            {
+                themeMenu.DropDownItems.Clear();
+                foreach (string theme in ElredorThemeManager.AvailableThemes)
+                {
+                    ToolStripMenuItem item = new ToolStripMenuItem(theme) { Checked = theme == ElredorThemeManager.CurrentTheme };
+                    item.Click += delegate { ElredorThemeManager.SetCurrentTheme(item.Text); };
+                    themeMenu.DropDownItems.Add(item);
+                }
+            };
             ToolStrip pageToolBar = new ToolStrip();
             this.Controls.Add(pageToolBar);
             this.Controls.Add(mainMenu);
