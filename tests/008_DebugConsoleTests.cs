@@ -314,42 +314,81 @@ namespace Weltador.Tests.Part008
             server.Stop();
         }
 
+        /// <summary>
+        /// The example data page's record commands, pressed in the host's File menu: New and Save
+        /// twice (the grid's cells typed into), Find by name through the host's search dialog, Delete
+        /// and Save, Populate; the rows the page's cursor walks and the server keeps follow. Save as Template
+        /// needs a presentation object the server does not grant: hidden.
+        /// </summary>
         [Fact]
-        public void PageInTheHostQueriesRowsThroughItsCursor()
+        public void RecordCommandsFromTheHostsMenuRunAgainstTheServer()
         {
-            server.SetPlsqlRows("SELECT name FROM person",
-                new Dictionary<string, object> { { "NAME", "Ann" } },
-                new Dictionary<string, object> { { "NAME", "Bob" } });
             HostApplication application = new HostApplication(new ElredorConnection(server.Url, "alice", "secret"));
             HostExplorer explorer = null;
             ExampleFeature page = null;
-            ManualResetEvent queried = new ManualResetEvent(false);
+            ManualResetEvent shown = new ManualResetEvent(false);
             Thread ui = new Thread(delegate()
             {
                 explorer = application.CreateExplorer();
                 page = new ExampleFeature();
-                page.RowsQueried += delegate { queried.Set(); };
-                explorer.Shown += delegate { explorer.Open(page); };
+                explorer.Shown += delegate { explorer.Open(page); shown.Set(); };
                 System.Windows.Forms.Application.Run(explorer);
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             try
             {
-                Assert.True(queried.WaitOne(20000), "the page's query did not come back: " + string.Join(" | ", server.Log));
-                string[] walked = (string[])explorer.Invoke((Func<string[]>)delegate
+                Assert.True(shown.WaitOne(20000));
+                Func<string, ToolStripItem> item = text => explorer.MainMenuStrip.Items.Cast<ToolStripMenuItem>().First().DropDownItems
+                    .Cast<ToolStripItem>().First(i => i.Text == text);
+                Action<string> click = text => explorer.Invoke((MethodInvoker)delegate { item(text).PerformClick(); });
+                Action<int, string, string> type = (row, column, text) => explorer.Invoke((MethodInvoker)delegate
+                {
+                    DataGridView grid = page.Controls.OfType<DataGridView>().Single();
+                    grid.CurrentCell = grid.Rows[row].Cells[column];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    grid.EndEdit();
+                });
+                Func<string[]> walk = () => (string[])explorer.Invoke((Func<string[]>)delegate
                 {
                     List<string> names = new List<string>();
                     for (int i = 0; i < page.Rows.Count; i++)
                     {
                         page.Rows.Position = i;
-                        names.Add(page.Rows.Current["NAME"].ToString());
+                        names.Add(page.Rows.Current["NAME"] + "/" + page.Rows.Current["CITY"]);
                     }
                     return names.ToArray();
                 });
-                Assert.Equal(new[] { "Ann", "Bob" }, walked);
-                Assert.Same(page, explorer.NavigationNotification.ActiveFeature);
-                Assert.Equal("Example - Explorer", (string)explorer.Invoke((Func<string>)delegate { return explorer.Text; }));
+
+                click("New");
+                type(0, "NAME", "Ann");
+                type(0, "CITY", "Oslo");
+                click("Save");
+                click("New");
+                type(1, "NAME", "Bob");
+                type(1, "CITY", "Rome");
+                click("Save");
+                Assert.Equal(2, server.Log.Count(l => l.StartsWith("  KEEP ExamplePersons")));
+                Assert.False((bool)explorer.Invoke((Func<bool>)delegate { return item("Save as Template...").Available; }));
+
+                explorer.BeginInvoke((MethodInvoker)delegate { item("Find").PerformClick(); });
+                Form dialog = null;
+                for (int i = 0; i < 200 && dialog == null; i++)
+                {
+                    Thread.Sleep(50);
+                    dialog = (Form)explorer.Invoke((Func<Form>)delegate { return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("Find")); });
+                }
+                Assert.NotNull(dialog);
+                explorer.Invoke((MethodInvoker)delegate { dialog.Controls["NAME"].Text = "Bob"; dialog.AcceptButton.PerformClick(); });
+                Assert.Equal(new[] { "Bob/Rome" }, walk());
+
+                click("Delete");
+                click("Save");
+                click("Populate");
+                Assert.Equal(new[] { "Ann/Oslo" }, walk());
+                Assert.Contains(server.Log, l => l.StartsWith("  REMOVE ExamplePersons"));
+                Assert.Contains(server.Log, l => l == "  QUERY ExamplePersons NAME=Bob -> 1 row(s)");
             }
             finally
             {

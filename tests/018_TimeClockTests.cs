@@ -28,13 +28,15 @@ namespace Weltador.Tests.Part018
         public void PageOpensAndShowsTheTerminalsButtons()
         {
             server.AddUser("alice", "secret");
+            // the page's requirement: the activity TimeClockUtil, granted to the user
+            server.SetActivityAnswer("UserGrants", "GetActivityGrants", new Dictionary<string, object> { { "Granted", true } });
             TimeClockTests.SetUpTerminal(server);
             HostApplication application = new HostApplication(new ElredorConnection(server.Url, "alice", "secret"));
             using (HostExplorer explorer = application.CreateExplorer())
             {
                 explorer.Show();
                 TimeClockFeature page = new TimeClockFeature();
-                explorer.Open(page);
+                Assert.True(explorer.Open(page));
                 Assert.Equal("Time Clock Feature" + "Main Gate - " + Weltador.Application.TimeClockServices.Properties.Resources.TEXT_OfflineNotAllowed, page.Title);
                 Assert.Equal(3, AllControls(page).Count(c => c.GetType().Name == "TimeClockButton"));
             }
