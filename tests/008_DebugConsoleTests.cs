@@ -127,7 +127,7 @@ namespace Weltador.Tests.Part008
             Directory.Delete(folder, true);
         }
 
-        private static T WaitFor<T>(Func<T> probe, Func<T, bool> done)
+        internal static T WaitFor<T>(Func<T> probe, Func<T, bool> done)
         {
             DateTime until = DateTime.Now.AddSeconds(20);
             T value = probe();
@@ -245,6 +245,8 @@ namespace Weltador.Tests.Part008
             Assert.Contains("SELECT name FROM person", infos);
             Assert.Contains("SELECT name FROM company", infos);
             Assert.Contains("PersonHandling.SavePerson", infos);
+            // Each call is one row: its end is paired with its start by the call's request id.
+            Assert.Equal(3, Column(monitor, "Category").Length);
 
             // Filter on one statement.
             OnMonitor(monitor, () =>
@@ -373,15 +375,13 @@ namespace Weltador.Tests.Part008
                 Assert.False((bool)explorer.Invoke((Func<bool>)delegate { return item("Save as Template...").Available; }));
 
                 explorer.BeginInvoke((MethodInvoker)delegate { item("Find").PerformClick(); });
-                Form dialog = null;
-                for (int i = 0; i < 200 && dialog == null; i++)
+                Form dialog = DebugConsoleTests.WaitFor(() => (Form)explorer.Invoke((Func<Form>)delegate
                 {
-                    Thread.Sleep(50);
-                    dialog = (Form)explorer.Invoke((Func<Form>)delegate { return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("Find")); });
-                }
+                    return System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("Find"));
+                }), f => f != null);
                 Assert.NotNull(dialog);
                 explorer.Invoke((MethodInvoker)delegate { dialog.Controls["NAME"].Text = "Bob"; dialog.AcceptButton.PerformClick(); });
-                Assert.Equal(new[] { "Bob/Rome" }, walk());
+                Assert.Equal(new[] { "Bob/Rome" }, DebugConsoleTests.WaitFor(walk, rows => rows.Length == 1));
 
                 click("Delete");
                 click("Save");

@@ -675,13 +675,13 @@ namespace Weltador.Stubs.AppServer
         }
 
         /// <summary>The equality tests of a condition tree the row carries (as a search sets it: __SIMPLE
-        /// entries, in __COMPOUND ones), as column=value pairs.</summary>
+        /// entries, also in __COMPOUND ones that AND their parts), as column=value pairs.</summary>
         private static void EqualTests(List<Tok> block, List<KeyValuePair<string, string>> into)
         {
             foreach (Entry e in RowBuffer.Entries(block))
                 if (e.Block != null && e.Type == "__SIMPLE" && RowBuffer.Value(e.Block, "OPERATOR") == "=")
                     into.Add(new KeyValuePair<string, string>(RowBuffer.Value(e.Block, "NAME"), RowBuffer.Value(e.Block, "VALUE")));
-                else if (e.Block != null && e.Type == "__COMPOUND")
+                else if (e.Block != null && e.Type == "__COMPOUND" && string.Equals(RowBuffer.Value(e.Block, "CATEGORY"), "AND", StringComparison.OrdinalIgnoreCase))
                     EqualTests(e.Block, into);
         }
 
