@@ -1,7 +1,8 @@
 // Stand-in for the Explorer client program's main window (IElredorExplorer, 013) and the explorer
 // services a page uses (feature support, navigation and data notifications, navigation): it shows one
-// feature page (navigating only to other addresses of it) and drives its life cycle (loading, activating, populating; deactivating and unloading
-// when the window closes). Members no page here calls are not offered by the stand-in.
+// feature page (navigating only to other addresses of it) and drives its life cycle (loading,
+// activating, populating; deactivating and unloading when the window closes). Members no page here
+// calls are not offered by the stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,7 +41,7 @@ namespace Weltador.Stubs.ExplorerHost
             // The themes of the archive, the current one checked; choosing one switches to it.
             ToolStripMenuItem themeMenu = new ToolStripMenuItem("&Theme");
             mainMenu.Items.Add(themeMenu);
-            themeMenu.DropDownItems.Add(new ToolStripSeparator());
+            themeMenu.DropDownItems.Add(new ToolStripSeparator()); // filled when opened
             themeMenu.DropDownOpening += delegate
             {
                 themeMenu.DropDownItems.Clear();

@@ -1,8 +1,8 @@
 // Stand-in for the Explorer client program's saved-search manager (013's IElredorSavedSearchManager),
 // which data pages look up when loaded and subscribe to when activated. The stand-in keeps no saved or
 // previous searches for the run (nothing here saves one), so the lists are empty and no subscriber is
-// ever called back. Also the record templates (none kept) and the signed-in user (IElredorApplicationUser, 013) the application hands out.
-// Members no page here calls are not offered.
+// ever called back. Also the record templates (none kept) and the signed-in user
+// (IElredorApplicationUser, 013) the application hands out. Members no page here calls are not offered.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
