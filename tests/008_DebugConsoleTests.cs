@@ -246,7 +246,8 @@ namespace Weltador.Tests.Part008
             Assert.Contains("SELECT name FROM company", infos);
             Assert.Contains("PersonHandling.SavePerson", infos);
             // Each call is one row: its end is paired with its start by the call's request id.
-            Assert.Equal(3, Column(monitor, "Category").Length);
+            foreach (string call in new[] { "SELECT name FROM person", "SELECT name FROM company", "PersonHandling.SavePerson" })
+                Assert.Single(Column(monitor, "Info"), call);
 
             // Filter on one statement.
             OnMonitor(monitor, () =>
