@@ -1,6 +1,6 @@
 // Stand-in for the Explorer client program's application object (IElredorApplication, 013): one per
 // process, holding the connection to the application server stand-in, the services the pages ask for
-// and the open explorer windows. Members no page here calls are not offered by the stand-in.
+// and the open explorer windows; it starts the theme manager with the theme archive beside it. Members no page here calls are not offered by the stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +11,7 @@ using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Explorer.Interfaces;
+using Weltador.Elredor.ThemeManager;
 
 namespace Weltador.Stubs.ExplorerHost
 {
@@ -21,8 +22,9 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly HostServiceManager services = new HostServiceManager();
         private readonly HostProfile profile = new HostProfile();
         private readonly HostProfileOptions profileOptions;
-        private readonly HostSecurity security = new HostSecurity();
+        private readonly HostSecurity security;
         private readonly HostContextVariables contextVariables = new HostContextVariables();
+        private readonly HostSearchExplore searchExplore = new HostSearchExplore();
         private readonly Dictionary<string, string> systemSettings = new Dictionary<string, string>();
         private readonly ArrayList explorers = new ArrayList();
         private readonly DateTime started = DateTime.Now;
@@ -33,9 +35,12 @@ namespace Weltador.Stubs.ExplorerHost
             this.connection = connection;
             this.activityContext = new ElredorActivityContext(connection, connection.ConnectionString);
             this.user = new HostUser(connection.Credential.UserName);
+            this.security = new HostSecurity(connection);
             services.AddServiceProvider<IElredorUserProfileService>(profile);
             profileOptions = new HostProfileOptions(profile);
             application = this;
+            // The theme archive ships beside the program (themes\themes.zip, from 055).
+            ElredorThemeManager.Start(CodeBase);
         }
 
         public ElredorConnection Connection
@@ -82,7 +87,7 @@ namespace Weltador.Stubs.ExplorerHost
         public override ElredorLocalUserSettings LocalSettings { get { throw NotInStandIn("LocalSettings"); } }
         public override IElredorSecurityService Security { get { return security; } }
         public override IElredorInfoServicesManager InfoServicesManager { get { throw NotInStandIn("InfoServicesManager"); } }
-        public override IElredorSearchExploreManager SearchExplore { get { throw NotInStandIn("SearchExplore"); } }
+        public override IElredorSearchExploreManager SearchExplore { get { return searchExplore; } }
         public override IElredorMapSourceManager MapSourceManager { get { throw NotInStandIn("MapSourceManager"); } }
         public override IElredorApplicationDeploymentService ApplicationDeploymentService { get { throw NotInStandIn("ApplicationDeploymentService"); } }
         public override IElredorResourceUtilities ResourceUtilities { get { throw NotInStandIn("ResourceUtilities"); } }

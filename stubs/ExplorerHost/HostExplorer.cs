@@ -1,7 +1,8 @@
 // Stand-in for the Explorer client program's main window (IElredorExplorer, 013) and the explorer
 // services a page uses (feature support, navigation and data notifications, navigation): it shows one
-// feature page and drives its life cycle (loading, activating, populating; deactivating and unloading
-// when the window closes). Members no page here calls are not offered by the stand-in.
+// feature page (navigating only to other addresses of it) and drives its life cycle (loading,
+// activating, populating; deactivating and unloading when the window closes). Members no page here
+// calls are not offered by the stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +12,8 @@ using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Core;
 using Weltador.Elredor.Explorer.Interfaces;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.ThemeManager;
+using Weltador.Elredor.Windows.Forms;
 using Weltador.Elredor.Windows.Forms.CommandUIProvider;
 
 namespace Weltador.Stubs.ExplorerHost
@@ -23,20 +26,45 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly ElredorFeatureSettings featureSettings = new ElredorFeatureSettings();
         private IElredorFeature feature;
         private ElredorUrlAddress activeUrl;
+        private readonly ElredorCommandUIProvider commandUI;
 
         internal HostExplorer(HostApplication application)
         {
             this.application = application;
             this.Text = "Explorer";
             this.Size = new System.Drawing.Size(900, 600);
-            // The page's commands are merged into the window's menu.
+            // The page's commands are merged into the window's menu: its record commands into the
+            // File menu, its toolbar buttons into the page toolbar under the menu.
             MenuStrip mainMenu = new MenuStrip();
+            ToolStripMenuItem fileMenu = new ToolStripMenuItem("&File");
+            mainMenu.Items.Add(fileMenu);
+            // The themes of the archive, the current one checked; choosing one switches to it.
+            ToolStripMenuItem themeMenu = new ToolStripMenuItem("&Theme");
+            mainMenu.Items.Add(themeMenu);
+            themeMenu.DropDownItems.Add(new ToolStripSeparator()); // filled when opened
+            themeMenu.DropDownOpening += delegate
+            {
+                themeMenu.DropDownItems.Clear();
+                foreach (string theme in ElredorThemeManager.AvailableThemes)
+                {
+                    ToolStripMenuItem item = new ToolStripMenuItem(theme) { Checked = theme == ElredorThemeManager.CurrentTheme };
+                    item.Click += delegate { ElredorThemeManager.SetCurrentTheme(item.Text); };
+                    themeMenu.DropDownItems.Add(item);
+                }
+            };
+            ToolStrip pageToolBar = new ToolStrip();
+            this.Controls.Add(pageToolBar);
             this.Controls.Add(mainMenu);
             this.MainMenuStrip = mainMenu;
-            ElredorCommandUIProvider commandUI = new ElredorCommandUIProvider();
+            commandUI = new ElredorCommandUIProvider();
             commandUI.SetMainMenu(mainMenu, -1);
+            commandUI.UILocations.Add(new ElredorCommandUILocation(ElredorCommandUILocation.LocationInternalMenuFile, fileMenu,
+                ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd, commandUI));
+            commandUI.UILocations.Add(new ElredorCommandUILocation(ElredorCommandUILocation.LocationFrameworkPageToolBar, pageToolBar,
+                ElredorCommandUILocation.ElredorCommandUILocationInsertPosition.AtEnd, commandUI));
             services.AddServiceProvider(commandUI);
             services.AddServiceProvider<IElredorSavedSearchManager>(new HostSavedSearchManager());
+            services.AddServiceProvider<ITemplateManagerService>(new HostTemplateManager());
         }
 
         private static NotSupportedException NotInStandIn(string member)
@@ -53,11 +81,22 @@ namespace Weltador.Stubs.ExplorerHost
         }
 
         /// <summary>
-        /// Shows a feature page the way the Explorer navigates to it: the page is loaded, put into the
-        /// window, activated and populated.
+        /// Shows a feature page the way the Explorer navigates to it: a page whose required activities
+        /// or views the user is not granted is refused; else the page is loaded, put into the window,
+        /// activated and populated, and its commands that are not granted are hidden.
         /// </summary>
-        public void Open(IElredorFeature page)
+        /// <returns>False when the page was refused.</returns>
+        public bool Open(IElredorFeature page)
         {
+            foreach (ElredorSecurityRequirementsAttribute requirement in page.GetType().GetCustomAttributes(typeof(ElredorSecurityRequirementsAttribute), true))
+                foreach (string name in requirement.SecurityRequirements)
+                    if (requirement.Required && !(requirement.SecurityRequirementType == ElredorSecurityRequirementType.Activity
+                        ? application.Security.IsActivityGranted(name) : application.Security.IsViewGranted(name)))
+                    {
+                        ElredorMessageBox.Show("You are not granted " + requirement.SecurityRequirementType + " " + name + ", which the page needs.",
+                            page.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Stop, this);
+                        return false;
+                    }
             feature = page;
             activeUrl = new ElredorUrlAddress(ElredorUrlAddress.ElredorUriSchemeFeature + ElredorUrlAddress.ElredorUriSchemeDelimiter + page.GetType().FullName);
             Raise(Navigating);
@@ -80,12 +119,24 @@ namespace Weltador.Stubs.ExplorerHost
             page.FeaturePopulate();
             Raise(NavigateFeaturePopulated);
             page.FeatureActivated();
+            // A data page's record commands are shared by the pages of a thread: the Explorer points
+            // them at the page and shows them.
+            IElredorPreDefinedCommands recordCommands = page as IElredorPreDefinedCommands;
+            if (recordCommands != null)
+            {
+                recordCommands.ActivatePreDefinedCommands();
+                commandUI.LoadCommandManager(recordCommands.PreDefinedCommandManager);
+            }
             Raise(NavigateFeatureActivated);
             IElredorFeatureInternal activation = page as IElredorFeatureInternal;
             if (activation != null)
                 activation.ActivationComplete();
+            IElredorUISecurity uiSecurity = page as IElredorUISecurity;
+            if (uiSecurity != null)
+                uiSecurity.ApplyUISecurity();
             Text = page.Title + " - Explorer";
             Raise(NavigateCompleted);
+            return true;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
@@ -102,6 +153,8 @@ namespace Weltador.Stubs.ExplorerHost
                 return;
             }
             feature.FeatureDeactivated();
+            if (feature is IElredorPreDefinedCommands)
+                commandUI.UnloadCommandManager(((IElredorPreDefinedCommands)feature).PreDefinedCommandManager);
             Raise(NavigateFeatureDeactivated);
             feature.FeatureUnloading();
             feature.FeatureUnloaded();
@@ -224,7 +277,20 @@ namespace Weltador.Stubs.ExplorerHost
         public void Navigate(ElredorNavigatorEntry entry) { throw NotInStandIn("Navigate"); }
         public void Navigate(ElredorUrlAddress url) { throw NotInStandIn("Navigate"); }
         public void Navigate(ElredorUrlAddress url, bool newWindow) { throw NotInStandIn("Navigate"); }
-        public void Navigate(ElredorUrlAddress url, bool newWindow, bool repopulate) { throw NotInStandIn("Navigate"); }
+        /// <summary>
+        /// Goes to another address of the shown page (a search, a populate) in this window: the page
+        /// works on the new address and is populated again.
+        /// </summary>
+        public void Navigate(ElredorUrlAddress url, bool newWindow, bool repopulate)
+        {
+            if (newWindow || feature == null || !string.Equals(url.BaseUrl, activeUrl.BaseUrl, StringComparison.OrdinalIgnoreCase))
+                throw NotInStandIn("Navigate to another page");
+            activeUrl = url;
+            ElredorDataFeatureBase dataPage = feature as ElredorDataFeatureBase;
+            if (dataPage != null)
+                dataPage.ActivityContext = new ElredorActivityContext(application.Connection, activeUrl);
+            NavigateRefresh();
+        }
         public void Navigate(ElredorNavigatorEntry navigatorEntry, bool newWindow, bool repopulate) { throw NotInStandIn("Navigate"); }
         public void Navigate(string url, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }
         public void Navigate(ElredorNavigatorEntry entry, ElredorExplorerNavigationService.ElredorNavigationOptions navigationOptions) { throw NotInStandIn("Navigate"); }
