@@ -362,6 +362,51 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void OutboundAnalyseStartedFromItsLinkCountsThePlantObjects()
+        {
+            string log = null;
+            SetUpJob();
+            SetUpPlantObjects();
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
+                Invoke(form, "LoadControl", "AnalyzeOIP");
+                AnalyzeOutboundIntegrationPackage analyse = Field<AnalyzeOutboundIntegrationPackage>(form, "analyzeOutboundIntegrationPackage");
+                LinkLabel start = (LinkLabel)analyse.Controls.Find("llStart", true).Single();
+                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(start, new object[] { new LinkLabelLinkClickedEventArgs(start.Links[0]) });
+                // the run's worker hands its writes to the form's thread, which the wait keeps pumping
+                RichTextBox text = (RichTextBox)analyse.Controls.Find("richTextBox1", true).Single();
+                for (DateTime until = DateTime.Now.AddSeconds(30); !start.Enabled && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                    System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
+                log = text.Text;
+            }, dialog => false);
+
+            Assert.Contains("'Plant' - 1 ", log);
+            Assert.Contains("' - 2 ", log);
+            Assert.Contains("TEXT_COMPLETE_ANALYZE_EXPORT", log);
+        }
+
+        [Fact]
+        public void ImportSiteViewShowsNoDefaultSiteWhenTheServerGivesNone()
+        {
+            SetUpJob();
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
+                Invoke(form, "jobPortlet1_DetailClicked", form, EventArgs.Empty);
+                JobDetail detail = Field<JobDetail>(form, "jobDetail");
+                Control import = detail.Controls.Find("tabPageImport", true).Single();
+                ((TabControl)import.Parent).SelectedTab = (TabPage)import;
+                TreeView tree = (TreeView)import.Controls.Find("treeView", true).Single();
+                // the first node, the site handling: the server's failure is logged and the view shows no default site
+                tree.SelectedNode = tree.Nodes[0];
+                Assert.Equal("none", import.Controls.Find("lbDefaultSite", true).Single().Text);
+            }, dialog => false);
+        }
+
+        [Fact]
         public void ImportReadsThePackageBackAndRecordsItInTheJobHistory()
         {
             SetUpJob();

@@ -368,9 +368,8 @@ namespace Weltador.Application.PlantDesign.Migration
             if (!analyzeAborted)
             {
                 string BusinessObjectName = translator.GetTermValue("AIBOType." + e.Name);
-                richTextBox1.AppendText(translator.LoadString("TEXT_EXPORTBO") + " '" + BusinessObjectName + "' - " + e.Count + " " + translator.GetTermValue("TEXT_ROWS") + "\n");
-                this.progressBarBO.Value = this.progressBarBO.Maximum;
-                this.richTextBox1.Refresh();
+                PrintAnalyzeStateMessage(translator.LoadString("TEXT_EXPORTBO") + " '" + BusinessObjectName + "' - " + e.Count + " " + translator.GetTermValue("TEXT_ROWS"), Color.Black);
+                OnFormThread(delegate { this.progressBarBO.Value = this.progressBarBO.Maximum; });
             }
         }
 
@@ -380,15 +379,21 @@ namespace Weltador.Application.PlantDesign.Migration
         /// </summary>
         private void migrationDriver_ExportAnalyzeStart(object sender, SerializationStartEventArgs e)
         {
-            this.progressBarOverall.Minimum = e.Min;
-            this.progressBarOverall.Maximum = e.Max;
+            OnFormThread(delegate
+            {
+                this.progressBarOverall.Minimum = e.Min;
+                this.progressBarOverall.Maximum = e.Max;
+            });
         }
 
         private void migrationDriver_ExportAnalyzeProgress(object sender, SerializationProgressEventArgs e)
         {
-            this.progressBarOverall.Value = e.CurrentValue;
-            this.labelBusinessObject.Text = translator.GetTermValue("AIBOType." + e.BusinessObjectType);
-            this.labelBusinessObject.Refresh();
+            OnFormThread(delegate
+            {
+                this.progressBarOverall.Value = e.CurrentValue;
+                this.labelBusinessObject.Text = translator.GetTermValue("AIBOType." + e.BusinessObjectType);
+                this.labelBusinessObject.Refresh();
+            });
 
         }
 
@@ -421,8 +426,11 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void ResultCallback(int lineCount)
         {
-            llStart.Enabled = true;
-            llStop.Enabled = false;
+            OnFormThread(delegate
+            {
+                llStart.Enabled = true;
+                llStop.Enabled = false;
+            });
         }
         private class ThreadWithState
         {
@@ -454,23 +462,40 @@ namespace Weltador.Application.PlantDesign.Migration
         /// </summary>
         private void ResetAnalyzeTool()
         {
-            this.progressBarOverall.Value = this.progressBarOverall.Minimum;
-            this.progressBarBO.Value = this.progressBarBO.Minimum;
-            this.labelBusinessObject.Text = "";
-            this.labelBusinessObject.Refresh();
+            OnFormThread(delegate
+            {
+                this.progressBarOverall.Value = this.progressBarOverall.Minimum;
+                this.progressBarBO.Value = this.progressBarBO.Minimum;
+                this.labelBusinessObject.Text = "";
+                this.labelBusinessObject.Refresh();
+            });
+        }
+
+        /// <summary>
+        /// The analysis runs on a worker thread: the controls are written on the form's own thread.
+        /// </summary>
+        private void OnFormThread(MethodInvoker write)
+        {
+            if (InvokeRequired && IsHandleCreated)
+                BeginInvoke(write);
+            else
+                write();
         }
 
         private void PrintAnalyzeStateMessage(string message, Color color)
         {
-            Font font = new Font("Tahoma", 8.0f, FontStyle.Regular);
-            // The selection font and colour are set before the append so that the appended text
-            // takes them. The colour is set back to black afterwards so that later plain appends
-            // stay black.
-            this.richTextBox1.SelectionFont = font;
-            this.richTextBox1.SelectionColor = color;
-            this.richTextBox1.AppendText(message + "\n");
-            this.richTextBox1.Refresh();
-            this.richTextBox1.SelectionColor = Color.Black;
+            OnFormThread(delegate
+            {
+                Font font = new Font("Tahoma", 8.0f, FontStyle.Regular);
+                // The selection font and colour are set before the append so that the appended text
+                // takes them. The colour is set back to black afterwards so that later plain appends
+                // stay black.
+                this.richTextBox1.SelectionFont = font;
+                this.richTextBox1.SelectionColor = color;
+                this.richTextBox1.AppendText(message + "\n");
+                this.richTextBox1.Refresh();
+                this.richTextBox1.SelectionColor = Color.Black;
+            });
         }
 
         /// <summary>
@@ -493,7 +518,7 @@ namespace Weltador.Application.PlantDesign.Migration
                 migrationDriver_CheckingAnalyzeAbort(this);
                 // Assigning Text replaces the whole log, including anything written when Start was
                 // clicked.
-                richTextBox1.Text = this.translator.LoadString("TEXT_START_ANALYZE_EXPORT") + " : " + DateTime.Now.ToString() + " ---\n";
+                OnFormThread(delegate { richTextBox1.Text = this.translator.LoadString("TEXT_START_ANALYZE_EXPORT") + " : " + DateTime.Now.ToString() + " ---\n"; });
                 driver.AnalyzeExport();
             }
             catch (MissingStandardException)
@@ -513,9 +538,8 @@ namespace Weltador.Application.PlantDesign.Migration
 
             catch (ThreadAbortException)
             {
-                this.richTextBox1.AppendText(this.translator.LoadString("TEXT_ANALYZE_EXPORT_ABORT_MSG") + " : " + DateTime.Now.ToString() + " ---\n");
-                this.llStop.Enabled = false;
-                this.llStart.Enabled = true;
+                PrintAnalyzeStateMessage(this.translator.LoadString("TEXT_ANALYZE_EXPORT_ABORT_MSG") + " : " + DateTime.Now.ToString() + " ---", Color.Black);
+                ResultCallback(1);
                 ResetAnalyzeTool();
             }
             catch (Exception)
@@ -528,7 +552,7 @@ namespace Weltador.Application.PlantDesign.Migration
             // Reached after a normal finish and after the handled errors above, but not after an
             // abort.
             OnTaskStatusChange(TaskState.COMPLETE, translator.LoadString("TEXT_COMPLETE_EXECUTE_EXPORT"));
-            this.richTextBox1.AppendText(this.translator.LoadString("TEXT_COMPLETE_ANALYZE_EXPORT") + " : " + DateTime.Now.ToString() + " ---\n");
+            PrintAnalyzeStateMessage(this.translator.LoadString("TEXT_COMPLETE_ANALYZE_EXPORT") + " : " + DateTime.Now.ToString() + " ---", Color.Black);
         }
         #endregion
     }

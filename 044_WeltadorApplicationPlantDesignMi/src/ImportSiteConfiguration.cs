@@ -430,10 +430,11 @@ namespace Weltador.Application.PlantDesign.Migration
 		/// </summary>
 		private void GetDefaultSite() 
 		{
-			// An empty default site shows "none" and disables the default-site option.
+			// An empty default site (null when the server's answer failed) shows "none" and disables the default-site option.
+			migrationDriver.Translator = jobDriver.Translator;
 			string defaultSite = migrationDriver.ObjectDriver.GetDefaultSite();
 
-			if(defaultSite.Equals("")) 
+			if(string.IsNullOrEmpty(defaultSite)) 
 			{
 				lbDefaultSite.Text = "none";
 				rbDefaultSite.Enabled = false;
