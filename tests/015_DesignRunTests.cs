@@ -25,67 +25,17 @@ namespace Weltador.Tests.Part015Design
         {
         }
 
-        /// <summary>Ticks the information source in the dialog that chooses them.</summary>
-        private static void Tick(Form form, string factId)
-        {
-            foreach (TreeView tree in form.Controls.Find("treeViewFactMaps", true).OfType<TreeView>())
-                foreach (TreeNode node in Nodes(tree.Nodes))
-                    if (node.Tag as string == factId) node.Checked = true;
-        }
-
-        /// <summary>The cells' values as shown (the stand-in does not calculate the rendered formulas).</summary>
-        private static string[] Cells(Excel.Worksheet sheet, params string[] cells)
-        {
-            return cells.Select(cell => (string)Convert.ToString(sheet.Range[cell].Value2).Trim('=', '"')).ToArray();
-        }
-
         [Fact]
         public void RepeaterAndFactDesignedInThePaneShowTheServersValuesInTheSheet()
         {
-            const string design = "BrClientReportDesignHandler";
-            fixture.Post(design, "XlrSourceNavigatorSet", "{\"Id\":1,\"Name\":\"Finance\",\"IsFolder\":true}");
-            fixture.Post(design, "XlrSourceNavigatorSet", "{\"Id\":2,\"ParentId\":1,\"Name\":\"Sales\",\"IsFolder\":false,\"FactId\":\"SALES\"}");
-            fixture.Post(design, "XlrFactMapSet", "{\"FactId\":\"SALES\",\"UserDefinedName\":\"Sales\",\"EnabledSourceType\":\"OnLine\",\"DefaultSourceType\":\"OnLine\",\"WriteBackSupported\":false,\"ZoomInSupported\":false,\"DrillDownSupported\":false,\"SupportedWbAggrLevel\":\"Aggregated\"}");
-            fixture.Post(design, "XlrFactMapSourceSet", "{\"FactId\":\"SALES\",\"SourceType\":\"OnLine\",\"DefaultSourceType\":true}");
-            fixture.Post(design, "XlrFactMapItemSet", "{\"FactId\":\"SALES\",\"FactItemId\":\"SALES.AMOUNT\",\"UserDefinedName\":\"Amount\",\"DataType\":\"NUMBER\",\"IsFact\":true,\"WriteBackType\":\"NoWriteBack\"}");
-            fixture.Post(design, "XlrFactMapDimSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"UserDefinedName\":\"Region\"}");
-            fixture.Post(design, "XlrFactMapDimItemSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"DimensionItemId\":\"REGION.NAME\",\"UserDefinedName\":\"Region\",\"DataType\":\"TEXT\",\"WriteBackType\":\"NoWriteBack\",\"StructureItemType\":\"OrdinaryItem\"}");
-            FactTables.Set(fixture.Server, "SALES",
-                new Dictionary<string, object> { { "REGION.NAME", "North" }, { "SALES.AMOUNT", 10m } },
-                new Dictionary<string, object> { { "REGION.NAME", "South" }, { "SALES.AMOUNT", 7m } },
-                new Dictionary<string, object> { { "REGION.NAME", "North" }, { "SALES.AMOUNT", 2.5m } });
+            SalesSource();
 
             StartWorkbook("excel");
             // A new workbook opens in design mode; Excel's window shows the designer's pane beside the sheet.
             Assert.Equal(ReportMode.Design, BrSystemTemplate.Instance.Mode);
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
-                Control actionsPane = customization.ActionsPane;
-                actionsPane.Dock = DockStyle.Right;
-                actionsPane.Width = 400;
-                window.Controls.Add(actionsPane);
-                window.Show();
-                ReportDesignPane pane = ((Weltador.Application.ExcelReporter.ActionsPane)actionsPane.Controls["ActionsPane"]).ReportDesignPane;
-
-                // The designer's grid view; the information source Sales chosen for its tree.
-                All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Grid").PerformClick();
-                Button select = All(pane).OfType<Button>().First(b => b.Text == "Select Information Sources..." && b.Visible);
-                Answering(() => select.PerformClick(), form => Tick(form, "SALES"));
-
-                // The region and the amount dragged from the tree into row 2 (a drop writes the tree
-                // item's formula into the cell), row 2 selected and made a repeater in the pane.
-                var sheet = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
-                sheet.Activate();
-                customization.RaiseSheetActivate(sheet);
-                sheet.Range["A2"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
-                customization.RaiseSheetChange(sheet, sheet.Range["A2"]);
-                sheet.Range["B2"].Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
-                customization.RaiseSheetChange(sheet, sheet.Range["B2"]);
-                Excel.Range row = sheet.Range["A2"].EntireRow;
-                row.Select();
-                Answering(() => customization.RaiseSheetSelectionChange(sheet, row));
-                Control newRepeater = pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single();
-                Answering(() => ((Button)newRepeater).PerformClick());
+                DesignSalesRepeater(ShowWindow(window));
 
                 // The debug options: the request and response shown in the debug console.
                 Answering(Ribbon<RibbonButton>("buttonSettings").PerformClick, form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
@@ -107,6 +57,12 @@ namespace Weltador.Tests.Part015Design
                 Answering(() => Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick());
                 Assert.Equal(ReportMode.Report, BrSystemTemplate.Instance.Mode);
                 Assert.Equal(new[] { "North", "12.5" }, Cells((Excel.Worksheet)workbook.Worksheets["Sheet1"], "A2", "B2"));
+
+                // Refresh Information Sources in report mode reads them again from the server.
+                int logged = fixture.Server.Log.Count;
+                seen = Answering(() => Ribbon<RibbonButton>("buttonRefreshIs").PerformClick());
+                Assert.Equal(new[] { "MessageBoxForm: MSGBXREFRESHISMSG " }, seen);
+                Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrFactMapItemSet"));
             }
         }
     }

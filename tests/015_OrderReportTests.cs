@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
-using Weltador.Application.ExcelReporter;
+using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
+using Weltador.Application.ExcelReporter.CommonControls;
+using Weltador.Application.ExcelReporter.ReportDesigner;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -14,8 +16,9 @@ namespace Weltador.Tests.Part015Order
 {
     /// <summary>
     /// Ordering a report from the ribbon: the user picks a published template in the order dialog,
-    /// and the workbook client fetches the template file from the application server stand-in and
-    /// opens it in report mode.
+    /// the workbook client fetches the template file from the application server stand-in and opens
+    /// it, and the opened workbook's customization runs the report on the server with the parameter
+    /// values the user confirms.
     /// </summary>
     public class OrderReportTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
     {
@@ -23,51 +26,61 @@ namespace Weltador.Tests.Part015Order
         {
         }
 
-        /// <summary>A template saved and published on the server (its file, the template, the publish action).</summary>
-        private void PublishedTemplate(string templateId, string fileName, byte[] content)
+        private static void Click(Control control)
         {
-            const string execution = "BrClientReportExecutionHandler";
-            fixture.Post(execution, "XlrTemplateFileSet", "{\"FileId\":71,\"TemplateId\":\"" + templateId + "\",\"FileName\":\"" + fileName + "\",\"RevisionComment\":\"first\"}");
-            using (var client = new WebClient())
-            {
-                client.Headers["Content-Type"] = "application/octet-stream";
-                client.UploadData(fixture.Server.Url + "main/ifsapplications/projection/v1/" + execution + ".svc/XlrTemplateFileSet(71)/TemplateFile", "PUT", content);
-            }
-            fixture.Post(execution, "XlrTemplateSet", "{\"TemplateId\":\"" + templateId + "\",\"ReportDefinitionId\":\"SALES\",\"ReportVersionId\":\"V1\",\"Description\":\"Sales by region\",\"FolderPath\":\"Root\"}");
-            fixture.Post(execution, "XlrTemplateSet('" + templateId + "')/WeltadorApp.BrClientReportExecutionHandler.XlrTemplate_Publish", "{}");
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>A report parameter defined in the designer's book view.</summary>
+        private static void DefineParameter(DefineParameters pane, string name, int type, string value)
+        {
+            Click(pane.Controls.Find("buttonNew", true).Single());
+            pane.Controls.Find("textBoxName", true).Single().Text = name;
+            pane.Controls.Find("textBoxPrompt", true).Single().Text = name;
+            ((ComboBox)pane.Controls.Find("comboBoxType", true).Single()).SelectedIndex = type;
+            pane.Controls.Find("textBoxDefault", true).Single().Text = value;
+            Click(pane.Controls.Find("buttonSave", true).Single());
         }
 
         [Fact]
-        public void OrderedTemplateIsFetchedFromTheServerAndOpened()
+        public void OrderedReportRunsOnTheServerWithTheGivenParameters()
         {
-            string saved = Path.Combine(Path.GetTempPath(), "weltador-015-order-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            Excel.Workbook design = fixture.Excel.Workbooks.Add();
-            ((Excel.Worksheet)design.Worksheets[1]).Range["A1"].Value2 = "Sales by region";
-            design.SaveCopyAs(saved);
-            design.Close(false);
-            PublishedTemplate("SALES_V1", "SALES.xlsx", File.ReadAllBytes(saved));
+            // The designer's report: the Sales repeater and two parameters, saved and published.
+            SalesSource();
             StartWorkbook("excel");
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                ReportDesignPane pane = ShowWindow(window);
+                DesignSalesRepeater(pane);
+                All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Book").PerformClick();
+                DefineParameters parameters = All(pane).OfType<DefineParameters>().Single();
+                DefineParameter(parameters, "YEAR", 2, "2024");
+                DefineParameter(parameters, "DAY", 3, "2024-01-31");
+                Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport);
+                Answering(Ribbon<RibbonButton>("buttonPublish").PerformClick, SalesReport);
 
+                // Ordering is offered in report mode: the user leaves the designer first.
+                Answering(Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick);
+            }
             var order = Ribbon<RibbonButton>("buttonOrderReport");
-            var changeMode = Ribbon<RibbonToggleButton>("toggleButtonChangeMode");
-            // Ordering is offered in report mode: the user leaves the designer first.
-            Answering(() => changeMode.PerformClick());
             Assert.True(order.Enabled && order.Visible);
             int logged = fixture.Server.Log.Count;
-            List<string> seen = Answering(() => order.PerformClick(), form =>
-            {
-                // The user picks the report in the dialog's folder tree.
-                TreeView tree = form.Controls.Find("treeViewFolders", true).OfType<TreeView>().FirstOrDefault();
-                TreeNode report = tree == null ? null : Nodes(tree.Nodes).FirstOrDefault(n => n.Text == "Sales by region");
-                if (report != null) tree.SelectedNode = report;
-            });
-
+            List<string> seen = Answering(order.PerformClick, SalesReport);
             Assert.Equal(new[] { "SaveReportDialog: RBNSCNTPORDERREPORT " }, seen);
-            Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrTemplateFileSet(71") && l.Contains("/TemplateFile"));
-            Excel.Workbook opened = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b.Name == "SALES.xlsx");
-            Assert.Equal("Sales by region", ((Excel.Worksheet)opened.Worksheets[1]).Range["A1"].Value2);
+            Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrTemplateFileSet(") && l.Contains("/TemplateFile"));
+            Excel.Workbook opened = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b.Name == "SALES_V1.xlsx");
             Assert.True(fixture.AddIn.IsReportMode);
-            File.Delete(saved);
+
+            // Excel starts the ordered workbook's customization while Order opens it, with the
+            // template id the order hands on; the user confirms the parameters' values.
+            fixture.AddIn.TemplateId = "SALES_V1";
+            seen = StartOn(opened);
+            Assert.Contains(seen, s => s.StartsWith("ParameterValues"));
+
+            // The order reached the server: its parameter values, and the run of the template.
+            var server = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc"));
+            Assert.Equal(new[] { "DAY=2024-01-31 00:00:00", "YEAR=2024" }, server.XlrTemplateParamValueSet.ToList().Select(v => v.ParameterName + "=" + v.ParameterValue).OrderBy(v => v).ToArray());
+            Assert.Contains(server.XlrReportResultSet.ToList(), r => r.TemplateId == "SALES_V1");
             File.Delete(opened.FullName);
         }
     }

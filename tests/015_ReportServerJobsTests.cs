@@ -197,13 +197,129 @@ namespace Weltador.Tests.Part015Server
             return Answering(() => customization.RaiseStartup());
         }
 
+        /// <summary>The user's answer in the save, publish and load dialogs: report SALES V1 in folder Reports.</summary>
+        protected static void SalesReport(Form form)
+        {
+            if (form.Text == "MSGPUBLISHREPORTSAVETEXT")
+            {
+                form.Controls.Find("textBoxReportDefinitionId", true).Single().Text = "SALES";
+                form.Controls.Find("textBoxReportName", true).Single().Text = "Sales by region";
+                form.Controls.Find("textBoxVersion", true).Single().Text = "V1";
+                form.Controls.Find("textBoxLocation", true).Single().Text = "Reports";
+            }
+            // Publish, load and order: the user clicks the report's folder and then the report in the tree.
+            foreach (TreeView tree in All(form).OfType<TreeView>())
+            {
+                TreeNode report = Nodes(tree.Nodes).FirstOrDefault(n => (n.GetType().GetProperty("Template")?.GetValue(n) as Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrTemplate)?.TemplateId == "SALES_V1");
+                if (report != null)
+                {
+                    tree.SelectedNode = report.Parent;
+                    tree.SelectedNode = report;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A customization started by Excel for a workbook it opened (Load or Order Report), after
+        /// the one before it was closed: one customization per process, as each has its own domain.
+        /// </summary>
+        protected List<string> StartOn(Excel.Workbook opened)
+        {
+            customization.RaiseShutdown();
+            LogOff();
+            BrDesignTemplate.Instance.ReportBook.ReleaseMemory();
+            BrSystemTemplate.Instance.ReleaseMemory();
+            Weltador.Application.Br.Core.BrExecutionContext.Context.ReleaseMemory();
+            Weltador.Application.Br.Core.BrExecutionContext.RemoveAllFactories();
+            Weltador.Application.Br.Core.BrExecutionContext.RemoveContextObjects();
+            workbook = opened;
+            customization = new MainWorkbook(new Microsoft.Office.Tools.Excel.Factory(), new Host(fixture.Excel, workbook));
+            return Answering(() => customization.RaiseStartup());
+        }
+
         /// <summary>A control as the user finds it on the ribbon (which Office loads after the start-up).</summary>
         protected T Ribbon<T>(string name) where T : RibbonControl
         {
             BARibbon ribbon = customization.Ribbons.OfType<BARibbon>().Single();
             if (ribbon.RibbonUI == null)
                 ribbon.PerformLoad();
-            return ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == name);
+            // Also the items of split buttons (their drop-down part).
+            IEnumerable<RibbonControl> items = ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items);
+            items = items.Concat(items.OfType<RibbonSplitButton>().SelectMany(b => b.Items));
+            return items.OfType<T>().Single(c => c.Name == name);
+        }
+
+        /// <summary>
+        /// The information source Sales on the stand-in (a region dimension, an amount fact; write-back
+        /// of the amount by region when asked) and its rows North 10, South 7, North 2.5.
+        /// </summary>
+        protected void SalesSource(bool writeBack = false)
+        {
+            const string design = "BrClientReportDesignHandler";
+            string wb = writeBack ? "true" : "false";
+            fixture.Post(design, "XlrSourceNavigatorSet", "{\"Id\":1,\"Name\":\"Finance\",\"IsFolder\":true}");
+            fixture.Post(design, "XlrSourceNavigatorSet", "{\"Id\":2,\"ParentId\":1,\"Name\":\"Sales\",\"IsFolder\":false,\"FactId\":\"SALES\"}");
+            fixture.Post(design, "XlrFactMapSet", "{\"FactId\":\"SALES\",\"UserDefinedName\":\"Sales\",\"EnabledSourceType\":\"OnLine\",\"DefaultSourceType\":\"OnLine\",\"WriteBackSupported\":" + wb + ",\"ZoomInSupported\":false,\"DrillDownSupported\":false,\"SupportedWbAggrLevel\":\"Aggregated\"}");
+            fixture.Post(design, "XlrFactMapSourceSet", "{\"FactId\":\"SALES\",\"SourceType\":\"OnLine\",\"DefaultSourceType\":true}");
+            fixture.Post(design, "XlrFactMapItemSet", "{\"FactId\":\"SALES\",\"FactItemId\":\"SALES.AMOUNT\",\"UserDefinedName\":\"Amount\",\"DataType\":\"NUMBER\",\"IsFact\":true,\"WriteBackType\":\"" + (writeBack ? "Mandatory" : "NoWriteBack") + "\"}");
+            fixture.Post(design, "XlrFactMapDimSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"UserDefinedName\":\"Region\"}");
+            fixture.Post(design, "XlrFactMapDimItemSet", "{\"FactId\":\"SALES\",\"DimensionId\":\"REGION\",\"DimensionItemId\":\"REGION.NAME\",\"UserDefinedName\":\"Region\",\"DataType\":\"TEXT\",\"WriteBackType\":\"" + (writeBack ? "KeyItem" : "NoWriteBack") + "\",\"StructureItemType\":\"OrdinaryItem\"}");
+            FactTables.Set(fixture.Server, "SALES",
+                new Dictionary<string, object> { { "REGION.NAME", "North" }, { "SALES.AMOUNT", 10m } },
+                new Dictionary<string, object> { { "REGION.NAME", "South" }, { "SALES.AMOUNT", 7m } },
+                new Dictionary<string, object> { { "REGION.NAME", "North" }, { "SALES.AMOUNT", 2.5m } });
+        }
+
+        /// <summary>Excel's window: the document actions pane beside the sheet; the designer's pane in it.</summary>
+        protected ReportDesignPane ShowWindow(Form window)
+        {
+            Control actionsPane = customization.ActionsPane;
+            actionsPane.Dock = DockStyle.Right;
+            actionsPane.Width = 400;
+            window.Controls.Add(actionsPane);
+            window.Show();
+            return ((Weltador.Application.ExcelReporter.ActionsPane)actionsPane.Controls["ActionsPane"]).ReportDesignPane;
+        }
+
+        /// <summary>The user's selection of a range, as Excel raises it.</summary>
+        protected void Select(Excel.Worksheet sheet, Excel.Range range)
+        {
+            range.Select();
+            Answering(() => customization.RaiseSheetSelectionChange(sheet, range));
+        }
+
+        /// <summary>
+        /// In the designer's grid view the information source Sales is chosen, the region and the
+        /// amount dragged from its tree into Sheet1's row 2 (a drop writes the item's formula into
+        /// the cell), and row 2 made a repeater in the pane.
+        /// </summary>
+        protected Excel.Worksheet DesignSalesRepeater(ReportDesignPane pane)
+        {
+            All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Grid").PerformClick();
+            Button select = All(pane).OfType<Button>().First(b => b.Text == "Select Information Sources..." && b.Visible);
+            Answering(() => select.PerformClick(), form =>
+            {
+                foreach (TreeView tree in form.Controls.Find("treeViewFactMaps", true).OfType<TreeView>())
+                    foreach (TreeNode node in Nodes(tree.Nodes))
+                        if (node.Tag as string == "SALES") node.Checked = true;
+            });
+            var sheet = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
+            sheet.Activate();
+            customization.RaiseSheetActivate(sheet);
+            sheet.Range["A2"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
+            customization.RaiseSheetChange(sheet, sheet.Range["A2"]);
+            sheet.Range["B2"].Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
+            customization.RaiseSheetChange(sheet, sheet.Range["B2"]);
+            Select(sheet, sheet.Range["A2"].EntireRow);
+            Control newRepeater = pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single();
+            Answering(() => ((Button)newRepeater).PerformClick());
+            return sheet;
+        }
+
+        /// <summary>The cells' values as shown (the stand-in does not calculate the rendered formulas).</summary>
+        protected static string[] Cells(Excel.Worksheet sheet, params string[] cells)
+        {
+            return cells.Select(cell => (string)Convert.ToString(sheet.Range[cell].Value2).Trim('=', '"')).ToArray();
         }
 
         protected static IEnumerable<Control> All(Control control)

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter;
 using Xunit;
@@ -21,46 +23,40 @@ namespace Weltador.Tests.Part015Save
         {
         }
 
-        /// <summary>The user's answer in the save, publish and load dialogs.</summary>
-        private static void SalesReport(Form form)
-        {
-            if (form.Text == "MSGPUBLISHREPORTSAVETEXT")
-            {
-                form.Controls.Find("textBoxReportDefinitionId", true).Single().Text = "SALES";
-                form.Controls.Find("textBoxReportName", true).Single().Text = "Sales by region";
-                form.Controls.Find("textBoxVersion", true).Single().Text = "V1";
-                form.Controls.Find("textBoxLocation", true).Single().Text = "Reports";
-            }
-            // Publish and load: the user clicks the report's folder and then the report in the tree.
-            foreach (TreeView tree in All(form).OfType<TreeView>())
-            {
-                TreeNode report = Nodes(tree.Nodes).SingleOrDefault(n => (n.GetType().GetProperty("Template")?.GetValue(n) as XlrTemplate)?.TemplateId == "SALES_V1");
-                if (report != null)
-                {
-                    tree.SelectedNode = report.Parent;
-                    tree.SelectedNode = report;
-                }
-            }
-        }
-
         [Fact]
         public void ReportSavedToTheServerIsPublishedAndLoadedBack()
         {
+            SalesSource();
             StartWorkbook("excel");
-            ((Excel.Worksheet)workbook.Worksheets[1]).Range["A1"].Value2 = "Sales by region";
+            List<string> seen;
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                // A repeater designed, run, and the designer back to the design before saving.
+                DesignSalesRepeater(ShowWindow(window)).Range["A1"].Value2 = "Sales by region";
+                seen = Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
+                seen.AddRange(Answering(Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick));
 
-            List<string> seen = Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport);
-            seen.AddRange(Answering(Ribbon<RibbonButton>("buttonPublish").PerformClick, SalesReport));
-            seen.AddRange(Answering(Ribbon<RibbonSplitButton>("splitButtonLoadReport").PerformClick, SalesReport));
+                seen.AddRange(Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport));
+                seen.AddRange(Answering(Ribbon<RibbonButton>("buttonPublish").PerformClick, SalesReport));
+                seen.AddRange(Answering(Ribbon<RibbonSplitButton>("splitButtonLoadReport").PerformClick, SalesReport));
+            }
 
             // No error window (ErrorManager's) came up on the way.
             Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));
             var server = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc"));
-            XlrTemplate saved = server.XlrTemplateSet.ToList().Single();
+            XlrTemplate saved = server.XlrTemplateSet.ToList().Single(t => t.ReportDefinitionId == "SALES");
             Assert.Equal(new object[] { "SALES_V1", "SALES", "V1", "Sales by region", true }, new object[] { saved.TemplateId, saved.ReportDefinitionId, saved.ReportVersionId, saved.Description, saved.Published });
             Excel.Workbook loaded = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b != workbook);
             Assert.Equal("SALES_V1.xlsx", loaded.Name);
-            Assert.Equal("Sales by region", ((Excel.Worksheet)loaded.Worksheets[1]).Range["A1"].Value2);
+
+            // The loaded workbook in a fresh start is the saved report: its sheet, repeater and items.
+            Assert.DoesNotContain(StartOn(loaded), s => s.StartsWith("MessageForm"));
+            Assert.Equal("SALES_V1", BrDesignTemplate.Instance.ReportBook.TemplateId);
+            IReportSheet sheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single();
+            Assert.Equal("Sheet1", sheet.SheetName);
+            Assert.Single(sheet.DesignSectionRows.DesignRows);
+            var design = (Excel.Worksheet)sheet.ExcelDesignSheet.ContextObject;
+            Assert.Equal(new object[] { "Sales by region", "=IFSREPITEM(\"REGION.NAME\")", "=IFSREPITEM(\"SALES.AMOUNT\")" }, new[] { design.Range["A1"].Value2, design.Range["A2"].Formula, design.Range["B2"].Formula });
         }
     }
 }

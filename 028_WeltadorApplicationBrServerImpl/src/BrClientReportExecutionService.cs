@@ -18,7 +18,7 @@ namespace Weltador.Application.Br.Server.Impl
       /// <summary>
       /// The string has three format slots: {0}, {1} and {2}.
       /// </summary>
-      private string brClientReportExecutionProjectionUriString =  "{0}/{1}/lorletor/projection/{2}/BrClientReportExecutionHandler.svc";
+      private string brClientReportExecutionProjectionUriString =  "{0}/{1}/ifsapplications/projection/{2}/BrClientReportExecutionHandler.svc";
       private static readonly int maxODataQueryLength = 2000;
 
       public BrClientReportExecutionService(ISessionContext sessionContext)

@@ -14,7 +14,7 @@
 //   POST .../elredor/heartbeat  SESSION          POST .../elredor/logoff SESSION
 //   GET  / (or .../fndext/clientgateway/)  200, the login dialog's probe of the server address
 //   GET  .../fndext/soapgateway?test=true  <OK/>, the availability ping of 057's ApplicationServerUtils
-//   any path with /projection/  the OData projections (ODataProjections.cs)
+//   /main|int/ifsapplications/projection/<version>/<Handler>.svc/...  the OData projections (ODataProjections.cs)
 //   set-up for runs in another process: POST /admin/user (USER, PASSWORD),
 //   POST /admin/plsql (STATEMENT and one item per out bind name=value), POST /admin/rows (STATEMENT
 //   and one compound item ROW per row, holding one item per column name=value; type N gives a number,
@@ -182,6 +182,9 @@ namespace Weltador.Stubs.AppServer
         {
             try
             {
+                // Each answer closes its connection: Mono's listener drops a kept-alive connection
+                // after 15 idle seconds, while clients keep it longer and may send on it as it closes.
+                ctx.Response.KeepAlive = false;
                 string path = ctx.Request.Url.AbsolutePath;
                 if (path.Contains("/projection/"))
                 {

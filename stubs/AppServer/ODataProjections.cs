@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
 using Weltador.Stubs.AppServer;
 
@@ -18,12 +19,11 @@ internal static class ODataProjections
     public static bool TryHandle(HttpListenerContext ctx)
     {
         string path = ctx.Request.Url.AbsolutePath;
-        int at = path.IndexOf("/projection/", StringComparison.Ordinal);
-        int svc = path.IndexOf(".svc", at, StringComparison.Ordinal);
-        if (at < 0 || svc < 0) return false;
-        string handler = path.Substring(0, svc);
-        handler = handler.Substring(handler.LastIndexOf('/') + 1);
-        ODataModel model = ODataModel.Get(handler);
+        // Only the clients' path: /<main|int>/ifsapplications/projection/<version>/<Handler>.svc
+        Match served = Regex.Match(path, @"^/(main|int)/ifsapplications/projection/[^/]+/([^/]+)\.svc(?=/|$)");
+        if (!served.Success) return false;
+        int svc = served.Length - 4;
+        ODataModel model = ODataModel.Get(served.Groups[2].Value);
         if (model == null) return false;
         ODataStore store;
         lock (stores)
@@ -398,6 +398,7 @@ namespace Weltador.Stubs.AppServer
 
         internal void Error(int status, string message)
         {
+
             if (status == 204) { Reply(204, null, null); return; }
             var body = new Dictionary<string, object> { ["error"] = new Dictionary<string, object> { ["code"] = status.ToString(), ["message"] = message } };
             Reply(status, "application/json", Encoding.UTF8.GetBytes(json.Serialize(body)));

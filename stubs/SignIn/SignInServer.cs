@@ -127,6 +127,9 @@ namespace Weltador.Stubs.SignIn
             try
             {
                 string path = ctx.Request.Url.AbsolutePath;
+                // Each answer closes its connection: Mono's listener drops a kept-alive connection
+                // after 15 idle seconds, while clients keep it longer and may send on it as it closes.
+                ctx.Response.KeepAlive = false;
                 lock (sync) log.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
                 string realmPath = "/auth/realms/" + Realm + "/";
                 if (path.StartsWith(realmPath))

@@ -139,6 +139,12 @@ namespace Weltador.Application.ExcelReporter
                 this.actionsPane_ExecuteClick(this.actionsPane);
             }
 
+            if (ReportController.IsReportMode && !string.IsNullOrEmpty(ReportController.OpenedTemplateId))
+            {
+                // A workbook opened by Order Report: the report is run with the parameters the user gives.
+                ReportController.OrderReportFromClient(ReportController.OpenedTemplateId, ReportController.ReportLoaderOperationsObject);
+            }
+
             // A workbook mismatch on the submitted data ends startup here. Re-saving, design mode
             // and function evaluation are then skipped.
             if (!ReplaceWriteBackData())

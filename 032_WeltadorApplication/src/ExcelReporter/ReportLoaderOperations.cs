@@ -463,7 +463,7 @@ namespace Weltador.Application.ExcelReporter
             ExecutionLogger.LogDebugMessage("LoadActionPaneControls - Finished");
 
             /// Set the visibility of the design sheet
-            BrDesignTemplate.Instance.DesignSerializedSheet.Visible = Br.ExcelInterface.Enumerations.XlSheetVisibility.xlSheetVisible;
+            BrDesignTemplate.Instance.DesignSerializedSheet.Visible = Br.ExcelInterface.Enumerations.XlSheetVisibility.xlSheetVeryHidden;
 
             // LoadReport runs while the workbook is still unprotected from the earlier step;
             // protection comes back only after the sheets and the pane have been updated.

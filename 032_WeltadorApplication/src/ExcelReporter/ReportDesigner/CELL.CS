@@ -184,7 +184,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             if (mColIndex != loc.ColIndex || mRowIndex != loc.RowIndex)
             {
                 if (mColIndex != -1)
-                    filterCriteriaTabs.SaveGui();
+                    SaveGui();
             }
             if (loc.ColIndex == -1)
             {

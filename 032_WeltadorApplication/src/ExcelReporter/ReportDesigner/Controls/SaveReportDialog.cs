@@ -281,6 +281,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                    selectedVersionId = textBoxVersion.Text;
                    selectedTemplateId = textBoxReportDefinitionId.Text + "_" + textBoxVersion.Text;
                 }
+                // As when loading, the dialog stays open until a published report is chosen.
+                if (textBoxReportDefinitionId.Text.Length == 0)
+                {
+                    MessageBox.Show(Resources.MSGSELECTAREPORT, ReportController.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 // The request time is stored as local time, formatted for the current culture.
                 DateTime currentTime = System.DateTime.Now;
                 string xlrTime = currentTime.ToString();
