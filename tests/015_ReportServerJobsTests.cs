@@ -36,7 +36,7 @@ namespace Weltador.Tests.Part015Server
         /// <summary>Checks of the server implementation (028) beside the projection and CRUD ones.</summary>
         private static readonly string[] Actions = { "_CRUD_ALL_", "", "CreateXlrTemplateParamInputVirtual", "DeleteTemplate", "Execute", "ExecuteDrillDown",
             "ExecuteLov", "ExecuteZoomIn", "GenerateExportInsFile", "GetContextSubstitutionVarValue", "GetCurrentUsername", "GetCurrentUserDescription",
-            "GetNewTemplateId", "GetServerVersion", "PerformPermissionModification" };
+            "GetNewTemplateId", "GetServerVersion", "PerformPermissionModification", "PerformWriteback" };
 
         public ReportServerFixture()
         {

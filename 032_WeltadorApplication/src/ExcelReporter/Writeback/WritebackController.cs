@@ -104,11 +104,12 @@ namespace Weltador.Application.ExcelReporter.Writeback
         /// <summary>
         /// Reads every writeback group of every report sheet into a new set, one row per pair of
         /// row and column report sections. The result maps the fact map id to the list of its sets;
-        /// sets are numbered from 1 in sheet and group order. Null when the report has no sets.
+        /// sets are numbered from 1 in sheet and group order. Null when the report has no sets or
+        /// is not the executed report (the report sections exist only after a run).
         /// </summary>
         public Hashtable CollectWriteback(bool collectDbValue)
         {
-            if (BrDesignTemplate.Instance.ReportBook == null || BrDesignTemplate.Instance.NumberOfWritebackSets == 0)
+            if (BrDesignTemplate.Instance.ReportBook == null || BrDesignTemplate.Instance.NumberOfWritebackSets == 0 || BrSystemTemplate.Instance.Mode != ReportMode.Report)
             {
                 return null;
             }

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Office.Tools.Ribbon;
+using Weltador.Application.Br.Server.BrClientWritebackHandler;
+using Weltador.Application.ExcelReporter.ReportDesigner;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+// a run of its own (build.sh runs one process per namespace): the report context is static
+namespace Weltador.Tests.Part015WritebackDesign
+{
+    /// <summary>
+    /// Write-back as designed and used: the designer ticks write-back for the amount cell of the
+    /// Sales repeater, runs the report, the user changes two amounts and writes them back from the
+    /// ribbon to the application server stand-in.
+    /// </summary>
+    public class WritebackDesignTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
+    {
+        public WritebackDesignTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void AmountsChangedInTheReportAreWrittenBackAsTheDesignerTickedThem()
+        {
+            SalesSource(writeBack: true);
+            StartWorkbook("excel");
+            // The window stays open to the end: Mono's grid clears its selection when disposed, which
+            // the write-back pane's status grid does not expect.
+            var window = new Form { Width = 1200, Height = 800, Tag = "answered" };
+            {
+                ReportDesignPane pane = ShowWindow(window);
+                Excel.Worksheet sheet = DesignSalesRepeater(pane);
+
+                // The amount cell selected, write-back ticked in the cell's tab, and another cell selected.
+                Select(sheet, sheet.Range["B2"]);
+                CheckBox tick = All(pane).OfType<CheckBox>().Single(c => c.Name == "checkBoxWriteBack");
+                Assert.True(tick.Enabled);
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tick, new object[] { EventArgs.Empty });
+                Select(sheet, sheet.Range["A5"]);
+
+                List<string> seen = Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
+                Assert.DoesNotContain(seen, s => s.StartsWith("Message"));
+                var report = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
+                Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells(report, "A2", "B2", "A3", "B3"));
+
+                // The user changes both amounts and writes them back.
+                foreach (var change in new Dictionary<string, double> { { "B2", 20 }, { "B3", 8 } })
+                {
+                    report.Range[change.Key].Value2 = change.Value;
+                    customization.RaiseSheetChange(report, report.Range[change.Key]);
+                }
+                // The end user's pane as shown beside the report, its write-back tab included.
+                foreach (Control control in All(window))
+                    GC.KeepAlive(control.Handle);
+                RibbonButton writeback = Ribbon<RibbonButton>("buttonWriteback");
+                Assert.True(writeback.Enabled);
+                seen = Answering(writeback.PerformClick);
+                Assert.Equal(new[] { "MessageBoxForm: MSGWRBSUCCESS\n\nMSGWRBGENERIC " }, seen);
+            }
+
+            var container = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientWritebackHandler.svc"));
+            XlrWbCollection collection = container.XlrWbCollectionSet.ToList().Single();
+            Assert.Equal(XlrWriteBackStatus.Processed, collection.ProcessStatus);
+            string content = string.Concat(container.XlrWbContentSet.ToList().OrderBy(c => c.PartNo).Select(c => c.WbFile));
+            Assert.Contains("reference=\"Sheet1!B2\"><value new=\"20\"", content);
+            Assert.Contains("reference=\"Sheet1!B3\"><value new=\"8\"", content);
+        }
+    }
+}
