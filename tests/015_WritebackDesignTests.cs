@@ -28,9 +28,7 @@ namespace Weltador.Tests.Part015WritebackDesign
         {
             SalesSource(writeBack: true);
             StartWorkbook("excel");
-            // The window stays open to the end: Mono's grid clears its selection when disposed, which
-            // the write-back pane's status grid does not expect.
-            var window = new Form { Width = 1200, Height = 800, Tag = "answered" };
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 ReportDesignPane pane = ShowWindow(window);
                 Excel.Worksheet sheet = DesignSalesRepeater(pane);
@@ -53,9 +51,6 @@ namespace Weltador.Tests.Part015WritebackDesign
                     report.Range[change.Key].Value2 = change.Value;
                     customization.RaiseSheetChange(report, report.Range[change.Key]);
                 }
-                // The end user's pane as shown beside the report, its write-back tab included.
-                foreach (Control control in All(window))
-                    GC.KeepAlive(control.Handle);
                 RibbonButton writeback = Ribbon<RibbonButton>("buttonWriteback");
                 Assert.True(writeback.Enabled);
                 seen = Answering(writeback.PerformClick);

@@ -2097,7 +2097,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         private void dataGridViewSetStatus_SelectionChanged(object sender, EventArgs e)
         {
-            if (disableSelectionChangeStatusGrid)
+            // Also raised with no current cell: when the rows are cleared or the grid is disposed.
+            if (disableSelectionChangeStatusGrid || dataGridViewSetStatus.CurrentCell == null)
                 return;
             labelSetMessage.Text = dataGridViewSetStatus.Rows[dataGridViewSetStatus.CurrentCell.RowIndex].Cells["ColumnFullText"].Value.ToString();
         }
