@@ -42,7 +42,7 @@ namespace Weltador.Tests.Part015Param
             sheet.Range["C1"].Formula = "=IFSREPPARAM(\"YEAR.Value\")";
             customization.RaiseSheetChange(sheet, sheet.Range["C1"]);
 
-            List<string> seen = Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, Weltador.Tests.Part015Save.SaveLoadTests.SalesReport);
+            List<string> seen = Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport);
             seen.AddRange(Answering(Ribbon<RibbonButton>("buttonRun").PerformClick));
 
             Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));
