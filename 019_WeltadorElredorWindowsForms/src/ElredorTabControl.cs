@@ -21,7 +21,7 @@ namespace Weltador.Elredor.Windows.Forms
    /// Tab control holding ElredorTabPage pages. Pushes its ReadOnly state to the pages when
    /// AutoHandleUpdatable is set, and repaints when a page's error state changes.
    /// </summary>
-   public class ElredorTabControl : TabControl
+   public class ElredorTabControl : TabControl, ISupportInitialize
    {
       private ElredorTabPageCollection tabPages;
       private bool readOnly;
@@ -111,6 +111,11 @@ namespace Weltador.Elredor.Windows.Forms
          get { return errorIcon; }
          set { errorIcon = value; }
       }
+
+      // The designer brackets the control's property settings with these; it needs no deferred set-up.
+      public void BeginInit() { }
+
+      public void EndInit() { }
 
       private void tabPages_ErrorStateChange(object sender, EventArgs e)
       {

@@ -351,7 +351,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
         /// Shows context menu
         /// </summary>
         internal void ShowContextMenu(Point point) {
-            ElredorContextMenuStrip contextMenu = this.ContextMenuStrip as ElredorContextMenuStrip;
+            ElredorContextMenuStrip contextMenu = base.ContextMenuStrip as ElredorContextMenuStrip;
             if(contextMenu != null) {
                 if(this.OnContextMenuLoad()) {
                     contextMenu.Show(this, point);
@@ -391,7 +391,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
         private void MergeExternalContextMenu() {
             // The menu is rebuilt from clones each time it opens, so the clones from the previous
             // showing are disposed first.
-            ToolStripDisposeUtil.ClearAndDisposeItems(this.ContextMenuStrip.Items);
+            ToolStripDisposeUtil.ClearAndDisposeItems(base.ContextMenuStrip.Items);
 
             ElredorDataGridRow row = null;
             if(this.rowOnEdit > -1)
@@ -514,7 +514,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                 // Only clones whose section matches are merged; the cast assumes every cloned item
                 // implements IElredorMenuItem.
                 if(((IElredorMenuItem)toolStripItem).ContextMenuSection == contextMenuSection)
-                    this.MergeContextMenuItem(this.ContextMenuStrip, toolStripItem);
+                    this.MergeContextMenuItem(base.ContextMenuStrip, toolStripItem);
             }
         }
 
@@ -537,7 +537,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                     toolStripItem = ((ElredorToolStripSeparator)menu.Items[i]).CloneMenu();
                 else
                     toolStripItem = ((ICloneable)menu.Items[i]).Clone() as ToolStripItem;
-                this.MergeContextMenuItem(this.ContextMenuStrip, toolStripItem);
+                this.MergeContextMenuItem(base.ContextMenuStrip, toolStripItem);
             }
         }
 
@@ -550,7 +550,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                 if(this.currentGrid.CurrentRow > -1)
                     this.rowOnEdit = this.currentGrid.CurrentRow;
             }
-            this.DetachEventClick(this.ContextMenuStrip.Items);
+            this.DetachEventClick(base.ContextMenuStrip.Items);
 
             this.colOnMenu = -1;
             this.Invalidate(false);
@@ -564,8 +564,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
         private bool OnContextMenuLoad() {
             this.colOnMenu = -1;
             // Removes handlers left on the previous items before they are rebuilt.
-            for(int i = 0; i < this.ContextMenuStrip.Items.Count; i++)
-                this.ContextMenuStrip.Items[i].Click -= new EventHandler(OnContextMenuItemAfterClick);
+            for(int i = 0; i < base.ContextMenuStrip.Items.Count; i++)
+                base.ContextMenuStrip.Items[i].Click -= new EventHandler(OnContextMenuItemAfterClick);
 
             ResetMenuItems(this.PointToClient(System.Windows.Forms.Control.MousePosition));
 
@@ -583,7 +583,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
 
                 // Handlers are hooked only on leaf items; an item with a submenu passes the hook
                 // down to its children.
-                this.AttachEventClick(this.ContextMenuStrip.Items);
+                this.AttachEventClick(base.ContextMenuStrip.Items);
 
                 return true;
             }

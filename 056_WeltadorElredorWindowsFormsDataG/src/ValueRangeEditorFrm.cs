@@ -401,9 +401,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                 this.Text = this.Text + " - " + oColumn.Text;
 
-                grid.DataModel.Columns["Appearance"].FormattedText -= new ElredorFormattedTextEventHandler(grid_FormatedText);
-                grid.DataModel.Columns["Appearance"].FormattedText += new ElredorFormattedTextEventHandler(grid_FormatedText);
-                this.txtValue = grid.DataModel.Columns["Value"].Editor.control as ElredorDataGridTextBox;
+                grid.DataModel.Columns["Appearance", false].FormattedText -= new ElredorFormattedTextEventHandler(grid_FormatedText);
+                grid.DataModel.Columns["Appearance", false].FormattedText += new ElredorFormattedTextEventHandler(grid_FormatedText);
+                this.txtValue = grid.DataModel.Columns["Value", false].Editor.control as ElredorDataGridTextBox;
                 if (isFilter)
                     this.valueRange = oColumn.filterRange;
                 else
