@@ -157,6 +157,36 @@ namespace Weltador.Tests.Part007
         }
 
         [Fact]
+        public void RangeConditionsFromTheColumnMenuOpenOnThatColumn()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 1);   // the column header right-clicked
+
+            // The dialog the menu command opens is read while it is shown, then cancelled.
+            string column = null;
+            Timer timer = new Timer { Interval = 100 };
+            int ticks = 0;
+            timer.Tick += delegate
+            {
+                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "RangeConditionDialog" && f.Visible);
+                if (dialog == null && ++ticks < 50)
+                    return;
+                timer.Stop();
+                if (dialog == null)
+                    return;
+                column = ((Control)dialog.GetType().GetField("elredorComboBox1", inside).GetValue(dialog)).Text;
+                dialog.CancelButton.PerformClick();
+            };
+            timer.Start();
+            ((ToolStripItem)typeof(ElredorDataGrid).GetField("menuItemRangeConditions", inside).GetValue(grid)).PerformClick();
+            timer.Stop();
+
+            Assert.Empty(uiErrors);
+            Assert.Equal("Qty", column);
+        }
+
+        [Fact]
         public void EvaluatesAFunctionColumnAndFollowsTheCellItReads()
         {
             ElredorDataGrid grid = new ElredorDataGrid();

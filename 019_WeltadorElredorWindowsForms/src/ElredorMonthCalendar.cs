@@ -72,6 +72,14 @@ namespace Weltador.Elredor.Windows.Forms
          Controls.Add(calendar);
          Controls.Add(buttonPanel);
          Size = new Size(calendar.PreferredSize.Width, calendar.PreferredSize.Height + buttonPanel.Height);
+         // The calendar sizes itself to whole months (a new font changes it); the control follows it.
+         calendar.SizeChanged += delegate (object s, EventArgs e) { ClientSize = new Size(calendar.Width, calendar.Height + buttonPanel.Height); };
+      }
+
+      // The size it has (the drop-down's host lays the control out at its preferred size).
+      public override Size GetPreferredSize(Size proposedSize)
+      {
+         return Size;
       }
 
       private void calendar_DateSelected(object sender, DateRangeEventArgs e)
