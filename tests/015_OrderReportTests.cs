@@ -74,13 +74,18 @@ namespace Weltador.Tests.Part015Order
             // Excel starts the ordered workbook's customization while Order opens it, with the
             // template id the order hands on; the user confirms the parameters' values.
             fixture.AddIn.TemplateId = "SALES_V1";
+            // Its Excel interface works on the ordered workbook (a static of the customization's own domain).
+            Weltador.Application.Br.Core.ContainerObjects.BrSystemTemplate.Instance.ExcelApplication.ExecWb = new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorkbook(opened);
             seen = StartOn(opened);
             Assert.Contains(seen, s => s.StartsWith("ParameterValues"));
+            Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));
 
             // The order reached the server: its parameter values, and the run of the template.
             var server = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc"));
             Assert.Equal(new[] { "DAY=2024-01-31 00:00:00", "YEAR=2024" }, server.XlrTemplateParamValueSet.ToList().Select(v => v.ParameterName + "=" + v.ParameterValue).OrderBy(v => v).ToArray());
             Assert.Contains(server.XlrReportResultSet.ToList(), r => r.TemplateId == "SALES_V1");
+            // The ordered workbook shows the result.
+            Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)opened.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
             File.Delete(opened.FullName);
         }
     }

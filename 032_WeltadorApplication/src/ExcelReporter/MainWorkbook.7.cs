@@ -142,6 +142,8 @@ namespace Weltador.Application.ExcelReporter
             if (ReportController.IsReportMode && !string.IsNullOrEmpty(ReportController.OpenedTemplateId))
             {
                 // A workbook opened by Order Report: the report is run with the parameters the user gives.
+                // It opens in execute mode with its design sheets shown, so it runs as from design mode.
+                ChangeToDesign();
                 ReportController.OrderReportFromClient(ReportController.OpenedTemplateId, ReportController.ReportLoaderOperationsObject);
             }
 
@@ -1118,8 +1120,9 @@ namespace Weltador.Application.ExcelReporter
 
         public void ChangeToDesign()
         {
-            // Runs only from user mode. Calling it in design mode does nothing.
-            if (BrSystemTemplate.Instance.Mode == ReportMode.Report)
+            // Runs only from user mode (a report, or a template opened in execute mode, as Order
+            // opens it). Calling it in design mode does nothing.
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Report || BrSystemTemplate.Instance.Mode == ReportMode.Execute)
             {
                 BrExecutionTemplate.Instance.RestoreFromBackedUpSheetForDynamicStructures();
                 try
