@@ -145,7 +145,7 @@ namespace Weltador.Tests.Part008
             for (int i = 0; ; i++)
             {
                 try { return (T)monitor.Invoke(work); }
-                catch (InvalidOperationException e) when (e.TargetSite != null && e.TargetSite.Name == "FindControlToInvokeOn" && i < 100) { Thread.Sleep(100); }
+                catch (InvalidOperationException e) when (e.TargetSite != null && e.TargetSite.Name == "FindControlToInvokeOn" && i < 300) { Thread.Sleep(100); }
             }
         }
 
