@@ -13,7 +13,7 @@ if [ "${1:-}" = "test" ]; then
   for ns in $(grep -hoE "^namespace Weltador\.Tests[.A-Za-z0-9]*" tests/*.cs | awk '{print $2}' | sort -u); do
     log=$(mktemp)
     timeout -k 10 900 xvfb-run -a mono "$runner" tests/bin/Debug/Tests.dll -parallel none -namespace "$ns" > "$log" 2>&1 || true
-    line=$(grep -aE "Total: [0-9]+" "$log" | tail -1)
+    line=$(grep -aE "Total: [0-9]+" "$log" | tail -1 || true)
     if [ -z "$line" ]; then echo "$ns: no result (crashed or timed out)"; tail -15 "$log"; rm -f "$log"; failed=$((failed + 1)); continue; fi
     t=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
     f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
