@@ -249,6 +249,9 @@ namespace Weltador.Tests.Part006
 
                 Assert.Equal(calendar.TodayDate.Date, picker.CurrentDate.Date);
                 Assert.False(picker.CurrentDateIsNull);
+                // the picker keeps its drop-down past its own disposal: left to the finalizer, Mono's X11 driver
+                // fails on it at shutdown
+                dropDown.Dispose();
                 form.Close();
             }
         }

@@ -1077,9 +1077,6 @@ namespace Weltador.Elredor.Windows.Forms
                 ComboList.KeyDown -= new KeyEventHandler(ComboList_KeyDown);
                 timePicker.TimeSelected -= new EventHandler(timePicker_TimeSelected);
                 monthCalendarDropDown.DateChanged -= new EventHandler(monthCalendar_DateChanged);             
-                // The drop-downs are windows of their own, not children: they go with the picker.
-                monthCalendarDropDown.Dispose();
-                timePicker.Dispose();
                 
                 if (changeTimer != null)
                     changeTimer.Dispose();
