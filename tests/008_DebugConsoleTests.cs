@@ -118,6 +118,9 @@ namespace Weltador.Tests.Part008
         {
             server.AddUser("alice", "secret");
             Directory.CreateDirectory(folder);
+            // Mono's file dialog opens in the desktop folder and refuses Save, in a message box, while that folder
+            // is missing, as on a bare CI machine
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         }
 
         public void Dispose()
