@@ -74,8 +74,6 @@ namespace Weltador.Tests.Part015Order
             // Excel starts the ordered workbook's customization while Order opens it, with the
             // template id the order hands on; the user confirms the parameters' values.
             fixture.AddIn.TemplateId = "SALES_V1";
-            // Its Excel interface works on the ordered workbook (a static of the customization's own domain).
-            Weltador.Application.Br.Core.ContainerObjects.BrSystemTemplate.Instance.ExcelApplication.ExecWb = new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorkbook(opened);
             seen = StartOn(opened);
             Assert.Contains(seen, s => s.StartsWith("ParameterValues"));
             Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));

@@ -225,6 +225,8 @@ namespace Weltador.Tests.Part015Server
         /// </summary>
         protected List<string> StartOn(Excel.Workbook opened)
         {
+            // Its Excel interface works on the opened workbook (a static of the customization's own domain).
+            BrSystemTemplate.Instance.ExcelApplication.ExecWb = new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorkbook(opened);
             customization.RaiseShutdown();
             LogOff();
             BrDesignTemplate.Instance.ReportBook.ReleaseMemory();

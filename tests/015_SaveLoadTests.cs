@@ -56,7 +56,11 @@ namespace Weltador.Tests.Part015Save
             Assert.Equal("Sheet1", sheet.SheetName);
             Assert.Single(sheet.DesignSectionRows.DesignRows);
             var design = (Excel.Worksheet)sheet.ExcelDesignSheet.ContextObject;
+            Assert.Same(loaded, design.Parent);
             Assert.Equal(new object[] { "Sales by region", "=IFSREPITEM(\"REGION.NAME\")", "=IFSREPITEM(\"SALES.AMOUNT\")" }, new[] { design.Range["A1"].Value2, design.Range["A2"].Formula, design.Range["B2"].Formula });
+            // It runs as the saved report: the regions with their amounts.
+            Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
+            Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)loaded.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
         }
     }
 }

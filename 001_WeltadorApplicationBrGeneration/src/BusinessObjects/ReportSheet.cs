@@ -2595,20 +2595,21 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				isUserHiddenSheet = serializer.Exchange("is_user_hidden_sheet", isUserHiddenSheet);
 			}
 
-			// On load the sheet is bound by name: to the visible sheet in design and execution
-			// mode, or to the hidden sheet in definition mode.
+			// On load the sheet is bound by name: to the visible sheet in design mode, or to the
+			// hidden sheet in execute and report mode, which are saved after the swap that shows
+			// the executed sheets (a sheet without a hidden copy keeps its design under its name).
 			if (serializer.ReadMode)
 			{
 				foreach (IExcelWorksheet xlw in BrSystemTemplate.Instance.ExcelApplication.ExecWb.WorkSheets)
 				{
 					if (xlw.Name.Equals(mSheetName))
 					{
-						if (BrSystemTemplate.Instance.Mode == ReportMode.Design || BrSystemTemplate.Instance.Mode == ReportMode.Execute)
+						if (BrSystemTemplate.Instance.Mode == ReportMode.Design || (BrSystemTemplate.Instance.Mode == ReportMode.Execute && string.IsNullOrEmpty(mHiddenSheetName)))
 						{
 							mDesignSheet = xlw;
 						}
 					}
-					else if (mHiddenSheetName != null && xlw.Name.Equals(mHiddenSheetName) && BrSystemTemplate.Instance.Mode == ReportMode.Report)
+					else if (mHiddenSheetName != null && xlw.Name.Equals(mHiddenSheetName) && (BrSystemTemplate.Instance.Mode == ReportMode.Report || BrSystemTemplate.Instance.Mode == ReportMode.Execute))
 					{
 						mDesignSheet = xlw;
 					}

@@ -74,18 +74,13 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         }
 
         /// <summary>
-        /// Makes the ticked fact maps the used ones: unticked ones are dropped, new ones loaded.
+        /// Makes the ticked fact maps the used ones: unticked ones are dropped, the others added
+        /// again, so that those whose items ReportController.LoadData cleared are loaded anew.
         /// </summary>
         private void ApplySelection()
         {
             List<string> selected = SelectedFactMapIds;
-            foreach (string factMapId in BrSystemTemplate.Instance.UsedFactMaps.Keys.ToList())
-            {
-                if (!selected.Contains(factMapId))
-                {
-                    BrSystemTemplate.Instance.UsedFactMaps.Remove(factMapId);
-                }
-            }
+            BrSystemTemplate.Instance.UsedFactMaps.Clear();
             foreach (string factMapId in selected)
             {
                 try
