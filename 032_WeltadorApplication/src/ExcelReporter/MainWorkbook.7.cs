@@ -142,7 +142,8 @@ namespace Weltador.Application.ExcelReporter
             if (ReportController.IsReportMode && !string.IsNullOrEmpty(ReportController.OpenedTemplateId))
             {
                 // A workbook opened by Order Report: the report is run with the parameters the user gives.
-                // It opens in execute mode with its design sheets shown, so it runs as from design mode.
+                // It opens in execute mode (its executed sheets shown, the design hidden), so it is
+                // switched to design mode and runs as from there.
                 ChangeToDesign();
                 ReportController.OrderReportFromClient(ReportController.OpenedTemplateId, ReportController.ReportLoaderOperationsObject);
             }
