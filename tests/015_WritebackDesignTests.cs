@@ -15,7 +15,7 @@ namespace Weltador.Tests.Part015WritebackDesign
     /// <summary>
     /// Write-back as designed and used: the designer ticks write-back for the amount cell of the
     /// Sales repeater, runs the report, the user changes two amounts and writes them back from the
-    /// ribbon to the application server stand-in.
+    /// ribbon to the application server stand-in, which refuses the one its write-back rules don't take.
     /// </summary>
     public class WritebackDesignTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
     {
@@ -45,8 +45,8 @@ namespace Weltador.Tests.Part015WritebackDesign
                 var report = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
                 Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells(report, "A2", "B2", "A3", "B3"));
 
-                // The user changes both amounts and writes them back.
-                foreach (var change in new Dictionary<string, double> { { "B2", 20 }, { "B3", 8 } })
+                // The user changes both amounts, the second to a text the amount's write-back rules refuse, and writes them back.
+                foreach (var change in new Dictionary<string, object> { { "B2", 20.0 }, { "B3", "eight" } })
                 {
                     report.Range[change.Key].Value2 = change.Value;
                     customization.RaiseSheetChange(report, report.Range[change.Key]);
@@ -54,15 +54,23 @@ namespace Weltador.Tests.Part015WritebackDesign
                 RibbonButton writeback = Ribbon<RibbonButton>("buttonWriteback");
                 Assert.True(writeback.Enabled);
                 seen = Answering(writeback.PerformClick);
-                Assert.Equal(new[] { "MessageBoxForm: MSGWRBSUCCESS\n\nMSGWRBGENERIC " }, seen);
+                Assert.Equal(new[] { "MessageBoxForm: MSGWRBERROR\n\nMSGWRBGENERIC " }, seen);
+                // The write-back pane's results tell the user, and per row: B2 taken, B3 refused by the amount's rule (a number).
+                var results = All(window).OfType<SplitContainer>().Single(c => c.Name == "splitContainerWbStatus");
+                Assert.False(results.Panel1Collapsed);
+                Assert.Equal("'eight' is not a number: Amount takes numbers.", results.Panel1.Controls.Find("labelWbMessage", true).Single().Text);
+                var rows = All(window).OfType<DataGridView>().Single(g => g.Name == "dataGridWriteBack").Rows.Cast<DataGridViewRow>()
+                    .Select(r => string.Join(" | ", r.Cells.Cast<DataGridViewCell>().Skip(2).Select(c => c.Value))).ToList();
+                Assert.Equal(new[] { "MSGWRITEBACKSTATUSPROCESSED | Sheet1!B2 | 20 | North",
+                    "MSGWRITEBACKSTATUSPROCESSEDERR: 'eight' is not a number: Amount takes numbers. | Sheet1!B3 | eight | South" }, rows);
             }
 
             var container = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientWritebackHandler.svc"));
             XlrWbCollection collection = container.XlrWbCollectionSet.ToList().Single();
-            Assert.Equal(XlrWriteBackStatus.Processed, collection.ProcessStatus);
+            Assert.Equal(XlrWriteBackStatus.ProcessedWithError, collection.ProcessStatus);
             string content = string.Concat(container.XlrWbContentSet.ToList().OrderBy(c => c.PartNo).Select(c => c.WbFile));
             Assert.Contains("reference=\"Sheet1!B2\"><value new=\"20\"", content);
-            Assert.Contains("reference=\"Sheet1!B3\"><value new=\"8\"", content);
+            Assert.Contains("reference=\"Sheet1!B3\"><value new=\"eight\"", content);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace Weltador.Stubs.AppServer
                         Rows(store, handler, type.Name).RemoveAll(r => Equals(r.Get("TemplateId"), p["TemplateId"]));
                     return true;
                 case "BrClientWritebackHandler.XlrWbCollection_PerformWriteback":
-                    boundRow.Values["ProcessStatus"] = "Processed";
+                    ODataWriteback.Perform(store, boundRow);
                     result = true;
                     return true;
                 case "BrClientReportExecutionHandler.XlrTemplate_Publish":

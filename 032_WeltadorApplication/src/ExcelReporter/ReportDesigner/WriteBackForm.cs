@@ -1677,8 +1677,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         private void ShowResultPanel()
         {            
-            // Collapsing Panel2 leaves only the results panel visible.
+            // Collapsing Panel2 leaves only the results panel visible; Panel1, collapsed until a
+            // commit, is opened (as Back does: Mono's split container keeps both collapsed).
             splitContainerWbStatus.Panel2Collapsed = true;
+            splitContainerWbStatus.Panel1Collapsed = false;
         }
 
         /// <summary>
