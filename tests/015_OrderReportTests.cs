@@ -65,18 +65,21 @@ namespace Weltador.Tests.Part015Order
             var order = Ribbon<RibbonButton>("buttonOrderReport");
             Assert.True(order.Enabled && order.Visible);
             int logged = fixture.Server.Log.Count;
+            // Excel starts the customization the ordered workbook carries while Order opens it; the
+            // user confirms the parameters' values.
+            List<string> started = null;
+            fixture.Excel.WorkbookOpen += opened =>
+            {
+                // Its Excel interface works on the ordered workbook (a static of the customization's own domain).
+                Weltador.Application.Br.Core.ContainerObjects.BrSystemTemplate.Instance.ExcelApplication.ExecWb = new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorkbook(opened);
+                started = StartOn(opened);
+            };
             List<string> seen = Answering(order.PerformClick, SalesReport);
-            Assert.Equal(new[] { "SaveReportDialog: RBNSCNTPORDERREPORT " }, seen);
             Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrTemplateFileSet(") && l.Contains("/TemplateFile"));
             Excel.Workbook opened = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b.Name == "SALES_V1.xlsx");
-            Assert.True(fixture.AddIn.IsReportMode);
-
-            // Excel starts the ordered workbook's customization while Order opens it, with the
-            // template id the order hands on; the user confirms the parameters' values.
-            fixture.AddIn.TemplateId = "SALES_V1";
-            // Its Excel interface works on the ordered workbook (a static of the customization's own domain).
-            Weltador.Application.Br.Core.ContainerObjects.BrSystemTemplate.Instance.ExcelApplication.ExecWb = new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorkbook(opened);
-            seen = StartOn(opened);
+            Assert.Same(opened, workbook);
+            seen.AddRange(started);
+            Assert.Contains("SaveReportDialog: RBNSCNTPORDERREPORT ", seen);
             Assert.Contains(seen, s => s.StartsWith("ParameterValues"));
             Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));
 

@@ -19,7 +19,8 @@ namespace Weltador.Stubs.ExcelHost
         private const int MaxShownColumns = 52;
 
         private readonly Excel.Application excel;
-        private readonly MainWorkbook customization;
+        private MainWorkbook customization;
+        private readonly Panel actionsPaneHost = new Panel { Dock = DockStyle.Right, Width = 360 };
         private readonly TabControl ribbonTabs = new TabControl { Dock = DockStyle.Top, Height = 150 };
         private readonly DataGridView sheetGrid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 60 };
         private readonly ToolStrip sheetTabs = new ToolStrip { Dock = DockStyle.Bottom, GripStyle = ToolStripGripStyle.Hidden };
@@ -31,18 +32,13 @@ namespace Weltador.Stubs.ExcelHost
         public HostWindow(Excel.Application excel, MainWorkbook customization)
         {
             this.excel = excel;
-            this.customization = customization;
-            Text = "Excel host - " + customization.Name;
             Size = new Size(1280, 860);
-            Control actionsPane = customization.ActionsPane;
-            actionsPane.Dock = DockStyle.Right;
-            actionsPane.Width = 360;
             Controls.Add(sheetGrid);
             Controls.Add(new Splitter { Dock = DockStyle.Right });
-            Controls.Add(actionsPane);
+            Controls.Add(actionsPaneHost);
             Controls.Add(sheetTabs);
             Controls.Add(ribbonTabs);
-            BuildRibbon();
+            ShowCustomization(customization);
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
             sheetGrid.CellMouseClick += SheetGrid_CellMouseClick;
@@ -55,6 +51,25 @@ namespace Weltador.Stubs.ExcelHost
             Shown += (s, e) => shown = true;
             // This window is Excel's main window (the owner of the customization's dialogs).
             excel.Hwnd = Handle.ToInt32();
+        }
+
+        /// <summary>The window goes on with the customization of a workbook opened later, once the one before has ended.</summary>
+        public void Attach(Func<MainWorkbook> start)
+        {
+            customization.RaiseShutdown();
+            actionsPaneHost.Controls.Clear();
+            ribbonTabs.TabPages.Clear();
+            ribbonBindings.Clear();
+            ShowCustomization(start());
+        }
+
+        private void ShowCustomization(MainWorkbook customization)
+        {
+            this.customization = customization;
+            Text = "Excel host - " + customization.Name;
+            customization.ActionsPane.Dock = DockStyle.Fill;
+            actionsPaneHost.Controls.Add(customization.ActionsPane);
+            BuildRibbon();
         }
 
         private Excel.Worksheet ActiveWorksheet

@@ -1,15 +1,23 @@
 // Example host of the workbook customization: does Excel's part (Excel with the Office add-in runtime) with the
 // stand-ins stubs/ExcelInterop and stubs/OfficeTools, and no more. It opens a workbook in the Excel stand-in, loads
 // the installed connection add-in, creates the customization MainWorkbook for the workbook and raises its start-up,
-// then shows the ribbon, the document actions pane and the sheet in a window whose buttons can be clicked.
+// then shows the ribbon, the document actions pane and the sheet in a window whose buttons can be clicked. A workbook
+// opened later that carries the customization (its custom property _AssemblyName) gets its own, which the window
+// then shows.
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Weltador.Application.Br.Authenticator;
 using Weltador.Application.Br.Authenticator.Enumerations;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.ExcelInterface.Vsto;
 using Weltador.Application.Br.Connectioninfo.Interfaces;
+using Weltador.Application.ExcelReporter;
 using Excel = Microsoft.Office.Interop.Excel;
+using Office = Microsoft.Office.Core;
 
 namespace Weltador.Stubs.ExcelHost
 {
@@ -39,9 +47,50 @@ namespace Weltador.Stubs.ExcelHost
                 connectionAddIn.SessionTokens = SignIn(signIn, Argument(args, "realm") ?? "weltador", Argument(args, "account"), Argument(args, "secret"));
             }
 
-            // The add-in runtime creates the document customization for the opened workbook and starts it.
-            var customization = new Weltador.Application.ExcelReporter.MainWorkbook(
-                new Microsoft.Office.Tools.Excel.Factory(), new HostServices(excel, workbook));
+            // The runtime records the customization in the workbook it attaches it to, and so in the copies saved of it.
+            if (!Carries(workbook))
+                workbook.CustomDocumentProperties.Add(CustomizationProperty, false, Office.MsoDocProperties.msoPropertyTypeString, "*");
+            MainWorkbook customization = Start(excel, workbook);
+            using (HostWindow window = new HostWindow(excel, customization))
+            {
+                // A workbook opened later that carries the customization (a report that Order or Load Report opens)
+                // gets its own, started while it opens. Office gives each its own domain; here they share this
+                // one's statics, so the customization before it ends first and its report context and log-on go
+                // with it (the next start-up logs on with the add-in's session and reads what the add-in hands on);
+                // the Excel interface takes the opened workbook, as on a domain's first use.
+                excel.WorkbookOpen += opened =>
+                {
+                    if (Carries(opened))
+                        window.Attach(() =>
+                        {
+                            object serverAccess = typeof(MainWorkbook).Assembly.GetType("Weltador.Application.ExcelReporter.ServerAccess.ServerAccessor")
+                                .GetProperty("Instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                            serverAccess.GetType().GetProperty("SessionContext").SetValue(serverAccess, null);
+                            BrDesignTemplate.Instance.ReportBook.ReleaseMemory();
+                            BrSystemTemplate.Instance.ReleaseMemory();
+                            BrExecutionContext.Context.ReleaseMemory();
+                            BrExecutionContext.RemoveAllFactories();
+                            BrExecutionContext.RemoveContextObjects();
+                            new ExcelApplication(excel).ExecWb = new ExcelWorkbook(opened);
+                            return Start(excel, opened);
+                        });
+                };
+                System.Windows.Forms.Application.Run(window);
+            }
+            return 0;
+        }
+
+        private const string CustomizationProperty = "_AssemblyName";
+
+        private static bool Carries(Excel.Workbook workbook)
+        {
+            return ((Office.DocumentProperties)workbook.CustomDocumentProperties).Cast<Office.DocumentProperty>().Any(p => p.Name == CustomizationProperty);
+        }
+
+        /// <summary>The add-in runtime creates the document customization for the opened workbook and starts it.</summary>
+        private static MainWorkbook Start(Excel.Application excel, Excel.Workbook workbook)
+        {
+            var customization = new MainWorkbook(new Microsoft.Office.Tools.Excel.Factory(), new HostServices(excel, workbook));
             try
             {
                 customization.RaiseStartup();
@@ -54,12 +103,7 @@ namespace Weltador.Stubs.ExcelHost
                 Console.Error.WriteLine("Customization start-up: " + ex);
                 MessageBox.Show(ex.ToString(), "Excel host - customization start-up", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-
-            using (HostWindow window = new HostWindow(excel, customization))
-            {
-                System.Windows.Forms.Application.Run(window);
-            }
-            return 0;
+            return customization;
         }
 
         private static string Argument(string[] args, string name)

@@ -9,6 +9,8 @@ using System.Linq;
 
 namespace Microsoft.Office.Interop.Excel
 {
+    public delegate void AppEvents_WorkbookOpenEventHandler(Workbook Wb);
+
     public class _Application
     {
         internal readonly List<Workbook> workbooks = new List<Workbook>();
@@ -109,6 +111,10 @@ namespace Microsoft.Office.Interop.Excel
             return ws == null ? null : ws.Parse(Convert.ToString(Name));
         }
 
+        /// <summary>Raised when a workbook file is opened; the add-in runtime starts the customization that it carries.</summary>
+        public event AppEvents_WorkbookOpenEventHandler WorkbookOpen;
+        internal void OnWorkbookOpen(Workbook wb) { if (WorkbookOpen != null) WorkbookOpen(wb); }
+
         public dynamic InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null, object HelpFile = null, object HelpContextID = null, object Type = null) { return false; }
     }
 
@@ -159,6 +165,7 @@ namespace Microsoft.Office.Interop.Excel
             wb.ReadOnly = !Range.IsMissing(ReadOnly) && Convert.ToBoolean(ReadOnly);
             app.workbooks.Add(wb);
             wb.Activate();
+            app.OnWorkbookOpen(wb);
             return wb;
         }
 
