@@ -84,6 +84,20 @@ namespace Weltador.Tests.Part015Order
             var server = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc"));
             Assert.Equal(new[] { "DAY=2024-01-31 00:00:00", "YEAR=2024" }, server.XlrTemplateParamValueSet.ToList().Select(v => v.ParameterName + "=" + v.ParameterValue).OrderBy(v => v).ToArray());
             Assert.Contains(server.XlrReportResultSet.ToList(), r => r.TemplateId == "SALES_V1");
+            // ... and its rendering queue, as the execution server (016) takes it: the report handed out
+            // with the published template's file and the run's result with the two parameter values.
+            var queue = new Weltador.Application.Br.Server.BrClientBrExecutionServerHandler.DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientBrExecutionServerHandler.svc"));
+            string handed = queue.GetReportToRender(Environment.MachineName, "BAExecutionServer").GetValue();
+            var member = queue.XlrBresReportQueueMemberSet.ToList().Single(m => m.ParentObjkey == handed);
+            var report = queue.XlrBresReportInfoSet.ToList().Single(r => r.ReportId == member.ReportId && r.ResultKey == member.ResultKey);
+            Assert.Equal(new object[] { "SALES_V1", "SALES_V1.xlsx", true }, new object[] { report.TemplateId, report.FileName, report.CompressResult });
+            using (var web = new System.Net.WebClient())
+            {
+                string link = queue.BaseUri + "/XlrBresReportInfoSet(ReportId='" + report.ReportId + "',ResultKey=" + report.ResultKey + ")/";
+                Assert.Equal("PK", System.Text.Encoding.ASCII.GetString(web.DownloadData(link + "TemplateFile"), 0, 2));
+                using (var dsrd = new StreamReader(new System.IO.Compression.GZipStream(new MemoryStream(web.DownloadData(link + "CompressedReportData")), System.IO.Compression.CompressionMode.Decompress)))
+                    Assert.Contains("<PARAMETER_NAME>YEAR</PARAMETER_NAME><PARAMETER_VALUE>2024</PARAMETER_VALUE>", dsrd.ReadToEnd());
+            }
             // The ordered workbook shows the result.
             Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)opened.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
             File.Delete(opened.FullName);

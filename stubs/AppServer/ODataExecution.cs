@@ -2,6 +2,9 @@
 // the data set definitions (DSOD) the client saved for a template are run against the rows of the
 // information sources' facts kept in the stand-in (FactTables.Set), and the result goes back as a
 // gzipped DSRD document in a new XlrReportResult, with the parameter values the run was given.
+// A run of a published template is an order of that report (the workbook client orders only
+// published ones): the report goes on the execution server's rendering queue
+// (BrClientBrExecutionServerHandler), as 016 reads it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,6 +38,7 @@ namespace Weltador.Stubs.AppServer
     {
         private const string Execution = "BrClientReportExecutionHandler";
         private const string Design = "BrClientReportDesignHandler";
+        private const string ExecutionServer = "BrClientBrExecutionServerHandler";
 
         /// <summary>Runs the template's data sets with the given parameter values and stores the result; answers its ReportResultId.</summary>
         internal static decimal Execute(ODataRequest request, string templateId, string parameterObjkey)
@@ -99,7 +103,41 @@ namespace Weltador.Stubs.AppServer
                 row.Streams["CompressedReportData"] = new ODataStream { Content = zipped.ToArray(), ContentType = "application/octet-stream" };
             }
             store.Rows(Execution, "XlrReportResult").Add(row);
+            Order(store, templateId, row);
             return (decimal)row.Get("ReportResultId");
+        }
+
+        /// <summary>
+        /// For an order of a published template: the report's XlrBresReportInfo (the template's file and
+        /// the run's result) and its rendering info, waiting for rendering (ReadyForRendering), which
+        /// GetReportToRender hands to an execution server.
+        /// </summary>
+        private static void Order(ODataStore store, string templateId, ODataRow result)
+        {
+            ODataRow template = store.Rows(Execution, "XlrTemplate").FirstOrDefault(t => Equals(t.Get("TemplateId"), templateId));
+            if (template == null || !Equals(template.Get("Published"), true))
+                return;
+            ODataRow file = store.Rows(Execution, "XlrTemplateFile").FirstOrDefault(f => Equals(f.Get("FileId"), template.Get("FileId")));
+            var report = new ODataRow();
+            report.Values["ReportId"] = templateId + "_REP";
+            report.Values["TemplateId"] = templateId;
+            report.Values["FileName"] = file?.Get("FileName");
+            report.Values["CompressResult"] = template.Get("CompressResult");
+            report.Values["ShowWithPdf"] = template.Get("ShowWithPdf");
+            store.Complete(ExecutionServer, ODataModel.Get(ExecutionServer).Types["XlrBresReportInfo"], report);
+            ODataStream templateFile = file == null ? null : store.Stream(file, "TemplateFile");
+            if (templateFile != null)
+                report.Streams["TemplateFile"] = templateFile;
+            report.Streams["CompressedReportData"] = result.Streams["CompressedReportData"];
+            store.Rows(ExecutionServer, "XlrBresReportInfo").Add(report);
+
+            var rendering = new ODataRow();
+            rendering.Values["ReportId"] = report.Get("ReportId");
+            rendering.Values["ResultKey"] = report.Get("ResultKey");
+            rendering.Values["ReportResultId"] = result.Get("ReportResultId");
+            rendering.Values["PublishedTemplateId"] = templateId;
+            rendering.Values["RenderingStatus"] = "ReadyForRendering";
+            store.Rows(ExecutionServer, "XlrReportRenderingInfo").Add(rendering);
         }
 
         private static string Text(object value)

@@ -178,6 +178,16 @@ namespace Weltador.Stubs.AppServer
             if (row.Get("keyref") == null) row.Values["keyref"] = string.Concat(type.Keys.Select(k => k.Name + "=" + Convert.ToString(row.Get(k.Name), CultureInfo.InvariantCulture) + "^"));
         }
 
+        /// <summary>A row's stream: its own, or one kept as an uploaded file (<Name>ObjKey names the FileContentsVirtual row that holds it); null when none.</summary>
+        internal ODataStream Stream(ODataRow row, string name)
+        {
+            ODataStream stream;
+            if (row.Streams.TryGetValue(name, out stream)) return stream;
+            string objkey = row.Values.Where(v => string.Equals(v.Key, name + "ObjKey", StringComparison.OrdinalIgnoreCase)).Select(v => v.Value as string).FirstOrDefault();
+            var file = objkey == null ? null : Rows("BrClientFrameworkServicesHandler", "FileContentsVirtual").FirstOrDefault(r => Equals(r.Get("Objkey"), objkey));
+            return file != null && file.Streams.TryGetValue("FileData", out stream) ? stream : null;
+        }
+
         internal static object Normalize(object value)
         {
             switch (value)

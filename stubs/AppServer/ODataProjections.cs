@@ -270,14 +270,8 @@ namespace Weltador.Stubs.AppServer
         {
             if (Method == "GET")
             {
-                ODataStream stream;
-                if (!row.Streams.TryGetValue(name, out stream))
-                {
-                    // A stream kept as an uploaded file: <Name>ObjKey names the FileContentsVirtual row that holds it.
-                    string objkey = row.Values.Where(v => string.Equals(v.Key, name + "ObjKey", StringComparison.OrdinalIgnoreCase)).Select(v => v.Value as string).FirstOrDefault();
-                    var file = objkey == null ? null : Store.Rows("BrClientFrameworkServicesHandler", "FileContentsVirtual").FirstOrDefault(r => Equals(r.Get("Objkey"), objkey));
-                    if (file == null || !file.Streams.TryGetValue("FileData", out stream)) throw new ODataException(204, "");
-                }
+                ODataStream stream = Store.Stream(row, name);
+                if (stream == null) throw new ODataException(204, "");
                 Reply(200, stream.ContentType, stream.Content);
             }
             else if (Method == "PUT" || Method == "PATCH" || Method == "POST")
