@@ -66,7 +66,7 @@ namespace Weltador.Tests.Part013
 
         /// <summary>
         /// The designer's part: a template T1.xlsx whose sheet Report repeats REGION with its AMOUNT on
-        /// line 2, published as the server keeps it (the design in the sheet's very hidden twin).
+        /// line 2, published as the workbook client publishes it (in execute mode, the design sheet shown).
         /// </summary>
         private string CreateTemplate()
         {
@@ -120,20 +120,11 @@ namespace Weltador.Tests.Part013
                 sheet.DesignSectionRows.Add(designRow);
                 designRow.Repeaters[0].Field = region;
                 sheet.DesignSectionRows.Calc();
-                BrDesignTemplate.Instance.GetHiddenSheet(sheet);
+                BrSystemTemplate.Instance.Mode = ReportMode.Execute;
                 BrDesignTemplate.Instance.SaveReport(null);
                 BrDesignTemplate.Instance.ReportBook.ReleaseMemory();
                 BrSystemTemplate.Instance.ReleaseMemory();
                 BrExecutionContext.Context.ReleaseMemory();
-            }
-
-            using (var doc = SpreadsheetDocument.Open(path, true))
-            {
-                var sheets = doc.WorkbookPart.Workbook.Descendants<Sheet>().ToList();
-                var report = (WorksheetPart)doc.WorkbookPart.GetPartById(sheets.Single(s => s.Name == "Report").Id);
-                var hidden = (WorksheetPart)doc.WorkbookPart.GetPartById(sheets.Single(s => s.Name == "Hidden_Report").Id);
-                hidden.Worksheet.RemoveAllChildren<SheetData>();
-                hidden.Worksheet.InsertAfter(report.Worksheet.GetFirstChild<SheetData>().CloneNode(true), hidden.Worksheet.GetFirstChild<SheetViews>());
             }
 
             return path;

@@ -298,6 +298,12 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
             BrDesignTemplate.Instance.Initialize(this.Application, this.Workbook);
             BrDesignTemplate.Instance.LoadReport(null, false);
             BrDesignTemplate.Instance.UpdateSheets();
+            // A published template is kept in execute mode, its design sheets shown: it is run as
+            // from design mode, as the workbook client runs an ordered one.
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Execute)
+            {
+                BrSystemTemplate.Instance.Mode = ReportMode.Design;
+            }
 
             ProtectionUtil.WorkbookProtect(this.Workbook);
             BrExecutionTemplate.Instance.ExecuteReportOnLoad(null, this);
