@@ -22,7 +22,8 @@ namespace Weltador.Stubs.AppServer
             object id = collection.Get("CollectionId");
             string content = string.Concat(store.Rows(Writeback, "XlrWbContent").Where(c => Equals(c.Get("CollectionId"), id)).OrderBy(c => c.Get("PartNo") as decimal?).Select(c => c.Get("WbFile")));
             string status = Processed;
-            foreach (XElement fact in XElement.Parse(content).Elements("fact"))
+            // a collection saved without content has no facts to write back
+            foreach (XElement fact in content.Length == 0 ? Enumerable.Empty<XElement>() : XElement.Parse(content).Elements("fact"))
             {
                 string factMessage = null;
                 ODataRow factRow = Add(store, "XlrWbFact", id, fact, null);
