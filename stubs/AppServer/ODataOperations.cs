@@ -1,5 +1,6 @@
 // Stand-in for the application server: the projections' actions and functions that the clients call,
-// answered from the rows saved in the stand-in (no business logic behind them).
+// answered from the rows saved in the stand-in (no business logic behind them, but for a report's execution
+// in ODataExecution.cs and the write-back in ODataWriteback.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
