@@ -144,10 +144,11 @@ namespace Weltador.Tests.Part008
 
         private static T OnMonitor<T>(Form monitor, Func<T> work)
         {
-            // the console may make its window again while it loads its settings: wait for the new handle
+            // the console may make its window again while it loads its settings: wait for the new handle. Mono's Invoke
+            // runs the work on the caller's thread while the form has no handle; BeginInvoke always queues it to the form's
             for (int i = 0; ; i++)
             {
-                try { return (T)monitor.Invoke(work); }
+                try { return (T)monitor.EndInvoke(monitor.BeginInvoke(work)); }
                 catch (InvalidOperationException e) when (e.TargetSite != null && e.TargetSite.Name == "FindControlToInvokeOn" && i < 300) { Thread.Sleep(100); }
             }
         }
@@ -234,7 +235,8 @@ namespace Weltador.Tests.Part008
             connection.InteractiveMode = false;
 
             ElredorDebugMonitor.StartDebugMonitor(connection, null);
-            Form monitor = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ElredorDebugMonitor>().FirstOrDefault(), f => f != null && f.IsHandleCreated);
+            // shown once its Load is through (StartDebugMonitor waits for that 2 s at most): until then its window may be made again
+            Form monitor = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ElredorDebugMonitor>().FirstOrDefault(), f => f != null && f.IsHandleCreated && f.Visible);
             Assert.True(connection.DebugSettings.DebugMode);
             // The "Framework" mode lists every server call.
             OnMonitor(monitor, () => ((ToolStripComboBox)Tool(monitor, "toolStripDebugConsole", "toolStripComboBoxDebugModes")).SelectedIndex = 1);
