@@ -19,7 +19,10 @@ namespace Weltador.Stubs
             {
                 Directory.CreateDirectory(own);
                 string keyPem = Path.Combine(own, "key.pem");
-                OpenSsl("req -x509 -newkey rsa:2048 -nodes -keyout \"" + keyPem + "\" -out \"" + pem + "\" -subj /CN=127.0.0.1 -days 3650"
+                // Mono's TLS fails the handshake with a key whose numbers come out a byte short (a leading zero): make another
+                do OpenSsl("genrsa -out \"" + keyPem + "\" 2048");
+                while (!FullLength(OpenSsl("rsa -in \"" + keyPem + "\" -noout -text")));
+                OpenSsl("req -x509 -key \"" + keyPem + "\" -out \"" + pem + "\" -subj /CN=127.0.0.1 -days 3650"
                     + " -addext subjectAltName=IP:127.0.0.1,DNS:127.0.0.1,DNS:localhost -addext basicConstraints=critical,CA:TRUE");
                 OpenSsl("rsa -in \"" + keyPem + "\" -outform PVK -pvk-none -out \"" + pvk + "\"");
                 OpenSsl("x509 -in \"" + pem + "\" -outform DER -out \"" + der + "\"");
@@ -39,6 +42,23 @@ namespace Weltador.Stubs
             string listenerDir = Path.Combine(Mono, "httplistener");
             File.Delete(Path.Combine(listenerDir, port + ".cer"));
             File.Delete(Path.Combine(listenerDir, port + ".pvk"));
+        }
+
+        /// <summary>Whether the private exponent is as long as the modulus and the CRT numbers half as long.</summary>
+        private static bool FullLength(string text)
+        {
+            var lengths = new System.Collections.Generic.Dictionary<string, int>();
+            string name = null;
+            foreach (string line in text.Split('\n'))
+            {
+                if (line.Length > 0 && !char.IsWhiteSpace(line[0])) name = line.TrimEnd(':', ' ', '\r');
+                else if (name != null)
+                    foreach (string b in line.Trim().Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries))
+                        if (lengths.ContainsKey(name) || b != "00") lengths[name] = (lengths.ContainsKey(name) ? lengths[name] : 0) + 1;
+            }
+            int n = lengths["modulus"];
+            return lengths["privateExponent"] == n && lengths["prime1"] == n / 2 && lengths["prime2"] == n / 2
+                && lengths["exponent1"] == n / 2 && lengths["exponent2"] == n / 2 && lengths["coefficient"] == n / 2;
         }
 
         private static string OpenSsl(string arguments)
