@@ -93,6 +93,8 @@ namespace Weltador.Tests.Part014
             // A second run finds the report upgraded and leaves it alone.
             Assert.Equal(UpgradeStatus.AlreadyUpgraded, FileProcessor.UpgradeReport(report, backup));
             Assert.Single(Directory.GetFiles(backup));
+            // The machine's registry is left as it was (a recorded client stops 016 at its start).
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\WELTADOR", false);
         }
 
         [Fact]
