@@ -69,6 +69,10 @@ namespace Weltador.Tests.Part016
             engine.TranslateForm("NoSuchForm", form);
             Assert.Equal("", form.Text);
          }
+         // The status bar's text after log-on, with the user and server as the program passes them.
+         Assert.Equal("Connected as ALICE to http://host/", engine.LoadString("TEXT_STATUS_CONNECT", "ALICE", "http://host/"));
+         foreach (System.Collections.DictionaryEntry entry in new LanguageGeneral().GetResources().GetResourceSet(System.Globalization.CultureInfo.InvariantCulture, true, true))
+            Assert.False(((string)entry.Value).StartsWith((string)entry.Key), (string)entry.Key);
       }
    }
 }

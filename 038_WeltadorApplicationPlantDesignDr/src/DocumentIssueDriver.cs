@@ -390,7 +390,7 @@ namespace Weltador.Application.PlantDesign.Driver
             catch (System.Exception exp)
             {
               LogManager manager = LogManager.Instance();
-              manager.LogError(LogFlow.Instance, LogType.Instance, String.Format(Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN"), Translator.LoadString("AIBOType.DocumentIssue"), docIssueObj.DocClass.GetValue() + " - " + docIssueObj.DocNo.GetValue() + " - " + docIssueObj.DocSheet.GetValue() + " - " + docIssueObj.DocRev.GetValue()), new Exception(exp.InnerException != null ? exp.InnerException.Message : exp.Message));
+              manager.LogError(LogFlow.Instance, LogType.Instance, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.DocumentIssue"), docIssueObj.DocClass.GetValue() + " - " + docIssueObj.DocNo.GetValue() + " - " + docIssueObj.DocSheet.GetValue() + " - " + docIssueObj.DocRev.GetValue()), new Exception(exp.InnerException != null ? exp.InnerException.Message : exp.Message));
               instance.ImportState = AIBusinessObjectImportState.Ignore;
               docissueSaved = false;
             }
@@ -1645,7 +1645,7 @@ namespace Weltador.Application.PlantDesign.Driver
       catch (System.Exception exp)
       {
         Weltador.Application.PlantDesign.CommonControls.Log.LogManager manager = Weltador.Application.PlantDesign.CommonControls.Log.LogManager.Instance();
-        manager.LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.Instance, Weltador.Application.PlantDesign.CommonControls.Log.LogType.Instance, String.Format(Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN"), Translator.LoadString("AIBOType.DocumentIssue"), documentIssue.DocClass.GetValue() + " - " + documentIssue.DocNo.GetValue() + " - " + documentIssue.DocSheet.GetValue() + " - " + documentIssue.DocRev.GetValue()), new Exception(exp.Message, exp.InnerException));
+        manager.LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.Instance, Weltador.Application.PlantDesign.CommonControls.Log.LogType.Instance, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.DocumentIssue"), documentIssue.DocClass.GetValue() + " - " + documentIssue.DocNo.GetValue() + " - " + documentIssue.DocSheet.GetValue() + " - " + documentIssue.DocRev.GetValue()), new Exception(exp.Message, exp.InnerException));
         return false;
       }
 
@@ -1752,7 +1752,7 @@ namespace Weltador.Application.PlantDesign.Driver
       catch (System.Exception exp)
       {
         Weltador.Application.PlantDesign.CommonControls.Log.LogManager manager = Weltador.Application.PlantDesign.CommonControls.Log.LogManager.Instance();
-        manager.LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.Instance, Weltador.Application.PlantDesign.CommonControls.Log.LogType.Instance, String.Format(Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN"), Translator.LoadString("AIBOType.DocumentIssue"), ""), exp.InnerException != null ? exp.InnerException.Message.Split('\n')[0] : exp.Message);
+        manager.LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.Instance, Weltador.Application.PlantDesign.CommonControls.Log.LogType.Instance, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.DocumentIssue"), ""), exp.InnerException != null ? exp.InnerException.Message.Split('\n')[0] : exp.Message);
       }
     }
 

@@ -291,7 +291,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 return true;
             else
             {
-                CommonControls.Log.LogManager.Instance().LogWarning(CommonControls.Log.LogFlow.Import, CommonControls.Log.LogType.Soft, Translator.LoadString("TEXT_KEYLABELMODEL"), standardInstance.BusinessObjectID + " " + Translator.LoadString("TEXT_INVALID_STD_REF"));
+                CommonControls.Log.LogManager.Instance().LogWarning(CommonControls.Log.LogFlow.Import, CommonControls.Log.LogType.Soft, Translator.LoadString("TEXT_KEYLABELMODEL"), Translator.LoadString("TEXT_INVALID_STD_REF", standardInstance.BusinessObjectID));
                 return false;
             }
         }
