@@ -284,6 +284,12 @@ namespace Weltador.Tests.Part008
             Assert.Equal(new[] { "Application", "Framework" }, xml.SelectNodes("//*[local-name()='DisplayName']").Cast<XmlNode>().Take(2).Select(n => n.InnerText).ToArray());
             Assert.Equal(new[] { "Confirmation" }, ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "importSettingsToolStripMenuItem"), settings));
             Assert.Equal("Framework", OnMonitor(monitor, () => ((ElredorDebugMonitor)monitor).DebugModesDatasource[1].DisplayName));
+
+            // The menu bar and the toolbar lie wholly inside what holds them, and Tools > System Information opens.
+            Assert.True(OnMonitor(monitor, () => new[] { monitor.MainMenuStrip, (ToolStrip)Named(monitor, "toolStripDebugConsole") }
+                .All(s => s.Top >= 0 && s.Bottom <= s.Parent.ClientSize.Height)));
+            Assert.Equal(new[] { "System Information - WELTADOR Applications" },
+                ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "toolStripMenuItemToolsSystemInfo"), null));
         }
 
         [Fact]

@@ -1043,12 +1043,11 @@ namespace Weltador.Elredor.Diagnostics
 			// toolStripContainer1.TopToolStripPanel
 			// 
 			this.toolStripContainer1.TopToolStripPanel.ContextMenuStrip = this.contextMenuStripSettings;
-			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.menuStripMainMenu);
 			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStripDebugConsole);
 			// 
 			// menuStripMainMenu
 			// 
-			this.menuStripMainMenu.Dock = System.Windows.Forms.DockStyle.None;
+			this.menuStripMainMenu.Dock = System.Windows.Forms.DockStyle.Top;
 			this.menuStripMainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItemFile,
             this.toolStripMenuItemEdit,
@@ -1491,7 +1490,7 @@ namespace Weltador.Elredor.Diagnostics
             this.toolStripSeparator5,
             this.toolStripDropDownButton1,
             this.toolStripButton1});
-			this.toolStripDebugConsole.Location = new System.Drawing.Point(3, 24);
+			this.toolStripDebugConsole.Location = new System.Drawing.Point(3, 0);
 			this.toolStripDebugConsole.Name = "toolStripDebugConsole";
 			this.toolStripDebugConsole.Size = new System.Drawing.Size(506, 25);
 			this.toolStripDebugConsole.TabIndex = 1;
@@ -1645,6 +1644,7 @@ namespace Weltador.Elredor.Diagnostics
 			this.ClientSize = new System.Drawing.Size(944, 510);
 			this.Controls.Add(this.toolStripContainer1);
 			this.Controls.Add(this.statusBar1);
+			this.Controls.Add(this.menuStripMainMenu);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MainMenuStrip = this.menuStripMainMenu;

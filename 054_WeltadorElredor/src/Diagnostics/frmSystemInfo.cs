@@ -199,22 +199,7 @@ namespace Weltador.Elredor.Diagnostics
 
 				if (ElredorDeploymentUtilities.IsClickOnceDeployed)
 				{
-					richTextBox1.Text += "\r\nIsNetworkDeployed:\t \tYes";
-					// CurrentDeployment throws when the application was not deployed with
-					// ClickOnce, so it is read only inside this check.
-					ApplicationDeployment ad = ApplicationDeployment.CurrentDeployment;
-					String strActivationUri = "N/A";
-					// ActivationUri can be null or have an empty string, so "N/A" is shown in its
-					// place.
-					if ((ad.ActivationUri != null) && ElredorString.HasValue(ad.ActivationUri.AbsoluteUri))
-					    strActivationUri = ad.ActivationUri.AbsoluteUri;
-					richTextBox1.Text += "\r\nActivationUri:\t\t" + strActivationUri;
-					richTextBox1.Text += "\r\nCurrentVersion:\t \t" + ad.CurrentVersion.ToString();
-					richTextBox1.Text += "\r\nIsFirstRun:\t   \t\t" + (ad.IsFirstRun ? "Yes" : "No");
-					richTextBox1.Text += "\r\nTimeOfLastUpdateCheck:\t" + ad.TimeOfLastUpdateCheck.ToString();
-					richTextBox1.Text += "\r\nUpdatedApplicationFullName:\t" + ad.UpdatedApplicationFullName;
-					richTextBox1.Text += "\r\nUpdatedVersion:\t \t" + ad.UpdatedVersion.ToString();
-					richTextBox1.Text += "\r\nUpdateLocation:\t \t" + ad.UpdateLocation.AbsoluteUri;
+					FillDeploymentInfo();
 
 				}
 				else
@@ -227,6 +212,29 @@ namespace Weltador.Elredor.Diagnostics
 				ElredorSystemException fxe = new ElredorSystemException("Exception when trying to show System Information", x);
 				fxe.Show();
 			}
+      }
+
+      // A method of its own, as 053's check reads it, so that System.Deployment is only loaded
+      // for a ClickOnce install (Mono has none).
+      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+      private void FillDeploymentInfo()
+      {
+			richTextBox1.Text += "\r\nIsNetworkDeployed:\t \tYes";
+			// CurrentDeployment throws when the application was not deployed with
+			// ClickOnce, so it is read only inside this check.
+			ApplicationDeployment ad = ApplicationDeployment.CurrentDeployment;
+			String strActivationUri = "N/A";
+			// ActivationUri can be null or have an empty string, so "N/A" is shown in its
+			// place.
+			if ((ad.ActivationUri != null) && ElredorString.HasValue(ad.ActivationUri.AbsoluteUri))
+			    strActivationUri = ad.ActivationUri.AbsoluteUri;
+			richTextBox1.Text += "\r\nActivationUri:\t\t" + strActivationUri;
+			richTextBox1.Text += "\r\nCurrentVersion:\t \t" + ad.CurrentVersion.ToString();
+			richTextBox1.Text += "\r\nIsFirstRun:\t   \t\t" + (ad.IsFirstRun ? "Yes" : "No");
+			richTextBox1.Text += "\r\nTimeOfLastUpdateCheck:\t" + ad.TimeOfLastUpdateCheck.ToString();
+			richTextBox1.Text += "\r\nUpdatedApplicationFullName:\t" + ad.UpdatedApplicationFullName;
+			richTextBox1.Text += "\r\nUpdatedVersion:\t \t" + ad.UpdatedVersion.ToString();
+			richTextBox1.Text += "\r\nUpdateLocation:\t \t" + ad.UpdateLocation.AbsoluteUri;
       }
 
 		private void buttonCancel_Click(object sender, System.EventArgs e)
