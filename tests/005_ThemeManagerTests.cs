@@ -97,6 +97,21 @@ namespace Weltador.Tests.Part005
       }
 
       [Fact]
+      public void ShippedArchiveSwitchesAmongTheNamedThemes()
+      {
+         // 055's archive as copied beside the program (themes\themes.zip).
+         Assert.True(ElredorThemeManager.Start(AppDomain.CurrentDomain.BaseDirectory));
+         Assert.Equal("WELTADOR", ElredorThemeManager.CurrentTheme);
+         var backgrounds = new System.Collections.Generic.HashSet<int>();
+         foreach (string name in Enum.GetNames(typeof(ThemeNamesEnum))) {
+            Assert.True(ElredorThemeManager.SetCurrentTheme(name), name);
+            backgrounds.Add(ElredorThemedStyles.Common.Background.ToArgb());
+         }
+         // Each theme has a background of its own.
+         Assert.Equal(Enum.GetNames(typeof(ThemeNamesEnum)).Length, backgrounds.Count);
+      }
+
+      [Fact]
       public void PaletteReferenceResolvesAgainstThemePaletteThenDefaultPalette()
       {
          var theme = NewTheme("Palette");
