@@ -385,7 +385,7 @@ namespace Weltador.Tests.Part017
 
             Assert.Contains("'Plant' - 1 ", log);
             Assert.Contains("' - 2 ", log);
-            Assert.Contains("TEXT_COMPLETE_ANALYZE_EXPORT", log);
+            Assert.Contains("--- Export analysis completed", log);
         }
 
         [Fact]
