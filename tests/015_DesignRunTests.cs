@@ -51,9 +51,19 @@ namespace Weltador.Tests.Part015Design
                 Assert.Equal(ReportMode.Report, BrSystemTemplate.Instance.Mode);
                 Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)workbook.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
 
+                // Run again twice in report mode: the sums again on the report sheet, the design kept in its hidden sheet.
+                for (int run = 0; run < 2; run++)
+                {
+                    Assert.DoesNotContain(Answering(Ribbon<RibbonButton>("buttonRun").PerformClick), s => s.StartsWith("Message"));
+                    Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)workbook.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
+                    var design = (Excel.Worksheet)BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().ExcelDesignSheet.ContextObject;
+                    Assert.Equal(new object[] { "Hidden_Sheet1", Excel.XlSheetVisibility.xlSheetVeryHidden, "=IFSREPITEM(\"SALES.AMOUNT\")" }, new object[] { design.Name, design.Visible, design.Range["B2"].Formula });
+                }
+
                 // The ribbon's toggle goes back to the design and again to the executed report.
                 Answering(() => Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick());
                 Assert.Equal(ReportMode.Design, BrSystemTemplate.Instance.Mode);
+                Assert.Equal("=IFSREPITEM(\"SALES.AMOUNT\")", ((Excel.Worksheet)workbook.Worksheets["Sheet1"]).Range["B2"].Formula);
                 Answering(() => Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick());
                 Assert.Equal(ReportMode.Report, BrSystemTemplate.Instance.Mode);
                 Assert.Equal(new[] { "North", "12.5" }, Cells((Excel.Worksheet)workbook.Worksheets["Sheet1"], "A2", "B2"));

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
+using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter;
 using Xunit;
@@ -49,8 +50,11 @@ namespace Weltador.Tests.Part015Save
             Excel.Workbook loaded = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b != workbook);
             Assert.Equal("SALES_V1.xlsx", loaded.Name);
 
-            // The loaded workbook in a fresh start is the saved report: its sheet, repeater and items.
+            // The loaded workbook in a fresh start is the saved report: its sheet, repeater and items. As
+            // Excel opens the saved file by itself (not from Load Report), it opens in execute mode.
+            fixture.AddIn.LoadReportInDesignMode = false;
             Assert.DoesNotContain(StartOn(loaded), s => s.StartsWith("MessageForm"));
+            Assert.Equal(ReportMode.Execute, BrSystemTemplate.Instance.Mode);
             Assert.Equal("SALES_V1", BrDesignTemplate.Instance.ReportBook.TemplateId);
             IReportSheet sheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single();
             Assert.Equal("Sheet1", sheet.SheetName);
@@ -58,9 +62,11 @@ namespace Weltador.Tests.Part015Save
             var design = (Excel.Worksheet)sheet.ExcelDesignSheet.ContextObject;
             Assert.Same(loaded, design.Parent);
             Assert.Equal(new object[] { "Sales by region", "=IFSREPITEM(\"REGION.NAME\")", "=IFSREPITEM(\"SALES.AMOUNT\")" }, new[] { design.Range["A1"].Value2, design.Range["A2"].Formula, design.Range["B2"].Formula });
-            // It runs as the saved report: the regions with their amounts.
+            // It runs as the saved report: the regions with their amounts, the design kept in its hidden sheet.
             Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
             Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)loaded.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
+            Assert.Same(design, sheet.ExcelDesignSheet.ContextObject);
+            Assert.Equal(new object[] { "Hidden_Sheet1", Excel.XlSheetVisibility.xlSheetVeryHidden, "=IFSREPITEM(\"SALES.AMOUNT\")" }, new object[] { design.Name, design.Visible, design.Range["B2"].Formula });
         }
     }
 }

@@ -155,9 +155,16 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             BrSystemTemplate.Instance.ExcelApplication.SetSheetVisibility(sheet, EnumUtil.ToInterfaceXlSheetVisibility(visibility), workbook);
         }
 
-        /// <summary>Every report sheet takes the name of its Excel sheet again.</summary>
+        /// <summary>
+        /// Every report sheet takes the name of its Excel sheet again, in design mode only: in the
+        /// other modes the design sheets carry the hidden names.
+        /// </summary>
         public static void RenameSheets()
         {
+            if (BrSystemTemplate.Instance.Mode != ReportMode.Design)
+            {
+                return;
+            }
             foreach (IReportSheet sheet in Sheets)
             {
                 sheet.Rename();
