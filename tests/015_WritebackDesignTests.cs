@@ -55,8 +55,9 @@ namespace Weltador.Tests.Part015WritebackDesign
                 Assert.True(writeback.Enabled);
                 seen = Answering(writeback.PerformClick);
                 Assert.Equal(new[] { "MessageBoxForm: MSGWRBERROR\n\nMSGWRBGENERIC " }, seen);
-                // The write-back pane's results tell the user, and per row: B2 taken, B3 refused by the amount's rule (a number).
+                // The pane shows its write-back view, whose results tell the user, and per row: B2 taken, B3 refused by the amount's rule (a number).
                 var results = All(window).OfType<SplitContainer>().Single(c => c.Name == "splitContainerWbStatus");
+                Assert.True(results.Visible);
                 Assert.False(results.Panel1Collapsed);
                 Assert.Equal("'eight' is not a number: Amount takes numbers.", results.Panel1.Controls.Find("labelWbMessage", true).Single().Text);
                 var rows = All(window).OfType<DataGridView>().Single(g => g.Name == "dataGridWriteBack").Rows.Cast<DataGridViewRow>()

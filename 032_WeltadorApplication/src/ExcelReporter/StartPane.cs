@@ -66,8 +66,10 @@ namespace Weltador.Application.ExcelReporter
             endUserReportBook.LoadUsedSourceTypes();
         }
 
+        /// <summary>Collects the write-back sets in the pane's write-back view, which it shows.</summary>
         public void CollectWritebackData(bool collectAll)
         {
+            endUserReportBook.EnableDisplayPanels(false, false, false, true, false);
             endUserReportBook.CollectWritebackData(collectAll);
         }
 
