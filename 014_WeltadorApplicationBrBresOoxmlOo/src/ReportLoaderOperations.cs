@@ -298,9 +298,11 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
             BrDesignTemplate.Instance.Initialize(this.Application, this.Workbook);
             BrDesignTemplate.Instance.LoadReport(null, false);
             BrDesignTemplate.Instance.UpdateSheets();
-            // A published template is kept in execute mode, its design sheets shown: it is run as
-            // from design mode, as the workbook client runs an ordered one.
-            if (BrSystemTemplate.Instance.Mode == ReportMode.Execute)
+            // A published template is kept in execute mode. Published before any run, its design
+            // sheets are shown (no hidden twins): it is run as from design mode, as the workbook
+            // client runs an ordered one. Published after a run, the design is in the hidden twins
+            // and it runs in execute mode.
+            if (BrSystemTemplate.Instance.Mode == ReportMode.Execute && BrDesignTemplate.Instance.ReportBook.ReportSheets.All(s => this.Workbook.GetExcelSheet(s.HiddenSheetName) == null))
             {
                 BrSystemTemplate.Instance.Mode = ReportMode.Design;
             }
