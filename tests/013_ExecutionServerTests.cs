@@ -66,9 +66,10 @@ namespace Weltador.Tests.Part013
 
         /// <summary>
         /// The designer's part: a template T1.xlsx whose sheet Report repeats REGION with its AMOUNT on
-        /// line 2, published as the workbook client publishes it (in execute mode, the design sheet shown).
+        /// line 2, published as the workbook client publishes it (in execute mode, the design sheet shown;
+        /// after a run, the executed sheet shown and the design in its very hidden twin).
         /// </summary>
-        private string CreateTemplate()
+        private string CreateTemplate(bool afterRun)
         {
             string path = Path.Combine(dir, "T1.xlsx");
             using (var doc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
@@ -120,6 +121,13 @@ namespace Weltador.Tests.Part013
                 sheet.DesignSectionRows.Add(designRow);
                 designRow.Repeaters[0].Field = region;
                 sheet.DesignSectionRows.Calc();
+                if (afterRun)
+                {
+                    IExcelWorksheet twin = BrDesignTemplate.Instance.GetHiddenSheet(sheet);
+                    BrDesignTemplate.Instance.SwapNames(sheet.ExcelDesignSheet, twin);
+                    twin.Visible = Weltador.Application.Br.ExcelInterface.Enumerations.XlSheetVisibility.xlSheetVisible;
+                    sheet.ExcelDesignSheet.Visible = Weltador.Application.Br.ExcelInterface.Enumerations.XlSheetVisibility.xlSheetVeryHidden;
+                }
                 BrSystemTemplate.Instance.Mode = ReportMode.Execute;
                 BrDesignTemplate.Instance.SaveReport(null);
                 BrDesignTemplate.Instance.ReportBook.ReleaseMemory();
@@ -200,9 +208,9 @@ namespace Weltador.Tests.Part013
         /// Queues report R1 (template T1 and its result) on the stand-ins, runs the service from
         /// serviceExe until the rendered workbook is saved back, stops it and returns that workbook.
         /// </summary>
-        private byte[] RenderQueuedReport(string serviceExe)
+        private byte[] RenderQueuedReport(string serviceExe, bool afterRun = false)
         {
-            byte[] template = File.ReadAllBytes(CreateTemplate());
+            byte[] template = File.ReadAllBytes(CreateTemplate(afterRun));
             using (AppServer app = AppServer.Start(0))
             using (SignInServer signIn = SignInServer.Start(0, "weltador", app.Url))
             {
@@ -261,10 +269,12 @@ namespace Weltador.Tests.Part013
             }
         }
 
-        [Fact]
-        public void ServiceRendersAQueuedReportAndSavesTheWorkbookBack()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ServiceRendersAQueuedReportAndSavesTheWorkbookBack(bool publishedAfterRun)
         {
-            var cells = ReportSheetCells(RenderQueuedReport(exe));
+            var cells = ReportSheetCells(RenderQueuedReport(exe, publishedAfterRun));
             Assert.Equal("\"North\"", cells["A2"]);
             Assert.Equal("12.5", cells["B2"]);
             Assert.Equal("\"South\"", cells["A3"]);
