@@ -2,8 +2,8 @@
 // stand-ins stubs/ExcelInterop and stubs/OfficeTools, and no more. It opens a workbook in the Excel stand-in, loads
 // the installed connection add-in, creates the customization MainWorkbook for the workbook and raises its start-up,
 // then shows the ribbon, the document actions pane and the sheet in a window whose buttons can be clicked. A workbook
-// opened later that carries the customization (its custom property _AssemblyName) gets its own, which the window
-// then shows.
+// opened later or made from a template that carries the customization (its custom property _AssemblyName) gets its
+// own, which the window then shows.
 using System;
 using System.IO;
 using System.Linq;
@@ -54,11 +54,12 @@ namespace Weltador.Stubs.ExcelHost
             using (HostWindow window = new HostWindow(excel, customization))
             {
                 // A workbook opened later that carries the customization (a report that Order or Load Report opens)
-                // gets its own, started while it opens. Office gives each its own domain; here they share this
-                // one's statics, so the customization before it ends first and its report context and log-on go
-                // with it (the next start-up logs on with the add-in's session and reads what the add-in hands on);
-                // the Excel interface takes the opened workbook, as on a domain's first use.
-                excel.WorkbookOpen += opened =>
+                // or made from a template that carries it (New Report) gets its own, started while it opens. Office
+                // gives each its own domain; here they share this one's statics, so the customization before it ends
+                // first and its report context and log-on go with it (the next start-up logs on with the add-in's
+                // session and reads what the add-in hands on); the Excel interface takes the opened workbook, as on a
+                // domain's first use.
+                Excel.AppEvents_WorkbookOpenEventHandler started = opened =>
                 {
                     if (Carries(opened))
                         window.Attach(() =>
@@ -75,6 +76,8 @@ namespace Weltador.Stubs.ExcelHost
                             return Start(excel, opened);
                         });
                 };
+                excel.WorkbookOpen += started;
+                excel.NewWorkbook += book => started(book);
                 System.Windows.Forms.Application.Run(window);
             }
             return 0;

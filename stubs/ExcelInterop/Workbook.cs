@@ -10,6 +10,7 @@ using System.Linq;
 namespace Microsoft.Office.Interop.Excel
 {
     public delegate void AppEvents_WorkbookOpenEventHandler(Workbook Wb);
+    public delegate void AppEvents_NewWorkbookEventHandler(Workbook Wb);
 
     public class _Application
     {
@@ -115,6 +116,10 @@ namespace Microsoft.Office.Interop.Excel
         public event AppEvents_WorkbookOpenEventHandler WorkbookOpen;
         internal void OnWorkbookOpen(Workbook wb) { if (WorkbookOpen != null) WorkbookOpen(wb); }
 
+        /// <summary>Raised when a new workbook is made (from a template: the runtime starts the customization the template carries).</summary>
+        public event AppEvents_NewWorkbookEventHandler NewWorkbook;
+        internal void OnNewWorkbook(Workbook wb) { if (NewWorkbook != null) NewWorkbook(wb); }
+
         public dynamic InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null, object HelpFile = null, object HelpContextID = null, object Type = null) { return false; }
     }
 
@@ -154,6 +159,7 @@ namespace Microsoft.Office.Interop.Excel
             else wb.NewSheet("Sheet1");
             app.workbooks.Add(wb);
             wb.Activate();
+            app.OnNewWorkbook(wb);
             return wb;
         }
 
