@@ -143,12 +143,18 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         }
 
         /// <summary>
-        /// Selects the parameter named by the location (an error or search result).
+        /// Selects the parameter named by the location (an error or search result); a location
+        /// without one (the ribbon's Parameters button) shows the parameters, ready for New.
         /// </summary>
         public void SetFocus(Location loc)
         {
-            if (loc == null || string.IsNullOrEmpty(loc.ParameterId))
+            if (loc == null)
             {
+                return;
+            }
+            if (string.IsNullOrEmpty(loc.ParameterId))
+            {
+                this.DisplayParameters();
                 return;
             }
             int index = this.comboBoxParameters.Items.IndexOf(loc.ParameterId);
