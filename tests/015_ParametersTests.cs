@@ -141,7 +141,10 @@ namespace Weltador.Tests.Part015
 
                 tabs.SetCriterias(criterias, null);
                 tabs.AddFilterCriteria("ACCOUNT");
-                tabs.ReplaceCriteriaItem("YEAR", true);
+                // The user types the condition into the new row.
+                var grid = (DataGridView)tabs.Controls.Find("dataGridViewCriteria", true).Single();
+                grid.EndEdit();
+                grid.Rows[1].Cells[1].Value = "= &YEAR";
                 tabs.SaveGui();
                 Assert.Equal(new[] { "COMPANY = '10'", "ACCOUNT = &YEAR" }, criterias.Rows.Select(r => r.RawFieldName + " " + r.RawValue).ToArray());
 

@@ -298,47 +298,13 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         }
 
         /// <summary>
-        /// Puts a dropped item into the criteria: on the advanced tab it is inserted at the caret
-        /// (a parameter as "&amp;NAME"); on the grid a parameter becomes the condition of the current
-        /// row ("= &amp;NAME") and a data item the field of the current row, or a new row when there
-        /// is none.
+        /// Called by Find after it replaced or removed the item (a parameter when isParameter) in
+        /// the criteria themselves: the tabs show the criteria again as they are now, so the rows
+        /// shown before are not written back over them.
         /// </summary>
         public void ReplaceCriteriaItem(string item, bool isParameter)
         {
-            if (this.criterias == null || string.IsNullOrEmpty(item))
-            {
-                return;
-            }
-            if (this.tabControlCriteria.SelectedIndex == 1 && this.textBoxAdvanced.Enabled)
-            {
-                string text = isParameter ? "&" + item : item;
-                int position = this.textBoxAdvanced.SelectionStart;
-                this.textBoxAdvanced.Text = this.textBoxAdvanced.Text.Remove(position, this.textBoxAdvanced.SelectionLength).Insert(position, text);
-                this.textBoxAdvanced.SelectionStart = position + text.Length;
-                this.dirty = true;
-                return;
-            }
-            // A pending edit is committed first, so it cannot overwrite the value set here.
-            this.dataGridViewCriteria.EndEdit();
-            DataGridViewRow row = this.dataGridViewCriteria.CurrentRow;
-            if (row == null || row.IsNewRow)
-            {
-                if (isParameter)
-                {
-                    return;
-                }
-                this.AddFilterCriteria(item);
-                return;
-            }
-            if (isParameter)
-            {
-                row.Cells[ColumnCondition].Value = "= &" + item;
-            }
-            else
-            {
-                row.Cells[ColumnField].Value = item;
-            }
-            this.dirty = true;
+            this.SetCriterias(this.criterias, this.combinedCriterias);
         }
 
         /// <summary>

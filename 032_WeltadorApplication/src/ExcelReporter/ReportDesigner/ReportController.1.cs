@@ -325,7 +325,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// <summary>Where the list of values was opened from.</summary>
         public static Location LovLocation { get; set; } = new Location();
 
-        public static List<ResultItem> SearchResultItems { get; } = new List<ResultItem>();
+        /// <summary>The search and validation hits: the report generation's list, which its sheet and criteria scans fill.</summary>
+        public static List<ResultItem> SearchResultItems
+        {
+            get { return ((Br.Core.Interfaces.IReportGenerationUtil)Br.Core.BrExecutionContext.GetContextObject(typeof(Br.Core.Interfaces.IReportGenerationUtil))).SearchResultItems; }
+        }
 
         public static Hashtable FindAndReplaceItem
         {
