@@ -27,6 +27,7 @@ namespace Weltador.Stubs.ExcelHost
         private readonly List<KeyValuePair<RibbonControl, Control>> ribbonBindings = new List<KeyValuePair<RibbonControl, Control>>();
         private readonly Timer stateTimer = new Timer { Interval = 500 };
         private bool filling;
+        private Excel.Worksheet shownSheet;
         private bool shown;
 
         public HostWindow(Excel.Application excel, MainWorkbook customization)
@@ -45,7 +46,13 @@ namespace Weltador.Stubs.ExcelHost
             sheetGrid.AllowDrop = true;
             sheetGrid.DragEnter += (s, e) => e.Effect = e.Data.GetDataPresent(DataFormats.Text) ? DragDropEffects.Copy : DragDropEffects.None;
             sheetGrid.DragDrop += SheetGrid_DragDrop;
-            stateTimer.Tick += (s, e) => SyncRibbon();
+            stateTimer.Tick += (s, e) =>
+            {
+                SyncRibbon();
+                // As Excel repaints once a run of the customization's own dialogs (not started from this window) ends.
+                if (excel.ScreenUpdating && ActiveWorksheet != shownSheet && !sheetGrid.IsCurrentCellInEditMode)
+                    ShowActiveSheet();
+            };
             stateTimer.Start();
             ShowActiveSheet();
             Shown += (s, e) => shown = true;
@@ -279,6 +286,7 @@ namespace Weltador.Stubs.ExcelHost
                 }
 
                 Excel.Worksheet active = ActiveWorksheet;
+                shownSheet = active;
                 sheetGrid.Rows.Clear();
                 sheetGrid.Columns.Clear();
                 if (active == null)
