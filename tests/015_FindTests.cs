@@ -1,0 +1,49 @@
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Office.Tools.Ribbon;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
+using Weltador.Application.Br.Core.UiHelpers;
+using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
+using Weltador.Application.ExcelReporter.ReportDesigner;
+using Weltador.Application.ExcelReporter.ReportDesigner.Controls;
+using Xunit;
+
+// a run of its own (build.sh runs one process per namespace): the report context is static
+namespace Weltador.Tests.Part015Find
+{
+    /// <summary>The ribbon's Find on a designed report: every cell and criterion that uses the item is listed.</summary>
+    public class FindTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
+    {
+        public FindTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void FindListsTheCellAndTheSheetCriterionUsingTheItem()
+        {
+            SalesSource();
+            StartWorkbook("excel");
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                DesignSalesRepeater(ShowWindow(window));
+                // The sheet's criterion on the amount, as the sheet pane writes it.
+                BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().Criterias.Rows.Add(
+                    (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", "> 5")));
+
+                // The window is Excel's main window, the owner of the dialog.
+                fixture.Excel.Hwnd = window.Handle.ToInt32();
+                Ribbon<RibbonButton>("buttonFindSub").PerformClick();
+                FindDialog find = System.Windows.Forms.Application.OpenForms.OfType<FindDialog>().Single();
+                find.Controls.Find("textBoxDataItem", true).Single().Text = "SALES.AMOUNT";
+                ((Button)find.Controls.Find("buttonFind", true).Single()).PerformClick();
+
+                Assert.Equal(new[] { LocationType.DisplayItem, LocationType.CriteriaSheet }, ReportController.SearchResultItems.Select(r => r.LocationType).ToArray());
+                Assert.Equal(new[] { 2, 2 }, new[] { ReportController.SearchResultItems[0].Location.RowIndex, ReportController.SearchResultItems[0].Location.ColIndex });
+                Assert.Equal(2, ((DataGridView)find.Controls.Find("dataGridViewResultTable", true).Single()).Rows.Count);
+                find.Close();
+            }
+        }
+    }
+}
