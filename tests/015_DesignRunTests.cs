@@ -61,7 +61,7 @@ namespace Weltador.Tests.Part015Design
                 // Refresh Information Sources in report mode reads them again from the server.
                 int logged = fixture.Server.Log.Count;
                 seen = Answering(() => Ribbon<RibbonButton>("buttonRefreshIs").PerformClick());
-                Assert.Equal(new[] { "MessageBoxForm: MSGBXREFRESHISMSG " }, seen);
+                Assert.Equal(new[] { "MessageBoxForm: The information sources have been refreshed. " }, seen);
                 Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrFactMapItemSet"));
             }
         }

@@ -77,7 +77,7 @@ namespace Weltador.Tests.Part015Order
             Excel.Workbook opened = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b.Name == "SALES_V1.xlsx");
             Assert.Same(opened, workbook);
             seen.AddRange(started);
-            Assert.Contains("SaveReportDialog: RBNSCNTPORDERREPORT ", seen);
+            Assert.Contains("SaveReportDialog: Order Report ", seen);
             Assert.Contains(seen, s => s.StartsWith("ParameterValues"));
             Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));
 

@@ -200,7 +200,7 @@ namespace Weltador.Tests.Part015Server
         /// <summary>The user's answer in the save, publish and load dialogs: report SALES V1 in folder Reports.</summary>
         protected static void SalesReport(Form form)
         {
-            if (form.Text == "MSGPUBLISHREPORTSAVETEXT")
+            if (form.Text == "Save Report")
             {
                 form.Controls.Find("textBoxReportDefinitionId", true).Single().Text = "SALES";
                 form.Controls.Find("textBoxReportName", true).Single().Text = "Sales by region";
@@ -382,7 +382,7 @@ namespace Weltador.Tests.Part015Server
         {
             List<string> seen = StartWorkbook("visitor");
 
-            Assert.Contains(seen, s => s.Contains("MSGACCESSNOTGRANTED"));
+            Assert.Contains(seen, s => s.Contains("has not been granted access"));
             Assert.False(BrSystemTemplate.Instance.AccessDesignReport);
             Assert.False(ReportController.IsDataLoaded());
         }

@@ -123,7 +123,7 @@ namespace Weltador.Tests.Part015Slicer
 
             List<string> seen = Answering(Ribbon<RibbonButton>("buttonStructureSlicer").PerformClick);
 
-            Assert.Contains(seen, s => s.Contains("MSGDYSTRRETRORED2"));
+            Assert.Contains(seen, s => s.Contains("The dynamic structure design has been restored."));
             Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<Weltador.Application.ExcelReporter.EndUserPane.StructureSelectionDialog>());
         }
     }

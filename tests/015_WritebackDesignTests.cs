@@ -54,15 +54,15 @@ namespace Weltador.Tests.Part015WritebackDesign
                 RibbonButton writeback = Ribbon<RibbonButton>("buttonWriteback");
                 Assert.True(writeback.Enabled);
                 seen = Answering(writeback.PerformClick);
-                Assert.Equal(new[] { "MessageBoxForm: MSGWRBERROR\n\nMSGWRBGENERIC " }, seen);
+                Assert.Equal(new[] { "MessageBoxForm: The write-back finished with errors.\n\nDo you want to see the write-back details? " }, seen);
                 // The write-back pane's results tell the user, and per row: B2 taken, B3 refused by the amount's rule (a number).
                 var results = All(window).OfType<SplitContainer>().Single(c => c.Name == "splitContainerWbStatus");
                 Assert.False(results.Panel1Collapsed);
                 Assert.Equal("'eight' is not a number: Amount takes numbers.", results.Panel1.Controls.Find("labelWbMessage", true).Single().Text);
                 var rows = All(window).OfType<DataGridView>().Single(g => g.Name == "dataGridWriteBack").Rows.Cast<DataGridViewRow>()
                     .Select(r => string.Join(" | ", r.Cells.Cast<DataGridViewCell>().Skip(2).Select(c => c.Value))).ToList();
-                Assert.Equal(new[] { "MSGWRITEBACKSTATUSPROCESSED | Sheet1!B2 | 20 | North",
-                    "MSGWRITEBACKSTATUSPROCESSEDERR: 'eight' is not a number: Amount takes numbers. | Sheet1!B3 | eight | South" }, rows);
+                Assert.Equal(new[] { "Processed | Sheet1!B2 | 20 | North",
+                    "Processed with error: 'eight' is not a number: Amount takes numbers. | Sheet1!B3 | eight | South" }, rows);
             }
 
             var container = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientWritebackHandler.svc"));
