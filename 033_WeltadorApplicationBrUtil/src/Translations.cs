@@ -39,7 +39,7 @@ namespace Weltador.Application.Br.Util
 			
 			translations.TryGetValue("MSGREPORTEXCEPTION", out this.MSGRESPONSELOGERROR);
 			translations.TryGetValue("MSGMAXCOLUMNS", out this.MSGMAXCOLUMNS);
-			translations.TryGetValue("MSGMAXCOLUMNS", out this.MSGMAXROWS);
+			translations.TryGetValue("MSGMAXROWS", out this.MSGMAXROWS);
 			translations.TryGetValue("MSGCHARTSERIESFAIL", out this.MSGCHARTSERIESFAIL);
 			translations.TryGetValue("MSGLOVFNCPARAMTYPE", out this.MSGLOVFNCPARAMTYPE);
 			translations.TryGetValue("MSGOPTIONS", out this.MSGOPTIONS);

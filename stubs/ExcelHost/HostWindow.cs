@@ -117,7 +117,7 @@ namespace Weltador.Stubs.ExcelHost
 
         private Control CreateGroup(RibbonGroup group)
         {
-            GroupBox box = new GroupBox { Text = group.Label ?? group.Name, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(4) };
+            GroupBox box = new GroupBox { Text = group.Label ?? "", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(4) };
             FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true, MaximumSize = new Size(0, 100), WrapContents = true };
             foreach (RibbonControl item in group.Items)
             {
