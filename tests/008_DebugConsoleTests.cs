@@ -352,11 +352,11 @@ namespace Weltador.Tests.Part008
                 Action<string> click = text => explorer.Invoke((MethodInvoker)delegate { item(text).PerformClick(); });
                 Action<int, string, string> type = (row, column, text) => explorer.Invoke((MethodInvoker)delegate
                 {
-                    DataGridView grid = page.Controls.OfType<DataGridView>().Single();
-                    grid.CurrentCell = grid.Rows[row].Cells[column];
-                    grid.BeginEdit(true);
-                    grid.EditingControl.Text = text;
-                    grid.EndEdit();
+                    Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid grid = page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single();
+                    int col = column == "NAME" ? 0 : 1;
+                    grid.MoveTo(row, col, true, true, true, false);
+                    grid.CurrentGrid.Columns[col].Editor.Control.Text = text;
+                    grid.MoveTo(row, 1 - col, true, true, true, false);
                 });
                 Func<string[]> walk = () => (string[])explorer.Invoke((Func<string[]>)delegate
                 {

@@ -901,9 +901,17 @@ namespace Weltador.Elredor.Windows.Forms
          get
          {
             // Half-width IME mode is treated as composition in progress, and selection and cursor
-            // changes are skipped.
-            return ImeContext.GetImeMode(this.Handle) == ImeMode.OnHalf;
+            // changes are skipped. Without the IME context (Mono's Windows Forms has none) no IME
+            // input is in use.
+            return typeof(Control).Assembly.GetType("System.Windows.Forms.ImeContext") != null && ImeModeOf(this.Handle) == ImeMode.OnHalf;
          }
+      }
+
+      // A method of its own, so that ImeContext is only loaded when it is there.
+      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+      private static ImeMode ImeModeOf(IntPtr handle)
+      {
+         return ImeContext.GetImeMode(handle);
       }
 
       private void OnRichTextBoxKeyDown(KeyEventArgs e)
@@ -2388,7 +2396,7 @@ namespace Weltador.Elredor.Windows.Forms
          private void contextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
          {
             // Paste is enabled only when the clipboard holds text.
-            this.menuItemPaste.Enabled = Clipboard.GetDataObject().GetDataPresent(DataFormats.Text);
+            this.menuItemPaste.Enabled = (Clipboard.GetDataObject() ?? new DataObject()).GetDataPresent(DataFormats.Text);
             this.menuItemCopy.Enabled = (this.SelectionLength > 0);
             this.contextMenu.Items.Clear();
 

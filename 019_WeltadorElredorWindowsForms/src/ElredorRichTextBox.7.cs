@@ -149,7 +149,7 @@ namespace Weltador.Elredor.Windows.Forms
 			}
 			else
 			{
-				IDataObject idataObject = Clipboard.GetDataObject();
+				IDataObject idataObject = Clipboard.GetDataObject() ?? new DataObject();
 				string[] formatsList = idataObject.GetFormats(false);
 				// Paste is offered whenever the clipboard holds data in any format, even one the
 				// box cannot paste.

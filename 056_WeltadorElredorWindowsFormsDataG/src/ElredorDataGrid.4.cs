@@ -60,7 +60,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 if (row != null)
                 {
                     if (colOnEdit > -1)
-                        cellOnEdit = row[colOnEdit];
+                        cellOnEdit = row[(long)colOnEdit];
                 }
             }
 
@@ -155,7 +155,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             ElredorDataGridRow row = currentGrid.rows.GetRowAtVisibleIndex(rowOnEdit);
             if (row != null)
             {
-                ElredorDataGridCell cell = row.cells[colOnEdit];
+                ElredorDataGridCell cell = row.cells[(long)colOnEdit];
                 if (cell.IsEditable())
                 {
                     if (currentGrid.editor != null)
@@ -208,7 +208,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                                         while (!cell._GroupBottomMark && rowOnEdit + 1 < rowCount)
                                         {
                                             row = currentGrid.rows.GetRowAtVisibleIndex(++rowOnEdit);
-                                            cell = row.cells[colOnEdit];
+                                            cell = row.cells[(long)colOnEdit];
                                         }
                                     }
                                     this.SetEditor(rowOnEdit == -1 ? true : false, true, colOnEdit, rowOnEdit, true);
@@ -311,7 +311,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 case (int)WindowsMessageEvents.WM_KEYUP:
                     if (currentGrid.editor != null && currentGrid.editor.control != null)
                     {
-                        currentCell = currentGrid.rows.GetRowAtVisibleIndex(currentGrid.editor.row)[currentGrid.editor.column];
+                        currentCell = currentGrid.rows.GetRowAtVisibleIndex(currentGrid.editor.row)[(long)currentGrid.editor.column];
                         // Editors that implement their own text handling are skipped. For the
                         // others, the cell is updated from the editor value on every key release.
                         if (currentCell.IsEditable() && currentGrid.editor.Visible && !currentGrid.editor.isEditorTextImplemented)
@@ -403,9 +403,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 if (currentGrid.editor.row == -1 && properties.gridType != ElredorDataGridType.TreeType && this.topEmptyNewRow != null)
                 {
                     newRowDirty = true;
-                    sVal = this.topEmptyNewRow.cells[currentGrid.editor.column].Validate(sVal).ToString();
+                    sVal = this.topEmptyNewRow.cells[(long)currentGrid.editor.column].Validate(sVal).ToString();
                     sVal = sVal.Replace("\r\n", "");
-                    this.topEmptyNewRow.cells[currentGrid.editor.column].FormattedText = sVal;
+                    this.topEmptyNewRow.cells[(long)currentGrid.editor.column].FormattedText = sVal;
                     if (currentGrid.editor.properties.offset != 0) //DropDown: editor touch boundary case.
                         base.Refresh();
                 }
@@ -432,7 +432,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                 if (properties.gridType == ElredorDataGridType.MergeCellGroupType && currentGrid.editor.column < properties.groupedColumns.Count)
                 {
-                    cell = row.cells[currentGrid.editor.column];
+                    cell = row.cells[(long)currentGrid.editor.column];
 
                     currentGrid.editor._Value = cell.Validate(oVal);
 
@@ -442,7 +442,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 {
                     if (currentGrid.editor.column > -1)
                     {
-                        cell = row.cells[currentGrid.editor.column];
+                        cell = row.cells[(long)currentGrid.editor.column];
 
                         // Only a changed value on an editable cell is written back. preValue keeps
                         // the old text for the parent node summary update.
@@ -749,7 +749,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 if (row != null)
                 {
                     if (colOnEdit > -1)
-                        cellOnEdit = row[colOnEdit];
+                        cellOnEdit = row[(long)colOnEdit];
                 }
             }
 

@@ -360,7 +360,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             ElredorDataGridCell colCell = null;
             if (this.colOnEdit > -1 && editRow != null)
-                colCell = editRow[this.colOnEdit];
+                colCell = editRow[(long)this.colOnEdit];
 
             switch (e.KeyData)
             {

@@ -191,7 +191,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             ElredorDataGridCell cell = null;
             if (colOnEdit > -1 && row != null)
             {
-                cell = row[colOnEdit];
+                cell = row[(long)colOnEdit];
             }
 
             // The pending editor value is pushed into the cell before any key action runs, so
@@ -489,7 +489,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 {
                     if (icol > -1)
                     {
-                        editor.InitControlValue(row.cells[icol].Value);
+                        editor.InitControlValue(row.cells[(long)icol].Value);
                     }
                     else
                     {
@@ -499,7 +499,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             }
             else if (topEmptyNewRow != null)
             {
-                editor.InitControlValue(topEmptyNewRow.cells[icol].Value);
+                editor.InitControlValue(topEmptyNewRow.cells[(long)icol].Value);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             ElredorDataGridCell cell = null;
             if (row != null)
             {
-                cell = row.cells[icol];
+                cell = row.cells[(long)icol];
             }
 
             if (cell != null)
@@ -624,7 +624,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             ElredorDataGridCell cell = null;
             if (row != null)
             {
-                cell = row.cells[icol];
+                cell = row.cells[(long)icol];
             }
 
             // Existing read-only cells get no editor unless the cell's editor is set to show in

@@ -714,7 +714,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             indentChange = row.node.parent.nodeTextX - properties.rowHeaderWidth - 1;
         }
 
-        if (row != null) itemCell = row[icol];
+        if (row != null) itemCell = row[(long)icol];
         itemEditor = (itemCell != null) ? itemCell.Editor : column.Editor;
         if (itemEditor != null) itemEditor.cell = itemCell;
       }
@@ -724,7 +724,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         cell = new Rectangle(column.startPos - 1, properties.headerHeight + 1, column.width - 1, dataGrid.newRowHeight - 1);
         if (dataGrid.topEmptyNewRow != null)
         {
-          itemCell = dataGrid.topEmptyNewRow[icol];
+          itemCell = dataGrid.topEmptyNewRow[(long)icol];
           itemEditor = itemCell.Editor;
           if (itemEditor != null) itemEditor.cell = itemCell;
         }

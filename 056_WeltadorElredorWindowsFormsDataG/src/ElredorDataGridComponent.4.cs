@@ -845,7 +845,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                                 }
                             }
 
-                            cell = dgRow.cells[j];
+                            cell = dgRow.cells[(long)j];
 
                             if (mergeCellRows)
                             {

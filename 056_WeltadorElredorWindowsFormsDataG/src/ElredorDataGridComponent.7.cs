@@ -519,7 +519,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             ElredorDataGridCell cell = null;
             if (md_row != null && dataGrid.colOnEdit > -1)
             {
-                cell = md_row[dataGrid.colOnEdit];
+                cell = md_row[(long)dataGrid.colOnEdit];
             }
 
             if (e.Button == MouseButtons.Left && dataGrid.colOnEdit > -1 && cell != null && cell.IsEditable())
@@ -622,7 +622,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             if (dataGrid.mouseLeftDown && dataGrid.colOnEdit > -1 && md_row != null)
             {
-                ElredorDataGridCell cell = md_row.cells[dataGrid.colOnEdit];
+                ElredorDataGridCell cell = md_row.cells[(long)dataGrid.colOnEdit];
 
                 // A custom-drawn cell moves to its next value on click. If that cell is a grouping
                 // column, groups are rebuilt, with the expanded nodes saved and restored around

@@ -107,7 +107,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						// mouse not on treenode
                         if (this.dataGrid.SelectRowsOnly)
                         {
-                            this.fourcedCell = this.md_row.cells[this.dataGrid.colOnEdit];
+                            this.fourcedCell = this.md_row.cells[(long)this.dataGrid.colOnEdit];
                             selection.rows.DefaultGroup.Select(this.md_row, this.dataGrid.rowOnEdit);
                             selection.enableRect = true;
                         }
@@ -131,7 +131,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                             else
                             {
                                 selection.enableRect = true;
-                                selection.cells.DefaultGroup.Select(this.md_row.cells[this.dataGrid.colOnEdit], this.dataGrid.rowOnEdit);
+                                selection.cells.DefaultGroup.Select(this.md_row.cells[(long)this.dataGrid.colOnEdit], this.dataGrid.rowOnEdit);
                                 this.dataGrid.isSelected = true;
                             }
                         }
@@ -247,7 +247,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 else if (this.dataGrid.rowMouseMove == 2 && this.dataGrid.colMouseMove > 1 && !this.dataGrid.mouseRightDown)
                 {
                     this.dataGrid.selection.cells.DefaultGroup.Select(
-                        this.dataGrid.topEmptyNewRow.cells[this.dataGrid.colOnEdit], this.dataGrid.rowOnEdit);
+                        this.dataGrid.topEmptyNewRow.cells[(long)this.dataGrid.colOnEdit], this.dataGrid.rowOnEdit);
                     this.dataGrid.SetEditor(true, true, this.dataGrid.colOnEdit, this.dataGrid.rowOnEdit, true);
                 }
             }

@@ -20,7 +20,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			{
 				ElredorDataGridRow row=rows.GetRowAtVisibleIndex(irow);
 				if(null!=row && icol>-1)
-					return row.cells[icol].Editor;
+					return row.cells[(long)icol].Editor;
 			}
 			if( icol > -1 )
 				return properties.defaultColumns[icol].Editor;

@@ -1385,7 +1385,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         private bool ChineseInputUsed(IntPtr handle)
         {
-            return ImeContext.GetImeMode(handle) == ImeMode.OnHalf;
+            // Without the IME context (Mono's Windows Forms has none) no IME input is in use.
+            return typeof(Control).Assembly.GetType("System.Windows.Forms.ImeContext") != null && ImeModeOf(handle) == ImeMode.OnHalf;
+        }
+
+        // A method of its own, so that ImeContext is only loaded when it is there.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static ImeMode ImeModeOf(IntPtr handle)
+        {
+            return ImeContext.GetImeMode(handle);
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
             if(!calledFromLayoutRoutine) {
                 // Expects rowOnEdit and colOnEdit to point at a visible cell; a header position
                 // (-1 or -2) gives no row here.
-                ElredorDataGridCell cell = this.currentGrid.rows.GetRowAtVisibleIndex(this.rowOnEdit)[this.colOnEdit];
+                ElredorDataGridCell cell = this.currentGrid.rows.GetRowAtVisibleIndex(this.rowOnEdit)[(long)this.colOnEdit];
                 cell._Error = String.Empty;
             }
             this.Invalidate(false);
@@ -260,7 +260,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
         }
 
         private void commandTextEdit_Execute(object sender, ElredorCommandExecuteEventArgs e) {
-            ShowTextEditDialog(this.currentGrid.rows[this.rowOnEdit].cells[this.colOnEdit]);
+            ShowTextEditDialog(this.currentGrid.rows[this.rowOnEdit].cells[(long)this.colOnEdit]);
         }
         #endregion
 
@@ -278,7 +278,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                     col = this.currentGrid.properties.defaultColumns[this.colOnEdit];
 
                 if(row != null && this.colOnEdit > -1)
-                    cell = row[this.colOnEdit];
+                    cell = row[(long)this.colOnEdit];
 
                 this.commandColumns.Visible = this.onColumnHeader || this.onTopHeader;
                 // Hidden only when both the current and the temporary grid types are TreeType.
@@ -336,7 +336,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                 // Paste needs text on the clipboard and either an editable cell in the selection
                 // or a click below the rows on a grid that allows adding.
                 this.commandPaste.Enabled = this.AllowEdit && !this.ReadOnly
-                   && System.Windows.Forms.Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)
+                   && (System.Windows.Forms.Clipboard.GetDataObject() ?? new DataObject()).GetDataPresent(DataFormats.Text)
                    && (this.selection.ContainsEditableCells() || (this.rowOnEdit < 0 && this.CurrentGrid.Properties.AllowAdd))
                    && (!this.GridDesignMode || this.DataSource == null);
                 this.commandFind.Enabled = !this.onColumnHeader;

@@ -77,6 +77,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             return ShowDialog(owner);
         }
 
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            // Hiding a window shown with ShowDialog ends its dialog, as on .NET (Mono keeps the
+            // modal loop, and the owner disabled, while the window is hidden).
+            if (!Visible && Modal)
+                DialogResult = DialogResult.Cancel;
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);

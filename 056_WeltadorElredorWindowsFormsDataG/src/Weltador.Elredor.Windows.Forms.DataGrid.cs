@@ -158,7 +158,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					{
 						if (!mergeCellInGroup)
 						{
-							selection.cells.Select(rowAtVisibleIndex.cells[colOnEdit], rowOnEdit);
+							selection.cells.Select(rowAtVisibleIndex.cells[(long)colOnEdit], rowOnEdit);
 						}
 					}
 					else
@@ -543,7 +543,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         internal void SetAutoBind()
 		{
-			ElredorDataGridCell elredorDataGridCell = (ElredorDataGridCell)currentGrid.rows.GetVisibleRow(rowOnEdit).cells[colOnEdit];
+			ElredorDataGridCell elredorDataGridCell = (ElredorDataGridCell)currentGrid.rows.GetVisibleRow(rowOnEdit).cells[(long)colOnEdit];
 			if (elredorDataGridCell.column.elredorDataColumn != null)
 			{
 				// The as cast gives null when the attribute value is not an ElredorDataTable.

@@ -9,12 +9,13 @@ using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Data;
 using Weltador.Elredor.Data.Typed;
 using Weltador.Elredor.Feature;
+using Weltador.Elredor.Windows.Forms.DataGrid;
 
 namespace Weltador.Stubs.ExplorerHost
 {
     public class ExampleFeature : ElredorDocumentCollectionFeatureBase
     {
-        private readonly DataGridView grid = new DataGridView();
+        private readonly ElredorDataGrid grid = new ElredorDataGrid();
         private readonly ExampleCursor rows = new ExampleCursor();
         private readonly ElredorDataSet dataSet = new ElredorDataSet();
         private readonly ElredorMasterBindingList list = new ElredorMasterBindingList();
@@ -23,7 +24,6 @@ namespace Weltador.Stubs.ExplorerHost
         {
             Name = "ExampleFeature";
             grid.Dock = DockStyle.Fill;
-            grid.AllowUserToAddRows = false;
             Controls.Add(grid);
             dataSet.Tables.Add(ExamplePerson.Schema.CreateTable());
             ElredorActivityDataAdapter adapter = new ElredorActivityDataAdapter();
