@@ -1,6 +1,7 @@
 // Stand-in for the Explorer client program's service manager and user profile (013's
 // IElredorServiceManager, IElredorUserProfileService): services are kept by type or name, profile
-// values in memory for the run. Profile members no page here calls are not offered.
+// values and a page's entity tables (SetValues/GetValues) in memory for the run. Profile members
+// no page here calls are not offered.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -51,6 +52,7 @@ namespace Weltador.Stubs.ExplorerHost
     public sealed class HostProfile : IElredorUserProfileService
     {
         private readonly Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, object> entities = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
         private static NotSupportedException NotInStandIn(string member)
         {
@@ -160,9 +162,25 @@ namespace Weltador.Stubs.ExplorerHost
         public void GetChildren(string section, string entry, ElredorDataTable destination) { throw NotInStandIn("GetChildren"); }
         public string[] GetSubSections(string section) { throw NotInStandIn("GetSubSections"); }
         public string[] GetSubSections(string section, ProfileType profileType) { throw NotInStandIn("GetSubSections"); }
-        public void SetValues<T>(Dictionary<string, T> entityTable, string section, string entityName) where T : IElredorUserProfileEntity { throw NotInStandIn("SetValues"); }
+        public void SetValues<T>(Dictionary<string, T> entityTable, string section, string entityName) where T : IElredorUserProfileEntity
+        {
+            lock (entities)
+                entities[Key(section, entityName)] = new Dictionary<string, T>(entityTable);
+        }
+
+        /// <summary>
+        /// The entities kept with SetValues under the section and name; none kept gives an empty table.
+        /// </summary>
+        public Dictionary<string, T> GetValues<T>(string section, string entityName) where T : IElredorUserProfileEntity
+        {
+            object kept;
+            lock (entities)
+                entities.TryGetValue(Key(section, entityName), out kept);
+            Dictionary<string, T> table = kept as Dictionary<string, T>;
+            return table == null ? new Dictionary<string, T>() : new Dictionary<string, T>(table);
+        }
+
         public void SetUrls<T>(Dictionary<string, T> entityTable, string section, string entityName) where T : IElredorUserProfileEntity { throw NotInStandIn("SetUrls"); }
-        public Dictionary<string, T> GetValues<T>(string section, string entityName) where T : IElredorUserProfileEntity { throw NotInStandIn("GetValues"); }
         public string[] GetEntries(string section, ProfileType profileType) { throw NotInStandIn("GetEntries"); }
         public string[] GetEntries(string section) { throw NotInStandIn("GetEntries"); }
         public IElredorDeviceSpecificSettings DeviceSpecificSettings { get { throw NotInStandIn("DeviceSpecificSettings"); } }
