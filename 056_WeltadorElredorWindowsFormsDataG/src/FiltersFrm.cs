@@ -309,6 +309,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 			}
 			this.ctrl.currentGrid.properties.selectedFilters = col;
+			this.ctrl.currentGrid.rows.ResetFilters();
 			this.ctrl.currentGrid.EndUpdate();
 			Close();
 		}
