@@ -123,8 +123,10 @@ namespace Weltador.Elredor.Windows.Forms
             this.nativeLinkCheckTimer.Tick += new EventHandler(nativeLinkCheckTimer_Tick);
             currentLinkInfo.ExtendedUri = ElredorExtendedLinkText.Empty;
 
+            // Nothing follows the closing brace: Mono reads what does as text (a NUL there left the
+            // box drawing no text).
             richTextBoxObject.Rtf =
-"{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang1033{\\fonttbl{\\f0\\fnil\\fcharset0 Microsoft Sans Serif;}}\r\n{\\*\\generator Riched20 5.40.11.2210;}\\viewkind4\\uc1\\pard\\f0\\fs17\\par\r\n}\r\n\0";
+"{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang1033{\\fonttbl{\\f0\\fnil\\fcharset0 Microsoft Sans Serif;}}\r\n{\\*\\generator Riched20 5.40.11.2210;}\\viewkind4\\uc1\\pard\\f0\\fs17\\par\r\n}\r\n";
         }
         
 

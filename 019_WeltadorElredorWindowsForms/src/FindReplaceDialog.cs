@@ -235,6 +235,8 @@ namespace Weltador.Elredor.Windows.Forms
          else
          {
             lastfoundindex = index;
+            // The match is selected (Mono's RichTextBox.Find does not select it, as Windows' does).
+            rtb.Select(index, FindWhat.Length);
          }
       }
 
