@@ -252,6 +252,13 @@ namespace Weltador.Elredor.Windows.Forms
             destination.PreDefinedLocationId = ((IElredorCommand)this).PreDefinedLocationId;
             destination.ContextMenuSection = ((IElredorMenuItem)this).ContextMenuSection;
             destination.RelativeIndex = ((IElredorMenuItem)this).RelativeIndex;            
+            // An item its owner keeps hidden while its command shows (a second shortcut item)
+            // stays hidden in its copy too.
+            if (!Available && m_Command != null && m_Command.Visible)
+            {
+                destination.Available = false;
+                destination.AvailableChanged += delegate { destination.Available = false; };
+            }
             
             // Size is copied only for items that do not size themselves; otherwise layout works it
             // out.

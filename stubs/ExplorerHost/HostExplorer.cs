@@ -118,15 +118,15 @@ namespace Weltador.Stubs.ExplorerHost
             Raise(NavigateFeaturePopulating);
             page.FeaturePopulate();
             Raise(NavigateFeaturePopulated);
-            page.FeatureActivated();
             // A data page's record commands are shared by the pages of a thread: the Explorer points
-            // them at the page and shows them.
+            // them at the page and shows them, before the page, activated, fills its Find menu from them.
             IElredorPreDefinedCommands recordCommands = page as IElredorPreDefinedCommands;
             if (recordCommands != null)
             {
                 recordCommands.ActivatePreDefinedCommands();
                 commandUI.LoadCommandManager(recordCommands.PreDefinedCommandManager);
             }
+            page.FeatureActivated();
             Raise(NavigateFeatureActivated);
             IElredorFeatureInternal activation = page as IElredorFeatureInternal;
             if (activation != null)
