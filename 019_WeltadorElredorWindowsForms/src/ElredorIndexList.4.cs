@@ -385,6 +385,8 @@ namespace Weltador.Elredor.Windows.Forms
             //
             this.contextMenu.Name = "contextMenu";
             this.contextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenu_Popup);
+            // Also held by the base control, which Mono's right-click reads in place of the property.
+            this.ContextMenuStrip = this.contextMenu;
             //
             // menuItemSeparator
             //

@@ -704,21 +704,10 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			get
 			{
-				// The menu returned depends on the current item count. When there are items it is
-				// the item menu, and when the list is empty it is the background menu. What the
+				// The standard menu: opening, it is filled for the place clicked (item, group
+				// header, column header or background) and merges that place's menu. What the
 				// setter stores in the base property is not read back here.
-				if (this.Items.Count > 0)
-				{
-					return contextMenuItem;
-				}
-				else if (this.Items.Count != 0)
-				{
-					return contextMenu;
-				}
-				else
-				{
-					return contextMenuBackground;
-				}
+				return contextMenu;
 			}
 			set
 			{

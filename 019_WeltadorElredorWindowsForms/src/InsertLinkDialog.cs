@@ -1078,9 +1078,10 @@ namespace Weltador.Elredor.Windows.Forms
             // is ignored.
             ExtendedLinkText = new ElredorExtendedLinkText(HyperLink, LinkLength, ActivationType, state);
 
-            // Must be set before Close, otherwise OnClosing cancels it.
+            // Must be set before closing, otherwise OnClosing cancels it. The dialog closes with OK
+            // (Mono dropped the OK button's result when the close it raised was cancelled).
             displayTextValid = true;
-            this.Close();
+            this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
