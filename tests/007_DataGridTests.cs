@@ -187,6 +187,34 @@ namespace Weltador.Tests.Part007
         }
 
         [Fact]
+        public void RangeConditionsNewRowTakesAValueAndOkSetsTheColumnsCondition()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 1);
+
+            // In the shown dialog (whose first column, the condition, is hidden): New, the value typed, OK.
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "RangeConditionDialog" && f.Visible);
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                ElredorDataGrid conditions = (ElredorDataGrid)dialog.GetType().GetField("elredorDataGrid1", inside).GetValue(dialog);
+                ((Button)dialog.GetType().GetField("elredorButtonNew", inside).GetValue(dialog)).PerformClick();
+                conditions.CurrentGrid.Columns[1].Editor.Control.Text = "5";
+                conditions.MoveTo(0, 1, true, true, true, false);
+                dialog.AcceptButton.PerformClick();
+            };
+            timer.Start();
+            ((ToolStripItem)typeof(ElredorDataGrid).GetField("menuItemRangeConditions", inside).GetValue(grid)).PerformClick();
+
+            Assert.Empty(uiErrors);
+            Assert.Contains(">5<", grid.CurrentGrid.Columns[1].Range.RangeCondition);
+        }
+
+        [Fact]
         public void EvaluatesAFunctionColumnAndFollowsTheCellItReads()
         {
             ElredorDataGrid grid = new ElredorDataGrid();
