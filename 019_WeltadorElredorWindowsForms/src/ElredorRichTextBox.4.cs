@@ -473,7 +473,7 @@ namespace Weltador.Elredor.Windows.Forms
             if (pastingEventArgs.Handled)
                 return;
 
-            IDataObject dataObj = Clipboard.GetDataObject();
+            IDataObject dataObj = Clipboard.GetDataObject() ?? new DataObject();
 
             bool bFound = false;
             string[] availableFormats = dataObj.GetFormats(false);
@@ -516,7 +516,7 @@ namespace Weltador.Elredor.Windows.Forms
                     }
                 }
             }
-            IDataObject beforeObject = Clipboard.GetDataObject();
+            IDataObject beforeObject = Clipboard.GetDataObject() ?? new DataObject();
             // A non-null "XML Spreadsheet" stream switches the loop to accept only "Rich Text
             // Format". Without it, the loop takes the first format the box can paste, other than
             // "Object Descriptor" and DataFormats.Rtf.

@@ -692,7 +692,7 @@ namespace Weltador.Elredor.Windows.Forms
 				extPaste(this,eve);
 			if(eve.Handled)
 				return;
-			IDataObject idataObject = Clipboard.GetDataObject();
+			IDataObject idataObject = Clipboard.GetDataObject() ?? new DataObject();
 			// Only plain text is asked for, so any formatting on the clipboard is dropped. When no
 			// text format is present, the normal paste is used instead.
 			if(idataObject.GetDataPresent(DataFormats.Text))

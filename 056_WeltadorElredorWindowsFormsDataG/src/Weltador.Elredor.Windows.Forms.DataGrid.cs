@@ -849,7 +849,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 		private void PasteCells()
 		{
-			IDataObject dataObject = Clipboard.GetDataObject();
+			IDataObject dataObject = Clipboard.GetDataObject() ?? new DataObject();
 			// Cell copied within DataGrid application
 			object data = dataObject.GetData("WELTADOR_ElredorDataGrid_Cells");
 			if (data == null)
