@@ -42,7 +42,12 @@ namespace Weltador.Stubs.ExcelHost
             ShowCustomization(customization);
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
-            sheetGrid.CellMouseClick += SheetGrid_CellMouseClick;
+            // Mono's grid raises no cell mouse events for its headers; the hit test finds the row or column.
+            sheetGrid.MouseClick += (s, e) =>
+            {
+                DataGridView.HitTestInfo hit = sheetGrid.HitTest(e.X, e.Y);
+                SheetGrid_CellMouseClick(s, new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X, e.Y, e));
+            };
             sheetGrid.AllowDrop = true;
             sheetGrid.DragEnter += (s, e) => e.Effect = e.Data.GetDataPresent(DataFormats.Text) ? DragDropEffects.Copy : DragDropEffects.None;
             sheetGrid.DragDrop += SheetGrid_DragDrop;
