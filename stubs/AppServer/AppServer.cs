@@ -20,7 +20,8 @@
 //   and one compound item ROW per row, holding one item per column name=value; type N gives a number,
 //   B a boolean, else text: what SetPlsqlRows does in-process), POST /admin/activity (INTERFACE,
 //   OPERATION and one item per attribute name=value, typed as for rows: what SetActivityAnswer does
-//   in-process), GET /admin/log (one call per line)
+//   in-process), POST /admin/facts (FACT, a fact map id, and its rows as for /admin/rows, one column per fact
+//   or dimension item id: what FactTables.Set does in-process), GET /admin/log (one call per line)
 // Answers: AnonymousAccess.ChangePassword changes a user's password (USER_NAME, OLD_PASSWORD,
 // NEW_PASSWORD); AnonymousAccess.ListEnabledForLogin gives the login dialog the languages set up
 // (SetLanguages; none set up: the one language the client sends, else en-US) in __RESULT, one row
@@ -708,6 +709,7 @@ namespace Weltador.Stubs.AppServer
                         break;
                     }
                 case "rows":
+                case "facts":
                     {
                         List<IDictionary<string, object>> rows = new List<IDictionary<string, object>>();
                         for (int i = 0; i < request.Count; i++)
@@ -719,7 +721,10 @@ namespace Weltador.Stubs.AppServer
                                     row[columns[c].Name] = Typed(columns[c]);
                                 rows.Add(row);
                             }
-                        SetPlsqlRows(Item(request, "STATEMENT"), rows.ToArray());
+                        if (what == "facts")
+                            FactTables.Set(this, Item(request, "FACT"), rows.ToArray());
+                        else
+                            SetPlsqlRows(Item(request, "STATEMENT"), rows.ToArray());
                         break;
                     }
                 case "activity":
