@@ -903,9 +903,12 @@ namespace Weltador.Elredor.Windows.Forms
             // Half-width IME mode is treated as composition in progress, and selection and cursor
             // changes are skipped. Without the IME context (Mono's Windows Forms has none) no IME
             // input is in use.
-            return typeof(Control).Assembly.GetType("System.Windows.Forms.ImeContext") != null && ImeModeOf(this.Handle) == ImeMode.OnHalf;
+            return ImeContextPresent && ImeModeOf(this.Handle) == ImeMode.OnHalf;
          }
       }
+
+      // Whether Windows Forms has the IME context (Mono's has none), looked up once.
+      private static readonly bool ImeContextPresent = typeof(Control).Assembly.GetType("System.Windows.Forms.ImeContext") != null;
 
       // A method of its own, so that ImeContext is only loaded when it is there.
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

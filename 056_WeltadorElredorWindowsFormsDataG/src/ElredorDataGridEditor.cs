@@ -1386,8 +1386,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private bool ChineseInputUsed(IntPtr handle)
         {
             // Without the IME context (Mono's Windows Forms has none) no IME input is in use.
-            return typeof(Control).Assembly.GetType("System.Windows.Forms.ImeContext") != null && ImeModeOf(handle) == ImeMode.OnHalf;
+            return ImeContextPresent && ImeModeOf(handle) == ImeMode.OnHalf;
         }
+
+        // Whether Windows Forms has the IME context (Mono's has none), looked up once.
+        private static readonly bool ImeContextPresent = typeof(Control).Assembly.GetType("System.Windows.Forms.ImeContext") != null;
 
         // A method of its own, so that ImeContext is only loaded when it is there.
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
