@@ -416,16 +416,35 @@ namespace Weltador.Tests.Part017
                 Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
                 Invoke(form, "LoadControl", "ExportOIP");
                 Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
-                Assert.True(File.Exists(Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml")));
+                // the user's edits of the exported package: one description changed, one object added
+                string package = Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml");
+                System.Xml.Linq.XElement xml = System.Xml.Linq.XElement.Load(package);
+                System.Xml.Linq.XElement first = xml.Elements("Object").Single(o => (string)o.Element("KeyA") == "PUMP-01");
+                first.Element("Description").Value = "Pump 1, resealed";
+                System.Xml.Linq.XElement added = new System.Xml.Linq.XElement(first);
+                added.SetAttributeValue("ID", Guid.NewGuid().ToString());
+                added.Element("KeyA").Value = "PUMP-03";
+                added.Element("Description").Value = "Pump 3";
+                first.AddAfterSelf(added);
+                xml.Save(package);
                 Invoke(form, "LoadControl", "ImportIIP");
                 Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
                 Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
             }, dialog => false);
 
-            // The two exported objects went back to the server in one import call.
+            // The package's three objects went back to the server in one import call (the call's row and one row each).
             int import = server.Log.IndexOf("INVOKE alice PlantObjectManagement.ImportPlantObjects");
             Assert.True(import >= 0);
-            Assert.Equal(2, server.Log.Skip(import + 1).TakeWhile(l => l.StartsWith("  KEEP PlantObjectManagement")).Count());
+            Assert.Equal(4, server.Log.Skip(import + 1).TakeWhile(l => l.StartsWith("  KEEP PlantObjectManagement")).Count());
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            PlantObject condition = new PlantObject();
+            condition.Denom1.SetValue("Pump 1, resealed");
+            IPlantObjectManagement objects = new Weltador.Application.PlantDesignManagement.ServerInterface(new ElredorActivityContext(connection, "")).PlantObjectManagement;
+            Assert.Equal("PUMP-01", objects.QueryPlantObject(condition, new Weltador.Elredor.Data.ElredorQueryOptions(-1, -1))[0].Keya.GetValue());
+            condition = new PlantObject();
+            condition.Keya.SetValue("PUMP-03");
+            Assert.Equal("Pump 3", objects.QueryPlantObject(condition, new Weltador.Elredor.Data.ElredorQueryOptions(-1, -1))[0].Denom1.GetValue());
             Assert.Equal(new[] { "Export", "Export", "Import", "Import" }, HistoryActions());
         }
 
