@@ -71,8 +71,19 @@ namespace Weltador.Tests.Part016
          }
          // The status bar's text after log-on, with the user and server as the program passes them.
          Assert.Equal("Connected as ALICE to http://host/", engine.LoadString("TEXT_STATUS_CONNECT", "ALICE", "http://host/"));
+         // Enumeration names that differ only in case read the one text the compiled resources keep for both.
+         Assert.Equal("Class", engine.GetTermValue("AIBOType.Class"));
+         Assert.Equal("Class", engine.GetTermValue("AIBOType.CLASS"));
+         Assert.Equal("Imported", engine.LoadString("AIBusinessObjectImportState.Imported"));
+         Assert.Equal("Updated", engine.LoadString("AIBusinessObjectImportState.Updated"));
+         Assert.Equal("Error", engine.LoadString("AIBusinessObjectImportState.error"));
          foreach (System.Collections.DictionaryEntry entry in new LanguageGeneral().GetResources().GetResourceSet(System.Globalization.CultureInfo.InvariantCulture, true, true))
-            Assert.False(((string)entry.Value).StartsWith((string)entry.Key), (string)entry.Key);
+         {
+            string key = (string)entry.Key, value = (string)entry.Value;
+            Assert.False(value.StartsWith(key), key);
+            // a text is words, not the identifier it names (menuItemCheckAll, DesignObject, PltName, CLASS, Denom1)
+            Assert.False(value == key.Substring(key.LastIndexOf('.') + 1) && !System.Text.RegularExpressions.Regex.IsMatch(value, "^[A-Z]?[a-z]+$"), key);
+         }
       }
    }
 }

@@ -356,6 +356,10 @@ namespace Weltador.Tests.Part017
 
             // The package validated against the schema; its plant and objects were looked up on the server.
             Assert.DoesNotContain(Environment.NewLine + "Object reference", report);
+            // each type's line names it in words
+            Assert.Contains("Importing 'Class' - 0 rows", report);
+            Assert.Contains("Importing 'Class design part key model' - 0 rows", report);
+            Assert.DoesNotContain("Importing '' ", report);
             Assert.Contains("  QUERY PlantPlantManagement PLT_NAME=P1 -> 1 row(s)", server.Log);
             Assert.Contains("INVOKE alice PlantObjectManagement.GetKeyAValuesForObjects", server.Log);
             Assert.Equal(new[] { "Analyze2", "Analyze2" }, HistoryActions());
