@@ -127,17 +127,14 @@ namespace Weltador.Tests.Part013
                 signIn.AddUser("BRES", "secret");
                 signIn.Grant("BRES", "BrClientBrExecutionServerHandler");
                 app.SetActivityAnswer("UserGrants", "GetActivityGrants", new Dictionary<string, object> { { "Granted", true } });
-                // mono-service leaves its lock file behind after a stop, and refuses to start while it is there.
-                string lockFile = Path.Combine(Path.GetTempPath(), "RenderingServer.lock");
-                if (File.Exists(lockFile) && !Directory.Exists("/proc/" + File.ReadAllText(lockFile).Trim()))
-                    File.Delete(lockFile);
                 // The console runs with its own settings (the service manager stand-in finds the service's exe there).
                 string bin = AppDomain.CurrentDomain.BaseDirectory;
                 AppDomain domain = AppDomain.CreateDomain("console013", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "026_WeltadorApplicationManageExcelRe.exe.config") });
                 try
                 {
                     var run = (ConsoleRun)domain.CreateInstanceAndUnwrap(typeof(ConsoleRun).Assembly.FullName, typeof(ConsoleRun).FullName);
-                    Assert.Equal(new[] { "[Running]", "[Stopped]" }, run.StartAndStop(signIn.Url.TrimEnd('/'), "BRES", "secret"));
+                    // Started again after the stop, which leaves mono-service's lock file behind.
+                    Assert.Equal(new[] { "[Running]", "[Stopped]", "[Running]", "[Stopped]" }, run.StartAndStop(signIn.Url.TrimEnd('/'), "BRES", "secret"));
                 }
                 finally
                 {
@@ -148,7 +145,7 @@ namespace Weltador.Tests.Part013
         }
     }
 
-    /// <summary>Starts the service from the console (logging in), then stops it; gives the status shown after each.</summary>
+    /// <summary>Starts the service from the console (logging in), then stops it, twice; gives the status shown after each.</summary>
     public class ConsoleRun : MarshalByRefObject
     {
         public string[] StartAndStop(string url, string user, string password)
@@ -189,11 +186,14 @@ namespace Weltador.Tests.Part013
                     console.Shown += delegate
                     {
                         timer.Start();
-                        typeof(frmConsole).GetMethod("buttonStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
-                        states.Add(waitFor("[Running]"));
-                        typeof(frmConsole).GetMethod("buttonStop_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+                        for (int run = 0; run < 2; run++)
+                        {
+                            typeof(frmConsole).GetMethod("buttonStart_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+                            states.Add(waitFor("[Running]"));
+                            typeof(frmConsole).GetMethod("buttonStop_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+                            states.Add(waitFor("[Stopped]"));
+                        }
                         timer.Stop();
-                        states.Add(waitFor("[Stopped]"));
                         console.Close();
                     };
                     System.Windows.Forms.Application.Run(console);

@@ -96,6 +96,9 @@ namespace ServiceControl
                 throw new InvalidOperationException("Service " + ServiceName + " is already " + Status + ".");
             }
             string exe = Executable;
+            // mono-service leaves its lock file behind after a stop and won't start while it is there; the lock of a
+            // service that isn't running is stale, and the service manager starts the service whatever a run left.
+            File.Delete(LockFile);
             ProcessStartInfo info = new ProcessStartInfo("mono-service")
             {
                 Arguments = string.Join(" ", new[] { "-l:" + LockFile, "-d:" + Path.GetDirectoryName(exe), exe }.Concat(args ?? new string[0]).Select(Quote)),
