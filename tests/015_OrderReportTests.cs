@@ -5,6 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
+using Weltador.Application.Br.Core;
+using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
+using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.ReportDesigner;
@@ -45,7 +49,7 @@ namespace Weltador.Tests.Part015Order
         [Fact]
         public void OrderedReportRunsOnTheServerWithTheGivenParameters()
         {
-            // The designer's report: the Sales repeater and two parameters, saved and published.
+            // The designer's report: the Sales repeater, three parameters and the sheet's criterion on one, saved and published.
             SalesSource();
             StartWorkbook("excel");
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
@@ -56,6 +60,9 @@ namespace Weltador.Tests.Part015Order
                 DefineParameters parameters = All(pane).OfType<DefineParameters>().Single();
                 DefineParameter(parameters, "YEAR", 2, "2024");
                 DefineParameter(parameters, "DAY", 3, "2024-01-31");
+                DefineParameter(parameters, "MINAMT", 2, "5");
+                BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().Criterias.Rows.Add(
+                    (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", ">= &MINAMT")));
                 Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport);
                 Answering(Ribbon<RibbonButton>("buttonPublish").PerformClick, SalesReport);
 
@@ -83,7 +90,7 @@ namespace Weltador.Tests.Part015Order
 
             // The order reached the server: its parameter values, and the run of the template.
             var server = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc"));
-            Assert.Equal(new[] { "DAY=2024-01-31 00:00:00", "YEAR=2024" }, server.XlrTemplateParamValueSet.ToList().Select(v => v.ParameterName + "=" + v.ParameterValue).OrderBy(v => v).ToArray());
+            Assert.Equal(new[] { "DAY=2024-01-31 00:00:00", "MINAMT=5", "YEAR=2024" }, server.XlrTemplateParamValueSet.ToList().Select(v => v.ParameterName + "=" + v.ParameterValue).OrderBy(v => v).ToArray());
             Assert.Contains(server.XlrReportResultSet.ToList(), r => r.TemplateId == "SALES_V1");
             // ... and its rendering queue, as the execution server (016) takes it: the report handed out
             // with the published template's file and the run's result with the two parameter values.
@@ -99,8 +106,8 @@ namespace Weltador.Tests.Part015Order
                 using (var dsrd = new StreamReader(new System.IO.Compression.GZipStream(new MemoryStream(web.DownloadData(link + "CompressedReportData")), System.IO.Compression.CompressionMode.Decompress)))
                     Assert.Contains("<PARAMETER_NAME>YEAR</PARAMETER_NAME><PARAMETER_VALUE>2024</PARAMETER_VALUE>", dsrd.ReadToEnd());
             }
-            // The ordered workbook shows the result.
-            Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)opened.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
+            // The ordered workbook shows the result: the amounts of at least MINAMT summed (North's 2.5 left out).
+            Assert.Equal(new[] { "North", "10", "South", "7" }, Cells((Excel.Worksheet)opened.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
             File.Delete(opened.FullName);
         }
     }
