@@ -57,7 +57,11 @@ namespace Weltador.Tests.Part015Order
                 ReportDesignPane pane = ShowWindow(window);
                 DesignSalesRepeater(pane);
                 All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Book").PerformClick();
+                // Opening the book's Parameters section offers New in its definition.
+                ReportBookPane book = All(pane).OfType<ReportBookPane>().Single();
+                ((ToolStripButton)typeof(ReportBookPane).GetField("toolStripButtonParameters", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(book)).PerformClick();
                 DefineParameters parameters = All(pane).OfType<DefineParameters>().Single();
+                Assert.True(parameters.Controls.Find("buttonNew", true).Single().Enabled);
                 DefineParameter(parameters, "YEAR", 2, "2024");
                 DefineParameter(parameters, "DAY", 3, "2024-01-31");
                 DefineParameter(parameters, "MINAMT", 2, "5");

@@ -133,6 +133,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 this.UpdateButtonCheckedState(false, true);
                 this.UpdateControlVisibility(false, true, false, false);
+                // The section shows the book's parameters, and its definition's New, when opened.
+                parameters1.DisplayParameters();
             }
         }
 
