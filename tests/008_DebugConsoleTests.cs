@@ -330,8 +330,8 @@ namespace Weltador.Tests.Part008
 
         /// <summary>
         /// The example data page's record commands, pressed in the host's File menu: New and Save
-        /// twice (the grid's cells typed into), Find by name through the host's search dialog, Delete
-        /// and Save, Populate; the rows the page's cursor walks and the server keeps follow. Save as Template
+        /// twice (the grid's cells typed into), Find by name through the host's search dialog, Populate,
+        /// Delete of the row made current in the grid and Save, Populate; the rows the page's cursor walks and the server keeps follow. Save as Template
         /// needs a presentation object the server does not grant: hidden.
         /// </summary>
         [Fact]
@@ -395,6 +395,15 @@ namespace Weltador.Tests.Part008
                 explorer.Invoke((MethodInvoker)delegate { dialog.Controls["NAME"].Text = "Bob"; dialog.AcceptButton.PerformClick(); });
                 Assert.Equal(new[] { "Bob/Rome" }, DebugConsoleTests.WaitFor(walk, rows => rows.Length == 1));
 
+                // Delete takes the row the grid's click made current, the second of the two.
+                click("Populate");
+                Assert.Equal(new[] { "Ann/Oslo", "Bob/Rome" }, DebugConsoleTests.WaitFor(walk, rows => rows.Length == 2));
+                explorer.Invoke((MethodInvoker)delegate
+                {
+                    page.Rows.Position = 0;
+                    page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single().MoveTo(1, 0, true, true, true, false);
+                });
+                DebugConsoleTests.WaitFor(() => (int)explorer.Invoke((Func<int>)delegate { return page.Rows.Position; }), position => position == 1);
                 click("Delete");
                 click("Save");
                 click("Populate");

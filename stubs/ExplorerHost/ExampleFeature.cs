@@ -4,6 +4,7 @@
 // page toolbar: New adds a row, the grid edits it, Save sends the changed rows (ExamplePersons.Save),
 // Delete marks the current row removed, Find asks for a name and queries (ExamplePersons.Query).
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.Data;
@@ -18,10 +19,17 @@ namespace Weltador.Stubs.ExplorerHost
         private readonly ElredorDataGrid grid = new ElredorDataGrid();
         private readonly ExampleCursor rows = new ExampleCursor();
         private readonly ElredorDataSet dataSet = new ElredorDataSet();
-        private readonly ElredorMasterBindingList list = new ElredorMasterBindingList();
+        private readonly IContainer components = new Container();
+        private readonly ElredorMasterBindingList list;
 
         public ExampleFeature()
         {
+            // Built as a framework page's designer builds it: the binding list in the page's container, with the page
+            // as its ContainerControl before EndInit (so that it follows the current row the grid sets), and the grid
+            // initialized (its EndInit loads its row icons).
+            list = new ElredorMasterBindingList(components);
+            ((ISupportInitialize)list).BeginInit();
+            ((ISupportInitialize)grid).BeginInit();
             Name = "ExampleFeature";
             grid.Dock = DockStyle.Fill;
             Controls.Add(grid);
@@ -32,8 +40,18 @@ namespace Weltador.Stubs.ExplorerHost
             adapter.SelectCommand = "IExamplePersons.Query";
             adapter.SaveCommand = "IExamplePersons.Save";
             MainDataAdapter = adapter;
+            list.ContainerControl = this;
             list.DataSet = dataSet;
+            ((ISupportInitialize)list).EndInit();
+            ((ISupportInitialize)grid).EndInit();
             rows.BindingList = list;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>
