@@ -321,7 +321,7 @@ namespace Weltador.Tests.Part015Server
         /// <summary>The cells' values as shown (the stand-in does not calculate the rendered formulas).</summary>
         protected static string[] Cells(Excel.Worksheet sheet, params string[] cells)
         {
-            return cells.Select(cell => (string)Convert.ToString(sheet.Range[cell].Value2).Trim('=', '"')).ToArray();
+            return cells.Select(cell => (string)Convert.ToString(sheet.Range[cell].Value2)).ToArray();
         }
 
         protected static IEnumerable<Control> All(Control control)

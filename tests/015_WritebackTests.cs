@@ -164,7 +164,7 @@ namespace Weltador.Tests.Part015Writeback
         public void ChangedValueIsCollectedAndWrittenBackFromTheWritebackPane()
         {
             Excel.Worksheet sheet = RunReport(dsrdFile);
-            Assert.Equal("South", Convert.ToString(sheet.Range["A3"].Value2).Trim('=', '"'));
+            Assert.Equal("South", Convert.ToString(sheet.Range["A3"].Value2));
 
             using (var host = new Form())
             {

@@ -222,7 +222,8 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Value2
         {
             get { return GetMatrix(c => c == null ? null : c.Value); }
-            set { SetMatrix((object)value, (c, v) => { c.Formula = null; c.Value = Normalize(v); }); }
+            // As in Excel, a text that begins with "=" is entered as a formula.
+            set { Formula = value; }
         }
 
         public dynamic get_Value(object RangeValueDataType = null) { return Value2; }
@@ -232,7 +233,13 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Formula
         {
             get { return GetMatrix(c => c == null ? "" : (object)(c.Formula ?? Convert.ToString(c.Value, CultureInfo.InvariantCulture) ?? "")); }
-            set { SetMatrix((object)value, (c, v) => SetFormula(c, v)); }
+            set
+            {
+                SetMatrix((object)value, (c, v) => SetFormula(c, v));
+                // Excel calculates what was entered: each formula's value, once the whole block is in.
+                var written = areas.Sum(a => (long)a.Rows * a.Cols) <= ws.cells.Count ? AllCells().Select(k => ws.GetCell(k.Item1, k.Item2, false)) : UsedCells().Select(kv => kv.Value);
+                foreach (Cell c in written.ToList()) if (c != null && c.Formula != null) c.Value = FormulaValue.Of(ws, c);
+            }
         }
         public dynamic FormulaLocal { get { return Formula; } set { Formula = value; } }
         public dynamic FormulaR1C1 { get { return Formula; } set { Formula = value; } }
