@@ -188,7 +188,7 @@ namespace Weltador.Stubs.ExcelHost
 
         private static Button NewButton(RibbonControl item)
         {
-            return new Button { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Height = 24, Text = item.Label ?? item.Name };
+            return new Button { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Height = 24, Text = item.Label ?? "" };
         }
 
         /// <summary>Shows a ribbon menu's items (dynamic menus are read when opened).</summary>
@@ -208,7 +208,7 @@ namespace Weltador.Stubs.ExcelHost
                     target.Add(new ToolStripSeparator());
                     continue;
                 }
-                ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Label ?? item.Name) { Enabled = item.Enabled };
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Label ?? "") { Enabled = item.Enabled };
                 if (item is RibbonMenu)
                     AddMenuItems(menuItem.DropDownItems, ((RibbonMenu)item).Items);
                 else if (item is RibbonButton)
@@ -240,7 +240,8 @@ namespace Weltador.Stubs.ExcelHost
                     ((CheckBox)control).Checked = ((RibbonToggleButton)item).Checked;
                 if (item is RibbonCheckBox)
                     ((CheckBox)control).Checked = ((RibbonCheckBox)item).Checked;
-                string label = item.Label ?? item.Name;
+                // A control without a label shows none, as a group does.
+                string label = item.Label ?? "";
                 if (item is RibbonButton || item is RibbonToggleButton || item is RibbonCheckBox)
                     control.Text = label;
                 if (item is RibbonComboBox && !control.Focused)
@@ -312,9 +313,15 @@ namespace Weltador.Stubs.ExcelHost
                         continue;
                     for (int column = used.Column; column < used.Column + used.Columns.Count && column <= columns; column++)
                     {
-                        sheetGrid.Rows[row - 1].Cells[column - 1].Value = Convert.ToString(((Excel.Range)active.Cells[row, column]).Text);
+                        // A formula the stand-in has no value for (a function of an add-in) shows what was typed (Excel: its formula bar).
+                        Excel.Range cell = (Excel.Range)active.Cells[row, column];
+                        sheetGrid.Rows[row - 1].Cells[column - 1].Value = cell.Value2 == null && cell.HasFormula == true ? Convert.ToString(cell.Formula) : Convert.ToString(cell.Text);
                     }
                 }
+                // The active cell stays where it is, as in Excel.
+                Excel.Range activeCell = excel.ActiveCell;
+                if (activeCell != null && activeCell.Worksheet == active && activeCell.Row <= rows && activeCell.Column <= columns)
+                    sheetGrid.CurrentCell = sheetGrid.Rows[activeCell.Row - 1].Cells[activeCell.Column - 1];
             }
             finally
             {
