@@ -131,11 +131,13 @@ namespace Weltador.Tests.Part009
             var messages = new List<string>();
             bool refused = false, signedIn = false;
             SessionTokens tokens = null;
+            Weltador.Application.Br.Authenticator.Interfaces.ISessionContext session = null;
 
             ShowAndSignIn(signIn.Url, (form, emptyRefused, authenticated) =>
             {
                 refused = emptyRefused;
                 signedIn = authenticated;
+                session = form.SessionContext;
                 tokens = form.SessionContext?.GetSessionTokens() as SessionTokens;
             }, messages);
 
@@ -145,6 +147,13 @@ namespace Weltador.Tests.Part009
             Assert.False(string.IsNullOrEmpty(tokens.AccessToken));
             Assert.False(string.IsNullOrEmpty(tokens.RefreshToken));
             Assert.True(tokens.AccessTokenExpireTime > DateTime.Now);
+
+            // Once the access token's lifetime is over, the next server call gets a refreshed one.
+            string first = tokens.AccessToken;
+            tokens.AccessTokenExpireTime = DateTime.Now;
+            var refresh = System.Threading.Tasks.Task.Run(() => session.AuthenticationService.GetOpenIdAccessToken());
+            Assert.True(refresh.Wait(TimeSpan.FromSeconds(30)), "the refresh did not finish");
+            Assert.NotEqual(first, refresh.Result);
         }
         [Fact]
         public void SignsInWithWhatTheUserTypesAtTheSignInPageAfterAWrongPassword()

@@ -713,13 +713,14 @@ namespace Weltador.Application.Br.Authenticator.Interactive
         /// </summary>
         public bool InvokeAsync<TResult>(Func<TResult> callback, object currentDispatcher)
         {
-            ((System.Windows.Threading.Dispatcher)currentDispatcher).InvokeAsync(callback);
+            ((System.Windows.Threading.Dispatcher)currentDispatcher).BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, callback);
             return true;
         }
 
         public void BeginInvokeShutdown(object currentDispatcher)
         {
-            ((System.Windows.Threading.Dispatcher)currentDispatcher).BeginInvokeShutdown(System.Windows.Threading.DispatcherPriority.Normal);
+            var dispatcher = (System.Windows.Threading.Dispatcher)currentDispatcher;
+            dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, (Action)dispatcher.InvokeShutdown);
         }
 
         /// <summary>
