@@ -169,22 +169,22 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          // mFilterCriteriaTabs. Other location types leave the selection unchanged.
          if (location.Type == LocationType.CriteriaSheet)
          {
-            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 1;
+            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 0;
             // Only criteria grid locations are passed on, so focus can reach the item inside the
             // grid.
             this.mFilterCriteriaTabs.SetFocus(location);
          }
          else if (location.Type == LocationType.SheetSlicers)
          {
-            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 2;
+            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 4;
          }
          else if (location.Type == LocationType.RepeaterSheet)
          {
-            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 3;
+            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 2;
          }
          else if (location.Type == LocationType.SheetOptions)
          {
-            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 4;
+            this.mFilterCriteriaTabs.TabControl.SelectedIndex = 3;
          }
       }
 
@@ -202,8 +202,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
       private void mFilterCriteriaTabs_TabIndexChanged(object sender, EventArgs e)
       {
-         // Slicer info is reloaded from the current sheet only when index 5 is selected.
-         if (this.mFilterCriteriaTabs.TabControl.SelectedIndex == 5)
+         // Slicer info is reloaded from the current sheet only when the Sheet Slicer tab (4) is selected.
+         if (this.mFilterCriteriaTabs.TabControl.SelectedIndex == 4)
          {
             this.sheetSlicer.SetSheetSlicerInfo(BrStateUtil.CurrentReportSheet);
          }
