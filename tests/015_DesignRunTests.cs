@@ -77,3 +77,67 @@ namespace Weltador.Tests.Part015Design
         }
     }
 }
+
+namespace Weltador.Tests.Part015Shortcuts
+{
+    /// <summary>The ribbon's Shortcuts group opens the sheet pane's tabs (a run of its own, as above).</summary>
+    public class ShortcutsTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
+    {
+        public ShortcutsTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void ShortcutsOpenTheSheetPanesTabsAndItsSlicerTabListsTheRepeatedItems()
+        {
+            SalesSource();
+            StartWorkbook("excel");
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                DesignSalesRepeater(ShowWindow(window));
+                var tabs = ((Weltador.Application.ExcelReporter.CommonControls.FilterCriteriaTabs)ReportController.DesignPane.ReportSheetPane.Controls.Find("mFilterCriteriaTabs", true).Single()).TabControl;
+                var opened = new List<string>();
+                foreach (string shortcut in new[] { "buttonSheetRepeaters", "buttonSheetCriteria", "buttonSheetSlicers" })
+                {
+                    Answering(Ribbon<RibbonButton>(shortcut).PerformClick);
+                    opened.Add(tabs.SelectedTab.Text);
+                }
+                Assert.Equal(new[] { "Sheet Repeater", "Criteria", "Sheet Slicer" }, opened);
+                // The slicer tab offers the dimension item the repeater made since the sheet was activated.
+                var items = (CheckedListBox)tabs.SelectedTab.Controls.Find("checkedListBoxItems", true).Single();
+                Assert.Equal(new[] { "Region-Region" }, items.Items.Cast<object>().Select(i => i.ToString()));
+            }
+        }
+    }
+}
+
+namespace Weltador.Tests.Part015DesignRows
+{
+    /// <summary>Design rows made in the pane (a run of its own, as above).</summary>
+    public class DesignRowsTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
+    {
+        public DesignRowsTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void TwoRepeaterRowsGetTheirOwnNamesAndTheReportRuns()
+        {
+            SalesSource();
+            StartWorkbook("excel");
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                ReportDesignPane pane = ShowWindow(window);
+                Excel.Worksheet sheet = DesignSalesRepeater(pane);
+                sheet.Range["A4"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
+                customization.RaiseSheetChange(sheet, sheet.Range["A4"]);
+                Select(sheet, sheet.Range["A4"].EntireRow);
+                Answering(((Button)pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single()).PerformClick);
+
+                var rows = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().DesignSectionRows.DesignRows;
+                Assert.Equal(new[] { "Row #1", "Row #2" }, rows.Select(r => r.Name).OrderBy(n => n));
+                Assert.DoesNotContain(Answering(Ribbon<RibbonButton>("buttonRun").PerformClick), s => s.StartsWith("Message"));
+            }
+        }
+    }
+}
