@@ -36,6 +36,17 @@ namespace Weltador.Tests.Part015Design
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 DesignSalesRepeater(ShowWindow(window));
+                // The ribbon's Shortcuts group opens the sheet pane's tabs; its slicer tab offers the item the repeater made.
+                var tabs = ((Weltador.Application.ExcelReporter.CommonControls.FilterCriteriaTabs)ReportController.DesignPane.ReportSheetPane.Controls.Find("mFilterCriteriaTabs", true).Single()).TabControl;
+                var opened = new List<string>();
+                foreach (string shortcut in new[] { "buttonSheetRepeaters", "buttonSheetCriteria", "buttonSheetSlicers" })
+                {
+                    Answering(Ribbon<RibbonButton>(shortcut).PerformClick);
+                    opened.Add(tabs.SelectedTab.Text);
+                }
+                Assert.Equal(new[] { "Sheet Repeater", "Criteria", "Sheet Slicer" }, opened);
+                var items = (CheckedListBox)tabs.SelectedTab.Controls.Find("checkedListBoxItems", true).Single();
+                Assert.Equal(new[] { "Region-Region" }, items.Items.Cast<object>().Select(i => i.ToString()));
 
                 // The debug options: the request and response shown in the debug console.
                 Answering(Ribbon<RibbonButton>("buttonSettings").PerformClick, form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
@@ -73,39 +84,6 @@ namespace Weltador.Tests.Part015Design
                 seen = Answering(() => Ribbon<RibbonButton>("buttonRefreshIs").PerformClick());
                 Assert.Equal(new[] { "MessageBoxForm: The information sources have been refreshed. " }, seen);
                 Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrFactMapItemSet"));
-            }
-        }
-    }
-}
-
-namespace Weltador.Tests.Part015Shortcuts
-{
-    /// <summary>The ribbon's Shortcuts group opens the sheet pane's tabs (a run of its own, as above).</summary>
-    public class ShortcutsTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
-    {
-        public ShortcutsTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
-        {
-        }
-
-        [Fact]
-        public void ShortcutsOpenTheSheetPanesTabsAndItsSlicerTabListsTheRepeatedItems()
-        {
-            SalesSource();
-            StartWorkbook("excel");
-            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
-            {
-                DesignSalesRepeater(ShowWindow(window));
-                var tabs = ((Weltador.Application.ExcelReporter.CommonControls.FilterCriteriaTabs)ReportController.DesignPane.ReportSheetPane.Controls.Find("mFilterCriteriaTabs", true).Single()).TabControl;
-                var opened = new List<string>();
-                foreach (string shortcut in new[] { "buttonSheetRepeaters", "buttonSheetCriteria", "buttonSheetSlicers" })
-                {
-                    Answering(Ribbon<RibbonButton>(shortcut).PerformClick);
-                    opened.Add(tabs.SelectedTab.Text);
-                }
-                Assert.Equal(new[] { "Sheet Repeater", "Criteria", "Sheet Slicer" }, opened);
-                // The slicer tab offers the dimension item the repeater made since the sheet was activated.
-                var items = (CheckedListBox)tabs.SelectedTab.Controls.Find("checkedListBoxItems", true).Single();
-                Assert.Equal(new[] { "Region-Region" }, items.Items.Cast<object>().Select(i => i.ToString()));
             }
         }
     }
