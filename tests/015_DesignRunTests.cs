@@ -36,6 +36,17 @@ namespace Weltador.Tests.Part015Design
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 DesignSalesRepeater(ShowWindow(window));
+                // The ribbon's Shortcuts group opens the sheet pane's tabs; its slicer tab offers the item the repeater made.
+                var tabs = ((Weltador.Application.ExcelReporter.CommonControls.FilterCriteriaTabs)ReportController.DesignPane.ReportSheetPane.Controls.Find("mFilterCriteriaTabs", true).Single()).TabControl;
+                var opened = new List<string>();
+                foreach (string shortcut in new[] { "buttonSheetRepeaters", "buttonSheetCriteria", "buttonSheetSlicers" })
+                {
+                    Answering(Ribbon<RibbonButton>(shortcut).PerformClick);
+                    opened.Add(tabs.SelectedTab.Text);
+                }
+                Assert.Equal(new[] { "Sheet Repeater", "Criteria", "Sheet Slicer" }, opened);
+                var items = (CheckedListBox)tabs.SelectedTab.Controls.Find("checkedListBoxItems", true).Single();
+                Assert.Equal(new[] { "Region-Region" }, items.Items.Cast<object>().Select(i => i.ToString()));
 
                 // The debug options: the request and response shown in the debug console.
                 Answering(Ribbon<RibbonButton>("buttonSettings").PerformClick, form => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
@@ -73,6 +84,37 @@ namespace Weltador.Tests.Part015Design
                 seen = Answering(() => Ribbon<RibbonButton>("buttonRefreshIs").PerformClick());
                 Assert.Equal(new[] { "MessageBoxForm: The information sources have been refreshed. " }, seen);
                 Assert.Contains(fixture.Server.Log.Skip(logged), l => l.Contains("XlrFactMapItemSet"));
+            }
+        }
+    }
+}
+
+namespace Weltador.Tests.Part015DesignRows
+{
+    /// <summary>Design rows made in the pane (a run of its own, as above).</summary>
+    public class DesignRowsTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
+    {
+        public DesignRowsTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void TwoRepeaterRowsGetTheirOwnNamesAndTheReportRuns()
+        {
+            SalesSource();
+            StartWorkbook("excel");
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                ReportDesignPane pane = ShowWindow(window);
+                Excel.Worksheet sheet = DesignSalesRepeater(pane);
+                sheet.Range["A4"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
+                customization.RaiseSheetChange(sheet, sheet.Range["A4"]);
+                Select(sheet, sheet.Range["A4"].EntireRow);
+                Answering(((Button)pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single()).PerformClick);
+
+                var rows = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().DesignSectionRows.DesignRows;
+                Assert.Equal(new[] { "Row #1", "Row #2" }, rows.Select(r => r.Name).OrderBy(n => n));
+                Assert.DoesNotContain(Answering(Ribbon<RibbonButton>("buttonRun").PerformClick), s => s.StartsWith("Message"));
             }
         }
     }
