@@ -67,9 +67,10 @@ namespace Weltador.Tests.Part013
         /// <summary>
         /// The designer's part: a template T1.xlsx whose sheet Report repeats REGION with its AMOUNT on
         /// line 2, published as the workbook client publishes it (in execute mode, the design sheet shown;
-        /// after a run, the executed sheet shown and the design in its very hidden twin).
+        /// after a run, the executed sheet shown and the design in its very hidden twin), with the
+        /// sheet's criterion on criterionField where one is given.
         /// </summary>
-        private string CreateTemplate(bool afterRun)
+        private string CreateTemplate(bool afterRun, string criterionField)
         {
             string path = Path.Combine(dir, "T1.xlsx");
             using (var doc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
@@ -121,6 +122,10 @@ namespace Weltador.Tests.Part013
                 sheet.DesignSectionRows.Add(designRow);
                 designRow.Repeaters[0].Field = region;
                 sheet.DesignSectionRows.Calc();
+                if (criterionField != null)
+                {
+                    sheet.Criterias.Rows.Add((ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs(criterionField, "5")));
+                }
                 if (afterRun)
                 {
                     IExcelWorksheet twin = BrDesignTemplate.Instance.GetHiddenSheet(sheet);
@@ -206,11 +211,12 @@ namespace Weltador.Tests.Part013
 
         /// <summary>
         /// Queues report R1 (template T1 and its result) on the stand-ins, runs the service from
-        /// serviceExe until the rendered workbook is saved back, stops it and returns that workbook.
+        /// serviceExe until the rendered workbook is saved back (or the template's design errors are
+        /// logged), stops it and returns that workbook.
         /// </summary>
-        private byte[] RenderQueuedReport(string serviceExe, bool afterRun = false)
+        private byte[] RenderQueuedReport(string serviceExe, bool afterRun = false, string criterionField = null)
         {
-            byte[] template = File.ReadAllBytes(CreateTemplate(afterRun));
+            byte[] template = File.ReadAllBytes(CreateTemplate(afterRun, criterionField));
             using (AppServer app = AppServer.Start(0))
             using (SignInServer signIn = SignInServer.Start(0, "weltador", app.Url))
             {
@@ -243,6 +249,7 @@ namespace Weltador.Tests.Part013
                 {
                     Assert.True(WaitFor(() =>
                     {
+                        if (EventLogText().Contains(" has design errors")) return true;
                         var response = http.GetAsync("ExcelReportArchiveSet" + key + "/ReportFile").Result;
                         if (response.StatusCode != System.Net.HttpStatusCode.OK) return false;
                         rendered = response.Content.ReadAsByteArrayAsync().Result;
@@ -279,6 +286,14 @@ namespace Weltador.Tests.Part013
             Assert.Equal("12.5", cells["B2"]);
             Assert.Equal("\"South\"", cells["A3"]);
             Assert.Equal("7", cells["B3"]);
+        }
+
+        [Fact]
+        public void ServiceLogsATemplatesDesignErrorInWordsWithItsValues()
+        {
+            // The sheet's criterion names a field that the template's information source lacks.
+            RenderQueuedReport(exe, criterionField: "SALES.NOSUCH");
+            Assert.Contains("The field 'SALES.NOSUCH' does not exist in the information source 'Sales'.", EventLogText());
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new NameResourceManager();
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Weltador.Application.Br.Bres.Ooxml.OoxmlAddin.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
