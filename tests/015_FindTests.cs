@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.UiHelpers;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
@@ -13,7 +14,10 @@ using Xunit;
 // a run of its own (build.sh runs one process per namespace): the report context is static
 namespace Weltador.Tests.Part015Find
 {
-    /// <summary>The ribbon's Find on a designed report: every cell and criterion that uses the item is listed.</summary>
+    /// <summary>
+    /// The ribbon's Find on a designed report: every cell and criterion that uses the item is listed,
+    /// each at its sheet and design row.
+    /// </summary>
     public class FindTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
     {
         public FindTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
@@ -21,16 +25,20 @@ namespace Weltador.Tests.Part015Find
         }
 
         [Fact]
-        public void FindListsTheCellAndTheSheetCriterionUsingTheItem()
+        public void FindListsTheCellAndTheCriteriaUsingTheItemAtTheirSheetAndDesignRow()
         {
             SalesSource();
             StartWorkbook("excel");
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 DesignSalesRepeater(ShowWindow(window));
-                // The sheet's criterion on the amount, as the sheet pane writes it.
-                BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().Criterias.Rows.Add(
+                // The sheet's and the repeater row's criteria on the amount, as the panes write them.
+                IReportSheet sheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single();
+                sheet.Criterias.Rows.Add(
                     (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", "> 5")));
+                IDesignRow designRow = sheet.DesignSectionRows.DesignRows.Single();
+                designRow.Criterias.Rows.Add(
+                    (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", "< 20")));
 
                 // The window is Excel's main window, the owner of the dialog.
                 fixture.Excel.Hwnd = window.Handle.ToInt32();
@@ -39,9 +47,12 @@ namespace Weltador.Tests.Part015Find
                 find.Controls.Find("textBoxDataItem", true).Single().Text = "SALES.AMOUNT";
                 ((Button)find.Controls.Find("buttonFind", true).Single()).PerformClick();
 
-                Assert.Equal(new[] { LocationType.DisplayItem, LocationType.CriteriaSheet }, ReportController.SearchResultItems.Select(r => r.LocationType).ToArray());
+                Assert.Equal(new[] { LocationType.DisplayItem, LocationType.CriteriaSheet, LocationType.CriteriaDesignRow }, ReportController.SearchResultItems.Select(r => r.LocationType).ToArray());
                 Assert.Equal(new[] { 2, 2 }, new[] { ReportController.SearchResultItems[0].Location.RowIndex, ReportController.SearchResultItems[0].Location.ColIndex });
-                Assert.Equal(2, ((DataGridView)find.Controls.Find("dataGridViewResultTable", true).Single()).Rows.Count);
+                // The Location column names the sheet of each hit and the design row of the row's criterion.
+                Assert.NotEmpty(designRow.Name);
+                Assert.Equal(new[] { "Sheet1!B2", "Sheet1", "Sheet1: Design Row: " + designRow.Name },
+                    ((DataGridView)find.Controls.Find("dataGridViewResultTable", true).Single()).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value).ToArray());
                 find.Close();
             }
         }

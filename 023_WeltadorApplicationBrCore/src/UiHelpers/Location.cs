@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Util;
 
@@ -46,9 +47,33 @@ namespace Weltador.Application.Br.Core.UiHelpers
 
         public string ParameterId { get; set; } = string.Empty;
 
-        public string SheetName { get; set; } = string.Empty;
+        private string sheetName;
 
-        public string DesignRowName { get; set; } = string.Empty;
+        private string designRowName;
+
+        /// <summary>
+        /// The name given, else the name of Sheet, which is what the scans and validations set.
+        /// </summary>
+        public string SheetName
+        {
+            get { return sheetName ?? Sheet?.SheetName ?? string.Empty; }
+            set { sheetName = value; }
+        }
+
+        /// <summary>
+        /// The name given, else the name of Sheet's design row DesignRow or design column
+        /// DesignCol (both index their section's design rows), which is what the scans set.
+        /// </summary>
+        public string DesignRowName
+        {
+            get { return designRowName ?? NameOf(Sheet?.DesignSectionRows, DesignRow) ?? NameOf(Sheet?.DesignSectionColumns, DesignCol) ?? string.Empty; }
+            set { designRowName = value; }
+        }
+
+        private static string NameOf(IDesignSectionRoot section, int index)
+        {
+            return section != null && index >= 0 && index < section.DesignRows.Count ? section.DesignRows[index].Name : null;
+        }
 
         public string PivotName { get; set; } = string.Empty;
 
