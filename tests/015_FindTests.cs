@@ -16,7 +16,8 @@ namespace Weltador.Tests.Part015Find
 {
     /// <summary>
     /// The ribbon's Find on a designed report: every cell and criterion that uses the item is listed,
-    /// each at its sheet and design row.
+    /// each at its sheet and design row; after a Replace, a Find for the new item lists the replaced
+    /// criteria too.
     /// </summary>
     public class FindTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
     {
@@ -42,10 +43,7 @@ namespace Weltador.Tests.Part015Find
 
                 // The window is Excel's main window, the owner of the dialog.
                 fixture.Excel.Hwnd = window.Handle.ToInt32();
-                Ribbon<RibbonButton>("buttonFindSub").PerformClick();
-                FindDialog find = System.Windows.Forms.Application.OpenForms.OfType<FindDialog>().Single();
-                find.Controls.Find("textBoxDataItem", true).Single().Text = "SALES.AMOUNT";
-                ((Button)find.Controls.Find("buttonFind", true).Single()).PerformClick();
+                FindDialog find = Find("buttonFindSub", "SALES.AMOUNT");
 
                 Assert.Equal(new[] { LocationType.DisplayItem, LocationType.CriteriaSheet, LocationType.CriteriaDesignRow }, ReportController.SearchResultItems.Select(r => r.LocationType).ToArray());
                 Assert.Equal(new[] { 2, 2 }, new[] { ReportController.SearchResultItems[0].Location.RowIndex, ReportController.SearchResultItems[0].Location.ColIndex });
@@ -54,7 +52,28 @@ namespace Weltador.Tests.Part015Find
                 Assert.Equal(new[] { "Sheet1!B2", "Sheet1", "Sheet1: Design Row: " + designRow.Name },
                     ((DataGridView)find.Controls.Find("dataGridViewResultTable", true).Single()).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[3].Value).ToArray());
                 find.Close();
+
+                // The amount replaced by the region (whose text value '> 5' no longer parses) everywhere.
+                FindDialog replace = Find("buttonReplace", "SALES.AMOUNT");
+                replace.Tag = "answered";
+                replace.Controls.Find("textBoxDataItemReplaceWith", true).Single().Text = "REGION.NAME";
+                Answering(() => ((Button)replace.Controls.Find("buttonReplace", true).Single()).PerformClick());
+                replace.Close();
+                find = Find("buttonFindSub", "REGION.NAME");
+                Assert.Equal(new[] { LocationType.DisplayItem, LocationType.DisplayItem, LocationType.CriteriaSheet, LocationType.CriteriaDesignRow, LocationType.RepeaterRow },
+                    ReportController.SearchResultItems.Select(r => r.LocationType).ToArray());
+                find.Close();
             }
+        }
+
+        /// <summary>Opens the dialog with the ribbon's button and finds the item in it.</summary>
+        private FindDialog Find(string ribbonButton, string item)
+        {
+            Ribbon<RibbonButton>(ribbonButton).PerformClick();
+            FindDialog find = System.Windows.Forms.Application.OpenForms.OfType<FindDialog>().Single();
+            find.Controls.Find("textBoxDataItem", true).Single().Text = item;
+            ((Button)find.Controls.Find("buttonFind", true).Single()).PerformClick();
+            return find;
         }
     }
 }

@@ -85,19 +85,20 @@ namespace Weltador.Application.Br.Generation
       }
 
       /// <summary>
-      /// A row that fails ParseSafe is skipped in both search and collection mode. In collection
-      /// mode fact items record the grandparent id of the item, and other items go into
-      /// dimensionList once each.
+      /// A search matches a row by its field name, as Replace and Remove do, also where its value
+      /// does not parse for that field (a criterion whose item was replaced by one of another
+      /// type); collection mode skips a row that fails ParseSafe. In collection mode fact items
+      /// record the grandparent id of the item, and other items go into dimensionList once each.
       /// </summary>
       public static void AddUsedFactMap(Hashtable usedFactMaps, ArrayList dimensionList, ICriteriaRow criteriaRow, bool searchItem, string itemId, Location loc)
       {
-          if (criteriaRow.ParseSafe())
+          if (searchItem || criteriaRow.ParseSafe())
           {
               if (searchItem)
               {
-                  // StringUtil.AnyValue as itemId matches every parsed row, so a search with it
-                  // lists each criteria row.
-                  if (criteriaRow.Item.Id == itemId || StringUtil.AnyValue.Equals(itemId))
+                  // StringUtil.AnyValue as itemId matches every row, so a search with it lists
+                  // each criteria row.
+                  if (criteriaRow.RawFieldName == itemId || StringUtil.AnyValue.Equals(itemId))
                   {
                       //Saves this location in order to be able to go to:
                       ResultItem resItem = new ResultItem(Instance.SearchResultItems.Count + 1, loc, loc.Type);
