@@ -140,6 +140,28 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { "P-9", "P-2" }, Column(grid, 0));
         }
 
+        /// <summary>
+        /// A row removed from the list while the editor is open on a row below it: the editor's row
+        /// index no longer points at its row, so the editor goes, and the next key does not look it up.
+        /// </summary>
+        [Fact]
+        public void ARowRemovedAboveTheEditorTakesTheEditorAlongAndKeysStillWork()
+        {
+            ElredorDataTable table = Parts("P-1:3", "P-2:5");
+            ElredorDataGrid grid = Show(table);
+            grid.MoveTo(1, 0, true, true, true, false);
+            System.Windows.Forms.Application.DoEvents();
+            Assert.True(grid.CurrentGrid.Columns[0].Editor.Control.Visible);
+
+            table.Rows.Remove(table.Rows.Cast<ElredorDataRow>().First());
+            Message keyUp = Message.Create(grid.Handle, 0x0101, (IntPtr)(int)Keys.Escape, IntPtr.Zero);   // WM_KEYUP
+            typeof(ElredorDataGrid).GetMethod("ProcessKeyPreview", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { keyUp });
+
+            Assert.False(grid.CurrentGrid.Columns[0].Editor.Control.Visible);
+            Assert.Equal(new[] { "P-2" }, Column(grid, 0));
+        }
+
         [Fact]
         public void SavesItsLayoutAsAProfileAndAnotherGridReloadsIt()
         {

@@ -1460,14 +1460,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			if (this.init)
 			{	
 				ElredorDataGridRow row = (ElredorDataGridRow)value;
-				// If the editor is open on this row, it is detached before the row leaves. This
-				// stops it from writing back into a row that has been removed.
-				if (grid.editor != null && grid.editor.Visible && grid.editor.Row == row)
-				{
-					grid.editor.row = -1;
-					grid.editor.Visible = false;
-					grid.editor = null;
-				}
+				ElredorDataGridRow editRow = grid.editor != null && grid.editor.Visible ? grid.editor.Row : null;
 				endUpdate = false;
 				dirty = true;
 				// The height is subtracted only for visible rows, which mirrors OnInsert adding
@@ -1476,6 +1469,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				{
 					visibleHeight -= row.height;
 					visibleRows.Remove(row);
+				}
+				// If the editor is open on this row, or on a row below it whose visible index now
+				// points elsewhere, it is detached. This stops it from writing back into (or
+				// looking up) a row that is not there.
+				if (editRow != null && (editRow == row || GetRowAtVisibleIndex(grid.editor.row) != editRow))
+				{
+					grid.editor.row = -1;
+					grid.editor.Visible = false;
+					grid.editor = null;
 				}
 				grid.errors.Remove(row);
                 if (_ItemChange != null)
