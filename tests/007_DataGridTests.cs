@@ -162,6 +162,39 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { "P-2" }, Column(grid, 0));
         }
 
+        /// <summary>
+        /// Merge-cell grouping by a column that is not the first in storage (Qty, with Part
+        /// hidden): equal cells are drawn as one and a click on a row selects it; Clear all
+        /// leaves the grouped column shown, also when the layout is applied again.
+        /// </summary>
+        [Fact]
+        public void MergeCellGroupingByTheSecondColumnMergesEqualCellsAndClearingKeepsItShown()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
+            grid.CurrentGrid.Columns[0].DefaultVisible = false;
+            grid.GridType = ElredorDataGridType.MergeCellGroupType;
+            grid.GroupingColumns = "QTY";
+            grid.CurrentGrid.Rows.RefreshGroups(true);
+            grid.Refresh();
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(new[] { "3", "3", "5" }, Column(grid, 1));
+            System.Reflection.PropertyInfo bottom = typeof(ElredorDataGridCell).GetProperty("_GroupBottomMark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Func<int, bool> groupEnds = row => (bool)bottom.GetValue(grid.CurrentGrid.Rows[row].Cells[1]);
+            Assert.Equal(new[] { false, true, true }, new[] { groupEnds(0), groupEnds(1), groupEnds(2) });
+
+            grid.MoveTo(1, 0, true, true, true, false);
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Empty(uiErrors);
+            Assert.True(grid.CurrentGrid.Rows[1].Cells[1].Selected);
+
+            grid.GroupingColumns = "";
+            grid.CurrentGrid.Rows.RefreshGroups(true);
+            grid.UserProfileEditable = grid.UserProfileEditable;
+            ElredorDataGridDisplayingColumns shown = grid.CurrentGrid.DisplayingColumns;
+            Assert.Equal(new[] { "QTY" }, Enumerable.Range(0, shown.Count).Select(i => shown[i].AttributeName).ToArray());
+        }
+
         [Fact]
         public void SavesItsLayoutAsAProfileAndAnotherGridReloadsIt()
         {

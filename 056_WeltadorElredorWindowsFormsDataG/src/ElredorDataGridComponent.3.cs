@@ -781,7 +781,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 				if (nextRow != null)
 				{
-					bool cellTextCompare = cell.Text.Equals(nextRow.cells[j].Text);
+					bool cellTextCompare = cell.Text.Equals(nextRow.cells[(long)j].Text);
 					// Cells merge with the next row only when both rows are in the same group, the
 					// texts match and dgGroupChangingFromNext is not set.
 					bDrawCell = !dgGroupChangingFromNext && (dgRow.groupIndex == nextRow.groupIndex) ? !cellTextCompare : true;

@@ -197,15 +197,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private GroupNode GetGroupNode(int column, ElredorDataGridRow row)
         {
             ElredorDataGridCellCollection cells = row.cells;
-            // Reads cells by position 0..count-1 here, while Add keys by
-            // defaultColumns[column].index, so both must refer to the same cells.
-            GroupNode nodeTemp = this[((ElredorDataGridCell)cells[0]).Text];
+            // Reads the grouped columns' cells as Add keys them, by defaultColumns[column].index.
+            GroupNode nodeTemp = this[((ElredorDataGridCell)cells[defaultColumns[0].index]).Text];
             if (column > 0)
             {
                 int count = defaultColumns.columns.properties.groupedColumns.Count;
                 for (int i = 1; i < count; i++)
                 {
-                    nodeTemp = (GroupNode)nodeTemp.Nodes[((ElredorDataGridCell)cells[i]).Text];
+                    nodeTemp = (GroupNode)nodeTemp.Nodes[((ElredorDataGridCell)cells[defaultColumns[i].index]).Text];
                     if (i == column)
                         break;
                 }
