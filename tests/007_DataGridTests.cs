@@ -195,6 +195,50 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { "QTY" }, Enumerable.Range(0, shown.Count).Select(i => shown[i].AttributeName).ToArray());
         }
 
+        /// <summary>
+        /// (Custom...) on the Part column twice: the first dialog's condition filters the rows,
+        /// the second lists that condition, and Remove + OK takes the filter off.
+        /// </summary>
+        [Fact]
+        public void CustomFilterDialogListsTheFilterInEffectAndRemoveTakesItOff()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 0);
+            Type filterType = typeof(ElredorDataGrid).Assembly.GetType("Weltador.Elredor.Windows.Forms.DataGrid.Filter");
+            System.Reflection.MethodInfo select = typeof(ElredorDataGrid).GetMethod("FilterSelected", inside, null, new[] { typeof(bool), filterType }, null);
+            List<string> listed = new List<string>();
+            Action<Action<Form, ElredorDataGrid>> custom = inDialog =>
+            {
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ValueRangeEditorFrm" && f.Visible);
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    inDialog(dialog, (ElredorDataGrid)dialog.GetType().GetField("grid", inside).GetValue(dialog));
+                    dialog.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                select.Invoke(grid, new[] { false, Activator.CreateInstance(filterType, "Part_no", "(Custom...)", ",") });
+            };
+
+            custom((dialog, conditions) => dialog.GetType().GetProperty("XmlCondition").SetValue(dialog,
+                "<T CS=\"false\"><R><D>Contains</D><D>P-2</D><D>False</D><D>True</D><D></D></R></T>"));
+            Assert.Equal(new[] { "P-2" }, Column(grid, 0));
+
+            custom((dialog, conditions) =>
+            {
+                listed.AddRange(Column(conditions, 1));
+                conditions.CurrentGrid.Rows[0].Selected = true;
+                ((Button)dialog.GetType().GetField("btnRemove", inside).GetValue(dialog)).PerformClick();
+            });
+            Assert.Empty(uiErrors);
+            Assert.Equal(new[] { "P-2" }, listed);
+            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0).OrderBy(p => p).ToArray());
+        }
+
         [Fact]
         public void SavesItsLayoutAsAProfileAndAnotherGridReloadsIt()
         {

@@ -522,6 +522,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             base.OnLoad(e);
             if (column != null)
             {
+                // The range in effect is listed, so that it can be changed or removed.
+                XmlCondition = valueRange.RangeCondition;
                 if (valueRange.savedNames.Count > 0)
                 {
                     for (int i = 0; i < valueRange.savedNames.Count; i++)

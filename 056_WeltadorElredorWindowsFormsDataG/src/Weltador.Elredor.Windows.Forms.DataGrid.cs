@@ -390,6 +390,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 				Invalidate(false);
 			}
+			else if (!bringToTop)
+			{
+				// A custom filter left without conditions filters nothing: its rows are shown again.
+				for (int i = 0; i < rowsCount; ++i)
+					((ElredorDataGridRow)rows[i]).Visible = true;
+				Invalidate(false);
+			}
 		}
 
 		internal void FilterSelected(bool setCustomFilterOnly, Filter filter)
