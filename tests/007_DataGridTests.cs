@@ -190,6 +190,8 @@ namespace Weltador.Tests.Part007
 
             grid.GroupingColumns = "";
             grid.CurrentGrid.Rows.RefreshGroups(true);
+            Assert.True(grid.CurrentGrid.Columns[1].DefaultVisible);
+            Assert.Contains("<InvisibleColumns>Part_no\t", grid.UserProfileEditable);
             grid.UserProfileEditable = grid.UserProfileEditable;
             ElredorDataGridDisplayingColumns shown = grid.CurrentGrid.DisplayingColumns;
             Assert.Equal(new[] { "QTY" }, Enumerable.Range(0, shown.Count).Select(i => shown[i].AttributeName).ToArray());

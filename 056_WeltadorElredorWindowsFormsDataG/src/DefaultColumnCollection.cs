@@ -153,6 +153,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				this.Clear();
 				for(int i=0;i<source.Count;i++) 
 				{
+					// Clear marked every column not shown; the ones loaded back are shown.
+					((ElredorDataGridColumn)source[i]).defaultVisible = true;
 					List.Add(source[i]);
 				}
 			}
