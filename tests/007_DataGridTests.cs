@@ -140,6 +140,107 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { "P-9", "P-2" }, Column(grid, 0));
         }
 
+        /// <summary>
+        /// A row removed from the list while the editor is open on a row below it: the editor's row
+        /// index no longer points at its row, so the editor goes, and the next key does not look it up.
+        /// </summary>
+        [Fact]
+        public void ARowRemovedAboveTheEditorTakesTheEditorAlongAndKeysStillWork()
+        {
+            ElredorDataTable table = Parts("P-1:3", "P-2:5");
+            ElredorDataGrid grid = Show(table);
+            grid.MoveTo(1, 0, true, true, true, false);
+            System.Windows.Forms.Application.DoEvents();
+            Assert.True(grid.CurrentGrid.Columns[0].Editor.Control.Visible);
+
+            table.Rows.Remove(table.Rows.Cast<ElredorDataRow>().First());
+            Message keyUp = Message.Create(grid.Handle, 0x0101, (IntPtr)(int)Keys.Escape, IntPtr.Zero);   // WM_KEYUP
+            typeof(ElredorDataGrid).GetMethod("ProcessKeyPreview", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { keyUp });
+
+            Assert.False(grid.CurrentGrid.Columns[0].Editor.Control.Visible);
+            Assert.Equal(new[] { "P-2" }, Column(grid, 0));
+        }
+
+        /// <summary>
+        /// Merge-cell grouping by a column that is not the first in storage (Qty, with Part
+        /// hidden): equal cells are drawn as one and a click on a row selects it; Clear all
+        /// leaves the grouped column shown, also when the layout is applied again.
+        /// </summary>
+        [Fact]
+        public void MergeCellGroupingByTheSecondColumnMergesEqualCellsAndClearingKeepsItShown()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
+            grid.CurrentGrid.Columns[0].DefaultVisible = false;
+            grid.GridType = ElredorDataGridType.MergeCellGroupType;
+            grid.GroupingColumns = "QTY";
+            grid.CurrentGrid.Rows.RefreshGroups(true);
+            grid.Refresh();
+            System.Windows.Forms.Application.DoEvents();
+
+            Assert.Equal(new[] { "3", "3", "5" }, Column(grid, 1));
+            System.Reflection.PropertyInfo bottom = typeof(ElredorDataGridCell).GetProperty("_GroupBottomMark", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Func<int, bool> groupEnds = row => (bool)bottom.GetValue(grid.CurrentGrid.Rows[row].Cells[1]);
+            Assert.Equal(new[] { false, true, true }, new[] { groupEnds(0), groupEnds(1), groupEnds(2) });
+
+            grid.MoveTo(1, 0, true, true, true, false);
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Empty(uiErrors);
+            Assert.True(grid.CurrentGrid.Rows[1].Cells[1].Selected);
+
+            grid.GroupingColumns = "";
+            grid.CurrentGrid.Rows.RefreshGroups(true);
+            Assert.True(grid.CurrentGrid.Columns[1].DefaultVisible);
+            Assert.Contains("<InvisibleColumns>Part_no\t", grid.UserProfileEditable);
+            grid.UserProfileEditable = grid.UserProfileEditable;
+            ElredorDataGridDisplayingColumns shown = grid.CurrentGrid.DisplayingColumns;
+            Assert.Equal(new[] { "QTY" }, Enumerable.Range(0, shown.Count).Select(i => shown[i].AttributeName).ToArray());
+        }
+
+        /// <summary>
+        /// (Custom...) on the Part column twice: the first dialog's condition filters the rows,
+        /// the second lists that condition, and Remove + OK takes the filter off.
+        /// </summary>
+        [Fact]
+        public void CustomFilterDialogListsTheFilterInEffectAndRemoveTakesItOff()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 0);
+            Type filterType = typeof(ElredorDataGrid).Assembly.GetType("Weltador.Elredor.Windows.Forms.DataGrid.Filter");
+            System.Reflection.MethodInfo select = typeof(ElredorDataGrid).GetMethod("FilterSelected", inside, null, new[] { typeof(bool), filterType }, null);
+            List<string> listed = new List<string>();
+            Action<Action<Form, ElredorDataGrid>> custom = inDialog =>
+            {
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += delegate
+                {
+                    Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ValueRangeEditorFrm" && f.Visible);
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    inDialog(dialog, (ElredorDataGrid)dialog.GetType().GetField("grid", inside).GetValue(dialog));
+                    dialog.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                select.Invoke(grid, new[] { false, Activator.CreateInstance(filterType, "Part_no", "(Custom...)", ",") });
+            };
+
+            custom((dialog, conditions) => dialog.GetType().GetProperty("XmlCondition").SetValue(dialog,
+                "<T CS=\"false\"><R><D>Contains</D><D>P-2</D><D>False</D><D>True</D><D></D></R></T>"));
+            Assert.Equal(new[] { "P-2" }, Column(grid, 0));
+
+            custom((dialog, conditions) =>
+            {
+                listed.AddRange(Column(conditions, 1));
+                conditions.CurrentGrid.Rows[0].Selected = true;
+                ((Button)dialog.GetType().GetField("btnRemove", inside).GetValue(dialog)).PerformClick();
+            });
+            Assert.Empty(uiErrors);
+            Assert.Equal(new[] { "P-2" }, listed);
+            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0).OrderBy(p => p).ToArray());
+        }
+
         [Fact]
         public void SavesItsLayoutAsAProfileAndAnotherGridReloadsIt()
         {
