@@ -20,7 +20,7 @@ namespace Weltador.Tests.Part003
         /// <summary>
         /// Presses the button with the given caption in the first message box that opens.
         /// </summary>
-        static List<string> PressWhenShown(string caption)
+        static List<string> PressWhenShown(string caption, Action<Form> look = null)
         {
             List<string> shown = new List<string>();
             Timer timer = new Timer { Interval = 100 };
@@ -30,6 +30,8 @@ namespace Weltador.Tests.Part003
                 if (box == null)
                     return;
                 timer.Stop();
+                if (look != null)
+                    look(box);
                 List<Button> buttons = AllControls(box).OfType<Button>().ToList();
                 shown.AddRange(buttons.Select(b => b.Text));
                 buttons.First(b => b.Text == caption).PerformClick();
@@ -64,6 +66,24 @@ namespace Weltador.Tests.Part003
             {
                 ElredorMessageBox.UseTheming = false;
             }
+        }
+
+        [Fact]
+        public void WholeMessageShowsInTheBox()
+        {
+            const string message = "No data found. Search again";
+            System.Drawing.Rectangle text = System.Drawing.Rectangle.Empty, client = System.Drawing.Rectangle.Empty;
+            System.Drawing.Size needed = System.Drawing.Size.Empty;
+            PressWhenShown("OK", box =>
+            {
+                // the box draws its message into the bounds of its hidden label
+                text = AllControls(box).First(c => c.Name == "labelDummy").Bounds;
+                client = box.ClientRectangle;
+                needed = TextRenderer.MeasureText(message, box.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding);
+            });
+            ElredorMessageBox.Show(message, "Find", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            Assert.True(client.Contains(text), text + " lies outside the box's " + client);
+            Assert.True(text.Width >= needed.Width && text.Height >= needed.Height, text + " holds no " + needed);
         }
 
         [Fact]

@@ -35,6 +35,12 @@ namespace Weltador.Elredor.Windows.Forms
       private string messageDetails;
       private string originalMessage;
 
+      // Mono leaves a hidden control out of anchoring, so labelDummy would keep its designer size while
+      // the form narrows or grows. Its gaps to the right and bottom of the client area are kept here as
+      // anchoring keeps them: taken when the code places it, held when the form is resized.
+      private Size labelDummyGap;
+      private bool anchoringLabelDummy;
+
       private IContainer components;
       private PictureBox pictureBox1;
       private Panel panel1;
@@ -69,6 +75,10 @@ namespace Weltador.Elredor.Windows.Forms
       {
 
          InitializeComponent();
+         this.labelDummy_Placed(labelDummy, EventArgs.Empty);
+         labelDummy.LocationChanged += new EventHandler(this.labelDummy_Placed);
+         labelDummy.SizeChanged += new EventHandler(this.labelDummy_Placed);
+         this.Resize += new EventHandler(this.ElredorMessageBoxForm_Resize);
          ElredorRightToLeftUtilities.ApplyDirection(this);   
          // The message is drawn by ElredorMessageBoxForm_Paint rather than by a visible label.
          this.SetStyle(ControlStyles.UserPaint, true);
@@ -846,6 +856,22 @@ namespace Weltador.Elredor.Windows.Forms
 #pragma warning disable CSE0007
          TextRenderer.DrawText(e.Graphics, this.message, this.Font, measuredLabelRect, SystemColors.WindowText, this.flags);
 #pragma warning restore CSE0007
+      }
+
+      private void labelDummy_Placed(object sender, EventArgs e)
+      {
+         if (!anchoringLabelDummy)
+         {
+            labelDummyGap = ClientSize - new Size(labelDummy.Right, labelDummy.Bottom);
+         }
+      }
+
+      private void ElredorMessageBoxForm_Resize(object sender, EventArgs e)
+      {
+         anchoringLabelDummy = true;
+         labelDummy.Size = new Size(Math.Max(0, ClientSize.Width - labelDummyGap.Width - labelDummy.Left),
+            Math.Max(0, ClientSize.Height - labelDummyGap.Height - labelDummy.Top));
+         anchoringLabelDummy = false;
       }
 
       private void ElredorMessageBoxForm_FormClosing(object sender, FormClosingEventArgs e)
