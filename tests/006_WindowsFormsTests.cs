@@ -35,6 +35,25 @@ namespace Weltador.Tests.Part006
             }
         }
 
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>An index list filling the form, one cell a row: the part number.</summary>
+        static ElredorIndexList PartList(Form form)
+        {
+            ElredorIndexList list = new ElredorIndexList();
+            list.Dock = DockStyle.Fill;
+            ElredorIndexListColumn column = new ElredorIndexListColumn();
+            ElredorIndexListCell cell = new ElredorIndexListCell();
+            cell.DisplayMember = "PART_NO";
+            column.Cells.Add(cell);
+            list.Columns.Add(column);
+            form.Controls.Add(list);
+            return list;
+        }
+
         static ElredorDataTable Parts(params string[] partsAndGroups)
         {
             ElredorDataColumnCollection meta = new ElredorDataColumnCollection("PART");
@@ -167,14 +186,7 @@ namespace Weltador.Tests.Part006
         {
             using (Form form = new Form())
             {
-                ElredorIndexList list = new ElredorIndexList();
-                list.Dock = DockStyle.Fill;
-                ElredorIndexListColumn column = new ElredorIndexListColumn();
-                ElredorIndexListCell cell = new ElredorIndexListCell();
-                cell.DisplayMember = "PART_NO";
-                column.Cells.Add(cell);
-                list.Columns.Add(column);
-                form.Controls.Add(list);
+                ElredorIndexList list = PartList(form);
                 ElredorStandaloneBindingList rows = new ElredorStandaloneBindingList(Parts("P-3/B", "P-1/A", "P-2/B"));
                 list.DataSource = rows;
                 list.SortBy = "PART_NO";
@@ -197,6 +209,57 @@ namespace Weltador.Tests.Part006
                 Assert.Equal(new[] { 3 }, clicked);
                 Assert.True(list.Items[3].Selected);
                 Assert.Equal("P-2", ((ElredorDataRow)rows[rows.SelectedIndices[0]])["PART_NO"].ToString());
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void IndexListFindTextMarksTheItemFoundAndNamesTheTextItCannotFind()
+        {
+            using (Form form = new Form())
+            {
+                ElredorIndexList list = PartList(form);
+                list.DataSource = new ElredorStandaloneBindingList(Parts("P-1/A", "P-2/B", "P-3/B"));
+                form.Show();
+                Pump(100);
+
+                int marked = -1;
+                string question = null, notFound = null;
+                Part018.TimeClockTests.WhenShown("FindDialog", dialog =>
+                {
+                    Field<Control>(dialog, "tbxFindText").Text = "P-2";
+                    Button findNext = Field<Button>(dialog, "btnFindNext");
+                    findNext.PerformClick();
+                    // the text found is drawn in the highlight colour
+                    using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(list.Width, list.Height))
+                    {
+                        list.DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, list.Width, list.Height));
+                        int highlight = System.Drawing.SystemColors.Highlight.ToArgb();
+                        marked = Enumerable.Range(0, shot.Width * shot.Height).Count(i => shot.GetPixel(i % shot.Width, i / shot.Width).ToArgb() == highlight);
+                    }
+                    // no more hits after it; the next press asks whether to search from the top
+                    findNext.PerformClick();
+                    Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", box =>
+                    {
+                        question = string.Join(" ", AllControls(box).Select(c => c.Text));
+                        AllControls(box).OfType<Button>().First(b => b.Text == "No").PerformClick();
+                    });
+                    findNext.PerformClick();
+                    // a new text that is not in the list is reported at once
+                    Field<Control>(dialog, "tbxFindText").Text = "P-9";
+                    Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", box =>
+                    {
+                        notFound = string.Join(" ", AllControls(box).Select(c => c.Text));
+                        AllControls(box).OfType<Button>().First().PerformClick();
+                    });
+                    findNext.PerformClick();
+                    dialog.Close();
+                });
+                typeof(ElredorIndexList).GetMethod("FindText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, null);
+
+                Assert.True(marked > 0, "the text found is not marked");
+                Assert.Contains("Cannot find P-2", question);
+                Assert.Contains("Search is over", notFound);
                 form.Close();
             }
         }
@@ -274,6 +337,7 @@ namespace Weltador.Tests.Part006
                 form.Controls.Add(copy);
                 copy.Rtf = rtf;
                 Assert.Equal("Hello world", copy.Text.TrimEnd('\n'));
+
                 form.Close();
             }
         }
@@ -407,13 +471,7 @@ namespace Weltador.Tests.Part006
         {
             using (Form form = new Form())
             {
-                ElredorIndexList list = new ElredorIndexList();
-                ElredorIndexListColumn column = new ElredorIndexListColumn();
-                ElredorIndexListCell cell = new ElredorIndexListCell();
-                cell.DisplayMember = "PART_NO";
-                column.Cells.Add(cell);
-                list.Columns.Add(column);
-                form.Controls.Add(list);
+                ElredorIndexList list = PartList(form);
                 list.DataSource = new ElredorStandaloneBindingList(Parts("P-1/A", "P-3/B", "P-2/B"));
                 list.SortBy = "PART_NO";
                 list.SortOrder = ElredorIndexListSortOrder.Descending;

@@ -156,7 +156,7 @@ namespace Weltador.Tests.Part018
         /// <summary>
         /// Runs act on the first visible form of the given type as soon as it opens (inside its modal loop).
         /// </summary>
-        static void WhenShown(string typeName, Action<Form> act)
+        internal static void WhenShown(string typeName, Action<Form> act)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate

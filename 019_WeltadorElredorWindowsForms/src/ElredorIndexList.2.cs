@@ -635,18 +635,20 @@ namespace Weltador.Elredor.Windows.Forms
                 item.CellInfo.Add(cellInfo);
             }
 
-            // Search matches are remeasured against the stored TextBounds; a match is highlighted
-            // only when its whole box lies inside the visible text, so ellipsised matches are
-            // skipped.
+            // Search matches are remeasured in the rectangle the text was drawn in, the stored
+            // TextBounds without its 2-pixel trim (one line does not fit the trimmed one, and Mono
+            // then lays out none of it); a match is highlighted only when its whole box lies inside
+            // the visible text, so ellipsised matches are skipped.
             if (cellInfo.LastFoundIndex > -1 && cellInfo.SearchTextCharRanges.Count > 0)
             {
+                Rectangle drawnTextBounds = Rectangle.Inflate(cellInfo.TextBounds, 0, 2);
                 sf.SetMeasurableCharacterRanges(cellInfo.SearchTextCharRanges.ToArray(typeof(CharacterRange)) as CharacterRange[]);
-                var regionList = g.MeasureCharacterRanges(cellInfo.FullText, font, cellInfo.TextBounds, sf);
+                var regionList = g.MeasureCharacterRanges(cellInfo.FullText, font, drawnTextBounds, sf);
 
                 foreach (var region in regionList)
                 {
                     var bounds = region.GetBounds(g.Graphics);
-                    if (cellInfo.TextBounds.Contains(Rectangle.Round(bounds)))
+                    if (drawnTextBounds.Contains(Rectangle.Round(bounds)))
                     {
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;

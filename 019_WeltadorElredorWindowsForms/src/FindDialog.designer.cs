@@ -141,11 +141,12 @@ namespace Weltador.Elredor.Windows.Forms
 					owner.ClearSearchResults();			
 				this.prevTextFoundItem = this.prevTextFoundCell = 0;
 				prevScannedItem=-1;
+				searchPositive = false;
 			}
 
 			else if (prevScannedItem == items.Length-1)
 			{				
-				if (ElredorMessageBox.Show(Weltador.Elredor.Windows.Forms.CommonControls.Properties.Resources.FindTextSearchComplete, 
+				if (ElredorMessageBox.Show(string.Format(Weltador.Elredor.Windows.Forms.CommonControls.Properties.Resources.FindTextSearchComplete, searchText), 
 						System.Windows.Forms.MessageBoxButtons.YesNo, 
                         System.Windows.Forms.MessageBoxIcon.Question, 
                         System.Windows.Forms.MessageBoxDefaultButton.Button2, null) == System.Windows.Forms.DialogResult.No)
