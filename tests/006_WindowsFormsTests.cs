@@ -320,7 +320,7 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
-        public void RichTextBoxGivesBackFormattedText()
+        public void RichTextBoxGivesBackFormattedTextAndInsertsAHyperlink()
         {
             using (Form form = new Form())
             {
@@ -338,6 +338,22 @@ namespace Weltador.Tests.Part006
                 copy.Rtf = rtf;
                 Assert.Equal("Hello world", copy.Text.TrimEnd('\n'));
 
+                box.Select(0, 5);
+                box.Underline(true);
+                box.Select(0, 5);
+                Assert.True(box.SelectionFont.Underline);
+
+                // Insert hyperlink from the box's context menu, the caret at the end of the text
+                box.Select(box.Text.Length, 0);
+                Part018.TimeClockTests.WhenShown("InsertLinkDialog", dialog =>
+                {
+                    Field<Control>(dialog, "elredorTbxDisplayText").Text = "guide";
+                    Field<Control>(dialog, "elredorTbxAddress").Text = "http://example.com/guide";
+                    Field<Button>(dialog, "elredorBtnOK").PerformClick();
+                });
+                ContextMenuStrip menu = AllControls(box).OfType<RichTextBox>().First().ContextMenuStrip;
+                menu.Items["elredorMenuInsertLink"].PerformClick();
+                Assert.Equal("Hello worldguide", box.Text.TrimEnd());
                 form.Close();
             }
         }

@@ -101,6 +101,7 @@ namespace Weltador.Elredor.Windows.Forms
             this.richTextBoxObject.GiveFeedback += new GiveFeedbackEventHandler(this.richTextBoxObject_GiveFeedback);
             this.richTextBoxObject.CtrlIPressed += new KeyEventHandler(this.richTextBoxObject_CtrlIPressed);
             this.richTextBoxObject.CtrlSpacePressed += new KeyEventHandler(this.richTextBoxObject_CtrlSpacePressed);
+            this.richTextBoxObject.TextChanged += new EventHandler(this.richTextBoxObject_TextChanged);
 
             this.UriCollection = new LinkCollection();
             this.linkClickedPT = new Point(0, 0);

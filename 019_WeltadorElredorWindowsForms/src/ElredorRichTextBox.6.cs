@@ -691,6 +691,11 @@ namespace Weltador.Elredor.Windows.Forms
                 MouseLeave(sender, e);
         }
 
+        private void richTextBoxObject_TextChanged(object sender, EventArgs e)
+        {
+            OnTextChanged(e);
+        }
+
         private void richTextBoxObject_ModifiedChanged(object sender, EventArgs e)
         {
             if (modifiedChanged != null)

@@ -551,7 +551,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 Font currentFont = richTextBoxObject.SelectionFont == null ? richTextBoxObject.Font : richTextBoxObject.SelectionFont;
                 FontStyle styleFlags = currentFont.Style;
-                if (operation == ElredorRichTextBox.FontStyleChangeType.Apply)
+                if (operation == ElredorRichTextBox.FontStyleChangeType.Add)
                     styleFlags |= style;
                 else
                     styleFlags &= ~style;
@@ -598,7 +598,7 @@ namespace Weltador.Elredor.Windows.Forms
 
                     Font currentFont = richTextBoxCopy.SelectionFont == null ? richTextBoxCopy.Font : richTextBoxCopy.SelectionFont;
                     FontStyle styleFlags = currentFont.Style;
-                    if (operation == ElredorRichTextBox.FontStyleChangeType.Apply)
+                    if (operation == ElredorRichTextBox.FontStyleChangeType.Add)
                         styleFlags |= style;
                     else
                         styleFlags &= ~style;

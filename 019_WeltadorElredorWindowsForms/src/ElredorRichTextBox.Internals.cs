@@ -13,14 +13,12 @@ namespace Weltador.Elredor.Windows.Forms
    public partial class ElredorRichTextBox
    {
       /// <summary>
-      /// How ChangeFontStyle treats the style: add it to, remove it from, or set it as the style of the
-      /// selected text.
+      /// How ChangeFontStyle treats the style: add it to or remove it from the selected text.
       /// </summary>
       internal enum FontStyleChangeType
       {
          Add,
-         Remove,
-         Apply
+         Remove
       }
    }
 
