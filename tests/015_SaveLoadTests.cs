@@ -37,7 +37,29 @@ namespace Weltador.Tests.Part015Save
                 seen = Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
                 seen.AddRange(Answering(Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick));
 
-                seen.AddRange(Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport));
+                // A first report: the server has no folder yet, so the user makes one with the Save dialog's
+                // "Add root folder" link (which must lie inside its bottom panel to be seen) and clicks it in the tree.
+                int linkBottom = -1, panelHeight = 0;
+                seen.AddRange(Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, form =>
+                {
+                    if (form.Text != "Save Report")
+                    {
+                        // the new folder's name (other windows, such as "saved", are only confirmed)
+                        foreach (Control name in form.Controls.Find("textBoxFolderName", true))
+                            name.Text = "Reports";
+                        return;
+                    }
+                    var link = (LinkLabel)form.Controls.Find("linkLabelAddRoot", true).Single();
+                    linkBottom = link.Bottom;
+                    panelHeight = link.Parent.ClientSize.Height;
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                    TreeView tree = All(form).OfType<TreeView>().Single(t => t.Nodes.Count > 0);
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Reports");
+                    form.Controls.Find("textBoxReportDefinitionId", true).Single().Text = "SALES";
+                    form.Controls.Find("textBoxReportName", true).Single().Text = "Sales by region";
+                    form.Controls.Find("textBoxVersion", true).Single().Text = "V1";
+                }));
+                Assert.InRange(linkBottom, 1, panelHeight);
                 seen.AddRange(Answering(Ribbon<RibbonButton>("buttonPublish").PerformClick, SalesReport));
                 seen.AddRange(Answering(Ribbon<RibbonSplitButton>("splitButtonLoadReport").PerformClick, SalesReport));
             }
@@ -46,7 +68,7 @@ namespace Weltador.Tests.Part015Save
             Assert.DoesNotContain(seen, s => s.StartsWith("MessageForm"));
             var server = new DefaultContainer(new Uri(fixture.Server.Url + "main/ifsapplications/projection/v1/BrClientReportExecutionHandler.svc"));
             XlrTemplate saved = server.XlrTemplateSet.ToList().Single(t => t.ReportDefinitionId == "SALES");
-            Assert.Equal(new object[] { "SALES_V1", "SALES", "V1", "Sales by region", true }, new object[] { saved.TemplateId, saved.ReportDefinitionId, saved.ReportVersionId, saved.Description, saved.Published });
+            Assert.Equal(new object[] { "SALES_V1", "SALES", "V1", "Sales by region", true, "Reports" }, new object[] { saved.TemplateId, saved.ReportDefinitionId, saved.ReportVersionId, saved.Description, saved.Published, saved.FolderPath });
             Excel.Workbook loaded = fixture.Excel.Workbooks.Cast<Excel.Workbook>().Single(b => b != workbook);
             Assert.Equal("SALES_V1.xlsx", loaded.Name);
 
