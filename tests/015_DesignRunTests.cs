@@ -109,12 +109,17 @@ namespace Weltador.Tests.Part015DesignRows
                 Excel.Worksheet sheet = DesignSalesRepeater(pane);
                 sheet.Range["A4"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
                 customization.RaiseSheetChange(sheet, sheet.Range["A4"]);
+                sheet.Range["B4"].Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
+                customization.RaiseSheetChange(sheet, sheet.Range["B4"]);
                 Select(sheet, sheet.Range["A4"].EntireRow);
                 Answering(((Button)pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single()).PerformClick);
 
                 var rows = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().DesignSectionRows.DesignRows;
                 Assert.Equal(new[] { "Row #1", "Row #2" }, rows.Select(r => r.Name).OrderBy(n => n));
                 Assert.DoesNotContain(Answering(Ribbon<RibbonButton>("buttonRun").PerformClick), s => s.StartsWith("Message"));
+                // Each design row expands in place into the regions' lines; the rows below it move down.
+                Assert.Equal(new[] { "North", "12.5", "South", "7", "", "North", "12.5", "South", "7", null },
+                    Cells((Excel.Worksheet)workbook.Worksheets["Sheet1"], "A2", "B2", "A3", "B3", "A4", "A5", "B5", "A6", "B6", "A7"));
             }
         }
     }

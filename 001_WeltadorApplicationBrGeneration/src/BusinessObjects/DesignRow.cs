@@ -587,9 +587,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		{
 			if (obj is DesignRow)
 			{
-				// The order comes from the calling thread's mSortOrder value. A non-DesignRow
-				// argument throws instead of being ordered.
-				if (mSortOrder.Value == SortOrder.Asc)
+				// The order comes from the calling thread's mSortOrder value: Desc orders bottom-up,
+				// Asc and None (OrderDesignRows, whose order the layout and expansion walk top-down)
+				// by first line. A non-DesignRow argument throws instead of being ordered.
+				if (mSortOrder.Value != SortOrder.Desc)
 				{
 					return (this.FirstLine.CompareTo((obj as DesignRow).FirstLine));
 				}
