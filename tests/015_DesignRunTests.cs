@@ -106,13 +106,7 @@ namespace Weltador.Tests.Part015DesignRows
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 ReportDesignPane pane = ShowWindow(window);
-                Excel.Worksheet sheet = DesignSalesRepeater(pane);
-                sheet.Range["A4"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
-                customization.RaiseSheetChange(sheet, sheet.Range["A4"]);
-                sheet.Range["B4"].Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
-                customization.RaiseSheetChange(sheet, sheet.Range["B4"]);
-                Select(sheet, sheet.Range["A4"].EntireRow);
-                Answering(((Button)pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single()).PerformClick);
+                SalesRepeaterRow(pane, DesignSalesRepeater(pane), 4);
 
                 var rows = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().DesignSectionRows.DesignRows;
                 Assert.Equal(new[] { "Row #1", "Row #2" }, rows.Select(r => r.Name).OrderBy(n => n));

@@ -308,14 +308,20 @@ namespace Weltador.Tests.Part015Server
             var sheet = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
             sheet.Activate();
             customization.RaiseSheetActivate(sheet);
-            sheet.Range["A2"].Formula = "=IFSREPITEM(\"REGION.NAME\")";
-            customization.RaiseSheetChange(sheet, sheet.Range["A2"]);
-            sheet.Range["B2"].Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
-            customization.RaiseSheetChange(sheet, sheet.Range["B2"]);
-            Select(sheet, sheet.Range["A2"].EntireRow);
+            SalesRepeaterRow(pane, sheet, 2);
+            return sheet;
+        }
+
+        /// <summary>The region and the amount in the sheet's row (column A and B), the row made a repeater in the pane.</summary>
+        protected void SalesRepeaterRow(ReportDesignPane pane, Excel.Worksheet sheet, int row)
+        {
+            sheet.Range["A" + row].Formula = "=IFSREPITEM(\"REGION.NAME\")";
+            customization.RaiseSheetChange(sheet, sheet.Range["A" + row]);
+            sheet.Range["B" + row].Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
+            customization.RaiseSheetChange(sheet, sheet.Range["B" + row]);
+            Select(sheet, sheet.Range["A" + row].EntireRow);
             Control newRepeater = pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single();
             Answering(() => ((Button)newRepeater).PerformClick());
-            return sheet;
         }
 
         /// <summary>The cells' values as shown (the stand-in does not calculate the rendered formulas).</summary>
