@@ -431,6 +431,17 @@ namespace Weltador.Tests.Part017
                 added.Element("Description").Value = "Pump 3";
                 first.AddAfterSelf(added);
                 xml.Save(package);
+                // Manage Integration Package shows the edited package: each object's plant by its name
+                Invoke(form, "LoadControl", "ManageInstances");
+                Control view = Field<InstanceView>(form, "instanceView");
+                LinkLabel loadCurrent = (LinkLabel)view.Controls.Find("llLoadCurrent", true).Single();
+                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(loadCurrent, new object[] { new LinkLabelLinkClickedEventArgs(loadCurrent.Links[0]) });
+                TreeView tree = (TreeView)view.Controls.Find("treeView1", true).Single();
+                tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Object(3)");
+                ListView objects = (ListView)view.Controls.Find("listViewData", true).Single();
+                int plantColumn = objects.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Plant").Index;
+                Assert.Equal(new[] { "P1", "P1", "P1" }, objects.Items.Cast<ListViewItem>().Select(i => i.SubItems[plantColumn].Text).ToArray());
                 Invoke(form, "LoadControl", "ImportIIP");
                 Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
                 Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
