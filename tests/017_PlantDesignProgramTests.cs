@@ -303,6 +303,15 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
+        /// Clicks the link as the user does.
+        /// </summary>
+        private static void ClickLink(LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        /// <summary>
         /// Clicks the job detail's tool bar button with the given tag, as the user does.
         /// </summary>
         private static void ClickToolBar(JobDetail detail, string tag)
@@ -377,8 +386,7 @@ namespace Weltador.Tests.Part017
                 Invoke(form, "LoadControl", "AnalyzeOIP");
                 AnalyzeOutboundIntegrationPackage analyse = Field<AnalyzeOutboundIntegrationPackage>(form, "analyzeOutboundIntegrationPackage");
                 LinkLabel start = (LinkLabel)analyse.Controls.Find("llStart", true).Single();
-                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(start, new object[] { new LinkLabelLinkClickedEventArgs(start.Links[0]) });
+                ClickLink(start);
                 // the run's worker hands its writes to the form's thread, which the wait keeps pumping
                 RichTextBox text = (RichTextBox)analyse.Controls.Find("richTextBox1", true).Single();
                 for (DateTime until = DateTime.Now.AddSeconds(30); !start.Enabled && DateTime.Now < until; System.Threading.Thread.Sleep(20))
@@ -435,8 +443,7 @@ namespace Weltador.Tests.Part017
                 Invoke(form, "LoadControl", "ManageInstances");
                 Control view = Field<InstanceView>(form, "instanceView");
                 LinkLabel loadCurrent = (LinkLabel)view.Controls.Find("llLoadCurrent", true).Single();
-                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(loadCurrent, new object[] { new LinkLabelLinkClickedEventArgs(loadCurrent.Links[0]) });
+                ClickLink(loadCurrent);
                 TreeView tree = (TreeView)view.Controls.Find("treeView1", true).Single();
                 tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Object(3)");
                 ListView objects = (ListView)view.Controls.Find("listViewData", true).Single();
