@@ -303,6 +303,15 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
+        /// Clicks the link as the user does.
+        /// </summary>
+        private static void ClickLink(LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        /// <summary>
         /// Clicks the job detail's tool bar button with the given tag, as the user does.
         /// </summary>
         private static void ClickToolBar(JobDetail detail, string tag)
@@ -377,8 +386,7 @@ namespace Weltador.Tests.Part017
                 Invoke(form, "LoadControl", "AnalyzeOIP");
                 AnalyzeOutboundIntegrationPackage analyse = Field<AnalyzeOutboundIntegrationPackage>(form, "analyzeOutboundIntegrationPackage");
                 LinkLabel start = (LinkLabel)analyse.Controls.Find("llStart", true).Single();
-                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(start, new object[] { new LinkLabelLinkClickedEventArgs(start.Links[0]) });
+                ClickLink(start);
                 // the run's worker hands its writes to the form's thread, which the wait keeps pumping
                 RichTextBox text = (RichTextBox)analyse.Controls.Find("richTextBox1", true).Single();
                 for (DateTime until = DateTime.Now.AddSeconds(30); !start.Enabled && DateTime.Now < until; System.Threading.Thread.Sleep(20))
@@ -431,6 +439,16 @@ namespace Weltador.Tests.Part017
                 added.Element("Description").Value = "Pump 3";
                 first.AddAfterSelf(added);
                 xml.Save(package);
+                // Manage Integration Package shows the edited package: each object's plant by its name
+                Invoke(form, "LoadControl", "ManageInstances");
+                Control view = Field<InstanceView>(form, "instanceView");
+                LinkLabel loadCurrent = (LinkLabel)view.Controls.Find("llLoadCurrent", true).Single();
+                ClickLink(loadCurrent);
+                TreeView tree = (TreeView)view.Controls.Find("treeView1", true).Single();
+                tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Object(3)");
+                ListView objects = (ListView)view.Controls.Find("listViewData", true).Single();
+                int plantColumn = objects.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Plant").Index;
+                Assert.Equal(new[] { "P1", "P1", "P1" }, objects.Items.Cast<ListViewItem>().Select(i => i.SubItems[plantColumn].Text).ToArray());
                 Invoke(form, "LoadControl", "ImportIIP");
                 Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
                 Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
