@@ -330,7 +330,7 @@ namespace Weltador.Tests.Part008
 
         /// <summary>
         /// The example data page's record commands, pressed in the host's File menu: New and Save
-        /// twice (the grid's cells typed into), Find by name through the host's search dialog, Populate,
+        /// twice (the grid's cells typed into; New leaves the editor on the new row), Find by name through the host's search dialog, Populate,
         /// Delete of the row made current in the grid and Save, Populate; the rows the page's cursor walks and the server keeps follow. Save as Template
         /// needs a presentation object the server does not grant: hidden.
         /// </summary>
@@ -380,6 +380,11 @@ namespace Weltador.Tests.Part008
                 type(0, "CITY", "Oslo");
                 click("Save");
                 click("New");
+                // The grid's editor waits on the new row's Name for the user's keys, its row made current.
+                Assert.True(DebugConsoleTests.WaitFor(() => (bool)explorer.Invoke((Func<bool>)delegate
+                {
+                    return page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single().CurrentGrid.Columns[0].Editor.Control.Visible && page.Rows.Position == 1;
+                }), shown => shown));
                 type(1, "NAME", "Bob");
                 type(1, "CITY", "Rome");
                 click("Save");

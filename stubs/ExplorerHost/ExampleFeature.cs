@@ -89,14 +89,13 @@ namespace Weltador.Stubs.ExplorerHost
         }
 
         /// <summary>
-        /// Adds an empty row and makes it the current one.
+        /// Adds an empty row; the grid moves to it, opens its editor and makes it the current one.
         /// </summary>
         public override void New()
         {
             base.New();
             ElredorDataTable table = dataSet.Tables[0];
             table.Rows.Add(table.NewRow());
-            rows.Position = rows.Count - 1;
         }
 
         /// <summary>
