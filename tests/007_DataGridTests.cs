@@ -212,17 +212,11 @@ namespace Weltador.Tests.Part007
             List<string> listed = new List<string>();
             Action<Action<Form, ElredorDataGrid>> custom = inDialog =>
             {
-                Timer timer = new Timer { Interval = 100 };
-                timer.Tick += delegate
+                Part018.TimeClockTests.WhenShown("ValueRangeEditorFrm", dialog =>
                 {
-                    Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ValueRangeEditorFrm" && f.Visible);
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
                     inDialog(dialog, (ElredorDataGrid)dialog.GetType().GetField("grid", inside).GetValue(dialog));
                     dialog.AcceptButton.PerformClick();
-                };
-                timer.Start();
+                });
                 select.Invoke(grid, new[] { false, Activator.CreateInstance(filterType, "Part_no", "(Custom...)", ",") });
             };
 
@@ -295,20 +289,14 @@ namespace Weltador.Tests.Part007
             typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 1);
 
             // In the shown dialog (whose first column, the condition, is hidden): New, the value typed, OK.
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
+            Part018.TimeClockTests.WhenShown("RangeConditionDialog", dialog =>
             {
-                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "RangeConditionDialog" && f.Visible);
-                if (dialog == null)
-                    return;
-                timer.Stop();
                 ElredorDataGrid conditions = (ElredorDataGrid)dialog.GetType().GetField("elredorDataGrid1", inside).GetValue(dialog);
                 ((Button)dialog.GetType().GetField("elredorButtonNew", inside).GetValue(dialog)).PerformClick();
                 conditions.CurrentGrid.Columns[1].Editor.Control.Text = "5";
                 conditions.MoveTo(0, 1, true, true, true, false);
                 dialog.AcceptButton.PerformClick();
-            };
-            timer.Start();
+            });
             ((ToolStripItem)typeof(ElredorDataGrid).GetField("menuItemRangeConditions", inside).GetValue(grid)).PerformClick();
 
             Assert.Empty(uiErrors);
