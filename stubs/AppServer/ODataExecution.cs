@@ -226,8 +226,8 @@ namespace Weltador.Stubs.AppServer
                 case "IsNotNull": test = row => value(row) != null; break;
                 case "Like":
                     object pattern = Value();
-                    test = row => value(row) == null || pattern == null ? null : (bool?)Regex.IsMatch(Convert.ToString(value(row), CultureInfo.InvariantCulture),
-                        "^" + Regex.Escape((string)pattern).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.Singleline);
+                    Regex like = pattern == null ? null : new Regex("^" + Regex.Escape((string)pattern).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.Singleline);
+                    test = row => value(row) == null || like == null ? null : (bool?)like.IsMatch(Convert.ToString(value(row), CultureInfo.InvariantCulture));
                     break;
                 case "Between":
                     object low = Value();
