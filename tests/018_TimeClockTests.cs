@@ -69,6 +69,7 @@ namespace Weltador.Tests.Part018
         const string LimitBlock = "BEGIN Create_Stamps_API.Get_Normal_Limit_Error(:RESULT, :COMPANY_ID, :EMP_NO, :REG_TIME, :CLOCK_TYPE, :BATCH); END;";
         const string ClockIn = "Time_Pers_Diary_Clock_Util_API.Clock_In";
         const string ClockOut = "Time_Pers_Diary_Clock_Util_API.Clock_Out";
+        const string LovProperties = "DECLARE view_name_ VARCHAR2(30); key_names_ VARCHAR2(32000); col_names_ VARCHAR2(32000); col_prompts_ VARCHAR2(32000); col_types_ VARCHAR2(32000); BEGIN Reference_Sys.Get_Lov_Properties(:VIEW_NAME, :KEY_NAMES, :COL_NAMES, :COL_PROMPTS, :COL_TYPES); END;";
 
         readonly AppServer server;
         readonly Form terminal = new Form { Size = new System.Drawing.Size(800, 600) };
@@ -108,11 +109,11 @@ namespace Weltador.Tests.Part018
                 "Z_POSITION", 1, "POSITION", position, "COLOR", -1, "TEXT_COLOR", -1);
         }
 
-        static Dictionary<string, object> Item(int position, string item, string initValue, string mandatory)
+        static Dictionary<string, object> Item(int position, string item, string initValue, string mandatory, string lovView = "")
         {
             return Values("POSITION", position, "ITEM", item, "TIME_CLOCK_ITEM_VISIBLE_DB", "1", "TIME_CLOCK_ITEM_EDITABLE_DB", "1",
                 "TIME_CLOCK_ITEM_MANDATORY_DB", mandatory, "INIT_VALUE", initValue, "SORT_ORDER", 1, "TIME_CLOCK_REUSE_DB", "3",
-                "LOV_VIEW", "", "LOV_WHERE", "", "LOV_MANDATORY_PARAMS", "");
+                "LOV_VIEW", lovView, "LOV_WHERE", "", "LOV_MANDATORY_PARAMS", "");
         }
 
         internal static void SetUpTerminal(AppServer server)
@@ -125,7 +126,7 @@ namespace Weltador.Tests.Part018
                 Button("In", "IN NORMAL", ClockIn + "(COMPANY_ID,EMP_NO,REG_STAMP,TERMINAL_CODE)", "", 1, 1, 10),
                 Button("Out", "OUT NORMAL", ClockOut + "(COMPANY_ID,EMP_NO,REG_STAMP,TERMINAL_CODE)", "", 0, 2, 120),
                 Button("Balance", "BALANCE", "", "dlgBalance", 0, 3, 230));
-            server.SetPlsqlRows(ItemSelect, Item(2, "COMPANY_ID", "", "1"), Item(2, "EMP_NO", "", "1"),
+            server.SetPlsqlRows(ItemSelect, Item(2, "COMPANY_ID", "", "1"), Item(2, "EMP_NO", "", "1", "EMP_LOV(COMPANY_ID)"),
                 Item(3, "COMPANY_ID", "", "1"), Item(3, "EMP_NO", "", "1"));
             server.SetPlsqlRows(TimeSelect, Values("TIME", "2026-12-14 07:59:30"));
             server.SetPlsqlAnswer(LimitBlock, Values("RESULT", "0"));
@@ -219,9 +220,26 @@ namespace Weltador.Tests.Part018
             ListView result = Field<ListView>("listTimeClockResult");
             Assert.Equal("Clocked in: ", result.Items[0].Text);
             Assert.Equal("E7", Field<Dictionary<string, string>>("dialogReuseValues")["EMP_NO"]);
+            Assert.Equal("", Field<Control>("elredorCardData").Text);
 
-            ClockOutByButton("E7");
+            // OUT: the employee is picked from the list of values on EMP_NO
+            server.SetPlsqlAnswer(LovProperties, Values("KEY_NAMES", "COMPANY_ID,EMP_NO", "COL_NAMES", "EMP_NO,NAME", "COL_PROMPTS", "Employee,Name"));
+            server.SetPlsqlRows("SELECT EMP_NO,NAME FROM EMP_LOV WHERE COMPANY_ID = '10'", Values("EMP_NO", "E7", "NAME", "Eva"), Values("EMP_NO", "E8", "NAME", "Erik"));
+            WhenShown("dlgTimeClock", dialog =>
+            {
+                dialog.Controls.Find("txtEMP_NO", true)[0].Focus();
+                WhenShown("dlgTimeClockLov", lov =>
+                {
+                    DataGridView grid = (DataGridView)lov.Controls.Find("gridLOV", true)[0];
+                    grid.CurrentCell = grid.Rows[1].Cells[0];
+                    ((Button)lov.Controls.Find("elredorOk", true)[0]).PerformClick();
+                });
+                ((Button)dialog.Controls.Find("elredorList", true)[0]).PerformClick();
+                ((Button)dialog.Controls.Find("elredorOk", true)[0]).PerformClick();
+            });
+            TerminalButton("OUT NORMAL").PerformClick();
             Assert.Equal(1, Calls(ClockBlock(ClockOut)));
+            Assert.Equal("E8", Field<Dictionary<string, string>>("dialogReuseValues")["EMP_NO"]);
             Assert.Equal("Clocked out: ", result.Items[0].Text);
             Assert.Equal("16:00", result.Items[0].SubItems[1].Text);
         }
