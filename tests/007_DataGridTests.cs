@@ -198,18 +198,31 @@ namespace Weltador.Tests.Part007
         }
 
         /// <summary>
-        /// (Custom...) on the Part column twice: the first dialog's condition filters the rows,
-        /// the second lists that condition, and Remove + OK takes the filter off.
+        /// The Part column's filter list: a value, then (Custom)... twice: the first dialog's condition
+        /// filters the rows, the second lists that condition, and Remove + OK takes the filter off, so
+        /// a new row is added and shown; the list's own entries read once-bracketed.
         /// </summary>
         [Fact]
         public void CustomFilterDialogListsTheFilterInEffectAndRemoveTakesItOff()
         {
-            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
+            ElredorDataTable table = Parts("P-1:3", "P-2:5", "P-3:3");
+            ElredorDataGrid grid = Show(table);
             System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 0);
-            Type filterType = typeof(ElredorDataGrid).Assembly.GetType("Weltador.Elredor.Windows.Forms.DataGrid.Filter");
-            System.Reflection.MethodInfo select = typeof(ElredorDataGrid).GetMethod("FilterSelected", inside, null, new[] { typeof(bool), filterType }, null);
+            grid.CurrentGrid.Columns[0].Filterable = true;   // the header menu's Filter
             List<string> listed = new List<string>();
+            string[] entries = null;
+            Action<string> pick = text =>
+            {
+                Part018.TimeClockTests.WhenShown("FilterDropDown", list =>
+                {
+                    ListView items = (ListView)list.GetType().GetMethod("GetListView", inside).Invoke(list, null);
+                    entries = items.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                    items.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
+                    typeof(ElredorDataGrid).GetMethod("filterDropDown_Click", inside).Invoke(grid, new object[] { items, EventArgs.Empty });
+                });
+                typeof(ElredorDataGrid).GetMethod("ShowFilterWindow", inside).Invoke(grid, new object[] { 0, 0, 0 });
+            };
             Action<Action<Form, ElredorDataGrid>> custom = inDialog =>
             {
                 Part018.TimeClockTests.WhenShown("ValueRangeEditorFrm", dialog =>
@@ -217,9 +230,11 @@ namespace Weltador.Tests.Part007
                     inDialog(dialog, (ElredorDataGrid)dialog.GetType().GetField("grid", inside).GetValue(dialog));
                     dialog.AcceptButton.PerformClick();
                 });
-                select.Invoke(grid, new[] { false, Activator.CreateInstance(filterType, "Part_no", "(Custom...)", ",") });
+                pick("(Custom)...");
             };
 
+            pick("P-1");
+            Assert.Equal(new[] { "P-1" }, Column(grid, 0));
             custom((dialog, conditions) => dialog.GetType().GetProperty("XmlCondition").SetValue(dialog,
                 "<T CS=\"false\"><R><D>Contains</D><D>P-2</D><D>False</D><D>True</D><D></D></R></T>"));
             Assert.Equal(new[] { "P-2" }, Column(grid, 0));
@@ -233,6 +248,12 @@ namespace Weltador.Tests.Part007
             Assert.Empty(uiErrors);
             Assert.Equal(new[] { "P-2" }, listed);
             Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0).OrderBy(p => p).ToArray());
+
+            table.Rows.Add(table.NewRow());
+            Assert.Equal(4, grid.CurrentGrid.Rows.Count);
+            pick("(All)");
+            Assert.Equal(new[] { "(All)", "(Custom)...", "(Blanks)", "(Non Blanks)" }, entries.Take(4).ToArray());
+            Assert.Empty(uiErrors);
         }
 
         [Fact]

@@ -33,13 +33,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid.Properties
         internal static string FontStyleRegular { get { return "Regular"; } }
         internal static string FontStyleBold { get { return "Bold"; } }
         internal static string FontStyleItalic { get { return "Italic"; } }
-        internal static string FilterAll { get { return "(All)"; } }
+        internal static string FilterAll { get { return "All"; } }
         internal static string CustomFilter { get { return "(Custom)"; } }
         internal static string CustomFilterDialog { get { return "Custom Filter"; } }
-        internal static string Blanks { get { return "(Blanks)"; } }
-        internal static string NonBlanks { get { return "(NonBlanks)"; } }
-        internal static string ConditionsAreMet { get { return "(Conditions are met)"; } }
-        internal static string ConditionsAreNotMet { get { return "(Conditions are not met)"; } }
+        internal static string Blanks { get { return "Blanks"; } }
+        internal static string NonBlanks { get { return "Non Blanks"; } }
+        internal static string ConditionsAreMet { get { return "Conditions are met"; } }
+        internal static string ConditionsAreNotMet { get { return "Conditions are not met"; } }
         internal static string IndicateMandatoryFields { get { return "Indicate mandatory fields"; } }
         internal static string SearchCompleted { get { return "Search Completed"; } }
         internal static string SearchCompletedMessage { get { return "The search has been completed."; } }
