@@ -75,6 +75,11 @@ namespace Weltador.Tests.Part015Design
                 Answering(() => Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick());
                 Assert.Equal(ReportMode.Design, BrSystemTemplate.Instance.Mode);
                 Assert.Equal("=IFSREPITEM(\"SALES.AMOUNT\")", ((Excel.Worksheet)workbook.Worksheets["Sheet1"]).Range["B2"].Formula);
+                // Document Actions hides the pane, and again shows it with its content.
+                Ribbon<RibbonToggleButton>("toggleButtonActionsPane").PerformClick();
+                Assert.False(customization.ActionsPane.CanFocus);
+                Ribbon<RibbonToggleButton>("toggleButtonActionsPane").PerformClick();
+                Assert.True(customization.ActionsPane.CanFocus && customization.ActionsPane.Controls["StartPane"] != null);
                 Answering(() => Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick());
                 Assert.Equal(ReportMode.Report, BrSystemTemplate.Instance.Mode);
                 Assert.Equal(new[] { "North", "12.5" }, Cells((Excel.Worksheet)workbook.Worksheets["Sheet1"], "A2", "B2"));

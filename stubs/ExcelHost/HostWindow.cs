@@ -37,6 +37,9 @@ namespace Weltador.Stubs.ExcelHost
             Controls.Add(sheetGrid);
             Controls.Add(new Splitter { Dock = DockStyle.Right });
             Controls.Add(actionsPaneHost);
+            // Excel's task pane closes while the document has no actions pane attached (ActionsPane.Clear).
+            actionsPaneHost.ControlAdded += (s, e) => actionsPaneHost.Visible = true;
+            actionsPaneHost.ControlRemoved += (s, e) => actionsPaneHost.Visible = actionsPaneHost.Controls.Count > 0;
             Controls.Add(sheetTabs);
             Controls.Add(ribbonTabs);
             ShowCustomization(customization);

@@ -23,10 +23,30 @@ namespace Microsoft.Office.Tools
     /// <summary>The document actions pane: a control container shown in Excel's task pane.</summary>
     public class ActionsPane : UserControl, ISupportInitialize
     {
+        private Control document;
+
         public void BeginInit() { }
         public void EndInit() { }
-        public void Clear() { Controls.Clear(); }
-        public new void Show() { Visible = true; base.Show(); }
+
+        /// <summary>Detaches the pane from the document: it is no longer shown, and its controls stay for Show.</summary>
+        public void Clear()
+        {
+            if (Parent != null)
+            {
+                document = Parent;
+                document.Controls.Remove(this);
+            }
+            Visible = false;
+        }
+
+        /// <summary>Shows the pane, attached again to the document's task pane that Clear detached it from.</summary>
+        public new void Show()
+        {
+            if (Parent == null && document != null)
+                document.Controls.Add(this);
+            Visible = true;
+            base.Show();
+        }
     }
 
     /// <summary>Cached data of a document (none here: the stand-in keeps no data island in the file).</summary>
