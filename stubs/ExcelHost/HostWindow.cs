@@ -42,6 +42,9 @@ namespace Weltador.Stubs.ExcelHost
             ShowCustomization(customization);
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
+            // A click on a cell takes the keys, as in Excel: Mono focuses a clicked control only while its window holds
+            // the focus, which it lost when a dialog or progress window of a command closed.
+            sheetGrid.MouseDown += (s, e) => { if (!sheetGrid.ContainsFocus) sheetGrid.Focus(); };
             // Mono's grid raises no cell mouse events for its headers; the hit test finds the row or column.
             sheetGrid.MouseClick += (s, e) =>
             {
