@@ -60,6 +60,8 @@ namespace Weltador.Stubs.ExcelHost
                 // As Excel repaints once a run of the customization's own dialogs (not started from this window) ends.
                 if (excel.ScreenUpdating && ActiveWorksheet != shownSheet && !sheetGrid.IsCurrentCellInEditMode)
                     ShowActiveSheet();
+                else if (excel.ScreenUpdating && ActiveWorksheet != null && !sheetGrid.IsCurrentCellInEditMode)
+                    RedrawChangedCells();
             };
             stateTimer.Start();
             ShowActiveSheet();
@@ -315,11 +317,7 @@ namespace Weltador.Stubs.ExcelHost
                     if (row < used.Row || row >= used.Row + used.Rows.Count)
                         continue;
                     for (int column = used.Column; column < used.Column + used.Columns.Count && column <= columns; column++)
-                    {
-                        // A formula the stand-in has no value for (a function of an add-in) shows what was typed (Excel: its formula bar).
-                        Excel.Range cell = (Excel.Range)active.Cells[row, column];
-                        sheetGrid.Rows[row - 1].Cells[column - 1].Value = cell.Value2 == null && cell.HasFormula == true ? Convert.ToString(cell.Formula) : Convert.ToString(cell.Text);
-                    }
+                        sheetGrid.Rows[row - 1].Cells[column - 1].Value = CellText(active, row, column);
                 }
                 // The active cell stays where it is, as in Excel.
                 Excel.Range activeCell = excel.ActiveCell;
@@ -329,6 +327,39 @@ namespace Weltador.Stubs.ExcelHost
             finally
             {
                 filling = false;
+            }
+        }
+
+        private static string CellText(Excel.Worksheet sheet, int row, int column)
+        {
+            // A formula the stand-in has no value for (a function of an add-in) shows what was typed (Excel: its formula bar).
+            Excel.Range cell = (Excel.Range)sheet.Cells[row, column];
+            return cell.Value2 == null && cell.HasFormula == true ? Convert.ToString(cell.Formula) : Convert.ToString(cell.Text);
+        }
+
+        /// <summary>
+        /// Excel shows a cell's new value at once, also when it is written outside a ribbon command (the customization's
+        /// modeless dialogs): the cells shown are compared with the sheet's, and the changed ones drawn again.
+        /// </summary>
+        private void RedrawChangedCells()
+        {
+            Excel.Worksheet active = ActiveWorksheet;
+            Excel.Range used = active.UsedRange;
+            int lastRow = used.Row + used.Rows.Count - 1, lastColumn = used.Column + used.Columns.Count - 1;
+            if (lastRow > sheetGrid.RowCount && sheetGrid.RowCount < MaxShownRows || lastColumn > sheetGrid.ColumnCount && sheetGrid.ColumnCount < MaxShownColumns)
+            {
+                ShowActiveSheet();
+                return;
+            }
+            foreach (DataGridViewRow gridRow in sheetGrid.Rows)
+            {
+                foreach (DataGridViewCell gridCell in gridRow.Cells)
+                {
+                    bool inUsed = gridRow.Index + 1 >= used.Row && gridRow.Index < lastRow && gridCell.ColumnIndex + 1 >= used.Column && gridCell.ColumnIndex < lastColumn;
+                    string text = inUsed ? CellText(active, gridRow.Index + 1, gridCell.ColumnIndex + 1) : "";
+                    if (text != Convert.ToString(gridCell.Value))
+                        gridCell.Value = text;
+                }
             }
         }
 
