@@ -128,7 +128,10 @@ namespace Weltador.Stubs.ExcelHost
         private Control CreateGroup(RibbonGroup group)
         {
             GroupBox box = new GroupBox { Text = group.Label ?? "", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(4) };
-            FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true, MaximumSize = new Size(0, 100), WrapContents = true };
+            // The group is as wide as its controls' columns (not docked in it: Mono's group box sizes itself by a docked
+            // child, which it sizes itself, so it kept its first width) and its label shows whole.
+            box.MinimumSize = new Size(TextRenderer.MeasureText(box.Text, box.Font).Width + 16, 0);
+            FlowLayoutPanel items = new GroupItemsPanel { Location = box.DisplayRectangle.Location, FlowDirection = FlowDirection.TopDown, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, MaximumSize = new Size(0, 100), WrapContents = true };
             foreach (RibbonControl item in group.Items)
             {
                 Control control = CreateControl(item);
@@ -147,6 +150,18 @@ namespace Weltador.Stubs.ExcelHost
             box.Controls.Add(items);
             ribbonBindings.Add(new KeyValuePair<RibbonControl, Control>(group, box));
             return box;
+        }
+
+        /// <summary>
+        /// A group's controls in columns as high as the group allows, as Office stacks them. Mono's flow panel is sized
+        /// for one column, as it is asked for its size with no height: it is asked with its greatest height.
+        /// </summary>
+        private sealed class GroupItemsPanel : FlowLayoutPanel
+        {
+            public override Size GetPreferredSize(Size proposedSize)
+            {
+                return base.GetPreferredSize(new Size(0, MaximumSize.Height));
+            }
         }
 
         private Control CreateControl(RibbonControl item)
