@@ -45,6 +45,9 @@ namespace Weltador.Stubs.ExcelHost
             ShowCustomization(customization);
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
+            // A click on a cell takes the keys, as in Excel: Mono focuses a clicked control only while its window holds
+            // the focus, which it lost when a dialog or progress window of a command closed.
+            sheetGrid.MouseDown += (s, e) => { if (!sheetGrid.ContainsFocus) sheetGrid.Focus(); };
             // Mono's grid raises no cell mouse events for its headers; the hit test finds the row or column.
             sheetGrid.MouseClick += (s, e) =>
             {
@@ -60,6 +63,8 @@ namespace Weltador.Stubs.ExcelHost
                 // As Excel repaints once a run of the customization's own dialogs (not started from this window) ends.
                 if (excel.ScreenUpdating && ActiveWorksheet != shownSheet && !sheetGrid.IsCurrentCellInEditMode)
                     ShowActiveSheet();
+                else if (excel.ScreenUpdating && ActiveWorksheet != null && !sheetGrid.IsCurrentCellInEditMode)
+                    RedrawChangedCells();
             };
             stateTimer.Start();
             ShowActiveSheet();
@@ -126,7 +131,10 @@ namespace Weltador.Stubs.ExcelHost
         private Control CreateGroup(RibbonGroup group)
         {
             GroupBox box = new GroupBox { Text = group.Label ?? "", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(4) };
-            FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true, MaximumSize = new Size(0, 100), WrapContents = true };
+            // The group is as wide as its controls' columns (not docked in it: Mono's group box sizes itself by a docked
+            // child, which it sizes itself, so it kept its first width) and its label shows whole.
+            box.MinimumSize = new Size(TextRenderer.MeasureText(box.Text, box.Font).Width + 16, 0);
+            FlowLayoutPanel items = new GroupItemsPanel { Location = box.DisplayRectangle.Location, FlowDirection = FlowDirection.TopDown, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, MaximumSize = new Size(0, 100), WrapContents = true };
             foreach (RibbonControl item in group.Items)
             {
                 Control control = CreateControl(item);
@@ -145,6 +153,18 @@ namespace Weltador.Stubs.ExcelHost
             box.Controls.Add(items);
             ribbonBindings.Add(new KeyValuePair<RibbonControl, Control>(group, box));
             return box;
+        }
+
+        /// <summary>
+        /// A group's controls in columns as high as the group allows, as Office stacks them. Mono's flow panel is sized
+        /// for one column, as it is asked for its size with no height: it is asked with its greatest height.
+        /// </summary>
+        private sealed class GroupItemsPanel : FlowLayoutPanel
+        {
+            public override Size GetPreferredSize(Size proposedSize)
+            {
+                return base.GetPreferredSize(new Size(0, MaximumSize.Height));
+            }
         }
 
         private Control CreateControl(RibbonControl item)
@@ -315,11 +335,7 @@ namespace Weltador.Stubs.ExcelHost
                     if (row < used.Row || row >= used.Row + used.Rows.Count)
                         continue;
                     for (int column = used.Column; column < used.Column + used.Columns.Count && column <= columns; column++)
-                    {
-                        // A formula the stand-in has no value for (a function of an add-in) shows what was typed (Excel: its formula bar).
-                        Excel.Range cell = (Excel.Range)active.Cells[row, column];
-                        sheetGrid.Rows[row - 1].Cells[column - 1].Value = cell.Value2 == null && cell.HasFormula == true ? Convert.ToString(cell.Formula) : Convert.ToString(cell.Text);
-                    }
+                        sheetGrid.Rows[row - 1].Cells[column - 1].Value = CellText(active, row, column);
                 }
                 // The active cell stays where it is, as in Excel.
                 Excel.Range activeCell = excel.ActiveCell;
@@ -329,6 +345,39 @@ namespace Weltador.Stubs.ExcelHost
             finally
             {
                 filling = false;
+            }
+        }
+
+        private static string CellText(Excel.Worksheet sheet, int row, int column)
+        {
+            // A formula the stand-in has no value for (a function of an add-in) shows what was typed (Excel: its formula bar).
+            Excel.Range cell = (Excel.Range)sheet.Cells[row, column];
+            return cell.Value2 == null && cell.HasFormula == true ? Convert.ToString(cell.Formula) : Convert.ToString(cell.Text);
+        }
+
+        /// <summary>
+        /// Excel shows a cell's new value at once, also when it is written outside a ribbon command (the customization's
+        /// modeless dialogs): the cells shown are compared with the sheet's, and the changed ones drawn again.
+        /// </summary>
+        private void RedrawChangedCells()
+        {
+            Excel.Worksheet active = ActiveWorksheet;
+            Excel.Range used = active.UsedRange;
+            int lastRow = used.Row + used.Rows.Count - 1, lastColumn = used.Column + used.Columns.Count - 1;
+            if (lastRow > sheetGrid.RowCount && sheetGrid.RowCount < MaxShownRows || lastColumn > sheetGrid.ColumnCount && sheetGrid.ColumnCount < MaxShownColumns)
+            {
+                ShowActiveSheet();
+                return;
+            }
+            foreach (DataGridViewRow gridRow in sheetGrid.Rows)
+            {
+                foreach (DataGridViewCell gridCell in gridRow.Cells)
+                {
+                    bool inUsed = gridRow.Index + 1 >= used.Row && gridRow.Index < lastRow && gridCell.ColumnIndex + 1 >= used.Column && gridCell.ColumnIndex < lastColumn;
+                    string text = inUsed ? CellText(active, gridRow.Index + 1, gridCell.ColumnIndex + 1) : "";
+                    if (text != Convert.ToString(gridCell.Value))
+                        gridCell.Value = text;
+                }
             }
         }
 
