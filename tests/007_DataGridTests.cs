@@ -164,16 +164,16 @@ namespace Weltador.Tests.Part007
 
         /// <summary>
         /// Merge-cell grouping by a column that is not the first in storage (Qty, with Part
-        /// hidden): equal cells are drawn as one and a click on a row selects it; Clear all
-        /// leaves the grouped column shown, also when the layout is applied again.
+        /// hidden once grouped): equal cells are drawn as one and a click on a row selects it; Clear all
+        /// leaves the grouped column shown and Part hidden, also when the layout is applied again.
         /// </summary>
         [Fact]
         public void MergeCellGroupingByTheSecondColumnMergesEqualCellsAndClearingKeepsItShown()
         {
             ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:3"));
-            grid.CurrentGrid.Columns[0].DefaultVisible = false;
             grid.GridType = ElredorDataGridType.MergeCellGroupType;
             grid.GroupingColumns = "QTY";
+            grid.CurrentGrid.Columns[0].DefaultVisible = false;
             grid.CurrentGrid.Rows.RefreshGroups(true);
             grid.Refresh();
             System.Windows.Forms.Application.DoEvents();
@@ -199,8 +199,8 @@ namespace Weltador.Tests.Part007
 
         /// <summary>
         /// The Part column's filter list: a value, then (Custom)... twice: the first dialog's condition
-        /// filters the rows, the second lists that condition, and Remove + OK takes the filter off, so
-        /// a new row is added and shown; the list's own entries read once-bracketed.
+        /// filters the rows, the second lists that condition, and Remove + OK takes the filter off (Qty's
+        /// filter stays till its (All)), so a new row is added and shown; the list's own entries read once-bracketed.
         /// </summary>
         [Fact]
         public void CustomFilterDialogListsTheFilterInEffectAndRemoveTakesItOff()
@@ -210,6 +210,8 @@ namespace Weltador.Tests.Part007
             System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 0);
             grid.CurrentGrid.Columns[0].Filterable = true;   // the header menu's Filter
+            grid.CurrentGrid.Columns[1].Filterable = true;
+            int column = 1;
             List<string> listed = new List<string>();
             string[] entries = null;
             Action<string> pick = text =>
@@ -221,7 +223,7 @@ namespace Weltador.Tests.Part007
                     items.Items.Cast<ListViewItem>().First(i => i.Text == text).Selected = true;
                     typeof(ElredorDataGrid).GetMethod("filterDropDown_Click", inside).Invoke(grid, new object[] { items, EventArgs.Empty });
                 });
-                typeof(ElredorDataGrid).GetMethod("ShowFilterWindow", inside).Invoke(grid, new object[] { 0, 0, 0 });
+                typeof(ElredorDataGrid).GetMethod("ShowFilterWindow", inside).Invoke(grid, new object[] { column, 0, 0 });
             };
             Action<Action<Form, ElredorDataGrid>> custom = inDialog =>
             {
@@ -233,6 +235,8 @@ namespace Weltador.Tests.Part007
                 pick("(Custom)...");
             };
 
+            pick("3");
+            column = 0;
             pick("P-1");
             Assert.Equal(new[] { "P-1" }, Column(grid, 0));
             custom((dialog, conditions) => dialog.GetType().GetProperty("XmlCondition").SetValue(dialog,
@@ -247,8 +251,11 @@ namespace Weltador.Tests.Part007
             });
             Assert.Empty(uiErrors);
             Assert.Equal(new[] { "P-2" }, listed);
-            Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0).OrderBy(p => p).ToArray());
+            Assert.Equal(new[] { "P-1", "P-3" }, Column(grid, 0).OrderBy(p => p).ToArray());
 
+            column = 1;
+            pick("(All)");
+            column = 0;
             table.Rows.Add(table.NewRow());
             Assert.Equal(4, grid.CurrentGrid.Rows.Count);
             pick("(All)");

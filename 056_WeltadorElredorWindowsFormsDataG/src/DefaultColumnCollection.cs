@@ -150,12 +150,19 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			}
 			internal void LoadFrom(ArrayList source)
 			{
+				// The columns shown now take the saved order (those shown since follow): a column the user
+				// hid since stays hidden.
+				ArrayList shown = new ArrayList(List);
+				ArrayList order = new ArrayList(source);
+				order.AddRange(shown);
 				this.Clear();
-				for(int i=0;i<source.Count;i++) 
+				foreach (ElredorDataGridColumn column in order)
 				{
+					if (!shown.Contains(column) || List.Contains(column))
+						continue;
 					// Clear marked every column not shown; the ones loaded back are shown.
-					((ElredorDataGridColumn)source[i]).defaultVisible = true;
-					List.Add(source[i]);
+					column.defaultVisible = true;
+					List.Add(column);
 				}
 			}
 			/// <summary>

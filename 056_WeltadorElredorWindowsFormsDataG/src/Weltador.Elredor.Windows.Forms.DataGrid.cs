@@ -393,10 +393,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			else if (!bringToTop)
 			{
 				// A custom filter left without conditions filters nothing: it is taken off the column, as
-				// (All) takes its filter off, and its rows are shown again.
+				// (All) takes its filter off, and the rows the other columns' filters keep are shown again.
 				currentGrid.properties.selectedFilters.Remove(column.displayName);
-				for (int i = 0; i < rowsCount; ++i)
-					((ElredorDataGridRow)rows[i]).Visible = true;
+				currentGrid.rows.ResetFilters();
 				Invalidate(false);
 			}
 		}
