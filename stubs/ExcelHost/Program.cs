@@ -8,6 +8,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Weltador.Application.Br.Authenticator;
 using Weltador.Application.Br.Authenticator.Enumerations;
@@ -32,6 +33,10 @@ namespace Weltador.Stubs.ExcelHost
         private static int Main(string[] args)
         {
             System.Windows.Forms.Application.EnableVisualStyles();
+            // The customization reads a fact map with some twenty server queries at once, each waited for through a
+            // registered wait and sent as a synchronous request; Mono holds a pool thread for each of these and adds
+            // threads only slowly, so the OK of Select Information Sources took some fifteen seconds to close.
+            ThreadPool.SetMinThreads(64, 64);
             string file = args.FirstOrDefault(a => !a.Contains("="));
             Excel.Application excel = new Excel.ApplicationClass { Visible = true, UserControl = true };
             Excel.Workbook workbook = file != null && File.Exists(file)

@@ -67,13 +67,14 @@ namespace Microsoft.OData.Client
 
         public void LoadAsync(IQueryable<T> query)
         {
-            Task.Run(() =>
+            // The load waits for its answer on a thread of its own, not on one of the pool (Mono's requests need those).
+            Task.Factory.StartNew(() =>
             {
                 Exception error = null;
                 try { Load(query); }
                 catch (Exception ex) { error = ex; }
                 LoadCompleted?.Invoke(this, new LoadCompletedEventArgs(new QueryOperationResponse<T>(query as DataServiceRequest, this.ToList()) { Error = error }, error));
-            });
+            }, TaskCreationOptions.LongRunning);
         }
 
         public void LoadAsync()
