@@ -49,7 +49,7 @@ namespace Weltador.Stubs.ExplorerHost
                 {
                     if (column.Type != ElredorAttributeType.Text && column.Type != ElredorAttributeType.Alpha)
                         continue;
-                    dialog.Controls.Add(new Label { Text = column.Name, Location = new Point(12, y + 3), Size = new Size(90, 20) });
+                    dialog.Controls.Add(new Label { Text = column.DisplayName, Location = new Point(12, y + 3), Size = new Size(90, 20) });
                     TextBox box = new TextBox { Name = column.Name, Location = new Point(108, y), Size = new Size(200, 20) };
                     dialog.Controls.Add(box);
                     boxes.Add(new KeyValuePair<ElredorDataColumn, TextBox>(column, box));
