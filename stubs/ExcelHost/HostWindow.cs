@@ -43,6 +43,12 @@ namespace Weltador.Stubs.ExcelHost
             Controls.Add(sheetTabs);
             Controls.Add(ribbonTabs);
             ShowCustomization(customization);
+            // As in Excel, a formula cell is edited as its formula (its shown value would replace it).
+            sheetGrid.CellBeginEdit += (s, e) =>
+            {
+                if (!filling && ActiveWorksheet != null && CellOf(e.RowIndex, e.ColumnIndex).HasFormula == true)
+                    sheetGrid[e.ColumnIndex, e.RowIndex].Value = Convert.ToString(CellOf(e.RowIndex, e.ColumnIndex).Formula);
+            };
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
             // A click on a cell takes the keys, as in Excel: Mono focuses a clicked control only while its window holds
