@@ -42,8 +42,9 @@ namespace Weltador.Stubs.AppServer
         private const string Design = "BrClientReportDesignHandler";
         private const string ExecutionServer = "BrClientBrExecutionServerHandler";
 
-        /// <summary>Runs the template's data sets with the given parameter values and stores the result; answers its ReportResultId.</summary>
-        internal static decimal Execute(ODataRequest request, string templateId, string parameterObjkey)
+        /// <summary>Runs the template's data sets with the given parameter values and stores the result; answers its ReportResultId.
+        /// A list of values (ExecuteLov) answers its set's distinct rows, in its sorting's order, inside a LOV result.</summary>
+        internal static decimal Execute(ODataRequest request, string templateId, string parameterObjkey, bool lov = false)
         {
             ODataStore store = request.Store;
             int port = request.Context.Request.LocalEndPoint.Port;
@@ -77,6 +78,18 @@ namespace Weltador.Stubs.AppServer
                     rows = rows.GroupBy(r => string.Join("\u0001", items.Select((i, n) => facts.Contains(i) ? "" : Text(r[n]))))
                         .Select(g => items.Select((i, n) => facts.Contains(i) ? (object)g.Sum(r => Convert.ToDecimal(r[n] ?? 0m, CultureInfo.InvariantCulture)) : g.First()[n]).ToArray());
                 }
+                else if (category == "Lov")
+                {
+                    rows = rows.GroupBy(r => string.Join("\u0001", r.Select(Text))).Select(g => g.First());
+                    foreach (ODataRow sorting in store.Rows(Execution, "DsodSorting").Where(o => Equals(o.Get("TemplateId"), templateId) && Equals(o.Get("DsodId"), set.Get("DsodId")) && Equals(o.Get("SetId"), set.Get("SetId")))
+                        .OrderByDescending(o => o.Get("SortingNo") as decimal?))
+                    {
+                        int n = items.IndexOf((sorting.Get("DimensionItemId") ?? sorting.Get("FactItemId")) as string);
+                        if (n < 0) continue;
+                        var comparer = Comparer<object>.Create((a, b) => ODataFilter.Compare(a, b));
+                        rows = Equals(sorting.Get("AscendingSort"), false) ? rows.OrderByDescending(r => r[n], comparer) : rows.OrderBy(r => r[n], comparer);
+                    }
+                }
                 List<object[]> result = rows.ToList();
                 xml.Append("<DSRD_RESULT_SET><RESULT_SET_ID>" + (++resultSetId) + "</RESULT_SET_ID><TEMPLATE_ID>" + Text(templateId) + "</TEMPLATE_ID><DSOD_ID>" + Text(set.Get("DsodId")) +
                     "</DSOD_ID><SET_ID>" + Text(set.Get("SetId")) + "</SET_ID><RESULT_CATEGORY>" + Text(category) + "</RESULT_CATEGORY><RESULT_ITEMS>");
@@ -96,6 +109,8 @@ namespace Weltador.Stubs.AppServer
                 xml.Append("</RESULT_ROWS><NUMBER_OF_ROWS>" + result.Count + "</NUMBER_OF_ROWS></DSRD_RESULT_SET>");
             }
             xml.Append("</RESULT_SETS></DSRD>");
+            if (lov)
+                xml.Insert(0, "<LOV_RESULT><MORE_RECORDS_THAN_MAX_EXIST>false</MORE_RECORDS_THAN_MAX_EXIST><LOV_DSRD>").Append("</LOV_DSRD></LOV_RESULT>");
 
             var row = new ODataRow();
             row.Values["TemplateId"] = templateId;
@@ -110,7 +125,8 @@ namespace Weltador.Stubs.AppServer
                 row.Streams["CompressedReportData"] = new ODataStream { Content = zipped.ToArray(), ContentType = "application/octet-stream" };
             }
             store.Rows(Execution, "XlrReportResult").Add(row);
-            Order(store, templateId, row);
+            if (!lov)
+                Order(store, templateId, row);
             return (decimal)row.Get("ReportResultId");
         }
 

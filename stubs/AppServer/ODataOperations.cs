@@ -78,6 +78,9 @@ namespace Weltador.Stubs.AppServer
                 case "BrClientReportExecutionHandler.Execute":
                     result = ODataExecution.Execute(request, p["TemplateId"] as string, p["ParameterObjkey"] as string);
                     return true;
+                case "BrClientReportExecutionHandler.ExecuteLov":
+                    result = ODataExecution.Execute(request, p["TemplateId"] as string, p["ParameterObjkey"] as string, true);
+                    return true;
 
                 // ---- new identities ----
                 case "BrClientReportExecutionHandler.GetNewTemplateId":

@@ -230,11 +230,37 @@ namespace Weltador.Stubs.AppServer
             foreach (var p in body.Where(p => !p.Key.Contains("@"))) row.Values[p.Key] = p.Value;
             Store.Complete(Model.Handler, type, row);
             ReportTemplateDefaults(type, row);
+            LovRequest(type, row);
             Store.Rows(Model.Handler, type.Name).Add(row);
             string id = ServiceRoot + "/" + EntityId(type, setName, row);
             Context.Response.AddHeader("Location", id);
             Context.Response.AddHeader("OData-EntityId", id);
             ReplyEntity(type, setName, row, 201, ServiceRoot + "/$metadata#" + setName + "/$entity");
+        }
+
+        /// <summary>
+        /// What the server does with a request for an item's list of values: its answer (ReturnObjkeyValue) keys the
+        /// item's list definition, the XlrLovDisplayItem rows whose ParentObjkey is the item's id, posted as the
+        /// server's other rows are; an item with none lists its own values under its name.
+        /// </summary>
+        private void LovRequest(ODataType type, ODataRow row)
+        {
+            string item = (row.Get("DimensionItemId") ?? row.Get("FactItemId")) as string;
+            if (Model.Handler != "BrClientReportExecutionHandler" || type.Name != "XlrLovRequest" || item == null)
+                return;
+            row.Values["ReturnObjkeyValue"] = item;
+            var displayItems = Store.Rows(Model.Handler, "XlrLovDisplayItem");
+            if (displayItems.Any(d => Equals(d.Get("ParentObjkey"), item)))
+                return;
+            var display = new ODataRow();
+            display.Values["ParentObjkey"] = item;
+            display.Values["DimensionItemId"] = row.Get("DimensionItemId");
+            display.Values["FactItemId"] = row.Get("FactItemId");
+            display.Values["DisplayOrder"] = 1m;
+            display.Values["LovHeaderText"] = Store.Rows("BrClientReportDesignHandler", "XlrFactMapDimItem").Where(d => Equals(d.Get("DimensionItemId"), item))
+                .Concat(Store.Rows("BrClientReportDesignHandler", "XlrFactMapItem").Where(f => Equals(f.Get("FactItemId"), item))).Select(i => i.Get("UserDefinedName")).FirstOrDefault() ?? item;
+            Store.Complete(Model.Handler, Model.Types["XlrLovDisplayItem"], display);
+            displayItems.Add(display);
         }
 
         /// <summary>Entities of a report template: the server stores them as not system defined.</summary>
