@@ -32,10 +32,10 @@ namespace Weltador.Application.ExcelReporter.Lov
             // 
             // panelButtons
             // 
+            this.panelButtons.Size = new System.Drawing.Size(380, 36);
             this.panelButtons.Controls.Add(this.buttonCancel);
             this.panelButtons.Controls.Add(this.buttonOk);
             this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelButtons.Height = 36;
             this.panelButtons.Name = "panelButtons";
             // 
             // buttonCancel
