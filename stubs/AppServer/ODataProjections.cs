@@ -231,6 +231,9 @@ namespace Weltador.Stubs.AppServer
             Store.Complete(Model.Handler, type, row);
             ReportTemplateDefaults(type, row);
             LovRequest(type, row);
+            // The report folders are saved whole, numbered from 0 at each save: the first starts the structure anew.
+            if (type.Name == "XlrReportStructure" && ODataFilter.Compare(row.Get("PathId"), 0m) == 0)
+                Store.Rows(Model.Handler, type.Name).Clear();
             Store.Rows(Model.Handler, type.Name).Add(row);
             string id = ServiceRoot + "/" + EntityId(type, setName, row);
             Context.Response.AddHeader("Location", id);
