@@ -141,6 +141,22 @@ namespace Weltador.Tests.Part007
         }
 
         /// <summary>
+        /// With Part hidden and shown again Qty stands first: Copy on a row gives its cells in the order shown.
+        /// </summary>
+        [Fact]
+        public void CopiesARowsCellsInTheShownOrderAfterTheColumnsAreReordered()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5"));
+            grid.CurrentGrid.Columns[0].DefaultVisible = false;
+            grid.CurrentGrid.Columns[0].DefaultVisible = true;
+            Assert.Equal("QTY", grid.CurrentGrid.DisplayingColumns[0].AttributeName);
+            grid.MoveTo(1, 0, false, true, false, false);
+            System.Windows.Forms.Application.DoEvents();
+            typeof(ElredorDataGrid).GetMethod("commandCopy_Execute", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { null, null });
+            Assert.Equal("5\tP-2", Clipboard.GetText());
+        }
+
+        /// <summary>
         /// A row removed from the list while the editor is open on a row below it: the editor's row
         /// index no longer points at its row, so the editor goes, and the next key does not look it up.
         /// </summary>

@@ -415,7 +415,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                for( int col = iCol1;col<iCol2;col++)
                {
                   displayText = "";
-                  currentCell = currentRow.Cells[col];                  
+                  currentCell = currentRow.Cells[(long)col];                  
                   selected = currentRow.selected;
                   if(!selected) selected = cols[col].selected;
                   if(!selected) selected = currentCell.selected;
@@ -489,7 +489,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                for(int col = iCol1;col<iCol2;col++)
                {
                   displayText="";
-                  currentCell = currentRow.Cells[col];
+                  currentCell = currentRow.Cells[(long)col];
                   selected = currentRow.selected;
                   if(!selected) selected = cols[col].selected;
                   if(!selected) selected = currentCell.selected;
@@ -537,7 +537,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                clpRow = clpData.AddRow();
                for(int col = iCol1;col<iCol2;col++)
                {                  
-                  currentCell = currentRow.Cells[col];                  
+                  currentCell = currentRow.Cells[(long)col];                  
                   selected = currentRow.selected;
                   if(!selected) selected = cols[col].selected;
                   if(!selected) selected = currentCell.selected;
@@ -627,7 +627,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                for(int col = iCol1;col<iCol2;col++)
                {
                   cData="";
-                  currentCell = currentRow.Cells[col];
+                  currentCell = currentRow.Cells[(long)col];
                   selected = currentRow.selected;
                   if(!selected) selected = cols[col].selected;
                   if(!selected) selected = currentCell.selected;
