@@ -27,6 +27,7 @@ namespace Weltador.Stubs.ExplorerHost
         private IElredorFeature feature;
         private ElredorUrlAddress activeUrl;
         private readonly ElredorCommandUIProvider commandUI;
+        private readonly ToolStrip pageToolBar = new ToolStrip();
 
         internal HostExplorer(HostApplication application)
         {
@@ -52,7 +53,6 @@ namespace Weltador.Stubs.ExplorerHost
                     themeMenu.DropDownItems.Add(item);
                 }
             };
-            ToolStrip pageToolBar = new ToolStrip();
             this.Controls.Add(pageToolBar);
             this.Controls.Add(mainMenu);
             this.MainMenuStrip = mainMenu;
@@ -104,6 +104,8 @@ namespace Weltador.Stubs.ExplorerHost
             ElredorDataFeatureBase dataPage = page as ElredorDataFeatureBase;
             if (dataPage != null)
                 dataPage.ActivityContext = new ElredorActivityContext(application.Connection, activeUrl);
+            // A page that turns its standard toolbar off (StandardToolBarVisible) is shown without it.
+            pageToolBar.Visible = dataPage == null || dataPage.StandardToolBarVisible;
             page.FeatureLoading(this);
             Control control = (Control)page;
             control.Dock = DockStyle.Fill;
