@@ -37,7 +37,7 @@ namespace Weltador.Tests.Part018
                 explorer.Show();
                 TimeClockFeature page = new TimeClockFeature();
                 Assert.True(explorer.Open(page));
-                Assert.Equal("Time Clock Feature" + "Main Gate - " + Weltador.Application.TimeClockServices.Properties.Resources.TEXT_OfflineNotAllowed, page.Title);
+                Assert.Equal("Time Clock Feature - Main Gate - " + Weltador.Application.TimeClockServices.Properties.Resources.TEXT_OfflineNotAllowed, page.Title);
                 Assert.Equal(3, AllControls(page).Count(c => c.GetType().Name == "TimeClockButton"));
             }
         }
