@@ -269,9 +269,9 @@ namespace Weltador.Stubs.ExcelHost
                     ((CheckBox)control).Checked = ((RibbonToggleButton)item).Checked;
                 if (item is RibbonCheckBox)
                     ((CheckBox)control).Checked = ((RibbonCheckBox)item).Checked;
-                // A control without a label shows none, as a group does.
+                // A control without a label shows none, as a group does; a group's label follows its changes too.
                 string label = item.Label ?? "";
-                if (item is RibbonButton || item is RibbonToggleButton || item is RibbonCheckBox)
+                if (item is RibbonButton || item is RibbonToggleButton || item is RibbonCheckBox || item is RibbonGroup)
                     control.Text = label;
                 if (item is RibbonComboBox && !control.Focused)
                     control.Text = ((RibbonComboBox)item).Text;
