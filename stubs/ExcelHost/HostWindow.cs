@@ -46,8 +46,9 @@ namespace Weltador.Stubs.ExcelHost
             // As in Excel, a formula cell is edited as its formula (its shown value would replace it).
             sheetGrid.CellBeginEdit += (s, e) =>
             {
-                if (!filling && ActiveWorksheet != null && CellOf(e.RowIndex, e.ColumnIndex).HasFormula == true)
-                    sheetGrid[e.ColumnIndex, e.RowIndex].Value = Convert.ToString(CellOf(e.RowIndex, e.ColumnIndex).Formula);
+                Excel.Range cell = filling || ActiveWorksheet == null ? null : CellOf(e.RowIndex, e.ColumnIndex);
+                if (cell != null && cell.HasFormula == true)
+                    sheetGrid[e.ColumnIndex, e.RowIndex].Value = Convert.ToString(cell.Formula);
             };
             sheetGrid.CellEndEdit += SheetGrid_CellEndEdit;
             sheetGrid.CurrentCellChanged += SheetGrid_CurrentCellChanged;
