@@ -358,6 +358,37 @@ namespace Weltador.Tests.Part006
             }
         }
 
+        [Fact]
+        public void RichTextBoxReplaceSwapsEachHitThenSaysThereAreNoMore()
+        {
+            using (Form form = new Form())
+            {
+                ElredorRichTextBox box = new ElredorRichTextBox();
+                form.Controls.Add(box);
+                form.Show();
+                box.Text = "feed pump, cooling pump";
+                string said = null;
+                // Replace from the box's context menu, pressed until the dialog says there is no more
+                Part018.TimeClockTests.WhenShown("FindReplaceDialog", dialog =>
+                {
+                    Field<Control>(dialog, "textBoxFindWhat").Text = "pump";
+                    Field<Control>(dialog, "textBoxReplaceWith").Text = "motor";
+                    Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", message =>
+                    {
+                        said = string.Join(" ", AllControls(message).Select(c => c.Text));
+                        AllControls(message).OfType<Button>().First().PerformClick();
+                    });
+                    for (int i = 0; i < 5 && said == null; i++)
+                        Field<Button>(dialog, "buttonReplace").PerformClick();
+                    dialog.Close();
+                });
+                AllControls(box).OfType<RichTextBox>().First().ContextMenuStrip.Items["elredorMenuReplace"].PerformClick();
+                Assert.Equal("feed motor, cooling motor", box.Text.TrimEnd());
+                Assert.Contains("There aren't more occurrences to replace", said);
+                form.Close();
+            }
+        }
+
         /// <summary>The condition row of the part list activity (its list method takes it first).</summary>
         public class PartCondition : ElredorDataRow
         {
