@@ -22,7 +22,7 @@ namespace Weltador.Tests.Part017
     /// </summary>
     public class PlantDesignProgramTests : IDisposable
     {
-        private readonly AppServer server = AppServer.Start(0);
+        internal readonly AppServer server = AppServer.Start(0);
         private readonly string dataPath = Path.Combine(Path.GetTempPath(), "aiim017_" + Guid.NewGuid().ToString("N"));
 
         public PlantDesignProgramTests()
@@ -109,7 +109,7 @@ namespace Weltador.Tests.Part017
         /// What the server holds before a run: the help setting and job J1 with export active, saved
         /// through the program's own client proxies (034, 038).
         /// </summary>
-        private void SetUpJob(string jobId = "J1", string description = "Pumps of P1")
+        internal void SetUpJob(string jobId = "J1", string description = "Pumps of P1")
         {
             server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
             ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
@@ -169,7 +169,7 @@ namespace Weltador.Tests.Part017
             }
         }
 
-        private static void Invoke(MainForm form, string method, params object[] args)
+        internal static void Invoke(MainForm form, string method, params object[] args)
         {
             typeof(MainForm).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, args);
         }
@@ -240,7 +240,7 @@ namespace Weltador.Tests.Part017
         /// Dialogs the steps open go to answerDialog; any other (an error message box) and any still
         /// open after 30 s is closed and fails the test, so nothing is left waiting.
         /// </summary>
-        private void RunMainForm(Action<MainForm> steps, Func<Form, bool> answerDialog)
+        internal void RunMainForm(Action<MainForm> steps, Func<Form, bool> answerDialog)
         {
             string home = System.Windows.Forms.Application.StartupPath;
             List<string> made = new List<string>();
@@ -297,7 +297,7 @@ namespace Weltador.Tests.Part017
             Assert.Empty(unexpected);
         }
 
-        private static T Field<T>(MainForm form, string name)
+        internal static T Field<T>(MainForm form, string name)
         {
             return (T)typeof(MainForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
         }

@@ -398,7 +398,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			AIBusinessObjectType[] rTypes			= manager.BusinessObjectRelations.BusinessObjectTypes;
 			int totalBOCnt							= boTypes.Length;
 			int totalRelCnt							= rTypes.Length;
-			BusinessObjectInstance[] configStandard	= manager.BusinessObjects[AIBusinessObjectType.ConfigStandard];
+			BusinessObjectInstance[] configStandard	= manager.BusinessObjects[AIBusinessObjectType.Standard];
 			if (configStandard == null)
 				if (migrationDriver.StandardDriver.BusinessObjectChecked(jobDriver,"ConfigStandard","IMPORT") || 
 					migrationDriver.StandardDriver.BusinessObjectChecked(jobDriver,"PartStandard","IMPORT"))

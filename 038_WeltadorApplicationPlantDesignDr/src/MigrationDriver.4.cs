@@ -686,6 +686,17 @@ namespace Weltador.Application.PlantDesign.Driver
             }
         }
         /// <summary>
+        /// The package's element name (the schema's business object name) of each analysis name that differs from it.
+        /// </summary>
+        private static readonly Hashtable ElementNames = new Hashtable
+        {
+            { AIBusinessObjectType.RelationType, "ObjectRelationType" },
+            { AIBusinessObjectType.ConfigStandard, "Standard" },
+            { AIBusinessObjectType.IDModel, "KeyLabelModel" },
+            { AIBusinessObjectType.IDSeparator, "IdentitySeparator" },
+        };
+
+        /// <summary>
         /// Collects the instanceObjects entries whose XML node name matches the type. Each result
         /// keeps the original key and holds [XmlNode, schema object, checked flag]. Slot 2 stays
         /// null when the entry is not checked.
@@ -693,10 +704,11 @@ namespace Weltador.Application.PlantDesign.Driver
         public Hashtable GetBuisnessObjectNodes(AIBusinessObjectType objType)
 		{
 			Hashtable objectNodes = new Hashtable();
+			string elementName = ElementNames[objType] as string ?? objType.ToString();
 			foreach (DictionaryEntry objEntry in instanceObjects)
 			{
 				XmlNode tmpNode = (XmlNode)(objEntry.Value as Array).GetValue(1);
-				if (tmpNode.Name.Equals(objType.ToString()))
+				if (tmpNode.Name.Equals(elementName))
 				{
                     objectNodes.Add(objEntry.Key, new Object[] { tmpNode, (objEntry.Value as Array).GetValue(0) as IAISchemaObject,
                         (objEntry.Value as Array).GetValue(2)==null ? null: (objEntry.Value as Array).GetValue(2)});

@@ -61,7 +61,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			if (plantStandardObject == null)
 				return false;
 
-			Weltador.Application.PlantDesign.Schema.AIBusinessObject		businessObject			= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard];
+			Weltador.Application.PlantDesign.Schema.AIBusinessObject		businessObject			= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Standard];
 			BusinessObjectInstance									businessObjectInstance	= new BusinessObjectInstance(businessObject);
 			
 			// Hold the query result in the business object...
@@ -93,7 +93,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 			// Read before the new instance is added so the removal below targets the earlier
 			// standard instance.
-			Weltador.Application.PlantDesign.Instance.BusinessObjectInstance[]	currentList	= businessObjectManager.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard];
+			Weltador.Application.PlantDesign.Instance.BusinessObjectInstance[]	currentList	= businessObjectManager.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Standard];
 
 			// Issue the de-serialization event...
 			serializer.OnSerializationProgress(Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard);		
@@ -101,7 +101,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			jobDriver				= (JobDriver) serializer.JobDriver;
 			String				standardName		= jobDriver.GetJobPropertyValue("IMPORT", "STANDARD", "STANDARD_NAME");
 			PlantStandard	standardObject;
-			Weltador.Application.PlantDesign.Schema.AIBusinessObject		businessObject			= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard];
+			Weltador.Application.PlantDesign.Schema.AIBusinessObject		businessObject			= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Standard];
 			BusinessObjectInstance									businessObjectInstance	= new BusinessObjectInstance(businessObject);
 
 			
@@ -189,7 +189,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			// Runs for both new and existing standards but not for redirected or ignored ones;
 			// throws if the instance has no ArticleStandard entry.
 			string std = (((Hashtable)paramValues["Instance"]) as Hashtable)["ArticleStandard"].ToString();
-			CheckObjectRefernceExists(migrationDriver, Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard, std, false);			
+			CheckObjectRefernceExists(migrationDriver, Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Standard, std, false);			
 		}
 
 		public void AnalyzeImportWhenNullStdInstance(JobDriver jobDriver)
@@ -278,7 +278,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 		public String GetStandardSq(DatabaseSerialization	serializer, BusinessObjectManager	businessObjectManager)
 		{
-			Weltador.Application.PlantDesign.Instance.BusinessObjectInstance[]	currentList	= businessObjectManager.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard];
+			Weltador.Application.PlantDesign.Instance.BusinessObjectInstance[]	currentList	= businessObjectManager.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Standard];
 
 			jobDriver				= (JobDriver) serializer.JobDriver;
 			String				standardName		= jobDriver.GetJobPropertyValue("IMPORT", "STANDARD", "STANDARD_NAME");
