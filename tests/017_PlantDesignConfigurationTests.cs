@@ -51,6 +51,21 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
+        /// Classes PUMP and MOTOR of STD7 on the server, and the count of them that Export reads.
+        /// </summary>
+        private void SaveClasses(ServerInterface plantDesign)
+        {
+            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_CLASS where  std_sq = 7", new Dictionary<string, object> { { "COUNT(*)", 2 } });
+            foreach (string name in new[] { "PUMP", "MOTOR" })
+            {
+                PlantClass plantClass = new PlantClass();
+                plantClass.StdSq.SetValue(7);
+                plantClass.ClassName.SetValue(name);
+                plantDesign.PlantClassManagement.SavePlantClass(ref plantClass);
+            }
+        }
+
+        /// <summary>
         /// Exports J1 in the program, checks the package, then analyses and imports it; gives the analysis' report.
         /// </summary>
         private string ExportAnalyseImport(Action<XElement> package)
@@ -66,6 +81,7 @@ namespace Weltador.Tests.Part017
                 report = PlantDesignProgramTests.Field<AnalyzeInboundIntegrationPackage>(form, "analyzeInboundIntegrationPackage").ToStartAnalyze();
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "ImportIIP");
                 PlantDesignProgramTests.Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
+                Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
             }, dialog => false);
             Assert.DoesNotContain("Object reference", report);
             Assert.DoesNotContain("is not in the file", report);
@@ -90,9 +106,86 @@ namespace Weltador.Tests.Part017
                 Assert.Equal("can be fed by", (string)added.Element("SubDescription"));
                 Assert.Equal(17, package.Elements("ObjectRelationType").Count());
             });
-            Assert.Contains("'Configuration standard' - 1 ", report);
-            Assert.Contains("' - 17 ", report);
+            Assert.Contains("'Configuration standard' - 1 rows, 0 errors", report);
+            Assert.Contains("'Relation type' - 17 rows, 0 errors", report);
             Assert.Contains("INVOKE alice PlantObjectRelationTypeManagement.ImportPlantObjectRelationTypes", program.server.Log);
+        }
+        [Fact]
+        public void ClassesWithPropertyAndRelationExportAndAreReadBack()
+        {
+            ServerInterface plantDesign = SetUp("Class", "ClassProperty", "ClassRelation", "RelationType");
+            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT_RELATION_TYPE", new Dictionary<string, object> { { "COUNT(*)", 0 } });
+            SaveClasses(plantDesign);
+            PlantClassProperties property = new PlantClassProperties();
+            property.StdSq.SetValue(7);
+            property.ClassName.SetValue("PUMP");
+            property.Name.SetValue("ICON_KEY");
+            plantDesign.PlantClassPropertiesManagement.SavePlantClassProperties(ref property);
+            PlantClassRelation relation = new PlantClassRelation();
+            relation.SuperStdSq.SetValue(7);
+            relation.SubStdSq.SetValue(7);
+            relation.SuperClass.SetValue("PUMP");
+            relation.SubClass.SetValue("MOTOR");
+            relation.RelationTypeDb.SetValue("1");
+            plantDesign.PlantClassRelationManagement.SavePlantClassRelation(ref relation);
+
+            string report = ExportAnalyseImport(package =>
+            {
+                Func<string, string> id = name => (string)package.Elements("Class").Single(c => (string)c.Element("Class") == name).Attribute("ID");
+                Assert.Equal(id("PUMP"), (string)package.Elements("ClassProperty").Single(p => (string)p.Element("Name") == "ICON KEY").Element("Class"));
+                XElement classRelation = package.Elements("ClassRelation").Single();
+                Assert.Equal(new[] { id("PUMP"), id("MOTOR") }, new[] { (string)classRelation.Element("SuperClass"), (string)classRelation.Element("SubClass") });
+                Assert.Equal("1", (string)package.Elements("ObjectRelationType").Single(r => (string)r.Attribute("ID") == (string)classRelation.Element("RelationType")).Element("RelationType"));
+            });
+            Assert.Contains("'Class' - 2 rows, 0 errors", report);
+            Assert.Contains("'Class property' - 1 rows, 0 errors", report);
+            Assert.Contains("'Class relation' - 1 rows, 0 errors", report);
+            Assert.Contains("INVOKE alice PlantClassRelationManagement.ImportPlantClassRelations", program.server.Log);
+        }
+
+        [Fact]
+        public void IdModelsAndSeparatorExportAndAreReadBack()
+        {
+            ServerInterface plantDesign = SetUp("IDModel", "ObjectIDModel", "DesignPartIDModel", "IDSeparator");
+            SaveClasses(plantDesign);
+            foreach (string table in new[] { "PLANT_KEY_LABEL_MODEL", "PLANT_CLASS_OBJ_KEY_MODEL", "PLANT_CLASS_ART_KEY_MODEL", "PLANT_STANDARD_FORMAT" })
+                program.server.SetPlsqlRows("SELECT count(*) FROM " + table, new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantKeyLabelModel model = new PlantKeyLabelModel();
+            model.StdSq.SetValue(7);
+            model.ModelSq.SetValue(1);
+            model.ModelName.SetValue("TAG");
+            plantDesign.PlantKeyLabelModelManagement.SavePlantKeyLabelModel(ref model);
+            PlantClassObjKeyModel objectModel = new PlantClassObjKeyModel();
+            objectModel.StdSq.SetValue(7);
+            objectModel.ModelSq.SetValue(1);
+            objectModel.ClassName.SetValue("PUMP");
+            plantDesign.PlantClassObjKeyModelManagement.SavePlantClassObjKeyModel(ref objectModel);
+            PlantClassArtKeyModel partModel = new PlantClassArtKeyModel();
+            partModel.StdSq.SetValue(7);
+            partModel.ModelSq.SetValue(1);
+            partModel.ClassName.SetValue("MOTOR");
+            plantDesign.PlantClassArtKeyModelManagement.SavePlantClassArtKeyModel(ref partModel);
+            PlantIdentitySeperator separator = new PlantIdentitySeperator();
+            separator.StdSq.SetValue(7);
+            separator.ClassName.SetValue("PUMP");
+            separator.Obj.SetValue("1");
+            separator.Art.SetValue("0");
+            separator.Prefixa.SetValue("P");
+            separator.Sepa1.SetValue("-");
+            plantDesign.PlantIdentitySeperatorManagement.SavePlantIdentitySeperator(ref separator);
+
+            string report = ExportAnalyseImport(package =>
+            {
+                string modelId = (string)package.Elements("KeyLabelModel").Single(m => (string)m.Element("Name") == "TAG").Attribute("ID");
+                Assert.Equal(modelId, (string)package.Elements("ClassObjectKeyModel").Single(m => (string)m.Element("Class") == "PUMP").Element("KeyLabelModel"));
+                Assert.Equal(modelId, (string)package.Elements("ClassDesignPartKeyModel").Single(m => (string)m.Element("Class") == "MOTOR").Element("KeyLabelModel"));
+                XElement separatorElement = package.Elements("IdentitySeparator").Single();
+                Assert.Equal(new[] { "PUMP", "P", "-" }, new[] { "Class", "PrefixA", "SeparatorA1" }.Select(n => (string)separatorElement.Element(n)).ToArray());
+            });
+            foreach (string branch in new[] { "ID model", "ID separator", "Class object key model", "Class design part key model" })
+                Assert.Contains("'" + branch + "' - 1 rows, 0 errors", report);
+            Assert.Contains("INVOKE alice PlantKeyLabelModelManagement.ImportKeyLabelModels", program.server.Log);
+            Assert.Contains("INVOKE alice PlantIdentitySeperatorManagement.ImportIdentitySeparators", program.server.Log);
         }
     }
 }

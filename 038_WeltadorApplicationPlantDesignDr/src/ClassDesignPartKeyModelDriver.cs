@@ -43,7 +43,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
       serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartKeyModel);
       PlantStandard standard = serializer.StandardInstance.Tag as PlantStandard;
-      AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignPartKeyModel];
+      AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ClassDesignPartKeyModel];
             
       // Export runs in pages: DevideQueryIn pages of MaxRows rows each, sized from the total row
       // count of the table.
@@ -77,7 +77,7 @@ namespace Weltador.Application.PlantDesign.Driver
         return false;
       }
 
-      BusinessObjectInstance[] importObjects = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartKeyModel];
+      BusinessObjectInstance[] importObjects = businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassDesignPartKeyModel];
       if (importObjects == null)
       {
         return false;
@@ -190,7 +190,7 @@ namespace Weltador.Application.PlantDesign.Driver
         }
         if (returnClassDesignPartKeyModels!=null)
         {
-          BusinessObjectInstance[] instanceObjects = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartKeyModel];
+          BusinessObjectInstance[] instanceObjects = businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassDesignPartKeyModel];
           for (int i = 0; i < returnClassDesignPartKeyModels.Count; i++)
           {
             PlantClassArtKeyModel plantClassDesignPartKeyModel = returnClassDesignPartKeyModels[i];

@@ -533,6 +533,8 @@ namespace Weltador.Application.PlantDesign.Driver
                     {
                         AnalyseInstanceProperties(plantClass, paramValues, migrationDriver, AIBusinessObjectType.Class);
                     }
+                    // the package's class is registered as this one, which its properties and relations read
+                    this.BusinessObject = plantClass;
                 }
                 else
                 {

@@ -50,7 +50,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnSerializationProgress(AIBusinessObjectType.ObjectIDModel);
 			
 			PlantStandard standard						 = ((PlantStandard)serializer.StandardInstance.Tag);
-			AIBusinessObject aiBObject					 = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ObjectIDModel];
+			AIBusinessObject aiBObject					 = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ClassObjectKeyModel];
 			BusinessObjectInstance businessObjectInstance;
 
 			// Count() counts every row in the table, not only the rows of this standard. Pages
@@ -96,7 +96,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			}
 			// If there is nothing to import for this type, the method returns false in the same
 			// way as when the type is unchecked.
-			BusinessObjectInstance[] models = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectIDModel];
+			BusinessObjectInstance[] models = businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassObjectKeyModel];
 
 			if (models == null) return false;
 
@@ -204,7 +204,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if (classObjKeyModelResults != null)
 				{
-					BusinessObjectInstance[] classObjKeylabelModelInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectIDModel];
+					BusinessObjectInstance[] classObjKeylabelModelInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassObjectKeyModel];
 					for (int j=0; j<classObjKeyModelResults.Count;j++)
 					{
 						PlantClassObjKeyModel classObjKeyModeleRecord = classObjKeyModelResults[j];

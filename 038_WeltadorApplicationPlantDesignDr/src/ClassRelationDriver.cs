@@ -48,9 +48,9 @@ namespace Weltador.Application.PlantDesign.Driver
             return;
 
          serializer.OnSerializationProgress(AIBusinessObjectType.PlantClassRelation);
-         AIBusinessObject boPlantClassRelation = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.PlantClassRelation];
+         AIBusinessObject boPlantClassRelation = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ClassRelation];
          PlantStandard plantStandard = (PlantStandard)serializer.StandardInstance.Tag;
-         BusinessObjectInstance[] instancesClass = businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantClass];
+         BusinessObjectInstance[] instancesClass = businessObjectManager.BusinessObjects[AIBusinessObjectType.Class];
          string classValue = "";
          if (instancesClass != null)
          {
@@ -71,7 +71,7 @@ namespace Weltador.Application.PlantDesign.Driver
                      if(!classRelation.SuperClass.ToString().Equals("%") && !classRelation.SubClass.ToString().Equals("%"))
                      {
                         BusinessObjectInstance classRelationBO = new BusinessObjectInstance(boPlantClassRelation);
-                        classValue = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.PlantClass, "Class", classRelation.SubClass.GetValue(), null);
+                        classValue = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.Class, "Class", classRelation.SubClass.GetValue(), null);
 
                         // A warning marker in place of a GUID means the class was not part of this
                         // export. In that case the raw class name is written so the relation still
@@ -85,7 +85,7 @@ namespace Weltador.Application.PlantDesign.Driver
                            classRelationBO.Properties["SubClass"].Value = classValue;
                         }
 
-                        classValue = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.PlantClass, "Class", classRelation.SuperClass.GetValue(), null);
+                        classValue = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.Class, "Class", classRelation.SuperClass.GetValue(), null);
 
                         if(classValue.StartsWith("###Warning:") && classValue.EndsWith("not exported!###"))
                         {
@@ -99,7 +99,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // The relation type is always written as the GUID of the exported
                         // ClassRelationType object, which the import resolves back through the
                         // business object manager.
-                        classRelationBO.Properties["RelationType"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.ClassRelationType, "RelationType", classRelation.RelationTypeDb.GetValue(), null);
+                        classRelationBO.Properties["RelationType"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.ObjectRelationType, "RelationType", classRelation.RelationTypeDb.GetValue(), null);
                         businessObjectManager.BusinessObjects.Add(classRelationBO);
                      }
                      else
@@ -127,7 +127,7 @@ namespace Weltador.Application.PlantDesign.Driver
          if(!this.BusinessObjectChecked((JobDriver)serializer.JobDriver, "ClassRelation", "IMPORT"))
             return false;
          
-         BusinessObjectInstance[] businessObjects = businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantClassRelation];
+         BusinessObjectInstance[] businessObjects = businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassRelation];
          if(businessObjects == null)
             return false;
          serializer.OnSerializationProgress(AIBusinessObjectType.PlantClassRelation);
@@ -300,7 +300,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             if(plantClassRelations2 != null)
             {
-               BusinessObjectInstance[] plantClasses2 = businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantClassRelation];
+               BusinessObjectInstance[] plantClasses2 = businessObjectManager.BusinessObjects[AIBusinessObjectType.ClassRelation];
                for(int count = 0; count < plantClassRelations2.Count; count++)
                {
                   PlantClassRelation r2 = (PlantClassRelation)plantClassRelations2[count];
@@ -421,7 +421,7 @@ namespace Weltador.Application.PlantDesign.Driver
                double standardSq = plantStandard.StdSq.GetValue(0);
 
                // RelationType is transfered as a pointer and an alias will also be included
-               if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.ClassRelationType, relationType, false))
+               if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.ObjectRelationType, relationType, false))
                {
                   string relTypeAlias;
                   // Element 1 of the InstanceObjects entry holds the XML node of the relation
@@ -429,7 +429,7 @@ namespace Weltador.Application.PlantDesign.Driver
                   relTypeAlias = ((XmlNode)((Array)migrationDriver.InstanceObjects[relationType]).GetValue(1)).ChildNodes[0].InnerText;
                   ((Hashtable)paramValues["Instance"])["RelationType"] = relTypeAlias;
 
-                  if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, superClassGUID, true))
+                  if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, superClassGUID, true))
                   {
                      // Element 2 of the InstanceObjects entry holds the PlantClass built for that
                      // GUID. Its class name replaces the GUID in paramValues.
@@ -437,7 +437,7 @@ namespace Weltador.Application.PlantDesign.Driver
                      ((Hashtable)paramValues["Instance"])["SuperClass"] = superPlantClass.ClassName.GetValue();
                   }
 
-                  if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, subClassGUID, true))
+                  if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, subClassGUID, true))
                   {
                      subPlantClass = (PlantClass)((Array)migrationDriver.InstanceObjects[subClassGUID]).GetValue(2);
                      ((Hashtable)paramValues["Instance"])["SubClass"] = subPlantClass.ClassName.GetValue();
@@ -446,8 +446,8 @@ namespace Weltador.Application.PlantDesign.Driver
                   // When both classes are part of the imported data, the relation is looked up
                   // only among the rows fetched by QueryClassRelations. Otherwise it is resolved
                   // against classes that exist only in the database.
-                  if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, superClassGUID, true) &&
-                     this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, subClassGUID, true))
+                  if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, superClassGUID, true) &&
+                     this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, subClassGUID, true))
                   {
                      jobDriver = jobDriver;
                      classRelation = this.ExistPlantClassRelation(standardSq, superPlantClass.ClassName.GetValue(), subPlantClass.ClassName.GetValue(), relTypeAlias);
@@ -552,7 +552,7 @@ namespace Weltador.Application.PlantDesign.Driver
             string classAlias;
 
             // Get real value if aliases are not used
-            if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.ClassRelationType, relationType, false))
+            if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.ObjectRelationType, relationType, false))
             {
                classAlias = ((XmlNode)((Array)migrationDriver.InstanceObjects[relationType]).GetValue(1)).ChildNodes[0].InnerText;
                r["RelationType"] = classAlias;
@@ -561,12 +561,12 @@ namespace Weltador.Application.PlantDesign.Driver
             PlantClass superPlantClass = null;
             PlantClass subPlantClass = null;
 
-            if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, superClassGUID, true))
+            if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, superClassGUID, true))
             {
                superPlantClass = (PlantClass)((Array)migrationDriver.InstanceObjects[superClassGUID]).GetValue(2);
                r["SuperClass"] = superPlantClass.ClassName.GetValue();
             }
-            if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, subClassGUID, true))
+            if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, subClassGUID, true))
             {
                subPlantClass = (PlantClass)((Array)migrationDriver.InstanceObjects[subClassGUID]).GetValue(2);
                r["SubClass"] = subPlantClass.ClassName.GetValue();
@@ -613,7 +613,7 @@ namespace Weltador.Application.PlantDesign.Driver
             string superClass = ((Hashtable)((Hashtable)classRels[i])["Instance"])["SuperClass"].ToString();
             // Only classes the import data cannot resolve are collected. Each name is added once,
             // even when several relations use it.
-            if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, superClass, true))
+            if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, superClass, true))
             {
                if (!classesToAnalyzeFor.Contains(superClass))
                {
@@ -621,7 +621,7 @@ namespace Weltador.Application.PlantDesign.Driver
                }
             }
             string subClass = ((Hashtable)((Hashtable)classRels[i])["Instance"])["SubClass"].ToString();
-            if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, subClass, true))
+            if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, subClass, true))
             {
                if (!classesToAnalyzeFor.Contains(subClass))
                {

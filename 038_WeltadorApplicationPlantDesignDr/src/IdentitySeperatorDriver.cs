@@ -368,7 +368,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				string instanceStandardID = ((Hashtable)paramValues["Instance"])["Standard"].ToString();
 				string className = ((Hashtable)paramValues["Instance"])["CLASSNAME"].ToString();
-				if(this.CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.PlantStandard,instanceStandardID,false))
+				if(this.CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.Standard,instanceStandardID,false))
 				{
 					// Element 2 of the instance-object array holds the PlantStandard.
 					double stdSq = ((PlantStandard)((System.Array)migrationDriver.InstanceObjects[instanceStandardID]).GetValue(2)).StdSq.GetValue(0);

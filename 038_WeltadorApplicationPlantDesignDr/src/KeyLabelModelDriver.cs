@@ -54,7 +54,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             serializer.OnSerializationProgress(AIBusinessObjectType.IDModel);
             PlantStandard standard = (PlantStandard)serializer.StandardInstance.Tag;
-            AIBusinessObject aiBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.IDModel];
+            AIBusinessObject aiBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.KeyLabelModel];
 
             // The row count sets how many pages, DevideQueryIn, are read with MaxRows and SkipRows
             // below.
@@ -109,7 +109,7 @@ namespace Weltador.Application.PlantDesign.Driver
             bool invalidSideA = false;
             bool invalidSideB = false;
 
-            BusinessObjectInstance[] allIDModels = businessObjectManager.BusinessObjects[AIBusinessObjectType.IDModel];
+            BusinessObjectInstance[] allIDModels = businessObjectManager.BusinessObjects[AIBusinessObjectType.KeyLabelModel];
             // No IDModel instances in the exchange model means there is nothing to import.
             if (allIDModels == null)
                 return false;
@@ -241,7 +241,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (updatedKeyLabelModels != null)
                 {
-                    BusinessObjectInstance[] allIDModelsUpdated = businessObjectManager.BusinessObjects[AIBusinessObjectType.IDModel];
+                    BusinessObjectInstance[] allIDModelsUpdated = businessObjectManager.BusinessObjects[AIBusinessObjectType.KeyLabelModel];
 
                     for (int i = 0; i < updatedKeyLabelModels.Count; i++)
                     {
@@ -338,7 +338,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 //
                 // Checking Standard
                 //
-                if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantStandard, standard, false))
+                if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Standard, standard, false))
                 {
                     // Element 2 of the array stored for a standard holds its PlantStandard entity,
                     // and its sequence becomes the model's StdSq.
@@ -369,6 +369,8 @@ namespace Weltador.Application.PlantDesign.Driver
                         // values.
                         AnalyseInstanceProperties(keyLabelModel, paramValues, migrationDriver, AIBusinessObjectType.IDModel);
                     }
+                    // the package's model is registered as this one, which the class key models read
+                    BusinessObject = keyLabelModel;
                 }
                 else
                 {

@@ -186,6 +186,8 @@ namespace Weltador.Application.PlantDesign.Driver
 				//Dialogs are presented to warn about compabitilites of settings
 				AnalyseInstanceProperties(stdObj , paramValues, migrationDriver,Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.PlantStandard);
 			}
+			// the package's standard is registered as this one, which its classes and models read
+			this.BusinessObject = stdObj;
 			// Runs for both new and existing standards but not for redirected or ignored ones;
 			// throws if the instance has no ArticleStandard entry.
 			string std = (((Hashtable)paramValues["Instance"]) as Hashtable)["ArticleStandard"].ToString();
