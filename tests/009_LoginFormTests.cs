@@ -148,12 +148,13 @@ namespace Weltador.Tests.Part009
             Assert.False(string.IsNullOrEmpty(tokens.RefreshToken));
             Assert.True(tokens.AccessTokenExpireTime > DateTime.Now);
 
-            // Once the access token's lifetime is over, the next server call gets a refreshed one.
+            // Once the access token's lifetime is over, the next server calls get a refreshed one, also
+            // the parallel queries of one command (as Load Report's), each refreshing at the same time.
             string first = tokens.AccessToken;
             tokens.AccessTokenExpireTime = DateTime.Now;
-            var refresh = System.Threading.Tasks.Task.Run(() => session.AuthenticationService.GetOpenIdAccessToken());
+            var refresh = System.Threading.Tasks.Task.WhenAll(Enumerable.Range(0, 2).Select(_ => System.Threading.Tasks.Task.Run(() => session.AuthenticationService.GetOpenIdAccessToken())));
             Assert.True(refresh.Wait(TimeSpan.FromSeconds(30)), "the refresh did not finish");
-            Assert.NotEqual(first, refresh.Result);
+            Assert.DoesNotContain(first, refresh.Result);
         }
         [Fact]
         public void SignsInWithWhatTheUserTypesAtTheSignInPageAfterAWrongPassword()

@@ -690,6 +690,7 @@ namespace Weltador.Application.Br.Authenticator.Interactive
 
         public Interfaces.IUi InvokeUi()
         {
+            var context = System.Threading.SynchronizationContext.Current;
             var dialog = new FormUi()
             {
                 Name = "OpenIdAuthentication",
@@ -697,13 +698,18 @@ namespace Weltador.Application.Br.Authenticator.Interactive
                 Width = 1024,
                 Height = 768
             };
+            // Mono's WindowsFormsSynchronizationContext, which a new control sets on its thread,
+            // sends every await on to the first UI thread, which may be waiting for this one.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             return dialog;
         }
 
         public Interfaces.IBrowserUi GetBrowserUi()
         {
+            var context = System.Threading.SynchronizationContext.Current;
             var result = new BrowserUi();
             result.Dock = DockStyle.Fill;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             return result;
         }
 
@@ -725,11 +731,47 @@ namespace Weltador.Application.Br.Authenticator.Interactive
 
         /// <summary>
         /// Blocks the calling thread, pumping messages, until BeginInvokeShutdown runs on this
-        /// dispatcher.
+        /// dispatcher. Mono's dispatcher differs from .NET's in three ways, which this makes up for:
+        /// its Run pushes one frame shared by every thread (a second thread running at the same
+        /// time throws), so each call pushes a frame of its own; it pumps no window messages, so an
+        /// operation that comes back pumps those of the sign-in window this thread may show; and it
+        /// sets no synchronization context, so the awaits of the work queued here come back to it
+        /// through DispatcherContext.
         /// </summary>
         public void Run()
         {
-            System.Windows.Threading.Dispatcher.Run();
+            var dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+            var context = new DispatcherContext(dispatcher);
+            Action pump = null;
+            pump = () =>
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                System.Threading.Thread.Sleep(10);
+                dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, pump);
+            };
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, pump);
+            System.Windows.Threading.Dispatcher.PushFrame(new System.Windows.Threading.DispatcherFrame());
+        }
+
+        /// <summary>
+        /// Posts to the dispatcher it was made for (Mono's DispatcherSynchronizationContext throws
+        /// NotImplementedException).
+        /// </summary>
+        private sealed class DispatcherContext : System.Threading.SynchronizationContext
+        {
+            private readonly System.Windows.Threading.Dispatcher dispatcher;
+
+            public DispatcherContext(System.Windows.Threading.Dispatcher dispatcher)
+            {
+                this.dispatcher = dispatcher;
+            }
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, state);
+            }
         }
 
         public object GetCurrentDispatcher()
