@@ -197,11 +197,19 @@ namespace Weltador.Application.PlantDesign.Migration
             analyzeAborted = false;
         }
 
+        /// <summary>
+        /// Runs on the worker thread. What it and the analysis' handlers write to controls is
+        /// written on the control's own thread: Mono paints a control changed from another thread
+        /// on that thread (a "region" null error box, the Stop link drawn as a red X).
+        /// </summary>
         private void RunAnalyze()
         {
             AnalyzeImport();
-            llStart.Enabled = true;
-            llStop.Enabled = false;
+            Invoke((MethodInvoker)delegate
+            {
+                llStart.Enabled = true;
+                llStop.Enabled = false;
+            });
         }
 
         private void llStop_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -214,6 +222,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void OnTaskStatusChange(TaskState taskState, string stateDesc)
         {
+            if (InvokeRequired && IsHandleCreated) { Invoke(new Action<TaskState, string>(OnTaskStatusChange), taskState, stateDesc); return; }
             if (TaskStatusChange != null)
                 TaskStatusChange(this, new ActiveTaskStateArgs(taskState, stateDesc));
         }
@@ -264,12 +273,14 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void migrationDriver_ImportAnalyzeStart(object sender, SerializationStartEventArgs e)
         {
+            if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(migrationDriver_ImportAnalyzeStart), sender, e); return; }
             this.progressBarOverall.Minimum = e.Min;
             this.progressBarOverall.Maximum = e.Max;
         }
 
         private void migrationDriver_ImportAnalyzeProgress(object sender, SerializationProgressEventArgs e)
         {
+            if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(migrationDriver_ImportAnalyzeProgress), sender, e); return; }
             if (e.CurrentValue >= progressBarOverall.Minimum && e.CurrentValue <= progressBarOverall.Maximum)
             {
                 this.progressBarOverall.Value = e.CurrentValue;
@@ -280,6 +291,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void migrationDriver_ImportAnalyzeFinnish(object sender, EventArgs e)
         {
+            if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(migrationDriver_ImportAnalyzeFinnish), sender, e); return; }
             this.progressBarOverall.Value = this.progressBarOverall.Minimum;
             this.labelBusinessObject.Text = "";
         }

@@ -340,6 +340,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void OnTaskStatusChange(TaskState taskState, string stateDesc)
         {
+            if (InvokeRequired && IsHandleCreated) { Invoke(new Action<TaskState, string>(OnTaskStatusChange), taskState, stateDesc); return; }
             this.currentTaskState = taskState;
             if (TaskStatusChange != null)
                 TaskStatusChange(this, new ActiveTaskStateArgs(taskState, stateDesc));

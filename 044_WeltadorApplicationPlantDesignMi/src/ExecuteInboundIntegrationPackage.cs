@@ -314,6 +314,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void AbortImport()
 		{ 
+			if (InvokeRequired && IsHandleCreated) { Invoke(new MethodInvoker(AbortImport)); return; }
             OnTaskStatusChange(TaskState.Aborted, translator.LoadString("TEXT_ABORT_EXECUTE_IMPORT"));
             // Re-enabled before the warning so the abort itself is written to the log.
             LogManager.Instance().LogWritingEnable = true;
@@ -348,6 +349,7 @@ namespace Weltador.Application.PlantDesign.Migration
          */
         private void SerializationStart(Object sender, Weltador.Application.PlantDesign.Instance.Serialization.SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SerializationStart), sender, e); return; }
 			// Each serializer raises its own start, so the overall bar range is reset for the XML
 			// reading and again for the database step.
 			progressBarOverall.Minimum = e.Min;
@@ -356,6 +358,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationProgress(Object sender, Weltador.Application.PlantDesign.Instance.Serialization.SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SerializationProgress), sender, e); return; }
 			// As in the outbound view: the object relation step is reported also when the package
 			// holds no relation types, one past the maximum the import counted.
 			if (e.CurrentValue >= progressBarOverall.Minimum && e.CurrentValue <= progressBarOverall.Maximum)
@@ -366,18 +369,21 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void SerializationFinnish(System.Object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SerializationFinnish), sender, e); return; }
 			// The overall bar drops back to its minimum after each phase rather than staying full.
 			progressBarOverall.Value = progressBarOverall.Minimum;
 		}
 
 		private void SubSerializationStart(Object sender, Weltador.Application.PlantDesign.Instance.Serialization.SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SubSerializationStart), sender, e); return; }
 			progressBarBOProgress.Minimum = e.Min;
 			progressBarBOProgress.Maximum = e.Max;
 		}
 
 		private void SubSerializationProgress(Object sender, Weltador.Application.PlantDesign.Instance.Serialization.SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SubSerializationProgress), sender, e); return; }
             // Per-object progress updates stop as soon as a stop is requested, so the bars freeze
             // while the worker winds down.
             if (importAborted == false)
@@ -392,6 +398,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void SubSerializationFinnish(System.Object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SubSerializationFinnish), sender, e); return; }
             if (importAborted == false)
             {
                 progressBarBOProgress.Value = progressBarOverall.Minimum;
@@ -458,8 +465,13 @@ namespace Weltador.Application.PlantDesign.Migration
             }
         }
 
+		/// <summary>
+		/// Called on the worker thread at the run's end: like the run's handlers above, it writes the
+		/// controls on their own thread (Mono paints a control changed from another thread there).
+		/// </summary>
 		private void ResultCallback(int lineCount)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new CallbackDelegate(ResultCallback), lineCount); return; }
 			llStart.Enabled = true;
 			llStop.Enabled = false;
 		}
@@ -483,6 +495,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private void OnTaskStatusChange(TaskState taskState, string stateDesc)
         {
+            if (InvokeRequired && IsHandleCreated) { Invoke(new Action<TaskState, string>(OnTaskStatusChange), taskState, stateDesc); return; }
             currentTaskState = taskState;
             if (this.TaskStatusChange != null)
             {
@@ -576,9 +589,13 @@ namespace Weltador.Application.PlantDesign.Migration
                     Weltador.Application.PlantDesign.CommonControls.Log.LogManager.Instance().LogError(Weltador.Application.PlantDesign.CommonControls.Log.LogFlow.FromInterface,
                         LogType.File, translator.LoadString("TEXT_FATAL_ERROR"), (ex.InnerException != null ? ex.InnerException : ex).ToString());
 
-					progressBarBOProgress.Value = progressBarBOProgress.Minimum;
-					progressBarOverall.Value = progressBarOverall.Minimum;
-					labelBOProgress.Text = "";
+					MethodInvoker reset = delegate
+					{
+						progressBarBOProgress.Value = progressBarBOProgress.Minimum;
+						progressBarOverall.Value = progressBarOverall.Minimum;
+						labelBOProgress.Text = "";
+					};
+					if (InvokeRequired && IsHandleCreated) Invoke(reset); else reset();
 					logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.LogPath));
 				}
     		}

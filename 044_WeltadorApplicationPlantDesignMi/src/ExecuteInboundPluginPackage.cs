@@ -378,9 +378,12 @@ namespace Weltador.Application.PlantDesign.Migration
 		
 		/// <summary>
 		/// The lineCount parameter is not used. Completion only re-enables Start and disables Stop.
+		/// Called on the worker thread: like the run's handlers below, it writes the controls on
+		/// their own thread (Mono paints a control changed from another thread there).
 		/// </summary>
 		private void ResultCallback(int lineCount)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new CallbackDelegate(ResultCallback), lineCount); return; }
 			llStart.Enabled = true;
 			llStop.Enabled = false;
 		}
@@ -445,9 +448,13 @@ namespace Weltador.Application.PlantDesign.Migration
 				if (convertAborted == false)
 				{					
 					LogManager.Instance().LogError(LogFlow.Import, LogType.File, translator.LoadString("TEXT_FATAL_ERROR"), e.Message.ToString());
-					progressBar1.Value = progressBar1.Minimum;
-					progressBar2.Value= progressBar2.Minimum;
-					labelBusinessObject.Text = "";
+					MethodInvoker reset = delegate
+					{
+						progressBar1.Value = progressBar1.Minimum;
+						progressBar2.Value= progressBar2.Minimum;
+						labelBusinessObject.Text = "";
+					};
+					if (InvokeRequired && IsHandleCreated) Invoke(reset); else reset();
 			
 					logControl1.Stop(jobDriver.DefaultJob, 
 						"Import", 
@@ -505,6 +512,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationStart(object sender, SerializationStartEventArgs e)
 		{			
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SerializationStart), sender, e); return; }
 			// Minimum is set before Maximum. The values come from the plugin, so the range can
 			// differ from run to run.
 			progressBar1.Minimum = e.Min;
@@ -513,6 +521,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationProgress(object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SerializationProgress), sender, e); return; }
 			progressBar1.Value = e.CurrentValue;			
 			labelBusinessObject.Text = e.BusinessObjectType.ToString();
 			// Forces an immediate repaint so the object type shows while serialization is still
@@ -522,6 +531,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationFinnish(object sender, EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SerializationFinnish), sender, e); return; }
 			// Clears the overall bar and the object label between runs. The sub bar is reset
 			// separately by SubSerializationFinnish.
 			progressBar1.Value = progressBar1.Minimum;
@@ -531,6 +541,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SubSerializationStart(object sender, SerializationStartEventArgs e)
 		{			
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SubSerializationStart), sender, e); return; }
 			// The per-object bar takes its range from each sub-run separately.
 			progressBar2.Minimum = e.Min;
             progressBar2.Maximum = e.Max;
@@ -538,11 +549,13 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SubSerializationProgress(object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SubSerializationProgress), sender, e); return; }
 			progressBar2.Value = e.CurrentValue;
 		}
 
 		private void SubSerializationFinnish(object sender, EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SubSerializationFinnish), sender, e); return; }
 			progressBar2.Value = progressBar2.Minimum;
 		}
 
@@ -552,16 +565,19 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void xmlSerialization_SerializationStart(object sender, SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(xmlSerialization_SerializationStart), sender, e); return; }
 			ApplicationProgress.Instance().OnApplicationProgressStart(e.Min, e.Max);
 		}
 
 		private void xmlSerialization_SerializationProgress(object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(xmlSerialization_SerializationProgress), sender, e); return; }
 			ApplicationProgress.Instance().OnApplicationProgressProgress(e.CurrentValue);
 		}
 
 		private void xmlSerialization_SerializationFinnish(object sender, EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(xmlSerialization_SerializationFinnish), sender, e); return; }
 			ApplicationProgress.Instance().OnApplicationProgressFinnish();
 		}
 

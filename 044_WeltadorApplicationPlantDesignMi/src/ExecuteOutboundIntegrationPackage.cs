@@ -187,11 +187,19 @@ namespace Weltador.Application.PlantDesign.Migration
 			exportAborted = false;
 		}
 
+		/// <summary>
+		/// Runs on the worker thread. What it and the export's handlers write to controls is
+		/// written on the control's own thread: Mono paints a control changed from another thread
+		/// on that thread (a "region" null error box, the Stop link drawn as a red X).
+		/// </summary>
 		private void RunExport()
 		{
 			StartExport();
-			llStart.Enabled = true;
-			llStop.Enabled = false;
+			Invoke((MethodInvoker)delegate
+			{
+				llStart.Enabled = true;
+				llStop.Enabled = false;
+			});
 		}
 
 		private void llStop_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
@@ -203,6 +211,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void AbortExport()
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new MethodInvoker(AbortExport)); return; }
 			OnTaskStatusChange(TaskState.Aborted, translator.LoadString("TEXT_ABORT_EXECUTE_EXPORT"));
 			LogManager.Instance().LogWarning(LogFlow.FromInterface, LogType.File, translator.LoadString("TEXT_EXPORT_ABORT"));
 			llStart.Enabled = true;
@@ -228,12 +237,14 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationStart(Object sender, SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SerializationStart), sender, e); return; }
 			progressBarOverall.Minimum = e.Min;
 			progressBarOverall.Maximum = e.Max;
 		}
 
 		private void SerializationProgress(Object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SerializationProgress), sender, e); return; }
 			if (e.CurrentValue >= progressBarOverall.Minimum && e.CurrentValue <= progressBarOverall.Maximum)
 			{
 				progressBarOverall.Value = e.CurrentValue;
@@ -242,17 +253,20 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationFinnish(System.Object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SerializationFinnish), sender, e); return; }
 			progressBarOverall.Value = progressBarOverall.Minimum;
 		}
 
 		private void SubSerializationStart(Object sender, SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SubSerializationStart), sender, e); return; }
 			progressBarBOProgress.Minimum = e.Min;
 			progressBarBOProgress.Maximum = e.Max;
 		}
 
 		private void SubSerializationProgress(Object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SubSerializationProgress), sender, e); return; }
 			if (!exportAborted && e.CurrentValue >= progressBarBOProgress.Minimum && e.CurrentValue <= progressBarBOProgress.Maximum)
 			{
 				progressBarBOProgress.Value = e.CurrentValue;
@@ -263,6 +277,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SubSerializationFinnish(System.Object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SubSerializationFinnish), sender, e); return; }
 			if (!exportAborted)
 			{
 				progressBarBOProgress.Value = progressBarBOProgress.Minimum;
@@ -302,6 +317,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void OnTaskStatusChange(TaskState taskState, string stateDesc)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new Action<TaskState, string>(OnTaskStatusChange), taskState, stateDesc); return; }
 			currentTaskState = taskState;
 			if (this.TaskStatusChange != null)
 			{
@@ -366,9 +382,13 @@ namespace Weltador.Application.PlantDesign.Migration
 				LogManager.Instance().LogError(LogFlow.FromInterface, LogType.File, translator.LoadString("TEXT_FATAL_ERROR"), (ex.InnerException != null ? ex.InnerException : ex).ToString());
 				OnTaskStatusChange(TaskState.ERROR, translator.LoadString("TEXT_FATAL_ERROR"));
 				OnScheduledTaskLogEntry(translator.LoadString("TEXT_FATAL_ERROR") + ": " + ex.Message);
-				progressBarBOProgress.Value = progressBarBOProgress.Minimum;
-				progressBarOverall.Value = progressBarOverall.Minimum;
-				labelBOProgress.Text = "";
+				MethodInvoker reset = delegate
+				{
+					progressBarBOProgress.Value = progressBarBOProgress.Minimum;
+					progressBarOverall.Value = progressBarOverall.Minimum;
+					labelBOProgress.Text = "";
+				};
+				if (InvokeRequired && IsHandleCreated) Invoke(reset); else reset();
 				logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.LogPath));
 			}
 		}

@@ -392,6 +392,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationStart(object sender, SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SerializationStart), sender, e); return; }
 			//Standard serialization start
 			progressBar1.Minimum = e.Min;
 			progressBar1.Maximum = e.Max;
@@ -399,6 +400,7 @@ namespace Weltador.Application.PlantDesign.Migration
 		
 		private void SerializationProgress(object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SerializationProgress), sender, e); return; }
 			//Standard serialization progress
 			progressBar1.Value = e.CurrentValue;
 			labelBusinessObject.Text = e.BusinessObjectType.ToString();
@@ -407,6 +409,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationFinnish(object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SerializationFinnish), sender, e); return; }
 			//Standard serialization finnish
 			progressBar1.Value = progressBar1.Minimum;
 			labelBusinessObject.Text = "";
@@ -415,6 +418,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SubSerializationStart(object sender, SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(SubSerializationStart), sender, e); return; }
 			//Sub serialization start
 			progressBar2.Minimum = e.Min;
 			progressBar2.Maximum = e.Max;
@@ -422,28 +426,33 @@ namespace Weltador.Application.PlantDesign.Migration
 		
 		private void SubSerializationProgress(object sender, SerializationProgressEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(SubSerializationProgress), sender, e); return; }
 			//Sub serialization progress
 			progressBar2.Value = e.CurrentValue;
 		}
 
 		private void SubSerializationFinnish(object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(SubSerializationFinnish), sender, e); return; }
 			//Sub serialization finnish
 			progressBar2.Value = progressBar2.Minimum;
 		}
 
 		private void xmlSerialization_SerializationStart(object sender, SerializationStartEventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationStartHandler(xmlSerialization_SerializationStart), sender, e); return; }
 			ApplicationProgress.Instance().OnApplicationProgressStart(e.Min, e.Max);
 		}
 		
 		private void xmlSerialization_SerializationProgress(object sender, SerializationProgressEventArgs e)
 		{	
+			if (InvokeRequired && IsHandleCreated) { Invoke(new SerializationProgressHandler(xmlSerialization_SerializationProgress), sender, e); return; }
 			ApplicationProgress.Instance().OnApplicationProgressProgress(e.CurrentValue);
 		}
 
 		private void xmlSerialization_SerializationFinnish(object sender, System.EventArgs e)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new EventHandler(xmlSerialization_SerializationFinnish), sender, e); return; }
 			ApplicationProgress.Instance().OnApplicationProgressFinnish();
 		}
 
@@ -470,8 +479,13 @@ namespace Weltador.Application.PlantDesign.Migration
 			logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.ImportPath));
 		}
 
+		/// <summary>
+		/// Called on the worker thread at the run's end: like the run's handlers above, it writes the
+		/// controls on their own thread (Mono paints a control changed from another thread there).
+		/// </summary>
 		private void ResultCallback(int lineCount)
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new CallbackDelegate(ResultCallback), lineCount); return; }
 			llStart.Enabled = true;
 			llStop.Enabled = false;
 		}
@@ -540,9 +554,13 @@ namespace Weltador.Application.PlantDesign.Migration
 				if (convertAborted != true)
 				{
 					LogManager.Instance().LogError(LogFlow.Import, LogType.Compare, translator.LoadString("TEXT_FATAL_ERROR"), ex.Message.ToString());
-					progressBar1.Value = progressBar1.Minimum;
-					progressBar2.Value = progressBar2.Minimum;
-					labelBOProg.Text = "";
+					MethodInvoker reset = delegate
+					{
+						progressBar1.Value = progressBar1.Minimum;
+						progressBar2.Value = progressBar2.Minimum;
+						labelBOProg.Text = "";
+					};
+					if (InvokeRequired && IsHandleCreated) Invoke(reset); else reset();
 					logControl1.Stop(jobDriver.DefaultJob, "Import", jobDriver.GetValidFilePath(FilePath.ImportPath));
 				}
 			}
@@ -550,6 +568,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void InitializePlugInLink()
 		{
+			if (InvokeRequired && IsHandleCreated) { Invoke(new MethodInvoker(InitializePlugInLink)); return; }
 			// Before JobDriver is assigned, the link keeps its current state.
 			if (jobDriver != null)
 			{
