@@ -32,7 +32,7 @@
 // GetJobDescription (JobId) gives the DESCRIPTION of the job row kept for that interface; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
-// applied). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
+// applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*);
 // a query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT, those that hold the values the condition row carries (in its attributes or
@@ -493,6 +493,9 @@ namespace Weltador.Stubs.AppServer
                     plsqlAnswers.TryGetValue(Normalize(statement), out values);
                     plsqlRows.TryGetValue(Normalize(statement), out rows);
                 }
+                // a count over rows nothing was set up for counts an empty table: one row with 0
+                if (rows == null && Normalize(statement).StartsWith("SELECT count(*) FROM ", StringComparison.OrdinalIgnoreCase))
+                    rows = new List<List<KeyValuePair<string, object>>> { new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>("COUNT(*)", 0) } };
                 if (rows != null)
                     RowBuffer.Set(cattrs, "RESULT", "R.B64", null, SelectResult(rows));
                 byte[] binds = RowBuffer.Binary(cattrs, "BIND_VARIABLES");
