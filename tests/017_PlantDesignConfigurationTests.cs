@@ -17,7 +17,7 @@ namespace Weltador.Tests.Part017
     /// </summary>
     public class PlantDesignConfigurationTests : IDisposable
     {
-        private readonly PlantDesignProgramTests program = new PlantDesignProgramTests();
+        internal readonly PlantDesignProgramTests program = new PlantDesignProgramTests();
 
         public void Dispose()
         {
@@ -27,7 +27,7 @@ namespace Weltador.Tests.Part017
         /// <summary>
         /// Job J1 with standard STD7 (on the server too) picked and the given branches ticked, for export and import.
         /// </summary>
-        private ServerInterface SetUp(params string[] branches)
+        internal ServerInterface SetUp(params string[] branches)
         {
             program.SetUpJob();
             ElredorConnection connection = new ElredorConnection(program.server.Url, "alice", "secret");
@@ -53,7 +53,7 @@ namespace Weltador.Tests.Part017
         /// <summary>
         /// Exports J1 in the program, checks the package, then analyses and imports it; gives the analysis' report.
         /// </summary>
-        private string ExportAnalyseImport(Action<XElement> package)
+        internal string ExportAnalyseImport(Action<XElement> package)
         {
             string report = null;
             program.RunMainForm(form =>

@@ -36,11 +36,17 @@ namespace Weltador.Application.DocumentManagement
          ElredorDataColumn column;
          column = schemaTemp.Add("DocClass", ElredorAttributeType.Text, "DocClass.DocClass", 1);
          schemaTemp.PrimaryKey.Add(column);
+         column = schemaTemp.Add("DocName", ElredorAttributeType.Text, "DocClass.DocName", 2);
       }
                
       public ElredorTextAttribute DocClass
       {
          get { return (ElredorTextAttribute)this[attributeOffset + 0]; } 
+      }
+               
+      public ElredorTextAttribute DocName
+      {
+         get { return (ElredorTextAttribute)this[attributeOffset + 1]; } 
       }
             
       public class AggregateAttribute : ElredorAggregateAttribute

@@ -694,6 +694,14 @@ namespace Weltador.Application.PlantDesign.Driver
             { AIBusinessObjectType.ConfigStandard, "Standard" },
             { AIBusinessObjectType.IDModel, "KeyLabelModel" },
             { AIBusinessObjectType.IDSeparator, "IdentitySeparator" },
+            { AIBusinessObjectType.TechnicalClass, "TechnicalClassDefinition" },
+            { AIBusinessObjectType.Template, "TechnicalClassTemplate" },
+            { AIBusinessObjectType.Attribute, "TechnicalAttributeDefinition" },
+            { AIBusinessObjectType.AttributeValueDefinition, "TechnicalAttributeValueDefinition" },
+            { AIBusinessObjectType.Group, "TechnicalGroupDefinition" },
+            { AIBusinessObjectType.GroupSpecification, "TechnicalGroupSpecification" },
+            { AIBusinessObjectType.ObjectClassChars, "TechnicalClassObjectClassRelation" },
+            { AIBusinessObjectType.DesignPartClassChars, "TechnicalClassDesignPartClassRelation" },
         };
 
         /// <summary>

@@ -295,9 +295,10 @@ namespace Weltador.Application.PlantDesign.Driver
 				AnalyzeImportBusinessObj(AIBusinessObjectType.ClassDesignPartKeyModel);
 				AnalyzeImportBusinessObj (AIBusinessObjectType.ClassObjectKeyModel);
 				AnalyzeImportBusinessObj (AIBusinessObjectType.TechnicalClass);
-				AnalyzeImportBusinessObj(AIBusinessObjectType.Template);
+				// Templates read the analysed rows of the units and attributes they name.
 				AnalyzeImportBusinessObj (AIBusinessObjectType.UnitOfMeasure);
 				AnalyzeImportBusinessObj(AIBusinessObjectType.Attribute);
+				AnalyzeImportBusinessObj(AIBusinessObjectType.Template);
 				AnalyzeImportBusinessObj(AIBusinessObjectType.AttributeValueDefinition);
 				AnalyzeImportBusinessObj (AIBusinessObjectType.Group);
 				AnalyzeImportBusinessObj (AIBusinessObjectType.GroupSpecification);

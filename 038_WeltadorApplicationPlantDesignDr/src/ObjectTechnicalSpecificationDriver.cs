@@ -50,11 +50,11 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnSerializationProgress(AIBusinessObjectType.DesignObjectChars);
 
 			AIBusinessObject businessObject;
-			businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignObjectChars];
+			businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ObjectTechnicalSpecification];
 			TechnicalAttributeValueDriver technicalAttributeValueDriver = new TechnicalAttributeValueDriver(ElredorConnection);
 
 			BusinessObjectInstance[] instances;
-			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantObject];
+			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
 			if(instances == null)
 				return false;
 
@@ -95,7 +95,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 
 			BusinessObjectInstance[] instances;
-			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjectChars];
+			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectTechnicalSpecification];
 			if(instances == null)
 				return false;
 
@@ -206,7 +206,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if(newReturnObjtable != null)
 				{
-					BusinessObjectInstance[] objtTechSpecInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjectChars];
+					BusinessObjectInstance[] objtTechSpecInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectTechnicalSpecification];
 
 					for (int i = 0; i < newReturnObjtable.Count; i++)
 					{
@@ -416,7 +416,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			string keyValue = ((Hashtable)paramValues["Instance"])["Object"].ToString();
 			string technicalClass = ((Hashtable)paramValues["Instance"])["TECHNICAL_CLASS"].ToString();
 
-			if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, keyValue, false))
+			if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, keyValue, false))
 			{
    				int messageImportCheckID = (int)AnalyzeMessageState.Warning;
 				string messageImportCheckHeader_0 = this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObjectChars.ToString());

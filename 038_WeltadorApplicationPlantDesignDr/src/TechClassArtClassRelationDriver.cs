@@ -80,9 +80,9 @@ namespace Weltador.Application.PlantDesign.Driver
 			PlantStandard plantStandard = (PlantStandard)serializer.StandardInstance.Tag;
 			AIBusinessObject aIBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassDesignPartClassRelation];
 			BusinessObjectInstance[] classInstances = 
-				businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantClass] as BusinessObjectInstance[];
+				businessObjectManager.BusinessObjects[AIBusinessObjectType.Class] as BusinessObjectInstance[];
 			BusinessObjectInstance[] techClassInstances = 
-				businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClass] as BusinessObjectInstance[];
+				businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition] as BusinessObjectInstance[];
 			
 			// GetQueryRecord returns null when either instance array is null, and then no relation
 			// query runs at all.
@@ -104,7 +104,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				    // FindGUIDForObject returns a "###Warning: ... not exported!###" text instead
 				    // of a GUID when the technical class was not part of this export. In that case
 				    // the plain class name is written, so the file still names a usable reference.
-				    strGUID = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.TechnicalClass, "Class", plantTechnicalClassDesignPartClassRelationItem.TechnicalClass.GetValue(), null);
+				    strGUID = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.TechnicalClassDefinition, "Class", plantTechnicalClassDesignPartClassRelationItem.TechnicalClass.GetValue(), null);
 				    if(strGUID.StartsWith("###Warning:") && strGUID.EndsWith("not exported!###"))
 				    {
 				    	newBusinessObjectInstance.Properties["TechnicalClass"].Value = plantTechnicalClassDesignPartClassRelationItem.TechnicalClass.GetValue();
@@ -116,7 +116,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				    
 				    // The same fallback applies to the plant class side: a GUID when the class was
 				    // exported, otherwise its name.
-				    strGUID = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.PlantClass, "Class", plantTechnicalClassDesignPartClassRelationItem.ClassName.GetValue(), null);
+				    strGUID = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.Class, "Class", plantTechnicalClassDesignPartClassRelationItem.ClassName.GetValue(), null);
 				    if(strGUID.StartsWith("###Warning:") && strGUID.EndsWith("not exported!###"))
 				    {
 				    	newBusinessObjectInstance.Properties["Class"].Value = plantTechnicalClassDesignPartClassRelationItem.ClassName.GetValue();
@@ -352,13 +352,13 @@ namespace Weltador.Application.PlantDesign.Driver
                 // When a referenced object exists, its GUID in paramValues is replaced by its
                 // name, so later property analysis compares names. Element 2 of each
                 // InstanceObjects array holds the typed record.
-                if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClass, importTechClassArtClass_TechClassGuidFromFile, true))
+                if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, importTechClassArtClass_TechClassGuidFromFile, true))
                 {
                 	importTechClassArtClass_TechClassIdentifierFromFile = ((PlantTechnicalClass)((Array)migrationDriver.InstanceObjects[importTechClassArtClass_TechClassGuidFromFile]).GetValue(2)).TechnicalClass.GetValue();
                 	((Hashtable)paramValues["Instance"])["TechnicalClass"] = importTechClassArtClass_TechClassIdentifierFromFile;
                 }
                 
-                if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, importTechClassArtClass_ClassGuidFromFile, true))
+                if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, importTechClassArtClass_ClassGuidFromFile, true))
                 {
                 	importTechClassArtClass_ClassIdentifierFromFile = ((PlantClass)((Array)migrationDriver.InstanceObjects[importTechClassArtClass_ClassGuidFromFile]).GetValue(2)).ClassName.GetValue();
                 	((Hashtable)paramValues["Instance"])["Class"] = importTechClassArtClass_ClassIdentifierFromFile;
@@ -367,8 +367,8 @@ namespace Weltador.Application.PlantDesign.Driver
                 
 				// Only when both references resolve are the identifiers known. Otherwise the
 				// helper falls back to the raw GUIDs as names.
-				if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClass, importTechClassArtClass_TechClassGuidFromFile, true) &&
-				   this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, importTechClassArtClass_ClassGuidFromFile, true))
+				if(this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, importTechClassArtClass_TechClassGuidFromFile, true) &&
+				   this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, importTechClassArtClass_ClassGuidFromFile, true))
 				{
 					#region Exist in the db
 					plantTechClassDesignPartClassRelation = this.ExistTechnicalClassArtClassRelation(stdSq, importTechClassArtClass_ClassIdentifierFromFile, importTechClassArtClass_TechClassIdentifierFromFile);
@@ -501,7 +501,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				string importTechClassArtClass_ClassGuidFromFile = ((Hashtable)techClassArtClassRel["Instance"])["Class"].ToString();
 				string importTechClassArtClass_ClassIdentifierFromFile;
 				
-				if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, importTechClassArtClass_ClassGuidFromFile, true))
+				if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, importTechClassArtClass_ClassGuidFromFile, true))
                 {
                 	importTechClassArtClass_ClassIdentifierFromFile = ((PlantClass)((Array)migrationDriver.InstanceObjects[importTechClassArtClass_ClassGuidFromFile]).GetValue(2)).ClassName.GetValue();
                 }

@@ -65,9 +65,9 @@ namespace Weltador.Application.PlantDesign.Driver
             serializer.OnSerializationProgress( AIBusinessObjectType.ObjectClassChars );
 
             PlantStandard standard =  (PlantStandard)serializer.StandardInstance.Tag;            
-            AIBusinessObject         classObjClassBusinessObject    = businessObjectManager.Schema.BusinessObjects[ AIBusinessObjectType.ObjectClassChars ];
-            BusinessObjectInstance[] objectClassesInstances         = businessObjectManager.BusinessObjects[ AIBusinessObjectType.PlantClass ];
-            BusinessObjectInstance[] technicalClassesInstances      = businessObjectManager.BusinessObjects[ AIBusinessObjectType.TechnicalClass ];
+            AIBusinessObject         classObjClassBusinessObject    = businessObjectManager.Schema.BusinessObjects[ AIBusinessObjectType.TechnicalClassObjectClassRelation ];
+            BusinessObjectInstance[] objectClassesInstances         = businessObjectManager.BusinessObjects[ AIBusinessObjectType.Class ];
+            BusinessObjectInstance[] technicalClassesInstances      = businessObjectManager.BusinessObjects[ AIBusinessObjectType.TechnicalClassDefinition ];
             
             // This is null when either class list is missing. In that case no query runs and no
             // relation instances are added.
@@ -89,7 +89,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     // The stored technical class name is replaced by the GUID of the exported
                     // technical class instance, so that the file refers to instances inside the
                     // file.
-                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.TechnicalClass,
+                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.TechnicalClassDefinition,
                                                                           "Class",
                                                                           techClassObjClassRelation.TechnicalClass.GetValue(),
                                                                           null );
@@ -103,7 +103,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         TechnicalClassObjClassRelationBoInstance.Properties["TechnicalClass"].Value = lookupGUID;
 
                     // Same lookup for the object class side, keyed by the class name.
-                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.PlantClass,
+                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.Class,
                                                                           "Class",
                                                                           techClassObjClassRelation.ClassName.GetValue(),
                                                                           null );
@@ -135,7 +135,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "ObjectClassChars", "IMPORT"))
                 return false;
 
-            BusinessObjectInstance[] techClassObjClassRelationInstances = businessObjectManager.BusinessObjects[ AIBusinessObjectType.ObjectClassChars ];
+            BusinessObjectInstance[] techClassObjClassRelationInstances = businessObjectManager.BusinessObjects[ AIBusinessObjectType.TechnicalClassObjectClassRelation ];
 
             // The file holds no link instances of this type.
             if ( techClassObjClassRelationInstances == null )
@@ -274,7 +274,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // The full instance array is fetched again, because the row index stored in
                     // logInformation refers to that whole array and not to the batch.
-                    BusinessObjectInstance[] techClassObjClassRelationInst = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectClassChars];
+                    BusinessObjectInstance[] techClassObjClassRelationInst = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassObjectClassRelation];
 
                     for ( int i = 0; i < importedTechnicalClassObjClassRelations.Count; i++ )
                     {
@@ -346,7 +346,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     double stdSq = plantStandard.StdSq.GetValue(0);
 
                     //     Check existance of technical class -reference after import, just to ensure reference didn't deleted during import stage.
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClass, techClass, true))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, techClass, true))
                     {
                         // Entries in InstanceObjects are arrays whose element 2 holds the class
                         // record. The parameter value is overwritten with the resolved name, so
@@ -357,15 +357,15 @@ namespace Weltador.Application.PlantDesign.Driver
                     }
 
                     //     Check existance of class reference after import, just to ensure reference didn't deleted during import stage.
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, className, true))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, className, true))
                     {
                         dicClassName = ((migrationDriver.InstanceObjects[className] as System.Array).
                                 GetValue(2) as PlantClass).ClassName.GetValue();
                         ((Hashtable)paramValues["Instance"])["Class"] = dicClassName;
                     }
                     //     Check if new value set is already there.
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClass, techClass, true) &&
-                        CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, className, true))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, techClass, true) &&
+                        CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, className, true))
                     {
                         Query = ExistTechnicalClassObjClassRelation(stdSq, dicClassName, dicTechnicalClass);
 
@@ -519,7 +519,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 string className = ((Hashtable)((Hashtable)techClassObjClassRels[i])["Instance"])["Class"].ToString();
                 string name;
                 
-                if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, className, true))
+                if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, className, true))
                     name = ((migrationDriver.InstanceObjects[className] as Array).
                                 GetValue(2) as PlantClass).ClassName.GetValue();
                 else

@@ -146,7 +146,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // Attribute definitions are exported only for the attributes referenced by the
             // exported templates. This requires the templates to be serialized first.
-            BusinessObjectInstance[] instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Templates];
+            BusinessObjectInstance[] instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplate];
             BusinessObjectInstance instance;
             StringCollection attributes = new StringCollection();
 

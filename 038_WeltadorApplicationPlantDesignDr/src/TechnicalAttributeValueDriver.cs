@@ -40,9 +40,9 @@ namespace Weltador.Application.PlantDesign.Driver
 
       internal BusinessObjectInstanceCollection Serialize( BusinessObjectManager businessObjectManager, TechnicalObjectSpecification plantObjectTechnicalSpecification )
       {
-         // Alphanumeric and numeric rows both map to the TechnicalObjectSpecification business
+         // Alphanumeric and numeric rows both map to the TechnicalAttributeValue business
          // object; only the Type property tells them apart.
-         AIBusinessObject aiBusObjTechSpec = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalObjectSpecification];
+         AIBusinessObject aiBusObjTechSpec = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalAttributeValue];
 
          BusinessObjectInstanceCollection instanceCollection = new BusinessObjectInstanceCollection();
 

@@ -76,7 +76,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             serializer.OnSerializationProgress(AIBusinessObjectType.TechnicalClass);
 
-            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 
             PlantTechnicalClass record = new PlantTechnicalClass();
             // Array and large text columns are left out of query results for the export.
@@ -119,7 +119,7 @@ namespace Weltador.Application.PlantDesign.Driver
         internal bool SerializeForStandard(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
         {
             PlantStandard standard = (PlantStandard)serializer.StandardInstance.Tag;
-            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 
             PlantTechnicalClass plantTechnicalClassDefinitionQuery = new PlantTechnicalClass();
 
@@ -332,7 +332,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (!base.BusinessObjectChecked((JobDriver)serializer.JobDriver, "TechnicalClass", "IMPORT"))
                 return false;
 
-            BusinessObjectInstance[] techClassBOInstArray = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+            BusinessObjectInstance[] techClassBOInstArray = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
             if (techClassBOInstArray == null)
                 return false;
 
@@ -415,7 +415,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (returnedPlantTechnicalClassTable != null)
                 {
-                    BusinessObjectInstance[] techClassBOInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+                    BusinessObjectInstance[] techClassBOInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 
                     // Importing returned technical class should be saved.
                     for (length = 0; length < returnedPlantTechnicalClassTable.Count; length++)

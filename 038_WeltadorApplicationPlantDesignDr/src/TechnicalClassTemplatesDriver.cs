@@ -54,8 +54,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
 			serializer.OnSerializationProgress(AIBusinessObjectType.TechnicalClassTemplates);
 	
-			AIBusinessObject AIBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplates];
-			BusinessObjectInstance[] businessObjectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinitions];
+			AIBusinessObject AIBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplate];
+			BusinessObjectInstance[] businessObjectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 			TechnicalAttributeValueDefinitionDriver driver = new TechnicalAttributeValueDefinitionDriver(ElredorConnection);
 
 			int ROWS = serializer.MaxRows;
@@ -78,17 +78,17 @@ namespace Weltador.Application.PlantDesign.Driver
 					this.InitializeColumnProperties(businessObjectInstance, technicalClassTemplates);
 
 					businessObjectInstance.Properties["Class"].Value = businessObjectManager.FindGUIDForObject(
-					   AIBusinessObjectType.TechnicalClassDefinitions, "Class", technicalClassTemplates.TechnicalClass.GetValue(), null);
+					   AIBusinessObjectType.TechnicalClassDefinition, "Class", technicalClassTemplates.TechnicalClass.GetValue(), null);
 
 					businessObjectInstance.Properties["Attribute"].Value = businessObjectManager.FindGUIDForObject(
-						AIBusinessObjectType.TechnicalAttributeDefinitions, "Attribute", technicalClassTemplates.Attribute.GetValue(), null);
+						AIBusinessObjectType.TechnicalAttributeDefinition, "Attribute", technicalClassTemplates.Attribute.GetValue(), null);
 
 					// A null unit leaves the Unit property unset rather than resolving an empty
 					// code.
 					if (!technicalClassTemplates.Unit.IsNull)
 					{
 						businessObjectInstance.Properties["Unit"].Value = businessObjectManager.FindGUIDForObject(
-							AIBusinessObjectType.UnitsOfMeasure, "Code", technicalClassTemplates.Unit.GetValue(), null);
+							AIBusinessObjectType.UnitOfMeasure, "Code", technicalClassTemplates.Unit.GetValue(), null);
                     }
 
 					// Only the exact summary text "Include" maps to true. Every other value,
@@ -128,7 +128,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 			}
 
-			BusinessObjectInstance[] businessObjectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplates];
+			BusinessObjectInstance[] businessObjectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplate];
 
             if (businessObjectInstances == null)
 			{
@@ -176,10 +176,10 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					templateBOInstance = businessObjectInstances[i];
 
-					techClassDefBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalClassDefinitions,
+					techClassDefBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalClassDefinition,
 						templateBOInstance.Properties["Class"].Value.ToString());
 
-					attribDefBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinitions,
+					attribDefBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 						templateBOInstance.Properties["Attribute"].Value.ToString());
 
                     if (attribDefBOInstance != null)
@@ -190,12 +190,12 @@ namespace Weltador.Application.PlantDesign.Driver
 					{
 						if (templateBOInstance.Properties["Unit"].Value != null)
 						{
-							unitOfMeasureBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.UnitsOfMeasure,
+							unitOfMeasureBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.UnitOfMeasure,
 								templateBOInstance.Properties["Unit"].Value.ToString());
 						}
 						else
 						{
-							unitOfMeasureBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.UnitsOfMeasure, null);
+							unitOfMeasureBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.UnitOfMeasure, null);
 						}
 					}
 
@@ -282,7 +282,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if (result != null)
 				{
-					BusinessObjectInstance[] businessObjectInstancesTemp = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplates];
+					BusinessObjectInstance[] businessObjectInstancesTemp = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplate];
 
 					for (int i = 0; i < result.Count; i++)
 					{
@@ -331,7 +331,7 @@ namespace Weltador.Application.PlantDesign.Driver
 								{
 									if (!attribVal.ImportState.Equals(AIBusinessObjectImportState.Added))
 									{ 
-										BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinitions,
+										BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 											attribVal.Properties["Attribute"].Value.ToString());
 
 										if (attribDef.Properties["Attribute"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
@@ -354,7 +354,7 @@ namespace Weltador.Application.PlantDesign.Driver
 								// processed wins.
 								foreach (BusinessObjectInstance attribVal in attribValues)
 								{
-									BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinitions,
+									BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 										attribVal.Properties["Attribute"].Value.ToString());
 
 									if ((attribDef.Properties["Attribute"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
@@ -410,7 +410,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				BusinessObjectInstance attribValue = attribValues[i];
 
-				BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinitions,
+				BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 					attribValue.Properties["Attribute"].Value.ToString());
 
 				// A value whose attribute definition cannot be resolved is left out of the table
@@ -478,8 +478,8 @@ namespace Weltador.Application.PlantDesign.Driver
 				string attribute   = (((Hashtable)paramValues["Instance"])["Attribute"]).ToString();
 				string unit = (((Hashtable)paramValues["Instance"])["Unit"]) != null ? (((Hashtable)paramValues["Instance"])["Unit"]).ToString() : "";
 
-				if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinitions, technicalClass, false) &&
-					CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinitions, attribute, false))
+				if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, technicalClass, false) &&
+					CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition, attribute, false))
 				{
 					// Slot 2 of each migration instance array holds the database row. Its key
 					// replaces the file reference in paramValues, so later comparisons use
@@ -491,7 +491,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					((Hashtable)paramValues["Instance"])["Attribute"] = attKey;
 
                     // An empty or unresolved unit leaves the file value in place.
-                    if (!unit.Equals("") && CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.UnitsOfMeasure, unit, false))
+                    if (!unit.Equals("") && CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.UnitOfMeasure, unit, false))
                     {
                         string unitKey = ((PlantUnitOfMeasure)((Array)migrationDriver.InstanceObjects[unit]).GetValue(2)).UnitCode.GetValue();
                         ((Hashtable)paramValues["Instance"])["Unit"] = unitKey;
@@ -629,7 +629,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				// The returned existence result is ignored. The lookup below still indexes
 				// InstanceObjects by the file's attribute reference.
-				this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinitions, attribute, false);
+				this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition, attribute, false);
 				attrKey = ((PlantTechnicalAttributeDefinition)((Array)migrationDriver.InstanceObjects[attribute]).GetValue(2)).Attribute.GetValue();
 
 				PlantTechnicalAttributeValueDefinition attribValueDef = ExistPlantTechnicalAttributeValueDefinition(technicalClass, attrKey, valueText);

@@ -56,7 +56,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnSerializationProgress(AIBusinessObjectType.TechnicalGroupDefinition);
 			
 			AIBusinessObject businessObjectPData = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalGroupDefinition];
-			BusinessObjectInstance[] techClassInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+			BusinessObjectInstance[] techClassInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 			TechnicalGroupSpecificationDriver technicalGroupSpecDriver = new TechnicalGroupSpecificationDriver(this.ElredorConnection);
 
 			// The batching below may change serializer.MaxRows, so the old value is kept and
@@ -78,7 +78,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					this.InitializeColumnProperties(technicalGroupDefObject,technicalGroupDef);
 
 					//Set Attribute Property
-					technicalGroupDefObject.Properties["Class"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.TechnicalClass,"Class",technicalGroupDef.TechnicalClass.GetValue(),null);
+					technicalGroupDefObject.Properties["Class"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.TechnicalClassDefinition,"Class",technicalGroupDef.TechnicalClass.GetValue(),null);
 													
 					//Set Technical Group Specifications Property
 					technicalGroupDefObject.Properties["TechnicalGroupSpecifications"].Value = technicalGroupSpecDriver.Serialize(businessObjectManager,technicalGroupDef);
@@ -155,7 +155,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				for (int i = serializer.MaxRows*m;i<sizeOfLoop;i++) 
 				{
 					technicalGroupDefObject = technicalGroups[i];
-					attributeObject = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalClass,technicalGroupDefObject.Properties["Class"].Value.ToString());
+					attributeObject = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalClassDefinition,technicalGroupDefObject.Properties["Class"].Value.ToString());
 				
 					//Prepare Technical Group
 					if (standard != null)
@@ -350,7 +350,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				// The group is analyzed only when its technical class exists in the database or in
 				// the import file. Otherwise it is reported as not going to be imported.
-				if (CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.TechnicalClass,technicalClassName,false))
+				if (CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.TechnicalClassDefinition,technicalClassName,false))
 				{
 					// Element 2 of the instance array holds the typed row. Its class name is the
 					// one stored in the database.

@@ -42,7 +42,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				InitializeColumnProperties(instance, techSpec);
                 // The attribute is stored as the GUID of its AttributeDefinition object, so
                 // attribute definitions must already be in the manager when this runs.
-                instance.Properties["Attribute"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.AttributeDefinition, "Attribute", techSpec.Attribute.GetValue(), null);
+                instance.Properties["Attribute"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.TechnicalAttributeDefinition, "Attribute", techSpec.Attribute.GetValue(), null);
                 instances.Add(instance);
             }
 
@@ -71,7 +71,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 BusinessObjectInstance techSpec = techSpecCollection[i];
                 // An entry whose attribute GUID does not resolve is marked Aborted and left out of
                 // the table, while the other entries are still imported.
-                BusinessObjectInstance attrib = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.AttributeDefinition, techSpec.Properties["Attribute"].Value.ToString());
+                BusinessObjectInstance attrib = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition, techSpec.Properties["Attribute"].Value.ToString());
                 if (attrib != null)
                     techSpecDataTable.Add(PrepairTechGrpSpecification(techClass, techGrpInstance.Properties["Name"].Value.ToString(), attrib.Properties["Attribute"].Value.ToString(), Double.Parse(techSpec.Properties["SortOrder"].Value.ToString())));
                 else

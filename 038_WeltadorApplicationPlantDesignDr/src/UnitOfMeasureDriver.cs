@@ -90,8 +90,10 @@ namespace Weltador.Application.PlantDesign.Driver
 		/// </summary>
 		private void SerializeBaseUnitRelation(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
 		{
-			AIBusinessObject businessObjectRelation = businessObjectManager.Schema.BusinessObjectRelations[AIBusinessObjectType.UnitBaseUnit];
+			AIBusinessObject businessObjectRelation = businessObjectManager.Schema.BusinessObjectRelations[AIBusinessObjectType.BaseUnit];
 			BusinessObjectInstance[] instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.UnitOfMeasure];
+			// no unit exported (none on the server): no relation
+			if (instances == null) return;
 			PlantUnitOfMeasure isoUnit;
 
 			serializer.OnSubSerializationStart(instances.Length);

@@ -49,7 +49,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
          serializer.OnSerializationProgress(AIBusinessObjectType.DOCUMENT_CLASS);
       
-         AIBusinessObject aiBo = businessObjectManager.Schema.BusinessObjects[Schema.AIBusinessObjectType.DOCUMENT_CLASS];
+         AIBusinessObject aiBo = businessObjectManager.Schema.BusinessObjects[Schema.AIBusinessObjectType.DocumentClass];
 
          DocumentClass docClassQueryRecord = new DocumentClass();
          string aWhere = GetQueryRecord(serializer, docClassQueryRecord);
@@ -93,7 +93,7 @@ namespace Weltador.Application.PlantDesign.Driver
          if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "DocumentClass", "IMPORT"))
             return false;
       
-         BusinessObjectInstance[] businessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DOCUMENT_CLASS];
+         BusinessObjectInstance[] businessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DocumentClass];
       
          // When there are no document class objects to import, the method also returns false.
          if (businessObjects == null)
@@ -187,9 +187,9 @@ namespace Weltador.Application.PlantDesign.Driver
             // Connect client objects
             if (lTable != null)
             {         
-               // This reads the same DOCUMENT_CLASS array as businessObjects, so the index stored
+               // This reads the same DocumentClass array as businessObjects, so the index stored
                // in the hashtable points at the matching instance.
-               BusinessObjectInstance[] localBusinessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DOCUMENT_CLASS];
+               BusinessObjectInstance[] localBusinessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DocumentClass];
 
                for(int k = 0; k < lTable.Count; k ++)
                {

@@ -37,7 +37,7 @@ namespace Weltador.Application.PlantDesignManagement
          column = schemaTemp.Add("TechnicalClass", ElredorAttributeType.Text, "PlantTechnicalClassTemplates.TechnicalClass", 1);
          column = schemaTemp.Add("Attribute", ElredorAttributeType.Text, "PlantTechnicalClassTemplates.Attribute", 2);
          column = schemaTemp.Add("TechnicalAttribTexts", ElredorAttributeType.Array, "PlantTechnicalClassTemplates.TechnicalAttribTexts");
-         column.ContainedRecordMeta = TechnicalAttribText.Schema;
+         column.ContainedRecordMeta = PlantTechnicalAttributeValueDefinition.Schema;
          column = schemaTemp.Add("AttribNumber", ElredorAttributeType.Number, "PlantTechnicalClassTemplates.AttribNumber", 4);
          column = schemaTemp.Add("Summary", ElredorAttributeType.Text, "PlantTechnicalClassTemplates.Summary", 5);
          column = schemaTemp.Add("Unit", ElredorAttributeType.Text, "PlantTechnicalClassTemplates.Unit", 6);
@@ -56,9 +56,9 @@ namespace Weltador.Application.PlantDesignManagement
          get { return (ElredorTextAttribute)this[attributeOffset + 1]; } 
       }
                
-      public TechnicalAttribText.ArrayAttribute TechnicalAttribTexts
+      public PlantTechnicalAttributeValueDefinition.ArrayAttribute TechnicalAttribTexts
       {
-         get { return (TechnicalAttribText.ArrayAttribute)this[attributeOffset + 2]; } 
+         get { return (PlantTechnicalAttributeValueDefinition.ArrayAttribute)this[attributeOffset + 2]; } 
       }
                
       public ElredorNumberAttribute AttribNumber

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Weltador.Application.PlantDesign.Driver;
+using Weltador.Application.PlantDesignManagement;
+using Weltador.Elredor.AccessProvider;
+using Weltador.Elredor.AccessProvider.Activity;
+using Xunit;
+
+namespace Weltador.Tests.Part017
+{
+    /// <summary>
+    /// The Export tab's Characteristics branches and Document class of 045, each exported and its package analysed and imported back.
+    /// </summary>
+    public class PlantDesignCharacteristicsTests : IDisposable
+    {
+        private readonly PlantDesignConfigurationTests configuration = new PlantDesignConfigurationTests();
+
+        private PlantDesignProgramTests program { get { return configuration.program; } }
+
+        public void Dispose()
+        {
+            configuration.Dispose();
+        }
+
+        private ElredorConnection Connection()
+        {
+            ElredorConnection connection = new ElredorConnection(program.server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            return connection;
+        }
+
+        /// <summary>
+        /// Job J1 with the given branches ticked for export and import, each with its job properties (name=value for another).
+        /// </summary>
+        private void SetUp(params string[] branches)
+        {
+            program.SetUpJob();
+            JobPropertyDriver properties = new JobPropertyDriver();
+            properties.Connection = Connection();
+            foreach (string process in new[] { "EXPORT", "IMPORT" })
+                foreach (string branch in branches)
+                {
+                    string[] option = branch.Split('=');
+                    properties.SaveJobProperty("J1", process, option[0], option.Length > 1 ? "OPTION" : "CHECKED", option.Length > 1 ? option[1] : "True");
+                }
+        }
+
+        /// <summary>
+        /// Technical class PUMPS on the server, with a count of one.
+        /// </summary>
+        private ServerInterface SaveTechnicalClass()
+        {
+            ServerInterface plantDesign = new ServerInterface(new ElredorActivityContext(Connection(), ""));
+            program.server.SetPlsqlRows("SELECT count(*) FROM TECHNICAL_CLASS", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantTechnicalClass technicalClass = new PlantTechnicalClass();
+            technicalClass.TechnicalClass.SetValue("PUMPS");
+            plantDesign.PlantTechnicalClassDefinitionManagement.SaveTechnicalClass(ref technicalClass);
+            return plantDesign;
+        }
+
+        [Fact]
+        public void UnitsAttributesTechnicalClassesTemplatesAndGroupsExportAndAreReadBack()
+        {
+            // the tree's Template node ticks the whole set; with no standard the options are All and Template
+            SetUp("Characteristics", "Characteristics=All", "TechnicalClass", "Template", "Attributes", "AttributeValues", "Group", "GroupSpecification");
+            new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Template");
+            ServerInterface plantDesign = SaveTechnicalClass();
+            program.server.SetPlsqlRows("SELECT count(*) FROM ISO_UNIT", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantUnitOfMeasure unit = new PlantUnitOfMeasure();
+            unit.UnitCode.SetValue("kg");
+            unit.UnitType.EnumValue = IsoUnitTypeEnumeration.Weight;
+            unit.UsedInAppl.SetValue("TRUE");
+            plantDesign.PlantUnitOfMeasureManagement.SaveISOUnit(ref unit);
+            PlantTechnicalAttributeDefinition attribute = new PlantTechnicalAttributeDefinition();
+            attribute.Attribute.SetValue("WEIGHT");
+            attribute.AttribDesc.SetValue("Weight");
+            attribute.AttribType.SetValue("NUMERIC");
+            plantDesign.PlantTechnicalAttributeDefinitionManagement.SaveTechnicalAttribStd(ref attribute);
+            // the rows of a row's array are sent without a state, as the server holds them
+            PlantTechnicalClassTemplates template = new PlantTechnicalClassTemplates();
+            template.TechnicalClass.SetValue("PUMPS");
+            template.Attribute.SetValue("WEIGHT");
+            template.Unit.SetValue("kg");
+            template.Summary.SetValue("Include");
+            PlantTechnicalAttributeValueDefinitionTable values = new PlantTechnicalAttributeValueDefinitionTable();
+            PlantTechnicalAttributeValueDefinition value = new PlantTechnicalAttributeValueDefinition();
+            value.TechnicalClass.SetValue("PUMPS");
+            value.Attribute.SetValue("WEIGHT");
+            value.ValueText.SetValue("50");
+            value.ClearDirty();
+            values.Add(value);
+            template.TechnicalAttribTexts.SetValue(values);
+            plantDesign.PlantTechnicalClassTemplateManagement.SaveTechnicalTemplates(ref template);
+            PlantTechnicalGroupDefinition group = new PlantTechnicalGroupDefinition();
+            group.TechnicalClass.SetValue("PUMPS");
+            group.GroupName.SetValue("MASS");
+            group.GroupDesc.SetValue("Mass data");
+            group.GroupOrder.SetValue(1);
+            PlantTechnicalGroupSpecificationTable specifications = new PlantTechnicalGroupSpecificationTable();
+            PlantTechnicalGroupSpecification specification = new PlantTechnicalGroupSpecification();
+            specification.Attribute.SetValue("WEIGHT");
+            specification.SpecOrder.SetValue(2);
+            specification.ClearDirty();
+            specifications.Add(specification);
+            group.Specs.SetValue(specifications);
+            plantDesign.PlantTechnicalGroupManagement.SaveTechnicalGroup(ref group);
+
+            string report = configuration.ExportAnalyseImport(package =>
+            {
+                string unitId = (string)package.Elements("UnitOfMeasure").Single(u => (string)u.Element("Code") == "kg").Attribute("ID");
+                string classId = (string)package.Elements("TechnicalClassDefinition").Single(c => (string)c.Element("Class") == "PUMPS").Attribute("ID");
+                XElement attributeElement = package.Elements("TechnicalAttributeDefinition").Single();
+                Assert.Equal(new[] { "WEIGHT", "Weight", "NUMERIC" }, attributeElement.Elements().Select(e => e.Value).ToArray());
+                XElement templateElement = package.Elements("TechnicalClassTemplate").Single();
+                Assert.Equal(new[] { classId, (string)attributeElement.Attribute("ID"), unitId, "True" }, templateElement.Elements().Take(4).Select(e => e.Value).ToArray());
+                Assert.Equal("50", (string)templateElement.Descendants("TechnicalAttributeValueDefinition").Single().Element("Value"));
+                XElement groupElement = package.Elements("TechnicalGroupDefinition").Single();
+                Assert.Equal(new[] { "MASS", "Mass data", "1", classId }, groupElement.Elements().Take(4).Select(e => e.Value).ToArray());
+                Assert.Equal((string)attributeElement.Attribute("ID"), (string)groupElement.Descendants("TechnicalGroupSpecification").Single().Element("Attribute"));
+            });
+            foreach (string branch in new[] { "Technical class", "Unit of measure", "Attribute", "Template", "Group" })
+                Assert.Contains("'" + branch + "' - 1 rows, 0 errors", report);
+            Assert.Contains("INVOKE alice PlantTechnicalClassTemplateManagement.ImportTechnicalClassTemplates", program.server.Log);
+            Assert.Contains("INVOKE alice PlantTechnicalGroupManagement.ImportTechnicalGroupDefinitions", program.server.Log);
+        }
+
+        [Fact]
+        public void DesignObjectCharacteristicsExportAndAreImportedBack()
+        {
+            program.SetUpPlantObjects();
+            SetUp("DesignObjectChars");
+            TechnicalObjectSpecification characteristic = new TechnicalObjectSpecification();
+            characteristic.KeyRef.SetValue("KEYA=PUMP-01^");
+            characteristic.LuName.SetValue("PlantObject");
+            characteristic.TechnicalClass.SetValue("PUMPS");
+            PlantTechnicalSpecNumericTable numerics = new PlantTechnicalSpecNumericTable();
+            PlantTechnicalSpecNumeric weight = new PlantTechnicalSpecNumeric();
+            weight.Attribute.SetValue("WEIGHT");
+            weight.ClearDirty();
+            numerics.Add(weight);
+            characteristic.SpecNumerics.SetValue(numerics);
+            new ServerInterface(new ElredorActivityContext(Connection(), "")).PlantObjectTechnicalSpecificationManagement.SaveTechnicalObjectSpecification(ref characteristic);
+
+            configuration.ExportAnalyseImport(package =>
+            {
+                XElement pump = package.Elements("Object").Single(o => (string)o.Element("KeyA") == "PUMP-01");
+                XElement specification = package.Elements("ObjectTechnicalSpecification").Single();
+                Assert.Equal(new[] { (string)pump.Attribute("ID"), "PUMPS" }, specification.Elements().Take(2).Select(e => e.Value).ToArray());
+                Assert.Equal(new[] { "WEIGHT", "NUMERIC" }, specification.Descendants("TechnicalAttributeValue").Single().Elements().Select(e => e.Value).ToArray());
+            });
+            Assert.Contains("INVOKE alice PlantObjectTechnicalSpecificationManagement.ImportObjectTechnicalSpecs", program.server.Log);
+        }
+
+        [Fact]
+        public void DocumentClassesExportAndAreReadBack()
+        {
+            SetUp("DocumentClass");
+            // with nothing on the server the branch finishes with an empty package
+            configuration.ExportAnalyseImport(package => Assert.Empty(package.Elements()));
+            program.server.SetPlsqlRows("SELECT count(*) FROM DOC_CLASS", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            Weltador.Application.DocumentManagement.DocumentClass documentClass = new Weltador.Application.DocumentManagement.DocumentClass();
+            documentClass.DocClass.SetValue("DWG");
+            documentClass.DocName.SetValue("Drawing");
+            new Weltador.Application.DocumentManagement.ServerInterface(new ElredorActivityContext(Connection(), "")).DocClassManagement.SaveDocumentClass(ref documentClass);
+
+            string report = configuration.ExportAnalyseImport(package =>
+                Assert.Equal(new[] { "DWG", "Drawing" }, package.Elements("DocumentClass").Single().Elements().Select(e => e.Value).ToArray()));
+            Assert.Contains("'Document class' - 1 rows, 0 errors", report);
+        }
+    }
+}
