@@ -32,7 +32,7 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
-        /// Job J1 with the given branches ticked for export and import, each with its job properties (name=value for another).
+        /// Job J1 with the given branches ticked for export and import.
         /// </summary>
         private void SetUp(params string[] branches)
         {
@@ -41,10 +41,7 @@ namespace Weltador.Tests.Part017
             properties.Connection = Connection();
             foreach (string process in new[] { "EXPORT", "IMPORT" })
                 foreach (string branch in branches)
-                {
-                    string[] option = branch.Split('=');
-                    properties.SaveJobProperty("J1", process, option[0], option.Length > 1 ? "OPTION" : "CHECKED", option.Length > 1 ? option[1] : "True");
-                }
+                    properties.SaveJobProperty("J1", process, branch, "CHECKED", "True");
         }
 
         /// <summary>
@@ -63,11 +60,12 @@ namespace Weltador.Tests.Part017
         [Fact]
         public void UnitsAttributesTechnicalClassesTemplatesAndGroupsExportAndAreReadBack()
         {
-            // the tree's Template node ticks the whole set; with no standard the options are All and Template
-            SetUp("Characteristics", "Characteristics=All", "TechnicalClass", "Template", "Attributes", "AttributeValues", "Group", "GroupSpecification");
-            new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Template");
+            // the tree's Template node ticks the whole set, and its Attributes node sets the attributes' filter
+            SetUp("Characteristics", "TechnicalClass", "Template", "Attributes", "AttributeValues", "Group", "GroupSpecification");
+            new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Filter");
             ServerInterface plantDesign = SaveTechnicalClass();
-            program.server.SetPlsqlRows("SELECT count(*) FROM ISO_UNIT", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            foreach (string table in new[] { "ISO_UNIT", "TECHNICAL_ATTRIB_STD" })
+                program.server.SetPlsqlRows("SELECT count(*) FROM " + table, new Dictionary<string, object> { { "COUNT(*)", 1 } });
             PlantUnitOfMeasure unit = new PlantUnitOfMeasure();
             unit.UnitCode.SetValue("kg");
             unit.UnitType.EnumValue = IsoUnitTypeEnumeration.Weight;

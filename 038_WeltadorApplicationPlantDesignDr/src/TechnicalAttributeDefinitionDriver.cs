@@ -371,7 +371,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (plantTechnicalAttribute == null)
                 {
-                    plantTechnicalAttribute = new PlantTechnicalAttributeDefinition();
+                    // the analysed row (the new one, else the stored one) is what templates and groups read
+                    BusinessObject = plantTechnicalAttribute = new PlantTechnicalAttributeDefinition();
 
                     createBusinessObject(plantTechnicalAttribute, paramValues);
 
@@ -380,7 +381,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 else
                 {
 
-                    AnalyseInstanceProperties(plantTechnicalAttribute, paramValues, migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition);
+                    AnalyseInstanceProperties(BusinessObject = plantTechnicalAttribute, paramValues, migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition);
                 }
 
             }

@@ -480,7 +480,8 @@ namespace Weltador.Application.PlantDesign.Driver
                 this.planttechnicalclass = this.ExistPlantTechnicalClassDefinition(technicalClass);
                 if (this.planttechnicalclass == null)
                 {
-                    this.planttechnicalclass = new PlantTechnicalClass();
+                    // the analysed row (the new one, else the stored one) is what templates, groups and class characteristics read
+                    this.BusinessObject = this.planttechnicalclass = new PlantTechnicalClass();
                     this.createBusinessObject(this.planttechnicalclass, paramValues);
                     this.OnAnalyzeImportStateMessage(Weltador.Application.PlantDesign.Driver.AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), technicalClass));
                     return;
@@ -488,7 +489,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 // The class exists, so its properties are compared with the incoming values rather
                 // than created.
-                this.AnalyseInstanceProperties(planttechnicalclass, paramValues, migrationDriver, AIBusinessObjectType.TechnicalClass);
+                this.AnalyseInstanceProperties(this.BusinessObject = planttechnicalclass, paramValues, migrationDriver, AIBusinessObjectType.TechnicalClass);
             }
         }
 

@@ -188,12 +188,13 @@ namespace Weltador.Application.PlantDesign.Driver
 				uom = ExistUnitOfMeasureInAnalyzeImport(UnitCode);
 				if(uom == null)
 				{
-					uom = new PlantUnitOfMeasure();
+					// the analysed row (the new one, else the stored one) is what the templates read
+					BusinessObject = uom = new PlantUnitOfMeasure();
 					base.createBusinessObject(uom, paramValues);
 					OnAnalyzeImportStateMessage(AnalyzeMessageState.New, Translator.GetTermValue("AIBOType."+AIBusinessObjectType.UnitOfMeasure.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", new string[] { Translator.GetTermValue("AIBOType."+AIBusinessObjectType.UnitOfMeasure.ToString()), UnitCode }));
 					return;
 				}
-				AnalyseInstanceProperties(uom, paramValues, migrationDriver, AIBusinessObjectType.UnitOfMeasure);
+				AnalyseInstanceProperties(BusinessObject = uom, paramValues, migrationDriver, AIBusinessObjectType.UnitOfMeasure);
 			}
 		}
 
