@@ -125,6 +125,35 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void ClassCharacteristicsExportAndAreReadBack()
+        {
+            // the tree's class characteristics tick Class and Technical class with their parents
+            ServerInterface plantDesign = configuration.SetUp("Class", "Characteristics", "TechnicalClass", "Characteristic", "ObjectClassChars", "DesignPartClassChars");
+            configuration.SaveClasses(plantDesign);
+            SaveTechnicalClass();
+            PlantClassObjTechClass objectClass = new PlantClassObjTechClass();
+            objectClass.StdSq.SetValue(7);
+            objectClass.ClassName.SetValue("PUMP");
+            objectClass.TechnicalClass.SetValue("PUMPS");
+            plantDesign.PlantTechClassObjClassRelationManagement.SavePlantClassObjTechClass(ref objectClass);
+            PlantClassArtTechClass partClass = new PlantClassArtTechClass();
+            partClass.StdSq.SetValue(7);
+            partClass.ClassName.SetValue("MOTOR");
+            partClass.TechnicalClass.SetValue("PUMPS");
+            plantDesign.PlantTechClassArtClassRelationManagement.SavePlantClassArtTechClass(ref partClass);
+
+            string report = configuration.ExportAnalyseImport(package =>
+            {
+                string classId = (string)package.Elements("TechnicalClassDefinition").Single().Attribute("ID");
+                Func<string, string> plantClassId = name => (string)package.Elements("Class").Single(c => (string)c.Element("Class") == name).Attribute("ID");
+                Assert.Equal(new[] { plantClassId("PUMP"), classId }, package.Elements("TechnicalClassObjectClassRelation").Single().Elements().Select(e => e.Value).ToArray());
+                Assert.Equal(new[] { plantClassId("MOTOR"), classId }, package.Elements("TechnicalClassDesignPartClassRelation").Single().Elements().Select(e => e.Value).ToArray());
+            });
+            Assert.Contains("'Object class characteristics' - 1 rows, 0 errors", report);
+            Assert.Contains("'Design part class characteristics' - 1 rows, 0 errors", report);
+        }
+
+        [Fact]
         public void DesignObjectCharacteristicsExportAndAreImportedBack()
         {
             program.SetUpPlantObjects();

@@ -53,7 +53,7 @@ namespace Weltador.Tests.Part017
         /// <summary>
         /// Classes PUMP and MOTOR of STD7 on the server, and the count of them that Export reads.
         /// </summary>
-        private void SaveClasses(ServerInterface plantDesign)
+        internal void SaveClasses(ServerInterface plantDesign)
         {
             program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_CLASS where  std_sq = 7", new Dictionary<string, object> { { "COUNT(*)", 2 } });
             foreach (string name in new[] { "PUMP", "MOTOR" })

@@ -203,12 +203,12 @@ namespace Weltador.Application.PlantDesign.Driver
 				    	if (classInstance == null)
 				    		plantTechnicalClassDesignPartClassRelation.ClassName.SetValue(opcRelRootInstance.Properties["Class"].ToString());
 				    	else
-	                    	plantTechnicalClassDesignPartClassRelation.ClassName.SetValue(((PlantClass)classInstance.Tag).ClassName.GetValue());
+	                    	plantTechnicalClassDesignPartClassRelation.ClassName.SetValue(classInstance.Properties["Class"].ToString());
 	
 					    if (techClassInstance == null)
 					    	plantTechnicalClassDesignPartClassRelation.TechnicalClass.SetValue(opcRelRootInstance.Properties["TechnicalClass"].ToString());
 					    else
-					    	plantTechnicalClassDesignPartClassRelation.TechnicalClass.SetValue(((PlantTechnicalClass)techClassInstance.Tag).TechnicalClass.GetValue());
+					    	plantTechnicalClassDesignPartClassRelation.TechnicalClass.SetValue(techClassInstance.Properties["Class"].ToString());
 	                    
 	
 	                    

@@ -191,7 +191,8 @@ namespace Weltador.Application.PlantDesign.Driver
                     plantTechnicalClassObjClassRelation.StdSq.SetValue( plantStandardBO.StdSq.GetValue( 0 ) );
 
                     // The Class and TechnicalClass properties hold either a GUID of an instance in
-                    // the file or a plain name. A plain name is written when the referenced class
+                    // the file (whose Class is the name; its Tag holds a row only when the import
+                    // added it) or a plain name. A plain name is written when the referenced class
                     // was not exported. When no instance matches, the value itself is used as the
                     // name.
                     plantClassBOInstance = businessObjectManager.BusinessObjects[objectInstance.Properties["Class"].ToString()];                    
@@ -200,12 +201,12 @@ namespace Weltador.Application.PlantDesign.Driver
                     if ( plantClassBOInstance == null )
                         plantTechnicalClassObjClassRelation.ClassName.SetValue( objectInstance.Properties["Class"].ToString() );
                     else
-                        plantTechnicalClassObjClassRelation.ClassName.SetValue( ( ( PlantClass )plantClassBOInstance.Tag ).ClassName.GetValue() );
+                        plantTechnicalClassObjClassRelation.ClassName.SetValue( plantClassBOInstance.Properties["Class"].ToString() );
 
                     if ( techClassBOInstance == null )
                         plantTechnicalClassObjClassRelation.TechnicalClass.SetValue( objectInstance.Properties["TechnicalClass"].ToString() );
                     else
-                        plantTechnicalClassObjClassRelation.TechnicalClass.SetValue( ( ( PlantTechnicalClass )techClassBOInstance.Tag ).TechnicalClass.GetValue() );
+                        plantTechnicalClassObjClassRelation.TechnicalClass.SetValue( techClassBOInstance.Properties["Class"].ToString() );
 
                     // The key is made from standard, class name and technical class after the
                     // GUIDs have been resolved. Two file rows that resolve to the same pair count
