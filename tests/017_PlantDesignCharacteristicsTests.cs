@@ -157,7 +157,8 @@ namespace Weltador.Tests.Part017
         public void DesignObjectCharacteristicsExportAndAreImportedBack()
         {
             program.SetUpPlantObjects();
-            SetUp("DesignObjectChars");
+            // the tree's Design object characteristics node ticks Attributes (and Characteristics) with it
+            SetUp("DesignObjectChars", "Characteristics", "Attributes");
             TechnicalObjectSpecification characteristic = new TechnicalObjectSpecification();
             characteristic.KeyRef.SetValue("KEYA=PUMP-01^");
             characteristic.LuName.SetValue("PlantObject");
