@@ -65,9 +65,9 @@ namespace Weltador.Application.PlantDesign.Driver
             serializer.OnSerializationProgress( AIBusinessObjectType.ObjectClassChars );
 
             PlantStandard standard =  (PlantStandard)serializer.StandardInstance.Tag;            
-            AIBusinessObject         classObjClassBusinessObject    = businessObjectManager.Schema.BusinessObjects[ AIBusinessObjectType.ObjectClassChars ];
-            BusinessObjectInstance[] objectClassesInstances         = businessObjectManager.BusinessObjects[ AIBusinessObjectType.PlantClass ];
-            BusinessObjectInstance[] technicalClassesInstances      = businessObjectManager.BusinessObjects[ AIBusinessObjectType.TechnicalClass ];
+            AIBusinessObject         classObjClassBusinessObject    = businessObjectManager.Schema.BusinessObjects[ AIBusinessObjectType.TechnicalClassObjectClassRelation ];
+            BusinessObjectInstance[] objectClassesInstances         = businessObjectManager.BusinessObjects[ AIBusinessObjectType.Class ];
+            BusinessObjectInstance[] technicalClassesInstances      = businessObjectManager.BusinessObjects[ AIBusinessObjectType.TechnicalClassDefinition ];
             
             // This is null when either class list is missing. In that case no query runs and no
             // relation instances are added.
@@ -89,7 +89,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     // The stored technical class name is replaced by the GUID of the exported
                     // technical class instance, so that the file refers to instances inside the
                     // file.
-                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.TechnicalClass,
+                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.TechnicalClassDefinition,
                                                                           "Class",
                                                                           techClassObjClassRelation.TechnicalClass.GetValue(),
                                                                           null );
@@ -103,7 +103,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         TechnicalClassObjClassRelationBoInstance.Properties["TechnicalClass"].Value = lookupGUID;
 
                     // Same lookup for the object class side, keyed by the class name.
-                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.PlantClass,
+                    lookupGUID = businessObjectManager.FindGUIDForObject( AIBusinessObjectType.Class,
                                                                           "Class",
                                                                           techClassObjClassRelation.ClassName.GetValue(),
                                                                           null );
@@ -135,7 +135,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "ObjectClassChars", "IMPORT"))
                 return false;
 
-            BusinessObjectInstance[] techClassObjClassRelationInstances = businessObjectManager.BusinessObjects[ AIBusinessObjectType.ObjectClassChars ];
+            BusinessObjectInstance[] techClassObjClassRelationInstances = businessObjectManager.BusinessObjects[ AIBusinessObjectType.TechnicalClassObjectClassRelation ];
 
             // The file holds no link instances of this type.
             if ( techClassObjClassRelationInstances == null )
@@ -191,7 +191,8 @@ namespace Weltador.Application.PlantDesign.Driver
                     plantTechnicalClassObjClassRelation.StdSq.SetValue( plantStandardBO.StdSq.GetValue( 0 ) );
 
                     // The Class and TechnicalClass properties hold either a GUID of an instance in
-                    // the file or a plain name. A plain name is written when the referenced class
+                    // the file (whose Class is the name; its Tag holds a row only when the import
+                    // added it) or a plain name. A plain name is written when the referenced class
                     // was not exported. When no instance matches, the value itself is used as the
                     // name.
                     plantClassBOInstance = businessObjectManager.BusinessObjects[objectInstance.Properties["Class"].ToString()];                    
@@ -200,12 +201,12 @@ namespace Weltador.Application.PlantDesign.Driver
                     if ( plantClassBOInstance == null )
                         plantTechnicalClassObjClassRelation.ClassName.SetValue( objectInstance.Properties["Class"].ToString() );
                     else
-                        plantTechnicalClassObjClassRelation.ClassName.SetValue( ( ( PlantClass )plantClassBOInstance.Tag ).ClassName.GetValue() );
+                        plantTechnicalClassObjClassRelation.ClassName.SetValue( plantClassBOInstance.Properties["Class"].ToString() );
 
                     if ( techClassBOInstance == null )
                         plantTechnicalClassObjClassRelation.TechnicalClass.SetValue( objectInstance.Properties["TechnicalClass"].ToString() );
                     else
-                        plantTechnicalClassObjClassRelation.TechnicalClass.SetValue( ( ( PlantTechnicalClass )techClassBOInstance.Tag ).TechnicalClass.GetValue() );
+                        plantTechnicalClassObjClassRelation.TechnicalClass.SetValue( techClassBOInstance.Properties["Class"].ToString() );
 
                     // The key is made from standard, class name and technical class after the
                     // GUIDs have been resolved. Two file rows that resolve to the same pair count
@@ -274,7 +275,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // The full instance array is fetched again, because the row index stored in
                     // logInformation refers to that whole array and not to the batch.
-                    BusinessObjectInstance[] techClassObjClassRelationInst = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectClassChars];
+                    BusinessObjectInstance[] techClassObjClassRelationInst = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassObjectClassRelation];
 
                     for ( int i = 0; i < importedTechnicalClassObjClassRelations.Count; i++ )
                     {
@@ -346,7 +347,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     double stdSq = plantStandard.StdSq.GetValue(0);
 
                     //     Check existance of technical class -reference after import, just to ensure reference didn't deleted during import stage.
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClass, techClass, true))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, techClass, true))
                     {
                         // Entries in InstanceObjects are arrays whose element 2 holds the class
                         // record. The parameter value is overwritten with the resolved name, so
@@ -357,15 +358,15 @@ namespace Weltador.Application.PlantDesign.Driver
                     }
 
                     //     Check existance of class reference after import, just to ensure reference didn't deleted during import stage.
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, className, true))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, className, true))
                     {
                         dicClassName = ((migrationDriver.InstanceObjects[className] as System.Array).
                                 GetValue(2) as PlantClass).ClassName.GetValue();
                         ((Hashtable)paramValues["Instance"])["Class"] = dicClassName;
                     }
                     //     Check if new value set is already there.
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClass, techClass, true) &&
-                        CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, className, true))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalClassDefinition, techClass, true) &&
+                        CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, className, true))
                     {
                         Query = ExistTechnicalClassObjClassRelation(stdSq, dicClassName, dicTechnicalClass);
 
@@ -519,7 +520,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 string className = ((Hashtable)((Hashtable)techClassObjClassRels[i])["Instance"])["Class"].ToString();
                 string name;
                 
-                if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantClass, className, true))
+                if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Class, className, true))
                     name = ((migrationDriver.InstanceObjects[className] as Array).
                                 GetValue(2) as PlantClass).ClassName.GetValue();
                 else

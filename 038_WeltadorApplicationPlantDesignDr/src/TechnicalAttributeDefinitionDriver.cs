@@ -146,7 +146,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // Attribute definitions are exported only for the attributes referenced by the
             // exported templates. This requires the templates to be serialized first.
-            BusinessObjectInstance[] instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Templates];
+            BusinessObjectInstance[] instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassTemplate];
             BusinessObjectInstance instance;
             StringCollection attributes = new StringCollection();
 
@@ -371,7 +371,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (plantTechnicalAttribute == null)
                 {
-                    plantTechnicalAttribute = new PlantTechnicalAttributeDefinition();
+                    // the analysed row (the new one, else the stored one) is what templates and groups read
+                    BusinessObject = plantTechnicalAttribute = new PlantTechnicalAttributeDefinition();
 
                     createBusinessObject(plantTechnicalAttribute, paramValues);
 
@@ -380,7 +381,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 else
                 {
 
-                    AnalyseInstanceProperties(plantTechnicalAttribute, paramValues, migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition);
+                    AnalyseInstanceProperties(BusinessObject = plantTechnicalAttribute, paramValues, migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition);
                 }
 
             }

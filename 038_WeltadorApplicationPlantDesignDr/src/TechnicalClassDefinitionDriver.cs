@@ -76,7 +76,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             serializer.OnSerializationProgress(AIBusinessObjectType.TechnicalClass);
 
-            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 
             PlantTechnicalClass record = new PlantTechnicalClass();
             // Array and large text columns are left out of query results for the export.
@@ -119,7 +119,7 @@ namespace Weltador.Application.PlantDesign.Driver
         internal bool SerializeForStandard(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
         {
             PlantStandard standard = (PlantStandard)serializer.StandardInstance.Tag;
-            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+            AIBusinessObject techClassBO = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 
             PlantTechnicalClass plantTechnicalClassDefinitionQuery = new PlantTechnicalClass();
 
@@ -332,7 +332,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (!base.BusinessObjectChecked((JobDriver)serializer.JobDriver, "TechnicalClass", "IMPORT"))
                 return false;
 
-            BusinessObjectInstance[] techClassBOInstArray = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+            BusinessObjectInstance[] techClassBOInstArray = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
             if (techClassBOInstArray == null)
                 return false;
 
@@ -415,7 +415,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (returnedPlantTechnicalClassTable != null)
                 {
-                    BusinessObjectInstance[] techClassBOInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClass];
+                    BusinessObjectInstance[] techClassBOInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalClassDefinition];
 
                     // Importing returned technical class should be saved.
                     for (length = 0; length < returnedPlantTechnicalClassTable.Count; length++)
@@ -480,7 +480,8 @@ namespace Weltador.Application.PlantDesign.Driver
                 this.planttechnicalclass = this.ExistPlantTechnicalClassDefinition(technicalClass);
                 if (this.planttechnicalclass == null)
                 {
-                    this.planttechnicalclass = new PlantTechnicalClass();
+                    // the analysed row (the new one, else the stored one) is what templates, groups and class characteristics read
+                    this.BusinessObject = this.planttechnicalclass = new PlantTechnicalClass();
                     this.createBusinessObject(this.planttechnicalclass, paramValues);
                     this.OnAnalyzeImportStateMessage(Weltador.Application.PlantDesign.Driver.AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), Translator.LoadString("TEXT_AI_NEW_TOBEIMPORTED", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.TechnicalClass.ToString()), technicalClass));
                     return;
@@ -488,7 +489,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 // The class exists, so its properties are compared with the incoming values rather
                 // than created.
-                this.AnalyseInstanceProperties(planttechnicalclass, paramValues, migrationDriver, AIBusinessObjectType.TechnicalClass);
+                this.AnalyseInstanceProperties(this.BusinessObject = planttechnicalclass, paramValues, migrationDriver, AIBusinessObjectType.TechnicalClass);
             }
         }
 
