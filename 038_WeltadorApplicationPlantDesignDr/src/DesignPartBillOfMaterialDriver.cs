@@ -35,9 +35,9 @@ namespace Weltador.Application.PlantDesign.Driver
             if (!ExportBusinessObject((JobDriver)serializer.JobDriver, "DesignPartBOM"))
                 return false;
 
-            serializer.OnSerializationProgress(AIBusinessObjectType.ArticleBOM);
+            serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartBillOfMaterial);
 
-            AIBusinessObject businessObjectDesignPartBillOfMaterial = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ArticleBOM];
+            AIBusinessObject businessObjectDesignPartBillOfMaterial = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignPartBillOfMaterial];
             BusinessObjectInstance[] businessObjectDesignPartInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPart];
             // Without exported design parts there is nothing to link bills of material to, so the
             // export reports false.
@@ -106,12 +106,12 @@ namespace Weltador.Application.PlantDesign.Driver
             if (!BusinessObjectChecked((JobDriver)serializer.JobDriver, "DesignPartBOM", "IMPORT"))
                 return false;
 
-            BusinessObjectInstance[] designPartBillOfMaterialInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ArticleBOM];
+            BusinessObjectInstance[] designPartBillOfMaterialInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartBillOfMaterial];
             // No bill of material instances to import means the import reports false.
             if (designPartBillOfMaterialInstances == null)
                 return false;
 
-            serializer.OnSerializationProgress(AIBusinessObjectType.ArticleBOM);
+            serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartBillOfMaterial);
             serializer.OnSubSerializationStart(designPartBillOfMaterialInstances.Length);
 
             BusinessObjectInstance businessObjectInstance;
@@ -132,7 +132,7 @@ namespace Weltador.Application.PlantDesign.Driver
             InitializeDevidedQuery(serializer, designPartBillOfMaterialInstances.Length);
             for (int queryCount = 0; queryCount < DevideQueryIn; queryCount++)
             {
-                serializer.OnSubSerializationProgress(AIBusinessObjectType.ArticleBOM);
+                serializer.OnSubSerializationProgress(AIBusinessObjectType.DesignPartBillOfMaterial);
 
                 ArrayList DesignPartBOMIndexMapping = new ArrayList();
 
@@ -228,7 +228,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             // within the bounds of DesignPartBOMIndexMapping. Otherwise int.Parse
                             // or the list indexer throws here.
                             LogManager.Instance().LogError(LogFlow.Import, LogType.File,
-                                GetDisplayKeyValue(AIBusinessObjectType.ArticleBOM,
+                                GetDisplayKeyValue(AIBusinessObjectType.DesignPartBillOfMaterial,
                                     DesignPartBOMIndexMapping[int.Parse(log.LogID.GetValue())].ToString()), new Exception(log.Message.GetValue()));
                         }
                     }
@@ -236,7 +236,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 if (retTableDPBOM != null)
                 {
-                    BusinessObjectInstance[] designPartBOMInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ArticleBOM];
+                    BusinessObjectInstance[] designPartBOMInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartBillOfMaterial];
                     // Returned rows are read by position together with the sub and super tables,
                     // so all three must keep the same order as they had when sent.
                     for (int index = 0; index < retTableDPBOM.Count; index++)
@@ -316,8 +316,8 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 OnAnalyzeImportStateMessage(
                     AnalyzeMessageState.Warning,
-                    Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()),
-                    Translator.LoadString("TEXT_AI_ARTBOM_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()), plantDesignPartSuperGUID, plantDesignPartSubGUID));
+                    Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartBillOfMaterial.ToString()),
+                    Translator.LoadString("TEXT_AI_ARTBOM_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartBillOfMaterial.ToString()), plantDesignPartSuperGUID, plantDesignPartSubGUID));
                 return;
             }
 
@@ -351,7 +351,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     OnAnalyzeImportStateMessage(
                         AnalyzeMessageState.Warning,
-                        Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()),
+                        Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartBillOfMaterial.ToString()),
                         e.ExceptionMessage);
                     return;
                 }
@@ -359,7 +359,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     OnAnalyzeImportStateMessage(
                         AnalyzeMessageState.Warning,
-                        Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()),
+                        Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartBillOfMaterial.ToString()),
                         e.ExceptionMessage + " " + Translator.LoadString("TEXT_AI_INVALID_REF", new string[]{e.BusinessObjectType.ToString()}));
                     return;
                 }
@@ -390,11 +390,11 @@ namespace Weltador.Application.PlantDesign.Driver
 
                 OnAnalyzeImportStateMessage(
                     AnalyzeMessageState.New,
-                    Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()),
-                    Translator.LoadString("TEXT_AI_NEW_ARTBOM_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.ArticleBOM.ToString()), plantDesignPartSuperResult.Keya.GetValue(), plantDesignPartSub.Keya.GetValue()));
+                    Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartBillOfMaterial.ToString()),
+                    Translator.LoadString("TEXT_AI_NEW_ARTBOM_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartBillOfMaterial.ToString()), plantDesignPartSuperResult.Keya.GetValue(), plantDesignPartSub.Keya.GetValue()));
             }
             else
-                AnalyseInstanceProperties(queryInResult, paramValues, migrationDriver, AIBusinessObjectType.ArticleBOM);
+                AnalyseInstanceProperties(queryInResult, paramValues, migrationDriver, AIBusinessObjectType.DesignPartBillOfMaterial);
 
         }
 

@@ -492,7 +492,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     #region gRef Exists
 
-                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantStandard, standardRef, false))
+                    if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Standard, standardRef, false))
                     {
                         // Element 2 of the migration instance array holds the PlantStandard.
                         double stdSq = ((migrationDriver.InstanceObjects[standardRef] as System.Array).GetValue(2) as PlantStandard).StdSq.GetValue(0);

@@ -77,9 +77,9 @@ namespace Weltador.Application.PlantDesign.Driver
                 return false;
             }
 
-            serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartChars);
+            serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartTechnicalSpecification);
 
-            aiBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignPartChars];
+            aiBusinessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignPartTechnicalSpecification];
 
             attributeValueDriver = new TechnicalAttributeValueDriver(this.ElredorConnection);
 
@@ -142,14 +142,14 @@ namespace Weltador.Application.PlantDesign.Driver
                 return false;
             }
 
-            BusinessObjectInstance[] designPartChars = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartChars];
+            BusinessObjectInstance[] designPartChars = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartTechnicalSpecification];
 
             if (designPartChars == null)
             {
                 return false;
             }
 
-            serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartChars);
+            serializer.OnSerializationProgress(AIBusinessObjectType.DesignPartTechnicalSpecification);
             serializer.OnSubSerializationStart(designPartChars.Length);
 
             TechnicalAttributeValueDriver attributeValueDriver = new TechnicalAttributeValueDriver(this.ElredorConnection);
@@ -170,7 +170,7 @@ namespace Weltador.Application.PlantDesign.Driver
             InitializeDevidedQuery(serializer, designPartChars.Length);
             for (int i = 0; i < DevideQueryIn; i++)
             {
-                serializer.OnSubSerializationProgress(AIBusinessObjectType.DesignPartChars);
+                serializer.OnSubSerializationProgress(AIBusinessObjectType.DesignPartTechnicalSpecification);
                 // Entries are added in the same order as rows are added to
                 // designPartCharParasTable. A log LogID is later parsed as an index into this list
                 // to name the failing record.
@@ -260,7 +260,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     {
                         LogManager.Instance().LogError(LogFlow.At_Serialization, LogType.File,
                             Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN",
-                            Translator.LoadString("BusinessObjectType.DesignPartChars"), GetDisplayKeyValue(AIBusinessObjectType.DesignPartChars, keyValuesList[int.Parse(log.LogID.GetValue())].ToString())),
+                            Translator.LoadString("BusinessObjectType.DesignPartChars"), GetDisplayKeyValue(AIBusinessObjectType.DesignPartTechnicalSpecification, keyValuesList[int.Parse(log.LogID.GetValue())].ToString())),
                             new Exception(log.Message.GetValue()));
                     }
                 }
@@ -269,7 +269,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // The array is read again from the manager, and entries are addressed by the
                     // absolute index j stored in instancesHashtable.
-                    designPartChars = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartChars];
+                    designPartChars = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignPartTechnicalSpecification];
                     BusinessObjectInstance tempInstance;
 
                     for (int dpcCount = 0; dpcCount < dpcTable.Count; dpcCount++)
@@ -501,14 +501,14 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (plantDesignPartTechSpec == null)
                     {
                         plantDesignPartTechSpec = new TechnicalObjectSpecification();
-                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Info, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()),
-                            Translator.LoadString("TEXT_AI_NEW_ARTTECHSPEC_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), plantDesignPart.Keya.GetValue(), techClass));
+                        OnAnalyzeImportStateMessage(AnalyzeMessageState.Info, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartTechnicalSpecification.ToString()),
+                            Translator.LoadString("TEXT_AI_NEW_ARTTECHSPEC_IMPORTED", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartTechnicalSpecification.ToString()), plantDesignPart.Keya.GetValue(), techClass));
                     }
                     else
                     {
                         // An existing specification is compared property by property with the
                         // incoming instance.
-                        AnalyseInstanceProperties(plantDesignPartTechSpec, paramValues, migrationDriver, AIBusinessObjectType.DesignPartChars);
+                        AnalyseInstanceProperties(plantDesignPartTechSpec, paramValues, migrationDriver, AIBusinessObjectType.DesignPartTechnicalSpecification);
                     }
 
                     XmlNode attValueNode = ((Hashtable)paramValues["Instance"])["TechnicalAttributeValues"] as XmlNode;
@@ -523,7 +523,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     // A missing design part is reported as an error, and the attribute values are
                     // then not analysed.
-                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), Translator.LoadString("TEXT_AI_ARTTECHSPEC_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartChars.ToString()), designPart, techClass));
+                    OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartTechnicalSpecification.ToString()), Translator.LoadString("TEXT_AI_ARTTECHSPEC_NOT_IMPORT", Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPartTechnicalSpecification.ToString()), designPart, techClass));
                 }
             }    
         }
@@ -597,7 +597,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             // These are the attribute definitions present in the import file. Element 0 of each
             // entry is the definition's XML node.
-            Hashtable atts = migrationDriver.GetBuisnessObjectNodes(AIBusinessObjectType.TechnicalAttrib);
+            Hashtable atts = migrationDriver.GetBuisnessObjectNodes(AIBusinessObjectType.TechnicalAttributeDefinition);
             TechnicalAttributeDefinitionDriver technicalAttrDriver = new TechnicalAttributeDefinitionDriver(this.ElredorConnection);
             ArrayList attrNamesInInstance = new ArrayList();
             ArrayList attrNamesNeedToFetch = new ArrayList();
@@ -718,7 +718,7 @@ namespace Weltador.Application.PlantDesign.Driver
             }
 
             //techAttrNodes contains the attributes present in the imported file
-            Hashtable techAttrNodes = migrationDriver.GetBuisnessObjectNodes(AIBusinessObjectType.TechnicalAttrib);
+            Hashtable techAttrNodes = migrationDriver.GetBuisnessObjectNodes(AIBusinessObjectType.TechnicalAttributeDefinition);
             for (int i = 0; i < totalAttributeArr.Count; i++)
             {
                 if (totalAttributeArr[i].ToString().Equals(""))

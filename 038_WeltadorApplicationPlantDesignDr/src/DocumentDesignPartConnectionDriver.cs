@@ -58,8 +58,8 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 			}
 
-			serializer.OnSerializationProgress(AIBusinessObjectType.DocDesignPartConn);
-			AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DocDesignPartConn];
+			serializer.OnSerializationProgress(AIBusinessObjectType.DocumentDesignPartConnection);
+			AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection];
 
 			string standardSerialized = "";
 
@@ -159,11 +159,11 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 			}
 
-			if (businessObjectManager.BusinessObjects[AIBusinessObjectType.DocDesignPartConn] == null) return false;
+			if (businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection] == null) return false;
 
-			serializer.OnSerializationProgress(AIBusinessObjectType.DocDesignPartConn);
+			serializer.OnSerializationProgress(AIBusinessObjectType.DocumentDesignPartConnection);
 
-			serializer.OnSubSerializationStart(businessObjectManager.BusinessObjects[AIBusinessObjectType.DocDesignPartConn].Length);
+			serializer.OnSubSerializationStart(businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection].Length);
 
 			BusinessObjectInstance instance;
 
@@ -180,11 +180,11 @@ namespace Weltador.Application.PlantDesign.Driver
 			DocReferenceKeyValuesTable docReferenceKeyValuesTable = null;
 			DocReferenceKeyValues docReferenceKeyValues = null;
 
-			InitializeDevidedQuery(serializer, businessObjectManager.BusinessObjects[AIBusinessObjectType.DocDesignPartConn].Length);
+			InitializeDevidedQuery(serializer, businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection].Length);
 
 			for (int j = 0; j < DevideQueryIn; j++)
 			{
-				serializer.OnSubSerializationProgress(AIBusinessObjectType.DocDesignPartConn);
+				serializer.OnSubSerializationProgress(AIBusinessObjectType.DocumentDesignPartConnection);
 				ArrayList docArtConnsImportedKeys = new ArrayList();
 
 				// Clear table for new docArtConns to update
@@ -199,11 +199,11 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if (j.Equals(DevideQueryIn - 1))
 				{
-					counter1 = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocDesignPartConn].Length;
+					counter1 = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection].Length;
 				}
 				for (int i = (serializer.MaxRows * j); i < counter1; i++)
 				{
-					instance = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocDesignPartConn][i];
+					instance = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection][i];
 
 					documentDesignPartConnection = new Weltador.Application.DocumentManagement.DocumentObjectConnection();
 					// Fills the document fields of the new connection and returns the design part
@@ -290,7 +290,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					if (!docLog.Message.GetValue().Equals(""))
 					{
 						LogManager.Instance().LogError(LogFlow.Serialize, LogType.File,
-							GetDisplayKeyValue(AIBusinessObjectType.DocDesignPartConn, docArtConnsImportedKeys[int.Parse(docLog.LogID.GetValue())].ToString()),
+							GetDisplayKeyValue(AIBusinessObjectType.DocumentDesignPartConnection, docArtConnsImportedKeys[int.Parse(docLog.LogID.GetValue())].ToString()),
 							new Exception(docLog.Message.GetValue()));
 					}
 				}
@@ -298,7 +298,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				//If not null
 				if (returnedDocumentDesignPartConnectionTable != null)
 				{
-					BusinessObjectInstance[] docArtInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocDesignPartConn];
+					BusinessObjectInstance[] docArtInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentDesignPartConnection];
 
 					for (int i = 0; i < returnedDocumentDesignPartConnectionTable.Count; i++)
 					{
@@ -455,13 +455,13 @@ namespace Weltador.Application.PlantDesign.Driver
 						catch (InvalidDesignPartException exception)
 						{
 							OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." +
-								 AIBusinessObjectType.DocDesignPartConn.ToString()), exception.ExceptionMessage);
+								 AIBusinessObjectType.DocumentDesignPartConnection.ToString()), exception.ExceptionMessage);
 							return;
 						}
 						catch (InvalidGUIDException exception)
 						{
 							OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." +
-								 AIBusinessObjectType.DocDesignPartConn.ToString()), exception.ExceptionMessage + " is an Invalid " + exception.BusinessObjectType + " Reference!");
+								 AIBusinessObjectType.DocumentDesignPartConnection.ToString()), exception.ExceptionMessage + " is an Invalid " + exception.BusinessObjectType + " Reference!");
                                 return;
 						}
 						catch (Exception)
@@ -478,8 +478,8 @@ namespace Weltador.Application.PlantDesign.Driver
 					{
 						this.docDesingPartConn = new DocumentObjectConnection();
 						OnAnalyzeImportStateMessage(AnalyzeMessageState.New, this.Translator.GetTermValue("AIBOType." +
-							 AIBusinessObjectType.DocDesignPartConn.ToString()), Translator.LoadString("TEXT_AI_NEW_DOCART_IMPORTED",
-							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocDesignPartConn.ToString()),
+							 AIBusinessObjectType.DocumentDesignPartConnection.ToString()), Translator.LoadString("TEXT_AI_NEW_DOCART_IMPORTED",
+							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentDesignPartConnection.ToString()),
 							 designPartRef.Keya.GetValue(),
 							 documentIssueRef.DocNo.GetValue()));
 					}
@@ -487,7 +487,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					{
 						Identifier = GetIdentifier(paramValues);
 						//Update the properties
-						AnalyseInstanceProperties(docDesingPartConn, paramValues, migrationDriver,AIBusinessObjectType.DocDesignPartConn);
+						AnalyseInstanceProperties(docDesingPartConn, paramValues, migrationDriver,AIBusinessObjectType.DocumentDesignPartConnection);
 					}
 				}
 				else// DOC_ISSUE for identifier not found in PLADES
@@ -497,8 +497,8 @@ namespace Weltador.Application.PlantDesign.Driver
 						designPartRef = ((Array)migrationDriver.InstanceObjects[designPartIdentifier]).GetValue(2) as PlantDesignPart;
 
 						OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." +
-							 AIBusinessObjectType.DocDesignPartConn.ToString()), Translator.LoadString("TEXT_AI_DOC_ART_WIllNOTIMPORT",
-							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocDesignPartConn.ToString()),
+							 AIBusinessObjectType.DocumentDesignPartConnection.ToString()), Translator.LoadString("TEXT_AI_DOC_ART_WIllNOTIMPORT",
+							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentDesignPartConnection.ToString()),
 							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentIssue),
 							 docIdentifier,
 							 this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignPart),

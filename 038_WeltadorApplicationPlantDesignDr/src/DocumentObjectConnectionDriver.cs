@@ -374,7 +374,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 // values. Only object references not resolved by a migration instance are
                 // collected, without repeats.
                 string objeKey = (((Hashtable)((Hashtable)objDocConns[i])["Instance"])["Object"]).ToString();
-                if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, objeKey, true))
+                if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, objeKey, true))
                     if (!objects.Contains(objeKey))
                         objects.Add(objeKey);
             }
@@ -925,7 +925,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             if (docIssue == null)
             {
-                if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, obj.ToString(), true))
+                if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, obj.ToString(), true))
                 {
                     // A resolved object is shown by its KEYA. An unresolved one is shown by the
                     // raw reference text.
@@ -953,7 +953,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             string objStr = "";
             string docIssueStr = "";
-            if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, obj.ToString(), true))
+            if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, obj.ToString(), true))
             {
                 PlantObject plantObject = ((Array)migrationDriver.InstanceObjects[obj]).GetValue(2) as PlantObject;
                 objStr = plantObject.Keya.GetValue();
@@ -1118,7 +1118,7 @@ namespace Weltador.Application.PlantDesign.Driver
             ElredorDataTable objectTab = new ElredorDataTable();
             ElredorDataTable docIssueTab = new ElredorDataTable();
 
-            BusinessObjectInstance[] objectArr = businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantObject];
+            BusinessObjectInstance[] objectArr = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
             BusinessObjectInstance[] docIssueArr = businessObjectManager.BusinessObjects[AIBusinessObjectType.DocumentIssue];
             if (objectArr != null)
             foreach (BusinessObjectInstance item in objectArr)
@@ -1165,7 +1165,7 @@ namespace Weltador.Application.PlantDesign.Driver
         private DocReferenceKeyValues GetDocumentIssueAndKey(BusinessObjectManager businessObjectManager, BusinessObjectInstance docObjConnInstance, ref DocumentObjectConnection docObjConn)
         {
             BusinessObjectInstance docIssueInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.DocumentIssue, docObjConnInstance.Properties["DocumentIssue"].Value.ToString());
-            BusinessObjectInstance objectInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.PlantObject, docObjConnInstance.Properties["Object"].Value.ToString());
+            BusinessObjectInstance objectInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.Object, docObjConnInstance.Properties["Object"].Value.ToString());
             DocReferenceKeyValues key = null;
 
             if (docIssueInstance != null)
@@ -1269,7 +1269,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
                     ((Hashtable)paramValues["Instance"])["DocumentIssue"] = doc.DocClass.GetValue() + ", " + doc.DocNo.GetValue() + ", " + doc.DocSheet.GetValue() + ", " + doc.DocRev.GetValue();
 
-                    if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, objectID, true))
+                    if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, objectID, true))
                     {
                         plantObject = ((Array)migrationDriver.InstanceObjects[objectID]).GetValue(2) as PlantObject;
                         ((Hashtable)paramValues["Instance"])["Object"] = plantObject.Keya.GetValue();
@@ -1323,7 +1323,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     // When the document is not a migration instance, the link is reported as
                     // suspended. The message is raised only when the object is a migration
                     // instance; otherwise the method returns silently.
-                    if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, objectID, true))
+                    if (this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, objectID, true))
                     {
                         plantObject = ((Array)migrationDriver.InstanceObjects[objectID]).GetValue(2) as PlantObject;
                         this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), this.Translator.LoadString("TEXT_AI_DOC_ART_WIllNOTIMPORT", this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DocumentObjectConnection.ToString()), AIBusinessObjectType.DocumentIssue.ToString(), docIssueID, AIBusinessObjectType.PlantObject.ToString(), plantObject.Keya.GetValue()));

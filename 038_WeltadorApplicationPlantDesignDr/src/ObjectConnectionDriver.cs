@@ -52,8 +52,8 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnSerializationProgress(AIBusinessObjectType.DesignObjectConnections);
 			PlantPlant plant = (PlantPlant)serializer.PlantInstance.Tag;
 
-			AIBusinessObject objSchema = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignObjectConnections];
-			BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjects];
+			AIBusinessObject objSchema = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ObjectConnection];
+			BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
 
 			if (objectInstances == null)
 			{
@@ -82,7 +82,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						// The relation type is looked up by "SUPER" plus its integer value, for
 						// example "SUPER3" for relation type 3. Deserialize strips this prefix
 						// again with Substring(5).
-						objectConnInstance.Properties["RelationType"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.ObjectConnectionRelationTypes,
+						objectConnInstance.Properties["RelationType"].Value = businessObjectManager.FindGUIDForObject(AIBusinessObjectType.ObjectRelationType,
 							"RelationType",
 							"SUPER" + (int)plantObjectConnection.RelationType.GetValue(0),
 							null);
@@ -142,7 +142,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 			}	
 
-			BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjectConnections];
+			BusinessObjectInstance[] objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectConnection];
 
 			if (objectInstances == null)
 			{
@@ -209,7 +209,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 					// Retrieve the relation type of the object connection from the business
 					// object instance to the PlantObjectConsist instance.
-					objInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.ObjectConnectionRelationTypes,
+					objInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.ObjectRelationType,
 						objConnInstance.Properties["RelationType"].Value.ToString());
 					// Substring(5) removes the five-character "SUPER" prefix written on export,
 					// for example "SUPER3" becomes 3.
@@ -278,7 +278,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					// Re-read so that the indexes stored in keys refer to the same array the
 					// instances were taken from.
-					objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjectConnections];
+					objectInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectConnection];
 					for (int i = 0; i < plantObjectConnectionsImported.Count; i++)
 					{
 						plantObjectConnection = plantObjectConnectionsImported[i];
@@ -354,8 +354,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
 			// The full analysis runs only when both the relation type and the super object were
 			// exported. Otherwise a not-imported warning names whichever end could be resolved.
-			if(CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.ObjectConnectionRelationTypes, relTypeKeyA, false) &&
-				CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObjects, superObjectKeyA, true))
+			if(CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.ObjectRelationType, relTypeKeyA, false) &&
+				CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, superObjectKeyA, true))
 			{
 				// Values in InstanceObjects are arrays whose third element holds the loaded
 				// entity.
@@ -364,7 +364,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				// A sub object that was not exported is looked up among objects already in the
 				// database for this plant. If it is not found there, a warning is raised and
 				// analysis stops.
-				if(!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObjects, subObjectKeyA, true) )
+				if(!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, subObjectKeyA, true) )
 				{
 					try
 					{
@@ -420,7 +420,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					return;
 			}
 
-			if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObjects, subObjectKeyA, true) )
+			if (CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, subObjectKeyA, true) )
 			{
 				subPlantObject = ((migrationDriver.InstanceObjects[subObjectKeyA]) as System.Array).GetValue(2) as PlantObject;
 				this.OnAnalyzeImportStateMessage(AnalyzeMessageState.Warning, 
@@ -474,12 +474,12 @@ namespace Weltador.Application.PlantDesign.Driver
 			for(int i = 0; i<objectConns.Count; i++)
 			{
 				string superObjectKeya = ((Hashtable)((Hashtable)objectConns[i])["Instance"])["SuperObject"].ToString();
-				if(!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObjects, superObjectKeya, true) && !objKeys.Contains(superObjectKeya))
+				if(!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, superObjectKeya, true) && !objKeys.Contains(superObjectKeya))
 				{
 					objKeys.Add(superObjectKeya);
 				}
 				string subObjectKeya = ((Hashtable)((Hashtable)objectConns[i])["Instance"])["SubObject"].ToString();
-				if(!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.DesignObjects, subObjectKeya, true) && !objKeys.Contains(subObjectKeya))
+				if(!CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, subObjectKeya, true) && !objKeys.Contains(subObjectKeya))
 				{
 					objKeys.Add(subObjectKeya);
 				}
@@ -1031,7 +1031,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		}
 		private PlantObject GetObject(double plant, BusinessObjectManager businessObjectManager, BusinessObjectInstance objConnInstance, string prop)
 		{
-			BusinessObjectInstance objInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.DesignObjects,
+			BusinessObjectInstance objInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.Object,
 				objConnInstance.Properties[prop].Value.ToString());
 			
 			PlantObject plantObject = new PlantObject();

@@ -54,7 +54,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			TechnicalAttributeValueDriver technicalAttributeValueDriver = new TechnicalAttributeValueDriver(ElredorConnection);
 
 			BusinessObjectInstance[] instances;
-			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.PlantObject];
+			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.Object];
 			if(instances == null)
 				return false;
 
@@ -416,7 +416,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			string keyValue = ((Hashtable)paramValues["Instance"])["Object"].ToString();
 			string technicalClass = ((Hashtable)paramValues["Instance"])["TECHNICAL_CLASS"].ToString();
 
-			if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.PlantObject, keyValue, false))
+			if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.Object, keyValue, false))
 			{
    				int messageImportCheckID = (int)AnalyzeMessageState.Warning;
 				string messageImportCheckHeader_0 = this.Translator.GetTermValue("AIBOType." + AIBusinessObjectType.DesignObjectChars.ToString());
