@@ -133,7 +133,7 @@ namespace Weltador.Tests.Part017
         /// <summary>
         /// Plant P1 (standard 7) with two design objects on the server, and job J1 exporting them.
         /// </summary>
-        private void SetUpPlantObjects()
+        internal void SetUpPlantObjects()
         {
             server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT where std_sq = 7 and plt_sq = 1"
                 + " and (OBJSTATE = 'UnderDesign' OR OBJSTATE = 'ReDesign' OR OBJSTATE = 'PlannedForScrap' OR OBJSTATE = 'Completed')"

@@ -694,6 +694,11 @@ namespace Weltador.Application.PlantDesign.Driver
             { AIBusinessObjectType.ConfigStandard, "Standard" },
             { AIBusinessObjectType.IDModel, "KeyLabelModel" },
             { AIBusinessObjectType.IDSeparator, "IdentitySeparator" },
+            { AIBusinessObjectType.DesignPartBOM, "DesignPartBillOfMaterial" },
+            { AIBusinessObjectType.DesignObjectBOM, "ObjectBillOfMaterial" },
+            { AIBusinessObjectType.DesignObjectConn, "ObjectConnection" },
+            { AIBusinessObjectType.DocumentObjectConn, "DocumentObjectConnection" },
+            { AIBusinessObjectType.DocumentDesignPartConn, "DocumentDesignPartConnection" },
         };
 
         /// <summary>
