@@ -699,6 +699,14 @@ namespace Weltador.Application.PlantDesign.Driver
             { AIBusinessObjectType.DesignObjectConn, "ObjectConnection" },
             { AIBusinessObjectType.DocumentObjectConn, "DocumentObjectConnection" },
             { AIBusinessObjectType.DocumentDesignPartConn, "DocumentDesignPartConnection" },
+            { AIBusinessObjectType.TechnicalClass, "TechnicalClassDefinition" },
+            { AIBusinessObjectType.Template, "TechnicalClassTemplate" },
+            { AIBusinessObjectType.Attribute, "TechnicalAttributeDefinition" },
+            { AIBusinessObjectType.AttributeValueDefinition, "TechnicalAttributeValueDefinition" },
+            { AIBusinessObjectType.Group, "TechnicalGroupDefinition" },
+            { AIBusinessObjectType.GroupSpecification, "TechnicalGroupSpecification" },
+            { AIBusinessObjectType.ObjectClassChars, "TechnicalClassObjectClassRelation" },
+            { AIBusinessObjectType.DesignPartClassChars, "TechnicalClassDesignPartClassRelation" },
         };
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnSerializationProgress(AIBusinessObjectType.DesignObjectChars);
 
 			AIBusinessObject businessObject;
-			businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.DesignObjectChars];
+			businessObject = businessObjectManager.Schema.BusinessObjects[AIBusinessObjectType.ObjectTechnicalSpecification];
 			TechnicalAttributeValueDriver technicalAttributeValueDriver = new TechnicalAttributeValueDriver(ElredorConnection);
 
 			BusinessObjectInstance[] instances;
@@ -95,7 +95,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				return false;
 
 			BusinessObjectInstance[] instances;
-			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjectChars];
+			instances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectTechnicalSpecification];
 			if(instances == null)
 				return false;
 
@@ -206,7 +206,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if(newReturnObjtable != null)
 				{
-					BusinessObjectInstance[] objtTechSpecInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.DesignObjectChars];
+					BusinessObjectInstance[] objtTechSpecInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.ObjectTechnicalSpecification];
 
 					for (int i = 0; i < newReturnObjtable.Count; i++)
 					{
