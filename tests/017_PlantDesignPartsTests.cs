@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using DocumentFile = Weltador.Application.DocumentManagement.DocumentFile;
-using DocumentIssue = Weltador.Application.DocumentManagement.DocumentIssue;
-using DocumentTitle = Weltador.Application.DocumentManagement.DocumentTitle;
-using Weltador.Application.PlantDesign.Driver;
-using Weltador.Application.PlantDesign.Migration;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Stubs.FileTransfer;
 using Xunit;
+using DocumentFile = Weltador.Application.DocumentManagement.DocumentFile;
+using DocumentIssue = Weltador.Application.DocumentManagement.DocumentIssue;
+using DocumentTitle = Weltador.Application.DocumentManagement.DocumentTitle;
 
 namespace Weltador.Tests.Part017
 {
@@ -21,57 +19,140 @@ namespace Weltador.Tests.Part017
     /// </summary>
     public class PlantDesignPartsTests : IDisposable
     {
-        private readonly PlantDesignProgramTests program = new PlantDesignProgramTests();
-        private ElredorConnection connection;
+        private readonly PlantDesignConfigurationTests configuration = new PlantDesignConfigurationTests();
+        private PlantDesignProgramTests program { get { return configuration.program; } }
 
         public void Dispose()
         {
-            program.Dispose();
+            configuration.Dispose();
         }
 
         /// <summary>
-        /// Job J1 exporting P1's pumps with the given branches ticked, for export and import.
+        /// Job J1 with STD7, P1's pumps and the given branches ticked (with the branches the tree ticks with them),
+        /// and design parts DP-100 and DP-200 of STD7 on the server.
         /// </summary>
         private ServerInterface SetUp(params string[] branches)
         {
-            program.SetUpJob();
+            ServerInterface plantDesign = configuration.SetUp(branches.Concat(new[] { "Parts", "PartStandard", "DesignPart" }).ToArray());
             program.SetUpPlantObjects();
-            connection = new ElredorConnection(program.server.Url, "alice", "secret");
-            connection.CatchExceptions = false;
-            JobPropertyDriver properties = new JobPropertyDriver();
-            properties.Connection = connection;
-            foreach (string process in new[] { "EXPORT", "IMPORT" })
-                foreach (string branch in branches)
-                    properties.SaveJobProperty("J1", process, branch, "CHECKED", "True");
-            return new ServerInterface(new ElredorActivityContext(connection, ""));
-        }
-
-        /// <summary>
-        /// Exports J1 in the program, checks the package, then analyses and imports it; gives the analysis' report.
-        /// </summary>
-        private string ExportAnalyseImport(Action<XElement> package)
-        {
-            string report = null;
-            program.RunMainForm(form =>
+            program.server.SetPlsqlRows("SELECT count(*) FROM ISO_UNIT", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantUnitOfMeasure unit = new PlantUnitOfMeasure();
+            unit.UnitCode.SetValue("kg");
+            unit.UnitType.EnumValue = IsoUnitTypeEnumeration.Weight;
+            unit.UsedInAppl.SetValue("TRUE");
+            plantDesign.PlantUnitOfMeasureManagement.SaveISOUnit(ref unit);
+            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_ARTICLE where std_sq = 7 and OBJSTATE = 'Available' and LATEST_VERSION_DB = '1'", new Dictionary<string, object> { { "COUNT(*)", 2 } });
+            for (int i = 1; i <= 2; i++)
             {
-                PlantDesignProgramTests.Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
-                PlantDesignProgramTests.Invoke(form, "LoadControl", "ExportOIP");
-                PlantDesignProgramTests.Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
-                package(XElement.Load(Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml")));
-                PlantDesignProgramTests.Invoke(form, "LoadControl", "AnalyzeIIP");
-                report = PlantDesignProgramTests.Field<AnalyzeInboundIntegrationPackage>(form, "analyzeInboundIntegrationPackage").ToStartAnalyze();
-                PlantDesignProgramTests.Invoke(form, "LoadControl", "ImportIIP");
-                PlantDesignProgramTests.Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
-                Assert.DoesNotContain("Fatal", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
-            }, dialog => false);
-            Assert.DoesNotContain("Object reference", report);
-            return report;
+                PlantDesignPart part = new PlantDesignPart();
+                part.ArticleSq.SetValue(200 + i);
+                part.ArticleVersion.SetValue(1);
+                part.ArtstdSq.SetValue(7);
+                part.StdSq.SetValue(7);
+                part.Keya.SetValue("DP-" + i + "00");
+                part.KeyRef.SetValue("KEYA=DP-" + i + "00^");
+                part.LatestVersion.SetValue("Yes");
+                part.Objstate.SetValue("Available");
+                part.Site.SetValue("S1");
+                part.UnitCode.SetValue("kg");
+                plantDesign.PlantDesignPartManagement.SavePlantDesignPart(ref part);
+            }
+            return plantDesign;
         }
 
         [Fact]
-        public void DocumentsExportWithTheirFileStructureAndObjectConnectionAndAreReadBack()
+        public void DesignPartsWithBomAndCharacteristicsExportAndAreReadBack()
         {
-            SetUp("Documents", "DocumentTitle", "DocumentIssue", "DocumentFile", "DocumentStructure", "DocumentObjectConn", "DesignObjectDocConn");
+            ServerInterface plantDesign = SetUp("DesignPartBOM", "DesignPartChars");
+            PlantDesignPartBillOfMaterial bom = new PlantDesignPartBillOfMaterial();
+            bom.ArticleSq.SetValue(201);
+            bom.ArticleVersion.SetValue(1);
+            bom.ArtstdSq.SetValue(7);
+            bom.SubSq.SetValue(202);
+            bom.SubVersion.SetValue(1);
+            bom.SubStdSq.SetValue(7);
+            bom.Quantity.SetValue(2);
+            plantDesign.PlantDesignPartBillOfMaterialManagement.SavePlantDesignPartBillOfMaterial(ref bom);
+            TechnicalObjectSpecification characteristic = new TechnicalObjectSpecification();
+            characteristic.KeyRef.SetValue("KEYA=DP-100^");
+            characteristic.LuName.SetValue("PlantArticle");
+            characteristic.TechnicalClass.SetValue("PUMPS");
+            PlantTechnicalSpecNumericTable numerics = new PlantTechnicalSpecNumericTable();
+            PlantTechnicalSpecNumeric weight = new PlantTechnicalSpecNumeric();
+            weight.Attribute.SetValue("WEIGHT");
+            weight.ClearDirty();
+            numerics.Add(weight);
+            characteristic.SpecNumerics.SetValue(numerics);
+            plantDesign.PlantObjectTechnicalSpecificationManagement.SaveTechnicalObjectSpecification(ref characteristic);
+
+            string report = configuration.ExportAnalyseImport(package =>
+            {
+                Func<string, string> part = key => (string)package.Elements("DesignPart").Single(p => (string)p.Element("KeyA") == key).Attribute("ID");
+                XElement dp100 = package.Elements("DesignPart").Single(p => (string)p.Attribute("ID") == part("DP-100"));
+                Assert.Equal(new[] { "1", "S1", "True" }, new[] { "Version", "Site", "IsLatestVersion" }.Select(n => (string)dp100.Element(n)).ToArray());
+                Assert.Equal((string)package.Elements("Standard").Single().Attribute("ID"), (string)dp100.Element("Standard"));
+                Assert.Equal((string)package.Elements("UnitOfMeasure").Single().Attribute("ID"), (string)dp100.Element("UnitOfMeasure"));
+                XElement bomRow = package.Elements("DesignPartBillOfMaterial").Single();
+                Assert.Equal(new[] { part("DP-100"), part("DP-200"), "2" }, bomRow.Elements().Select(e => e.Value).ToArray());
+                XElement specification = package.Elements("DesignPartTechnicalSpecification").Single();
+                Assert.Equal(new[] { part("DP-100"), "PUMPS" }, specification.Elements().Take(2).Select(e => e.Value).ToArray());
+                Assert.Equal(new[] { "WEIGHT", "NUMERIC" }, specification.Descendants("TechnicalAttributeValue").Single().Elements().Select(e => e.Value).ToArray());
+            });
+            Assert.Contains("'Design part' - 2 ", report);
+            Assert.Contains("'Design part BOM' - 1 ", report);
+            Assert.Contains("INVOKE alice PlantDesignPartManagement.ImportDesignParts", program.server.Log);
+            Assert.Contains("INVOKE alice PlantDesignPartBillOfMaterialManagement.ImportDesignPartBOM", program.server.Log);
+        }
+
+        [Fact]
+        public void DesignObjectBomAndConnectionsExportAndAreReadBack()
+        {
+            ServerInterface plantDesign = SetUp("Objects", "DesignObjectBOM", "DesignPartObjConn", "DesignObjectConnections", "RelationType");
+            PlantArticleObject bom = new PlantArticleObject();
+            bom.PltSq.SetValue(1);
+            bom.ObjectSq.SetValue(101);
+            bom.ObjectRevision.SetValue("1");
+            bom.ArtstdSq.SetValue(7);
+            bom.ArticleSq.SetValue(201);
+            bom.ArticleVersion.SetValue(1);
+            bom.DrawingNo.SetValue("DWG-7");
+            plantDesign.PlantObjectBillOfMaterialManagement.SavePlantArticleObject(ref bom);
+            PlantObjectRelationType relationType = new PlantObjectRelationType();
+            relationType.RelationType.SetValue(101);
+            relationType.SuperDescription.SetValue("can feed");
+            relationType.SubDescription.SetValue("can be fed by");
+            plantDesign.PlantObjectRelationTypeManagement.SavePlantObjectRelationType(ref relationType);
+            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT_RELATION_TYPE", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            // the export lists the pumps in the order it holds them
+            foreach (string pumps in new[] { "101 or OBJECT_SQ = 102", "102 or OBJECT_SQ = 101" })
+                program.server.SetPlsqlRows("SELECT * FROM PLANT_OBJECT_CONSIST WHERE PLT_SQ = 1 and ( OBJECT_SQ = " + pumps + ") or ( SUB_OBJECT_SQ = " + pumps.Replace("OBJECT_SQ", "SUB_OBJECT_SQ") + ")",
+                    new Dictionary<string, object> { { "PLT_SQ", 1 }, { "OBJECT_SQ", 101 }, { "OBJECT_REVISION", "1" }, { "SUB_PLT_SQ", 1 }, { "SUB_OBJECT_SQ", 102 },
+                        { "SUB_OBJECT_REVISION", "1" }, { "RELATION_TYPE", 101 }, { "SORT_SQ", 1 }, { "SUB_SORT_SQ", 1 } });
+
+            string report = configuration.ExportAnalyseImport(package =>
+            {
+                Func<string, string> pump = key => (string)package.Elements("Object").Single(o => (string)o.Element("KeyA") == key).Attribute("ID");
+                XElement objectBom = package.Elements("ObjectBillOfMaterial").Single();
+                Assert.Equal(pump("PUMP-01"), (string)objectBom.Element("Object"));
+                Assert.Equal((string)package.Elements("DesignPart").Single(p => (string)p.Element("KeyA") == "DP-100").Attribute("ID"), (string)objectBom.Element("DesignPart"));
+                Assert.Equal("DWG-7", (string)objectBom.Element("DrawingNumber"));
+                XElement connection = package.Elements("ObjectConnection").Single();
+                Assert.Equal(pump("PUMP-01"), (string)connection.Element("SuperObject"));
+                Assert.Equal(pump("PUMP-02"), (string)connection.Element("SubObject"));
+                Assert.Equal("SUPER101", (string)package.Elements("ObjectRelationType").Single(r => (string)r.Attribute("ID") == (string)connection.Element("RelationType")).Element("RelationType"));
+            });
+            Assert.Contains("'Design object BOM' - 1 ", report);
+            Assert.Contains("'Design object connection' - 1 ", report);
+            Assert.Contains("INVOKE alice PlantObjectBillOfMaterialManagement.ImportObjectBOM", program.server.Log);
+            Assert.Contains("INVOKE alice PlantObjectConnectionManagement.ImportObjectConnections", program.server.Log);
+        }
+
+        [Fact]
+        public void DocumentsExportWithTheirFileStructureAndConnectionsAndAreReadBack()
+        {
+            SetUp("Documents", "DocumentTitle", "DocumentIssue", "DocumentFile", "DocumentStructure", "DocumentObjectConn", "DesignObjectDocConn", "DocDesignPartConn", "DesignPartDocConn");
+            ElredorConnection connection = new ElredorConnection(program.server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
             Weltador.Application.DocumentManagement.ServerInterface documents = new Weltador.Application.DocumentManagement.ServerInterface(new ElredorActivityContext(connection, ""));
             foreach (string number in new[] { "D-1000", "D-1001" })
             {
@@ -122,9 +203,16 @@ namespace Weltador.Tests.Part017
                     new Dictionary<string, object> { { "DOC_CLASS", "DWG" }, { "DOC_NO", "D-1000" }, { "DOC_SHEET", "1" }, { "DOC_REV", "A1" }, { "LU_NAME", "PlantObject" },
                         { "KEY_REF", "KEYA=PUMP-01^" }, { "KEY_VALUE", "1^101^1^" }, { "CATEGORY", "Design" }, { "COPY_FLAG", "Ok" }, { "KEEP_LAST_DOC_REV", "Fixed" },
                         { "SURVEY_LOCKED_FLAG", "Unlocked" }, { "DOC_OBJECT_DESC", "Pump 1" } });
+                foreach (string[] parts in new[] { new[] { "1", "2" }, new[] { "2", "1" } })
+                    program.server.SetPlsqlRows("SELECT * FROM DOC_REFERENCE_OBJECT WHERE LU_NAME = 'PlantArticle' AND KEY_REF like '%^ARTSTD_SQ=7^%' AND (KEY_REF = 'KEYA=DP-" + parts[0] + "00^'"
+                        + " OR KEY_REF = 'KEYA=DP-" + parts[1] + "00^' OR (DOC_CLASS = 'DWG' AND DOC_NO = 'D-100" + pair[0] + "' AND DOC_REV = 'A1' AND DOC_SHEET = '1')"
+                        + " OR (DOC_CLASS = 'DWG' AND DOC_NO = 'D-100" + pair[1] + "' AND DOC_REV = 'A1' AND DOC_SHEET = '1'))",
+                        new Dictionary<string, object> { { "DOC_CLASS", "DWG" }, { "DOC_NO", "D-1001" }, { "DOC_SHEET", "1" }, { "DOC_REV", "A1" }, { "LU_NAME", "PlantArticle" },
+                            { "KEY_REF", "KEYA=DP-100^" }, { "KEY_VALUE", "201^1^" }, { "CATEGORY", "Design" }, { "COPY_FLAG", "Ok" }, { "KEEP_LAST_DOC_REV", "Fixed" },
+                            { "SURVEY_LOCKED_FLAG", "Unlocked" }, { "DOC_OBJECT_DESC", "Impeller" } });
             }
 
-            string report = ExportAnalyseImport(package =>
+            string report = configuration.ExportAnalyseImport(package =>
             {
                 Func<string, string> issue = number => (string)package.Elements("DocumentIssue").Single(i => (string)i.Element("Number") == number).Attribute("ID");
                 Assert.Equal("Pump drawing D-1001", (string)package.Elements("DocumentTitle").Single(t => (string)t.Element("Number") == "D-1001").Element("Title"));
@@ -137,12 +225,16 @@ namespace Weltador.Tests.Part017
                 XElement pumpConnection = package.Elements("DocumentObjectConnection").Single();
                 Assert.Equal(issue("D-1000"), (string)pumpConnection.Element("DocumentIssue"));
                 Assert.Equal((string)package.Elements("Object").Single(o => (string)o.Element("KeyA") == "PUMP-01").Attribute("ID"), (string)pumpConnection.Element("Object"));
+                XElement partConnection = package.Elements("DocumentDesignPartConnection").Single();
+                Assert.Equal(issue("D-1001"), (string)partConnection.Element("DocumentIssue"));
+                Assert.Equal((string)package.Elements("DesignPart").Single(p => (string)p.Element("KeyA") == "DP-100").Attribute("ID"), (string)partConnection.Element("DesignPart"));
             });
             files.Stop();
             Assert.Contains("'Document title' - 2 ", report);
             Assert.Contains("'Document issue' - 2 ", report);
             Assert.Contains("'Document structure' - 1 ", report);
             Assert.Contains("'Document object connection' - 1 ", report);
+            Assert.Contains("'Document design part connection' - 1 ", report);
         }
     }
 }

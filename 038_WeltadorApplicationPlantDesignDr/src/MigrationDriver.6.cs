@@ -126,6 +126,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					ArrayList keyAs = new ArrayList();
 					foreach (Hashtable bo in bos)
 						if (((Hashtable)bo["Instance"])["KEYA"] != null) keyAs.Add(((Hashtable)bo["Instance"])["KEYA"]);
+					designPartDriver.GetKeyAValuesForDesignPartsImported(stdSq, bos);
 					designPartDriver.QueryPlantDesignParts(stdSq, keyAs);
 					break;
 				case AIBusinessObjectType.DesignPartBOM:
