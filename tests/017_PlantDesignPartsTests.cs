@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Weltador.Application.PlantDesign.Driver;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.Activity;
@@ -153,6 +154,8 @@ namespace Weltador.Tests.Part017
             SetUp("Documents", "DocumentTitle", "DocumentIssue", "DocumentFile", "DocumentStructure", "DocumentObjectConn", "DesignObjectDocConn", "DocDesignPartConn", "DesignPartDocConn");
             ElredorConnection connection = new ElredorConnection(program.server.Url, "alice", "secret");
             connection.CatchExceptions = false;
+            // the stand-in answers an import's structure rows as sent, without the document keys a server fills in
+            new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentStructure", "CHECKED", "False");
             Weltador.Application.DocumentManagement.ServerInterface documents = new Weltador.Application.DocumentManagement.ServerInterface(new ElredorActivityContext(connection, ""));
             foreach (string number in new[] { "D-1000", "D-1001" })
             {
