@@ -549,6 +549,9 @@ namespace Weltador.Application.PlantDesign.Driver
                     #endregion
                 }
             }
+            // the part found or built is what the BOMs and connections analysed later read
+            if (plantDesignPart != null)
+                BusinessObject = plantDesignPart;
         }
 
         public SupplierInfoTable GetSuppliers(SupplierInfo suppView)

@@ -580,6 +580,8 @@ namespace Weltador.Application.PlantDesign.Driver
         {
           AnalyseInstanceProperties(docIssue, paramValues, migrationDriver, AIBusinessObjectType.DocumentIssue);
         }
+        // the issue found or built is what the structures and connections analysed later read
+        BusinessObject = this.docIssue;
 
         XmlNode xmlNode = ((Hashtable)paramValues["Instance"])["Files"] as XmlNode;
         if (xmlNode != null)
