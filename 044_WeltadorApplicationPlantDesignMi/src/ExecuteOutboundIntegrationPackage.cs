@@ -190,8 +190,22 @@ namespace Weltador.Application.PlantDesign.Migration
 		private void RunExport()
 		{
 			StartExport();
-			llStart.Enabled = true;
-			llStop.Enabled = false;
+			OnFormThread(delegate
+			{
+				llStart.Enabled = true;
+				llStop.Enabled = false;
+			});
+		}
+
+		/// <summary>
+		/// The export runs on a worker thread; the page's controls are written on the form's thread.
+		/// </summary>
+		private void OnFormThread(MethodInvoker write)
+		{
+			if (InvokeRequired && IsHandleCreated)
+				BeginInvoke(write);
+			else
+				write();
 		}
 
 		private void llStop_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
@@ -205,10 +219,13 @@ namespace Weltador.Application.PlantDesign.Migration
 		{
 			OnTaskStatusChange(TaskState.Aborted, translator.LoadString("TEXT_ABORT_EXECUTE_EXPORT"));
 			LogManager.Instance().LogWarning(LogFlow.FromInterface, LogType.File, translator.LoadString("TEXT_EXPORT_ABORT"));
-			llStart.Enabled = true;
-			llStop.Enabled = false;
-			progressBarOverall.Value = progressBarOverall.Minimum;
-			progressBarBOProgress.Value = progressBarBOProgress.Minimum;
+			OnFormThread(delegate
+			{
+				llStart.Enabled = true;
+				llStop.Enabled = false;
+				progressBarOverall.Value = progressBarOverall.Minimum;
+				progressBarBOProgress.Value = progressBarBOProgress.Minimum;
+			});
 			logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.LogPath));
 		}
 
@@ -228,47 +245,62 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		private void SerializationStart(Object sender, SerializationStartEventArgs e)
 		{
-			progressBarOverall.Minimum = e.Min;
-			progressBarOverall.Maximum = e.Max;
+			OnFormThread(delegate
+			{
+				progressBarOverall.Minimum = e.Min;
+				progressBarOverall.Maximum = e.Max;
+			});
 		}
 
 		private void SerializationProgress(Object sender, SerializationProgressEventArgs e)
 		{
-			if (e.CurrentValue >= progressBarOverall.Minimum && e.CurrentValue <= progressBarOverall.Maximum)
+			OnFormThread(delegate
 			{
-				progressBarOverall.Value = e.CurrentValue;
-			}
+				if (e.CurrentValue >= progressBarOverall.Minimum && e.CurrentValue <= progressBarOverall.Maximum)
+				{
+					progressBarOverall.Value = e.CurrentValue;
+				}
+			});
 		}
 
 		private void SerializationFinnish(System.Object sender, System.EventArgs e)
 		{
-			progressBarOverall.Value = progressBarOverall.Minimum;
+			OnFormThread(delegate { progressBarOverall.Value = progressBarOverall.Minimum; });
 		}
 
 		private void SubSerializationStart(Object sender, SerializationStartEventArgs e)
 		{
-			progressBarBOProgress.Minimum = e.Min;
-			progressBarBOProgress.Maximum = e.Max;
+			OnFormThread(delegate
+			{
+				progressBarBOProgress.Minimum = e.Min;
+				progressBarBOProgress.Maximum = e.Max;
+			});
 		}
 
 		private void SubSerializationProgress(Object sender, SerializationProgressEventArgs e)
 		{
-			if (!exportAborted && e.CurrentValue >= progressBarBOProgress.Minimum && e.CurrentValue <= progressBarBOProgress.Maximum)
+			OnFormThread(delegate
 			{
-				progressBarBOProgress.Value = e.CurrentValue;
-				labelBOProgress.Text = translator.GetTermValue("AIBOType." + e.BusinessObjectType.ToString());
-				labelBOProgress.Refresh();
-			}
+				if (!exportAborted && e.CurrentValue >= progressBarBOProgress.Minimum && e.CurrentValue <= progressBarBOProgress.Maximum)
+				{
+					progressBarBOProgress.Value = e.CurrentValue;
+					labelBOProgress.Text = translator.GetTermValue("AIBOType." + e.BusinessObjectType.ToString());
+					labelBOProgress.Refresh();
+				}
+			});
 		}
 
 		private void SubSerializationFinnish(System.Object sender, System.EventArgs e)
 		{
-			if (!exportAborted)
+			OnFormThread(delegate
 			{
-				progressBarBOProgress.Value = progressBarBOProgress.Minimum;
-				labelBOProgress.Text = "";
-				labelBOProgress.Refresh();
-			}
+				if (!exportAborted)
+				{
+					progressBarBOProgress.Value = progressBarBOProgress.Minimum;
+					labelBOProgress.Text = "";
+					labelBOProgress.Refresh();
+				}
+			});
 		}
 
 		private void databaseSerialization_SerializationMessage(Object sender, string messageHeader, string message)
@@ -366,9 +398,12 @@ namespace Weltador.Application.PlantDesign.Migration
 				LogManager.Instance().LogError(LogFlow.FromInterface, LogType.File, translator.LoadString("TEXT_FATAL_ERROR"), (ex.InnerException != null ? ex.InnerException : ex).ToString());
 				OnTaskStatusChange(TaskState.ERROR, translator.LoadString("TEXT_FATAL_ERROR"));
 				OnScheduledTaskLogEntry(translator.LoadString("TEXT_FATAL_ERROR") + ": " + ex.Message);
-				progressBarBOProgress.Value = progressBarBOProgress.Minimum;
-				progressBarOverall.Value = progressBarOverall.Minimum;
-				labelBOProgress.Text = "";
+				OnFormThread(delegate
+				{
+					progressBarBOProgress.Value = progressBarBOProgress.Minimum;
+					progressBarOverall.Value = progressBarOverall.Minimum;
+					labelBOProgress.Text = "";
+				});
 				logControl1.Stop(jobDriver.DefaultJob, "Export", jobDriver.GetValidFilePath(FilePath.LogPath));
 			}
 		}
