@@ -57,6 +57,19 @@ namespace Weltador.Tests.Part017
             return plantDesign;
         }
 
+        /// <summary>
+        /// Unit kg (a weight) on the server, with a count of one.
+        /// </summary>
+        internal static void SaveUnit(PlantDesignProgramTests program, ServerInterface plantDesign)
+        {
+            program.server.SetPlsqlRows("SELECT count(*) FROM ISO_UNIT", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantUnitOfMeasure unit = new PlantUnitOfMeasure();
+            unit.UnitCode.SetValue("kg");
+            unit.UnitType.EnumValue = IsoUnitTypeEnumeration.Weight;
+            unit.UsedInAppl.SetValue("TRUE");
+            plantDesign.PlantUnitOfMeasureManagement.SaveISOUnit(ref unit);
+        }
+
         [Fact]
         public void UnitsAttributesTechnicalClassesTemplatesAndGroupsExportAndAreReadBack()
         {
@@ -64,13 +77,8 @@ namespace Weltador.Tests.Part017
             SetUp("Characteristics", "TechnicalClass", "Template", "Attributes", "AttributeValues", "Group", "GroupSpecification");
             new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Filter");
             ServerInterface plantDesign = SaveTechnicalClass();
-            foreach (string table in new[] { "ISO_UNIT", "TECHNICAL_ATTRIB_STD" })
-                program.server.SetPlsqlRows("SELECT count(*) FROM " + table, new Dictionary<string, object> { { "COUNT(*)", 1 } });
-            PlantUnitOfMeasure unit = new PlantUnitOfMeasure();
-            unit.UnitCode.SetValue("kg");
-            unit.UnitType.EnumValue = IsoUnitTypeEnumeration.Weight;
-            unit.UsedInAppl.SetValue("TRUE");
-            plantDesign.PlantUnitOfMeasureManagement.SaveISOUnit(ref unit);
+            program.server.SetPlsqlRows("SELECT count(*) FROM TECHNICAL_ATTRIB_STD", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            SaveUnit(program, plantDesign);
             PlantTechnicalAttributeDefinition attribute = new PlantTechnicalAttributeDefinition();
             attribute.Attribute.SetValue("WEIGHT");
             attribute.AttribDesc.SetValue("Weight");

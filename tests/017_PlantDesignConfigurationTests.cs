@@ -66,6 +66,19 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
+        /// Relation type 101 on the server (besides the 16 the program builds in), and the count that Export reads.
+        /// </summary>
+        internal void SaveRelationType(ServerInterface plantDesign)
+        {
+            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT_RELATION_TYPE", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantObjectRelationType relationType = new PlantObjectRelationType();
+            relationType.RelationType.SetValue(101);
+            relationType.SuperDescription.SetValue("can feed");
+            relationType.SubDescription.SetValue("can be fed by");
+            plantDesign.PlantObjectRelationTypeManagement.SavePlantObjectRelationType(ref relationType);
+        }
+
+        /// <summary>
         /// Exports J1 in the program, checks the package, then analyses and imports it; gives the analysis' report.
         /// </summary>
         internal string ExportAnalyseImport(Action<XElement> package)
@@ -91,13 +104,7 @@ namespace Weltador.Tests.Part017
         [Fact]
         public void StandardAndRelationTypesExportAndAreReadBack()
         {
-            ServerInterface plantDesign = SetUp("RelationType");
-            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT_RELATION_TYPE", new Dictionary<string, object> { { "COUNT(*)", 1 } });
-            PlantObjectRelationType relationType = new PlantObjectRelationType();
-            relationType.RelationType.SetValue(101);
-            relationType.SuperDescription.SetValue("can feed");
-            relationType.SubDescription.SetValue("can be fed by");
-            plantDesign.PlantObjectRelationTypeManagement.SavePlantObjectRelationType(ref relationType);
+            SaveRelationType(SetUp("RelationType"));
 
             string report = ExportAnalyseImport(package =>
             {

@@ -36,12 +36,7 @@ namespace Weltador.Tests.Part017
         {
             ServerInterface plantDesign = configuration.SetUp(branches.Concat(new[] { "Parts", "PartStandard", "DesignPart" }).ToArray());
             program.SetUpPlantObjects();
-            program.server.SetPlsqlRows("SELECT count(*) FROM ISO_UNIT", new Dictionary<string, object> { { "COUNT(*)", 1 } });
-            PlantUnitOfMeasure unit = new PlantUnitOfMeasure();
-            unit.UnitCode.SetValue("kg");
-            unit.UnitType.EnumValue = IsoUnitTypeEnumeration.Weight;
-            unit.UsedInAppl.SetValue("TRUE");
-            plantDesign.PlantUnitOfMeasureManagement.SaveISOUnit(ref unit);
+            PlantDesignCharacteristicsTests.SaveUnit(program, plantDesign);
             program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_ARTICLE where std_sq = 7 and OBJSTATE = 'Available' and LATEST_VERSION_DB = '1'", new Dictionary<string, object> { { "COUNT(*)", 2 } });
             for (int i = 1; i <= 2; i++)
             {
@@ -118,12 +113,7 @@ namespace Weltador.Tests.Part017
             bom.ArticleVersion.SetValue(1);
             bom.DrawingNo.SetValue("DWG-7");
             plantDesign.PlantObjectBillOfMaterialManagement.SavePlantArticleObject(ref bom);
-            PlantObjectRelationType relationType = new PlantObjectRelationType();
-            relationType.RelationType.SetValue(101);
-            relationType.SuperDescription.SetValue("can feed");
-            relationType.SubDescription.SetValue("can be fed by");
-            plantDesign.PlantObjectRelationTypeManagement.SavePlantObjectRelationType(ref relationType);
-            program.server.SetPlsqlRows("SELECT count(*) FROM PLANT_OBJECT_RELATION_TYPE", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            configuration.SaveRelationType(plantDesign);
             // the export lists the pumps in the order it holds them
             foreach (string pumps in new[] { "101 or OBJECT_SQ = 102", "102 or OBJECT_SQ = 101" })
                 program.server.SetPlsqlRows("SELECT * FROM PLANT_OBJECT_CONSIST WHERE PLT_SQ = 1 and ( OBJECT_SQ = " + pumps + ") or ( SUB_OBJECT_SQ = " + pumps.Replace("OBJECT_SQ", "SUB_OBJECT_SQ") + ")",
