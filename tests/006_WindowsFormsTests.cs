@@ -214,6 +214,41 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void IndexListGroupByMenuGroupsAgainAtOnePickAfterUnGroup()
+        {
+            using (Form form = new Form())
+            {
+                ElredorIndexList list = PartList(form);
+                ElredorIndexListColumn groupColumn = new ElredorIndexListColumn();
+                groupColumn.Cells.Add(new ElredorIndexListCell("Group", "GROUP_ID") { IsGroupByCandidate = true });
+                list.Columns.Add(groupColumn);
+                list.DataSource = new ElredorStandaloneBindingList(Parts("P-3/B", "P-1/A", "P-2/B"));
+                list.SortBy = "PART_NO";
+                list.GroupBy = "GROUP_ID";
+                list.Group = true;
+                form.Show();
+                Pump(100);
+
+                // Right-click ▸ Group by ▸ the entry picked, as the user opens and clicks the menu.
+                Func<string> shown = () => string.Join(" ", list.Items.Cast<ElredorIndexListItem>().Select(i => i.IsGroup ? "[" + i.Group.Caption + "]" : i.DataRow["PART_NO"].ToString()));
+                Action<Func<ToolStripItem, bool>> pick = entry =>
+                {
+                    list.ContextMenuStrip.Show(list, new System.Drawing.Point(5, 5));
+                    Pump(100);
+                    ToolStripMenuItem groupBy = Field<ToolStripMenuItem>(list, "menuItemGroupBy");
+                    groupBy.DropDownItems.Cast<ToolStripItem>().First(entry).PerformClick();
+                    list.ContextMenuStrip.Close();
+                    Pump(100);
+                };
+                pick(i => i == Field<ToolStripMenuItem>(list, "menuItemUnGroup"));
+                Assert.Equal("P-1 P-2 P-3", shown());
+                pick(i => "GROUP_ID".Equals(i.Tag));
+                Assert.Equal("[A] P-1 [B] P-2 P-3", shown());
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void IndexListFindTextMarksTheItemFoundAndNamesTheTextItCannotFind()
         {
             using (Form form = new Form())

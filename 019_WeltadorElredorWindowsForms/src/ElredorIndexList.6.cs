@@ -258,7 +258,7 @@ namespace Weltador.Elredor.Windows.Forms
         }
 
         /// <summary>
-        /// The display member the rows are grouped by; empty for no grouping.
+        /// The display member the rows are grouped by; empty for no grouping. A new column turns grouping on.
         /// </summary>
         [Category("Behavior")]
         public string GroupBy
@@ -271,6 +271,7 @@ namespace Weltador.Elredor.Windows.Forms
                 {
                     groupByColumn = newValue;
                     groupedColumnChanged = true;
+                    isGrouped |= newValue.Length > 0;
                     if (!initMode)
                         BuildItems();
                 }
