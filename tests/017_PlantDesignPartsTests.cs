@@ -162,6 +162,7 @@ namespace Weltador.Tests.Part017
                 issue.RevNo.SetValue(1);
                 issue.SheetOrder.SetValue(1);
                 issue.FormatSize.SetValue("A3");
+                issue.Objstate.SetValue("Preliminary");
                 documents.DocumentIssueManagement.SaveDocumentRevision(ref issue);
             }
             // the drawing's file on the file-transfer server, its reference on the application server
@@ -174,6 +175,7 @@ namespace Weltador.Tests.Part017
             program.server.SetActivityAnswer("DocumentFileManagement", "GetCurrentLocation", new Dictionary<string, object> { { "__RESULT", files.Url } });
             program.server.SetActivityAnswer("DocumentFileManagement", "GetFileTransferTicket", new Dictionary<string, object> { { "__RESULT", ticket } });
             program.server.SetActivityAnswer("DocumentIssueManagement", "GetLatestRevision", new Dictionary<string, object> { { "__RESULT", "A1" } });
+            program.server.SetActivityAnswer("DocumentFileManagement", "GetDocumentType", new Dictionary<string, object> { { "__RESULT", "ORIGINAL" } });
             DocumentFile reference = new DocumentFile();
             reference.DocClass.SetValue("DWG");
             reference.DocNo.SetValue("D-1000");
@@ -211,7 +213,10 @@ namespace Weltador.Tests.Part017
                 Assert.Equal("Pump drawing D-1001", (string)package.Elements("DocumentTitle").Single(t => (string)t.Element("Number") == "D-1001").Element("Title"));
                 XElement file = package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1000")).Element("Files").Element("DocumentFile");
                 Assert.Equal("D-1000.txt", (string)file.Element("Name"));
-                Assert.Equal("Pump assembly, sheet 1", File.ReadAllText(Path.Combine(System.Windows.Forms.Application.StartupPath, "xml", "J1", (string)file.Element("Path"), "D-1000.txt")));
+                string exported = Path.Combine(System.Windows.Forms.Application.StartupPath, "xml", "J1", (string)file.Element("Path"), "D-1000.txt");
+                Assert.Equal("Pump assembly, sheet 1", File.ReadAllText(exported));
+                // what the import sends is the package's file
+                File.WriteAllText(exported, "Pump assembly, sheet 1, revised");
                 XElement structure = package.Elements("DocumentStructure").Single();
                 Assert.Equal(issue("D-1000"), (string)structure.Element("SuperDocumentIssue"));
                 Assert.Equal(issue("D-1001"), (string)structure.Element("SubDocumentIssue"));
@@ -223,6 +228,8 @@ namespace Weltador.Tests.Part017
                 Assert.Equal((string)package.Elements("DesignPart").Single(p => (string)p.Element("KeyA") == "DP-100").Attribute("ID"), (string)partConnection.Element("DesignPart"));
             });
             files.Stop();
+            Assert.Equal("Pump assembly, sheet 1, revised", System.Text.Encoding.UTF8.GetString(files.GetFile("D-1000.txt")));
+            Assert.Contains("INVOKE alice DocumentFileManagement.PutFile", program.server.Log);
             Assert.Contains("'Document title' - 2 ", report);
             Assert.Contains("'Document issue' - 2 ", report);
             Assert.Contains("'Document structure' - 1 ", report);

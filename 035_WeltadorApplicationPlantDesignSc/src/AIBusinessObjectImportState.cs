@@ -17,7 +17,6 @@ namespace Weltador.Application.PlantDesign.Schema
         Changed,
         Completed,
         Conflicted,
-        Create,
         Created,
         Error,
         Exported,

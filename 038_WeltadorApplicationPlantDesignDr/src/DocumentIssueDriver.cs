@@ -228,7 +228,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
         allSheets = this.GetAllSheets(businessObjectManager, instance);
 
-        // A single sheet whose Files collection is non-empty but holds no file in the Create state
+        // A single sheet whose Files collection is non-empty but holds no file not yet imported
         // has nothing new to import, so it is skipped. A single sheet with no files at all still
         // goes on to be imported.
         if (allSheets.Count.Equals(1))
@@ -239,7 +239,7 @@ namespace Weltador.Application.PlantDesign.Driver
             bool containFiles = false;
             foreach (BusinessObjectInstance objectInstance in tempInstanceCol)
             {
-              if (objectInstance.ImportState.Equals(AIBusinessObjectImportState.Create))
+              if (objectInstance.ImportState.Equals(AIBusinessObjectImportState.NotImported))
               {
                 containFiles = true;
                 break;

@@ -25,6 +25,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			Hashtable nodes = GetBuisnessObjectNodes(type);
 			ArrayList bos = type == AIBusinessObjectType.DesignPart ? GetParametersForImportObjectsWithSite(nodes)
 				: type == AIBusinessObjectType.Group ? GetParametersForImportObjectsInBOsWithAggregates(nodes, "TechnicalGroupSpecifications")
+				: type == AIBusinessObjectType.DocumentIssue ? GetParametersForImportObjectsInBOsWithAggregates(nodes, "Files")
 				: GetParametersForImportObjects(nodes);
 			// The standard comes from the package or the job; failing both, from the plant imported into.
 			double stdSq = importStandard != null ? importStandard.StdSq.GetValue(0) : importPlant != null ? importPlant.StdSq.GetValue(0) : 0;
