@@ -55,7 +55,7 @@ namespace Weltador.Tests.Part015Order
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 ReportDesignPane pane = ShowWindow(window);
-                DesignSalesRepeater(pane);
+                Excel.Worksheet sheet = DesignSalesRepeater(pane);
                 All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Book").PerformClick();
                 // Opening the book's Parameters section offers New in its definition.
                 ReportBookPane book = All(pane).OfType<ReportBookPane>().Single();
@@ -68,6 +68,9 @@ namespace Weltador.Tests.Part015Order
                 BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().Criterias.Rows.Add(
                     (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", ">= &MINAMT")));
                 Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport);
+                // A title added, and the report saved over itself (the user confirms the overwrite) before it is published.
+                sheet.Range["A1"].Value2 = "Sales by region";
+                Assert.Contains("MessageBoxForm: Version V1 of report SALES already exists. Do you want to replace it? ", Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport));
                 Answering(Ribbon<RibbonButton>("buttonPublish").PerformClick, SalesReport);
 
                 // Ordering is offered in report mode: the user leaves the designer first.
@@ -111,7 +114,7 @@ namespace Weltador.Tests.Part015Order
                     Assert.Contains("<PARAMETER_NAME>YEAR</PARAMETER_NAME><PARAMETER_VALUE>2024</PARAMETER_VALUE>", dsrd.ReadToEnd());
             }
             // The ordered workbook shows the result: the amounts of at least MINAMT summed (North's 2.5 left out).
-            Assert.Equal(new[] { "North", "10", "South", "7" }, Cells((Excel.Worksheet)opened.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
+            Assert.Equal(new[] { "Sales by region", "North", "10", "South", "7" }, Cells((Excel.Worksheet)opened.Worksheets["Sheet1"], "A1", "A2", "B2", "A3", "B3"));
             File.Delete(opened.FullName);
         }
     }

@@ -272,8 +272,9 @@ namespace Weltador.Stubs.AppServer
 
         /// <summary>
         /// What the server does with a new part of a report template: SystemDefined defaults to
-        /// false, and a template refers to its (newest) file through FileId, whichever of the two
-        /// is stored first.
+        /// false, a template saved with DeleteBeforeSave replaces the one stored under its id (its
+        /// parts too), and a template refers to its (newest) file through FileId, whichever of the
+        /// two is stored first.
         /// </summary>
         private void ReportTemplateDefaults(ODataType type, ODataRow row)
         {
@@ -282,6 +283,9 @@ namespace Weltador.Stubs.AppServer
             if (row.Get("SystemDefined") == null)
                 row.Values["SystemDefined"] = false;
             object templateId = row.Get("TemplateId");
+            if (type.Name == "XlrTemplate" && Equals(row.Get("DeleteBeforeSave"), true))
+                foreach (string part in TemplateParts)
+                    Store.Rows(Model.Handler, part).RemoveAll(r => Equals(r.Get("TemplateId"), templateId));
             if (type.Name == "XlrTemplateFile")
             {
                 foreach (var template in Store.Rows(Model.Handler, "XlrTemplate").Where(r => Equals(r.Get("TemplateId"), templateId)))
