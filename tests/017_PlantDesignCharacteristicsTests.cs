@@ -90,6 +90,7 @@ namespace Weltador.Tests.Part017
             template.Attribute.SetValue("WEIGHT");
             template.Unit.SetValue("kg");
             template.Summary.SetValue("Include");
+            template.SummaryDb.SetValue("1");
             PlantTechnicalAttributeValueDefinitionTable values = new PlantTechnicalAttributeValueDefinitionTable();
             PlantTechnicalAttributeValueDefinition value = new PlantTechnicalAttributeValueDefinition();
             value.TechnicalClass.SetValue("PUMPS");
@@ -126,8 +127,13 @@ namespace Weltador.Tests.Part017
                 Assert.Equal(new[] { "MASS", "Mass data", "1", classId }, groupElement.Elements().Take(4).Select(e => e.Value).ToArray());
                 Assert.Equal((string)attributeElement.Attribute("ID"), (string)groupElement.Descendants("TechnicalGroupSpecification").Single().Element("Attribute"));
             });
+            // the import leaves the server's rows as they were: a second export holds each once, none empty, and is analysed alike
+            string second = configuration.ExportAnalyseImport(package => Assert.Equal(Enumerable.Repeat(true, 5), package.Elements().Select(e => e.HasElements)));
             foreach (string branch in new[] { "Technical class", "Unit of measure", "Attribute", "Template", "Group" })
+            {
                 Assert.Contains("'" + branch + "' - 1 rows, 0 errors", report);
+                Assert.Contains("'" + branch + "' - 1 rows, 0 errors", second);
+            }
             Assert.Contains("INVOKE alice PlantTechnicalClassTemplateManagement.ImportTechnicalClassTemplates", program.server.Log);
             Assert.Contains("INVOKE alice PlantTechnicalGroupManagement.ImportTechnicalGroupDefinitions", program.server.Log);
         }
@@ -177,7 +183,14 @@ namespace Weltador.Tests.Part017
             weight.ClearDirty();
             numerics.Add(weight);
             characteristic.SpecNumerics.SetValue(numerics);
-            new ServerInterface(new ElredorActivityContext(Connection(), "")).PlantObjectTechnicalSpecificationManagement.SaveTechnicalObjectSpecification(ref characteristic);
+            ServerInterface plantDesign = new ServerInterface(new ElredorActivityContext(Connection(), ""));
+            plantDesign.PlantObjectTechnicalSpecificationManagement.SaveTechnicalObjectSpecification(ref characteristic);
+            // a design part's characteristic, which the export's query (LU_NAME like 'Plant%', not 'PlantArticle') leaves out
+            TechnicalObjectSpecification partCharacteristic = new TechnicalObjectSpecification();
+            partCharacteristic.KeyRef.SetValue("KEYA=DP-100^");
+            partCharacteristic.LuName.SetValue("PlantArticle");
+            partCharacteristic.TechnicalClass.SetValue("PUMPS");
+            plantDesign.PlantObjectTechnicalSpecificationManagement.SaveTechnicalObjectSpecification(ref partCharacteristic);
 
             configuration.ExportAnalyseImport(package =>
             {

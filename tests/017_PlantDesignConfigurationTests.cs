@@ -94,7 +94,7 @@ namespace Weltador.Tests.Part017
                 report = PlantDesignProgramTests.Field<AnalyzeInboundIntegrationPackage>(form, "analyzeInboundIntegrationPackage").ToStartAnalyze();
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "ImportIIP");
                 PlantDesignProgramTests.Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
-                Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
+                Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Max()));
             }, dialog => false);
             Assert.DoesNotContain("Object reference", report);
             Assert.DoesNotContain("is not in the file", report);

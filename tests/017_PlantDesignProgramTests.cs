@@ -454,10 +454,10 @@ namespace Weltador.Tests.Part017
                 Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
             }, dialog => false);
 
-            // The package's three objects went back to the server in one import call (the call's row and one row each).
+            // The package's three objects went back to the server in one import call (one row each, not the call's row).
             int import = server.Log.IndexOf("INVOKE alice PlantObjectManagement.ImportPlantObjects");
             Assert.True(import >= 0);
-            Assert.Equal(4, server.Log.Skip(import + 1).TakeWhile(l => l.StartsWith("  KEEP PlantObjectManagement")).Count());
+            Assert.Equal(3, server.Log.Skip(import + 1).TakeWhile(l => l.StartsWith("  KEEP PlantObjectManagement")).Count());
             ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
             connection.CatchExceptions = false;
             PlantObject condition = new PlantObject();

@@ -33,10 +33,12 @@
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
-// kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*);
-// a query (a request row with a RESULT array or a CONDITION) gets the rows kept
+// kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*)
+// and answered without their state. An Import* call keeps the rows of its arrays, not its parameters row: a row
+// that a kept row already holds (each non-empty value it sends equal) is answered unchanged and not kept again,
+// a row kept anew is answered with its state (as added). A query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT, those that hold the values the condition row carries (in its attributes or
-// as equality tests of its condition tree); a row sent without a state but with an OBJID gets the kept row.
+// as =, /= and like tests of its condition tree, % any text, _ one character); a row sent without a state but with an OBJID gets the kept row.
 // Values set up with SetActivityAnswer are put into the reply of that operation (a text value the row
 // does not hold, such as __RESULT, typed as the row's binds ask: Alpha if they are Alpha, else Text; AnonymousAccess
 // operations without such values are refused as not offered); a table body (rows at top level, as
@@ -423,7 +425,7 @@ namespace Weltador.Stubs.AppServer
                     else if (StateOf(row) == null && KeyOf(row) != null && KeyOf(row).StartsWith("OBJID="))
                         Fetch(intface, row);
                     else if (!System.Text.RegularExpressions.Regex.IsMatch(operation ?? "", "^(Get|Query|List|Populate|Prepare|Check)"))
-                        Keep(intface, row);
+                        Keep(intface, row, (operation ?? "").StartsWith("Import"));
                 }
                 answer.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(RowBuffer.Write(top))));
             }
@@ -577,13 +579,15 @@ namespace Weltador.Stubs.AppServer
             return identity == null ? null : identity.Text;
         }
 
-        /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state; the kept ones are answered without it.</summary>
-        private void Keep(string intface, Entry row)
+        /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state; the kept ones are answered
+        /// without it. An Import call keeps only its arrays' rows: one that a kept row holds is answered unchanged, one kept anew keeps its state.</summary>
+        private void Keep(string intface, Entry row, bool import)
         {
-            List<Entry> rows = new List<Entry> { row };
+            List<Entry> rows = import ? new List<Entry>() : new List<Entry> { row };
             foreach (Entry attr in RowBuffer.Entries(row.Block))
                 if (attr.Block != null && attr.Type == "ARRAY")
                     rows.AddRange(RowBuffer.Entries(attr.Block).Where(r => r.Block != null));
+            List<Entry> held = new List<Entry>();
             foreach (Entry r in rows)
             {
                 string state = StateOf(r);
@@ -594,6 +598,12 @@ namespace Weltador.Stubs.AppServer
                     List<List<Tok>> kept;
                     if (!savedRows.TryGetValue(intface, out kept))
                         savedRows[intface] = kept = new List<List<Tok>>();
+                    if (import && state != "Remove" && kept.Any(k => Holds(RowBuffer.Entries(k)[0].Block, r.Block)))
+                    {
+                        held.Add(r);
+                        Write("  HELD " + intface + " " + (key ?? "(row)"));
+                        continue;
+                    }
                     int index = key == null ? -1 : kept.FindIndex(k => KeyOf(RowBuffer.Entries(k)[0]) == key);
                     if (index >= 0) kept.RemoveAt(index);
                     if (state == "Remove")
@@ -607,11 +617,20 @@ namespace Weltador.Stubs.AppServer
                     Write("  KEEP " + intface + " " + (key ?? "(row " + kept.Count + ")"));
                 }
             }
-            // A saved row goes back as the server now holds it: unchanged (last rows first, so the
-            // positions of the earlier ones stay).
+            // A saved or held row goes back as the server now holds it: unchanged (last rows first, so
+            // the positions of the earlier ones stay).
             foreach (Entry r in Enumerable.Reverse(rows))
-                if (StateOf(r) != null && StateOf(r) != "Remove")
+                if (StateOf(r) != null && StateOf(r) != "Remove" && (!import || held.Contains(r)))
                     RowBuffer.ClearState(r);
+        }
+
+        /// <summary>Whether a kept row holds each non-empty value the sent row carries (names compared as the
+        /// client's columns compare them, without case and underscores: KEYA_01 is KEYA01).</summary>
+        private static bool Holds(List<Tok> kept, List<Tok> sent)
+        {
+            Func<string, string> name = n => n.Replace("_", "").ToUpperInvariant();
+            return RowBuffer.Entries(sent).All(e => string.IsNullOrEmpty(RowBuffer.Value(sent, e.Name))
+                || RowBuffer.Entries(kept).Any(k => name(k.Name) == name(e.Name) && RowBuffer.Value(kept, k.Name) == RowBuffer.Value(sent, e.Name)));
         }
 
         /// <summary>A row sent without a state but with an OBJID gets the attributes of the row kept under that key.</summary>
@@ -654,8 +673,9 @@ namespace Weltador.Stubs.AppServer
                     }
                 if (group == null) return;
             }
-            // The condition row's attributes that carry a value select the kept rows with the same values.
-            List<KeyValuePair<string, string>> condition = new List<KeyValuePair<string, string>>();
+            // The condition row's attributes that carry a value select the kept rows with the same values,
+            // and its simple tests those that pass them (column, operator, value each).
+            List<string[]> condition = new List<string[]>();
             Entry conditionAttr = RowBuffer.Attr(attrs, "CONDITION");
             List<Tok> conditionRow = conditionAttr == null ? null : conditionAttr.Block;
             var entries = conditionRow == null ? null : RowBuffer.Entries(conditionRow);
@@ -666,31 +686,39 @@ namespace Weltador.Stubs.AppServer
                 {
                     string value = e.Block == null ? RowBuffer.Value(conditionRow, e.Name) : null;
                     if (value != null)
-                        condition.Add(new KeyValuePair<string, string>(e.Name, value));
+                        condition.Add(new[] { e.Name, "=", value });
                 }
             if (conditionRow != null)
-                EqualTests(conditionRow, condition);
+                SimpleTests(conditionRow, condition);
             List<List<Tok>> kept;
             lock (sync)
             {
                 if (!savedRows.TryGetValue(intface, out kept)) kept = new List<List<Tok>>();
-                kept = kept.Where(k => condition.All(c => RowBuffer.Value(RowBuffer.Entries(k)[0].Block, c.Key) == c.Value)).ToList();
+                kept = kept.Where(k => condition.All(c => Passes(RowBuffer.Value(RowBuffer.Entries(k)[0].Block, c[0]), c[1], c[2]))).ToList();
                 group.RemoveAll(t => true);
                 foreach (List<Tok> k in kept)
                     group.AddRange(k.ConvertAll(t => t.Clone()));
             }
-            Write("  QUERY " + intface + string.Concat(condition.Select(c => " " + c.Key + "=" + c.Value)) + " -> " + kept.Count + " row(s)");
+            Write("  QUERY " + intface + string.Concat(condition.Select(c => " " + c[0] + (c[1] == "=" ? "=" : " " + c[1] + " ") + c[2])) + " -> " + kept.Count + " row(s)");
         }
 
-        /// <summary>The equality tests of a condition tree the row carries (as a search sets it: __SIMPLE
-        /// entries, also in __COMPOUND ones that AND their parts), as column=value pairs.</summary>
-        private static void EqualTests(List<Tok> block, List<KeyValuePair<string, string>> into)
+        /// <summary>The simple tests (=, /= and like) of a condition tree the row carries (as a search sets it:
+        /// __SIMPLE entries, also in __COMPOUND ones that AND their parts), as column, operator and value.</summary>
+        private static void SimpleTests(List<Tok> block, List<string[]> into)
         {
             foreach (Entry e in RowBuffer.Entries(block))
-                if (e.Block != null && e.Type == "__SIMPLE" && RowBuffer.Value(e.Block, "OPERATOR") == "=")
-                    into.Add(new KeyValuePair<string, string>(RowBuffer.Value(e.Block, "NAME"), RowBuffer.Value(e.Block, "VALUE")));
+                if (e.Block != null && e.Type == "__SIMPLE" && new[] { "=", "/=", "like" }.Contains(RowBuffer.Value(e.Block, "OPERATOR")))
+                    into.Add(new[] { RowBuffer.Value(e.Block, "NAME"), RowBuffer.Value(e.Block, "OPERATOR"), RowBuffer.Value(e.Block, "VALUE") });
                 else if (e.Block != null && e.Type == "__COMPOUND" && string.Equals(RowBuffer.Value(e.Block, "CATEGORY"), "AND", StringComparison.OrdinalIgnoreCase))
-                    EqualTests(e.Block, into);
+                    SimpleTests(e.Block, into);
+        }
+
+        /// <summary>Whether a kept value passes a simple test; like's % stands for any text, _ for one character.</summary>
+        private static bool Passes(string value, string op, string test)
+        {
+            if (op == "like")
+                return value != null && System.Text.RegularExpressions.Regex.IsMatch(value, "^" + System.Text.RegularExpressions.Regex.Escape(test ?? "").Replace("%", ".*").Replace("_", ".") + "$");
+            return op == "/=" ? value != null && value != test : value == test;
         }
 
         private byte[] Admin(string what, byte[] body)
