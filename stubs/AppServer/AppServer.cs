@@ -717,7 +717,7 @@ namespace Weltador.Stubs.AppServer
         private static bool Passes(string value, string op, string test)
         {
             if (op == "like")
-                return value != null && System.Text.RegularExpressions.Regex.IsMatch(value, "^" + System.Text.RegularExpressions.Regex.Escape(test ?? "").Replace("%", ".*").Replace("_", ".") + "$");
+                return value != null && DsodCriteriaFilter.Like(test ?? "").IsMatch(value);
             return op == "/=" ? value != null && value != test : value == test;
         }
 

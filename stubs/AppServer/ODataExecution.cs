@@ -189,6 +189,12 @@ namespace Weltador.Stubs.AppServer
             this.parameters = parameters;
         }
 
+        /// <summary>A like pattern as a regular expression: % stands for any text, _ for one character.</summary>
+        internal static Regex Like(string pattern)
+        {
+            return new Regex("^" + Regex.Escape(pattern).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.Singleline);
+        }
+
         /// <summary>Whether a fact row is kept; every row when the set has no criteria.</summary>
         internal static Func<IDictionary<string, object>, bool> Parse(IEnumerable<ODataRow> criteria, IDictionary<string, string> parameters)
         {
@@ -242,7 +248,7 @@ namespace Weltador.Stubs.AppServer
                 case "IsNotNull": test = row => value(row) != null; break;
                 case "Like":
                     object pattern = Value();
-                    Regex like = pattern == null ? null : new Regex("^" + Regex.Escape((string)pattern).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.Singleline);
+                    Regex like = pattern == null ? null : Like((string)pattern);
                     test = row => value(row) == null || like == null ? null : (bool?)like.IsMatch(Convert.ToString(value(row), CultureInfo.InvariantCulture));
                     break;
                 case "Between":
