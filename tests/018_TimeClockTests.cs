@@ -155,14 +155,15 @@ namespace Weltador.Tests.Part018
         }
 
         /// <summary>
-        /// Runs act on the first visible form of the given type as soon as it opens (inside its modal loop).
+        /// Runs act on the first visible form of the given type as soon as it opens (inside its modal loop)
+        /// and, where ready is given, is ready (a form that fills itself while it loads pumps messages meanwhile).
         /// </summary>
-        internal static void WhenShown(string typeName, Action<Form> act)
+        internal static void WhenShown(string typeName, Action<Form> act, Func<Form, bool> ready = null)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
-                Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible);
+                Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible && (ready == null || ready(f)));
                 if (form == null)
                     return;
                 timer.Stop();
@@ -233,7 +234,7 @@ namespace Weltador.Tests.Part018
                     DataGridView grid = (DataGridView)lov.Controls.Find("gridLOV", true)[0];
                     grid.CurrentCell = grid.Rows[1].Cells[0];
                     ((Button)lov.Controls.Find("elredorOk", true)[0]).PerformClick();
-                });
+                }, lov => lov.Controls.Find("elredorOk", true)[0].Enabled);
                 ((Button)dialog.Controls.Find("elredorList", true)[0]).PerformClick();
                 ((Button)dialog.Controls.Find("elredorOk", true)[0]).PerformClick();
             });
