@@ -146,6 +146,9 @@ namespace Weltador.Tests.Part017
             connection.CatchExceptions = false;
             // the stand-in answers an import's structure rows as sent, without the document keys a server fills in
             new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentStructure", "CHECKED", "False");
+            // a new document takes its sheet and revision from the package (the Import tab's choice), and its number: the class's number generator is not ADVANCED
+            new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentIssue", "CreatingDocTitleorSheet", "IntegrationPackage");
+            program.server.SetActivityAnswer("DocumentOperationsManagement", "GetDocClassDefault", new Dictionary<string, object> { { "__RESULT", "BASIC" } });
             Weltador.Application.DocumentManagement.ServerInterface documents = new Weltador.Application.DocumentManagement.ServerInterface(new ElredorActivityContext(connection, ""));
             foreach (string number in new[] { "D-1000", "D-1001" })
             {
@@ -226,7 +229,17 @@ namespace Weltador.Tests.Part017
                 XElement partConnection = package.Elements("DocumentDesignPartConnection").Single();
                 Assert.Equal(issue("D-1001"), (string)partConnection.Element("DocumentIssue"));
                 Assert.Equal((string)package.Elements("DesignPart").Single(p => (string)p.Element("KeyA") == "DP-100").Attribute("ID"), (string)partConnection.Element("DesignPart"));
+                // D-1001 goes back as a new document, D-1002, with a file of its own
+                foreach (XElement row in package.Elements().Where(e => (string)e.Element("Number") == "D-1001"))
+                    row.Element("Number").Value = "D-1002";
+                XElement newFile = new XElement(file);
+                newFile.SetAttributeValue("ID", Guid.NewGuid());
+                newFile.Element("Name").Value = "D-1002.txt";
+                package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1002")).Element("Files").Add(newFile);
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(exported), "D-1002.txt"), "Impeller detail, sheet 1");
+                package.Save(Path.Combine(System.Windows.Forms.Application.StartupPath, "xml", "J1", "Export.xml"));
             });
+            Assert.Equal("Impeller detail, sheet 1", System.Text.Encoding.UTF8.GetString(files.GetFile("D-1002.txt")));
             files.Stop();
             Assert.Equal("Pump assembly, sheet 1, revised", System.Text.Encoding.UTF8.GetString(files.GetFile("D-1000.txt")));
             Assert.Contains("INVOKE alice DocumentFileManagement.PutFile", program.server.Log);

@@ -29,7 +29,9 @@
 // and so does AiimJobUtilityManagement.GetElredorSessionUser (in __RESULT); AiimJobUtilityManagement.
 // SetUserPropertyValue keeps a property of a user (Identifier, Name, Value) and GetUserPropertyValue
 // (ElredorUser, Name) gives it back in __RESULT (empty when none was set); AiimJobManagement.
-// GetJobDescription (JobId) gives the DESCRIPTION of the job row kept for that interface; AccessPlsql.Invoke
+// GetJobDescription (JobId) gives the DESCRIPTION of the job row kept for that interface; DocumentOperationsManagement.
+// CreateNewDocument keeps the new document's title and first issue (Preliminary) for DocumentTitleManagement and
+// DocumentIssueManagement, as their saves keep them, with the values of the call; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
@@ -397,6 +399,8 @@ namespace Weltador.Stubs.AppServer
                     }
                     RowBuffer.Set(attrs, "__RESULT", TextType(attrs), job == null ? null : RowBuffer.Value(job, "DESCRIPTION"), null);
                 }
+                else if (intface == "DocumentOperationsManagement" && operation == "CreateNewDocument")
+                    CreateNewDocument(attrs);
                 else if (intface == "AiimJobUtilityManagement" && operation == "GetElredorSessionUser")
                     RowBuffer.Set(attrs, "__RESULT", TextType(attrs), user, null);
                 else if (intface == "AiimJobUtilityManagement" && operation == "SetUserPropertyValue")
@@ -622,6 +626,26 @@ namespace Weltador.Stubs.AppServer
             foreach (Entry r in Enumerable.Reverse(rows))
                 if (StateOf(r) != null && StateOf(r) != "Remove" && (!import || held.Contains(r)))
                     RowBuffer.ClearState(r);
+        }
+
+        /// <summary>A new document: its title and its first issue (sheet, revision; Preliminary, the state an issue starts in),
+        /// kept as a save of each keeps them (as client rows, with a row identity), with the values the call carries.</summary>
+        private void CreateNewDocument(List<Tok> attrs)
+        {
+            foreach (string[] kept in new[] { new[] { "DocumentTitle", "DOC_CLASS", "DOC_NO", "TITLE" },
+                new[] { "DocumentIssue", "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV", "FORMAT_SIZE" } })
+            {
+                List<Tok> values = new List<Tok>();
+                foreach (string name in kept.Skip(1))
+                    SetValue(values, name, RowBuffer.Value(attrs, name));
+                if (kept[0] == "DocumentIssue")
+                    SetValue(values, "OBJSTATE", "Preliminary");
+                List<Tok> row = new List<Tok> { new Tok { Delim = ElredorBuffer.NameMarker, Text = "DATA" },
+                    new Tok { Delim = ElredorBuffer.TypeMarker, Text = "DocumentManagementGroup." + kept[0] },
+                    new Tok { Delim = ElredorBuffer.StatusMarker, Text = "Create" }, new Tok { Delim = ElredorBuffer.RowIdentityMarker, Text = Guid.NewGuid().ToString() },
+                    new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = values } };
+                Keep(kept[0] + "Management", RowBuffer.Entries(row)[0], false);
+            }
         }
 
         /// <summary>Whether a kept row holds each non-empty value the sent row carries (names compared as the
