@@ -107,6 +107,8 @@ namespace Weltador.Tests.Part017
             group.GroupOrder.SetValue(1);
             PlantTechnicalGroupSpecificationTable specifications = new PlantTechnicalGroupSpecificationTable();
             PlantTechnicalGroupSpecification specification = new PlantTechnicalGroupSpecification();
+            specification.TechnicalClass.SetValue("PUMPS");
+            specification.GroupName.SetValue("MASS");
             specification.Attribute.SetValue("WEIGHT");
             specification.SpecOrder.SetValue(2);
             specification.ClearDirty();
@@ -127,8 +129,20 @@ namespace Weltador.Tests.Part017
                 Assert.Equal(new[] { "MASS", "Mass data", "1", classId }, groupElement.Elements().Take(4).Select(e => e.Value).ToArray());
                 Assert.Equal((string)attributeElement.Attribute("ID"), (string)groupElement.Descendants("TechnicalGroupSpecification").Single().Element("Attribute"));
             });
-            // the import leaves the server's rows as they were: a second export holds each once, none empty, and is analysed alike
-            string second = configuration.ExportAnalyseImport(package => Assert.Equal(Enumerable.Repeat(true, 5), package.Elements().Select(e => e.HasElements)));
+            // the import leaves the server's rows as they were: a second export holds each once, none empty, and is analysed alike;
+            // its template's value definition, edited, is reported and imported in place of the server's
+            program.server.SetKeys("PlantTechnicalClassTemplateManagement", "TECHNICAL_CLASS", "ATTRIBUTE");
+            string second = configuration.ExportAnalyseImport(package =>
+            {
+                Assert.Equal(Enumerable.Repeat(true, 5), package.Elements().Select(e => e.HasElements));
+                package.Descendants("TechnicalAttributeValueDefinition").Single().SetElementValue("Value", "60");
+            });
+            Assert.Contains("New Technical class attribute values of technical class PUMPS and attribute WEIGHT will be imported.", second);
+            configuration.ExportAnalyseImport(package =>
+            {
+                XElement templateElement = package.Elements("TechnicalClassTemplate").Single();
+                Assert.Equal(new[] { "True", "60" }, new[] { (string)templateElement.Element("IncludedInSummary"), (string)templateElement.Descendants("TechnicalAttributeValueDefinition").Single().Element("Value") });
+            });
             foreach (string branch in new[] { "Technical class", "Unit of measure", "Attribute", "Template", "Group" })
             {
                 Assert.Contains("'" + branch + "' - 1 rows, 0 errors", report);

@@ -79,7 +79,7 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
-        /// Exports J1 in the program, checks the package, then analyses and imports it; gives the analysis' report.
+        /// Exports J1 in the program, checks (or edits) the package, then analyses and imports it; gives the analysis' report.
         /// </summary>
         internal string ExportAnalyseImport(Action<XElement> package)
         {
@@ -89,7 +89,10 @@ namespace Weltador.Tests.Part017
                 PlantDesignProgramTests.Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "ExportOIP");
                 PlantDesignProgramTests.Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
-                package(XElement.Load(Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml")));
+                string path = Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml");
+                XElement xml = XElement.Load(path);
+                package(xml);
+                xml.Save(path);
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "AnalyzeIIP");
                 report = PlantDesignProgramTests.Field<AnalyzeInboundIntegrationPackage>(form, "analyzeInboundIntegrationPackage").ToStartAnalyze();
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "ImportIIP");

@@ -26,6 +26,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList bos = type == AIBusinessObjectType.DesignPart ? GetParametersForImportObjectsWithSite(nodes)
 				: type == AIBusinessObjectType.Group ? GetParametersForImportObjectsInBOsWithAggregates(nodes, "TechnicalGroupSpecifications")
 				: type == AIBusinessObjectType.DocumentIssue ? GetParametersForImportObjectsInBOsWithAggregates(nodes, "Files")
+				: type == AIBusinessObjectType.Template ? GetParametersForImportObjectsInBOsWithAggregates(nodes, "TechnicalAttributeValueDefinitions")
 				: GetParametersForImportObjects(nodes);
 			// The standard comes from the package or the job; failing both, from the plant imported into.
 			double stdSq = importStandard != null ? importStandard.StdSq.GetValue(0) : importPlant != null ? importPlant.StdSq.GetValue(0) : 0;

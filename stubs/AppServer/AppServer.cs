@@ -21,7 +21,8 @@
 //   B a boolean, else text: what SetPlsqlRows does in-process), POST /admin/activity (INTERFACE,
 //   OPERATION and one item per attribute name=value, typed as for rows: what SetActivityAnswer does
 //   in-process), POST /admin/facts (FACT, a fact map id, and its rows as for /admin/rows, one column per fact
-//   or dimension item id: what FactTables.Set does in-process), GET /admin/log (one call per line)
+//   or dimension item id: what FactTables.Set does in-process), POST /admin/keys (INTERFACE, KEYS: its rows' key
+//   columns, comma-separated: what SetKeys does in-process), GET /admin/log (one call per line)
 // Answers: AnonymousAccess.ChangePassword changes a user's password (USER_NAME, OLD_PASSWORD,
 // NEW_PASSWORD); AnonymousAccess.ListEnabledForLogin gives the login dialog the languages set up
 // (SetLanguages; none set up: the one language the client sends, else en-US) in __RESULT, one row
@@ -35,8 +36,10 @@
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*)
 // and answered without their state. An Import* call keeps the rows of its arrays, not its parameters row: a row
-// that a kept row already holds (each non-empty value it sends equal) is answered unchanged and not kept again,
-// a row kept anew is answered with its state (as added). A query (a request row with a RESULT array or a CONDITION) gets the rows kept
+// that a kept row already holds (each non-empty value it sends equal, each row of its arrays held by one of the kept
+// row's) is answered unchanged and not kept again, a row with the key of a kept row (its interface's key columns set
+// up) replaces that row, nested rows included (the columns it leaves out keep their values), and is answered as
+// modified, a row kept anew is answered with its state (as added). A query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT, those that hold the values the condition row carries (in its attributes or
 // as =, /= and like tests of its condition tree, % any text, _ one character); a row sent without a state but with an OBJID gets the kept row.
 // Values set up with SetActivityAnswer are put into the reply of that operation (a text value the row
@@ -68,6 +71,7 @@ namespace Weltador.Stubs.AppServer
         private readonly Dictionary<string, List<List<KeyValuePair<string, object>>>> plsqlRows = new Dictionary<string, List<List<KeyValuePair<string, object>>>>();
         private readonly Dictionary<string, Dictionary<string, object>> activityAnswers = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, List<List<Tok>>> savedRows = new Dictionary<string, List<List<Tok>>>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, string[]> keyColumns = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> log = new List<string>();
         private readonly Dictionary<string, string> userProperties = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> languages = new List<string>();
@@ -113,6 +117,12 @@ namespace Weltador.Stubs.AppServer
         public void SetPlsqlRows(string statement, params IDictionary<string, object>[] rows)
         {
             lock (sync) plsqlRows[Normalize(statement)] = rows.Select(r => r.ToList()).ToList();
+        }
+
+        /// <summary>The key columns of an interface's rows: an Import call's row with the key of a kept row replaces it.</summary>
+        public void SetKeys(string intface, params string[] columns)
+        {
+            lock (sync) keyColumns[intface] = columns;
         }
 
         /// <summary>The language codes (such as en-US) offered at log-on.</summary>
@@ -580,7 +590,8 @@ namespace Weltador.Stubs.AppServer
         }
 
         /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state; the kept ones are answered
-        /// without it. An Import call keeps only its arrays' rows: one that a kept row holds is answered unchanged, one kept anew keeps its state.</summary>
+        /// without it. An Import call keeps only its arrays' rows: one that a kept row holds is answered unchanged, one with the key
+        /// of a kept row (SetKeys) replaces it (the columns it leaves out kept) and is answered as modified, one kept anew keeps its state.</summary>
         private void Keep(string intface, Entry row, bool import)
         {
             List<Entry> rows = import ? new List<Entry>() : new List<Entry> { row };
@@ -605,6 +616,13 @@ namespace Weltador.Stubs.AppServer
                         continue;
                     }
                     int index = key == null ? -1 : kept.FindIndex(k => KeyOf(RowBuffer.Entries(k)[0]) == key);
+                    string[] columns;
+                    if (index < 0 && import && keyColumns.TryGetValue(intface, out columns))
+                    {
+                        key = string.Join(" ", columns.Select(c => c + "=" + ValueOf(r.Block, c)));
+                        index = kept.FindIndex(k => columns.All(c => ValueOf(RowBuffer.Entries(k)[0].Block, c) == ValueOf(r.Block, c)));
+                    }
+                    List<Tok> replaced = index >= 0 ? RowBuffer.Entries(kept[index])[0].Block : null;
                     if (index >= 0) kept.RemoveAt(index);
                     if (state == "Remove")
                     {
@@ -613,8 +631,14 @@ namespace Weltador.Stubs.AppServer
                     }
                     List<Tok> copy = r.Owner.GetRange(r.Start, r.End - r.Start).ConvertAll(t => t.Clone());
                     RowBuffer.ClearState(RowBuffer.Entries(copy)[0]);
+                    // the values an import leaves out stay as the replaced row holds them
+                    List<Tok> values = RowBuffer.Entries(copy)[0].Block;
+                    if (import && replaced != null)
+                        foreach (Entry e in RowBuffer.Entries(replaced).Where(e => RowBuffer.Entries(values).All(a => Column(a.Name) != Column(e.Name))))
+                            values.AddRange(replaced.GetRange(e.Start, e.End - e.Start).ConvertAll(t => t.Clone()));
                     kept.Add(copy);
-                    Write("  KEEP " + intface + " " + (key ?? "(row " + kept.Count + ")"));
+                    if (import && index >= 0) r.Find(ElredorBuffer.StatusMarker).Text = "Modify";
+                    Write((import && index >= 0 ? "  MODIFY " : "  KEEP ") + intface + " " + (key ?? "(row " + kept.Count + ")"));
                 }
             }
             // A saved or held row goes back as the server now holds it: unchanged (last rows first, so
@@ -624,13 +648,27 @@ namespace Weltador.Stubs.AppServer
                     RowBuffer.ClearState(r);
         }
 
-        /// <summary>Whether a kept row holds each non-empty value the sent row carries (names compared as the
-        /// client's columns compare them, without case and underscores: KEYA_01 is KEYA01).</summary>
+        /// <summary>Whether a kept row holds each non-empty value the sent row carries, and each row of its arrays
+        /// in a row of the kept row's array.</summary>
         private static bool Holds(List<Tok> kept, List<Tok> sent)
         {
-            Func<string, string> name = n => n.Replace("_", "").ToUpperInvariant();
-            return RowBuffer.Entries(sent).All(e => string.IsNullOrEmpty(RowBuffer.Value(sent, e.Name))
-                || RowBuffer.Entries(kept).Any(k => name(k.Name) == name(e.Name) && RowBuffer.Value(kept, k.Name) == RowBuffer.Value(sent, e.Name)));
+            return RowBuffer.Entries(sent).All(e => e.Type == "ARRAY"
+                ? RowBuffer.Entries(e.Block).All(s => s.Block == null
+                    || RowBuffer.Entries(RowBuffer.Attr(kept, e.Name)?.Block).Any(k => k.Block != null && Holds(k.Block, s.Block)))
+                : string.IsNullOrEmpty(RowBuffer.Value(sent, e.Name)) || ValueOf(kept, e.Name) == RowBuffer.Value(sent, e.Name));
+        }
+
+        /// <summary>A row's value of a column, names compared as the client's columns compare them, without case and
+        /// underscores (KEYA_01 is KEYA01).</summary>
+        private static string ValueOf(List<Tok> row, string column)
+        {
+            Entry e = RowBuffer.Entries(row).FirstOrDefault(a => Column(a.Name) == Column(column));
+            return e == null ? null : RowBuffer.Value(row, e.Name);
+        }
+
+        private static string Column(string name)
+        {
+            return name.Replace("_", "").ToUpperInvariant();
         }
 
         /// <summary>A row sent without a state but with an OBJID gets the attributes of the row kept under that key.</summary>
@@ -767,6 +805,9 @@ namespace Weltador.Stubs.AppServer
                         SetActivityAnswer(Item(request, "INTERFACE"), Item(request, "OPERATION"), values);
                         break;
                     }
+                case "keys":
+                    SetKeys(Item(request, "INTERFACE"), Item(request, "KEYS").Split(','));
+                    break;
                 case "log":
                     return Encoding.UTF8.GetBytes(string.Join("\n", Log));
             }
