@@ -196,6 +196,17 @@ namespace Weltador.Tests.Part014
             {
                 var controls = new Func<string, object>(name => wizard.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(wizard));
                 ((System.Windows.Forms.RadioButton)controls("rbModeServer")).Checked = true;
+                // Next needs a report source: each box in turn is the last one ticked, then the last one unticked.
+                var sources = new[] { "chkArchivedInfoSrv", "chkPublishedReports", "chkExpArc" }.Select(n => (System.Windows.Forms.CheckBox)controls(n)).ToArray();
+                var next = (System.Windows.Forms.Button)controls("btnNext");
+                foreach (var last in sources)
+                {
+                    foreach (var box in sources.Where(b => b != last)) box.Checked = false;
+                    Assert.True(next.Enabled);
+                    last.Checked = false;
+                    Assert.False(next.Enabled);
+                    foreach (var box in sources) box.Checked = true;
+                }
                 ((System.Windows.Forms.TextBox)controls("txtBackupLocation")).Text = dir;
                 Call(wizard, "WizardNext");   // step 2 logs on and lists the server's reports, all checked
                 typist.Dispose();

@@ -976,6 +976,7 @@ namespace Weltador.Application.BAReportUpgradeUtility
             resources.ApplyResources(this.chkExpArc, "chkExpArc");
             this.chkExpArc.Name = "chkExpArc";
             this.chkExpArc.UseVisualStyleBackColor = true;
+            this.chkExpArc.CheckedChanged += new System.EventHandler(this.chkReportSource_CheckedChanged);
             // 
             // chkArchivedInfoSrv
             // 
