@@ -5,10 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
-using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
-using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
-using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.ReportDesigner;
@@ -30,22 +27,6 @@ namespace Weltador.Tests.Part015Order
         {
         }
 
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>A report parameter defined in the designer's book view.</summary>
-        private static void DefineParameter(DefineParameters pane, string name, int type, string value)
-        {
-            Click(pane.Controls.Find("buttonNew", true).Single());
-            pane.Controls.Find("textBoxName", true).Single().Text = name;
-            pane.Controls.Find("textBoxPrompt", true).Single().Text = name;
-            ((ComboBox)pane.Controls.Find("comboBoxType", true).Single()).SelectedIndex = type;
-            pane.Controls.Find("textBoxDefault", true).Single().Text = value;
-            Click(pane.Controls.Find("buttonSave", true).Single());
-        }
-
         [Fact]
         public void OrderedReportRunsOnTheServerWithTheGivenParameters()
         {
@@ -56,17 +37,12 @@ namespace Weltador.Tests.Part015Order
             {
                 ReportDesignPane pane = ShowWindow(window);
                 Excel.Worksheet sheet = DesignSalesRepeater(pane);
-                All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Book").PerformClick();
                 // Opening the book's Parameters section offers New in its definition.
-                ReportBookPane book = All(pane).OfType<ReportBookPane>().Single();
-                ((ToolStripButton)typeof(ReportBookPane).GetField("toolStripButtonParameters", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(book)).PerformClick();
-                DefineParameters parameters = All(pane).OfType<DefineParameters>().Single();
+                DefineParameters parameters = ParametersPane(pane);
                 Assert.True(parameters.Controls.Find("buttonNew", true).Single().Enabled);
                 DefineParameter(parameters, "YEAR", 2, "2024");
                 DefineParameter(parameters, "DAY", 3, "2024-01-31");
-                DefineParameter(parameters, "MINAMT", 2, "5");
-                BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().Criterias.Rows.Add(
-                    (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", ">= &MINAMT")));
+                MinimumAmount(parameters);
                 Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, SalesReport);
                 // A title added, and the report saved over itself (the user confirms the overwrite) before it is published.
                 sheet.Range["A1"].Value2 = "Sales by region";

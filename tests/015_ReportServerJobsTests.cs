@@ -9,9 +9,13 @@ using Microsoft.Office.Tools.Ribbon;
 using Weltador.Application.Br.Authenticator;
 using Weltador.Application.Br.Authenticator.Enumerations;
 using Weltador.Application.Br.Connectioninfo.Interfaces;
+using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
+using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
 using Weltador.Application.BusinessAnalyticsAddIn;
 using Weltador.Application.ExcelReporter;
+using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.ReportDesigner;
 using Weltador.Stubs.AppServer;
 using Weltador.Stubs.SignIn;
@@ -322,6 +326,39 @@ namespace Weltador.Tests.Part015Server
             Select(sheet, sheet.Range["A" + row].EntireRow);
             Control newRepeater = pane.ReportGridPane.RowColumnDesignRow.Controls.Find("buttonNewDesignColumn", true).Single();
             Answering(() => ((Button)newRepeater).PerformClick());
+        }
+
+        /// <summary>The book view's Parameters section of the designer.</summary>
+        protected static DefineParameters ParametersPane(ReportDesignPane pane)
+        {
+            All(pane.Parent).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Book").PerformClick();
+            ReportBookPane book = All(pane).OfType<ReportBookPane>().Single();
+            ((ToolStripButton)typeof(ReportBookPane).GetField("toolStripButtonParameters", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(book)).PerformClick();
+            return All(pane).OfType<DefineParameters>().Single();
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>A report parameter defined in the designer's book view.</summary>
+        protected static void DefineParameter(DefineParameters pane, string name, int type, string value)
+        {
+            Click(pane.Controls.Find("buttonNew", true).Single());
+            pane.Controls.Find("textBoxName", true).Single().Text = name;
+            pane.Controls.Find("textBoxPrompt", true).Single().Text = name;
+            ((ComboBox)pane.Controls.Find("comboBoxType", true).Single()).SelectedIndex = type;
+            pane.Controls.Find("textBoxDefault", true).Single().Text = value;
+            Click(pane.Controls.Find("buttonSave", true).Single());
+        }
+
+        /// <summary>Parameter MINAMT (a number, default 5) and Sheet1's criterion on it: amounts of at least MINAMT.</summary>
+        protected static void MinimumAmount(DefineParameters pane)
+        {
+            DefineParameter(pane, "MINAMT", 2, "5");
+            BrDesignTemplate.Instance.ReportBook.ReportSheets.Single().Criterias.Rows.Add(
+                (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("SALES.AMOUNT", ">= &MINAMT")));
         }
 
         /// <summary>The cells' values as shown (the stand-in does not calculate the rendered formulas).</summary>

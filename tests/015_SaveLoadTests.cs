@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
+using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Server.BrClientReportExecutionHandler;
 using Weltador.Application.ExcelReporter;
+using Weltador.Application.ExcelReporter.ReportDesigner;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -15,8 +18,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace Weltador.Tests.Part015Save
 {
     /// <summary>
-    /// Save, publish and load through the ribbon: the designer saves the workbook as report SALES V1
-    /// to the application server stand-in, publishes it, and loads it back from the server.
+    /// Save, publish and load through the ribbon: the designer saves the workbook as report SALES V1 (with a
+    /// parameter) to the application server stand-in, publishes it, loads it back from the server and saves it over itself.
     /// </summary>
     public class SaveLoadTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
     {
@@ -33,7 +36,10 @@ namespace Weltador.Tests.Part015Save
             using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
             {
                 // A repeater designed, run, and the designer back to the design before saving.
-                DesignSalesRepeater(ShowWindow(window)).Range["A1"].Value2 = "Sales by region";
+                ReportDesignPane pane = ShowWindow(window);
+                DesignSalesRepeater(pane).Range["A1"].Value2 = "Sales by region";
+                // ... with a parameter on which the amounts are filtered
+                MinimumAmount(ParametersPane(pane));
                 seen = Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
                 seen.AddRange(Answering(Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick));
 
@@ -86,9 +92,25 @@ namespace Weltador.Tests.Part015Save
             Assert.Equal(new object[] { "Sales by region", "=IFSREPITEM(\"REGION.NAME\")", "=IFSREPITEM(\"SALES.AMOUNT\")" }, new[] { design.Range["A1"].Value2, design.Range["A2"].Formula, design.Range["B2"].Formula });
             // It runs as the saved report: the regions with their amounts, the design kept in its hidden sheet.
             Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
-            Assert.Equal(new[] { "North", "12.5", "South", "7" }, Cells((Excel.Worksheet)loaded.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
+            Assert.Equal(new[] { "North", "10", "South", "7" }, Cells((Excel.Worksheet)loaded.Worksheets["Sheet1"], "A2", "B2", "A3", "B3"));
             Assert.Same(design, sheet.ExcelDesignSheet.ContextObject);
             Assert.Equal(new object[] { "Hidden_Sheet1", Excel.XlSheetVisibility.xlSheetVeryHidden, "=IFSREPITEM(\"SALES.AMOUNT\")" }, new object[] { design.Name, design.Visible, design.Range["B2"].Formula });
+
+            // Changed in the designer, the published report is saved over itself, its parameter as published, but not
+            // with another default (a refused save leaves the Save dialog open, and the user closes it).
+            Form dialog = null;
+            Action<Form> saveOver = form =>
+            {
+                SalesReport(form);
+                if (form.Text == "Save Report") dialog = form;
+                else if (form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form).ToString().StartsWith("The parameters")) dialog.BeginInvoke((Action)dialog.Close);
+            };
+            Answering(Ribbon<RibbonToggleButton>("toggleButtonChangeMode").PerformClick);
+            design.Range["A1"].Value2 = "Sales";
+            seen = Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, saveOver);
+            Assert.Equal(new[] { "MessageBoxForm: Version V1 of report SALES is published. Do you want to overwrite it? ", "MessageBoxForm: The report has been saved. " }, seen.Skip(1));
+            BrExecutionContext.ParameterUtil.AllParameters.Single().DefaultValue = "6";
+            Assert.Contains("MessageBoxForm: The parameters of the report do not match those of the published report. ", Answering(Ribbon<RibbonButton>("buttonSave").PerformClick, saveOver));
         }
     }
 }

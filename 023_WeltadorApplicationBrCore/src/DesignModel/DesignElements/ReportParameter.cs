@@ -335,6 +335,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
         /// Equals has a side effect: it stores the message for the first attribute that differs in
         /// ValidationErrorString, and leaves the stored value as it was when the two are equal.
         /// Attributes such as number, template, state, data type and mandatory are not compared.
+        /// A text that is empty on one side and null on the other is the same value.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -367,25 +368,25 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
                     .MSGERRORPARAMTYPE;
                 return false;
             }
-            if (this.parameterName != parameter.parameterName)
+            if ((this.parameterName ?? "") != (parameter.parameterName ?? ""))
             {
                 ValidationErrorString = Translations.Instance
                     .MSGERRORPARAMNAME;
                 return false;
             }
-            if (this.description != parameter.description)
+            if ((this.description ?? "") != (parameter.description ?? ""))
             {
                 ValidationErrorString = Translations.Instance
                     .MSGERRORPARAMDESC;
                 return false;
             }
-            if (this.promptText != parameter.promptText)
+            if ((this.promptText ?? "") != (parameter.promptText ?? ""))
             {
                 ValidationErrorString = Translations.Instance
                     .MSGERRORPARAMPROMPTEXT;
                 return false;
             }
-            if (this.dimensionItemId != parameter.dimensionItemId)
+            if ((this.dimensionItemId ?? "") != (parameter.dimensionItemId ?? ""))
             {
                 // A difference in the dimension item and a difference in the fact item report the
                 // same message.
@@ -393,13 +394,13 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
                     .MSGERRORPARAMPDISPLAYITEM;
                 return false;
             }
-            if (this.factItemId != parameter.factItemId)
+            if ((this.factItemId ?? "") != (parameter.factItemId ?? ""))
             {
                 ValidationErrorString = Translations.Instance
                     .MSGERRORPARAMPDISPLAYITEM;
                 return false;
             }
-            if (this.defaultValue != parameter.defaultValue)
+            if ((this.defaultValue ?? "") != (parameter.defaultValue ?? ""))
             {
                 ValidationErrorString = Translations.Instance
                     .MSGERRORPARAMPDEFAULTVALUE;
@@ -411,7 +412,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
                     .MSGERRORPARAMPDISPLAYORDER;
                 return false;
             }
-            if (this.referTo != parameter.referTo)
+            if ((this.referTo ?? "") != (parameter.referTo ?? ""))
             {
                 ValidationErrorString = Translations.Instance
                     .MSGERRORPARAMPCOPYVALUE;

@@ -196,7 +196,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             if (existingTemplate != null)
             {
                 Dictionary<string, object> criteria = new Dictionary<string, object>() { { "TemplateId", new List<String>() { existingTemplate.TemplateId } } };
-                Type[] includeTypes = new Type[] { typeof(BrClientReportExecutionHandler.XlrTemplate), typeof(BrClientReportExecutionHandler.XlrTemplateFile) };
+                Type[] includeTypes = new Type[] { typeof(BrClientReportExecutionHandler.XlrTemplate), typeof(BrClientReportExecutionHandler.XlrTemplateFile), typeof(BrClientReportExecutionHandler.XlrTemplateParameter) };
 
                 return ServerAccessor.Instance
                     .GetXlrTemplate(criteria, true, includeTypes)
