@@ -121,6 +121,9 @@ namespace Weltador.Stubs.AppServer
                 {
                     var template = Rows(store, "BrClientReportExecutionHandler", "XlrTemplate").FirstOrDefault(r => Equals(r.Get("TemplateId"), p["TemplateId"]));
                     if (template == null) throw new ODataException(404, "No template " + p["TemplateId"] + ".");
+                    // a version published takes the place of the report's one published before (one published version a report)
+                    if (name == "PublishTemplate")
+                        Rows(store, "BrClientReportExecutionHandler", "XlrTemplate").Where(r => Equals(r.Get("ReportDefinitionId"), template.Get("ReportDefinitionId"))).ToList().ForEach(r => r.Values["Published"] = false);
                     template.Values["Published"] = name == "PublishTemplate";
                     return true;
                 }
