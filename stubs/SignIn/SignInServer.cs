@@ -412,7 +412,9 @@ namespace Weltador.Stubs.SignIn
                 var body = new MemoryStream();
                 ctx.Request.InputStream.CopyTo(body);
                 request.ContentLength = body.Length;
-                using (var s = request.GetRequestStream()) body.WriteTo(s);
+                // Mono reads the answer while the body is written: an answer without a body (204) that closes the
+                // connection may cut off the write's end after the server has read it all, so the answer tells.
+                try { using (var s = request.GetRequestStream()) body.WriteTo(s); } catch (IOException) { }
             }
             HttpWebResponse response;
             try { response = (HttpWebResponse)request.GetResponse(); }
