@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Weltador.Application.Docman.FileManagement;
 using Weltador.Stubs.FileTransfer;
 using Xunit;
@@ -53,6 +54,24 @@ namespace Weltador.Tests.Part016
          Assert.Throws<ServerRequestException>(() => transfer.UploadFile(source, "no-such-ticket"));
          Assert.Throws<ServerRequestException>(() => transfer.DownloadFile("a.txt", destination, "no-such-ticket"));
          Assert.Equal("old", File.ReadAllText(destination));
+      }
+
+      [Fact]
+      public void UploadsFromAWindowsThreadEnd()
+      {
+         // An unattended import uploads from its window's thread, which has the window's synchronization context.
+         string source = Path.Combine(dir, "a.txt");
+         File.WriteAllText(source, "x");
+         int sent = 0;
+         var thread = new Thread(() =>
+         {
+            var form = new System.Windows.Forms.Form();
+            form.Load += (s, e) => { for (; sent < 300; sent++) new FileTransfer(server.Url).UploadFile(source, server.IssueTicket()); form.Close(); };
+            System.Windows.Forms.Application.Run(form);
+         });
+         thread.IsBackground = true;
+         thread.Start();
+         Assert.True(thread.Join(60000), "The uploads stopped after " + sent + ".");
       }
    }
 }

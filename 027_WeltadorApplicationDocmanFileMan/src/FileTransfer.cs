@@ -2,6 +2,7 @@ namespace Weltador.Application.Docman.FileManagement
 {
    using Weltador.Elredor.Core;
    using System.IO;
+   using System.Threading;
 
    /// <summary>
    /// The class will help to upload or download file to the remote server
@@ -45,10 +46,21 @@ namespace Weltador.Application.Docman.FileManagement
       public bool UploadFile(string file, string ticket)
       {
          // Upload always sends a multipart POST; the request type passed here is ignored by the
-         // upload path.
-         Response response = this.sendRequest(file, ticket, FileTransferTypes.UPLOAD, RequestTypes.GET);
+         // upload path. It is sent without the calling thread's synchronization context: Mono hands
+         // the chunked body's writes on to that context while the thread waits for them, so an upload
+         // from a window's thread (an unattended import) could wait for ever.
+         SynchronizationContext context = SynchronizationContext.Current;
+         SynchronizationContext.SetSynchronizationContext(null);
+         try
+         {
+            Response response = this.sendRequest(file, ticket, FileTransferTypes.UPLOAD, RequestTypes.GET);
 
-         response.Close();
+            response.Close();
+         }
+         finally
+         {
+            SynchronizationContext.SetSynchronizationContext(context);
+         }
 
          // Always returns true; failures surface as exceptions from sending the request.
          return true;
