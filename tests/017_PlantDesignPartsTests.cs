@@ -237,7 +237,6 @@ namespace Weltador.Tests.Part017
                 newFile.Element("Name").Value = "D-1002.txt";
                 package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1002")).Element("Files").Add(newFile);
                 File.WriteAllText(Path.Combine(Path.GetDirectoryName(exported), "D-1002.txt"), "Impeller detail, sheet 1");
-                package.Save(Path.Combine(System.Windows.Forms.Application.StartupPath, "xml", "J1", "Export.xml"));
             });
             Assert.Equal("Impeller detail, sheet 1", System.Text.Encoding.UTF8.GetString(files.GetFile("D-1002.txt")));
             files.Stop();

@@ -626,7 +626,8 @@ namespace Weltador.Stubs.AppServer
                         key = string.Join(" ", columns.Select(c => c + "=" + ValueOf(r.Block, c)));
                         index = kept.FindIndex(k => columns.All(c => ValueOf(RowBuffer.Entries(k)[0].Block, c) == ValueOf(r.Block, c)));
                     }
-                    List<Tok> replaced = index >= 0 ? RowBuffer.Entries(kept[index])[0].Block : null;
+                    // an import's row that replaces a kept one keeps the values it leaves out and is answered as modified
+                    List<Tok> replaced = import && index >= 0 ? RowBuffer.Entries(kept[index])[0].Block : null;
                     if (index >= 0) kept.RemoveAt(index);
                     if (state == "Remove")
                     {
@@ -635,14 +636,13 @@ namespace Weltador.Stubs.AppServer
                     }
                     List<Tok> copy = r.Owner.GetRange(r.Start, r.End - r.Start).ConvertAll(t => t.Clone());
                     RowBuffer.ClearState(RowBuffer.Entries(copy)[0]);
-                    // the values an import leaves out stay as the replaced row holds them
                     List<Tok> values = RowBuffer.Entries(copy)[0].Block;
-                    if (import && replaced != null)
+                    if (replaced != null)
                         foreach (Entry e in RowBuffer.Entries(replaced).Where(e => RowBuffer.Entries(values).All(a => Column(a.Name) != Column(e.Name))))
                             values.AddRange(replaced.GetRange(e.Start, e.End - e.Start).ConvertAll(t => t.Clone()));
                     kept.Add(copy);
-                    if (import && index >= 0) r.Find(ElredorBuffer.StatusMarker).Text = "Modify";
-                    Write((import && index >= 0 ? "  MODIFY " : "  KEEP ") + intface + " " + (key ?? "(row " + kept.Count + ")"));
+                    if (replaced != null) r.Find(ElredorBuffer.StatusMarker).Text = "Modify";
+                    Write((replaced != null ? "  MODIFY " : "  KEEP ") + intface + " " + (key ?? "(row " + kept.Count + ")"));
                 }
             }
             // A saved or held row goes back as the server now holds it: unchanged (last rows first, so
