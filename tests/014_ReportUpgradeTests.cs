@@ -205,7 +205,10 @@ namespace Weltador.Tests.Part014
                     Assert.True(next.Enabled);
                     last.Checked = false;
                     Assert.False(next.Enabled);
-                    foreach (var box in sources) box.Checked = true;
+                    // Local mode needs no source: choosing it now enables Next; server mode ticks all three again.
+                    ((System.Windows.Forms.RadioButton)controls("rbModeLocal")).Checked = true;
+                    Assert.True(next.Enabled);
+                    ((System.Windows.Forms.RadioButton)controls("rbModeServer")).Checked = true;
                 }
                 ((System.Windows.Forms.TextBox)controls("txtBackupLocation")).Text = dir;
                 Call(wizard, "WizardNext");   // step 2 logs on and lists the server's reports, all checked

@@ -216,6 +216,8 @@ namespace Weltador.Application.BAReportUpgradeUtility
                 chkArchivedInfoSrv.Checked = isServerMode;
                 chkPublishedReports.Checked = isServerMode;
                 chkExpArc.Checked = isServerMode;                
+                // Boxes already at the mode's value raise no CheckedChanged: set Next as their handler does.
+                chkReportSource_CheckedChanged(rb, EventArgs.Empty);
             }
         }
 
