@@ -58,19 +58,22 @@ namespace Weltador.Tests.Part015
             parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "YEAR", PromptText = "Year", ParameterType = ReportParameterType.NumberConstant, DefaultValue = "", Used = true });
             parameters.AllParameters.Add(new ReportParameter(2) { ParameterName = "DAY", PromptText = "Day", ParameterType = ReportParameterType.DateConstant, DefaultValue = "2024-01-31", Used = true });
             parameters.AllParameters.Add(new ReportParameter(3) { ParameterName = "HIDDEN", ParameterType = ReportParameterType.NumberConstant, DefaultValue = "1", Visible = false });
+            parameters.AllParameters.Add(new ReportParameter(4) { ParameterName = "SITE", PromptText = "Site", ParameterType = ReportParameterType.StringConstant, Used = true });
 
             using (var dialog = new ParameterValues())
             {
                 dialog.Show();
                 var grid = Find<DataGridView>(dialog, "dataGridView1");
-                Assert.Equal(new object[] { "Year", "Day" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
+                Assert.Equal(new object[] { "Year", "Day", "Site" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
                 grid.Rows[0].Cells[1].Value = "2024";
+                grid.Rows[2].Cells[1].Value = "North 1";
 
                 Click(Find<Button>(dialog, "buttonOk"));
 
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal("2024", BrExecutionTemplate.Instance.ParamInputs["YEAR"].Value);
                 Assert.Equal("2024-01-31 00:00:00", BrExecutionTemplate.Instance.ParamInputs["DAY"].Value);
+                Assert.Equal("North 1", BrExecutionTemplate.Instance.ParamInputs["SITE"].Value);
                 Assert.Equal("2024", dialog.ParamInputs[0].Value);
             }
         }

@@ -493,8 +493,8 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         }
       }
 
-      // Boolean literals are accepted without any check.
-      if (param.ParameterType == ReportParameterType.Boolean)
+      // Boolean literals, and a String constant's text as it is, are accepted without any check.
+      if (param.ParameterType == ReportParameterType.Boolean || param.ParameterType == ReportParameterType.StringConstant)
       {
         return true;
       }
@@ -531,7 +531,8 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       else
       {
         // Alias dimensions fall back to GetActualDimensionItem. Text items accept any value, while
-        // other item types, or a missing item, are rejected.
+        // other item types, a missing item, or a type that names none (a function) are rejected; a
+        // String constant names none either, and its text was taken above.
         MetaDataItem item = null;
 
         // Look through the parameter OBJ properties
