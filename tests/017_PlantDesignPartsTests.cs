@@ -149,6 +149,8 @@ namespace Weltador.Tests.Part017
             // a new document takes its sheet and revision from the package (the Import tab's choice), and its number: the class's number generator is not ADVANCED
             new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentIssue", "CreatingDocTitleorSheet", "IntegrationPackage");
             program.server.SetActivityAnswer("DocumentOperationsManagement", "GetDocClassDefault", new Dictionary<string, object> { { "__RESULT", "BASIC" } });
+            program.server.SetKeys("DocumentIssueManagement", "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV");
+            program.server.SetKeys("DocumentFileManagement", "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV", "FILE_NAME");
             Weltador.Application.DocumentManagement.ServerInterface documents = new Weltador.Application.DocumentManagement.ServerInterface(new ElredorActivityContext(connection, ""));
             foreach (string number in new[] { "D-1000", "D-1001" })
             {
@@ -188,23 +190,23 @@ namespace Weltador.Tests.Part017
             reference.FileNo.SetValue(1);
             reference.FileName.SetValue("D-1000.txt");
             documents.DocumentFileManagement.SaveDocumentFileReference(ref reference);
-            // the structure and the pump's connection, selected by the issues and pumps the export holds, in either order
-            foreach (string[] pair in new[] { new[] { "0", "1" }, new[] { "1", "0" } })
+            // the structure and the connections, selected by the issues (D-1002 too, after the new document) and pumps the export holds, in each order
+            foreach (string order in new[] { "01", "10", "012", "021", "102", "120", "201", "210" })
             {
-                program.server.SetPlsqlRows("SELECT * FROM DOC_STRUCTURE WHERE ((DOC_NO = 'D-100" + pair[0] + "' AND DOC_REV = 'A1') OR (DOC_NO = 'D-100" + pair[1] + "' AND DOC_REV = 'A1'))",
+                program.server.SetPlsqlRows("SELECT * FROM DOC_STRUCTURE WHERE (" + string.Join(" OR ", order.Select(n => "(DOC_NO = 'D-100" + n + "' AND DOC_REV = 'A1')")) + ")",
                     new Dictionary<string, object> { { "DOC_CLASS", "DWG" }, { "DOC_NO", "D-1000" }, { "DOC_SHEET", "1" }, { "DOC_REV", "A1" },
                         { "SUB_DOC_CLASS", "DWG" }, { "SUB_DOC_NO", "D-1001" }, { "SUB_DOC_SHEET", "1" }, { "SUB_DOC_REV", "A1" }, { "RELATIVE_PATH", "impeller" } });
-                program.server.SetPlsqlRows("SELECT * FROM DOC_REFERENCE_OBJECT WHERE LU_NAME like 'Plant%' AND LU_NAME != 'PlantArticle' AND KEY_REF like '%^PLT_SQ=1^%'"
-                    + " AND (KEY_REF = 'KEYA=PUMP-0" + (1 + int.Parse(pair[0])) + "^' OR KEY_REF = 'KEYA=PUMP-0" + (1 + int.Parse(pair[1])) + "^' OR (DOC_CLASS, DOC_NO, DOC_SHEET, DOC_REV) IN"
-                    + " (SELECT doc_class, doc_no, doc_sheet, doc_rev FROM doc_issue WHERE (doc_class, doc_no, doc_sheet, rev_no) IN (select doc_class, doc_no, doc_sheet, latest_rev from"
-                    + " (select t.doc_class, t.doc_no, t.doc_sheet, Max(t.rev_no) as latest_rev from doc_issue t group by t.doc_class, t.doc_no, t.doc_sheet))))",
-                    new Dictionary<string, object> { { "DOC_CLASS", "DWG" }, { "DOC_NO", "D-1000" }, { "DOC_SHEET", "1" }, { "DOC_REV", "A1" }, { "LU_NAME", "PlantObject" },
-                        { "KEY_REF", "KEYA=PUMP-01^" }, { "KEY_VALUE", "1^101^1^" }, { "CATEGORY", "Design" }, { "COPY_FLAG", "Ok" }, { "KEEP_LAST_DOC_REV", "Fixed" },
-                        { "SURVEY_LOCKED_FLAG", "Unlocked" }, { "DOC_OBJECT_DESC", "Pump 1" } });
+                if (order.Length == 2)
+                    program.server.SetPlsqlRows("SELECT * FROM DOC_REFERENCE_OBJECT WHERE LU_NAME like 'Plant%' AND LU_NAME != 'PlantArticle' AND KEY_REF like '%^PLT_SQ=1^%'"
+                        + " AND (KEY_REF = 'KEYA=PUMP-0" + (1 + order[0] - '0') + "^' OR KEY_REF = 'KEYA=PUMP-0" + (1 + order[1] - '0') + "^' OR (DOC_CLASS, DOC_NO, DOC_SHEET, DOC_REV) IN"
+                        + " (SELECT doc_class, doc_no, doc_sheet, doc_rev FROM doc_issue WHERE (doc_class, doc_no, doc_sheet, rev_no) IN (select doc_class, doc_no, doc_sheet, latest_rev from"
+                        + " (select t.doc_class, t.doc_no, t.doc_sheet, Max(t.rev_no) as latest_rev from doc_issue t group by t.doc_class, t.doc_no, t.doc_sheet))))",
+                        new Dictionary<string, object> { { "DOC_CLASS", "DWG" }, { "DOC_NO", "D-1000" }, { "DOC_SHEET", "1" }, { "DOC_REV", "A1" }, { "LU_NAME", "PlantObject" },
+                            { "KEY_REF", "KEYA=PUMP-01^" }, { "KEY_VALUE", "1^101^1^" }, { "CATEGORY", "Design" }, { "COPY_FLAG", "Ok" }, { "KEEP_LAST_DOC_REV", "Fixed" },
+                            { "SURVEY_LOCKED_FLAG", "Unlocked" }, { "DOC_OBJECT_DESC", "Pump 1" } });
                 foreach (string[] parts in new[] { new[] { "1", "2" }, new[] { "2", "1" } })
                     program.server.SetPlsqlRows("SELECT * FROM DOC_REFERENCE_OBJECT WHERE LU_NAME = 'PlantArticle' AND KEY_REF like '%^ARTSTD_SQ=7^%' AND (KEY_REF = 'KEYA=DP-" + parts[0] + "00^'"
-                        + " OR KEY_REF = 'KEYA=DP-" + parts[1] + "00^' OR (DOC_CLASS = 'DWG' AND DOC_NO = 'D-100" + pair[0] + "' AND DOC_REV = 'A1' AND DOC_SHEET = '1')"
-                        + " OR (DOC_CLASS = 'DWG' AND DOC_NO = 'D-100" + pair[1] + "' AND DOC_REV = 'A1' AND DOC_SHEET = '1'))",
+                        + " OR KEY_REF = 'KEYA=DP-" + parts[1] + "00^'" + string.Concat(order.Select(n => " OR (DOC_CLASS = 'DWG' AND DOC_NO = 'D-100" + n + "' AND DOC_REV = 'A1' AND DOC_SHEET = '1')")) + ")",
                         new Dictionary<string, object> { { "DOC_CLASS", "DWG" }, { "DOC_NO", "D-1001" }, { "DOC_SHEET", "1" }, { "DOC_REV", "A1" }, { "LU_NAME", "PlantArticle" },
                             { "KEY_REF", "KEYA=DP-100^" }, { "KEY_VALUE", "201^1^" }, { "CATEGORY", "Design" }, { "COPY_FLAG", "Ok" }, { "KEEP_LAST_DOC_REV", "Fixed" },
                             { "SURVEY_LOCKED_FLAG", "Unlocked" }, { "DOC_OBJECT_DESC", "Impeller" } });
@@ -239,7 +241,6 @@ namespace Weltador.Tests.Part017
                 File.WriteAllText(Path.Combine(Path.GetDirectoryName(exported), "D-1002.txt"), "Impeller detail, sheet 1");
             });
             Assert.Equal("Impeller detail, sheet 1", System.Text.Encoding.UTF8.GetString(files.GetFile("D-1002.txt")));
-            files.Stop();
             Assert.Equal("Pump assembly, sheet 1, revised", System.Text.Encoding.UTF8.GetString(files.GetFile("D-1000.txt")));
             Assert.Contains("INVOKE alice DocumentFileManagement.PutFile", program.server.Log);
             Assert.Contains("'Document title' - 2 ", report);
@@ -247,6 +248,25 @@ namespace Weltador.Tests.Part017
             Assert.Contains("'Document structure' - 1 ", report);
             Assert.Contains("'Document object connection' - 1 ", report);
             Assert.Contains("'Document design part connection' - 1 ", report);
+
+            // the next export (without plant and pumps: the import kept the pumps anew without a key, see the README's stand-ins) holds
+            // each issue once with its revision number (the new one's too) and each file once, and goes through again
+            foreach (string process in new[] { "EXPORT", "IMPORT" })
+                foreach (string branch in new[] { "Plant", "DesignObject", "DocumentObjectConn", "DesignObjectDocConn" })
+                    new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", process, branch, "CHECKED", "False");
+            new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "PLANT", "PLANT_NAME", "");
+            report = configuration.ExportAnalyseImport(package =>
+            {
+                Assert.Equal(new[] { "D-1000:1", "D-1001:1", "D-1002:1" }, package.Elements("DocumentIssue").Select(i => i.Element("Number").Value + ":" + (string)i.Element("RevisionSequence")).OrderBy(n => n));
+                Assert.Equal(new[] { "D-1000.txt", "D-1002.txt" }, package.Descendants("DocumentFile").Select(f => f.Element("Name").Value).OrderBy(n => n));
+                Assert.Equal("1", (string)package.Descendants("DocumentFile").Single(f => (string)f.Element("Name") == "D-1000.txt").Element("FileNumber"));
+                Assert.Single(package.Elements("DocumentStructure"));
+                Assert.Single(package.Elements("DocumentDesignPartConnection"));
+            });
+            files.Stop();
+            Assert.Contains("'Document issue' - 3 rows, 0 errors", report);
+            Assert.DoesNotContain("New Document issue", report);
+            Assert.DoesNotContain("New Document title", report);
         }
     }
 }

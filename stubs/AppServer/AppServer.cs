@@ -31,19 +31,21 @@
 // SetUserPropertyValue keeps a property of a user (Identifier, Name, Value) and GetUserPropertyValue
 // (ElredorUser, Name) gives it back in __RESULT (empty when none was set); AiimJobManagement.
 // GetJobDescription (JobId) gives the DESCRIPTION of the job row kept for that interface; DocumentOperationsManagement.
-// CreateNewDocument keeps the new document's title and first issue (Preliminary) for DocumentTitleManagement and
+// CreateNewDocument keeps the new document's title and first issue (Preliminary, revision number 1, sheet 1 of 1) for DocumentTitleManagement and
 // DocumentIssueManagement, as their saves keep them, with the values of the call; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*)
-// and answered without their state. An Import* call keeps the rows of its arrays, not its parameters row: a row
+// and answered without their state; one with the key of a kept row (its interface's key columns set up) replaces
+// that row, the columns it leaves out keeping their values. An Import* call keeps the rows of its arrays, not its parameters row: a row
 // that a kept row already holds (each non-empty value it sends equal, each row of its arrays held by one of the kept
 // row's) is answered unchanged and not kept again, a row with the key of a kept row (its interface's key columns set
 // up) replaces that row, nested rows included (the columns it leaves out keep their values), and is answered as
 // modified, a row kept anew is answered with its state (as added). A query (a request row with a RESULT array or a CONDITION) gets the rows kept
 // for its interface in RESULT, those that hold the values the condition row carries (in its attributes or
-// as =, /= and like tests of its condition tree, % any text, _ one character); a row sent without a state but with an OBJID gets the kept row.
+// as =, /= and like tests of its condition tree, % any text, _ one character); a row sent without a state but with an OBJID gets the kept row,
+// and so does a Get* call's row with nothing set up for its operation and a value in each of its interface's key columns.
 // Values set up with SetActivityAnswer are put into the reply of that operation (a text value the row
 // does not hold, such as __RESULT, typed as the row's binds ask: Alpha if they are Alpha, else Text; AnonymousAccess
 // operations without such values are refused as not offered); a table body (rows at top level, as
@@ -121,7 +123,7 @@ namespace Weltador.Stubs.AppServer
             lock (sync) plsqlRows[Normalize(statement)] = rows.Select(r => r.ToList()).ToList();
         }
 
-        /// <summary>The key columns of an interface's rows: an Import call's row with the key of a kept row replaces it.</summary>
+        /// <summary>The key columns of an interface's rows: a saved or imported row with the key of a kept row replaces it.</summary>
         public void SetKeys(string intface, params string[] columns)
         {
             lock (sync) keyColumns[intface] = columns;
@@ -437,7 +439,9 @@ namespace Weltador.Stubs.AppServer
                     if (RowBuffer.Attr(attrs, "RESULT") != null || RowBuffer.Attr(attrs, "CONDITION") != null)
                         Query(intface, attrs);
                     else if (StateOf(row) == null && KeyOf(row) != null && KeyOf(row).StartsWith("OBJID="))
-                        Fetch(intface, row);
+                        Fetch(intface, row, false);
+                    else if (values == null && (operation ?? "").StartsWith("Get"))
+                        Fetch(intface, row, true);
                     else if (!System.Text.RegularExpressions.Regex.IsMatch(operation ?? "", "^(Get|Query|List|Populate|Prepare|Check)"))
                         Keep(intface, row, (operation ?? "").StartsWith("Import"));
                 }
@@ -594,8 +598,8 @@ namespace Weltador.Stubs.AppServer
         }
 
         /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state; the kept ones are answered
-        /// without it. An Import call keeps only its arrays' rows: one that a kept row holds is answered unchanged, one with the key
-        /// of a kept row (SetKeys) replaces it (the columns it leaves out kept) and is answered as modified, one kept anew keeps its state.</summary>
+        /// without it; one with the key of a kept row (SetKeys) replaces it (the columns it leaves out kept). An Import call keeps only its
+        /// arrays' rows: one that a kept row holds is answered unchanged, one that replaces a kept row as modified, one kept anew keeps its state.</summary>
         private void Keep(string intface, Entry row, bool import)
         {
             List<Entry> rows = import ? new List<Entry>() : new List<Entry> { row };
@@ -620,14 +624,14 @@ namespace Weltador.Stubs.AppServer
                         continue;
                     }
                     int index = key == null ? -1 : kept.FindIndex(k => KeyOf(RowBuffer.Entries(k)[0]) == key);
-                    string[] columns;
-                    if (index < 0 && import && keyColumns.TryGetValue(intface, out columns))
+                    string[] columns = null;
+                    if (index < 0 && keyColumns.TryGetValue(intface, out columns))
                     {
                         key = string.Join(" ", columns.Select(c => c + "=" + ValueOf(r.Block, c)));
                         index = kept.FindIndex(k => columns.All(c => ValueOf(RowBuffer.Entries(k)[0].Block, c) == ValueOf(r.Block, c)));
                     }
-                    // an import's row that replaces a kept one keeps the values it leaves out and is answered as modified
-                    List<Tok> replaced = import && index >= 0 ? RowBuffer.Entries(kept[index])[0].Block : null;
+                    // an import's row, or one with a kept row's key, that replaces a kept one keeps the values it leaves out and is answered as modified
+                    List<Tok> replaced = (import || columns != null) && index >= 0 ? RowBuffer.Entries(kept[index])[0].Block : null;
                     if (index >= 0) kept.RemoveAt(index);
                     if (state == "Remove")
                     {
@@ -652,7 +656,7 @@ namespace Weltador.Stubs.AppServer
                     RowBuffer.ClearState(r);
         }
 
-        /// <summary>A new document: its title and its first issue (sheet, revision; Preliminary, the state an issue starts in),
+        /// <summary>A new document: its title and its first issue (sheet, revision; revision number 1, sheet 1 of 1 and Preliminary, as an issue starts),
         /// kept as a save of each keeps them (as client rows, with a row identity), with the values the call carries.</summary>
         private void CreateNewDocument(List<Tok> attrs)
         {
@@ -663,7 +667,8 @@ namespace Weltador.Stubs.AppServer
                 foreach (string name in kept.Skip(1))
                     SetValue(values, name, RowBuffer.Value(attrs, name));
                 if (kept[0] == "DocumentIssue")
-                    SetValue(values, "OBJSTATE", "Preliminary");
+                    foreach (KeyValuePair<string, object> v in new Dictionary<string, object> { { "REV_NO", 1 }, { "SHEET_ORDER", 1 }, { "NUMBER_OF_SHEETS", 1 }, { "OBJSTATE", "Preliminary" } })
+                        SetValue(values, v.Key, v.Value);
                 List<Tok> row = new List<Tok> { new Tok { Delim = ElredorBuffer.NameMarker, Text = "DATA" },
                     new Tok { Delim = ElredorBuffer.TypeMarker, Text = "DocumentManagementGroup." + kept[0] },
                     new Tok { Delim = ElredorBuffer.StatusMarker, Text = "Create" }, new Tok { Delim = ElredorBuffer.RowIdentityMarker, Text = Guid.NewGuid().ToString() },
@@ -695,14 +700,21 @@ namespace Weltador.Stubs.AppServer
             return name.Replace("_", "").ToUpperInvariant();
         }
 
-        /// <summary>A row sent without a state but with an OBJID gets the attributes of the row kept under that key.</summary>
-        private void Fetch(string intface, Entry row)
+        /// <summary>A row sent without a state but with an OBJID gets the attributes of the row kept under that key; by key, a row
+        /// with a value in each key column of its interface (SetKeys) those of the kept row with these values.</summary>
+        private void Fetch(string intface, Entry row, bool byKey)
         {
             string key = KeyOf(row);
             lock (sync)
             {
+                string[] columns = null;
+                if (byKey && (!keyColumns.TryGetValue(intface, out columns) || columns.Any(c => string.IsNullOrEmpty(ValueOf(row.Block, c)))))
+                    return;
+                if (byKey)
+                    key = string.Join(" ", columns.Select(c => c + "=" + ValueOf(row.Block, c)));
                 List<List<Tok>> kept;
-                List<Tok> found = savedRows.TryGetValue(intface, out kept) ? kept.Find(k => KeyOf(RowBuffer.Entries(k)[0]) == key) : null;
+                List<Tok> found = savedRows.TryGetValue(intface, out kept) ? kept.Find(k => byKey
+                    ? columns.All(c => ValueOf(RowBuffer.Entries(k)[0].Block, c) == ValueOf(row.Block, c)) : KeyOf(RowBuffer.Entries(k)[0]) == key) : null;
                 Write("  FETCH " + intface + " " + key + (found == null ? " (none)" : ""));
                 if (found == null)
                     return;
