@@ -144,8 +144,6 @@ namespace Weltador.Tests.Part017
             SetUp("Documents", "DocumentTitle", "DocumentIssue", "DocumentFile", "DocumentStructure", "DocumentObjectConn", "DesignObjectDocConn", "DocDesignPartConn", "DesignPartDocConn");
             ElredorConnection connection = new ElredorConnection(program.server.Url, "alice", "secret");
             connection.CatchExceptions = false;
-            // the stand-in answers an import's structure rows as sent, without the document keys a server fills in
-            new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentStructure", "CHECKED", "False");
             // a new document takes its sheet and revision from the package (the Import tab's choice), and its number: the class's number generator is not ADVANCED
             new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentIssue", "CreatingDocTitleorSheet", "IntegrationPackage");
             program.server.SetActivityAnswer("DocumentOperationsManagement", "GetDocClassDefault", new Dictionary<string, object> { { "__RESULT", "BASIC" } });

@@ -32,7 +32,9 @@
 // (ElredorUser, Name) gives it back in __RESULT (empty when none was set); AiimJobManagement.
 // GetJobDescription (JobId) gives the DESCRIPTION of the job row kept for that interface; DocumentOperationsManagement.
 // CreateNewDocument keeps the new document's title and first issue (Preliminary, revision number 1, sheet 1 of 1) for DocumentTitleManagement and
-// DocumentIssueManagement, as their saves keep them, with the values of the call; AccessPlsql.Invoke
+// DocumentIssueManagement, as their saves keep them, with the values of the call; DocumentStructureManagement.
+// ImportDocStructures gives each structure row the keys of the issues at its position in SuperDocIssues (DOC_*) and
+// SubDocIssues (SUB_DOC_*) before it keeps them as any Import call; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
@@ -413,6 +415,11 @@ namespace Weltador.Stubs.AppServer
                 }
                 else if (intface == "DocumentOperationsManagement" && operation == "CreateNewDocument")
                     CreateNewDocument(attrs);
+                else if (intface == "DocumentStructureManagement" && operation == "ImportDocStructures")
+                {
+                    StructureKeys(attrs);
+                    Keep(intface, row, true);
+                }
                 else if (intface == "AiimJobUtilityManagement" && operation == "GetElredorSessionUser")
                     RowBuffer.Set(attrs, "__RESULT", TextType(attrs), user, null);
                 else if (intface == "AiimJobUtilityManagement" && operation == "SetUserPropertyValue")
@@ -675,6 +682,20 @@ namespace Weltador.Stubs.AppServer
                     new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = values } };
                 Keep(kept[0] + "Management", RowBuffer.Entries(row)[0], false);
             }
+        }
+
+        /// <summary>Document structures to import get the keys of their issues, as a server fills them in: each row those of the
+        /// super issue (DOC_*) and of the sub issue (SUB_DOC_*) at its position in the call's SuperDocIssues and SubDocIssues.</summary>
+        private static void StructureKeys(List<Tok> attrs)
+        {
+            Func<string, List<Entry>> rows = name => RowBuffer.Entries(RowBuffer.Entries(attrs).First(e => Column(e.Name) == name).Block).Where(r => r.Block != null).ToList();
+            List<Entry> structures = rows("DOCSTRUCTURES"), subs = rows("SUBDOCISSUES"), supers = rows("SUPERDOCISSUES");
+            for (int i = 0; i < structures.Count && i < subs.Count && i < supers.Count; i++)
+                foreach (string key in new[] { "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV" })
+                {
+                    SetValue(structures[i].Block, key, ValueOf(supers[i].Block, key));
+                    SetValue(structures[i].Block, "SUB_" + key, ValueOf(subs[i].Block, key));
+                }
         }
 
         /// <summary>Whether a kept row holds each non-empty value the sent row carries, and each row of its arrays
