@@ -256,8 +256,7 @@ namespace Weltador.Tests.Part017
             report = configuration.ExportAnalyseImport(package =>
             {
                 Assert.Equal(new[] { "D-1000:1", "D-1001:1", "D-1002:1" }, package.Elements("DocumentIssue").Select(i => i.Element("Number").Value + ":" + (string)i.Element("RevisionSequence")).OrderBy(n => n));
-                Assert.Equal(new[] { "D-1000.txt", "D-1002.txt" }, package.Descendants("DocumentFile").Select(f => f.Element("Name").Value).OrderBy(n => n));
-                Assert.Equal("1", (string)package.Descendants("DocumentFile").Single(f => (string)f.Element("Name") == "D-1000.txt").Element("FileNumber"));
+                Assert.Equal(new[] { "D-1000.txt:1", "D-1002.txt:1" }, package.Descendants("DocumentFile").Select(f => f.Element("Name").Value + ":" + (string)f.Element("FileNumber")).OrderBy(n => n));
                 Assert.Single(package.Elements("DocumentStructure"));
                 Assert.Single(package.Elements("DocumentDesignPartConnection"));
             });

@@ -34,7 +34,8 @@
 // CreateNewDocument keeps the new document's title and first issue (Preliminary, revision number 1, sheet 1 of 1) for DocumentTitleManagement and
 // DocumentIssueManagement, as their saves keep them, with the values of the call; DocumentStructureManagement.
 // ImportDocStructures gives each structure row the keys of the issues at its position in SuperDocIssues (DOC_*) and
-// SubDocIssues (SUB_DOC_*) before it keeps them as any Import call; AccessPlsql.Invoke
+// SubDocIssues (SUB_DOC_*) before it keeps them as any Import call (not the issues); DocumentFileManagement.PutFile
+// keeps the file's row, a new file of an issue with the issue's next FILE_NO; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
@@ -420,6 +421,11 @@ namespace Weltador.Stubs.AppServer
                     StructureKeys(attrs);
                     Keep(intface, row, true);
                 }
+                else if (intface == "DocumentFileManagement" && operation == "PutFile")
+                {
+                    FileNumber(attrs);
+                    Keep(intface, row, false);
+                }
                 else if (intface == "AiimJobUtilityManagement" && operation == "GetElredorSessionUser")
                     RowBuffer.Set(attrs, "__RESULT", TextType(attrs), user, null);
                 else if (intface == "AiimJobUtilityManagement" && operation == "SetUserPropertyValue")
@@ -696,6 +702,24 @@ namespace Weltador.Stubs.AppServer
                     SetValue(structures[i].Block, key, ValueOf(supers[i].Block, key));
                     SetValue(structures[i].Block, "SUB_" + key, ValueOf(subs[i].Block, key));
                 }
+            // the issues name the structures' documents: they are not saved by the call
+            foreach (Entry issue in subs.Concat(supers).Reverse())
+                RowBuffer.ClearState(issue);
+        }
+
+        /// <summary>A file checked in on an issue (PutFile) that holds no file of its name gets the issue's next file number,
+        /// as a server numbers an issue's files; a file of that name keeps its number.</summary>
+        private void FileNumber(List<Tok> attrs)
+        {
+            string[] issue = { "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV" };
+            lock (sync)
+            {
+                List<List<Tok>> kept;
+                List<List<Tok>> files = (savedRows.TryGetValue("DocumentFileManagement", out kept) ? kept : new List<List<Tok>>())
+                    .Select(k => RowBuffer.Entries(k)[0].Block).Where(k => issue.All(c => ValueOf(k, c) == ValueOf(attrs, c))).ToList();
+                if (!files.Any(k => ValueOf(k, "FILE_NAME") == ValueOf(attrs, "FILE_NAME")))
+                    SetValue(attrs, "FILE_NO", files.Select(k => decimal.Parse(ValueOf(k, "FILE_NO") ?? "0", CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1);
+            }
         }
 
         /// <summary>Whether a kept row holds each non-empty value the sent row carries, and each row of its arrays
