@@ -641,7 +641,7 @@ namespace Weltador.Stubs.AppServer
                     if (index < 0 && keyColumns.TryGetValue(intface, out columns))
                     {
                         key = string.Join(" ", columns.Select(c => c + "=" + ValueOf(r.Block, c)));
-                        index = kept.FindIndex(k => columns.All(c => ValueOf(RowBuffer.Entries(k)[0].Block, c) == ValueOf(r.Block, c)));
+                        index = kept.FindIndex(k => SameValues(RowBuffer.Entries(k)[0].Block, r.Block, columns));
                     }
                     // an import's row, or one with a kept row's key, that replaces a kept one keeps the values it leaves out and is answered as modified
                     List<Tok> replaced = (import || columns != null) && index >= 0 ? RowBuffer.Entries(kept[index])[0].Block : null;
@@ -690,6 +690,9 @@ namespace Weltador.Stubs.AppServer
             }
         }
 
+        /// <summary>The columns that name a document issue.</summary>
+        private static readonly string[] IssueKey = { "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV" };
+
         /// <summary>Document structures to import get the keys of their issues, as a server fills them in: each row those of the
         /// super issue (DOC_*) and of the sub issue (SUB_DOC_*) at its position in the call's SuperDocIssues and SubDocIssues.</summary>
         private static void StructureKeys(List<Tok> attrs)
@@ -697,7 +700,7 @@ namespace Weltador.Stubs.AppServer
             Func<string, List<Entry>> rows = name => RowBuffer.Entries(RowBuffer.Entries(attrs).First(e => Column(e.Name) == name).Block).Where(r => r.Block != null).ToList();
             List<Entry> structures = rows("DOCSTRUCTURES"), subs = rows("SUBDOCISSUES"), supers = rows("SUPERDOCISSUES");
             for (int i = 0; i < structures.Count && i < subs.Count && i < supers.Count; i++)
-                foreach (string key in new[] { "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV" })
+                foreach (string key in IssueKey)
                 {
                     SetValue(structures[i].Block, key, ValueOf(supers[i].Block, key));
                     SetValue(structures[i].Block, "SUB_" + key, ValueOf(subs[i].Block, key));
@@ -711,12 +714,11 @@ namespace Weltador.Stubs.AppServer
         /// as a server numbers an issue's files; a file of that name keeps its number.</summary>
         private void FileNumber(List<Tok> attrs)
         {
-            string[] issue = { "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV" };
             lock (sync)
             {
                 List<List<Tok>> kept;
                 List<List<Tok>> files = (savedRows.TryGetValue("DocumentFileManagement", out kept) ? kept : new List<List<Tok>>())
-                    .Select(k => RowBuffer.Entries(k)[0].Block).Where(k => issue.All(c => ValueOf(k, c) == ValueOf(attrs, c))).ToList();
+                    .Select(k => RowBuffer.Entries(k)[0].Block).Where(k => SameValues(k, attrs, IssueKey)).ToList();
                 if (!files.Any(k => ValueOf(k, "FILE_NAME") == ValueOf(attrs, "FILE_NAME")))
                     SetValue(attrs, "FILE_NO", files.Select(k => decimal.Parse(ValueOf(k, "FILE_NO") ?? "0", CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1);
             }
@@ -730,6 +732,12 @@ namespace Weltador.Stubs.AppServer
                 ? RowBuffer.Entries(e.Block).All(s => s.Block == null
                     || RowBuffer.Entries(RowBuffer.Attr(kept, e.Name)?.Block).Any(k => k.Block != null && Holds(k.Block, s.Block)))
                 : string.IsNullOrEmpty(RowBuffer.Value(sent, e.Name)) || ValueOf(kept, e.Name) == RowBuffer.Value(sent, e.Name));
+        }
+
+        /// <summary>Whether two rows hold the same value in each of the columns.</summary>
+        private static bool SameValues(List<Tok> a, List<Tok> b, IEnumerable<string> columns)
+        {
+            return columns.All(c => ValueOf(a, c) == ValueOf(b, c));
         }
 
         /// <summary>A row's value of a column, names compared as the client's columns compare them, without case and
@@ -759,7 +767,7 @@ namespace Weltador.Stubs.AppServer
                     key = string.Join(" ", columns.Select(c => c + "=" + ValueOf(row.Block, c)));
                 List<List<Tok>> kept;
                 List<Tok> found = savedRows.TryGetValue(intface, out kept) ? kept.Find(k => byKey
-                    ? columns.All(c => ValueOf(RowBuffer.Entries(k)[0].Block, c) == ValueOf(row.Block, c)) : KeyOf(RowBuffer.Entries(k)[0]) == key) : null;
+                    ? SameValues(RowBuffer.Entries(k)[0].Block, row.Block, columns) : KeyOf(RowBuffer.Entries(k)[0]) == key) : null;
                 Write("  FETCH " + intface + " " + key + (found == null ? " (none)" : ""));
                 if (found == null)
                     return;
