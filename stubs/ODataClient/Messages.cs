@@ -92,7 +92,9 @@ namespace Microsoft.OData.Client
             {
                 byte[] bytes = body.ToArray();
                 request.ContentLength = bytes.Length;
-                using (var s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+                // Mono reads the answer while the body is written: an answer that closes the connection may cut off the
+                // write's end after the server has read it all, so the answer tells.
+                try { using (var s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length); } catch (IOException) { }
             }
             else if (request.Method != "GET" && request.Method != "DELETE")
             {
