@@ -103,7 +103,8 @@ namespace Microsoft.Web.WebView2.WinForms
                         var bytes = Encoding.UTF8.GetBytes(formBody);
                         request.ContentType = "application/x-www-form-urlencoded";
                         request.ContentLength = bytes.Length;
-                        using (var s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+                        // As the sign-in stand-in's Forward: an answer that closes the connection may cut off the write's end.
+                        try { using (var s = request.GetRequestStream()) s.Write(bytes, 0, bytes.Length); } catch (IOException) { }
                     }
                     try { response = (HttpWebResponse)request.GetResponse(); }
                     catch (WebException ex) when (ex.Response is HttpWebResponse) { response = (HttpWebResponse)ex.Response; }
