@@ -254,14 +254,20 @@ namespace Weltador.Tests.Part006
             using (Form form = new Form())
             {
                 ElredorIndexList list = PartList(form);
-                list.DataSource = new ElredorStandaloneBindingList(Parts("P-1/A", "P-2/B", "P-3/B"));
+                ElredorIndexListColumn groupColumn = new ElredorIndexListColumn();
+                groupColumn.Cells.Add(new ElredorIndexListCell("Group", "GROUP_ID"));
+                list.Columns.Add(groupColumn);
+                list.DataSource = new ElredorStandaloneBindingList(Parts("P-1/A", "P-2/B", "P-3/P"));
                 form.Show();
                 Pump(100);
 
                 int marked = -1;
                 string question = null, notFound = null;
+                List<int> hits = new List<int>();
                 Part018.TimeClockTests.WhenShown("FindDialog", dialog =>
                 {
+                    FindDialog find = (FindDialog)dialog;
+                    find.SearchSuccess += delegate { hits.Add(find.FoundIndex); };
                     Field<Control>(dialog, "tbxFindText").Text = "P-2";
                     Button findNext = Field<Button>(dialog, "btnFindNext");
                     findNext.PerformClick();
@@ -273,13 +279,17 @@ namespace Weltador.Tests.Part006
                         marked = Enumerable.Range(0, shot.Width * shot.Height).Count(i => shot.GetPixel(i % shot.Width, i / shot.Width).ToArgb() == highlight);
                     }
                     // no more hits after it; the next press asks whether to search from the top
-                    findNext.PerformClick();
                     Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", box =>
                     {
                         question = string.Join(" ", AllControls(box).Select(c => c.Text));
                         AllControls(box).OfType<Button>().First(b => b.Text == "No").PerformClick();
                     });
                     findNext.PerformClick();
+                    // every hit is marked before the question, the last row's Group too; Yes starts at the top
+                    Field<Control>(dialog, "tbxFindText").Text = "P";
+                    Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", box => AllControls(box).OfType<Button>().First(b => b.Text == "Yes").PerformClick());
+                    for (int press = 0; press < 5; press++)
+                        findNext.PerformClick();
                     // a new text that is not in the list is reported at once
                     Field<Control>(dialog, "tbxFindText").Text = "P-9";
                     Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", box =>
@@ -294,6 +304,7 @@ namespace Weltador.Tests.Part006
 
                 Assert.True(marked > 0, "the text found is not marked");
                 Assert.Contains("Cannot find P-2", question);
+                Assert.Equal(new[] { 1, 0, 1, 2, 2, 0 }, hits);
                 Assert.Contains("Search is over", notFound);
                 form.Close();
             }

@@ -26,7 +26,6 @@ namespace Weltador.Elredor.Windows.Forms
 		private ElredorButton btnFindNext;
 		private bool searchPositive;
         public event System.EventHandler SearchSuccess;
-		private int prevScannedItem =-1; 
 		private string searchText ="";
 		private string searchTextUnchanged ="";
 
@@ -140,22 +139,7 @@ namespace Weltador.Elredor.Windows.Forms
 				if(owner != null)
 					owner.ClearSearchResults();			
 				this.prevTextFoundItem = this.prevTextFoundCell = 0;
-				prevScannedItem=-1;
 				searchPositive = false;
-			}
-
-			else if (prevScannedItem == items.Length-1)
-			{				
-				if (ElredorMessageBox.Show(string.Format(Weltador.Elredor.Windows.Forms.CommonControls.Properties.Resources.FindTextSearchComplete, searchText), 
-						System.Windows.Forms.MessageBoxButtons.YesNo, 
-                        System.Windows.Forms.MessageBoxIcon.Question, 
-                        System.Windows.Forms.MessageBoxDefaultButton.Button2, null) == System.Windows.Forms.DialogResult.No)
-					return;				
-				
-				if(owner != null)
-					owner.ClearSearchResults();			
-				this.prevTextFoundItem = this.prevTextFoundCell = 0;
-				prevScannedItem=-1;
 			}
 			
 		
@@ -171,7 +155,6 @@ namespace Weltador.Elredor.Windows.Forms
 					items[i].CellInfo.CopyTo(cells);
 
 					int idx = -1;
-					prevScannedItem = i;
 					bool wholeWordChecked=false;
 
 					for (int c = this.prevTextFoundCell; c < cells.Length; c++)
@@ -243,6 +226,19 @@ namespace Weltador.Elredor.Windows.Forms
 			if (!this.SearchPositive)
 			{
                 ElredorMessageBox.Show(Weltador.Elredor.Windows.Forms.CommonControls.Properties.Resources.FindTextMessageSearchUnsuccessful, (System.Windows.Forms.IWin32Window)null);
+			}
+			else if (!found)
+			{				
+				if (ElredorMessageBox.Show(string.Format(Weltador.Elredor.Windows.Forms.CommonControls.Properties.Resources.FindTextSearchComplete, searchText), 
+						System.Windows.Forms.MessageBoxButtons.YesNo, 
+                        System.Windows.Forms.MessageBoxIcon.Question, 
+                        System.Windows.Forms.MessageBoxDefaultButton.Button2, null) == System.Windows.Forms.DialogResult.No)
+					return;				
+				
+				if(owner != null)
+					owner.ClearSearchResults();			
+				this.prevTextFoundItem = this.prevTextFoundCell = 0;
+				btnFindNext_Click(sender, e);
 			}
 			else
 			{
