@@ -89,6 +89,7 @@ namespace Weltador.Tests.Part017
                 PlantDesignProgramTests.Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "ExportOIP");
                 PlantDesignProgramTests.Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
+                Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Export_*.log").Max()));
                 string path = Path.Combine(form.DefaultApplicationFilePath, "xml", "J1", "Export.xml");
                 XElement xml = XElement.Load(path);
                 package(xml);

@@ -114,6 +114,16 @@ namespace Weltador.Tests.Part017
             bom.DrawingNo.SetValue("DWG-7");
             plantDesign.PlantObjectBillOfMaterialManagement.SavePlantArticleObject(ref bom);
             configuration.SaveRelationType(plantDesign);
+            // the pumps with their key part, as the README's: the import holds them (two kept anew, without a key, would end the next export)
+            program.server.SetKeys("PlantObjectManagement", "PLT_SQ", "OBJECT_SQ");
+            for (int i = 1; i <= 2; i++)
+            {
+                PlantObject pump = new PlantObject();
+                pump.PltSq.SetValue(1);
+                pump.ObjectSq.SetValue(100 + i);
+                pump.Keya01.SetValue("PUMP-0" + i);
+                plantDesign.PlantObjectManagement.SavePlantObject(ref pump);
+            }
             // the export lists the pumps in the order it holds them
             foreach (string pumps in new[] { "101 or OBJECT_SQ = 102", "102 or OBJECT_SQ = 101" })
                 program.server.SetPlsqlRows("SELECT * FROM PLANT_OBJECT_CONSIST WHERE PLT_SQ = 1 and ( OBJECT_SQ = " + pumps + ") or ( SUB_OBJECT_SQ = " + pumps.Replace("OBJECT_SQ", "SUB_OBJECT_SQ") + ")",
@@ -136,6 +146,14 @@ namespace Weltador.Tests.Part017
             Assert.Contains("'Design object connection' - 1 ", report);
             Assert.Contains("INVOKE alice PlantObjectBillOfMaterialManagement.ImportObjectBOM", program.server.Log);
             Assert.Contains("INVOKE alice PlantObjectConnectionManagement.ImportObjectConnections", program.server.Log);
+
+            // the next export holds the BOM row and the connection once (the import kept its own rows, not the pumps and parts they name) and goes through again
+            report = configuration.ExportAnalyseImport(package =>
+            {
+                Assert.Single(package.Elements("ObjectBillOfMaterial"));
+                Assert.Single(package.Elements("ObjectConnection"));
+            });
+            Assert.Contains("'Design object BOM' - 1 rows, 0 errors", report);
         }
 
         [Fact]

@@ -41,7 +41,7 @@
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
 // kept per interface (not those of a query-type call, named Get*, Query*, List*, Populate*, Prepare*, Check*)
 // and answered without their state; one with the key of a kept row (its interface's key columns set up) replaces
-// that row, the columns it leaves out keeping their values. An Import* call keeps the rows of its arrays, not its parameters row: a row
+// that row, the columns it leaves out keeping their values. An Import* call keeps the rows of its first array, not its parameters row nor the rows its other arrays refer to: a row
 // that a kept row already holds (each non-empty value it sends equal, each row of its arrays held by one of the kept
 // row's) is answered unchanged and not kept again, a row with the key of a kept row (its interface's key columns set
 // up) replaces that row, nested rows included (the columns it leaves out keep their values), and is answered as
@@ -612,12 +612,15 @@ namespace Weltador.Stubs.AppServer
 
         /// <summary>Keeps (or drops) the rows of the request that carry a Create/Modify/Remove state; the kept ones are answered
         /// without it; one with the key of a kept row (SetKeys) replaces it (the columns it leaves out kept). An Import call keeps only its
-        /// arrays' rows: one that a kept row holds is answered unchanged, one that replaces a kept row as modified, one kept anew keeps its state.</summary>
+        /// first array's rows: one that a kept row holds is answered unchanged, one that replaces a kept row as modified, one kept anew keeps its state.</summary>
         private void Keep(string intface, Entry row, bool import)
         {
             List<Entry> rows = import ? new List<Entry>() : new List<Entry> { row };
-            foreach (Entry attr in RowBuffer.Entries(row.Block))
-                if (attr.Block != null && attr.Type == "ARRAY")
+            List<Entry> arrays = RowBuffer.Entries(row.Block).Where(a => a.Type == "ARRAY").ToList();
+            foreach (Entry attr in arrays.Where(a => a.Block != null))
+                if (import && attr != arrays[0]) // an import's other arrays name the rows its own refer to: they are not saved by it
+                    RowBuffer.Entries(attr.Block).Where(r => r.Block != null).Reverse().ToList().ForEach(RowBuffer.ClearState);
+                else
                     rows.AddRange(RowBuffer.Entries(attr.Block).Where(r => r.Block != null));
             List<Entry> held = new List<Entry>();
             foreach (Entry r in rows)
@@ -705,9 +708,6 @@ namespace Weltador.Stubs.AppServer
                     SetValue(structures[i].Block, key, ValueOf(supers[i].Block, key));
                     SetValue(structures[i].Block, "SUB_" + key, ValueOf(subs[i].Block, key));
                 }
-            // the issues name the structures' documents: they are not saved by the call
-            foreach (Entry issue in subs.Concat(supers).Reverse())
-                RowBuffer.ClearState(issue);
         }
 
         /// <summary>A file checked in on an issue (PutFile) that holds no file of its name gets the issue's next file number,
