@@ -532,6 +532,7 @@ namespace Weltador.Application.PlantDesign.Driver
     {
       this.docIssue = new DocumentIssue();
       BusinessObject = this.docIssue;
+      Identifier = GetIdentifier(paramValues);
 
       if (!CheckMandatoryValues(paramValues))
         return;
