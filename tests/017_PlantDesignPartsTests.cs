@@ -114,6 +114,16 @@ namespace Weltador.Tests.Part017
             bom.DrawingNo.SetValue("DWG-7");
             plantDesign.PlantObjectBillOfMaterialManagement.SavePlantArticleObject(ref bom);
             configuration.SaveRelationType(plantDesign);
+            // the pumps with their key part, as the README's: the import holds them (two kept anew, without a key, would end the next export)
+            program.server.SetKeys("PlantObjectManagement", "PLT_SQ", "OBJECT_SQ");
+            for (int i = 1; i <= 2; i++)
+            {
+                PlantObject pump = new PlantObject();
+                pump.PltSq.SetValue(1);
+                pump.ObjectSq.SetValue(100 + i);
+                pump.Keya01.SetValue("PUMP-0" + i);
+                plantDesign.PlantObjectManagement.SavePlantObject(ref pump);
+            }
             // the export lists the pumps in the order it holds them
             foreach (string pumps in new[] { "101 or OBJECT_SQ = 102", "102 or OBJECT_SQ = 101" })
                 program.server.SetPlsqlRows("SELECT * FROM PLANT_OBJECT_CONSIST WHERE PLT_SQ = 1 and ( OBJECT_SQ = " + pumps + ") or ( SUB_OBJECT_SQ = " + pumps.Replace("OBJECT_SQ", "SUB_OBJECT_SQ") + ")",
@@ -136,6 +146,14 @@ namespace Weltador.Tests.Part017
             Assert.Contains("'Design object connection' - 1 ", report);
             Assert.Contains("INVOKE alice PlantObjectBillOfMaterialManagement.ImportObjectBOM", program.server.Log);
             Assert.Contains("INVOKE alice PlantObjectConnectionManagement.ImportObjectConnections", program.server.Log);
+
+            // the next export holds the BOM row and the connection once (the import kept its own rows, not the pumps and parts they name) and goes through again
+            report = configuration.ExportAnalyseImport(package =>
+            {
+                Assert.Single(package.Elements("ObjectBillOfMaterial"));
+                Assert.Single(package.Elements("ObjectConnection"));
+            });
+            Assert.Contains("'Design object BOM' - 1 rows, 0 errors", report);
         }
 
         [Fact]
@@ -216,6 +234,7 @@ namespace Weltador.Tests.Part017
                 Assert.Equal("Pump drawing D-1001", (string)package.Elements("DocumentTitle").Single(t => (string)t.Element("Number") == "D-1001").Element("Title"));
                 XElement file = package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1000")).Element("Files").Element("DocumentFile");
                 Assert.Equal("D-1000.txt", (string)file.Element("Name"));
+                package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1000")).SetElementValue("RevisionText", "Resealed");
                 string exported = Path.Combine(System.Windows.Forms.Application.StartupPath, "xml", "J1", (string)file.Element("Path"), "D-1000.txt");
                 Assert.Equal("Pump assembly, sheet 1", File.ReadAllText(exported));
                 // what the import sends is the package's file
@@ -246,6 +265,7 @@ namespace Weltador.Tests.Part017
             Assert.Contains("'Document structure' - 1 ", report);
             Assert.Contains("'Document object connection' - 1 ", report);
             Assert.Contains("'Document design part connection' - 1 ", report);
+            Assert.Contains("Document issue[D-1000] : Revision text has been modified.", report);
 
             // the next export (without plant and pumps: the import kept the pumps anew without a key, see the README's stand-ins) holds
             // each issue once with its revision number (the new one's too) and each file once, and goes through again
