@@ -235,6 +235,7 @@ namespace Weltador.Tests.Part017
                 XElement file = package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1000")).Element("Files").Element("DocumentFile");
                 Assert.Equal("D-1000.txt", (string)file.Element("Name"));
                 package.Elements("DocumentIssue").Single(i => (string)i.Attribute("ID") == issue("D-1000")).SetElementValue("RevisionText", "Resealed");
+                package.Elements("DocumentTitle").Single(t => (string)t.Element("Number") == "D-1000").SetElementValue("Title", "Pump assembly, resealed");
                 string exported = Path.Combine(System.Windows.Forms.Application.StartupPath, "xml", "J1", (string)file.Element("Path"), "D-1000.txt");
                 Assert.Equal("Pump assembly, sheet 1", File.ReadAllText(exported));
                 // what the import sends is the package's file
@@ -266,6 +267,7 @@ namespace Weltador.Tests.Part017
             Assert.Contains("'Document object connection' - 1 ", report);
             Assert.Contains("'Document design part connection' - 1 ", report);
             Assert.Contains("Document issue[D-1000] : Revision text has been modified.", report);
+            Assert.Contains("Document title[DWG] : Title has been modified.", report);
 
             // the next export (without plant and pumps: the import kept the pumps anew without a key, see the README's stand-ins) holds
             // each issue once with its revision number (the new one's too) and each file once, and goes through again

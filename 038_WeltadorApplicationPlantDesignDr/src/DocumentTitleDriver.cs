@@ -283,6 +283,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			documentTitle			= new DocumentTitle();
 
 			BusinessObject			= documentTitle;
+			Identifier				= GetIdentifier(paramValues);
 			
 			if (!CheckMandatoryValues(paramValues))
 				return;
