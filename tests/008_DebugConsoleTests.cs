@@ -331,8 +331,9 @@ namespace Weltador.Tests.Part008
         /// <summary>
         /// The example data page's record commands, pressed in the host's File menu: New and Save
         /// twice (the grid's cells typed into; New leaves the editor on the new row), Find by name through the host's search dialog, Populate,
-        /// Delete of the row made current in the grid and Save, Populate; the rows the page's cursor walks and the server keeps follow. Save as Template
-        /// needs a presentation object the server does not grant: hidden.
+        /// Delete of the row made current in the grid and Save, an edit of the other row and Save (the removal not sent again), Populate; the rows
+        /// the page's cursor walks and the server keeps follow. Save as Template needs a presentation object the server does not grant: hidden.
+        /// The grid's header menu: City hidden, then Reset default shows it again.
         /// </summary>
         [Fact]
         public void RecordCommandsFromTheHostsMenuRunAgainstTheServer()
@@ -411,10 +412,35 @@ namespace Weltador.Tests.Part008
                 DebugConsoleTests.WaitFor(() => (int)explorer.Invoke((Func<int>)delegate { return page.Rows.Position; }), position => position == 1);
                 click("Delete");
                 click("Save");
+                // The next Save sends the edited row alone, the removal not again, and leaves Save greyed (read before
+                // Populate, which the asserts follow, so that a failing one leaves no changes for the closing page to ask about).
+                type(0, "CITY", "Bergen");
+                click("Save");
+                bool saveEnabled = (bool)explorer.Invoke((Func<bool>)delegate { return item("Save").Enabled; });
                 click("Populate");
-                Assert.Equal(new[] { "Ann/Oslo" }, walk());
-                Assert.Contains(server.Log, l => l.StartsWith("  REMOVE ExamplePersons"));
+                Assert.Equal(1, server.Log.Count(l => l.StartsWith("  REMOVE ExamplePersons")));
+                Assert.False(saveEnabled);
+                Assert.Equal(new[] { "Ann/Bergen" }, walk());
                 Assert.Contains(server.Log, l => l == "  QUERY ExamplePersons NAME=Bob -> 1 row(s)");
+
+                // City hidden from its header's menu, then Reset default: City shows again.
+                Func<string[]> shownColumns = () => (string[])explorer.Invoke((Func<string[]>)delegate
+                {
+                    Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid grid = page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single();
+                    return Enumerable.Range(0, grid.CurrentGrid.DisplayingColumns.Count).Select(i => grid.CurrentGrid.DisplayingColumns[i].Text).ToArray();
+                });
+                Action<string, int> header = (name, column) => explorer.Invoke((MethodInvoker)delegate
+                {
+                    Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid grid = page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single();
+                    System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    typeof(Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, column);   // the header right-clicked
+                    ((ToolStripItem)typeof(Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid).GetField(name, inside).GetValue(grid)).PerformClick();
+                });
+                Assert.Equal(new[] { "Name", "City" }, shownColumns());
+                header("tsMenuItemHideCol", 1);
+                Assert.Equal(new[] { "Name" }, shownColumns());
+                header("menuItemResetDefault", 0);
+                Assert.Equal(new[] { "Name", "City" }, shownColumns());
             }
             finally
             {

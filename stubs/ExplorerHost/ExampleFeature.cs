@@ -26,12 +26,21 @@ namespace Weltador.Stubs.ExplorerHost
         {
             // Built as a framework page's designer builds it: the binding list in the page's container, with the page
             // as its ContainerControl before EndInit (so that it follows the current row the grid sets), and the grid
-            // initialized (its EndInit loads its row icons).
+            // given its columns and initialized (its EndInit loads its row icons and records the columns as the
+            // layout Reset default brings back).
             list = new ElredorMasterBindingList(components);
             ((ISupportInitialize)list).BeginInit();
             ((ISupportInitialize)grid).BeginInit();
             Name = "ExampleFeature";
             grid.Dock = DockStyle.Fill;
+            ElredorDataGridColumn name = new ElredorDataGridColumn();
+            name.AttributeName = "NAME";
+            name.Key = "Name";
+            ElredorDataGridColumn city = new ElredorDataGridColumn();
+            city.AttributeName = "CITY";
+            city.Key = "City";
+            grid.DataModel.Columns.AddRange(new ElredorDataGridColumn[] { name, city });
+            grid.DataModel.DisplayingFields = "0,1";
             Controls.Add(grid);
             dataSet.Tables.Add(ExamplePerson.Schema.CreateTable());
             ElredorActivityDataAdapter adapter = new ElredorActivityDataAdapter();
@@ -78,6 +87,15 @@ namespace Weltador.Stubs.ExplorerHost
             base.FeatureLoaded();
             MainBindingList = list;
             grid.DataSource = list;
+        }
+
+        /// <summary>
+        /// The saved changes are accepted: removed rows leave the table, the others become unchanged.
+        /// </summary>
+        protected override void HandleResultAfterSave()
+        {
+            base.HandleResultAfterSave();
+            dataSet.Tables[0].ClearDirty();
         }
 
         protected override void AfterSearch(ElredorDataRow row, ElredorQueryOptions options)
