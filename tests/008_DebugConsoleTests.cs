@@ -13,6 +13,7 @@ using Weltador.Elredor.Data;
 using Weltador.Elredor.Diagnostics;
 using Weltador.Elredor.Feature;
 using Weltador.Elredor.Windows.Forms;
+using Weltador.Elredor.Windows.Forms.DataGrid;
 using Weltador.Stubs.AppServer;
 using Weltador.Stubs.ExplorerHost;
 using Xunit;
@@ -424,17 +425,16 @@ namespace Weltador.Tests.Part008
                 Assert.Contains(server.Log, l => l == "  QUERY ExamplePersons NAME=Bob -> 1 row(s)");
 
                 // City hidden from its header's menu, then Reset default: City shows again.
+                ElredorDataGrid grid = (ElredorDataGrid)explorer.Invoke((Func<ElredorDataGrid>)delegate { return page.Controls.OfType<ElredorDataGrid>().Single(); });
                 Func<string[]> shownColumns = () => (string[])explorer.Invoke((Func<string[]>)delegate
                 {
-                    Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid grid = page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single();
                     return Enumerable.Range(0, grid.CurrentGrid.DisplayingColumns.Count).Select(i => grid.CurrentGrid.DisplayingColumns[i].Text).ToArray();
                 });
                 Action<string, int> header = (name, column) => explorer.Invoke((MethodInvoker)delegate
                 {
-                    Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid grid = page.Controls.OfType<Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid>().Single();
                     System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                    typeof(Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, column);   // the header right-clicked
-                    ((ToolStripItem)typeof(Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGrid).GetField(name, inside).GetValue(grid)).PerformClick();
+                    typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, column);   // the header right-clicked
+                    ((ToolStripItem)typeof(ElredorDataGrid).GetField(name, inside).GetValue(grid)).PerformClick();
                 });
                 Assert.Equal(new[] { "Name", "City" }, shownColumns());
                 header("tsMenuItemHideCol", 1);
