@@ -7,11 +7,11 @@ using Weltador.Application.PlantDesign.Driver;
 using Weltador.Application.PlantDesignManagement;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.Activity;
+using Weltador.Elredor.Buffer;
 using Weltador.Stubs.FileTransfer;
 using Xunit;
 using DocumentFile = Weltador.Application.DocumentManagement.DocumentFile;
 using DocumentIssue = Weltador.Application.DocumentManagement.DocumentIssue;
-using DocumentTitle = Weltador.Application.DocumentManagement.DocumentTitle;
 
 namespace Weltador.Tests.Part017
 {
@@ -167,14 +167,20 @@ namespace Weltador.Tests.Part017
             program.server.SetActivityAnswer("DocumentOperationsManagement", "GetDocClassDefault", new Dictionary<string, object> { { "__RESULT", "BASIC" } });
             program.server.SetKeys("DocumentIssueManagement", "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV");
             program.server.SetKeys("DocumentFileManagement", "DOC_CLASS", "DOC_NO", "DOC_SHEET", "DOC_REV", "FILE_NAME");
+            program.server.SetKeys("DocumentTitleManagement", "DOC_CLASS", "DOC_NO");
             Weltador.Application.DocumentManagement.ServerInterface documents = new Weltador.Application.DocumentManagement.ServerInterface(new ElredorActivityContext(connection, ""));
             foreach (string number in new[] { "D-1000", "D-1001" })
             {
-                DocumentTitle title = new DocumentTitle();
-                title.DocClass.SetValue("DWG");
-                title.DocNo.SetValue(number);
-                title.Title.SetValue("Pump drawing " + number);
-                documents.DocumentTitleManagement.SaveDocumentTitle(ref title);
+                // the title saved as the README's set-up saves it, without a client row's identity: a later save of it is known by its key only
+                ElredorBuffer title = new ElredorBuffer(), row = new ElredorBuffer(), body = new ElredorBuffer(), request = new ElredorBuffer();
+                foreach (string[] column in new[] { new[] { "DOC_CLASS", "DWG" }, new[] { "DOC_NO", number }, new[] { "TITLE", "Pump drawing " + number } })
+                    title.Add(new ElredorItem(column[0], "A", null, column[1]));
+                row.Add(new ElredorItem("DATA", "DocumentManagementGroup.DocumentTitle", "Create", title));
+                body.Add(new ElredorItem("DocumentManagementGroup.DocumentTitle", null, null, row));
+                foreach (string[] item in new[] { new[] { "USER", "alice" }, new[] { "PASSWORD", "secret" }, new[] { "INTERFACE", "DocumentTitleManagement" }, new[] { "OPERATION", "SaveDocumentTitle" } })
+                    request.Add(new ElredorItem(item[0], null, null, item[1]));
+                request.Add(new ElredorItem("BODY", "R.B64", null, Convert.ToBase64String(body.SaveBytes())));
+                new System.Net.WebClient().UploadData(program.server.Url + "elredor/invoke", request.SaveBytes());
                 DocumentIssue issue = new DocumentIssue();
                 issue.DocClass.SetValue("DWG");
                 issue.DocNo.SetValue(number);
@@ -195,7 +201,6 @@ namespace Weltador.Tests.Part017
             File.Delete(drawing);
             program.server.SetActivityAnswer("DocumentFileManagement", "GetCurrentLocation", new Dictionary<string, object> { { "__RESULT", files.Url } });
             program.server.SetActivityAnswer("DocumentFileManagement", "GetFileTransferTicket", new Dictionary<string, object> { { "__RESULT", ticket } });
-            program.server.SetActivityAnswer("DocumentIssueManagement", "GetLatestRevision", new Dictionary<string, object> { { "__RESULT", "A1" } });
             program.server.SetActivityAnswer("DocumentFileManagement", "GetDocumentType", new Dictionary<string, object> { { "__RESULT", "ORIGINAL" } });
             DocumentFile reference = new DocumentFile();
             reference.DocClass.SetValue("DWG");
@@ -275,17 +280,32 @@ namespace Weltador.Tests.Part017
                 foreach (string branch in new[] { "Plant", "DesignObject", "DocumentObjectConn", "DesignObjectDocConn" })
                     new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", process, branch, "CHECKED", "False");
             new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "PLANT", "PLANT_NAME", "");
+            // and imported with the Import tab's Document issue options as they come, a Preliminary issue with files gets a new revision
+            new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentFile", "CheckInCondition", "CreateNew&CheckIn");
+            foreach (string[] option in new[] { new[] { "CreatingNewRevision", "Generate" }, new[] { "RecordData", "True" }, new[] { "DocumentAccess", "True" }, new[] { "ApprovalProcess", "True" }, new[] { "DocumentStructure", "True" } })
+                new JobPropertyDriver { Connection = connection }.SaveJobProperty("J1", "IMPORT", "DocumentIssue", option[0], option[1]);
             report = configuration.ExportAnalyseImport(package =>
             {
+                Assert.Equal("Pump assembly, resealed", (string)package.Elements("DocumentTitle").Single(t => (string)t.Element("Number") == "D-1000").Element("Title"));
+                package.Elements("DocumentIssue").Single(i => (string)i.Element("Number") == "D-1000").SetElementValue("RevisionText", "Resealed again");
                 Assert.Equal(new[] { "D-1000:1", "D-1001:1", "D-1002:1" }, package.Elements("DocumentIssue").Select(i => i.Element("Number").Value + ":" + (string)i.Element("RevisionSequence")).OrderBy(n => n));
                 Assert.Equal(new[] { "D-1000.txt:1", "D-1002.txt:1" }, package.Descendants("DocumentFile").Select(f => f.Element("Name").Value + ":" + (string)f.Element("FileNumber")).OrderBy(n => n));
                 Assert.Single(package.Elements("DocumentStructure"));
                 Assert.Single(package.Elements("DocumentDesignPartConnection"));
             });
-            files.Stop();
             Assert.Contains("'Document issue' - 3 rows, 0 errors", report);
             Assert.DoesNotContain("New Document issue", report);
             Assert.DoesNotContain("New Document title", report);
+
+            // D-1000's new revision, its number generated (the next revision number), holds the package's text and its file
+            report = configuration.ExportAnalyseImport(package =>
+            {
+                XElement issue = package.Elements("DocumentIssue").Single(i => (string)i.Element("Number") == "D-1000");
+                Assert.Equal("2:2:Resealed again", (string)issue.Element("Revision") + ":" + (string)issue.Element("RevisionSequence") + ":" + (string)issue.Element("RevisionText"));
+                Assert.Equal("D-1000.txt", (string)issue.Element("Files").Element("DocumentFile").Element("Name"));
+            });
+            files.Stop();
+            Assert.Contains("'Document issue' - 3 rows, 0 errors", report);
         }
     }
 }

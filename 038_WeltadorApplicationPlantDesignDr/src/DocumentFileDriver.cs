@@ -83,9 +83,11 @@ namespace Weltador.Application.PlantDesign.Driver
 		}
 
 		/// <summary>
-		/// Sends the files of an imported issue instance to revision docRev of that issue.
+		/// Sends the files of an imported issue instance to revision docRev of that issue; given newRevisionFrom, the
+		/// server's latest revision (a Preliminary issue under "Create new revision and check in file(s)"), to a new
+		/// revision made first from that one, as the Import tab's Document issue page says.
 		/// </summary>
-		internal void Deserialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager, BusinessObjectInstance instance, string docRev)
+		internal void Deserialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager, BusinessObjectInstance instance, string docRev, string newRevisionFrom)
 		{
 			JobDriver jobDriver = (JobDriver)serializer.JobDriver;
 			BusinessObjectInstanceCollection files = instance.Properties["Files"].Value as BusinessObjectInstanceCollection;
@@ -96,6 +98,12 @@ namespace Weltador.Application.PlantDesign.Driver
 			string docNo = instance.Properties["Number"].ToString().ToUpper();
 			string docSheet = instance.Properties["Sheet"].ToString();
 			string root = jobDriver.GetValidFilePath(FilePath.ExportPath) + "\\" + jobDriver.DefaultJob;
+			if (newRevisionFrom != null)
+			{
+				docRev = CreateNewRevision(jobDriver, instance, docRev, newRevisionFrom);
+				if (docRev == null)
+					return;
+			}
 
 			foreach (BusinessObjectInstance file in files)
 			{
@@ -118,6 +126,44 @@ namespace Weltador.Application.PlantDesign.Driver
 					LogManager.Instance().LogError(LogFlow.Instance, LogType.Instance, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.DocumentFile"), docClass + " - " + docNo + " - " + docSheet + " - " + docRev + " - " + fileName), exp.InnerException != null ? exp.InnerException.Message : exp.Message);
 				}
 			}
+		}
+
+		/// <summary>
+		/// A new revision of the issue (the instance's Tag, with the package's values) from its revision oldRev,
+		/// carrying the package's revision text, with what "Copy the following from previous revisions" ticks: Record Data
+		/// (copyRec), Document Structure, Approval Process and Document Access (CopyInfo); the files are the
+		/// package's, none is copied. Its number is the package's (docRev) with "Use revision number in Integration
+		/// Package", else the server generates it and it is read back as the issue's latest revision. Null when the
+		/// server refuses (logged, the issue Failed).
+		/// </summary>
+		private string CreateNewRevision(JobDriver jobDriver, BusinessObjectInstance instance, string docRev, string oldRev)
+		{
+			DocumentIssue issue = (DocumentIssue)instance.Tag;
+			string newRev = jobDriver.GetJobPropertyValue("IMPORT", "DocumentIssue", "CreatingNewRevision").Equals("IntegrationPackage") ? docRev : "";
+			try
+			{
+				documentFileManagement.CreateNewRevision(issue.DocClass.GetValue(), issue.DocNo.GetValue(), issue.DocSheet.GetValue(), newRev, oldRev, issue.DocRevText.GetValue(), 0, issue.ApprovalUpdate.GetValue().Equals("TRUE") ? 1 : 0, Copied(jobDriver, "RecordData"), issue.FormatSize.GetValue());
+				if (newRev.Equals(""))
+				{
+					newRev = serverInterface.DocumentIssueManagement.GetLatestRevision(issue.DocClass.GetValue(), issue.DocNo.GetValue(), issue.DocSheet.GetValue());
+				}
+				documentFileManagement.CopyInfo(issue.DocClass.GetValue(), issue.DocNo.GetValue(), issue.DocSheet.GetValue(), newRev, oldRev, Copied(jobDriver, "DocumentStructure"), Copied(jobDriver, "ApprovalProcess"), 0, Copied(jobDriver, "DocumentAccess"), 1);
+				return newRev;
+			}
+			catch (Exception exp)
+			{
+				instance.ImportState = AIBusinessObjectImportState.Failed;
+				LogManager.Instance().LogError(LogFlow.Instance, LogType.Instance, Translator.LoadString("TEXT_ERROR_BO_IMPORT_GEN", Translator.LoadString("AIBOType.DocumentIssue"), issue.DocClass.GetValue() + " - " + issue.DocNo.GetValue() + " - " + issue.DocSheet.GetValue() + " - " + oldRev), exp.InnerException != null ? exp.InnerException.Message : exp.Message);
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// IMPORT/DocumentIssue/&lt;copy&gt;: "True" (the box ticked) copies it from the previous revision.
+		/// </summary>
+		private static double Copied(JobDriver jobDriver, string copy)
+		{
+			return jobDriver.GetJobPropertyValue("IMPORT", "DocumentIssue", copy).Equals("True") ? 1 : 0;
 		}
 
 		/// <summary>

@@ -441,17 +441,20 @@ namespace Weltador.Application.PlantDesign.Driver
                 case "Obsolete":
                 case "Approval In Progress":
                   instance.ImportState = AIBusinessObjectImportState.Update;
-                  docFileDriver.Deserialize(serializer, businessObjectManager, instance, latestDocRev);
+                  docFileDriver.Deserialize(serializer, businessObjectManager, instance, latestDocRev, null);
                   break;
 
                 case "Preliminary":
                   string condition = ((JobDriver)serializer.JobDriver).GetJobPropertyValue("IMPORT", "DocumentFile", "CheckInCondition");
-                  // With CreateNew&CheckIn the file import handles the sheet, and the revision is
-                  // not saved first.
+                  // With CreateNew&CheckIn the file import makes a new revision from this one and
+                  // checks the files in there, and this revision is not saved. A sheet or document
+                  // this import created (a new sheet, or Imported by the title's import) is no
+                  // existing one: its files go into it.
                   if (condition.Equals("CreateNew&CheckIn"))
                   {
+                    string newRevisionFrom = createNewDocSheet || instance.ImportState.Equals(AIBusinessObjectImportState.Imported) ? null : latestRevision;
                     instance.ImportState = AIBusinessObjectImportState.Update;
-                    docFileDriver.Deserialize(serializer, businessObjectManager, instance, latestDocRev);
+                    docFileDriver.Deserialize(serializer, businessObjectManager, instance, latestDocRev, newRevisionFrom);
                   }
                   else if (this.SaveDocumentIssue(ref docIssueObj, instance))
                   {
@@ -469,7 +472,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     {
                       serializer.DocumentsByClassNoSheetRev.Add(docIssueObj.DocClass.GetValue() + "#" + docIssueObj.DocNo.GetValue() + "#" + docIssueObj.DocSheet.GetValue() + "#" + docIssueObj.DocRev.GetValue(), instance);
                     }
-                    docFileDriver.Deserialize(serializer, businessObjectManager, instance, latestDocRev);
+                    docFileDriver.Deserialize(serializer, businessObjectManager, instance, latestDocRev, null);
                   }
                   break;
               }

@@ -35,7 +35,10 @@
 // DocumentIssueManagement, as their saves keep them, with the values of the call; DocumentStructureManagement.
 // ImportDocStructures gives each structure row the keys of the issues at its position in SuperDocIssues (DOC_*) and
 // SubDocIssues (SUB_DOC_*) before it keeps them as any Import call (not the issues); DocumentFileManagement.PutFile
-// keeps the file's row, a new file of an issue with the issue's next FILE_NO; AccessPlsql.Invoke
+// keeps the file's row, a new file of an issue with the issue's next FILE_NO; DocumentFileManagement.CreateNewRevision
+// keeps a new revision of an issue from its old one (next REV_NO; the call's revision, or that number given none; the old
+// one's values with COPY_REC 1) and CopyInfo copies the old revision's kept structures and files to it as the call asks;
+// DocumentIssueManagement.GetLatestRevision gives the revision of an issue's kept row with the highest REV_NO; AccessPlsql.Invoke
 // fills the OUT/IN_OUT binds of each block from the values set up for that block (SetPlsqlAnswer)
 // and gives a select the rows set up for it (SetPlsqlRows; all of them, MAX_ROWS/SKIP_ROWS are not
 // applied; a SELECT count(*) with none set up gets one row with 0, as an empty table's count). Rows sent with a state (Create/Modify/Remove, at top level or in an array attribute) are
@@ -416,6 +419,12 @@ namespace Weltador.Stubs.AppServer
                 }
                 else if (intface == "DocumentOperationsManagement" && operation == "CreateNewDocument")
                     CreateNewDocument(attrs);
+                else if (intface == "DocumentFileManagement" && operation == "CreateNewRevision")
+                    CreateNewRevision(attrs);
+                else if (intface == "DocumentFileManagement" && operation == "CopyInfo")
+                    CopyInfo(attrs);
+                else if (intface == "DocumentIssueManagement" && operation == "GetLatestRevision")
+                    RowBuffer.Set(attrs, "__RESULT", TextType(attrs), IssueRows("DocumentIssue", attrs, null).OrderBy(RevNo).Select(k => ValueOf(k, "DOC_REV")).LastOrDefault() ?? "", null);
                 else if (intface == "DocumentStructureManagement" && operation == "ImportDocStructures")
                 {
                     StructureKeys(attrs);
@@ -685,12 +694,80 @@ namespace Weltador.Stubs.AppServer
                 if (kept[0] == "DocumentIssue")
                     foreach (KeyValuePair<string, object> v in new Dictionary<string, object> { { "REV_NO", 1 }, { "SHEET_ORDER", 1 }, { "NUMBER_OF_SHEETS", 1 }, { "OBJSTATE", "Preliminary" } })
                         SetValue(values, v.Key, v.Value);
-                List<Tok> row = new List<Tok> { new Tok { Delim = ElredorBuffer.NameMarker, Text = "DATA" },
-                    new Tok { Delim = ElredorBuffer.TypeMarker, Text = "DocumentManagementGroup." + kept[0] },
-                    new Tok { Delim = ElredorBuffer.StatusMarker, Text = "Create" }, new Tok { Delim = ElredorBuffer.RowIdentityMarker, Text = Guid.NewGuid().ToString() },
-                    new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = values } };
-                Keep(kept[0] + "Management", RowBuffer.Entries(row)[0], false);
+                KeepNew(kept[0], values);
             }
+        }
+
+        /// <summary>Keeps a new document row (DocumentTitle, DocumentIssue, ...) with the values given, as a save of it keeps it (as a
+        /// client row, with a row identity).</summary>
+        private void KeepNew(string type, List<Tok> values)
+        {
+            List<Tok> row = new List<Tok> { new Tok { Delim = ElredorBuffer.NameMarker, Text = "DATA" },
+                new Tok { Delim = ElredorBuffer.TypeMarker, Text = "DocumentManagementGroup." + type },
+                new Tok { Delim = ElredorBuffer.StatusMarker, Text = "Create" }, new Tok { Delim = ElredorBuffer.RowIdentityMarker, Text = Guid.NewGuid().ToString() },
+                new Tok { Delim = ElredorBuffer.BeginBufferMarker, Group = values } };
+            Keep(type + "Management", RowBuffer.Entries(row)[0], false);
+        }
+
+        /// <summary>The kept document rows (DocumentIssue, DocumentFile, ...) that name the issue of the call's class, number and sheet,
+        /// of revision rev (null: of any revision).</summary>
+        private List<List<Tok>> IssueRows(string type, List<Tok> attrs, string rev)
+        {
+            lock (sync)
+            {
+                List<List<Tok>> kept;
+                return (savedRows.TryGetValue(type + "Management", out kept) ? kept : new List<List<Tok>>()).Select(k => RowBuffer.Entries(k)[0].Block)
+                    .Where(k => SameValues(k, attrs, IssueKey.Take(3)) && (rev == null || ValueOf(k, "DOC_REV") == rev)).ToList();
+            }
+        }
+
+        private static decimal RevNo(List<Tok> issue)
+        {
+            return decimal.Parse(ValueOf(issue, "REV_NO") ?? "0", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>A new revision of an issue (DocumentFileManagement.CreateNewRevision), kept as a new issue row from that of OLD_DOC_REV:
+        /// all its values (its record data) with COPY_REC 1, else its key; with the next revision number (REV_NO), the call's DOC_REV (none
+        /// given: the server numbers it, that revision number), DOC_REV_TEXT, FORMAT_SIZE and APPROVAL_UPDATE, Preliminary. A revision
+        /// the issue holds already, or an old one it does not hold, is refused.</summary>
+        private void CreateNewRevision(List<Tok> attrs)
+        {
+            List<Tok> old = IssueRows("DocumentIssue", attrs, ValueOf(attrs, "OLD_DOC_REV")).FirstOrDefault();
+            decimal revNo = IssueRows("DocumentIssue", attrs, null).Select(RevNo).DefaultIfEmpty(0).Max() + 1;
+            string rev = string.IsNullOrEmpty(ValueOf(attrs, "DOC_REV")) ? revNo.ToString(CultureInfo.InvariantCulture) : ValueOf(attrs, "DOC_REV");
+            string issue = string.Join(" ", IssueKey.Take(3).Select(c => ValueOf(attrs, c)));
+            if (old == null || IssueRows("DocumentIssue", attrs, rev).Any())
+                throw new RefusedException("FAULT", "Revision " + (old == null ? ValueOf(attrs, "OLD_DOC_REV") + " of " + issue + " does not exist" : rev + " of " + issue + " exists"));
+            List<Tok> values = Flag(attrs, "COPY_REC") ? old.ConvertAll(t => t.Clone()) : new List<Tok>();
+            foreach (string name in IssueKey)
+                SetValue(values, name, ValueOf(old, name));
+            foreach (KeyValuePair<string, object> v in new Dictionary<string, object> { { "DOC_REV", rev }, { "REV_NO", revNo }, { "DOC_REV_TEXT", ValueOf(attrs, "DOC_REV_TEXT") },
+                { "FORMAT_SIZE", ValueOf(attrs, "FORMAT_SIZE") }, { "APPROVAL_UPDATE", Flag(attrs, "APPROVAL_UPDATE") ? "TRUE" : "FALSE" }, { "OBJSTATE", "Preliminary" } })
+                SetValue(values, v.Key, v.Value);
+            KeepNew("DocumentIssue", values);
+        }
+
+        /// <summary>What a new revision takes from the one before it (DocumentFileManagement.CopyInfo), each part the call sets to 1:
+        /// COPY_STRUCTURE the kept structures of which the old revision (OLD_DOC_REV) is the super issue, COPY_FILE its files, each kept
+        /// anew for the new revision (DOC_REV); approval routes and access (COPY_APP_ROUTE, COPY_ACCESS) are no rows the stand-in keeps: logged only.</summary>
+        private void CopyInfo(List<Tok> attrs)
+        {
+            Write("  COPY " + string.Join(" ", new[] { "COPY_STRUCTURE", "COPY_APP_ROUTE", "COPY_FILE", "COPY_ACCESS" }.Where(c => Flag(attrs, c)))
+                + " from " + ValueOf(attrs, "OLD_DOC_REV") + " to " + ValueOf(attrs, "DOC_REV"));
+            foreach (string[] copy in new[] { new[] { "COPY_STRUCTURE", "DocumentStructure" }, new[] { "COPY_FILE", "DocumentFile" } })
+                if (Flag(attrs, copy[0]))
+                    foreach (List<Tok> row in IssueRows(copy[1], attrs, ValueOf(attrs, "OLD_DOC_REV")))
+                    {
+                        List<Tok> values = row.ConvertAll(t => t.Clone());
+                        SetValue(values, "DOC_REV", ValueOf(attrs, "DOC_REV"));
+                        KeepNew(copy[1], values);
+                    }
+        }
+
+        /// <summary>Whether a number of the call (a yes/no part of it) is 1.</summary>
+        private static bool Flag(List<Tok> attrs, string name)
+        {
+            return decimal.Parse(ValueOf(attrs, name) ?? "0", CultureInfo.InvariantCulture) == 1;
         }
 
         /// <summary>The columns that name a document issue.</summary>
@@ -714,14 +791,9 @@ namespace Weltador.Stubs.AppServer
         /// as a server numbers an issue's files; a file of that name keeps its number.</summary>
         private void FileNumber(List<Tok> attrs)
         {
-            lock (sync)
-            {
-                List<List<Tok>> kept;
-                List<List<Tok>> files = (savedRows.TryGetValue("DocumentFileManagement", out kept) ? kept : new List<List<Tok>>())
-                    .Select(k => RowBuffer.Entries(k)[0].Block).Where(k => SameValues(k, attrs, IssueKey)).ToList();
-                if (!files.Any(k => ValueOf(k, "FILE_NAME") == ValueOf(attrs, "FILE_NAME")))
-                    SetValue(attrs, "FILE_NO", files.Select(k => decimal.Parse(ValueOf(k, "FILE_NO") ?? "0", CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1);
-            }
+            List<List<Tok>> files = IssueRows("DocumentFile", attrs, ValueOf(attrs, "DOC_REV"));
+            if (!files.Any(k => ValueOf(k, "FILE_NAME") == ValueOf(attrs, "FILE_NAME")))
+                SetValue(attrs, "FILE_NO", files.Select(k => decimal.Parse(ValueOf(k, "FILE_NO") ?? "0", CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1);
         }
 
         /// <summary>Whether a kept row holds each non-empty value the sent row carries, and each row of its arrays
