@@ -424,7 +424,7 @@ namespace Weltador.Stubs.AppServer
                 else if (intface == "DocumentFileManagement" && operation == "CopyInfo")
                     CopyInfo(attrs);
                 else if (intface == "DocumentIssueManagement" && operation == "GetLatestRevision")
-                    RowBuffer.Set(attrs, "__RESULT", TextType(attrs), IssueRows("DocumentIssue", attrs, null).OrderBy(RevNo).Select(k => ValueOf(k, "DOC_REV")).LastOrDefault() ?? "", null);
+                    RowBuffer.Set(attrs, "__RESULT", TextType(attrs), IssueRows("DocumentIssue", attrs, null).OrderBy(k => Number(k, "REV_NO")).Select(k => ValueOf(k, "DOC_REV")).LastOrDefault() ?? "", null);
                 else if (intface == "DocumentStructureManagement" && operation == "ImportDocStructures")
                 {
                     StructureKeys(attrs);
@@ -721,9 +721,10 @@ namespace Weltador.Stubs.AppServer
             }
         }
 
-        private static decimal RevNo(List<Tok> issue)
+        /// <summary>A number of a row (REV_NO, FILE_NO, a yes/no part of a call), 0 where it has none.</summary>
+        private static decimal Number(List<Tok> row, string name)
         {
-            return decimal.Parse(ValueOf(issue, "REV_NO") ?? "0", CultureInfo.InvariantCulture);
+            return decimal.Parse(ValueOf(row, name) ?? "0", CultureInfo.InvariantCulture);
         }
 
         /// <summary>A new revision of an issue (DocumentFileManagement.CreateNewRevision), kept as a new issue row from that of OLD_DOC_REV:
@@ -732,11 +733,12 @@ namespace Weltador.Stubs.AppServer
         /// the issue holds already, or an old one it does not hold, is refused.</summary>
         private void CreateNewRevision(List<Tok> attrs)
         {
-            List<Tok> old = IssueRows("DocumentIssue", attrs, ValueOf(attrs, "OLD_DOC_REV")).FirstOrDefault();
-            decimal revNo = IssueRows("DocumentIssue", attrs, null).Select(RevNo).DefaultIfEmpty(0).Max() + 1;
+            List<List<Tok>> revisions = IssueRows("DocumentIssue", attrs, null);
+            List<Tok> old = revisions.FirstOrDefault(k => ValueOf(k, "DOC_REV") == ValueOf(attrs, "OLD_DOC_REV"));
+            decimal revNo = revisions.Select(k => Number(k, "REV_NO")).DefaultIfEmpty(0).Max() + 1;
             string rev = string.IsNullOrEmpty(ValueOf(attrs, "DOC_REV")) ? revNo.ToString(CultureInfo.InvariantCulture) : ValueOf(attrs, "DOC_REV");
             string issue = string.Join(" ", IssueKey.Take(3).Select(c => ValueOf(attrs, c)));
-            if (old == null || IssueRows("DocumentIssue", attrs, rev).Any())
+            if (old == null || revisions.Any(k => ValueOf(k, "DOC_REV") == rev))
                 throw new RefusedException("FAULT", "Revision " + (old == null ? ValueOf(attrs, "OLD_DOC_REV") + " of " + issue + " does not exist" : rev + " of " + issue + " exists"));
             List<Tok> values = Flag(attrs, "COPY_REC") ? old.ConvertAll(t => t.Clone()) : new List<Tok>();
             foreach (string name in IssueKey)
@@ -767,7 +769,7 @@ namespace Weltador.Stubs.AppServer
         /// <summary>Whether a number of the call (a yes/no part of it) is 1.</summary>
         private static bool Flag(List<Tok> attrs, string name)
         {
-            return decimal.Parse(ValueOf(attrs, name) ?? "0", CultureInfo.InvariantCulture) == 1;
+            return Number(attrs, name) == 1;
         }
 
         /// <summary>The columns that name a document issue.</summary>
@@ -793,7 +795,7 @@ namespace Weltador.Stubs.AppServer
         {
             List<List<Tok>> files = IssueRows("DocumentFile", attrs, ValueOf(attrs, "DOC_REV"));
             if (!files.Any(k => ValueOf(k, "FILE_NAME") == ValueOf(attrs, "FILE_NAME")))
-                SetValue(attrs, "FILE_NO", files.Select(k => decimal.Parse(ValueOf(k, "FILE_NO") ?? "0", CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1);
+                SetValue(attrs, "FILE_NO", files.Select(k => Number(k, "FILE_NO")).DefaultIfEmpty(0).Max() + 1);
         }
 
         /// <summary>Whether a kept row holds each non-empty value the sent row carries, and each row of its arrays
