@@ -165,6 +165,40 @@ namespace Weltador.Tests.Part010
             Assert.Contains(set.DisplayItems, d => d.FactItemId == "SALES.AMOUNT");
         }
 
+        [Fact]
+        public void StructureWhoseRootLevelHasNoParentLevelIsRead()
+        {
+            Open();
+            var response = new DsrdStructResponse { RequestId = 7, StructureItemId = "ACC.ACCOUNT", StructureItemValue = "TOTAL", StructureIdDescription = "Total" };
+            response.Levels.Add(new DsrdStructResponseLevel { LevelId = "ALL", LevelIdDescription = "All", ParentLevelId = null });
+            response.Levels.Add(new DsrdStructResponseLevel { LevelId = "REGION", LevelIdDescription = "Region", ParentLevelId = "ALL" });
+            response.Nodes.Add(new DsrdStructResponseNode { NodeId = "TOTAL", NodeIdDescription = "Total", LevelId = "ALL" });
+            response.Nodes.Add(new DsrdStructResponseNode { NodeId = "NORTH", NodeIdDescription = "North", ParentNodeId = "TOTAL", LevelId = "REGION" });
+            var dsrd = new Dsrd();
+            dsrd.XlrStructResponses.Add(response);
+            Weltador.Application.Br.Generation.StructureControllerUtil.AnalyzeDsrdStructureResponse(dsrd);
+            var structure = (Weltador.Application.Br.Core.DesignModel.AnalyticalStructure)BrDesignTemplate.Instance.AnalyticalStructureSet[7];
+            Assert.Equal("REGION", Weltador.Application.Br.Generation.StructureControllerUtil.GetLevelBelow(structure, "ALL"));
+        }
+
+        [Fact]
+        public void TwoSetsComparingAnItemWithTheSameAttributeAreCombined()
+        {
+            Open();
+            DesignRegionRepeater();
+            var code = new DimensionItem("Code", "DIM_REGION.CODE", Datatype.TypeString);
+            BrSystemTemplate.Instance.AddMetaDataItem(code);
+            var combined = new Weltador.Application.Br.Generation.BusinessObjects.CombinedCriteria();
+            combined.SetBasicDataFilter(code);
+            for (int i = 0; i < 2; i++)
+            {
+                var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias();
+                set.Add((ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("DIM_REGION.REGION", "= DIM_REGION.CODE")));
+                combined.Add(set);
+            }
+            Assert.True(combined.Build(null));
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

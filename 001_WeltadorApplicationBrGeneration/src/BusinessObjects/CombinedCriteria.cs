@@ -61,6 +61,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				criteria.CriteriaChanged -= CriteriaChanging;
 			}
 			mBaseCriteria.Clear();
+			mCriteriaLocations.Clear();
 		}
 
 		private void CriteriaChanging(ICriterias criterias)
@@ -106,6 +107,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					IsValid = criteria.IsValid;
 					CriteriaList.Clear();
+					itemOriginalRows.Clear();
+					cache.Clear();
 				}
 				else
 				{
@@ -152,9 +155,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 							}
 						}
 					}
-					ModifyCriteriaForAttributeToAttributeCriteria(itemOriginalRows, cache);
 				}
 			}
+			ModifyCriteriaForAttributeToAttributeCriteria(itemOriginalRows, cache);
 			if (IsValid)
 			{
 				CreateFormula();
@@ -230,8 +233,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						}
 					}
 				}
-				ModifyCriteriaForAttributeToAttributeCriteria(itemOriginalRows, cache);
 			}
+			ModifyCriteriaForAttributeToAttributeCriteria(itemOriginalRows, cache);
 			if (IsValid)
 			{
 				CreateFormula();
@@ -297,7 +300,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 					else
 					{
-						CriteriaRowImpl baseRow = (CriteriaRowImpl)cachedValues[((MetaDataItem)value).Id];
+						CriteriaRowImpl baseRow = (CriteriaRowImpl)cachedValues[newRow.Item.Id];
 						if (baseRow != null)
 						{
 							baseRow.OverrideCriteria(newRow);
