@@ -318,7 +318,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 if (workerCriteriaRow.Item != null)
                 {
-                    ICriteriaRow possMatching = workerRows[workerCriteriaRow.Item.Id];
+                    ICriteriaRow possMatching;
+                    workerRows.TryGetValue(workerCriteriaRow.Item.Id, out possMatching);
                     if (possMatching == null)
                     {
                         return false;
@@ -425,7 +426,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 if (workerCriteriaRow.Item != null)
                 {
-                    ICriteriaRow possMatching = workerRows[workerCriteriaRow.Item.Id];
+                    ICriteriaRow possMatching;
+                    workerRows.TryGetValue(workerCriteriaRow.Item.Id, out possMatching);
                     if (possMatching == null)
                     {
                         return false;
