@@ -256,11 +256,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             else
             {
-                // This calls ToString on the structure value without a null check, unlike the
-                // numeric branch above.
+                // A null structure value skips the row, as in the numeric branch above.
                 if (isStructureRepeater)
                 {
                     var rowValue = ((object[])datasetRow.DataRow)[structureItemIndex];
+                    if (rowValue == null)
+                        return;
                     bool isChild = false;
                     string relavantNode = repeater.GetRelevantNodeValue(rowValue.ToString(), ref isChild);
                     if (repeater.StructureItem != null && repeater.StructureItem.IsStructureItem() && !repeater.IsSatisfyStructureRepeater(relavantNode, rowValue.ToString()))
@@ -379,9 +380,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// </summary>
         public void GetStructureData(int row, int col, ref IComparable min, DesignSectionRepeater repeater)
         {
-            // Returns early, with min unchanged, when this repeater or any deeper repeater in the
-            // same design row rejects the node.
+            // Returns early, with min unchanged, when the row has no structure value or when this
+            // repeater or any deeper repeater in the same design row rejects the node.
             var rowData = ((object[])mRows[row].DataRow)[col];
+            if (rowData == null)
+                return;
             bool isChild = false;
             string result = repeater.GetRelevantNodeValue(rowData.ToString(), ref isChild);
 
