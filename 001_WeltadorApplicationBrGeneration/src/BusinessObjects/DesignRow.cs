@@ -513,6 +513,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					rep.MLevel = sr.MLevel;
 					rep.Field = sr.Field;
 					rep.BasicData = sr.BasicData;
+					rep.SortOrder = sr.SortOrder;
 					rep.StructureItem = sr.StructureItem;
 					rep.StructureValue = sr.StructureValue;
 					rep.NodeCriteria = sr.NodeCriteria;
@@ -541,6 +542,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				dr.ShowOnlyConnectedToStructure = this.showOnlyConnectedToStructure;
 				dr.ShowAllStructureNodes = this.showAllStructureNodes;
 				dr.virtualCriteraList = new List<VirtualCritera>(this.virtualCriteraList);
+				dr.skipGroupBy = this.skipGroupBy;
+				dr.cellStyle = this.cellStyle;
+				dr.structureStyleList = new List<string>(this.structureStyleList);
+				dr.dynamicStructureRepeatersUsed = this.dynamicStructureRepeatersUsed;
 				dr.mParent.Calc();
 				return dr;
 			}
