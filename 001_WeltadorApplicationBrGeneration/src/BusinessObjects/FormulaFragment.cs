@@ -412,10 +412,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						_ = stringBuilder.Append(" + ");
 					}
 					// An offset of zero or less counts back from just past the last line, and a
-					// positive one counts from the first line. The row part below reads the column
+					// positive one counts from the first line. The row part below reads the row
 					// section.
 					_ = mFromColOffset <= 0 ? stringBuilder.Append(FormulaUtil.ToColumnName(mFromColOffset + mFromColReference.LastLine + 1)) : stringBuilder.Append(FormulaUtil.ToColumnName(mFromColOffset + mFromColReference.FirstLine));
-					_ = mFromRowOffset <= 0 ? stringBuilder.Append(mFromRowOffset + mFromColReference.LastLine + 1) : stringBuilder.Append(mFromRowOffset + mFromColReference.FirstLine);
+					_ = mFromRowOffset <= 0 ? stringBuilder.Append(mFromRowOffset + mFromRowReference.LastLine + 1) : stringBuilder.Append(mFromRowOffset + mFromRowReference.FirstLine);
 					break;
 				case SegmentType.Field:
 					if (mText.Length > 0)
