@@ -19,6 +19,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		#region Private Fields
 
 		private Dictionary<ReportSection, SectionDataSource> MDataRowsCombo = new Dictionary<ReportSection, SectionDataSource> ();
+		private HashSet<ReportSection> mInheritedCombo = new HashSet<ReportSection> ();
 		private int mId;
 		/// <summary>
 		/// Ids count per thread, so two sections built on different threads can share an id and so
@@ -106,6 +107,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			if (!MDataRowsCombo.TryGetValue (colSection, out dataRows)) {
 				dataRows = new SectionDataSource ();
 				MDataRowsCombo.Add (colSection, dataRows);
+			}
+			if (!mInheritedCombo.Add (colSection)) {
+				return dataRows;
 			}
 			foreach (ReportSectionGroup rowSection in this.Children.Values) {
 				other = rowSection.InheritRows (colSection);
