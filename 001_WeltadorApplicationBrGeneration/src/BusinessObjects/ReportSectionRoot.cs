@@ -52,7 +52,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			get {
 				if (mChildren == null) {
 					mChildren = new OrderedDictionary ();
-					for (int designRow = 0; designRow < mDefinition.DesignRowCount; designRow++) {
+					for (int designRow = 0; designRow < mDesignRows.Length; designRow++) {
 						foreach (ReportSectionGroup child in mDesignRows [designRow].Values) {
 							object key = GetHashCode (designRow, child.Key);
 							mChildren.Add (key, child);
@@ -366,6 +366,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			// Leaves no design rows, so later indexing by design row fails. GetSections then
 			// returns an empty list.
 			mDesignRows = new OrderedDictionary[0];
+			mChildren = null;
 		}
 
 		#endregion Public Methods
