@@ -743,15 +743,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				if (designLineType == DesignType.DesignRows)
 				{
 					// Items inside the deleted lines are dropped together with their group
-					// membership; an item with no group is skipped and its key stays in the table.
+					// membership, if they have one.
 					if (deletedLineStart <= cellKey.RowIndex && cellKey.RowIndex <= deletedLineEnd)
 					{
 						WriteBackItem item = mWriteBackItems[cellKey] as WriteBackItem;
-						if (item == null || item.Group == null)
+						if (item != null && item.Group != null)
 						{
-							continue;
+							item.RemoveFromGroup();
 						}
-						item.RemoveFromGroup();
 						mWriteBackItems.Remove(cellKey);
 						continue;
 					}
@@ -766,11 +765,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					if (deletedLineStart <= cellKey.ColIndex && cellKey.ColIndex <= deletedLineEnd)
 					{
 						WriteBackItem item = mWriteBackItems[cellKey] as WriteBackItem;
-						if (item == null || item.Group == null)
+						if (item != null && item.Group != null)
 						{
-							continue;
+							item.RemoveFromGroup();
 						}
-						item.RemoveFromGroup();
 						mWriteBackItems.Remove(cellKey);
 						continue;
 					}
