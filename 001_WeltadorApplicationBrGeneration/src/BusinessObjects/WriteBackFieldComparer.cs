@@ -22,10 +22,18 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             MetaDataItem item1 = BrSystemTemplate.Instance.GetMetaDataItem(field1);
             MetaDataItem item2 = BrSystemTemplate.Instance.GetMetaDataItem(field2);
 
-            // If either field has no metadata item, an ordinal name comparison is used, unless
-            // field1 is null.
-            if ((item1 == null || item2 == null) && field1 != null)
+            // Fields without a metadata item sort after all fields that have one, and among
+            // themselves by an ordinal name comparison.
+            if (item1 == null || item2 == null)
             {
+                if (item1 != null)
+                {
+                    return -1;
+                }
+                if (item2 != null)
+                {
+                    return 1;
+                }
                 return string.Compare(field1, field2, StringComparison.Ordinal);
             }
 
@@ -50,8 +58,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 int order = item1.WbDisplayOrder - item2.WbDisplayOrder;
                 return order != 0 ? order : item1.CompareTo(item2);
             }
-            // Reached only when field1 is null and a metadata item is missing, so such pairs
-            // compare as equal.
+            // Not reached, since pairs with a missing metadata item are decided above.
             return 0;
         }
 
