@@ -180,10 +180,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     MetaDataItem diffItem = BrSystemTemplate.Instance.GetMetaDataItem(item);
                     var assocDataItemposition = (int)dataSetFields[diffItem];
                     var newValue = ((object[])currentRow.DataRow)[assocDataItemposition];
-                    // PreviousDataRow must be set for a dirty Modify row; a null cell value in the
-                    // new row makes Equals throw.
+                    // PreviousDataRow must be set for a dirty Modify row; null cell values in
+                    // either row are compared safely.
                     var column = ((object[])currentRow.PreviousDataRow)[assocDataItemposition];
-                    if (!newValue.Equals(column))
+                    if (!object.Equals(newValue, column))
                     {
                         if (this.OtherWbItemCellReferences.ContainsKey(item))
                         {
