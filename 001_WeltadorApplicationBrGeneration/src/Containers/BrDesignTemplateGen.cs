@@ -1920,11 +1920,11 @@ namespace Weltador.Application.Br.Generation.Containers
                 BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.CriteriaSheet, null);
             }
     
-            if(systemKeyNoneEmpty)
+            if(systemKeyNoneEmpty && designRowRow != null)
             {
                 BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.DrillDownCriterias, null);
             }
-            if(localNameKeyNoneEmpty)
+            if(localNameKeyNoneEmpty && designRowColumn != null)
             {
                 BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRowRow, designRowColumn, wbItem, location, LocationType.FormattingCriterias, null);
             }
