@@ -329,6 +329,9 @@ namespace Weltador.Application.Br.Generation
                                  // which yields "Abc".
                                  int startPosition = group.Value.IndexOf("(") + 2;
 
+                                 if (intPointSignPosition < startPosition)
+                                    continue;
+
                                  string parameterFound = group.Value.Substring(startPosition, (intPointSignPosition - startPosition));
 
                                  ReportParameter parameter = BrExecutionContext.ParameterUtil.GetParameterByName(parameterFound);

@@ -1126,10 +1126,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                                 // before the end. For a 30-character call with the dot at index
                                 // 20, the name is characters 14–19 and the header is characters
                                 // 21–27. A call with no dot, or with its dot before index 14,
-                                // makes Substring throw. The catch reports it and the cell stays
-                                // as it was, because the formula is only written back after the
-                                // loop.
+                                // is skipped.
                                 int dotPosition = group.Value.IndexOf(".");
+                                if (dotPosition < 14)
+                                    continue;
                                 string paramFoundInFormula = group.Value.Substring(14, dotPosition - 14);
                                 string paramHeaderFoundInFormula = group.Value.Substring(dotPosition + 1, group.Value.Length - (dotPosition + 3));
                                 string foundParameterToReplace = string.Format("{0}.{1}", paramFoundInFormula, paramHeaderFoundInFormula);
