@@ -305,7 +305,7 @@ namespace Weltador.Application.Br.Generation
                 List<string> rangeNameList = new List<string>();
                 foreach (string str in rangeFormulaList)
                 {
-                    BrSystemTemplate.Instance.ExcelApplication.ExecWb.Names.Add(name, str);
+                    BrSystemTemplate.Instance.ExcelApplication.ExecWb.Names.Add(name, str.StartsWith("=") ? str : "=" + str);
                     rangeNameList.Add(name);
                     // The id is pre-incremented here, so after the loop rangeId already points to
                     // the next unused name. No further increment is needed in this branch.
@@ -679,7 +679,7 @@ namespace Weltador.Application.Br.Generation
                         keys[i] = dataSet.GetData(row, repeatingItem);
                         // On a generated sheet, rows whose repeating-item value differs from the
                         // sheet's value are dropped. The comparison is done on the string forms.
-                        if (!keys[i].ToString().Equals(((ReportSheet) repeater.ReportSheet).RepeatingValue.ToString()))
+                        if (keys[i] == null || !keys[i].ToString().Equals(((ReportSheet) repeater.ReportSheet).RepeatingValue.ToString()))
                         {
                             return null;
                         }
@@ -1429,10 +1429,10 @@ namespace Weltador.Application.Br.Generation
 
             if (!string.IsNullOrEmpty(formula))
             {
-                // Everything up to the last "=" is dropped, and the rest is converted from R1C1 to
-                // A1 with relative columns and absolute rows.
+                // Everything up to the last "=" is dropped, and the rest is read as A1 and written
+                // as A1 with relative columns and absolute rows.
                 formula = formula.LastIndexOf('=') != -1 ? formula.Substring(formula.LastIndexOf('=') + 1) : formula;
-                formula = BrSystemTemplate.Instance.ExcelApplication.ConvertFormula(formula, XlReferenceStyle.R1C1, XlReferenceStyle.A1, XlReferenceType.RelativeColAbsoluteRow);
+                formula = BrSystemTemplate.Instance.ExcelApplication.ConvertFormula(formula, XlReferenceStyle.A1, XlReferenceStyle.A1, XlReferenceType.RelativeColAbsoluteRow);
                 formula = BrSystemTemplate.Instance.ExcelApplication.ReFormatAddressForLocalLanguage(formula);
 
                 if (realSheet.PivotTables is IExcelPivotTables)
