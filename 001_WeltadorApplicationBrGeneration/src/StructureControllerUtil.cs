@@ -241,7 +241,7 @@ namespace Weltador.Application.Br.Generation
         {
             foreach (DsrdStructResponseLevel level in structureResponse.Levels)
             {
-                if (level.ParentLevelId.Equals(parent.LevelId))
+                if (!string.IsNullOrEmpty(level.ParentLevelId) && level.ParentLevelId.Equals(parent.LevelId))
                 {
                     // Indices follow depth-first order rather than depth. With two sibling child
                     // levels, each gets a distinct index, and a sibling's subtree is numbered
@@ -390,7 +390,8 @@ namespace Weltador.Application.Br.Generation
         public static string GetLevelBelow(AnalyticalStructure structure, string levelAbove)
         {
             string result = "";
-            if (structure.DsrdStructureLevels.Count > 0)
+            // Levels seeded without level details are numbered "1", "2", ... by their index.
+            if (!structure.DsrdStructureLevels.Values.All(l => l.LevelId == (l.Index + 1).ToString()))
             {
                 foreach (StructureLevel level in structure.DsrdStructureLevels.Values)
                 {
