@@ -86,7 +86,7 @@ namespace Weltador.Application.Br.Server
 
             // GetTypes throws if any loaded assembly has types that fail to load, which aborts
             // initialization.
-            foreach (var contextService in AppDomain.CurrentDomain.GetAssemblies().SelectMany(s => s.GetTypes()).Where(p => typeof(IServerContextInitiator).IsAssignableFrom(p)))
+            foreach (var contextService in AppDomain.CurrentDomain.GetAssemblies().SelectMany(s => s.GetTypes()).Where(p => typeof(IServerContextInitiator).IsAssignableFrom(p) && !p.IsAbstract))
             {
                 if (contextService != null && !contextService.Name.Equals("IServerContextInitiator"))
                 {

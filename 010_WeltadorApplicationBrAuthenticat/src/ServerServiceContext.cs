@@ -63,7 +63,7 @@ namespace Weltador.Application.Br.Authenticator
 
         private static bool IsServerContextInitiator(Type type)
         {
-            try { return typeof(IServerContextInitiator).IsAssignableFrom(type); }
+            try { return typeof(IServerContextInitiator).IsAssignableFrom(type) && !type.IsAbstract; }
             catch (TypeLoadException) { return false; }
         }
 
@@ -80,8 +80,7 @@ namespace Weltador.Application.Br.Authenticator
             // here) still offers the types that do load, so it does not stop the whole scan.
             foreach (var plugin in AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes).Where(IsServerContextInitiator))
             {
-                // Skips only the interface itself by name; abstract classes and other interfaces
-                // named otherwise reach the throw below.
+                // Abstract classes and interfaces are skipped by the filter above.
                 if (plugin != null && !plugin.Name.Equals("IServerContextInitiator"))
                 {
 
