@@ -40,11 +40,10 @@ namespace Weltador.Elredor.AccessProvider.Activity {
     }
     
     /// <summary>
-    /// Copies into a temporary array made from the target's list, so the target collection itself
-    /// is left unchanged.
+    /// Inserts this collection's commands into the target collection, starting at the given index.
     /// </summary>
     public void CopyTo( ElredorActivityCommandCollection commands, int index ) {
-      InnerList.CopyTo( commands.InnerList.ToArray(), index );
+      commands.InnerList.InsertRange( index, InnerList );
     }
     
     public void Add(ElredorActivityCommand command) {
