@@ -162,7 +162,7 @@ namespace Weltador.Elredor.AccessProvider
             }
           }
 
-          if (conn.InteractiveMode)
+          if (conn.InteractiveMode && mandecision.Answer == ElredorManualDecisionAnswer.NoAnswer)
           {
             ShowManualDecisionUI(i);
           }
