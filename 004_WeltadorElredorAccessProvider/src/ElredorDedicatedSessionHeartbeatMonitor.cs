@@ -108,10 +108,12 @@ namespace Weltador.Elredor.AccessProvider
       /// </summary>
       internal void SetServerTimeout(String serverTimeout)
       {
-         // On a parse failure TryParse sets the field to zero, so the client interval also becomes
-         // zero rather than keeping the default.
-         if (Int64.TryParse(serverTimeout, out _serverTimeout))
+         // On a parse failure the field keeps its previous value, so the client interval is
+         // derived from the default rather than from zero.
+         Int64 parsedTimeout;
+         if (Int64.TryParse(serverTimeout, out parsedTimeout))
          {
+            _serverTimeout = parsedTimeout;
             ElredorTrace.WriteLine("Received Heartbeat ServerTimeout " + _serverTimeout);
          }
          // Spreads the server timeout over several heartbeats, e.g. 600000 / 5 = 120000 ms between
