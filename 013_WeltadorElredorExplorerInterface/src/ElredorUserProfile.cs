@@ -160,7 +160,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
 
 	         // Only WIN and WEB append a separator, so if RWC is absent a trailing one is left and
 	         // has to be trimmed. None gives an empty string.
-	         if (strNew.EndsWith(char.ConvertFromUtf32(30)))
+	         if (strNew.EndsWith(char.ConvertFromUtf32(30), StringComparison.Ordinal))
 	         {
 	            strNew = strNew.Substring(0, strNew.Length - 1);
 	         }

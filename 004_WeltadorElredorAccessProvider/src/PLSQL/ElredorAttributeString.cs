@@ -199,7 +199,7 @@ namespace Weltador.Elredor.AccessProvider.PLSQL
             // ones, and requiring the field separator after the name stops "AB" from matching
             // "ABC".
             string a = RecordSeparator + attr.ToString();  // pad the string with a record start to avoid difficulties
-            int namepos = a.IndexOf(RecordSeparator + name + FieldSeparator);
+            int namepos = a.IndexOf(RecordSeparator + name + FieldSeparator, StringComparison.Ordinal);
             if (namepos >= 0)
             {
                 int nextRsep = a.IndexOf(RecordSeparator, namepos + 1);
