@@ -61,11 +61,11 @@ namespace BALauncher
                 {
                     officeKey.CreateSubKey("Excel\\Addins");
                 }
-                excelAddinKey = Registry.LocalMachine.OpenSubKey(registryAddinPath, true);
+                excelAddinKey = Registry.LocalMachine.CreateSubKey(registryAddinPath);
             }
             else if (HasAddinHKLM() == false)
             {
-                excelAddinKey = Registry.CurrentUser.OpenSubKey(registryAddinPath, true);
+                excelAddinKey = Registry.CurrentUser.CreateSubKey(registryAddinPath);
             }
         }
 
