@@ -193,7 +193,9 @@ namespace Weltador.Elredor.Windows.Forms.Interfaces
 
       public static bool operator ==(ElredorMruSuggestion s1, ElredorMruSuggestion s2)
       {
-         // Throws NullReferenceException when s1 is null.
+         // A null suggestion equals only another null suggestion.
+         if( object.ReferenceEquals( s1, null ) )
+            return object.ReferenceEquals( s2, null );
          return s1.Equals( s2 );
       }
 
