@@ -45,7 +45,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
 						// there. A reference without '!' makes LastIndexOf return -1, and
 						// Substring(0, -1) then throws ArgumentOutOfRangeException.
 						string pivotTableName = pivotTable.Substring(pivotTable.LastIndexOf("!")+1);
-						string sheetName = pivotTable.Substring(0, pivotTable.LastIndexOf("!"));
+						string sheetName = pivotTable.Substring(0, pivotTable.LastIndexOf("!")).Trim('\'');
 						// A leading bracketed workbook index such as "[1]" is cut off so that only
 						// the sheet name is compared.
 						if (sheetName.StartsWith("[")) {
