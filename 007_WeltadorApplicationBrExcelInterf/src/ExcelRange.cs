@@ -480,7 +480,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                 {
                     foreach (var column in columns)
                     {
-                        if ((bool)column.CustomWidth)
+                        if (column.CustomWidth != null && column.CustomWidth.Value)
                         {
                             // A custom entry lying wholly before the target column counts in full.
                             // A span such as Min=2, Max=4 counts three times.
@@ -719,7 +719,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                     int offsetColEnd = Convert.ToInt32(newColumnElement.Max.Value) - srcHolder.ColStart;
 
                     newColumnElement.Min = colStart + (uint)offsetColStart;
-                    newColumnElement.Max = colEnd + (uint)offsetColEnd;
+                    newColumnElement.Max = colStart + (uint)offsetColEnd;
 
                     destColumnsElement.AppendChild<DocumentFormat.OpenXml.Spreadsheet.Column>(newColumnElement);
                 }
@@ -871,7 +871,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         {
             // The style is taken from a named cell on the hidden style sheet of the current report
             // book, and copied onto this block.
-            var styleHolder = ((IExcelRange)BrDesignTemplate.Instance.ReportBook.GetHiddenStyleSheet().GetStyledCell(styleName)).ContextObject as ExcelRangeOoxmlHolder;
+            var styledRange = ((IExcelRange)BrDesignTemplate.Instance.ReportBook.GetHiddenStyleSheet().GetStyledCell(styleName));
+            if (styledRange is null)
+                return;
+            var styleHolder = styledRange.ContextObject as ExcelRangeOoxmlHolder;
             ExcelRangeUtilOoxml.CopyCellStyle(styleHolder, ooxmlRangeHolder);
         }
 
