@@ -85,7 +85,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             else
             {
-               var values = ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault();
+               var values = (drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault();
                var seriesText = ooxmlObject.Descendants<drawingCharts.SeriesText>().FirstOrDefault();
                var catAxisData = ooxmlObject.Descendants<drawingCharts.CategoryAxisData>().FirstOrDefault();
 
@@ -141,10 +141,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             if (ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() == null && ooxmlObject.Descendants<drawingCharts.XValues>().FirstOrDefault() != null)
             {
                var xValuesElement = ooxmlObject.Descendants<drawingCharts.XValues>().FirstOrDefault();
-               // When neither reference exists this branch is taken and the missing
-               // StringReference throws.
+               // When neither reference exists, as on a new series, a string reference is added.
                if (xValuesElement.StringReference != null || xValuesElement.NumberReference == null)
                {
+                  if (xValuesElement.StringReference == null)
+                  {
+                     xValuesElement.StringReference = new drawingCharts.StringReference(new drawingCharts.Formula());
+                  }
                   xValuesElement.StringReference.Formula.Text = xValues;
                }
                else
@@ -155,17 +158,23 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             else
             {
-               ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault().NumberReference.Formula.Text = yValues;
+               ((drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault()).NumberReference.Formula.Text = yValues;
                var catAxisData = ooxmlObject.Descendants<drawingCharts.CategoryAxisData>().FirstOrDefault();
                if (catAxisData != null)
                {
-                  if (catAxisData.StringReference == null)
+                  if (catAxisData.StringReference == null && catAxisData.NumberReference != null)
                   {
-                     // A category series with only a number reference gets a new string reference
-                     // as well; the existing number reference is left in place beside it.
-                     catAxisData.StringReference = new drawingCharts.StringReference(new drawingCharts.Formula());
+                     // A category series with only a number reference keeps that reference kind.
+                     catAxisData.NumberReference.Formula.Text = xValues;
                   }
-                  catAxisData.StringReference.Formula.Text = xValues;
+                  else
+                  {
+                     if (catAxisData.StringReference == null)
+                     {
+                        catAxisData.StringReference = new drawingCharts.StringReference(new drawingCharts.Formula());
+                     }
+                     catAxisData.StringReference.Formula.Text = xValues;
+                  }
                }
             }
 
@@ -219,7 +228,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
          }
          else
          {
-            ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault().NumberReference.Formula.Text = series.Values;
+            ((drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault()).NumberReference.Formula.Text = series.Values;
             var catAxisData = ooxmlObject.Descendants<drawingCharts.CategoryAxisData>().FirstOrDefault();
             if (catAxisData != null)
             {
