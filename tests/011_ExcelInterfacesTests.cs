@@ -174,6 +174,57 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void DeletingAColumnMovesTheCellsRightOfItLeft()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    sheet.GetRange("C2").Value2 = 5.0;
+                    sheet.GetRange("A1:A3").Delete(Weltador.Application.Br.ExcelInterface.Enumerations.XlDeleteShiftDirection.xlShiftToLeft);
+                    Assert.Equal(10.0, Convert.ToDouble(Cell(sheet, "A2")));
+                    Assert.Equal(5.0, Convert.ToDouble(Cell(sheet, "B2")));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ClearContentsWorksInAWorkbookWithoutACalculationChain()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    sheet.GetRange("B2").ClearContents();
+                    Assert.Null(Cell(sheet, "B2"));
+                    Assert.Equal(20.0, Convert.ToDouble(Cell(sheet, "B3")));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void NewSeriesOfAScatterChartTakesXAndYValues()
+        {
+            var chart = new DocumentFormat.OpenXml.Drawing.Charts.Chart(new DocumentFormat.OpenXml.Drawing.Charts.PlotArea(new DocumentFormat.OpenXml.Drawing.Charts.ScatterChart()));
+            IExcelSeries series = new Ooxml.ExcelSeriesCollection(chart, new System.Collections.Generic.List<Ooxml.ExcelSeries>()).NewSeries();
+            series.Formula = "=SERIES(Data!$C$1,Data!$A$2:$A$3,Data!$C$2:$C$3,1)";
+            Assert.Equal(new[] { "idx", "order", "tx", "xVal", "yVal" }, ((OpenXmlElement)series.ContextObject).Elements().Select(e => e.LocalName));
+            Assert.Equal("=SERIES(Data!$C$1,Data!$A$2:$A$3,Data!$C$2:$C$3,1)", series.Formula);
+        }
+
+        [Fact]
         public void SlicerSortOrderIsWrittenAsChosenAndReadBack()
         {
             var definition = new DocumentFormat.OpenXml.Office2010.Excel.SlicerCacheDefinition(

@@ -52,16 +52,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         }
         public IExcelSeries CloneSeries(IExcelSeries seriesToClone)
         {
-            // Takes the first plot-area descendant whose inner XML holds a "<c:ser" tag, which is
-            // the element holding the series.
+            // Takes the first plot-area descendant whose inner XML holds a "<c:ser" tag, or else
+            // the parent of the series to clone, as the element holding the series.
             var plotAreaSeriesParent = chart.PlotArea.Descendants()
                 .Where(d => d.InnerXml.Contains("<c:ser"))
-                .FirstOrDefault();
+                .FirstOrDefault() ?? ((OpenXmlElement)seriesToClone.ContextObject).Parent;
 
-            // Matching is done on serialized XML text, so any element whose outer XML contains
-            // "<c:ser" is counted, not only series elements.
+            // Only elements whose type name ends in "ChartSeries" are counted as series elements.
             var chartSeriesElements = plotAreaSeriesParent.Descendants()
-                 .Where(d => d.OuterXml.Contains("<c:ser"));
+                 .Where(d => d.GetType().Name.EndsWith("ChartSeries"));
 
             // The highest idx and order values are tracked so the clone gets the next free ones;
             // with idx 0, 1 and 2 the clone gets 3.
@@ -120,6 +119,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         {
             var oldFill = oldSeries.Descendants<SolidFill>().FirstOrDefault();
             var newFill = newSeries.Descendants<SolidFill>().FirstOrDefault();
+            if (oldFill?.SchemeColor == null || newFill?.SchemeColor == null)
+            {
+                return;
+            }
             var oldColorSchemeValue = (SchemeColorValues)oldFill.SchemeColor.Val;
             try
             {
@@ -242,12 +245,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             if (newSeries != null)
             {
-                // Each new series gets a one-point string literal with no value as its category,
-                // and an empty formula as its values.
-                var cashAF = newSeries.AppendChild(new CategoryAxisData()).AppendChild(new StringLiteral());
+                // Each new series gets a one-point string literal with no value as its category
+                // (x values for scatter and bubble), and an empty formula as its values (y values).
+                bool xy = newSeries is ScatterChartSeries || newSeries is BubbleChartSeries;
+                var cashAF = newSeries.AppendChild(xy ? (OpenXmlElement)new XValues() : new CategoryAxisData()).AppendChild(new StringLiteral());
                 cashAF.Append(new PointCount() { Val = new UInt32Value((uint)1) });
                 cashAF.AppendChild(new StringPoint() { Index = new UInt32Value((uint)0) }).Append(new NumericValue(null));
-                newSeries.AppendChild(new Values()).AppendChild(new NumberReference()).AppendChild(new Formula()); 
+                newSeries.AppendChild(xy ? (OpenXmlElement)new YValues() : new Values()).AppendChild(new NumberReference()).AppendChild(new Formula()); 
             }
             return newSeries;
         }
