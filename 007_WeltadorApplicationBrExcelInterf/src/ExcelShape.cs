@@ -177,17 +177,17 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             else
             {
-                // Counts the report rows made by design rows 1 to topLeftRow, including the
-                // shape's own row; with rows expanding to 1, 3 and 1 cells and topLeftRow 3 the
-                // count is 5 and the shape moves down 2.
+                // Counts the report rows made by the design rows before the shape's own row;
+                // with rows expanding to 1 and 3 cells and topLeftRow 3 the count is 4 and the
+                // shape moves down 2.
                 int count = 0;
-                for (int i = 0; i < topLeftRow; i++)
+                for (int i = 0; i < topLeftRow - 1; i++)
                 {
                     var list = rowExpMap[i];
                     count = count + list.Count;
                 }
 
-                this.MoveDown(count - topLeftRow);
+                this.MoveDown(count - (topLeftRow - 1));
             }
         }
 
@@ -207,7 +207,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             else
             {
-                // Only columns before the shape's own column are counted, unlike the row version;
+                // Only columns before the shape's own column are counted, as in the row version;
                 // with columns 1 and 2 expanding to 2 and 3 cells and topLeftCol 3 the count is 5
                 // and the shape moves right 3.
                 int count = 0;
