@@ -451,7 +451,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         public d.Spreadsheet.TwoCellAnchor GetSlicerTwoCellAnchor()
         {
             string slicerName = this._ooxmlObject.Name;
-            foreach (r.TwoCellAnchor item in this._ooxmlWorksheetPart.DrawingsPart.WorksheetDrawing)
+            foreach (r.TwoCellAnchor item in this._ooxmlWorksheetPart.DrawingsPart.WorksheetDrawing.Elements<r.TwoCellAnchor>())
             {
                 // Anchors without a graphic frame give a null name and are skipped, unless the
                 // slicer name is also null.
