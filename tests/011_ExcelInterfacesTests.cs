@@ -238,6 +238,19 @@ namespace Weltador.Tests.Part011
             cache.SortItems = Weltador.Application.Br.ExcelInterface.Enumerations.XlSlicerSort.ItemsAscending;
             Assert.Equal(Weltador.Application.Br.ExcelInterface.Enumerations.XlSlicerSort.ItemsAscending, cache.SortItems);
         }
+
+        [Fact]
+        public void SlicerShowAllItemsCanBeTurnedBackOn()
+        {
+            var definition = new DocumentFormat.OpenXml.Office2010.Excel.SlicerCacheDefinition(
+                new DocumentFormat.OpenXml.Office2010.Excel.SlicerCacheData(new DocumentFormat.OpenXml.Office2010.Excel.TabularSlicerCache()));
+            IExcelSlicerCache cache = new Ooxml.ExcelSlicerCache(null, definition);
+
+            cache.ShowAllItems = false;
+            Assert.False(cache.ShowAllItems);
+            cache.ShowAllItems = true;
+            Assert.True(cache.ShowAllItems);
+        }
     }
 
     /// <summary>

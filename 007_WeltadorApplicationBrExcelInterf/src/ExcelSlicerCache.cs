@@ -138,8 +138,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
          }
          set
          {
-            // Only false is acted on; setting true leaves an existing hide element in place, so
-            // the getter keeps returning false.
+            // Setting false adds a hide element when none exists; setting true removes any
+            // existing hide element, so the getter returns true again.
             if (value != true)
             {
                SlicerCacheDefinitionExtensionList defExtensions = _slicerCacheDefinition.SlicerCacheDefinitionExtensionList;
@@ -174,6 +174,19 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                   slicerInfo.AppendChild(hideNoData);
                   slicerList.AppendChild(slicerInfo);
                   _slicerCacheDefinition.AppendChild(slicerList);
+               }
+            }
+            else if (_slicerCacheDefinition.SlicerCacheDefinitionExtensionList != null)
+            {
+               foreach (DocumentFormat.OpenXml.Office2013.Excel.SlicerCacheHideItemsWithNoData hideNoData in _slicerCacheDefinition.SlicerCacheDefinitionExtensionList.Descendants<DocumentFormat.OpenXml.Office2013.Excel.SlicerCacheHideItemsWithNoData>().ToList())
+               {
+                  // An extension left without content is removed with its hide element.
+                  var extension = hideNoData.Parent;
+                  hideNoData.Remove();
+                  if (extension is SlicerCacheDefinitionExtension && !extension.HasChildren)
+                  {
+                     extension.Remove();
+                  }
                }
             }
         }
