@@ -114,7 +114,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             SlicerCaches slicerCaches = workbookExtensionList.Descendants<SlicerCaches>().FirstOrDefault();
             if (slicerCaches == null)
             {
-                slicerCaches = workbookExtensionList.AppendChild(new WorkbookExtension()).AppendChild(new SlicerCaches());
+                slicerCaches = workbookExtensionList.AppendChild(new WorkbookExtension() { Uri = "{BBE1A952-AA13-448e-AADC-164F8A28A991}" }).AppendChild(new SlicerCaches());
             }
 
             slicerCaches.AppendChild(new SlicerCache() { Id = slicerCachePartRelationId });
@@ -130,7 +130,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         {
             foreach (Sheet sheet in _excelWorkBook.Sheets!)
             {
-                Worksheet? ws = ((WorksheetPart)_excelWorkBook.WorkbookPart!.GetPartById(sheet.Id!)).Worksheet;
+                Worksheet? ws = (_excelWorkBook.WorkbookPart!.GetPartById(sheet.Id!) as WorksheetPart)?.Worksheet;
                 if (ws == worksheet)
                 {
                     return sheet.SheetId!.Value;
@@ -150,9 +150,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             {
                 if (part.PivotTableDefinition.Name!.Equals(pivotName))
                 {
-                    foreach (PivotCacheDefinitionExtension extension in part.PivotTableCacheDefinitionPart.PivotCacheDefinition.PivotCacheDefinitionExtensionList!)
+                    foreach (PivotCacheDefinitionExtension extension in part.PivotTableCacheDefinitionPart.PivotCacheDefinition.PivotCacheDefinitionExtensionList?.Elements<PivotCacheDefinitionExtension>() ?? Enumerable.Empty<PivotCacheDefinitionExtension>())
                     {
-                        pivotCacheId = extension.Descendants<DocumentFormat.OpenXml.Office2010.Excel.PivotCacheDefinition>().FirstOrDefault()!.PivotCacheId!.Value;
+                        var cacheDefinition = extension.Descendants<DocumentFormat.OpenXml.Office2010.Excel.PivotCacheDefinition>().FirstOrDefault();
+                        if (cacheDefinition?.PivotCacheId != null)
+                        {
+                            pivotCacheId = cacheDefinition.PivotCacheId.Value;
+                        }
                     }
                 }
             }
