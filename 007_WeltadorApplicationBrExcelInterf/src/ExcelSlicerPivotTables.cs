@@ -64,8 +64,18 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             excelPivotTables = slicerCacheDefinition.AppendChild(new OxExcelSlicerPivotTables());
          }
 
-         // TabId is always written as 1, whichever sheet holds the pivot table.
-         excelPivotTables.AppendChild(new OxExcelSlicerPivotTable() { Name = pivotTable.Name, TabId = 1 });
+         // TabId is the id of the sheet that holds the pivot table, or 1 if no sheet holds it.
+         uint tabId = 1;
+         foreach (Sheet sheet in excelWorkBook.Descendants<Sheet>())
+         {
+            var workSheetPart = excelWorkBook.WorkbookPart.GetPartById(sheet.Id) as DocumentFormat.OpenXml.Packaging.WorksheetPart;
+            if (workSheetPart != null && workSheetPart.PivotTableParts.Any(p => p.PivotTableDefinition.Name.Value == pivotTable.Name))
+            {
+               tabId = sheet.SheetId.Value;
+               break;
+            }
+         }
+         excelPivotTables.AppendChild(new OxExcelSlicerPivotTable() { Name = pivotTable.Name, TabId = tabId });
       }
 
       /// <summary>
