@@ -87,14 +87,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 
          // Add defined name for the slicer cache
          DefinedNames definedNames = _excelWorkBook.WorkbookPart.Workbook.DefinedNames;
-         // The cache name is registered as a defined name with the value #N/A. Each call appends
-         // another defined name, even when the name already exists.
+         // The cache name is registered as a defined name with the value #N/A, unless the name
+         // already exists.
          DefinedName defText = new DefinedName()
          {
             Name = _slicerCacheDefinition.Name
          };
          defText.Text = "#N/A";
-         definedNames.AppendChild(defText);
+         if (!definedNames.Elements<DefinedName>().Any(d => d.Name != null && d.Name.Value == _slicerCacheDefinition.Name.Value))
+            definedNames.AppendChild(defText);
 
          string slicerName = "";
          DocumentFormat.OpenXml.OpenXmlElement slicerList = worksheetcontext.WorksheetPart.SlicersParts.FirstOrDefault().Slicers;
@@ -143,11 +144,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
       {
          outTwoCellAnchorCount = 0;
          s_drawing.TwoCellAnchor twoCellAnchor = null;
-         foreach (s_drawing.TwoCellAnchor anchor in worksheet.WorksheetPart.DrawingsPart.WorksheetDrawing)
+         foreach (s_drawing.TwoCellAnchor anchor in worksheet.WorksheetPart.DrawingsPart.WorksheetDrawing.Elements<s_drawing.TwoCellAnchor>())
          {
-            // Every child of the drawing is assumed to be a two-cell anchor that contains a
-            // graphic frame.
-            if (anchor.Descendants<s_drawing.GraphicFrame>().FirstOrDefault().Graphic.GraphicData.Descendants<SlicerXml.Slicer>().FirstOrDefault() != null)
+            // Only two-cell anchors are considered; those without a slicer graphic frame are
+            // skipped.
+            if (anchor.Descendants<s_drawing.GraphicFrame>().FirstOrDefault()?.Graphic?.GraphicData?.Descendants<SlicerXml.Slicer>().FirstOrDefault() != null)
             {
                twoCellAnchor = anchor;
                outTwoCellAnchorCount = outTwoCellAnchorCount + 1;
