@@ -11,9 +11,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
     {
         /// <summary>
         /// Adds one font, three fills, one border and one cell style format to the workbook styles
-        /// part, then appends fresh CellFormats and CellStyles elements; FontId 1 and FillId 2 in
-        /// the second cell format assume the collections were created here, so index 0 is the first
-        /// entry.
+        /// part, then adds the error format to the existing or a new CellFormats and sets CellStyles
+        /// if absent; the error format uses the font and solid fill added here, at the ends of their
+        /// collections.
         /// </summary>
         public static void CreateCell1ErrorStyle()
         {
@@ -68,8 +68,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             PatternFill patternFill2 = new PatternFill() { PatternType = PatternValues.Gray125 };
             fill2.Append(patternFill2);
 
-            // A solid fill with theme colour 0 as foreground; with two fills before it, it sits at
-            // index 2 only when Fills started empty.
+            // A solid fill with theme colour 0 as foreground; it is the last fill, so its index is
+            // Count minus one, not necessarily 2.
             Fill fill = new Fill();
             PatternFill patternFill = new PatternFill() { PatternType = PatternValues.Solid };
             ForegroundColor foregroundColor = new ForegroundColor() { Theme = 0U };
@@ -121,9 +121,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             };
             cellStyleFormats.Append(cellformat1);
 
-            // Always a new CellFormats with index 0 as the default and index 1 as the error
-            // format, which uses font 1 and fill 2.
-            CellFormats cellFormats = new CellFormats() { Count = 2U };
+            // A new CellFormats gets index 0 as the default; the error format is added at the end
+            // and uses the red font and the solid fill.
+            CellFormats cellFormats = stylesheet.CellFormats;
+            if (cellFormats == null)
+            {
+                cellFormats = new CellFormats() { Count = 2U };
+                stylesheet.CellFormats = cellFormats;
+            }
+            else { cellFormats.Count = cellFormats.Count + 1; }
             CellFormat cellFormat1 = new CellFormat()
             {
                 NumberFormatId = 0,
@@ -135,14 +141,14 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             CellFormat format1 = new CellFormat()
             {
                 NumberFormatId = 0,
-                FontId = 1,
-                FillId = 2,
+                FontId = (uint)(fonts.Elements<Font>().Count() - 1),
+                FillId = (uint)(fills.Elements<Fill>().Count() - 1),
                 BorderId = 0,
                 FormatId = 0,
                 ApplyFont = true,
                 ApplyFill = true,
             };
-            cellFormats.Append(cellFormat1);
+            if (!cellFormats.HasChildren) cellFormats.Append(cellFormat1);
             cellFormats.Append(format1);
 
 
@@ -156,14 +162,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             cellStyles1.Append(cellStyle1);
             #endregion
 
-            // Append adds these at the end of the stylesheet, so collections that already existed
-            // are appended again after themselves.
-            stylesheet.Append(fonts);
-            stylesheet.Append(fills);
-            stylesheet.Append(borders);
-            stylesheet.Append(cellStyleFormats);
-            stylesheet.Append(cellFormats);
-            stylesheet.Append(cellStyles1);
+            // Collections already attached to the stylesheet are not appended again.
+            if (fonts.Parent == null) stylesheet.Append(fonts);
+            if (fills.Parent == null) stylesheet.Append(fills);
+            if (borders.Parent == null) stylesheet.Append(borders);
+            if (cellStyleFormats.Parent == null) stylesheet.Append(cellStyleFormats);
+            if (cellFormats.Parent == null) stylesheet.Append(cellFormats);
+            if (stylesheet.CellStyles == null) stylesheet.CellStyles = cellStyles1;
 
         }
 
