@@ -466,9 +466,14 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                     // ToList takes a snapshot so calculation cells can be removed while looping;
                     // cells are matched by SheetId, which was captured before the sheet element
                     // was removed.
-                    foreach (var cc in workbookPart.CalculationChainPart.CalculationChain.Elements<CalculationCell>().ToList().Where(c => c.SheetId.Value == sheetId))
+                    int? currentSheetId = null;
+                    foreach (var cc in workbookPart.CalculationChainPart.CalculationChain.Elements<CalculationCell>().ToList())
                     {
-                        cc.Remove();
+                        // A cell without a sheet id belongs to the same sheet as the cell before it.
+                        if (cc.SheetId != null)
+                            currentSheetId = cc.SheetId.Value;
+                        if (currentSheetId == sheetId)
+                            cc.Remove();
                     }
                 }
 
@@ -489,8 +494,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             var sheets = wbPart.Workbook.Descendants<Sheets>().FirstOrDefault();
             var list = wbPart.Workbook.Descendants<Sheet>().ToList();
 
-            // The position is captured before reordering so that names whose LocalSheetId equals
-            // it can be retargeted afterwards.
+            // The position is captured before reordering.
             int oldIndex = list.FindIndex(s => s.Name == Name);
 
             if (before != null)
@@ -522,18 +526,21 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 
             Sheets newOrderSheets = new Sheets();
 
-            // Each Sheet element is already parented under the old Sheets element, so it is cloned
+            // Scoped names are mapped to their Sheet elements while positions still follow the old order.
+            var defineNameMap = new Dictionary<DefinedName, Sheet>();
+            CacheDesignSheetBasedOnNameRange(wbPart.Workbook, defineNameMap);
+
+            // Each Sheet element is already parented under the old Sheets element, so it is detached
             // before being appended to the new container.
-            list.ForEach(sheet => newOrderSheets.Append(sheet.CloneNode(true)));
+            list.ForEach(sheet => { sheet.Remove(); newOrderSheets.Append(sheet); });
             wbPart.Workbook.ReplaceChild(newOrderSheets, sheets);
             
             // The index is looked up again after the replacement because LocalSheetId refers to a
             // sheet's position in the Sheets list, not to its SheetId.
             int newIndex = wbPart.Workbook.Descendants<Sheet>().ToList().FindIndex(s => s.Name == Name);
 
-            // Only names scoped to this sheet are renumbered; names scoped to sheets whose
-            // positions shifted because of the move keep their old LocalSheetId.
-            wbPart.Workbook.Descendants<DefinedName>().Where(d => d.LocalSheetId != null && (int)d.LocalSheetId.Value == oldIndex).ToList().ForEach(d => d.LocalSheetId = new UInt32Value((uint)newIndex));
+            // Every scoped name is renumbered to the new position of the sheet it was mapped to.
+            ReCalculateLocalSheetIdForNameRanges(wbPart.Workbook, defineNameMap);
         }
 
         public IExcelNames Names
@@ -876,9 +883,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                                     else
                                     {
                                         pivotCacheToIdMap.Add(pivotTableCacheDefinitionPart, pivotCacheIndex);
-                                        foreach (PivotCacheDefinitionExtension extension in pivotTableCacheDefinitionPart.PivotCacheDefinition.PivotCacheDefinitionExtensionList)
+                                        foreach (PivotCacheDefinitionExtension extension in pivotTableCacheDefinitionPart.PivotCacheDefinition.PivotCacheDefinitionExtensionList?.Elements<PivotCacheDefinitionExtension>() ?? Enumerable.Empty<PivotCacheDefinitionExtension>())
                                         {
-                                            extension.Descendants<x.PivotCacheDefinition>().FirstOrDefault().PivotCacheId.Value = Convert.ToUInt32(pivotCacheIndex);
+                                            var cacheDefinition = extension.Descendants<x.PivotCacheDefinition>().FirstOrDefault();
+                                            if (cacheDefinition?.PivotCacheId != null)
+                                                cacheDefinition.PivotCacheId.Value = Convert.ToUInt32(pivotCacheIndex);
                                         }
                                     }
                                 }
@@ -908,7 +917,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                                 // The slicer cache list lives inside a workbook extension; it is
                                 // created when no list exists, then each new cache part is
                                 // registered by its relationship id.
-                                slicerCaches = sExtensionList.AppendChild(new WorkbookExtension()).AppendChild(new x.SlicerCaches());
+                                slicerCaches = sExtensionList.AppendChild(new WorkbookExtension() { Uri = "{BBE1A952-AA13-448e-AADC-164F8A28A991}" }).AppendChild(new x.SlicerCaches());
                             }
 
                             slicerCaches.AppendChild(new x.SlicerCache() { Id = SlicerCachePartId });
@@ -924,11 +933,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         /// </summary>
         private TwoCellAnchor GetExistingTwoCellAnchor(Worksheet worksheet, string slicerName)
         {
-            foreach (TwoCellAnchor twoCellAnchor in worksheet.WorksheetPart.DrawingsPart.WorksheetDrawing)
+            foreach (TwoCellAnchor twoCellAnchor in worksheet.WorksheetPart.DrawingsPart.WorksheetDrawing.Elements<TwoCellAnchor>())
             {
-                // Assumes every anchor has a graphic frame; a frame without slicer data yields
-                // null and is skipped.
-                var slicer = twoCellAnchor.Descendants<GraphicFrame>().FirstOrDefault().Graphic.GraphicData.Descendants<xd.Slicer>().FirstOrDefault();
+                // Only two-cell anchors are considered; those without a slicer graphic frame yield
+                // null and are skipped.
+                var slicer = twoCellAnchor.Descendants<GraphicFrame>().FirstOrDefault()?.Graphic?.GraphicData?.Descendants<xd.Slicer>().FirstOrDefault();
 
                 if (slicer != null && slicer.Name.Equals(slicerName))
                 {
