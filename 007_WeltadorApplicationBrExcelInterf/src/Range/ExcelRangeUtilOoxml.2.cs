@@ -100,12 +100,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         string column = GetColumnIndex(originalValue.ElementAt(0));
                         // Column shifts work through the column number. Deleting 2 columns from
                         // column 3 (C) moves a corner in column F (6) to D (4).
-                        originalValue[0] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(0)) : IncrementCellReference(originalValue.ElementAt(0), numOfRowsColsToInsert, CellReferencePart.Column);
+                        originalValue[0] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(0)) : ToColumnName(ToColumnNumber(column) + numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(0));
                      }
                      if (ToColumnNumber(GetColumnIndex(originalValue.ElementAt(1))) >= startRowColIndex)
                      {
                         string column = GetColumnIndex(originalValue.ElementAt(1));
-                        originalValue[1] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(1)) : IncrementCellReference(originalValue.ElementAt(1), numOfRowsColsToInsert, CellReferencePart.Column);
+                        originalValue[1] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(1)) : ToColumnName(ToColumnNumber(column) + numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(1));
                      }
                   }
                   mergedItem.Reference = originalValue[0] + ":" + originalValue[1];
@@ -178,16 +178,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
       //Method to cell copying
       internal static void CopyCellStyle(ExcelRangeOoxmlHolder fromHolder, ExcelRangeOoxmlHolder toHolder)
       {
-         // Only the first source cell's style is used. Every cell in the first matching target row
-         // gets that style, including cells outside the target's columns.
+         // Only the first source cell's style is used. Every existing cell within the target's
+         // rows and columns gets that style.
          Cell fromCell = GetFirstCell(fromHolder);
          SheetData toWorksheetSheetData = toHolder.Worksheet.Elements<SheetData>().FirstOrDefault();
          var otherAffectedRows = toWorksheetSheetData.Elements<Row>();
-         // Only the first row in the target's row span is restyled.
-         Row modifiedRow = toHolder.Worksheet.Descendants<Row>().Where(r => r.RowIndex >= toHolder.RowStart && r.RowIndex <= toHolder.RowEnd).FirstOrDefault();
-         if (modifiedRow != null)
+         // Every row in the target's row span is restyled.
+         foreach (Row modifiedRow in toHolder.Worksheet.Descendants<Row>().Where(r => r.RowIndex >= toHolder.RowStart && r.RowIndex <= toHolder.RowEnd).ToList())
          {
-            var otherAffectedCells = modifiedRow.Descendants<Cell>();
+            var otherAffectedCells = modifiedRow.Descendants<Cell>().Where(c => c.CellReference != null && ToColumnNumber(GetColumnIndex(c.CellReference.Value)) >= toHolder.ColStart && ToColumnNumber(GetColumnIndex(c.CellReference.Value)) <= toHolder.ColEnd);
             foreach (var affectedCell in otherAffectedCells)
             {
                affectedCell.StyleIndex = fromCell.StyleIndex;
