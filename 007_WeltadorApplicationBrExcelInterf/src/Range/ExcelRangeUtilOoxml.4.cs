@@ -22,7 +22,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             CalculationChainPart calcChainPart = xlWorkbookPart.CalculationChainPart;
             // The chain is copied to a list once. Every entry removed from the XML is also removed
             // from this list, so its Count shows whether any entries are left in the part.
-            List<CalculationCell> listForCalcChain = calcChainPart.CalculationChain.Elements<CalculationCell>().ToList();
+            List<CalculationCell> listForCalcChain = GetCalcChainCells(calcChainPart);
 
             //identify the rows that we are working with and pull back the cells on these rows
             IEnumerable<Row> relevantRows = sheetData.Elements<Row>().Where(row =>
@@ -66,7 +66,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     //find the cell in the calc chain and remove it if it exists
                     CalculationCell calckCellToRemove = listForCalcChain.Where(c =>
                         c.SheetId == theSheet.SheetId.Value &&
-                        c.CellReference == cellToRemove.CellReference).FirstOrDefault();
+                        c.CellReference.Value == cellToRemove.CellReference.Value).FirstOrDefault();
                     // A cell with no formula has no chain entry, so a missing match is the normal
                     // case.
                     if (calckCellToRemove != null)
@@ -88,7 +88,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     //find the cell in the calc chain and remove it if it exists
                     CalculationCell calckCellToRemove = listForCalcChain.Where(c =>
                         c.SheetId == theSheet.SheetId.Value &&
-                        c.CellReference == cellToReplace.CellReference).FirstOrDefault();
+                        c.CellReference.Value == cellToReplace.CellReference.Value).FirstOrDefault();
                     if (calckCellToRemove != null)
                     {
                         calckCellToRemove.Remove();
@@ -117,7 +117,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             });
 
             //if we've deleted everything in the calc chain, delete the calc chain
-            if (listForCalcChain.Count == 0)
+            if (calcChainPart != null && listForCalcChain.Count == 0)
             {
                 // Count is zero only when every chain entry has been removed by the clears above,
                 // so the part would be empty.
@@ -138,7 +138,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             Sheet theSheet = sheets.FirstOrDefault(s => s.Id.HasValue && s.Id.Value == relationshipId);
             //get a list of cells in the calculation chain to remove entries from it if necessary
             CalculationChainPart calcChainPart = xlWorkbookPart.CalculationChainPart;
-            List<CalculationCell> listForCalcChain = calcChainPart.CalculationChain.Elements<CalculationCell>().ToList();
+            List<CalculationCell> listForCalcChain = GetCalcChainCells(calcChainPart);
 
             //pull out the relevant cells.We need to process each cell to determine whether we clear the columns first or 
             //clear the row first. Any style-less cells can be deleted, but if we wipe a cell with style info, we need
@@ -178,7 +178,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 }
 
                 //Remove the entry from the calculation chain if it existed
-                var cellToRemoveFromCalcChain = listForCalcChain.Where(c => c.SheetId == theSheet.SheetId.Value && c.CellReference == cell.CellReference).FirstOrDefault();
+                var cellToRemoveFromCalcChain = listForCalcChain.Where(c => c.SheetId == theSheet.SheetId.Value && c.CellReference.Value == cell.CellReference.Value).FirstOrDefault();
                 if (cellToRemoveFromCalcChain != null)
                 {
                     cellToRemoveFromCalcChain.Remove();
@@ -204,7 +204,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             });
 
             //if we've deleted everything in the calc chain, delete the calc chain
-            if (listForCalcChain.Count == 0)
+            if (calcChainPart != null && listForCalcChain.Count == 0)
             {
                 xlDoc.WorkbookPart.DeletePart(calcChainPart);
             }
@@ -223,7 +223,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             Sheet theSheet = sheets.FirstOrDefault(s => s.Id.HasValue && s.Id.Value == relationshipId);
             //get a list of cells in the calculation chain to remove entries from it if necessary
             CalculationChainPart calcChainPart = xlWorkbookPart.CalculationChainPart;
-            List<CalculationCell> listForCalcChain = calcChainPart.CalculationChain.Elements<CalculationCell>().ToList();
+            List<CalculationCell> listForCalcChain = GetCalcChainCells(calcChainPart);
 
             //iterate over the cells to remove content for and remove it
             for (int row = holder.RowStart; row <= holder.RowEnd; row++)
@@ -240,7 +240,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     if (cell != null)
                     {
                         //check whether the cell was in the calculation chain, if so delete it
-                        var cellToRemoveFromCalcChain = listForCalcChain.Where(c => c.SheetId == theSheet.SheetId.Value && c.CellReference == cell.CellReference).FirstOrDefault();
+                        var cellToRemoveFromCalcChain = listForCalcChain.Where(c => c.SheetId == theSheet.SheetId.Value && c.CellReference.Value == cell.CellReference.Value).FirstOrDefault();
                         if (cellToRemoveFromCalcChain != null)
                         {
                             cellToRemoveFromCalcChain.Remove();
@@ -271,10 +271,26 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             }
 
             //if we have removed everything from the calculation chain then delete the part
-            if (listForCalcChain.Count == 0)
+            if (calcChainPart != null && listForCalcChain.Count == 0)
             {
                 xlDoc.WorkbookPart.DeletePart(calcChainPart);
             }
+        }
+
+        /// <summary> Lists the calculation chain entries. An omitted sheet id means the sheet of the entry
+        /// before, so it is written out to let each entry be matched and removed on its own </summary>
+        private static List<CalculationCell> GetCalcChainCells(CalculationChainPart calcChainPart)
+        {
+            List<CalculationCell> listForCalcChain = calcChainPart == null ? new List<CalculationCell>() : calcChainPart.CalculationChain.Elements<CalculationCell>().ToList();
+            int? sheetId = null;
+            foreach (CalculationCell calcCell in listForCalcChain)
+            {
+                if (calcCell.SheetId != null)
+                    sheetId = calcCell.SheetId.Value;
+                else if (sheetId != null)
+                    calcCell.SheetId = sheetId.Value;
+            }
+            return listForCalcChain;
         }
 
         /// <summary> Helper function to get the name of the worksheet </summary>
@@ -301,7 +317,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             //Start by looping over any existing entries and adding those, it is done this way since if we hit a match for one
             //of the keys, we can simply overwrite the value..ie it saves us having to bring the keys back into a List object
             //and work through that to find the matching entry or add a new one
-            ((MergeCells)holder.Worksheet.Elements<MergeCells>().FirstOrDefault()).ToList().ForEach((m) => {
+            ((MergeCells)holder.Worksheet.Elements<MergeCells>().FirstOrDefault())?.ToList().ForEach((m) => {
                 // Existing merge entries are written into the caller's dictionary keyed by their
                 // reference. A key already present is overwritten with the sheet's current XML, so
                 // the sheet's version wins.
@@ -340,8 +356,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
             // The candidates are collected into a separate list first, so removing children below
             // does not disturb the enumeration of mergeCells. A merge entry is selected when its
-            // reference text contains any of the expanded cell addresses.
-            List<OpenXmlElement> mergeCellsToBeDeleted = mergeCells.ToList().FindAll(mergeCell => cells.Any(cell => ((MergeCell)mergeCell).Reference.Value.Contains(cell)));
+            // area overlaps the range.
+            List<OpenXmlElement> mergeCellsToBeDeleted = mergeCells.ToList().FindAll(mergeCell => MergeOverlapsRange(((MergeCell)mergeCell).Reference.Value, holder));
            
             if (mergeCellsToBeDeleted == null || mergeCellsToBeDeleted.Count == 0)
             {
@@ -351,6 +367,20 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             // even if it becomes empty.
             mergeCellsToBeDeleted.ForEach(mergeCell => mergeCells.RemoveChild(mergeCell));          
            
+        }
+
+        /// <summary> Returns true when the merge reference overlaps the range of the holder </summary>
+        private static bool MergeOverlapsRange(string reference, ExcelRangeOoxmlHolder holder)
+        {
+            string[] corners = reference.Split(':');
+            string first = corners[0];
+            string last = corners[corners.Length - 1];
+            var colFirst = ToColumnNumber(new string(first.Where(ch => Char.IsLetter(ch)).ToArray()));
+            var colLast = ToColumnNumber(new string(last.Where(ch => Char.IsLetter(ch)).ToArray()));
+            int rowFirst = Convert.ToInt32(new string(first.Where(ch => Char.IsNumber(ch)).ToArray()));
+            int rowLast = Convert.ToInt32(new string(last.Where(ch => Char.IsNumber(ch)).ToArray()));
+            return colFirst <= holder.ColEnd && colLast >= holder.ColStart &&
+                rowFirst <= holder.RowEnd && rowLast >= holder.RowStart;
         }
 
         /// <summary> Returns ExcelRange object for the cells in ExcelRange object provided </summary>
