@@ -39,7 +39,14 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          {
             for (int i = holder.ColStart; i <= holder.ColEnd; i++)
             {
-               ExcelRangeOoxmlHolder colHolder = new ExcelRangeOoxmlHolder(i, i, holder.Worksheet);
+               ExcelRangeOoxmlHolder colHolder = new ExcelRangeOoxmlHolder();
+               colHolder.Worksheet = holder.Worksheet;
+               colHolder.RowStart = holder.RowStart;
+               colHolder.RowEnd = holder.RowEnd;
+               colHolder.ColStart = i;
+               colHolder.ColEnd = i;
+               colHolder.RangeType = rangeType;
+               colHolder.CountScope = CountScope.Range;
                rangeList.Add(new ExcelRange(colHolder));
             }
          }
@@ -259,7 +266,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             Indent = Convert.ToUInt32(indetationLevel)
          };
 
-         cellFmt.Append(alignment);
+         if (cellFmt.Alignment != null)
+         {
+            cellFmt.Alignment.Horizontal = alignment.Horizontal;
+            cellFmt.Alignment.Indent = alignment.Indent;
+         }
+         else
+         {
+            cellFmt.Alignment = alignment;
+         }
          stylesheet.CellFormats.AppendChild(cellFmt);
          stylesheet.CellFormats.Count = count + 1U;
          return count;
@@ -271,9 +286,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          Row row = holder.Worksheet.Descendants<Row>().Where(r => r.RowIndex.Value >= holder.RowStart && r.RowIndex.Value <= holder.RowEnd).FirstOrDefault();
          if(row != null)
          {
-            // Last throws on a row without cells, so the null check below never turns an empty row
-            // into -1.
-            Cell cell = row.Descendants<Cell>().Last();
+            // A row without cells gives null here, so the check below turns an empty row into -1.
+            Cell cell = row.Descendants<Cell>().LastOrDefault();
             if (cell != null)
                return ToColumnNumber(GetColumnIndex(cell.CellReference));
          }
@@ -285,11 +299,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          IEnumerable<Row> rows = holder.Worksheet.Elements<SheetData>().FirstOrDefault().Elements<Row>();
          for (long row = holder.RowStart; row <= holder.RowEnd; row++)
          {
-            // Every row in the span must already exist in SheetData; a missing row gives a null
-            // here.
+            // Rows absent from SheetData give a null here and are skipped.
             Row rw = rows.Where(r => r.RowIndex.Value == row).FirstOrDefault();
-            rw.CustomHeight = new DocumentFormat.OpenXml.BooleanValue(true);
-            rw.Height = Convert.ToDouble(rowHeight);
+            if (rw != null)
+            {
+               rw.CustomHeight = new DocumentFormat.OpenXml.BooleanValue(true);
+               rw.Height = Convert.ToDouble(rowHeight);
+            }
          }
       }
 
@@ -355,9 +371,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          List<ConditionalFormatting> cfs = new List<ConditionalFormatting>();
          foreach (ConditionalFormatting cond in conditionalFormattings)
          {
-            // The match is a substring test on the reference text, so a cell such as A1 also
-            // matches a reference that contains A10.
-            if (allCells.Where(c => cond.SequenceOfReferences.InnerText.Contains(c)).Count() > 0)
+            // Each reference is expanded to its cells, so a cell inside an area reference matches
+            // and A1 does not match A10.
+            if (cond.SequenceOfReferences.Items.Any(r => (r.Value.Contains(':') ? GetCellsWithinRange(r.Value.Split(':')[0], r.Value.Split(':')[1]) : new List<string> { r.Value }).Intersect(allCells).Any()))
             { 
                cfs.Add(cond);
             }
@@ -370,19 +386,16 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          ExcelRangeOoxmlHolder rowHolder = new ExcelRangeOoxmlHolder(holder);
          if (rowHolder.RangeType == RangeType.Rows || rowHolder.RangeType == RangeType.Cells)
          {
-            // A range starting and ending on row 1 sits at the top of the sheet, so its offset is
+            // A range starting on row 1 sits at the top of the sheet, so its offset is
             // zero.
-            if (rowHolder.RowStart == 1 && rowHolder.RowEnd == 1)
+            if (rowHolder.RowStart == 1)
             {
                return 0.0;
             }
-            // The top coordinate is the summed height of the rows above the range; for RowEnd 4,
+            // The top coordinate is the summed height of the rows above the range; for RowStart 4,
             // rows 1 to 3 are summed.
+            rowHolder.RowEnd = rowHolder.RowStart - 1;
             rowHolder.RowStart = 1;
-            if (rowHolder.RowEnd > 1)
-            {
-               rowHolder.RowEnd = rowHolder.RowEnd - 1;
-            }
             return ExcelRangeUtilOoxml.GetRowHeight(rowHolder);
          }
          // Columns and entire rows or columns always report zero.
