@@ -324,7 +324,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         rowDictionary.Add(rowIndex, row);
                     }
 
-                    Cell existingCell = row.Elements<Cell>().Where(c => c.CellReference == clonedCell.CellReference)
+                    Cell existingCell = row.Elements<Cell>().Where(c => c.CellReference.Value == clonedCell.CellReference.Value)
                         .FirstOrDefault();
                     if (existingCell != null)
                     {
