@@ -96,24 +96,17 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                             string cloneAddress = ToColumnName(dcol) + dRow;
                             Cell clonedCell = null;
 
-                            // Cells are taken from cellsToClone in row-major order; when the index
-                            // runs past the end it restarts at 0, so a 2x2 source tiled into a 4x4
-                            // target repeats the pattern twice each way.
-                            var cellCloning = cellsToClone.ElementAtOrDefault(i);
+                            // Each target cell takes the source cell at the same offset modulo the
+                            // source size, so a 2x2 source tiled into a 4x4 target repeats the
+                            // pattern twice each way; a missing source cell leaves the target as is.
+                            string srcAddress = ToColumnName(srcHolder.ColStart + (dcol - destHolder.ColStart) % sourceColCount) + (srcHolder.RowStart + (dRow - destHolder.RowStart) % sourceRowCount);
+                            var cellCloning = cellsToClone.FirstOrDefault(c => c.CellReference.Value == srcAddress);
                             if (cellCloning != null)
                                 {
                                     clonedCell = cellCloning.CloneNode(true) as Cell;
                                     clonedCell.CellReference.Value = cloneAddress;
                                     i++;
                                 }
-                                else
-                             {
-                                i = 0;
-                                cellCloning = cellsToClone.ElementAtOrDefault(i);
-                                clonedCell = cellCloning.CloneNode(true) as Cell;
-                                clonedCell.CellReference.Value = cloneAddress;
-                                i++;
-                            }
 
                             if (clonedCell != null)
                             {
@@ -159,10 +152,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         for (int col = srcHolder.ColStart; col <= srcHolder.ColEnd; col++)
                         {
 
-                            // GetCell is called without a null check here, unlike the gathering
-                            // loop above, so every column of a present source row is expected to
-                            // hold a cell.
-                            Cell src = (Cell)GetCell(srcHolder.Worksheet, ToColumnName(col), Convert.ToUInt32(row)).CloneNode(true);
+                            // A column without a cell in a present source row is skipped, but its
+                            // target column is still advanced.
+                            var srcCell = GetCell(srcHolder.Worksheet, ToColumnName(col), Convert.ToUInt32(row));
+                            if (srcCell == null)
+                            {
+                                tempColStart++;
+                                continue;
+                            }
+                            Cell src = (Cell)srcCell.CloneNode(true);
 
                             src.CellReference.Value = ToColumnName(tempColStart++) + destHolder.RowStart;
                             if (!dictRowValues.ContainsKey(destHolder.RowStart))
@@ -215,9 +213,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         foreach (Cell cell in keyVal.Value)
                         {
 
-                            // This compares the CellReference objects rather than their string
-                            // values.
-                            Cell excelCelltoClone = destExcelRow.Elements<Cell>().Where(c => c.CellReference == cell.CellReference).FirstOrDefault();
+                            // This compares the string values of the CellReference objects.
+                            Cell excelCelltoClone = destExcelRow.Elements<Cell>().Where(c => c.CellReference.Value == cell.CellReference.Value).FirstOrDefault();
                             if (excelCelltoClone != null)
                             {
                                 destExcelRow.ReplaceChild(cell, excelCelltoClone);
