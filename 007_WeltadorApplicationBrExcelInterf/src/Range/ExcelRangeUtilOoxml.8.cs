@@ -121,7 +121,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          {
             // When a destination rule already covers the source address, its areas are overwritten
             // with the destination address and no new rule is added.
-            cf.SequenceOfReferences.InnerText = destHolder.CellAddress;
+            cf.SequenceOfReferences.InnerText = xmlText;
             return;
          }
          // If there is no formatting with a similar cell address in the destination workbook,
@@ -130,6 +130,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
          cf = srcHolder.Worksheet.Elements<ConditionalFormatting>().Where(con => con.SequenceOfReferences.InnerText.Split(' ').Any(string.Join("", srcHolder.CellAddress.Split('$')).Contains)).FirstOrDefault();
 
+         if (cf == null)
+            return;
          ConditionalFormatting c = (ConditionalFormatting)cf.CloneNode(true);
          c.SequenceOfReferences.InnerText = xmlText;
 
@@ -212,7 +214,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             // Inclusive count, e.g. columns 3 to 4 give 2.
             uint iTimes = (uint)(holder.ColEnd - holder.ColStart + 1);
             ExcelRangeUtilOoxml.UpdateColIndexes(holder.Worksheet, holder.ColStart, (int)iTimes, false);
-            ExcelRangeUtilOoxml.UpdateMergedCellReferences(holder.Worksheet, (uint)holder.RowStart, (int)iTimes, CellReferencePart.Column, false);
+            ExcelRangeUtilOoxml.UpdateMergedCellReferences(holder.Worksheet, (uint)holder.ColStart, (int)iTimes, CellReferencePart.Column, false);
             return true;
          }
          catch
@@ -261,8 +263,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                }
             }
             uint iTimes = (uint)holder.ColEnd - (uint)holder.ColStart + 1;
-            ExcelRangeUtilOoxml.UpdateColIndexes(holder.Worksheet, holder.ColStart, (int)iTimes, false);
-            ExcelRangeUtilOoxml.UpdateMergedCellReferences(holder.Worksheet, (uint)holder.RowStart, (int)iTimes, CellReferencePart.Column, false);
+            ExcelRangeUtilOoxml.UpdateColIndexes(holder.Worksheet, holder.ColStart, (int)iTimes, true);
+            ExcelRangeUtilOoxml.UpdateMergedCellReferences(holder.Worksheet, (uint)holder.ColStart, (int)iTimes, CellReferencePart.Column, true);
             return true;
          }
          catch
