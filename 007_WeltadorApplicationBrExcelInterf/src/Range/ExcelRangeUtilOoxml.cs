@@ -9,6 +9,7 @@ using Weltador.Application.Br.Util;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using DColor = System.Drawing.Color;
@@ -33,9 +34,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
         private static List<string> GetCellAddressFromFormula(string formula)
         {
             List<string> list = new List<string>();
-            // Matches any run of capitals or '$' followed by digits or '$', so function names that
-            // end in digits are caught as well as cell references.
-            string pattern = @"[\$A-Z]+[\$0-9]+";
+            // Matches any run of capitals or '$' followed by digits or '$' that is not followed by
+            // '(' or another digit, so function names that end in digits are skipped.
+            string pattern = @"[\$A-Z]+[\$0-9]+(?![\$0-9(])";
 
             foreach (Match match in Regex.Matches(formula, pattern, RegexOptions.None))
             {
@@ -64,6 +65,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             } while (n-- > 0 && pos != -1);
 
             return pos;
+        }
+        private static int IndexOfReference(string formula, string cellReference, int startAt)
+        {
+            Match occurrence = new Regex(Regex.Escape(cellReference) + @"(?![\$0-9(])").Match(formula, startAt);
+            return occurrence.Success ? occurrence.Index : -1;
         }
         internal static void AssignRowColumnNumbers(ExcelRangeOoxmlHolder holder)
         {
@@ -159,6 +165,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 {
                     string cellAddress = startingCell + i.ToString();
                     List<string> cellAddressInFormula = GetCellAddressFromFormula(sharedFormula);
+                    int position = 0;
 
                     string colCharacter = string.Empty;
                     string colNum = string.Empty;
@@ -182,9 +189,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         else
                             newCellAdd = colCharacter + (Convert.ToInt32(colNum) + 1).ToString();
 
-                        // Replace changes every occurrence of the reference, so a reference that
+                        // Each occurrence is rewritten once, at its own position, so a reference that
                         // appears twice is shifted once for each appearance.
-                        sharedFormula = sharedFormula.Replace(cellReference, newCellAdd);
+                        int index = IndexOfReference(sharedFormula, cellReference, position);
+                        sharedFormula = sharedFormula.Remove(index, cellReference.Length).Insert(index, newCellAdd);
+                        position = index + newCellAdd.Length;
                     }
 
                     if (!sharedFormulaMap.ContainsKey(cellAddress))
@@ -203,6 +212,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     // Capital Letter with occurence increment
                     List<string> cellAddressInFormula = GetCellAddressFromFormula(sharedFormula);
                     int counter = 0;
+                    int position = 0;
                     string colCharacter = string.Empty;
                     string colNum = string.Empty;
                     string newCellAdd = string.Empty;
@@ -225,15 +235,16 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         else
                             newCellAdd = ToColumnName(ToColumnNumber(colCharacter) + 1) + colNum;
 
-                        // The position is searched by occurrence count, so repeated references are
-                        // rewritten one at a time. When the nth occurrence is not found, the code
+                        // The position is searched from the end of the previous rewrite, so repeated
+                        // references are rewritten one at a time. When it is not found, the code
                         // falls back to the first one.
-                        int lastIndex = GetNthIndexOf(sharedFormula, cellReference, counter);
+                        int lastIndex = IndexOfReference(sharedFormula, cellReference, position);
 
                         if (lastIndex == -1)
                             lastIndex = sharedFormula.IndexOf(cellReference);
 
                         sharedFormula = sharedFormula.Remove(lastIndex, cellReference.Length).Insert(lastIndex, newCellAdd);
+                        position = lastIndex + newCellAdd.Length;
                         counter++;
                     }
 
@@ -328,7 +339,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     }
 
                     double cellValueDouble;
-                    if (double.TryParse(cell.CellValue.InnerText, out cellValueDouble))
+                    if (double.TryParse(cell.CellValue.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out cellValueDouble))
                         cellValue = cellValueDouble;
                     else
                         cellValue = null;
@@ -446,10 +457,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             {
                 // A cell is moved only when its column number is at or after colIndex, the 1-based
                 // number that ToColumnNumber yields, so with colIndex 3 the cells in C and later
-                // are shifted.
+                // are shifted by numOfColsToInsert, right on insert and left on delete.
                 foreach (var cell in row.Elements<Cell>().Where(c => ToColumnNumber(GetColumnIndex(c.CellReference)) >= colIndex))
                 {
-                    cell.CellReference.Value = IncrementCellReference(cell.CellReference.Value, numOfColsToInsert, CellReferencePart.Column);
+                    cell.CellReference.Value = ToColumnName(ToColumnNumber(GetColumnIndex(cell.CellReference.Value)) + (isDeletedRow ? -numOfColsToInsert : numOfColsToInsert)) + GetRowIndex(cell.CellReference.Value);
                 }
             }
         }
