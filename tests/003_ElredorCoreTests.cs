@@ -224,6 +224,19 @@ namespace Weltador.Tests.Part003
             Assert.Equal(ElredorDataRowState.Modified, row.RowState);
             Assert.Equal(3, changes);
         }
+
+        [Fact]
+        public void SettingIsNullToFalseKeepsTheValue()
+        {
+            ElredorDataTable table = new ElredorDataTable(OrderMeta());
+            ElredorDataRow row = Order(table, "O-1");
+            table.ClearDirty();
+
+            row["ORDER_NO"].IsNull = false;
+
+            Assert.Equal("O-1", row["ORDER_NO"].ToString());
+            Assert.Equal(ElredorDataRowState.Unchanged, row.RowState);
+        }
     }
 
     /// <summary>

@@ -370,7 +370,10 @@ namespace Weltador.Elredor.Data
             }
             set
             {
-                SetInternalValue(null, true);
+                if (value)
+                {
+                    SetInternalValue(null, true);
+                }
             }
         }
 
