@@ -127,8 +127,21 @@ namespace Weltador.Elredor.Data
       /// </summary>
       public override bool TryParse(String s, out object value)
       {
-         value = System.Convert.FromBase64String(s);
-         return true;
+         try
+         {
+            value = System.Convert.FromBase64String(s);
+            return true;
+         }
+         catch (FormatException)
+         {
+            value = null;
+            return false;
+         }
+         catch (ArgumentNullException)
+         {
+            value = null;
+            return false;
+         }
       }
 
       /// <summary>
