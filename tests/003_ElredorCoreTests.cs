@@ -237,6 +237,21 @@ namespace Weltador.Tests.Part003
             Assert.Equal("O-1", row["ORDER_NO"].ToString());
             Assert.Equal(ElredorDataRowState.Unchanged, row.RowState);
         }
+
+        [Fact]
+        public void SaveReplyReadFromBytesMergesIntoTheRow()
+        {
+            ElredorDataTable table = new ElredorDataTable(OrderMeta());
+            ElredorDataRow row = Order(table, "O-1", 1);
+            ElredorDataTable reply = new ElredorDataTable();
+            reply.LoadBytes(table.SaveBytes());
+            ((ElredorAlphaAttribute)reply.Rows[0]["ORDER_NO"]).SetValue("O-1b");
+
+            table.ApplyChanges(reply);
+
+            Assert.Equal("O-1b", row["ORDER_NO"].ToString());
+            Assert.Equal(ElredorDataRowState.Unchanged, row.RowState);
+        }
     }
 
     /// <summary>

@@ -1230,6 +1230,7 @@ namespace Weltador.Elredor.Data
             if (i >= currentSize)
               continue;
 
+            tmpVal = null;
             AttrStatus attrStatus = values[i];
             if (ElredorFlagUtil.ContainsFlag(attrStatus.Flags, AttributeExistFlag))
               tmpVal = GetAttributeValue(i);
@@ -1513,7 +1514,7 @@ namespace Weltador.Elredor.Data
           continue;
 
         // Read-only attributes accept server values only while the row is Added.
-        if (ElredorFlagUtil.ContainsFlag(values[meta.IndexOf(column)].Flags, AttributeReadOnlyFlag) 
+        if (GetAttributeBoolFlag(this.Columns[column.Name], AttributeReadOnlyFlag) 
           && this.RowState != ElredorDataRowState.Added)
           continue;
 
