@@ -251,6 +251,10 @@ namespace Weltador.Elredor.Data
                 {
                     return -1;
                 }
+                else if (SortRows.IndexOf(aRow) > SortRows.IndexOf(bRow))
+                {
+                    return 1;
+                }
                 else if (sortOrder == SortOrder.Descending)
                     return String.Compare(yval.ToString(), xval.ToString());
                 
