@@ -219,6 +219,10 @@ namespace Weltador.Elredor.Data
                 {
                     return 0;
                 }
+                else if (!this.IsNull && attr.IsNull)
+                {
+                    return -1;
+                }
                 else if (!this.IsNull)
                 {
                     return this.GetValue(decimal.MinValue).CompareTo(((ElredorDecimalAttribute)attr).GetValue(decimal.MinValue));
