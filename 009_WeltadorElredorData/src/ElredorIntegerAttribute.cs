@@ -103,7 +103,7 @@ namespace Weltador.Elredor.Data
 		#endregion
 
 		/// <summary>
-		/// Null sorts as lower: a null left side returns 1 only via the fall-through, and a null
+		/// Null sorts as lower: a null left side returns -1, and a null
 		/// right side is read as Int64.MinValue.
 		/// </summary>
 		public override int CompareTo(ElredorAttribute attr)
@@ -115,6 +115,9 @@ namespace Weltador.Elredor.Data
 			{
 				if(this.IsNull && attr.IsNull)
 					return 0;
+
+				if(this.IsNull)
+					return -1;
 				
 				if(!this.IsNull)	//if one is fndnull and the other is not
 					return GetValue(Int64.MinValue).CompareTo( ((ElredorIntegerAttribute) attr).GetValue(Int64.MinValue) );

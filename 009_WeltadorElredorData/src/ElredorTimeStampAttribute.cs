@@ -72,6 +72,8 @@ namespace Weltador.Elredor.Data
             {
                 if (IsNull && attr.IsNull)
                     return 0;
+                if (IsNull)
+                    return -1;
                 if (!IsNull)
                     return GetValue(DateTime.MinValue).CompareTo(((ElredorTimeStampAttribute)attr).GetValue(DateTime.MinValue));
             }
