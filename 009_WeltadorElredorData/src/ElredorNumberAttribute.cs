@@ -132,8 +132,9 @@ namespace Weltador.Elredor.Data
 				if(this.IsNull && attr.IsNull)
 					return 0;
 				
-				if(!this.IsNull)	//if one is fndnull and the other is not
-					return GetValue(Double.MinValue).CompareTo( ((ElredorNumberAttribute) attr).GetValue(Double.MinValue) );
+				if(this.IsNull != attr.IsNull)	//if one is fndnull and the other is not
+					return this.IsNull ? -1 : 1;
+				return GetValue(Double.MinValue).CompareTo( ((ElredorNumberAttribute) attr).GetValue(Double.MinValue) );
 			}       
             
 			return 1; // Not the same
