@@ -237,6 +237,9 @@ namespace Weltador.Elredor.Data
 			newColumn.Reference = this.Reference;
 			newColumn.ReferenceView = this.ReferenceView;
 			newColumn.UnCheckedValue = this.UnCheckedValue;
+			newColumn.WildcardsPermitted = this.WildcardsPermitted;
+			newColumn.MultiValue = this.MultiValue;
+			newColumn.IsParentKey = this.IsParentKey;
 			return newColumn;
 		}
 	}
