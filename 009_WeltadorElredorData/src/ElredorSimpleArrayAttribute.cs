@@ -607,7 +607,7 @@ namespace Weltador.Elredor.Data
 
 			public void parseValue(int index, string value)
 			{
-				array[index] = System.Text.Encoding.Default.GetBytes(value);
+				array[index] = System.Text.Encoding.UTF8.GetBytes(value);
 			}
 
 			public void setSize(int size)
