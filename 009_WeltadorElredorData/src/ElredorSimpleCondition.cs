@@ -205,9 +205,9 @@ namespace Weltador.Elredor.Data
 					case condition_value:
 						tr.CheckDelimiter(ElredorBuffer.TypeMarker);
 						string type = tr.GetToken();
-						// The column is built from the item name and type marker, so after Read,
+						// The column is built from the marshal name and type marker, so after Read,
 						// ColumnType comes from the VALUE item's type.
-						nc.column = new ElredorDataColumn(delimiter, type, ElredorDataColumn.GetType(type));
+						nc.column = new ElredorDataColumn(nc.columnMarshalName, type, ElredorDataColumn.GetType(type));
 						ElredorDataRow.AttrStatus attr = new ElredorDataRow.AttrStatus();
                         // A soundex marker after the type replaces any operator read earlier.
                         // WriteItems writes OPERATOR before the values, so soundex wins. Any other
