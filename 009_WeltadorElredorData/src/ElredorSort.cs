@@ -55,6 +55,10 @@ namespace Weltador.Elredor.Data
 					// suffix is checked, which works because of the upper-casing above.
 					name = name.Substring(0, name.Length - 5); // " DESC".Length
 				}
+				else if (name.EndsWith(" ASC"))
+				{
+					name = name.Substring(0, name.Length - 4).TrimEnd(); // " ASC".Length
+				}
 
 				result.SortDirections[i] = isDescending ? ElredorSortOrder.Descending : ElredorSortOrder.Ascending;
 				result.AttributeNames[i] = name;
