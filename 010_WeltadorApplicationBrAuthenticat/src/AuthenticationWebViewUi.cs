@@ -53,9 +53,9 @@ namespace Weltador.Application.Br.Authenticator
          using (var ui = uiHelper.InvokeUi() ?? throw new Exception("UI cannot be null"))
          using (var webBrowserUi = uiHelper.GetBrowserUi() ?? throw new Exception("Browser UI cannot be null"))
          {
-            // Capacity 1, so a second Release, for example a close after success, throws
-            // SemaphoreFullException.
-            var signal = new SemaphoreSlim(0, 1);
+            // No small capacity, so a second Release, for example a close after success, only
+            // leaves an unused count.
+            var signal = new SemaphoreSlim(0);
 
             var result = new BrowserResult
             {
@@ -143,7 +143,7 @@ namespace Weltador.Application.Br.Authenticator
             // Type.GetType needs an assembly-qualified name resolvable in the current AppDomain,
             // otherwise it returns null.
             var uiHelperType = Type.GetType(uiHelperTypeName);
-            if (uiHelperType != null)
+            if (uiHelperType != null && typeof(IUiHelper).IsAssignableFrom(uiHelperType))
             {
                uiHelper = (IUiHelper)Activator.CreateInstance(uiHelperType);
             }
