@@ -224,8 +224,15 @@ namespace Weltador.Application.Br.Authenticator
                         var currentDispatcher = AuthenticationWebViewUi.GetCurrentDispatcher();
                         AuthenticationWebViewUi.InvokeAsync<Task>(async () =>
                         {
-                            var result = await Authenticate(AuthenticationWebViewUi);
-                            taskCompletionSource.SetResult(result);
+                            try
+                            {
+                                var result = await Authenticate(AuthenticationWebViewUi);
+                                taskCompletionSource.SetResult(result);
+                            }
+                            catch (Exception ex)
+                            {
+                                taskCompletionSource.TrySetException(ex);
+                            }
                             AuthenticationWebViewUi.BeginInvokeShutdown(currentDispatcher);
                         }, currentDispatcher);
                         AuthenticationWebViewUi.Run();
@@ -233,6 +240,7 @@ namespace Weltador.Application.Br.Authenticator
                     catch (Exception e)
                     {
                         Console.WriteLine("An exception occurred: " + e.Message);
+                        taskCompletionSource.TrySetException(e);
                     }
                 });
                 thread.SetApartmentState(ApartmentState.STA);
@@ -260,14 +268,22 @@ namespace Weltador.Application.Br.Authenticator
                         var currentDispatcher = AuthenticationWebViewUi.GetCurrentDispatcher();
                         AuthenticationWebViewUi.InvokeAsync<Task>(async () =>
                         {
-                            var result = await oidcClient.RefreshTokenAsync(sessionTokens.RefreshToken);
-                            taskCompletionSource.SetResult(result);
+                            try
+                            {
+                                var result = await oidcClient.RefreshTokenAsync(sessionTokens.RefreshToken);
+                                taskCompletionSource.SetResult(result);
+                            }
+                            catch (Exception)
+                            {
+                                taskCompletionSource.TrySetResult(null);
+                            }
                             AuthenticationWebViewUi.BeginInvokeShutdown(currentDispatcher);
                         }, currentDispatcher);
                         AuthenticationWebViewUi.Run();
                     }
                     catch (Exception)
                     {
+                        taskCompletionSource.TrySetResult(null);
                     }
                 });
                 thread.SetApartmentState(ApartmentState.STA);
