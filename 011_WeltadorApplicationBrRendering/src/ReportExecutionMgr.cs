@@ -62,12 +62,17 @@ namespace Weltador.Application.Br.Rendering
          for (int i = 0; i < numOfDsodSets; i++)
          {
             DesignDsodSet set = dsod.Sets[i];
-            // A design set with no matching result set yields null here, and ValidateResultSet
-            // then fails when it enumerates its items.
+            // A design set with no matching result set yields null here and is reported as a
+            // validation error when it has display items.
             DsrdResultSet resultSet = (DsrdResultSet)resultSets[set.SetId];
 
             foreach (DesignDsodDisplayItem item in set.DisplayItems)
             {
+               if (resultSet == null)
+               {
+                  exception = new ReportException(string.Format(Translations.Instance.MSGDATASETCOUNTDOESNOTMATCHESULTSETDOESNOTMA, numOfDsodSets, numOfResultSets));
+                  return false;
+               }
                if (!ValidateResultSet(resultSet, item, ref exception))
                {
                   return false;
