@@ -315,16 +315,16 @@ namespace Weltador.Application.Br.Rendering
                         }
                     }
 
-                    // The previous sheet kept for the next Move has already had its COM object
-                    // released on the lines just below.
-                    excelExecSheet = excelSheet;
+                    // The previous sheet's COM object is released here, and the current sheet is
+                    // kept for the next Move.
                     if (excelExecSheet != null)
                     {
                         excelExecSheet.ReleaseComObject();
                     }
-                    if(excelSheet != null)
-                        excelSheet.ReleaseComObject();
+                    excelExecSheet = excelSheet;
                 }
+                if (excelExecSheet != null)
+                    excelExecSheet.ReleaseComObject();
 
                 //Create Slicers
                 CreateSlicers();
@@ -405,7 +405,7 @@ namespace Weltador.Application.Br.Rendering
                         }
                     }
                 }
-                if (excelSheetTemp != null)
+                if (excelSheetTemp != null && excelSheetTemp != excelSheet)
                     excelSheetTemp.ReleaseComObject();
             }
 
@@ -711,6 +711,7 @@ namespace Weltador.Application.Br.Rendering
                 IEnumerable slicerCaches = ReportBook.ExecWb.GetType().InvokeMember("SlicerCaches", BindingFlags.GetProperty, null, BrSystemTemplate.Instance.ExcelApplication.ActiveWorkbook, new object[] { }) as IEnumerable; 
                 if (slicerCaches != null)
                 {
+                    List<object> cachesToDelete = new List<object>();
                     foreach (object slicerCache in slicerCaches)
                     {
                         IEnumerable slicers = slicerCache.GetType().InvokeMember("Slicers", BindingFlags.GetProperty, null, slicerCache, new object[] { }) as IEnumerable;
@@ -726,11 +727,16 @@ namespace Weltador.Application.Br.Rendering
                                     // other sheets.
                                     if (parent.ContextObject == excelSheet.ContextObject)
                                     {
-                                        slicerCache.GetType().InvokeMember("Delete", BindingFlags.InvokeMethod, null, slicerCache, new object[] { });
+                                        cachesToDelete.Add(slicerCache);
+                                        break;
                                     }
                                 }
                             }
                         }
+                    }
+                    foreach (object slicerCache in cachesToDelete)
+                    {
+                        slicerCache.GetType().InvokeMember("Delete", BindingFlags.InvokeMethod, null, slicerCache, new object[] { });
                     }
                 }
             }
