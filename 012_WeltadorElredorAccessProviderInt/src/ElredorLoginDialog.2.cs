@@ -540,6 +540,10 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                     else
                     {
                         authenticated = AuthenticateCredentials(credentials, WIA);
+                        if (!authenticated && commandLineLoginDialogDisabled)
+                        {
+                            quitRequested = true;
+                        }
                     }
 
                     // Setting ShowLoginDialog forces the dialog on the next pass when no
