@@ -73,6 +73,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
         private bool showIdleMessage = false;
         private LanguageCode selectedLanguage;
         private bool formLoaded = false;
+        private bool formActivated = false;
         private bool restoreStateAfterLanguageChange;
 
         public frmLogin()
@@ -506,7 +507,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                     }
 
                     // Preselect previously used language
-                    else if (!string.IsNullOrEmpty(loginCredentials.Language) && language.Code == loginCredentials.Language)
+                    else if (loginCredentials != null && !string.IsNullOrEmpty(loginCredentials.Language) && language.Code == loginCredentials.Language)
                     {
                         userLanguage = language;
                     }
@@ -644,9 +645,8 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                     // at the same index.
                     domainEntries.Add(nl[i].OuterXml);
                     cmbDomain.Items.Add(ElredorLoginCredentials.GetDomainDisplayName(nl[i].OuterXml));
-                    // loginCredentials.Domain must be non-null here, or the exception is caught
-                    // and the list is cleared.
-                    if (loginCredentials.Domain.Length > 0 && loginCredentials.Domain.Equals(nl[i].OuterXml))
+                    // Preselects the stored domain when the credentials hold one.
+                    if (loginCredentials != null && !string.IsNullOrEmpty(loginCredentials.Domain) && loginCredentials.Domain.Equals(nl[i].OuterXml))
                     {
                         cmbDomain.SelectedIndex = i;
                     }
@@ -784,7 +784,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
         {
             try
             {
-                if (!bStoredPasswordUsed)
+                if (!bStoredPasswordUsed && !(bStoredPasswordExists && !passwordChanged))
                     password = txtPassword.Text;
 
                 if (loginCredentials == null)
@@ -852,10 +852,11 @@ namespace Weltador.Elredor.AccessProvider.Interactive
         #region Event Callbacks
         private void frmLogin_Activated(object sender, System.EventArgs e)
         {
-            if (formLoaded) // This is needed so the language selection will be retained if the user cancels the server connect string dialog
+            if (formActivated) // This is needed so the language selection will be retained if the user cancels the server connect string dialog
             {
                 return;
             }
+            formActivated = true;
 
             SetFocusToFirstEmptyField();
             HideOrShowConnectTo();
@@ -941,9 +942,8 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                 }
                 else panelOptions.Top = ElredorDPIUtilities.Scale((int)Convert.ToInt16(panelOptions.Tag));
 
-                // This dereferences loginCredentials, so it needs credentials to be set before
-                // external identification is unchecked.
-                checkBoxRememberPassword.Enabled = !loginCredentials.RememberPasswordDisabled;
+                // Without credentials the checkbox is left enabled.
+                checkBoxRememberPassword.Enabled = loginCredentials == null || !loginCredentials.RememberPasswordDisabled;
                 checkBoxRememberPassword.Checked = Convert.ToBoolean(checkBoxRememberPassword.Tag);
             }
             UpdateDialogSize();
@@ -1192,7 +1192,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                                 txtPassword.Text = loginCredentials.Password;
                                 continue;
                             }
-                            else if (loginCredentials.RememberPassword && password != null)
+                            else if (loginCredentials != null && loginCredentials.RememberPassword && password != null)
                             {
                                 txtPassword.Tag = "[" + Properties.Resources.SavedPassword + "]";
                                 bStoredPasswordExists = true;
