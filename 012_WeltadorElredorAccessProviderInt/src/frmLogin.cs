@@ -64,6 +64,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
       private RTLPanel panelOptionsOpenId;
       private System.Windows.Forms.CheckBox checkBoxSso;
       private bool formLoaded;
+      private bool formActivated;
       private bool restoreStateAfterLanguageChange;
       /// <summary>
       /// Designed dialog size in unscaled pixels; height is reduced for hidden sections.
@@ -476,7 +477,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                {
                   cmbLanguage.Items.Add(elem);
                }
-               if (!string.IsNullOrEmpty(loginCredentials.Language) && elem.Code == loginCredentials.Language)
+               if (loginCredentials != null && !string.IsNullOrEmpty(loginCredentials.Language) && elem.Code == loginCredentials.Language)
                {
                   lcLanguage = elem;
                }
@@ -673,7 +674,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
          {
             // While the placeholder is shown, the box text is not a password, so the stored one in
             // `password` is used.
-            if (!bStoredPasswordUsed)
+            if (!bStoredPasswordUsed && !(bStoredPasswordExists && !passwordChanged))
             {
                password = txtPassword.Text;
             }
@@ -724,8 +725,9 @@ namespace Weltador.Elredor.AccessProvider.Interactive
 
       private void frmLogin_Activated(object sender, EventArgs e)
       {
-         if (formLoaded)
+         if (!formLoaded || formActivated)
             return;
+         formActivated = true;
          SetFocusToFirstEmptyField();
          // Change of location of ConnectTo will reposition visible controls
          HideOrShowConnectTo();
@@ -815,9 +817,8 @@ namespace Weltador.Elredor.AccessProvider.Interactive
             }
             panelOptionsOpenId.Top = panelOptions.Top;
 
-            // loginCredentials is read here, so it must be set before external identification is
-            // cleared.
-            checkBoxRememberPassword.Enabled = !loginCredentials.RememberPasswordDisabled;
+            // Without credentials the checkbox is left enabled.
+            checkBoxRememberPassword.Enabled = loginCredentials == null || !loginCredentials.RememberPasswordDisabled;
             checkBoxRememberPassword.Checked = System.Convert.ToBoolean(checkBoxRememberPassword.Tag);
          }
          UpdateDialogSize();
@@ -870,10 +871,6 @@ namespace Weltador.Elredor.AccessProvider.Interactive
       private void UpdateDialogSize()
       {
          Size = new Size(ElredorDPIUtilities.Scale(DIALOG_WIDTH), DialogHeight);
-         panelConnectTo.Top = panelLanguage.Bottom + ElredorDPIUtilities.Scale(CONTROL_DISTANCE);
-         panelCredentials.Visible = false;
-         panelLanguage.Top = panelCredentials.Top;
-         labelInfo.Text = "";
          int yButtonPosition;
          if (bShowOptions)
          {
@@ -1010,7 +1007,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                         txtPassword.Text = loginCredentials.Password;
                         continue;
                      }
-                     else if (loginCredentials.RememberPassword && password != null)
+                     else if (loginCredentials != null && loginCredentials.RememberPassword && password != null)
                      {
                         txtPassword.Tag = "[" + Resources.SavedPassword + "]";
                         bStoredPasswordExists = true;
