@@ -42,6 +42,14 @@ namespace Weltador.Tests.Part005
       }
 
       [Fact]
+      public void EscapedAmpersandStaysOneAmpersandInTheValue()
+      {
+         ElredorClientSearch search = ElredorClientSearch.FromExternalSearch(@"name=Smith \& Sons&state=Planned");
+
+         Assert.Equal(new[] { "NAME Equal Smith & Sons", "STATE Equal Planned" }, Describe(search.Condition));
+      }
+
+      [Fact]
       public void SavedSearchRoundTripsThroughItsStringForm()
       {
          var saved = new SavedSearch("Open orders", "CUSTOMER_ORDER", "CustomerOrder", "search")

@@ -453,8 +453,8 @@ namespace Weltador.Elredor.Explorer.Interfaces
             if (nameValue.Length > 1)
                defaultValue = nameValue[1];
 
-            // An escaped ampersand becomes "&&" in the value, not a single '&'.
-            defaultValue = defaultValue.Replace("\\&", "&&");
+            // An escaped ampersand becomes a single '&' in the value.
+            defaultValue = defaultValue.Replace("\\&", "&");
             defaultValue = defaultValue.Replace("\\=", "=");
             name = name.ToUpperInvariant();
             if (result.Condition == null)
