@@ -21,16 +21,16 @@ namespace Weltador.Elredor.Explorer.Interfaces
         /// <returns>The context for IElredorFrameworkControl.</returns>
         public static string GetDefaultContainerContext(this IElredorFrameworkControlContainer frameworkControlContainer)
         {
-            // Starts at the container itself; every ancestor reached must also be an
-            // IElredorFrameworkControlContainer, or the cast yields null and the lookup throws.
+            // Starts at the container itself; ancestors that are not an
+            // IElredorFrameworkControlContainer are passed over.
             Control curr = frameworkControlContainer as Control; 
-            while (curr != null && ! (curr as IElredorFrameworkControlContainer).ContainerInfo.IsContextAware)
+            while (curr != null && ! (curr is IElredorFrameworkControlContainer && (curr as IElredorFrameworkControlContainer).ContainerInfo.IsContextAware))
             {
                 curr = curr.Parent;
             }
 
             // Passes null so the container returns its own context, not one for a child control.
-            return (curr as IElredorFrameworkControlContainer).GetContext(null);
+            return curr == null ? null : (curr as IElredorFrameworkControlContainer).GetContext(null);
         }
 
     }
