@@ -423,9 +423,10 @@ namespace Weltador.Elredor.Explorer.Interfaces
                             System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question,
                             System.Windows.Forms.MessageBoxDefaultButton.Button2, null) == System.Windows.Forms.DialogResult.Yes)
                         {
-                            // Parent is dereferenced without a null check, so removal as written
-                            // expects the entry to have a parent.
-                            this.Parent.Remove(this);
+                            // Removal goes through the parent, so only an entry that has a
+                            // parent is removed here.
+                            if (this.Parent != null)
+                                this.Parent.Remove(this);
                            
                         }
                         return null;
