@@ -785,13 +785,13 @@ namespace Weltador.Elredor.Explorer.Interfaces
 		public override string ToString()
 		{
 			System.Text.StringBuilder builder = new System.Text.StringBuilder();
-			builder.AppendFormat("{0}(", View.Name);
+			builder.AppendFormat("{0}(", View != null ? View.Name : LuName);
 			foreach (var key in Keys)
 			{
 				builder.AppendFormat("{0},", key.Name);
 			}
 			// Removes the trailing comma. Keys always holds the source column, so there is always
-			// one to remove. This requires View to be non-null.
+			// one to remove.
 			builder.Remove(builder.Length - 1, 1);
 			builder.Append(")");
 
