@@ -216,16 +216,17 @@ namespace Weltador.Elredor.Explorer.Interfaces
         private void LoadDictionaryAsync(bool refresh)
         {
             ElredorTrace.WriteLine(ElredorTraceSubCategoryId.VIEWLOADER, String.Format("Views load dictionary start", DateTime.Now.ToString("HH:mm:ss:fff")));
-            var loadDictionaryTask = Task.Factory.StartNew(delegate { LoadDictionary(refresh); });
+            var loadDictionaryTask = new Task(delegate { LoadDictionary(refresh); });
+            loadDictionaryTask.RunSynchronously();
             if (loadDictionaryTask == null)
             {
                 ElredorTrace.WriteLine(ElredorTraceSubCategoryId.VIEWLOADER, String.Format("View load dictionary task is null", DateTime.Now.ToString("HH:mm:ss:fff")));
             }
             if (loadDictionaryTask != null && !loadDictionaryTask.IsCompleted)
             {
-                // Waiting here means a caller on the UI thread blocks while the load runs. A
-                // ViewsLoaded callback sent back to that thread through Invoke would then wait for
-                // it too.
+                // Waiting here means a caller on the UI thread blocks while the load runs. The
+                // load runs on the calling thread, so a ViewsLoaded callback for that thread is
+                // called directly rather than through Invoke.
                 loadDictionaryTask.Wait();
             }
             // Handle any exception thrown by the previous task.
