@@ -67,6 +67,26 @@ namespace Weltador.Tests.Part005
          Assert.Equal(new[] { "STATE Equal Released" }, Describe(loaded.Condition.Condition));
       }
 
+      class TreeHost : IElredorVirtualTreeHost
+      {
+         public System.Windows.Forms.TreeNode CreateNode(ElredorVirtualTreeItem item) { return new System.Windows.Forms.TreeNode(); }
+         public void SetImageResource(System.Windows.Forms.TreeNode node, ElredorVirtualTreeItem item, string resource) { }
+         public void SetSelectedImageResource(System.Windows.Forms.TreeNode node, ElredorVirtualTreeItem item, string resource) { }
+      }
+
+      [Fact]
+      public void TreeItemIsAddedAfterAnotherWasRemoved()
+      {
+         var treeView = new System.Windows.Forms.TreeView();
+         var tree = new ElredorVirtualTree(null, treeView, null, null, new TreeHost());
+
+         ElredorVirtualTreeItemCollection nodes = tree.Nodes;
+         nodes.Remove(nodes.Add("Old"));
+         nodes.Add("New");
+
+         Assert.Equal("New", Assert.Single(treeView.Nodes.Cast<System.Windows.Forms.TreeNode>()).Text);
+      }
+
       [Fact]
       public void SerializedSearchOfAnotherTypeIsRefused()
       {

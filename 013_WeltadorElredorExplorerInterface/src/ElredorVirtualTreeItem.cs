@@ -358,7 +358,8 @@ namespace Weltador.Elredor.Explorer.Interfaces
         containingTreeView = value;
         // This assumes parentCollection is set. Collections call this setter only after assigning
         // ParentCollection.
-        parentCollection.ContainingTreeView = value;
+        if (value != null)
+          parentCollection.ContainingTreeView = value;
         childNodes.ContainingTreeView = value;
         UpdateTreeNodeImage();
 
