@@ -70,12 +70,12 @@ namespace Weltador.Elredor.Explorer.Interfaces
         }
 
         /// <summary>
-        /// Starts from the parent, so the control itself is never returned even if it is a SAL
-        /// container; null when no ancestor is one.
+        /// Starts from the control itself, so a SAL container returns itself; null when neither
+        /// it nor any ancestor is one.
         /// </summary>
         private static IElredorSalControlContainer GetSalContainer(Control c)
         {
-            Control control = c.Parent;
+            Control control = c;
             while (control != null && !(control is IElredorSalControlContainer))
             {
                 control = control.Parent;
