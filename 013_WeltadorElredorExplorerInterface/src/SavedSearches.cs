@@ -6,8 +6,7 @@ using System;
 namespace Weltador.Elredor.Explorer.Interfaces
 {
     /// <summary>
-    /// Saved searches are ordered and compared by Name alone, while GetHashCode also mixes in
-    /// DataSourceName and Global.
+    /// Saved searches are ordered, compared and hashed by Name alone.
     /// </summary>
     public class SavedSearch : IComparable
     {
@@ -214,8 +213,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
 
         public override int GetHashCode()
         {
-            string s = string.Format("{0}-{1}_{2}", Name, DataSourceName, Global ? "G" : "L");
-            return s.GetHashCode();
+            return (Name ?? string.Empty).GetHashCode();
         }
     }
 
