@@ -100,9 +100,15 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
                 string fileContent = File.ReadAllText(tempFile);
                 using (StreamWriter writer = new StreamWriter(outFileName))
                 {
-                    foreach (char ch in fileContent)
+                    for (int i = 0; i < fileContent.Length; i++)
                     {
-                        if (IsValidXmlChar(ch))
+                        char ch = fileContent[i];
+                        if (char.IsSurrogatePair(fileContent, i))
+                        {
+                            writer.Write(ch);
+                            writer.Write(fileContent[++i]);
+                        }
+                        else if (IsValidXmlChar(ch))
                             writer.Write(ch);
                     }
                 }
@@ -133,11 +139,17 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
                         // even if the input had none.
                         while ((line = reader.ReadLine()) != null)
                         {
-                            foreach (char ch in line)
+                            for (int i = 0; i < line.Length; i++)
                             {
-                                // A char is one UTF-16 unit, so surrogate halves (0xD800 to
-                                // 0xDFFF) fail this test and characters above 0xFFFF are dropped.
-                                if (IsValidXmlChar(ch))
+                                char ch = line[i];
+                                // A char is one UTF-16 unit, so surrogate pairs are copied whole;
+                                // lone surrogate halves (0xD800 to 0xDFFF) fail this test.
+                                if (char.IsSurrogatePair(line, i))
+                                {
+                                    writer.Write(ch);
+                                    writer.Write(line[++i]);
+                                }
+                                else if (IsValidXmlChar(ch))
                                     writer.Write(ch);
                             }
                             writer.WriteLine();
