@@ -227,7 +227,7 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
                                 {
                                     foreach (Cell cell in cells)
                                     {
-                                        if (cell.CellValue.Text == null)
+                                        if (cell.CellValue?.Text == null)
                                         {
                                             BrStateUtil.DsrdCached = false;
                                             return false;
