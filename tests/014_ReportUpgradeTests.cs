@@ -110,6 +110,22 @@ namespace Weltador.Tests.Part014
             Assert.Equal(UpgradeStatus.FileNotFound, FileProcessor.UpgradeReport(Path.Combine(dir, "none.xlsx"), dir));
             Assert.Equal(new[] { "WELTADOR(\"Sales.Amount\")", "WELTADORParameter(\"Year\")" }, OldReport.Formulas(other));
         }
+
+        [Fact]
+        public void PropertySetOnAWorkbookWithoutPropertiesCanBeOpenedAndRead()
+        {
+            string report = Path.Combine(OldReport.Temp(), "Plain.xlsx");
+            using (var doc = SpreadsheetDocument.Create(report, SpreadsheetDocumentType.Workbook))
+            {
+                doc.AddWorkbookPart().Workbook = new Workbook();
+            }
+
+            Assert.True(OpenXmlFileProcessor.SetCustomProperty(report, "WELTADOR BA Client Version", "8.2.0.0", PropertyTypes.Text));
+            using (var doc = SpreadsheetDocument.Open(report, false))
+            {
+                Assert.Equal("8.2.0.0", doc.CustomFilePropertiesPart.Properties.Elements<CustomDocumentProperty>().Single().InnerText);
+            }
+        }
     }
 
     /// <summary>The wizard's server mode against the application server stand-in behind the sign-in stand-in.</summary>

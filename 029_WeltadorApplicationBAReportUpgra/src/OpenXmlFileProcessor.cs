@@ -184,7 +184,7 @@ namespace Weltador.Application.BAReportUpgradeUtility
                     customPropsXml = new XmlDocument(nt);
 
                     customPropertiesPart = pkg.CreatePart(customPropertiesPartUri,
-                        "application/xml");
+                        "application/vnd.openxmlformats-officedocument.custom-properties+xml");
 
                     propsNode = customPropsXml.CreateElement("Properties", customPropertiesSchema);
 

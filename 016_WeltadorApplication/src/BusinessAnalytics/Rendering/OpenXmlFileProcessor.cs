@@ -171,7 +171,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     //create the new document
                     doc = new XmlDocument(table);
 
-                    customPropertiesPart = package.CreatePart(customUri, "application/xml");
+                    customPropertiesPart = package.CreatePart(customUri, "application/vnd.openxmlformats-officedocument.custom-properties+xml");
                     if_properties = doc.CreateElement("Properties", customPropertiesSchema);
                     if_properties.Attributes.Append(doc.CreateAttribute("xmlns:vt"));
                     if_properties.Attributes["xmlns:vt"].Value = customVTypesSchema;
