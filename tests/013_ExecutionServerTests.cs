@@ -214,7 +214,7 @@ namespace Weltador.Tests.Part013
         /// serviceExe until the rendered workbook is saved back (or the template's design errors are
         /// logged), stops it and returns that workbook.
         /// </summary>
-        private byte[] RenderQueuedReport(string serviceExe, bool afterRun = false, string criterionField = null)
+        private byte[] RenderQueuedReport(string serviceExe, bool afterRun = false, string criterionField = null, bool pausedFirst = false)
         {
             byte[] template = File.ReadAllBytes(CreateTemplate(afterRun, criterionField));
             using (AppServer app = AppServer.Start(0))
@@ -240,13 +240,25 @@ namespace Weltador.Tests.Part013
                 Send(http, HttpMethod.Post, "XlrBresReportInfoSet", Json("{\"ReportId\":\"R1_REP\",\"ResultKey\":1,\"TemplateId\":\"T1\",\"FileName\":\"T1.xlsx\",\"CompressResult\":true,\"ShowWithPdf\":false}"));
                 Send(http, HttpMethod.Put, "XlrBresReportInfoSet" + key + "/TemplateFile", new ByteArrayContent(template));
                 Send(http, HttpMethod.Put, "XlrBresReportInfoSet" + key + "/CompressedReportData", new ByteArrayContent(CompressedResult()));
-                Send(http, HttpMethod.Post, "SetReportStatusToReadyForRendering", Json("{\"ReportId\":\"R1_REP\",\"ResultKey\":1}"));
+                Action queue = () => Send(http, HttpMethod.Post, "SetReportStatusToReadyForRendering", Json("{\"ReportId\":\"R1_REP\",\"ResultKey\":1}"));
+                if (!pausedFirst) queue();
 
                 string lockFile = StartService(serviceExe, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry") },
                     "connectstring=" + signIn.Url.TrimEnd('/'), "userid=BRES", "password=secret");
                 byte[] rendered = null;
                 try
                 {
+                    if (pausedFirst)
+                    {
+                        // The report is queued after the started service was paused and continued
+                        // (mono-service's signals USR1 and USR2).
+                        Assert.True(WaitFor(() => EventLogText().Contains("Initializing rendering queue completed"), 30), EventLogText());
+                        string pid = File.ReadAllText(lockFile).Trim();
+                        Process.Start("kill", "-USR1 " + pid).WaitForExit();
+                        Thread.Sleep(2000);
+                        Process.Start("kill", "-USR2 " + pid).WaitForExit();
+                        queue();
+                    }
                     Assert.True(WaitFor(() =>
                     {
                         if (EventLogText().Contains(" has design errors")) return true;
@@ -286,6 +298,12 @@ namespace Weltador.Tests.Part013
             Assert.Equal("12.5", cells["B2"]);
             Assert.Equal("\"South\"", cells["A3"]);
             Assert.Equal("7", cells["B3"]);
+        }
+
+        [Fact]
+        public void ServicePausedAndContinuedRendersAReportQueuedAfterwards()
+        {
+            Assert.Equal("7", ReportSheetCells(RenderQueuedReport(exe, pausedFirst: true))["B3"]);
         }
 
         [Fact]

@@ -564,6 +564,9 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
         }
         protected override void OnContinue()
         {
+            timerMain.Start();
+            timerMonitorFrozenProcess.Start();
+            timerDeleteCloudReports.Start();
             base.OnContinue();
         }
 
