@@ -269,6 +269,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
         /// </summary>
         private void RenderReport()
         {
+            bool reportRenderedRaised = false;
             try
             {
                 // The renderer registers itself so it stays visible in renderThreadsList while it
@@ -285,6 +286,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     if (MergeDsrdtoExcelFile(reportInfo, crudContainerBrClientBrExecutionServerService))
                     {
                         //Raise the eventReport finished raise with status & resultkey
+                        reportRenderedRaised = true;
                         OnReportRendered(true, resultKey, reportId);
 
                         // Copies are kept only after a fully successful run; executedWithoutError
@@ -297,12 +299,16 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     else
                     {
                         //Raise the eventReport finished raise with status & resultkey
+                        reportRenderedRaised = true;
                         OnReportRendered(false, resultKey, reportId);
                     }
                 }
                 else
                 {
+                    // A failed download is recorded with null file ids, as a failed rendering is.
+                    brClientBrExecutionServerService.SaveRenderedReport(crudContainerBrClientBrExecutionServerService, reportId, resultKey, null, null);
                     //Raise the eventReport finished raise with status & resultkey
+                    reportRenderedRaised = true;
                     OnReportRendered(false, resultKey, reportId);
                 }
 
@@ -321,8 +327,11 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                 }
                 if (RenderingServer.renderThreadsList.Contains(this)) RenderingServer.renderThreadsList.Remove(this);
             }
-            catch
+            catch (Exception ex) when (!(ex is ThreadAbortException))
             {
+                RenderingServer.WriteToBARSLog(LOG_MESSAGE11 + ex.Message, EventLogEntryType.Error);
+                if (!reportRenderedRaised)
+                    OnReportRendered(false, resultKey, reportId);
             }
             finally
             {
@@ -412,7 +421,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     InnerMessage = ex.InnerException.Message;
 
                 RenderingServer.WriteToBARSLog(String.Format("{0} {1}, {2}", LOG_MESSAGE5, ex.Message, InnerMessage), EventLogEntryType.Error);
-                return true;
+                return false;
             }
         }
 
@@ -677,9 +686,9 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                         SaveErrorReports(reportInfo);
                     }
                 }
-                // true is returned even when rendering failed inside this try; the failure is only
+                // false is returned when rendering failed inside this try; the failure is also
                 // stored through SaveRenderedReport with null ids.
-                return true;
+                return executedWithoutError;
 
             }
             catch (Exception ex)
