@@ -24,9 +24,10 @@ namespace Weltador.Application.Br.NonInteractiveApi
         const string BrFolder = "WELTADOR BR Execution Server";
         /// <summary>
         /// Static, so an id resolved by any instance is shared by all of them, and GetBrFolderJs
-        /// returns it without any lookup from then on.
+        /// returns it without any lookup while the folder path stays the same.
         /// </summary>
         internal static string BrFolderId;
+        private static string _brFolderIdPath;
         internal string AdditionalFolder;
         internal string BrFolderPath;
         internal Delegate MessageOutputDelegate;
@@ -221,10 +222,6 @@ namespace Weltador.Application.Br.NonInteractiveApi
         /// </summary>
         private async System.Threading.Tasks.Task<string> GetBrFolderJs(Delegate messageOutputDelegateForReport = null)
         {
-            if (!string.IsNullOrWhiteSpace(BrFolderId))
-            {
-                return BrFolderId;
-            }
             if (!string.IsNullOrWhiteSpace(AdditionalFolder))
             {
                 BrFolderPath = "/" + BrFolder + "/" + AdditionalFolder;
@@ -233,14 +230,19 @@ namespace Weltador.Application.Br.NonInteractiveApi
             {
                 BrFolderPath = "/" + BrFolder;
             }
+            if (!string.IsNullOrWhiteSpace(BrFolderId) && BrFolderPath == _brFolderIdPath)
+            {
+                return BrFolderId;
+            }
 
             string output = null;
             output = await CreateFolderJs(null, BrFolder, "/" + BrFolder, messageOutputDelegateForReport);
             if (!string.IsNullOrWhiteSpace(AdditionalFolder))
             {
-                return await CreateFolderJs(output, AdditionalFolder, BrFolderPath, messageOutputDelegateForReport);
+                output = await CreateFolderJs(output, AdditionalFolder, BrFolderPath, messageOutputDelegateForReport);
 
             }
+            _brFolderIdPath = BrFolderPath;
             return output;
 
         }
@@ -344,6 +346,7 @@ namespace Weltador.Application.Br.NonInteractiveApi
                     {
                         if (response.StatusCode == HttpStatusCode.NotFound)
                         {
+                            response.Close();
                             return string.Empty;
                         }
                     }
