@@ -171,7 +171,7 @@ namespace Weltador.Elredor.Windows.Forms.AddressControl
 
             int endPos = editLayout.IndexOf("\n", startPos);
             if (endPos == -1)
-                endPos = editLayout.Length - 1;
+                endPos = editLayout.Length;
 
             editValue = editLayout.Substring(startPos, endPos - startPos);
 
