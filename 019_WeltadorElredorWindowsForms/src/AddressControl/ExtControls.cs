@@ -464,7 +464,7 @@ namespace Weltador.Elredor.Windows.Forms.AddressControl
             elredorComboBoxCountry.SelectedIndex = countries.IndexOf(currentAddress.Country);
          }
 
-         ButtonEnabled(ElredorDialogButton.ButtonOK, (currentAddress != null || currentLayout != null));
+         ButtonEnabled(ElredorDialogButton.ButtonOK, (currentLayout != null));
       }
 
       private void PopulateCountryList()
