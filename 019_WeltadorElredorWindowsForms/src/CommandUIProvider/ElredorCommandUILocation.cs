@@ -377,9 +377,9 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
                         firstItemIndexInSection = i;
                         for (int j = i; (j < parentMenu.Items.Count) && (!loopEnd); j++)
                         {
-                            // The cast throws if a non-IElredorMenuItem sits after the first
-                            // IElredorMenuItem in the menu.
-                            if (tmpMenuItem.ContextMenuSection != ((IElredorMenuItem) parentMenu.Items[j]).ContextMenuSection)
+                            // A non-IElredorMenuItem ends the current section.
+                            if (!(parentMenu.Items[j] is IElredorMenuItem) ||
+                                (tmpMenuItem.ContextMenuSection != ((IElredorMenuItem) parentMenu.Items[j]).ContextMenuSection))
                             {
                                 loopEnd = true;
                                 continue;
@@ -505,9 +505,8 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
 
                         if (indexFound == -1)
                         {
-                            // A section ending at index 0 inserts at 0, not 1, so the new item
-                            // goes before the single existing one.
-                            indexFound = (lastItemIndexInSection == 0 ? 0 : lastItemIndexInSection + 1);
+                            // The new item goes after the last item of its section.
+                            indexFound = (lastItemIndexInSection + 1);
                         }
 
                         itemInsertIndex = indexFound;
@@ -544,6 +543,10 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
             if (!ContainsName(toolBar.Items, tsItem) &&
                 !toolBar.Items.Contains(tsItem))
             {
+                if (currentIndex > toolBar.Items.Count)
+                {
+                    currentIndex = toolBar.Items.Count;
+                }
                 toolBar.Items.Insert(currentIndex, tsItem);
                 currentIndex++;
             }
@@ -589,6 +592,7 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
                                 ToolStripItem temp = tsItems[j];
                                 tsItems[j] = tsItems[idx];
                                 tsItems[idx] = temp;
+                                iTsItem = tmpTsItem;
                                 bItemChanged = true;
                             }
                         }
@@ -637,7 +641,23 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
         {
             toolStrip.Items.Remove(item);
             // Removing an image shifts the indexes of later images in the shared ImageList.
+            int imageCount = (toolStrip.ImageList != null ? toolStrip.ImageList.Images.Count : 0);
+            int[] imageIndexes = new int[toolStrip.Items.Count];
+            for (int i = 0; i < imageIndexes.Length; i++)
+            {
+                imageIndexes[i] = toolStrip.Items[i].ImageIndex;
+            }
             UnLoadToolbarButtonIcon(toolStrip.ImageList, item);
+            if ((toolStrip.ImageList != null) && (toolStrip.ImageList.Images.Count < imageCount))
+            {
+                for (int i = 0; i < imageIndexes.Length; i++)
+                {
+                    if (imageIndexes[i] > item.ImageIndex)
+                    {
+                        toolStrip.Items[i].ImageIndex = imageIndexes[i] - 1;
+                    }
+                }
+            }
         }
 
         private void UnLoadToolbarButtonIcon(ImageList imageList, ToolStripItem tsItem)
