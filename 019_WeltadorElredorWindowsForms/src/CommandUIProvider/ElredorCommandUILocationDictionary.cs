@@ -37,7 +37,7 @@ namespace Weltador.Elredor.Windows.Forms.CommandUIProvider
 
 		public void CopyTo(ElredorCommandUILocation[] array, int index)
 		{
-			Dictionary.CopyTo(array, index);
+			Dictionary.Values.CopyTo(array, index);
 		}
 
 		/// <summary>
