@@ -235,7 +235,7 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls
             if (txtFilter.Focused)
             { FilterText = string.Empty; }
             else
-            { FilterText = DEFAULT_FILTER_TEXT; }
+            { FilterText = string.Empty; txtFilter.Text = DEFAULT_FILTER_TEXT; }
 
             txtFilter.ForeColor = ElredorThemedStyles.Common.DisabledLight;
         }
