@@ -151,8 +151,8 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls
                         
           }
 
-            // With no matches, or after a swap, the current visible order is kept as it is.
-            if (searchResultCount != 0 && !itemsSwapped)
+            // With filter text that has no matches, or after a swap, the current visible order is kept as it is.
+            if ((searchResultCount != 0 || string.IsNullOrEmpty(_filterText)) && !itemsSwapped)
             {
                 _visibleItems.Clear();
                         
