@@ -14,6 +14,7 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls
         private const FixedPanel DefaultSplitterSource = FixedPanel.Panel1;
         private System.ComponentModel.Container components = null;
         private int lastParentWidth;
+        private Control resizeParent;
 
         // Custom drag for snapping feature
         private bool dragging;
@@ -241,11 +242,16 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
+            if (resizeParent != null)
+            {
+                resizeParent.Resize -= new EventHandler(Parent_Resize);
+            }
+            resizeParent = this.Parent;
             if (this.Parent != null)        
             {           
                 lastParentWidth = this.Parent.Width;
-                // A handler is added each time the parent changes, and the shown code never
-                // removes it.
+                // The handler is moved from the previous parent to the current one each time
+                // the parent changes.
                 this.Parent.Resize += new EventHandler(Parent_Resize);
             }
         }
