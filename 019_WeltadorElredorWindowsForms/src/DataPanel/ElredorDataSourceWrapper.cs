@@ -239,7 +239,7 @@ namespace Weltador.Elredor.Windows.Forms.DataPanel
                 WirePropertyChangedNotification(newItem);
 
                 //Trigger new item event
-                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, wrappedList.Count - 1));
+                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, wrappedList.Count));
 
                 return newItem;
             }
@@ -580,7 +580,7 @@ namespace Weltador.Elredor.Windows.Forms.DataPanel
             // Follow the list down and return the list found
             if (pd != null && typeof(IList).IsAssignableFrom(pd.PropertyType))
             {
-                IList list = pd.GetValue(topList[0]) as IList;
+                IList list = topList.Count > 0 ? pd.GetValue(topList[0]) as IList : new ArrayList();
                 return FindIList(list, listAccessors, ++searchDepth);
             }
             else return null;
