@@ -606,5 +606,18 @@ namespace Weltador.Tests.Part006
                 form.Close();
             }
         }
+
+        [Fact]
+        public void CleanDataLeavesCommandsThatAskForDirtyEnabled()
+        {
+            ElredorCommandManager manager = new ElredorCommandManager();
+            ElredorCommand save = new ElredorCommand();
+            save.DisabledWhenDirty = true;
+            manager.Commands.Add(save);
+
+            // a page reports its data clean before it was ever dirty
+            manager.SetDirty(false);
+            Assert.True(save.Enabled);
+        }
     }
 }

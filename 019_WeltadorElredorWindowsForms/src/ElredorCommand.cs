@@ -892,7 +892,7 @@ namespace Weltador.Elredor.Windows.Forms
                enabledCache = this.enabled;
                this.Enabled = false;
             }
-            else if (!setDirty)
+            else if (!setDirty && isSet)
             {
                isSet = false;
                this.Enabled = enabledCache;
