@@ -236,11 +236,11 @@ namespace Weltador.Elredor.Windows.Forms
                             currentItemIndex = i;
                             // Walks forward from i while items share the current item's section,
                             // so lastItemIndexSameSection ends at the last index of this
-                            // contiguous run. The cast to IElredorMenuItem assumes every later item
-                            // implements it.
+                            // contiguous run. A non-IElredorMenuItem ends the run.
                             for (int j = i; j < parentMenu.Items.Count && !IsSectionChanged; j++)
                             {
-                                if (castedCurrentMenu.ContextMenuSection == ((IElredorMenuItem)parentMenu.Items[j]).ContextMenuSection)
+                                if ((parentMenu.Items[j] is IElredorMenuItem) &&
+                                    (castedCurrentMenu.ContextMenuSection == ((IElredorMenuItem)parentMenu.Items[j]).ContextMenuSection))
                                 {
                                     lastItemIndexSameSection = j;
                                 }
@@ -264,9 +264,9 @@ namespace Weltador.Elredor.Windows.Forms
                                 // Looks for the first position inside the same-section run whose
                                 // RelativeIndex is higher than the new item's; if none qualifies
                                 // the item goes right after the run.
-                                for (int j = currentItemIndex; j < lastItemIndexSameSection && indexToInsert == -1; j++)
+                                for (int j = currentItemIndex; j <= lastItemIndexSameSection && indexToInsert == -1; j++)
                                 {
-                                    if (castedSubMenu.RelativeIndex < castedCurrentMenu.RelativeIndex)
+                                    if (castedSubMenu.RelativeIndex < ((IElredorMenuItem)parentMenu.Items[j]).RelativeIndex)
                                     {
                                         indexToInsert = j;
                                     }
@@ -493,6 +493,7 @@ namespace Weltador.Elredor.Windows.Forms
             if (totalDisabledItems == totalValidItems)
             {
                 ElredorContextMenuStrip.HideDisabledContextMenuItems = false;
+                contextMenuitemsShown = totalValidItems > 0;
 
                 for (int i = 0; i < items.Count; i++)
                 {
@@ -701,9 +702,11 @@ namespace Weltador.Elredor.Windows.Forms
         public void MoveItemsBefore(ElredorContextMenuStrip contextMenuItemsToMove, ToolStripItem tsItemToMoveBefore)
         {
             // Each item is moved on its own before the same reference, so each one lands directly
-            // ahead of it. Moving items out of the collection being enumerated can throw
-            // InvalidOperationException.
-            foreach (ToolStripItem tsItemToMove in contextMenuItemsToMove.Items)
+            // ahead of it. The items are copied first because moving them changes the source
+            // collection.
+            ToolStripItem[] itemsArray = new ToolStripItem[contextMenuItemsToMove.Items.Count];
+            contextMenuItemsToMove.Items.CopyTo(itemsArray, 0);
+            foreach (ToolStripItem tsItemToMove in itemsArray)
             {
                 this.MoveItemsBefore(new ToolStripItem[] { tsItemToMove }, tsItemToMoveBefore);
             }
@@ -786,16 +789,18 @@ namespace Weltador.Elredor.Windows.Forms
             // We now proceed to move the items:
             foreach (ToolStripItem itemToMove in arrayToMove)
             {
-                // Items are looked up by Name in this strip; the first one not found stops the
-                // whole move, leaving items already moved in their new place.
-                if (!this.Items.ContainsKey(itemToMove.Name))
+                // Items are looked up by Name in this strip; an item not found there is moved
+                // from its current owner.
+                ToolStripItem tsItemToMove = itemToMove;
+                if (!string.IsNullOrEmpty(itemToMove.Name) && this.Items.ContainsKey(itemToMove.Name))
                 {
-                    return;
+                    tsItemToMove = this.Items[itemToMove.Name];
                 }
 
-                ToolStripItem tsItemToMove = this.Items[itemToMove.Name];
-
-                this.Items.Remove(tsItemToMove);
+                if (tsItemToMove.Owner != null)
+                {
+                    tsItemToMove.Owner.Items.Remove(tsItemToMove);
+                }
 
                 // The parent and index are read again for every item because each insert shifts
                 // positions, and the reference may sit in a different strip or a submenu.
