@@ -619,5 +619,22 @@ namespace Weltador.Tests.Part006
             manager.SetDirty(false);
             Assert.True(save.Enabled);
         }
+
+        [Fact]
+        public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
+        {
+            using (ExplorerStandIn.AttachToThread())
+            using (Form form = new Form())
+            {
+                ElredorDateTimePicker picker = new ElredorDateTimePicker();
+                picker.DisplayMode = DateTimePickerMode.Time;
+                form.Controls.Add(picker);
+                form.Show();
+                Pump(50);
+                picker.CurrentDate = new DateTime(2026, 3, 4, 14, 30, 0);
+                Assert.Equal(new DateTime(2026, 3, 4, 14, 30, 0), picker.CurrentDate);
+                form.Close();
+            }
+        }
     }
 }

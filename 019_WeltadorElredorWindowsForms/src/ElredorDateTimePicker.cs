@@ -306,7 +306,7 @@ namespace Weltador.Elredor.Windows.Forms
             if (val.Ticks == DateTime.MinValue.Ticks || val.Ticks == DateTime.MaxValue.Ticks)
             {
                 currentDate = DateTime.MinValue;
-                Checked = true;
+                Checked = false;
             }
             else
             {
@@ -346,7 +346,7 @@ namespace Weltador.Elredor.Windows.Forms
                 // a short time format. An empty string, as for a null date, skips the re-read.
                 string sDate = SetFormattedDateTime(this.currentDate, dtUI);
                 if (timeField && sDate != "")
-                    this.currentDate = Convert.ToDateTime(sDate, CultureInfo.CurrentCulture.DateTimeFormat);
+                    this.currentDate = this.currentDate.Date + Convert.ToDateTime(sDate, CultureInfo.CurrentCulture.DateTimeFormat).TimeOfDay;
             }
 
             //Raise the event handler.
