@@ -636,5 +636,24 @@ namespace Weltador.Tests.Part006
                 form.Close();
             }
         }
+
+        class PlainDialog : ElredorDialog
+        {
+            public PlainDialog() : base((IElredorExplorer)null) { }
+        }
+
+        [Fact]
+        public void DialogClosedByItsCloseBoxAfterAnEarlierOkGivesCancel()
+        {
+            using (PlainDialog dialog = new PlainDialog())
+            {
+                dialog.ButtonStyle = ElredorButtonStyle.OKCancel;
+                Part018.TimeClockTests.WhenShown("PlainDialog", d => AllControls(d).OfType<Button>().First(b => b.Name == "OkButton").PerformClick());
+                Assert.Equal(ElredorDialogResult.OK, dialog.ShowDialog());
+                // shown again, the user closes it with the close box
+                Part018.TimeClockTests.WhenShown("PlainDialog", d => d.Close());
+                Assert.Equal(ElredorDialogResult.Cancel, dialog.ShowDialog());
+            }
+        }
     }
 }

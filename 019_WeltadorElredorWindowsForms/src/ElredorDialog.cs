@@ -541,6 +541,7 @@ namespace Weltador.Elredor.Windows.Forms
       /// <returns>The DialogResult closed by the user</returns>
       public ElredorDialogResult ShowDialog()
       {
+         elredorDialogResult = ElredorDialogResult.None;
          base.ShowDialog();
          return this.DialogResult;
       }
@@ -554,6 +555,7 @@ namespace Weltador.Elredor.Windows.Forms
       /// <returns>The DialogResult closed by the user by the user</returns>
       public ElredorDialogResult ShowDialog(IWin32Window owner)
       {
+         elredorDialogResult = ElredorDialogResult.None;
          base.ShowDialog(owner);
          return this.DialogResult;
       }
