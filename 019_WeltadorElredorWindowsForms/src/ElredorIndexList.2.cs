@@ -680,9 +680,12 @@ namespace Weltador.Elredor.Windows.Forms
                 {
                     // Remove start tag
                     message = message.Remove(startIndex, startString.Length);
-                    // Assumes an end tag follows every start tag; IndexOf would return -1 and
-                    // Substring would throw for an unmatched start tag.
+                    // An unmatched start tag ends the highlighting; the remaining text is drawn as is.
                     int endIndex = message.IndexOf(endString, startIndex, StringComparison.InvariantCultureIgnoreCase);
+                    if (endIndex < 0)
+                    {
+                        break;
+                    }
 
                     // Remove end tag
                     string textToHighlight = message.Substring(startIndex, endIndex - startIndex);
@@ -846,9 +849,9 @@ namespace Weltador.Elredor.Windows.Forms
                         continue;
                     }
 
-                    // The loop stops at the first cell with a height, and cellHeight is not reset
-                    // per column, so after one column yields a height later columns reuse that
-                    // value.
+                    // The loop stops at the first cell with a height; cellHeight is reset per
+                    // column so each column is measured.
+                    cellHeight = 0;
                     for (int cIndex = 0; cellHeight == 0 && cIndex < columns[colIndex].Cells.Count; cIndex++)
                     {
                         cellHeight =
