@@ -273,14 +273,14 @@ namespace Weltador.Elredor.Windows.Forms
         private void commandResetToDefaultView_Execute(object sender, ElredorCommandExecuteEventArgs e)
         {
             // Reset only rebuilds when the current view differs from the stored default. The group
-            // and sort orders are compared against Ascending rather than against the defaults, so
-            // a list that matches the defaults in every other respect but has a descending order
-            // still triggers a rebuild.
+            // and sort orders are compared against the current directions, so a list that matches
+            // the defaults in every other respect but has a different order still triggers a
+            // rebuild.
             if(!(defaultViewData.Group.Equals(isGrouped) &&
                 defaultViewData.GroupBy.Equals(groupByColumn) &&
-                defaultViewData.GroupOrder.Equals(ElredorIndexListSortOrder.Ascending)  &&
+                defaultViewData.GroupOrder.Equals(groupingDirection)  &&
                 defaultViewData.SortBy.Equals(sortByColumn) &&
-                defaultViewData.SortOrder.Equals(ElredorIndexListSortOrder.Ascending)))
+                defaultViewData.SortOrder.Equals(sortingDirection)))
             {
                 try
                 {
