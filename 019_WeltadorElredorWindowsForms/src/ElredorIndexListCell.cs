@@ -452,10 +452,9 @@ namespace Weltador.Elredor.Windows.Forms
                 if (foreColor != value)
                 {
                     // Each change allocates a new brush. The previous brush is dropped without
-                    // Dispose, and the Empty colour also gets a brush of its own rather than the
-                    // inherited colour.
+                    // Dispose, and the Empty colour gets a brush in the inherited colour.
                     foreColor = value;
-                    textBrush = new SolidBrush(value);
+                    textBrush = new SolidBrush(ForeColor);
                 }
             }
         }
