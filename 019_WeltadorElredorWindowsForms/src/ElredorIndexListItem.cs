@@ -60,7 +60,11 @@ namespace Weltador.Elredor.Windows.Forms
             {
                for (int CellIndex=0; CellIndex<owner.columns[ColumnIndex].cells.Length; CellIndex++)
                {
-                  ElredorIndexListCellInstance Instance = new ElredorIndexListCellInstance(owner.columns[ColumnIndex].cells[CellIndex].DisplayMember, ColumnIndex, CellIndex);
+                  ElredorIndexListCellInstance Instance = GetCellInfoByIndex(ColumnIndex, CellIndex);
+                  bool IsNewInstance = Instance.IsEmpty;
+
+                  if (IsNewInstance)
+                     Instance = new ElredorIndexListCellInstance(owner.columns[ColumnIndex].cells[CellIndex].DisplayMember, ColumnIndex, CellIndex);
                   
                   if (dataRow != null)
                   {
@@ -73,7 +77,8 @@ namespace Weltador.Elredor.Windows.Forms
                      Instance.FullText = (Value == null) ? "" : Value.ToString();
                   }
 
-                  CellInfo.Add(Instance);
+                  if (IsNewInstance)
+                     CellInfo.Add(Instance);
                }  
             }
          }
