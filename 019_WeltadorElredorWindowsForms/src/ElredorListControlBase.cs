@@ -306,10 +306,14 @@ namespace Weltador.Elredor.Windows.Forms
          this.headerHeight = headerHeight;
          this.internalItems = items;
 
-         // An empty list returns before inInitMethod is set, so no change events are raised and
-         // focus is left as it was.
+         // An empty list returns before inInitMethod is set, so no change events are raised. Focus
+         // and the visible range are cleared.
          if (internalItems.Count == 0) {
 
+            focusedIndex = -1;
+            FirstVisibleItem = -1;
+            LastVisibleItem = -1;
+            FirstVisibleItemHiddenHeight = 0;
             vScroll.Enabled = false;
             Invalidate();
             return;
@@ -332,9 +336,11 @@ namespace Weltador.Elredor.Windows.Forms
          // The view is reset to the top before SetFocus, so EnsureVisible scrolls from a known
          // position.
          vScroll.Value = vScroll.Minimum;
-         SetFocus();
          FirstVisibleItem = 0;
          FirstVisibleItemHiddenHeight = 0;
+         RecalculateMaxScroll();
+         RecalculateVisibleItemRange();
+         SetFocus();
 
          if (CurrentSelection.Count > 0)
          {
