@@ -206,10 +206,10 @@ namespace Weltador.Elredor.Windows.Forms
 			set
 			{
 				appearance = value;
-				// Goes through the BackColor override, which still takes the value here because
-				// the Gradiant check only blocks later assignments.
+				// Sets the base colour directly, because the BackColor override blocks new colours
+				// once the Gradiant appearance is stored.
 				if (value == ButtonAppearance.Gradiant && maximumHeight == -1)
-					BackColor = Color.Transparent;                 
+					base.BackColor = Color.Transparent;                 
 				this.Invalidate();
 			}
 		}
