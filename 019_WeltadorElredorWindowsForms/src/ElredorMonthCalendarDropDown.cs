@@ -623,10 +623,9 @@ namespace Weltador.Elredor.Windows.Forms
             int remainder = 0;
             listBoxTimeInterval.Items.Clear();
 
-            // Intervals under one hour become minutes for the loop step; an interval of one hour
-            // or more stays as given and is added as minutes, so 2 yields 0:00, 0:02, and so on.
-            if (timeInterval < 1)
-                timeInterval = timeInterval * 60;
+            // The interval in hours becomes minutes for the loop step, so 2 yields 0:00, 2:00,
+            // and so on.
+            timeInterval = timeInterval * 60;
 
             // The entry count is truncated, so 24 / 0.7 gives 34 entries.
             for (int i = 0; i < (int)timeValue; i++)
@@ -727,10 +726,9 @@ namespace Weltador.Elredor.Windows.Forms
 
         private void listBoxTimeInterval_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && listBoxTimeInterval.SelectedItem != null)
             {
-                // Reads SelectedItem before the null check below, so Return with nothing selected
-                // throws here.
+                // Return with nothing selected is ignored.
                 CurrentTime = listBoxTimeInterval.SelectedItem.ToString();
                 Visible = false;
                 TextToTime();
@@ -752,7 +750,9 @@ namespace Weltador.Elredor.Windows.Forms
 
         private void listBoxTimeInterval_Click(object sender, EventArgs e)
         {
-            // Clicking empty space with no selection throws here, before the null check.
+            // Clicking empty space with no selection is ignored.
+            if (listBoxTimeInterval.SelectedItem == null)
+                return;
             CurrentTime = listBoxTimeInterval.SelectedItem.ToString();
             Visible = false;
             TextToTime();
