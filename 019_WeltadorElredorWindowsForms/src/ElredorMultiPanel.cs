@@ -111,6 +111,8 @@ namespace Weltador.Elredor.Windows.Forms
    DefaultEvent("Click")]
    public class MultiPanelPage : Panel
    {
+      private bool childrenMirrored;
+
       public MultiPanelPage()
       {
          Dock = DockStyle.Fill;
@@ -206,14 +208,15 @@ namespace Weltador.Elredor.Windows.Forms
       {
          base.OnHandleCreated(e);
 
-         if(RightToLeft == RightToLeft.Yes)
+         if(RightToLeft == RightToLeft.Yes && !childrenMirrored)
          {
-            // With right-to-left layout, each child is mirrored across the parent's width.
-            // Example: parent width 300, child Left 10 and Width 50 becomes Left 240. This runs on
-            // every handle creation and needs a Parent.
+            // With right-to-left layout, each child is mirrored across the page's width.
+            // Example: page width 300, child Left 10 and Width 50 becomes Left 240. This runs
+            // only on the first handle creation with right-to-left layout.
+            childrenMirrored = true;
             for(int i = Controls.Count, counteR = 0; counteR < i; counteR++)
             {
-               Controls[counteR].Left = Parent.Width - (Controls[counteR].Left + Controls[counteR].Width);
+               Controls[counteR].Left = Width - (Controls[counteR].Left + Controls[counteR].Width);
             }
          }
       }
