@@ -525,10 +525,14 @@ namespace Weltador.Elredor.Windows.Forms
         protected bool LovInit()
         {
             // FindExplorer can leave Explorer null when no explorer form is found in the owner
-            // chain, and the next line then throws.
+            // chain, and initialization then fails.
             if (Explorer == null)
             {
                 FindExplorer();
+            }
+            if (Explorer == null)
+            {
+                return false;
             }
 
             // initialization
