@@ -582,8 +582,8 @@ namespace Weltador.Elredor.Windows.Forms
          {
             start++;
             // Skips the spaces and any repeated separators after the found ';'. The start < end
-            // test stops the separator skip at the entry end, but it does not stop the space skip.
-            while ((this.richTextBox1.Text[start] == ' ') || ((this.richTextBox1.Text[start] == seperatorChar) && (start < end)))
+            // test stops both skips at the entry end.
+            while ((start < end) && ((this.richTextBox1.Text[start] == ' ') || (this.richTextBox1.Text[start] == seperatorChar)))
             {
                start++;
             }
@@ -1489,7 +1489,10 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if (this.LovProvider == null)
          {
-            this.LovInit();
+            if (!this.LovInit())
+            {
+               return;
+            }
          }
 
          MethodInfo md = this.GetMethodInfoFromActivityHandler(this.ListCommand, this.ActivityHandler);
