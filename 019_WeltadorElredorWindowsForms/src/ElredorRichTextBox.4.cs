@@ -621,20 +621,20 @@ namespace Weltador.Elredor.Windows.Forms
                 toolBarFloater.Parent = baseForm;
 
                 // -1 in either stored coordinate means no saved position. In that case the floater
-                // is placed two floater-heights above the control, in screen coordinates. For
-                // example, a control at screen Y 50 with a 30-pixel floater gives a Y of -10,
+                // is placed two floater-heights above the control, in the form's client coordinates. For
+                // example, a control at client Y 50 with a 30-pixel floater gives a Y of -10,
                 // which is clamped to 0.
                 if (ToolBarFloaterTop == -1 || ToolBarFloaterLeft == -1)
                 {
-                    Point defaultPoint = Parent.PointToScreen(Location);
+                    Point defaultPoint = baseForm.PointToClient(Parent.PointToScreen(Location));
                     defaultPoint.Y -= 2 * toolBarFloater.Height;
                     if (defaultPoint.Y < 0)
                         defaultPoint.Y = 0;
                     // This keeps the floater inside the form's width, with a 5-pixel margin from
                     // the right edge. Example: a form 800 wide and a floater 200 wide give X =
                     // 595.
-                    if (baseForm.Width - defaultPoint.X < toolBarFloater.Width)
-                        defaultPoint.X = baseForm.Width - toolBarFloater.Width - 5;
+                    if (baseForm.ClientSize.Width - defaultPoint.X < toolBarFloater.Width)
+                        defaultPoint.X = baseForm.ClientSize.Width - toolBarFloater.Width - 5;
                     toolBarFloater.Location = defaultPoint;
                 }
                 else
