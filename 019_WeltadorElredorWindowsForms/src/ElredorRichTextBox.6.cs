@@ -144,12 +144,14 @@ namespace Weltador.Elredor.Windows.Forms
             colorDialog1.AnyColor = false;
             colorDialog1.FullOpen = false;
 
+            Color fontColor = colorDialog1.Color;
             if (colorDialog1.ShowDialog() == DialogResult.OK)
             {
 
                 highlightColor_ = colorDialog1.Color;
                 ChangeSelectionFormat(FormattingType.Highlight);
             }
+            colorDialog1.Color = fontColor;
             OnExternalToolbarButtonDropDown(sender, new Weltador.Elredor.Windows.Forms.ElredorExternalToolBarButtonClickEventArgs(this, ButtonHighlight));
         }
 
