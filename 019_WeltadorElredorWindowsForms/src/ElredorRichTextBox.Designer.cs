@@ -369,7 +369,7 @@ namespace Weltador.Elredor.Windows.Forms
                     this.richTextBoxObject.TextLength > 0)
                 {      
                     isFormatPainterActivated = true;                    
-                    richTextBoxCopy.Select(startPos - 1, 1);
+                    richTextBoxCopy.Select(Math.Max(startPos - 1, 0), 1);
                     richTextBoxCopy.SelectionFont = this.SelectionFont;
                     richTextBoxCopy.SelectionColor = this.SelectionColor;
                     formatPainterRTF = this.richTextBoxCopy.SelectedRtf;
@@ -503,6 +503,12 @@ namespace Weltador.Elredor.Windows.Forms
                 {
                     this.richTextBoxCopy.Select(saveSelStart, saveSelLength);
                     string rtf = this.richTextBoxCopy.SelectedRtf;
+
+                    if (isLinkStart)
+                    {
+                        linkEnd = saveSelStart + saveSelLength - 1;
+                        linksList.Add(new ElredorActiveLinkInfo(string.Empty, ElredorExtendedLinkText.Empty, 0, linkStart, linkEnd));
+                    }
 
                     foreach (object obj in linksList)
                     {
