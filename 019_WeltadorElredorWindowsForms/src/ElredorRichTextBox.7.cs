@@ -95,7 +95,7 @@ namespace Weltador.Elredor.Windows.Forms
 
 		private void richTextBoxObject_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			Point pt = PointToClient(new Point(e.X,e.Y));
+			Point pt = richTextBoxObject.PointToClient(new Point(e.X,e.Y));
 			int pos = richTextBoxObject.GetCharIndexFromPosition(pt);
 			bool withinSelection=false;
 			// The bounds are exclusive, so dropping exactly at the start or at the end of the

@@ -79,10 +79,14 @@ namespace Weltador.Elredor.Windows.Forms
                 {
                     endOfText = false;
                     currentIndex--;
+                    if (currentIndex < 0)
+                    {
+                        break;
+                    }
                 }
 
-                // A negative index can reach this call when the end-of-text fix-up runs on an
-                // empty text.
+                // The end-of-text fix-up stops the scan on an empty text, so the index here is
+                // never negative.
                 richTextBoxCopy.Select(currentIndex, 1);
 
                 wsFlag = char.IsWhiteSpace(richTextBoxCopy.SelectedText, 0);
@@ -161,7 +165,7 @@ namespace Weltador.Elredor.Windows.Forms
             int currentIndex = index;
             if (currentIndex < 0)
             {
-                currentIndex = richTextBoxObject.GetCharIndexFromPosition(this.PointToClient(Control.MousePosition));
+                currentIndex = richTextBoxObject.GetCharIndexFromPosition(richTextBoxObject.PointToClient(Control.MousePosition));
             }
 
             richTextBoxCopy.Select(currentIndex, 1);
@@ -763,6 +767,7 @@ namespace Weltador.Elredor.Windows.Forms
 
                 // get the link text
                 linkText = lnk.LinkText;
+                int removedForText = 0;
 
                 // enumerate through each link
                 for (int ndx = 0; ndx < lnk.Links.Count; ndx++)
@@ -780,10 +785,10 @@ namespace Weltador.Elredor.Windows.Forms
                         occurred = 0;
                         position = -1;
 
-                        // Finds the (ndx+1)-th occurrence of the link text in this.Text, plain
-                        // text included. A search that fails never moves SelectionStart, so this
-                        // loop relies on the text being present.
-                        while (occurred < ndx + 1 && richTextBoxObject.SelectionStart < richTextBoxObject.TextLength)
+                        // Finds the occurrence of the link text in this.Text that matches this
+                        // entry once earlier deleted occurrences are allowed for, plain text
+                        // included. A search that fails ends the loop.
+                        while (occurred < ndx + 1 - removedForText && richTextBoxObject.SelectionStart < richTextBoxObject.TextLength)
                         {
                             // find link each time, we are looking for this link instanceand the last one before it in the richtextbox
                             position = this.Text.IndexOf(linkText, position + 1);
@@ -793,10 +798,14 @@ namespace Weltador.Elredor.Windows.Forms
                                 occurred++;
                                 richTextBoxObject.SelectionStart = position;
                             }
+                            else
+                            {
+                                break;
+                            }
                         }
 
                         // select and delete that link
-                        if (occurred == ndx + 1)
+                        if (occurred == ndx + 1 - removedForText)
                         {
                             // select and remove the link
                             position = richTextBoxObject.SelectionStart;
@@ -829,6 +838,7 @@ namespace Weltador.Elredor.Windows.Forms
                             richTextBoxObject.SelectionProtected = false;   // override structured documents readonly
                             richTextBoxObject.SelectedText = "";
                             commentCount--;
+                            removedForText++;
                         }
                     }
                 }
@@ -840,7 +850,7 @@ namespace Weltador.Elredor.Windows.Forms
                 string lt;
                 Link linkToModify;
 
-                for (int ndx = 0; ndx < linksToRemove.Count; ndx++)
+                for (int ndx = linksToRemove.Count - 1; ndx >= 0; ndx--)
                 {
                     lt = linksToRemove[ndx].ToString();
                     linkToModify = UriCollection.GetURI(lt);
@@ -853,8 +863,8 @@ namespace Weltador.Elredor.Windows.Forms
                         }
                         else
                         {
-                            // When one text has several comment entries, removing them by their
-                            // stored indexes in order shifts the later indexes.
+                            // When one text has several comment entries, removing them from the
+                            // highest stored index down keeps the lower indexes valid.
                             linkToModify.Links.RemoveAt((int)subLinkIndexesToRemove[ndx]);
                             UriCollection[lt] = linkToModify;
                         }
