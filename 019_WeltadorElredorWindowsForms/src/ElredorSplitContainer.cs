@@ -135,7 +135,9 @@ namespace Weltador.Elredor.Windows.Forms
             string myParentName = MyParent.Name;
             // The current SplitterDistance is the fallback when the profile holds no value.
             int distance = UserProfileFeatureService.GetValue<int>(UserProfileFeatureService.GetFeatureSection(myParentName, MySectionName), SPLITTER_DISTANCE_PROPERTY, SplitterDistance);
-            SplitterDistance = distance;
+            int maxDistance = (Orientation == Orientation.Horizontal ? Height : Width) - Panel2MinSize - SplitterWidth;
+            if (maxDistance >= Panel1MinSize)
+               SplitterDistance = Math.Max(Panel1MinSize, Math.Min(distance, maxDistance));
          }
          // Unsubscribes so the restore happens once. Removing a new delegate instance works
          // because delegates compare by target and method.
