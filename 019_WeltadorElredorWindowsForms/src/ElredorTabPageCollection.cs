@@ -41,7 +41,13 @@ namespace Weltador.Elredor.Windows.Forms
 		  }
 		  set
 		  {
+			  ElredorTabPage oldPage = base[index] as ElredorTabPage;
 			  base[index] = value;
+			  if (oldPage != null)
+			  {
+				  oldPage.ErrorStateChange -= new EventHandler(newTab_ErrorStateChange);
+			  }
+			  value.ErrorStateChange += new EventHandler(newTab_ErrorStateChange);
 		  }
 	  }
 	  /// <summary>
