@@ -500,9 +500,12 @@ namespace Weltador.Elredor.Windows.Forms
          else
          {
             // When the command has no vector image resource, its image is used as a bitmap.
-            // SetImage(Bitmap) reads bitmap.Width, so a missing or non-Bitmap image throws there.
+            // A missing or non-Bitmap image is skipped, since SetImage(Bitmap) reads bitmap.Width.
             var bitmap = command.Image as System.Drawing.Bitmap;
-            buttonDataContext.SetImage(bitmap);
+            if (bitmap != null)
+            {
+               buttonDataContext.SetImage(bitmap);
+            }
          }
       }
 
