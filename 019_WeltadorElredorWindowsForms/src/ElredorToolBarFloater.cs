@@ -246,8 +246,11 @@ namespace Weltador.Elredor.Windows.Forms
 		internal void Close()
 		{
 			// The toolbar goes back to its owner before the floater is detached and disposed.
-			toolBarOwner.Controls.Add(this.toolBar);
-			((ElredorRichTextBox)toolBarOwner).ToolBarVisible = false;
+			if (toolBarOwner != null)
+			{
+				toolBarOwner.Controls.Add(this.toolBar);
+				((ElredorRichTextBox)toolBarOwner).ToolBarVisible = false;
+			}
 			this.mainPanel.Controls.Remove(this.toolBar);
 			this.toolBar = null;
 			this.Parent = null;
