@@ -333,7 +333,7 @@ namespace Weltador.Tests.Part008
         /// The example data page's record commands, pressed in the host's File menu: New and Save
         /// twice (the grid's cells typed into; New leaves the editor on the new row), Find by name through the host's search dialog, Populate,
         /// Delete of the row made current in the grid and Save, an edit of the other row and Save (the removal not sent again), Populate; the rows
-        /// the page's cursor walks and the server keeps follow. Save as Template needs a presentation object the server does not grant: hidden.
+        /// the page's cursor walks and the server keeps follow. Save as Template needs a presentation object the server does not grant: a standard item, greyed out.
         /// The grid's header menu: City hidden, then Reset default shows it again.
         /// </summary>
         [Fact]
@@ -391,7 +391,7 @@ namespace Weltador.Tests.Part008
                 type(1, "CITY", "Rome");
                 click("Save");
                 Assert.Equal(2, server.Log.Count(l => l.StartsWith("  KEEP ExamplePersons")));
-                Assert.False((bool)explorer.Invoke((Func<bool>)delegate { return item("Save as Template...").Available; }));
+                Assert.True((bool)explorer.Invoke((Func<bool>)delegate { return item("Save as Template...").Available && !item("Save as Template...").Enabled; }));
 
                 explorer.BeginInvoke((MethodInvoker)delegate { item("Find").PerformClick(); });
                 Form dialog = DebugConsoleTests.WaitFor(() => (Form)explorer.Invoke((Func<Form>)delegate

@@ -244,6 +244,7 @@ namespace Weltador.Elredor.Windows.Forms
             destination.TextDirection = TextDirection;
             destination.TextImageRelation = TextImageRelation;
             destination.ToolTipText = ToolTipText;
+            destination.IsStandardToolStripItem = IsStandardToolStripItem;
             destination.Visible = Visible;
             destination.Available = Available;
             // Command is assigned late so the command's caption, image and state overwrite the
