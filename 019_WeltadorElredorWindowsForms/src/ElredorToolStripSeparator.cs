@@ -178,10 +178,10 @@ namespace Weltador.Elredor.Windows.Forms
             destination.RightToLeft = RightToLeft;            
             destination.Site = Site;
             destination.Tag = Tag;
-            // Available is set before Visible; both are copied so the hidden or shown state
-            // carries over.
+            // Available is set before Visible; both take this item's own Available state so the
+            // hidden or shown state carries over.
             destination.Available = Available;
-            destination.Visible = Visible;
+            destination.Visible = Available;
             destination.PreDefinedLocationId = ((IElredorCommand)this).PreDefinedLocationId;
             destination.ContextMenuSection = ((IElredorMenuItem)this).ContextMenuSection;
             destination.RelativeIndex = ((IElredorMenuItem)this).RelativeIndex;            
