@@ -120,7 +120,7 @@ namespace Weltador.Elredor.Windows.Forms
             if (attachedTree != null)
             {
                Rectangle visibleArea = attachedTree.VisibleArea();
-               object b = attachedTree.nodeBoundTable[this];
+               object b = attachedTree.nodeBoundTable != null ? attachedTree.nodeBoundTable[this] : null;
                if (b != null)
                {
                   Rectangle bounds = (Rectangle) b;
@@ -839,7 +839,7 @@ namespace Weltador.Elredor.Windows.Forms
          this.imageIndex = -1; 
          this.selectedImageIndex = -1;
          // The child collection starts without a tree reference. The internal constructor sets
-         // elredorTreeViewInternal, which _Expand and _Collapse dereference.
+         // elredorTreeViewInternal, which _Expand dereferences and _Collapse checks.
          this.nodes = new ElredorTreeNodeCollection(null);
       }
 
@@ -1028,7 +1028,7 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if(Nodes.Count>0)
          {
-            if(resetArr)
+            if(resetArr && Nodes.elredorTreeViewInternal != null)
             {
 				// The node's position in the flat expanded list marks where its visible
 				// descendants begin.
@@ -1753,11 +1753,6 @@ namespace Weltador.Elredor.Windows.Forms
             if (nodeFont != null)
             {
                nodeFont.Dispose();
-            }
-            if (parent != null)
-            {
-               // Disposal also walks up to the parent and disposes each ancestor's font in turn.
-               parent.Dispose();
             }
          }
       }
