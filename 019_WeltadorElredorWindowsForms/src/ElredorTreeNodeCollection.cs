@@ -125,7 +125,7 @@ namespace Weltador.Elredor.Windows.Forms
 		public void Remove(ElredorTreeNode value)
 		{
 			ElredorTreeView tree = value.FindParentTree(value);
-			if (tree.SelectedNode != null)
+			if (tree != null && tree.SelectedNode != null)
 				tree.SelectNextNode(value);
 
 			if (List.Contains(value))
@@ -404,7 +404,7 @@ namespace Weltador.Elredor.Windows.Forms
 
 			ElredorTreeNode node = (ElredorTreeNode)value;
 
-			if (index < this.Count - 1)
+			if (index < this.Count)
 			{
 				for (int i = this.Count, j = index; j < i; ++j)
 				{
