@@ -3959,7 +3959,7 @@ namespace Weltador.Elredor.Windows.Forms
       /// </summary>
       internal Rectangle GetBound(ElredorTreeNode node)
       {
-         if (nodeBoundTable.ContainsKey(node))
+         if (nodeBoundTable != null && nodeBoundTable.ContainsKey(node))
          {
             Object o = nodeBoundTable[node];
             return (Rectangle)o;
