@@ -159,13 +159,18 @@ namespace Weltador.Elredor.Windows.Forms
 
 					for (int c = this.prevTextFoundCell; c < cells.Length; c++)
 					{
+						int startIdx = cells[c].LastFoundIndex > -1 ? cells[c].LastFoundIndex + lenSearch : 0;
+						bool retry;
+						do
+						{
+						retry = false;
 						if (MatchCase)
 						{
-							idx = cells[c].FullText.IndexOf(searchText, cells[c].LastFoundIndex > -1 ? cells[c].LastFoundIndex + lenSearch : 0);
+							idx = cells[c].FullText.IndexOf(searchText, startIdx);
 						}
 						else
 						{
-							idx = cells[c].FullText.ToUpper().IndexOf(searchText.ToUpper(), cells[c].LastFoundIndex > -1 ? cells[c].LastFoundIndex + lenSearch : 0);
+							idx = cells[c].FullText.ToUpper().IndexOf(searchText.ToUpper(), startIdx);
 						}
 
 						if(idx != -1 && MatchWholeWord)
@@ -193,8 +198,11 @@ namespace Weltador.Elredor.Windows.Forms
 							{
 								wholeWordChecked = (cells[c].FullText.Substring(idx - 1, 1) == " " || cells[c].FullText.Substring(idx - 1, 1) == ".") ? true : false;
 							}
+							retry = !wholeWordChecked && idx < cells[c].FullText.Length;
+							startIdx = idx + 1;
 							idx = wholeWordChecked ? idx : -1;
 						}								
+						} while (retry);
 						if (idx > -1)
 						{
 							this.prevTextFoundItem = i;
@@ -213,6 +221,9 @@ namespace Weltador.Elredor.Windows.Forms
 							else
 							{
 								this.items[i].InternalExpanded = true;
+								// search the same cell again for further occurrences
+								if (lenSearch > 0)
+									c--;
 							}
 						}
 					}
