@@ -435,6 +435,36 @@ namespace Weltador.Tests.Part006
             }
         }
 
+        [Fact]
+        public void RichTextBoxReplaceAllUpwardsSwapsEveryHit()
+        {
+            using (Form form = new Form())
+            {
+                ElredorRichTextBox box = new ElredorRichTextBox();
+                form.Controls.Add(box);
+                form.Show();
+                box.Text = "feed pump, cooling pump";
+                string said = null;
+                Part018.TimeClockTests.WhenShown("FindReplaceDialog", dialog =>
+                {
+                    Field<Control>(dialog, "textBoxFindWhat").Text = "pump";
+                    Field<Control>(dialog, "textBoxReplaceWith").Text = "motor";
+                    Field<RadioButton>(dialog, "radioButtonUp").Checked = true;
+                    Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", message =>
+                    {
+                        said = string.Join(" ", AllControls(message).Select(c => c.Text));
+                        AllControls(message).OfType<Button>().First().PerformClick();
+                    });
+                    Field<Button>(dialog, "buttonReplaceAll").PerformClick();
+                    dialog.Close();
+                });
+                AllControls(box).OfType<RichTextBox>().First().ContextMenuStrip.Items["elredorMenuReplace"].PerformClick();
+                Assert.Equal("feed motor, cooling motor", box.Text.TrimEnd());
+                Assert.NotNull(said);
+                form.Close();
+            }
+        }
+
         /// <summary>The condition row of the part list activity (its list method takes it first).</summary>
         public class PartCondition : ElredorDataRow
         {

@@ -168,11 +168,11 @@ namespace Weltador.Elredor.Windows.Forms
                   start = 0;
                   // RichTextBox.Find takes an end position. After a match at 10, this searches
                   // positions 0 to 9.
-                  length = (lastfoundindex > 0 ? (lastfoundindex - 1) : (start + 1));
+                  length = (lastfoundindex > 0 ? (lastfoundindex - 1) : -1);
                }
                else
                {
-                  start = lastfoundindex + 1;
+                  start = Math.Min(lastfoundindex + 1, rtb.TextLength);
                   // An end of -1 searches to the end of the text.
                   length = -1;
                }
@@ -218,11 +218,11 @@ namespace Weltador.Elredor.Windows.Forms
          if (radioButtonUp.Checked)
          {
             start = 0;
-            length = (lastfoundindex > 0 ? (lastfoundindex - 1) : (start + 1));
+            length = (lastfoundindex > 0 ? (lastfoundindex - 1) : -1);
          }
          else
          {
-            start = lastfoundindex + 1;
+            start = Math.Min(lastfoundindex + 1, rtb.TextLength);
             length = -1;
          }
          int index = rtb.Find(FindWhat, start,
@@ -260,8 +260,10 @@ namespace Weltador.Elredor.Windows.Forms
                   rtb.SelectedText = ReplaceWith;
                   // Resumes after the inserted text, so a replacement that contains the search
                   // text is not matched again. For example, replacing "a" with "aa" at 3 resumes
-                  // at 5.
-                  index = rtb.Find(FindWhat, index + newTextLength, FindOptions);
+                  // at 5. An upward search resumes before the replaced position.
+                  index = radioButtonUp.Checked
+                     ? (index > 0 ? rtb.Find(FindWhat, 0, index, FindOptions) : -1)
+                     : rtb.Find(FindWhat, index + newTextLength, FindOptions);
                   if (index < 0)
                   {
                      String message = String.Format(Resources.ReplacedAllOccurrences, FindWhat, ReplaceWith);
