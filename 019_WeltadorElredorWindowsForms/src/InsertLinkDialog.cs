@@ -1068,7 +1068,7 @@ namespace Weltador.Elredor.Windows.Forms
             // built.
             ElredorLinkActiveState state = ElredorLinkActiveState.Inactive;
 
-            if (ActivationType != ElredorLinkActivationType.Uri ||
+            if (ActivationType != ElredorLinkActivationType.Uri &&
                 ActivationType != ElredorLinkActivationType.EMail)
             {
                 state = ElredorLinkActiveState.Collapsed;
