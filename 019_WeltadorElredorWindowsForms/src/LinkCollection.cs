@@ -37,7 +37,8 @@ namespace Weltador.Elredor.Windows.Forms
 				// The stored entry is looked up by LinkText, not by key, so the key has to equal
 				// the link text.
 				Link repositoryLink = (Link)this[tmpLink.LinkText];
-				repositoryLink.Links.Add(tmpLink.Links[0]);
+				if (tmpLink.Links.Count > 0)
+					repositoryLink.Links.Add(tmpLink.Links[0]);
 				return;
 			}
 			base.Add(key, tmpLink);
@@ -50,6 +51,8 @@ namespace Weltador.Elredor.Windows.Forms
 			if (this.Contains(text))
 			{
 				Link repositoryLink = (Link)this[text];
+				if (tmpLink.Links.Count == 0)
+					return;
 				// An occurrence past the current count appends at the end instead of leaving gaps;
 				// otherwise the URI is inserted at that 1-based slot and later ones shift up.
 				if (repositoryLink.Links.Count < occurrence)
