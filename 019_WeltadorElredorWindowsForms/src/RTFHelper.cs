@@ -299,6 +299,7 @@ namespace Weltador.Elredor.Windows.Forms
                 // The text between \picw and \pich is the width in hundredths of a millimetre.
                 string pict = richText.Substring(position, endPosition - position);
                 pict = pict.Replace(@"\picw", "");
+                pict = pict.Replace(@"\objw", "");
                 objectWidth = System.Convert.ToInt32(pict);
                 // Converting to pixels: 2540 units make an inch, so 5080 at 96 DPI gives 192, plus
                 // 1 is 193.
