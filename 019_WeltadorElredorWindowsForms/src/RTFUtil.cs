@@ -130,8 +130,9 @@ namespace Weltador.Elredor.Windows.Forms
         private static string ClearTags(string rtf, string tag)
         {
             int pos = rtf.IndexOf(tag);
-            // Only the first occurrence is checked; if it is not followed by a digit, for example
-            // \fswiss, clearing stops for every later occurrence too.
+            // Occurrences not followed by a digit, for example \fswiss, are skipped and the search
+            // goes on to the next one.
+            while (pos > 0 && char.IsNumber(rtf, pos + tag.Length) == false) pos = rtf.IndexOf(tag, pos + 1);
             if (pos > 0)
             {
                 if (char.IsNumber(rtf, pos + tag.Length) == false) return rtf; //maybe its another similar tag
