@@ -8,7 +8,7 @@ namespace Weltador.Elredor.Windows.Forms
    /// <summary>
    /// SystemPanel is a transparent container control without automatic sizing.
    /// </summary>
-   internal class SystemPanel : TextBox
+   internal class SystemPanel : Panel
    {
 
       /// <summary>
