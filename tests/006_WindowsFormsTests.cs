@@ -332,6 +332,28 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void DateTimePickerKeepsItsDateWhenASignIsFollowedByText()
+        {
+            using (ExplorerStandIn.AttachToThread())
+            using (Form form = new Form())
+            {
+                ElredorDateTimePicker picker = new ElredorDateTimePicker();
+                form.Controls.Add(picker);
+                form.Show();
+                Pump(50);
+                picker.CurrentDate = new DateTime(2026, 3, 4);
+
+                Control dateField = AllControls(picker).First(c => c.GetType().Name == "TypeAheadTextBox");
+                dateField.Text = "+x";
+                Pump(400);
+                Assert.Equal(new DateTime(2026, 3, 4), picker.CurrentDate.Date);
+                // an empty field closes without the message on the wrong date
+                dateField.Text = "";
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void DateTimePickerTakesTheDayChosenInItsCalendar()
         {
             using (ExplorerStandIn.AttachToThread())

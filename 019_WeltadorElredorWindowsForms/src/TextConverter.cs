@@ -251,7 +251,10 @@ namespace Weltador.Elredor.Windows.Forms
          if( userTextDate != "Invalid offset" )
             results = ParseUserText (userTextDate, currentDate, tmpIndex);
          else
+         {
             ValidComponent = ValidField.None;
+            results = DateTime.MinValue;
+         }
 
          if (results != DateTime.MinValue && results.Year != 9999)
             ValidComponent = ValidField.DateTime;
