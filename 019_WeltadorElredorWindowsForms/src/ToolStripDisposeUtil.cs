@@ -10,7 +10,7 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			// Items are copied out and the collection is cleared before any disposal, so disposing
 			// never changes the collection being walked. An empty collection does nothing.
-			var disposable = new IDisposable[items.Count];
+			var disposable = new ToolStripItem[items.Count];
 			items.CopyTo(disposable, 0);
 			items.Clear();
 
