@@ -297,6 +297,28 @@ namespace Weltador.Tests.Part010
         }
 
         [Fact]
+        public void EmptyRowListOfAResultSetLeavesItsFieldsAndTheNextSetRead()
+        {
+            Open();
+            string file = Path.ChangeExtension(path, ".dsrd.xml");
+            File.WriteAllText(file,
+                "<DSRD><DSOD_ID>7</DSOD_ID><RESULT_SETS><DSRD_RESULT_SET><RESULT_SET_ID>1</RESULT_SET_ID><RESULT_ROWS/>" +
+                "<TOO_MANY_ROWS>true</TOO_MANY_ROWS><NUMBER_OF_ROWS>0</NUMBER_OF_ROWS></DSRD_RESULT_SET>" +
+                "<DSRD_RESULT_SET><RESULT_SET_ID>2</RESULT_SET_ID></DSRD_RESULT_SET></RESULT_SETS></DSRD>");
+            try
+            {
+                Dsrd dsrd = ((IDsrdUtil)BrExecutionContext.GetContextObject(typeof(IDsrdUtil))).CreateDsrd(file);
+                Assert.Equal(new[] { 1L, 2L }, dsrd.ResultSets.Select(s => s.ResultSetId));
+                Assert.True(dsrd.ResultSets[0].TooManyRows);
+                Assert.Empty(dsrd.ResultSets[0].ResultRows);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ExpandedCellsAreJoinedIntoRectanglesAndMappedBackToTheReportSheet()
         {
             Open();

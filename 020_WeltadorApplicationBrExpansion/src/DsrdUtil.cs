@@ -286,7 +286,7 @@ namespace Weltador.Application.Br.Expansion
                      }
                   }
                }
-               else if (reader.Name.Equals("RESULT_ROWS"))
+               else if (reader.Name.Equals("RESULT_ROWS") && !reader.IsEmptyElement)
                {
                   while (reader.Read())
                   {
