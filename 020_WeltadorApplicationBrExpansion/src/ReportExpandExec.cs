@@ -223,16 +223,21 @@ namespace Weltador.Application.Br.Expansion
             app.DisplayAlerts = false;
             app.DisplayStatusBar = false;
 
-            // Only this path receives a chart manager and an expand calculator.
-            ExpandUsingNewLogic(reportSheet, excelReportSheet, new ReportChartManager(), new ReportExpandCalc());
-            ReportTimer.Instance.ReportTime();
-
-            // Puts back the settings saved above.
-            app.ScreenUpdating = tmpScreenUpdate;
-            app.EnableEvents = tmpEnableEvents;
-            app.Calculation = tmpCalculation;
-            app.DisplayAlerts = tmpDisplayAlerts;
-            app.DisplayStatusBar = tmpStatusBar;
+            try
+            {
+               // Only this path receives a chart manager and an expand calculator.
+               ExpandUsingNewLogic(reportSheet, excelReportSheet, new ReportChartManager(), new ReportExpandCalc());
+               ReportTimer.Instance.ReportTime();
+            }
+            finally
+            {
+               // Puts back the settings saved above.
+               app.ScreenUpdating = tmpScreenUpdate;
+               app.EnableEvents = tmpEnableEvents;
+               app.Calculation = tmpCalculation;
+               app.DisplayAlerts = tmpDisplayAlerts;
+               app.DisplayStatusBar = tmpStatusBar;
+            }
          }
          else
          {
@@ -391,7 +396,7 @@ namespace Weltador.Application.Br.Expansion
             source = sheet.GetRange(sheet.Cells(start, 1), sheet.Cells(stop, 1)).EntireRow;
             // Blank rows are inserted at the destination first, pushing later content down. The
             // source block above is then copied into them.
-            sheet.GetRange(sheet.Cells(destination, 1), sheet.Cells((destination + (stop - start)), 1)).Insert(XlInsertShiftDirection.xlShiftDown);
+            sheet.GetRange(sheet.Cells(destination, 1), sheet.Cells((destination + (stop - start)), 1)).EntireRow.Insert(XlInsertShiftDirection.xlShiftDown);
             source.Copy(sheet.GetRange(sheet.Cells(destination, 1), sheet.Cells((destination + (stop - start)), 1)).EntireRow, false);
 
          }
