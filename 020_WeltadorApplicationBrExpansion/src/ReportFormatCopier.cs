@@ -213,7 +213,7 @@ namespace Weltador.Application.Br.Expansion
                      // Fallback used when the interface copy throws: a plain copy with
                      // PasteFormats.
                      designRange.Copy();
-                     designRange.PasteFormats();
+                     reportRange.PasteFormats();
                   }
                }
             }
@@ -436,6 +436,7 @@ namespace Weltador.Application.Br.Expansion
          // Alerts are turned off so that Merge does not raise a prompt about losing data; the old
          // setting is put back afterwards, also after a caught error.
          excelReportSheet.Application.DisplayAlerts = false;
+         var anyMerged = false;
          try
          {
             foreach (var cellRange in mergedRanges)
@@ -497,11 +498,12 @@ namespace Weltador.Application.Br.Expansion
 
                      IExcelRange mergeThisRange = excelReportSheet.GetRange(string.Join(StringUtil.ReportExpandListSep, outputRanges));
                      mergeThisRange.Merge();
+                     anyMerged = true;
                   }
-                  else
+                  else if (!anyMerged)
                   {
                      // In server mode, a merge with no expanded match removes the MergeCells
-                     // element.
+                     // element while nothing has been merged yet.
                      excelReportSheet.RemoveChildElement("MergeCells");
                   }
                }
