@@ -43,5 +43,18 @@ namespace Weltador.Application.Br.Expansion
          // Compares only Start and Stop, and a null argument throws.
          return Start == other.Start && Stop == other.Stop;
       }
+
+      public override bool Equals(object obj)
+      {
+         return obj is ColRangeRef other && Equals(other);
+      }
+
+      public override int GetHashCode()
+      {
+         unchecked
+         {
+            return (Start * 397) ^ Stop;
+         }
+      }
    }
 }

@@ -29,5 +29,18 @@ namespace Weltador.Application.Br.Expansion
       {
          return Start == other.Start && Stop == other.Stop;
       }
+
+      public override bool Equals(object obj)
+      {
+         return obj is RowRangeRef other && Equals(other);
+      }
+
+      public override int GetHashCode()
+      {
+         unchecked
+         {
+            return (Start * 397) ^ Stop;
+         }
+      }
    }
 }
