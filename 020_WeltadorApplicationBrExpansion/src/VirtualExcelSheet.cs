@@ -389,7 +389,7 @@ namespace Weltador.Application.Br.Expansion
                 }
                 else
                 {
-                    designRepRowEdge = repWiseRowEdge;
+                    designRepRowEdge = Math.Max(designUsedRows, repWiseRowEdge);
                 }
 
                 // Check if repeaters have more room than given columns
