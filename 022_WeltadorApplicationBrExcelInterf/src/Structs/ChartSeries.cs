@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Weltador.Application.Br.ExcelInterface.Enumerations;
 
 namespace Weltador.Application.Br.ExcelInterface.Structs
@@ -30,16 +31,16 @@ namespace Weltador.Application.Br.ExcelInterface.Structs
 
 		/// <summary>
 		/// Parses a formula such as "=SERIES(A,B,C,1,4)": the text between the first '(' and the
-		/// last ')' is split on commas, giving five arguments. A name, label or value part that
-		/// itself holds a comma shifts the later arguments, and fewer than five arguments throws an
-		/// index error.
+		/// last ')' is split on commas that lie outside parentheses and quotes, giving five
+		/// arguments; an argument wrapped in parentheses, such as "(A1,A3)", loses the wrapping that
+		/// ToString adds back. Fewer than five arguments throws an index error.
 		/// </summary>
 		public ChartSeries( string formula )
 		{
 			int startPos = formula.IndexOf( '(' ) + 1;
 			int endPos = formula.LastIndexOf( ')' );
 
-			string[] args = formula.Substring( startPos, endPos - startPos ).Split( ',' );
+			string[] args = SplitArguments( formula.Substring( startPos, endPos - startPos ) );
 			Name = args[ 0 ];
 			Labels = args[ 1 ];
 			Values = args[ 2 ];
@@ -47,6 +48,43 @@ namespace Weltador.Application.Br.ExcelInterface.Structs
 			// The fifth argument must be a member name or number of XlChartType, or Enum.Parse
 			// throws.
 			ChartType = ( XlChartType )Enum.Parse( typeof( XlChartType ), args[ 4 ] );
+		}
+
+		private static string[] SplitArguments( string text )
+		{
+			List<string> parts = new List<string>();
+			int depth = 0;
+			char quote = '\0';
+			int start = 0;
+			for ( int i = 0; i < text.Length; i++ )
+			{
+				char c = text[ i ];
+				if ( quote != '\0' )
+				{
+					if ( c == quote )
+						quote = '\0';
+				}
+				else if ( c == '"' || c == '\'' )
+					quote = c;
+				else if ( c == '(' )
+					depth++;
+				else if ( c == ')' )
+					depth--;
+				else if ( c == ',' && depth == 0 )
+				{
+					parts.Add( Unwrap( text.Substring( start, i - start ) ) );
+					start = i + 1;
+				}
+			}
+			parts.Add( Unwrap( text.Substring( start ) ) );
+			return parts.ToArray();
+		}
+
+		private static string Unwrap( string part )
+		{
+			if ( part.Length > 1 && part[ 0 ] == '(' && part[ part.Length - 1 ] == ')' )
+				return part.Substring( 1, part.Length - 2 );
+			return part;
 		}
 
 		/// <summary>
