@@ -168,6 +168,7 @@ namespace Weltador.Tests.Part015
             Assert.True(ParameterController.ValidCsVariable("#TODAY#", Datatype.TypeDate));
             Assert.False(ParameterController.ValidCsVariable("#TODAY#", Datatype.TypeNumber));
             Assert.False(ParameterController.ValidCsVariable("#UNKNOWN#", Datatype.TypeDate));
+            Assert.False(ParameterController.ValidCsVariable("#", Datatype.TypeString));
             Assert.True(ParameterController.ValidGlobalParameter("@COMPANY", Datatype.TypeString));
             Assert.False(ParameterController.ValidGlobalParameter("@COMPANY", Datatype.TypeDate));
             Assert.True(ParameterController.ParameterReferencedInFunctionParameter("YEAR"));

@@ -149,7 +149,7 @@ namespace Weltador.Application.Br.Core
             {
                 return false;
             }
-            if (!value.EndsWith("#"))
+            if (value.Length < 2 || !value.EndsWith("#"))
             {
                 return false;
             }
@@ -199,7 +199,7 @@ namespace Weltador.Application.Br.Core
 
             if (this.IsCsVariable(returnValue))
             {
-                string variableName = returnValue.Substring(1, returnValue.Length - 2);
+                string variableName = returnValue.Trim().Substring(1, returnValue.Trim().Length - 2);
                 ContextSubVariable variable = this.GetCsVariable(variableName);
                 return variable.GetValue();
             }

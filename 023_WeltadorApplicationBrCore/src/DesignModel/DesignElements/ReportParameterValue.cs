@@ -61,19 +61,20 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
             {
                 paramValue = value.ToString();
             }
-            else if (value.Trim().StartsWith("#") &&
+            else if (value.Trim().Length > 1 &&
+                value.Trim().StartsWith("#") &&
                 value.Trim().EndsWith("#"))
             {
-                // The test trims the value but the substring does not. A value such as " #a#"
-                // would therefore keep the leading space and the last '#' in the name.
-                string variableName = value.Substring(1, value.Length - 2);
+                // The substring is taken from the trimmed value, so a value such as " #a#"
+                // yields the name without surrounding spaces or '#' markers.
+                string variableName = value.Trim().Substring(1, value.Trim().Length - 2);
                 paramValue = BrExecutionContext.ParameterUtil.GetCsVariable(
                     variableName).GetValue();
             }
             else if (value.Trim().StartsWith("@"))
             {
-                string gblVaribleName = value.Substring(1,
-                    value.Length - 1);
+                string gblVaribleName = value.Trim().Substring(1,
+                    value.Trim().Length - 1);
                 paramValue = BrExecutionContext.ParameterUtil.GetGlobalParameterValue(
                                                    gblVaribleName);
             }
