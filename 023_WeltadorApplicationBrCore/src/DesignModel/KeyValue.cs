@@ -51,8 +51,8 @@ namespace Weltador.Application.Br.Core.DesignModel
                 if (ParameterName != null)
                 {
                     // In design mode the parameter's default value is shown. At run time the
-                    // entered value is read, and a parameter that was not entered throws instead
-                    // of falling back to the default the way Parse does.
+                    // entered value is read, and a parameter that was not entered falls back to
+                    // the default the way Parse does.
                     if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
                     {
                         ReportParameter rp = BrExecutionContext.ParameterUtil.GetParameterByName(ParameterName);
@@ -60,8 +60,12 @@ namespace Weltador.Application.Br.Core.DesignModel
                     }
                     else
                     {
-                        ReportParameterValue paramValue = BrExecutionTemplate.Instance.ParamInputs[ParameterName];
-                        return paramValue.Value;
+                        if (BrExecutionTemplate.Instance.ParamInputs.TryGetValue(ParameterName, out ReportParameterValue paramValue))
+                        {
+                            return paramValue.Value;
+                        }
+                        ReportParameter rp = BrExecutionContext.ParameterUtil.GetParameterByName(ParameterName);
+                        return rp?.DefaultValue;
                     }
                 }
 
