@@ -38,6 +38,11 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel {
 			// children.
 			DataSource copy = new DataSource(ItemName, LongId) { FactId = FactId, ParentId = ParentId, Visible = Visible };
 			copy.CloneChildren(Children);
+			foreach (MetaDataItem child in copy.Children) {
+				if (child is FactMap) {
+					copy.factMap = (FactMap)child;
+				}
+			}
 			return copy;
 		}
 
