@@ -153,12 +153,12 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 			{
 				if (ser.WriteMode)
 				{
-					// In write mode this uses the field directly, so parents that were loaded but
-					// never resolved through ParentDimensions are not written back out.
-					if (this.parentDimensions != null && this.parentDimensions.Count > 0)
+					// In write mode this reads ParentDimensions, so parents that were loaded but
+					// not yet resolved are resolved first and written back out.
+					if (this.ParentDimensions != null && this.ParentDimensions.Count > 0)
 					{
 						ser.Start("parent_dims");
-						foreach (var d in this.parentDimensions)
+						foreach (var d in this.ParentDimensions)
 						{
 							// A parent is written as the id of its first item, and it is read back
 							// through that item's Parent; a parent dimension with no items throws
