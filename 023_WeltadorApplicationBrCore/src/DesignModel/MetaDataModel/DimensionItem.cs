@@ -44,7 +44,7 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 		public bool WbValGenInServer { get; set; }
 
 		/// <summary>
-		/// This can be set only in the constructor or by loading, and Clone does not copy it.
+		/// This can be set only in the constructor, by loading or by Clone.
 		/// </summary>
 		public bool IsConnectedItem { get; private set; }
 
@@ -189,9 +189,14 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 			// original.
 			DimensionItem di = new DimensionItem(ItemName, Id, dataType);
 			di.CloneChildren(Children);
-			// StructureItemType, connected-item settings, WriteBackType, WritebackIdentity and
-			// ParameterFunctions are not copied, so the clone keeps the defaults. Indicators are
-			// shared by reference.
+			// Indicators and functions are shared by reference.
+			di.Visible = this.Visible;
+			di.StructureItemType = this.StructureItemType;
+			di.IsConnectedItem = this.IsConnectedItem;
+			di.ConnectedStructureItem = this.ConnectedStructureItem;
+			di.WriteBackType = this.WriteBackType;
+			di.WritebackIdentity = this.WritebackIdentity;
+			di.ParameterFunctions.AddRange(this.ParameterFunctions);
 			di.DisplayOrder = this.DisplayOrder;
 			di.WbDisplayOrder = this.WbDisplayOrder;
 			di.CodeKey = this.CodeKey;
