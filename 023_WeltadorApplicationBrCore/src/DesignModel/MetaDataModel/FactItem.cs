@@ -151,7 +151,7 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 		{
 			// The clone is registered under the same Id. Zoom-in, drill-down, write-back and
 			// function settings are not copied.
-			FactItem f = new FactItem(ItemName, Id, dataType);
+			FactItem f = new FactItem(ItemName, Id, dataType, Visible);
 			f.CloneChildren(Children);
 			f.DisplayOrder = this.DisplayOrder;
 			f.WbDisplayOrder = this.WbDisplayOrder;
