@@ -87,6 +87,30 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
             }
             EnabledSourceType = source.EnabledSourceType;
             DefaultSourceType = source.DefaultSourceType;
+            SelectedSourceType = source.SelectedSourceType;
+            WriteBackSupported = source.WriteBackSupported;
+            WriteBackSupportStoreFile = source.WriteBackSupportStoreFile;
+            SupportModifiedWriteback = source.SupportModifiedWriteback;
+            WritebackCategory = source.WritebackCategory;
+            WritebackAggrLevel = source.WritebackAggrLevel;
+            ZoomInSupported = source.ZoomInSupported;
+            DrillDownSupported = source.DrillDownSupported;
+            DrillDownTargetFact = source.DrillDownTargetFact;
+            urlText = source.urlText;
+            urlName = source.urlName;
+            Urls = new List<Url>(source.Urls);
+            foreach (KeyValuePair<string, string> kvp in source.WriteBackDimensionItems)
+            {
+                WriteBackDimensionItems.Add(kvp.Key, kvp.Value);
+            }
+            foreach (KeyValuePair<string, DetailDisplayItem> kvp in source.ZoomInItems)
+            {
+                ZoomInItems.Add(kvp.Key, kvp.Value);
+            }
+            foreach (KeyValuePair<string, DetailDisplayItem> kvp in source.DrillDownItems)
+            {
+                DrillDownItems.Add(kvp.Key, kvp.Value);
+            }
         }
 
         public void Add(FactItem item)
