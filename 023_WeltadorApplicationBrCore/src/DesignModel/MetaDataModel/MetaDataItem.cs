@@ -114,11 +114,13 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
             {
                 throw new ArgumentException(Translations.Instance.MSGMETEDATAITEMTYPE);
             }
-            if (this.GetType().ToString().Equals(typeof(FactItems).ToString()))
-            {
-                return -1;
-            }
             MetaDataItem other = (MetaDataItem) obj;
+            bool thisIsFact = this.GetType().ToString().Equals(typeof(FactItems).ToString());
+            bool otherIsFact = other.GetType().ToString().Equals(typeof(FactItems).ToString());
+            if (thisIsFact != otherIsFact)
+            {
+                return thisIsFact ? -1 : 1;
+            }
             int value = DisplayOrder.CompareTo(other.DisplayOrder);
             if (value != 0)
             {
