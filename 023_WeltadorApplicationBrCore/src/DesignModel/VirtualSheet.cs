@@ -190,6 +190,8 @@ namespace Weltador.Application.Br.Core.DesignModel
 			int[] colSizes = new int[2] { mRowCount, mColCount };
 			int[] rowLocs = new int[2] { 1, 1 }; // lowerbound 1,1 for both rows and columns
 			mRows = (object[,]) Array.CreateInstance(typeof(Object), colSizes, rowLocs);
+			mRowFirst = mRows.GetLowerBound(0);
+			mColFirst = mRows.GetLowerBound(1);
 
 			for (int i = 0; i < mRowCount; i++)
 			{
