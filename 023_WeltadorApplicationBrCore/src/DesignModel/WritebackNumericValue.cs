@@ -14,7 +14,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 		public double DbValue { get; set; }
 
 		public double WritebackDisplayValue {
-			get { return writebackDisplyValue; }
+			get { return this.SwapNumericSignWriteback ? this.DbValue * -1 : this.DbValue; }
 			set { 
 				writebackDisplyValue = value;
 				// DbValue follows every display assignment, so the stored value always carries the
@@ -63,8 +63,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 		{
 			
 			if(obj is WritebackNumericValue) {
-				// Equality uses only DbValue, yet the hash also adds the write-back flag, so two
-				// equal values with different flags hash differently.
+				// Equality and the hash both use only DbValue.
 				return this.DbValue.Equals(((WritebackNumericValue)obj).DbValue);
 			}
 			return base.Equals(obj);
@@ -72,7 +71,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 
 		public override int GetHashCode()
 		{
-			return this.DbValue.GetHashCode() + SwapNumericSignWriteback.GetHashCode();
+			return this.DbValue.GetHashCode();
 		}
 	}
 }
