@@ -265,6 +265,22 @@ namespace Weltador.Tests.Part010
         }
 
         [Fact]
+        public void SheetQualifiedNameAlsoKeptOnItsSheetLoadsOnce()
+        {
+            Open();
+            BrSystemTemplate.Instance.Mode = ReportMode.Design;
+            BrDesignTemplate.Instance.UpdateSheets();
+            BrDesignTemplate.Instance.ReportBook.GetReportSheet("Report").DesignModeRanges.Add("Total", "='Report'!$B$2");
+            BrDesignTemplate.Instance.ReportBook.DesignModeRanges.Add("Report!Total", "='Report'!$B$2");
+            BrDesignTemplate.Instance.SaveReport(BrDesignTemplate.Instance.DesignSerializedSheet, "design", ExcelFileVersion.XLS2003, null);
+            document.Dispose();
+
+            Open();
+            Assert.True(BrDesignTemplate.Instance.LoadReport(null, false));
+            Assert.Equal("='Report'!$B$2", BrDesignTemplate.Instance.ReportBook.GetReportSheet("Report").DesignModeRanges["Total"]);
+        }
+
+        [Fact]
         public void DsrdResultFileIsReadIntoResultSetsRowsAndValues()
         {
             Open();

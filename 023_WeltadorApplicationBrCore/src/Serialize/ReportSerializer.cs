@@ -497,9 +497,9 @@ namespace Weltador.Application.Br.Core.Serialize
                     string s = Reader.ReadString();
                     try
                     {
-                        // InstalledUICulture is the operating system UI culture, which may differ
-                        // from the current culture that wrote the value.
-                        double d = double.Parse(s, CultureInfo.InstalledUICulture);
+                        // The stored value is invariant; InstalledUICulture is the operating
+                        // system UI culture used for display.
+                        double d = double.Parse(s, CultureInfo.InvariantCulture);
                         value = d.ToString(CultureInfo.InstalledUICulture);
                     }
                     catch (System.FormatException)
@@ -695,11 +695,13 @@ namespace Weltador.Application.Br.Core.Serialize
                     var sheet = ReportBook.ReportSheets[i];
                     if (sheet.IsRepeatingSheet && !sheet.IsOriginalSheet)
                     {
-                        // Each generated repeating sheet shares its parent's design sheet.
-                        // GetReportSheet is called twice and only the second result is
-                        // null-checked.
-                        sheet.ExcelDesignSheet = ReportBook.GetReportSheet(sheet.ParentSheetName).ExcelDesignSheet;
+                        // Each generated repeating sheet shares its parent's design sheet when
+                        // the parent is found.
                         var parentSheet = ReportBook.GetReportSheet(sheet.ParentSheetName);
+                        if (parentSheet != null)
+                        {
+                            sheet.ExcelDesignSheet = parentSheet.ExcelDesignSheet;
+                        }
                         // The Contains check keeps the parent's generated list free of duplicates
                         // when a sheet is already registered.
                         if (parentSheet != null && !parentSheet.GeneratedSheetList.Contains(sheet))
@@ -1029,9 +1031,9 @@ namespace Weltador.Application.Br.Core.Serialize
                             string localSheetName = name.Value.Substring(0, name.Value.IndexOf("!", StringComparison.Ordinal)).Trim('\''); //name of the sheet
                             var localSheet = ReportBook.GetReportSheet(localSheetName); //get the sheet
 
-                            // The duplicate check tests the full qualified name while the entry is
-                            // stored under the local name, so the two keys differ.
-                            if (localSheet != null && !localSheet.DesignModeRanges.ContainsKey(name.Value))
+                            // The duplicate check uses the local name under which the entry is
+                            // stored.
+                            if (localSheet != null && !localSheet.DesignModeRanges.ContainsKey(localName))
                             {
                                 localSheet.DesignModeRanges.Add(localName, address.Value);
                             }
@@ -1090,8 +1092,8 @@ namespace Weltador.Application.Br.Core.Serialize
                             string localSheetName = key.Value.Substring(0, key.Value.IndexOf("!", StringComparison.Ordinal)).Trim('\''); //name of the sheet
                             var localSheet = ReportBook.GetReportSheet(localSheetName); //get the sheet
 
-                            // Same qualified-versus-local key mismatch as in design mode ranges.
-                            if (localSheet != null && !localSheet.ExecutedModeRanges.ContainsKey(key.Value))
+                            // Same local-name duplicate check as in design mode ranges.
+                            if (localSheet != null && !localSheet.ExecutedModeRanges.ContainsKey(localName))
                             {
                                 localSheet.ExecutedModeRanges.Add(localName, value.Value);
                             }
