@@ -751,9 +751,10 @@ namespace Weltador.Elredor.Data
       {
          if (containerControl != null)
          {
-            // Subscribing here requires ContainerControl to be set before EndInit. Every call adds
-            // another handler, so repeated EndInit calls fire PositionChanged more than once.
+            // Subscribing here requires ContainerControl to be set before EndInit. Any handler from
+            // an earlier call is removed first, so repeated EndInit calls subscribe only once.
             currencyManager = (CurrencyManager)containerControl.BindingContext[this];
+            currencyManager.PositionChanged -= new EventHandler(currencyManager_PositionChanged);
             currencyManager.PositionChanged += new EventHandler(currencyManager_PositionChanged);
          }
       }

@@ -112,9 +112,10 @@ namespace Weltador.Elredor.Data
          }
          set
          {
+            UnwireMasterEvents();
             masterBindingList = value;
-            // Assigning a master wires its events at once through EndInit. Assigning it again adds
-            // a second set of handlers, and assigning null throws.
+            // Assigning a master wires its events at once through EndInit. The previous master's
+            // handlers are removed first, and assigning null throws.
             EndInit();
          }
       }
@@ -186,12 +187,24 @@ namespace Weltador.Elredor.Data
       #region WireMasterEvents()
       private void WireMasterEvents()
       {
+         UnwireMasterEvents();
          if (masterBindingList != null)
          {
             masterBindingList.PositionChanged += new EventHandler(masterBindingList_PositionChanged);
             masterBindingList.ColumnChanged += new ElredorColumnChangedEventHandler(masterBindingList_ColumnChanged);
             masterBindingList.RowChanged += new ListChangedEventHandler(masterBindingList_RowChanged);
             masterBindingList.RefreshDetails += new EventHandler(masterBindingList_RefreshDetails);
+         }
+      }
+
+      private void UnwireMasterEvents()
+      {
+         if (masterBindingList != null)
+         {
+            masterBindingList.PositionChanged -= new EventHandler(masterBindingList_PositionChanged);
+            masterBindingList.ColumnChanged -= new ElredorColumnChangedEventHandler(masterBindingList_ColumnChanged);
+            masterBindingList.RowChanged -= new ListChangedEventHandler(masterBindingList_RowChanged);
+            masterBindingList.RefreshDetails -= new EventHandler(masterBindingList_RefreshDetails);
          }
       }
       #endregion
