@@ -310,5 +310,31 @@ namespace Weltador.Tests.Part004
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void BindingFollowsANewBindingContextOfItsControl()
+        {
+            Form form = new Form();
+            TextBox box = new TextBox();
+            form.Controls.Add(box);
+            ElredorMasterBindingList list = new ElredorMasterBindingList();
+            list.ContainerControl = form;
+            list.DataSet = People("Carl", "Ann", "Bob");
+            new ElredorBinding(box, "Text", list, "NAME");
+            form.Show();
+            try
+            {
+                list.EndInit();
+                list.Position = 1;
+                Assert.Equal("Ann", box.Text);
+
+                box.BindingContext = new BindingContext();
+                Assert.Equal("Carl", box.Text);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
     }
 }

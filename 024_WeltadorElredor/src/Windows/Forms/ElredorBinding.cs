@@ -204,9 +204,10 @@ namespace Weltador.Elredor.Windows.Forms
          if ((object)this.bindingContext != (object)control.BindingContext)
          {
             UnwireCurrencyManagerEvents();
-            // This also removes the BindingContextChanged handler added in the constructor.
-            // WireControlMembers does not add it back, so later context changes are not seen.
+            // This also removes the BindingContextChanged handler added in the constructor,
+            // so it is added back here to keep seeing later context changes.
             UnWireControlMembers();
+            control.BindingContextChanged+=new EventHandler(control_BindingContextChanged);
 
             if (control.BindingContext == null)
             {
@@ -293,6 +294,8 @@ namespace Weltador.Elredor.Windows.Forms
             control.Enter-=new EventHandler(control_Enter);
             control.ParentChanged -= new EventHandler(control_ParentChanged);
             control.BindingContextChanged-=new EventHandler(control_BindingContextChanged);
+            if (controlPropertyChangedEvent != null)
+               controlPropertyChangedEvent.RemoveEventHandler(control, new EventHandler(control_PropertyChanged));
          }
       }
       void WireControlMembers()
@@ -494,7 +497,7 @@ namespace Weltador.Elredor.Windows.Forms
             //
             // Pushing the value from dataset to the control
             //
-            if (!IsBoundToAttribute || (Deferred && DeferredPopulateRequestMonitor.CurrentlyDeferred))
+            if (!IsBoundToAttribute || (Deferred && DeferredPopulateRequestMonitor != null && DeferredPopulateRequestMonitor.CurrentlyDeferred))
             {
                if (controlPropertyIsNull!=null)
                {
