@@ -874,10 +874,9 @@ namespace Weltador.Elredor.Feature
                {
                   rowCollection.Add(new ElredorDataRow(columns));
                }
-               // Index arithmetic: i runs from 0 here, not from count. With plain keys present, i
-               // - count is negative and rowCollection[i] points back at the keyN rows. The result
-               // only lines up when count is zero.
-               rowCollection[i].LoadPrimaryKey(compressedRecords[i - count]);
+               // Index arithmetic: i runs from 0 here, not from count. The compressed rows follow
+               // the keyN rows, so the row index is offset by count.
+               rowCollection[count + i].LoadPrimaryKey(compressedRecords[i]);
             }
          }
          catch (Exception e)
