@@ -158,8 +158,6 @@ namespace Weltador.Elredor.Feature
 
           populateMenuItem = new ElredorToolStripMenuItem();
           separatorMenuItem1 = new ElredorToolStripSeparator();
-          queryButtonMenuItemSearch = new ElredorToolStripMenuItem();
-          queryButtonMenuItemPopulate = new ElredorToolStripMenuItem();
           separatorMenuItem4 = new ElredorToolStripSeparator();
           newMenuItem = new ElredorToolStripMenuItem();
           newFromDraftMenuItem = new ElredorToolStripMenuItem();
