@@ -238,6 +238,7 @@ namespace Weltador.Elredor.Feature
         {
             // Check for unsaved data when user tries to close.
             AskForSaveIfDirty(e);
+            base.OnClosing(e);
         }
         #endregion
 
@@ -544,9 +545,8 @@ namespace Weltador.Elredor.Feature
                 // marked at once.
                 foreach (ElredorActivityDataAdapter adapter in adapters)
                 {
-                    // Assumes each adapter has a DataSet; unlike DataAdaptersDirty, this does not
-                    // check for null.
-                    if (!adapter.DataSet.Validate())
+                    // Adapters without a DataSet are skipped, as in DataAdaptersDirty.
+                    if (adapter.DataSet != null && !adapter.DataSet.Validate())
                     {
                         allDataSetsOk = false;
                     }
@@ -566,7 +566,7 @@ namespace Weltador.Elredor.Feature
                 {
                     // Only dirty data sets are updated, in adapter order. An exception stops the
                     // loop, so later adapters are not saved.
-                    if (adapters[i].DataSet.Dirty)
+                    if (adapters[i].DataSet != null && adapters[i].DataSet.Dirty)
                     {
                         try
                         {
