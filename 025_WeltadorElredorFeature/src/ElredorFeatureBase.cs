@@ -148,8 +148,8 @@ namespace Weltador.Elredor.Feature
                 contextMenuUILocation.UIProvider = uIProvider;
 
                 // The standard context menu location is shared through the provider, so it is
-                // added only once across all features. Later features keep the first feature's
-                // menu as ParentComponent.
+                // added only once across all features. Each feature sets its own menu as
+                // ParentComponent when it is activated.
                 if (!uIProvider.UILocations.Contains(contextMenuUILocation.LocationName))
                     uIProvider.UILocations.Add(contextMenuUILocation);
             }
@@ -522,6 +522,7 @@ namespace Weltador.Elredor.Feature
         /// <remarks>Reserved for framework code.</remarks>
         public virtual void FeatureActivated()
         {
+            uIProvider.UILocations[ElredorCommandUILocation.LocationStandardContextMenu].ParentComponent = contextMenuFeature;
             uIProvider.LoadCommandManager(CommandManager);
 
             Explorer.FeatureSupport.OnFeatureFocusChanged();
