@@ -168,12 +168,13 @@ namespace Weltador.Elredor.Feature
          }
          else
          {
+            CancellationToken jobToken = mCancellationToken.Token;
             mDeferredJobs.Add(
               () =>
               {
                  // This is checked again when the job is dequeued, because Cancel may have run
                  // between queueing and dispatch.
-                 if (mCancellationToken.IsCancellationRequested)
+                 if (jobToken.IsCancellationRequested)
                  {
                     if (cancelCallback != null)
                     {
@@ -211,10 +212,11 @@ namespace Weltador.Elredor.Feature
          }
          else
          {
+            CancellationToken jobToken = mCancellationToken.Token;
             mDeferredJobs.Add(
                () =>
                {
-                  if (mCancellationToken.IsCancellationRequested)
+                  if (jobToken.IsCancellationRequested)
                   {
                      if (cancelCallback != null)
                      {
@@ -270,7 +272,14 @@ namespace Weltador.Elredor.Feature
                            if (delegateInvoker != null)
                            {
                               //Execute jobs
-                              mRunningBackgroundJobs.Add((string)delegateInvoker.Invoke(deferredJob, null));
+                              string handle = (string)delegateInvoker.Invoke(deferredJob, null);
+                              // A job cancelled before it ran starts no call, so no wrapper gives
+                              // its slot back.
+                              if (handle == null && mSemaphore != null)
+                              {
+                                 mSemaphore.Release();
+                              }
+                              mRunningBackgroundJobs.Add(handle);
                            }
                         }
                      }
@@ -427,6 +436,12 @@ namespace Weltador.Elredor.Feature
       /// </summary>
       public void Dispose()
       {
+         IElredorExplorer explorer = IElredorApplication.GetExplorerFromCurrentThread();
+         if (explorer != null && explorer.NavigationNotification != null)
+         {
+            explorer.NavigationNotification.NavigateFeatureDeactivating -= NavigationNotification_NavigateFeatureDeactivating;
+         }
+         RegisteredFeatures.Clear();
          if (mCancellationToken != null)
          {
             this.Cancel();
