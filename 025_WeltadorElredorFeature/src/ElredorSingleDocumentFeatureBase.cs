@@ -929,10 +929,10 @@ namespace Weltador.Elredor.Feature
                 data.count = 0;
                 data.yesToAll = false;
                 data.dialog = null;
+                ElredorDataSet dataSet = this.MainDataAdapter.DataSet;
                 try
                 {
                     this.SetIncludedColumnsForGetMethod(row);
-                    ElredorDataSet dataSet = this.MainDataAdapter.DataSet;
                     ElredorDataTable elredorDataTable = dataSet.Tables[0].Columns.CreateTable();
                     // From here until the DataSet is restored, MainDataAdapter.DataSet is not the
                     // feature's document set; anything reading DataSet or Document in this window
@@ -958,6 +958,7 @@ namespace Weltador.Elredor.Feature
                 }
                 finally
                 {
+                    this.MainDataAdapter.DataSet = dataSet;
                     this.FeatureService.EndRequestTransaction(requestTransaction);
                     if (data.dialog != null)
                         data.dialog.Dispose();
@@ -986,7 +987,7 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private void ClearPredefinedUrlParameters(ElredorUrlAddress url)
         {
-            this.RemoveUrlParameters(url, "action", "id", "selection", "source", "clientsearch", "external_search");
+            this.RemoveUrlParameters(url, "action", "id", "selection", "source", "clientsearch", "external_search", "clientsearchgzip");
             this.RemoveUrlKeyParameters(url);
         }
 
@@ -1082,6 +1083,8 @@ namespace Weltador.Elredor.Feature
                 url.Parameters.Remove("clientsearch");
             if (url.GetParameter("external_search", (string)null) != null)
                 url.Parameters.Remove("external_search");
+            if (url.GetParameter("clientsearchgzip", (string)null) != null)
+                url.Parameters.Remove("clientsearchgzip");
             this.ClearKeyParameters(url);
             ElredorDataFeatureBase.SetNavigateUrl(url, this.Document);
             url.SetParameter("action", "duplicate");
@@ -1421,7 +1424,7 @@ namespace Weltador.Elredor.Feature
             for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
             {
                 string str = ((MemberDescriptor)columns[index]).DisplayName;
-                if (dictionary != null && dictionary.ContainsKey(columns[index].TermPath))
+                if (dictionary != null && columns[index].TermPath != null && dictionary.ContainsKey(columns[index].TermPath))
                     str = dictionary[columns[index].TermPath];
                 list.Add(str);
             }
