@@ -148,6 +148,8 @@ namespace Weltador.Elredor.Plugin
         // CopyFrom.
         set
         {
+          if (activityContext == null)
+            activityContext = new Weltador.Elredor.AccessProvider.Activity.ElredorActivityContext(components);
           activityContext.CopyFrom(value);
         }
       }
