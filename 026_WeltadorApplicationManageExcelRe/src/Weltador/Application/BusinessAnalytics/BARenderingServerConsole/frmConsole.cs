@@ -530,7 +530,7 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
          this.timerCount++;
          // The timer fires every 5000 ms, so the log is repopulated about every 10 seconds, on
          // every second tick. The service status is refreshed on every tick.
-         if (this.timerCount == 2)
+         if (this.timerCount >= 2)
          {
             if (this.autoRefresh)
             {
@@ -577,6 +577,11 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
       /// </summary>
       private void EnableDisableCloudControls()
       {
+         if (this.InvokeRequired)
+         {
+            this.Invoke(new MethodInvoker(this.EnableDisableCloudControls));
+            return;
+         }
          this.textBoxCloudMessages.ReadOnly= true;
          // Both fields must be non-empty, and the authority URI must be a well-formed absolute
          // URI.
@@ -865,6 +870,11 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
 
       private void PrintCloudStatus(string message)
       {
+         if (this.InvokeRequired)
+         {
+            this.Invoke(this.printMessagesDelegate, message);
+            return;
+         }
          // Messages are prepended so the newest one is always at the top.
          this.textBoxCloudMessages.Text = DateTime.Now + " : " + message + Environment.NewLine + this.textBoxCloudMessages.Text;
       }
@@ -875,12 +885,20 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
          this.buttonSignOut.Enabled = false;
 
          // The success message and the control refresh run only after TestStoreAndDownloadFiles
-         // has returned, on the same worker thread.
-         Thread workerThread = new Thread(new ThreadStart(this.TestStoreAndDownloadFiles) + new ThreadStart(() =>
+         // has returned; both are passed to the UI thread.
+         Thread workerThread = new Thread(() =>
          {
-            this.PrintCloudStatus("Cloud Test Flow completed successfully.");
+            try
+            {
+               this.TestStoreAndDownloadFiles();
+               this.PrintCloudStatus("Cloud Test Flow completed successfully.");
+            }
+            catch (Exception exc)
+            {
+               this.PrintCloudStatus("Error occured during Cloud Test Flow. Reported error is " + exc.Message);
+            }
             this.EnableDisableCloudControls();
-         }));
+         });
          workerThread.Start();
       }
 
@@ -888,7 +906,7 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
       {
          if (cloudApp == null)
          {
-            this.cloudApp = new CloudExecutor(this.textBoxClientId.Text, this.textBoxAuthorityUri.Text, this.scopes, this.printMessagesDelegate, this.CloudCredentialCacheFilePath, CLOUD_RETRY_COUNT, CLOUD_RETRY_INTERVAL_MILLISECONDS);
+            this.cloudApp = new CloudExecutor(this.CloudClientId, this.CloudAuthorityUri, this.scopes, this.printMessagesDelegate, this.CloudCredentialCacheFilePath, CLOUD_RETRY_COUNT, CLOUD_RETRY_INTERVAL_MILLISECONDS);
          }
 
          string fileFullName = Path.Combine(this.GetTestPath(), TEST_FILE);
@@ -900,7 +918,7 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
          // Wait() blocks this worker thread until the upload and download finish. The PDF target
          // comes from replacing "xlsx" in the path, e.g. "...\CloudTestFile.xlsx" becomes
          // "...\CloudTestFile.pdf".
-         cloudApp.StoreAndDownloadFiles("123456", fileFullName, fileInfo.Name, "Sheet1", true, fileFullName, fileFullName.Replace("xlsx", "pdf"), this.textBoxAdditionalFolderPath.Text, null).Wait(); 
+         cloudApp.StoreAndDownloadFiles("123456", fileFullName, fileInfo.Name, "Sheet1", true, fileFullName, fileFullName.Replace("xlsx", "pdf"), this.CloudAdditionalFolder, null).Wait(); 
       }
 
       private string GetTestPath()
@@ -968,6 +986,7 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
             {
                this.CloudClientId = this.textBoxClientId.Text;
                this.cloudInfoModified = true;
+               this.cloudApp = null;
             }
             this.EnableDisableCloudControls();
          }
@@ -994,6 +1013,7 @@ namespace Weltador.Application.BusinessAnalytics.BARenderingServerConsole
          {
             this.CloudAuthorityUri = this.textBoxAuthorityUri.Text;
             this.cloudInfoModified = true;
+            this.cloudApp = null;
          }
          this.EnableDisableCloudControls();
       }
