@@ -40,9 +40,9 @@ namespace Weltador.Application.ManageExcelReport
             ElredorDataColumnCollection tempSchema;
             ElredorDataColumn column;
             
-            // The third argument is XlrWbFact, not XlrWbFactResponse as the other types would
-            // suggest. Only the second and third arguments differ from each other here.
-            tempSchema = new ElredorDataColumnCollection("XlrManageWriteback", "XlrWbFactResponse", "XlrWbFact", ElredorLUEntityView.Schema);
+            // The third argument is XlrWbFactResponse, as the other types would suggest.
+            // The second and third arguments are the same here.
+            tempSchema = new ElredorDataColumnCollection("XlrManageWriteback", "XlrWbFactResponse", "XlrWbFactResponse", ElredorLUEntityView.Schema);
             // Published before filling, so a reentrant Schema read during the build sees this
             // instance.
             schema = tempSchema;
