@@ -42,6 +42,7 @@ namespace Weltador.Tests.Part012
             Grant("BrClientReportExecutionHandler", "", "XlrTemplate", "XlrTemplateFile");
             Grant("BrClientFrameworkServicesHandler", "", "FileContentsVirtual");
             Grant("BrClientFrameworkServicesHandler", "_CRUD_ALL_", "FileContentsVirtual");
+            Grant("BrClientFrameworkServicesHandler", "_CRUD_READ_", "XlrSystemParameter");
             Grant("BrClientUpgradeHandler", "_CRUD_READ_", "XlrUpgReport");
             Grant("BrClientWritebackHandler", "", "XlrWbCollection", "XlrWbFact", "XlrWbSet", "XlrWbRow", "XlrWbItem", "XlrWbContent");
             Grant("BrClientServerInfoHandler", "_CRUD_READ_", "BrbaseProperty");
@@ -202,6 +203,20 @@ namespace Weltador.Tests.Part012
             Assert.Throws<InvalidOperationException>(() => upgrade.SaveContexts(null));
             Assert.Throws<ServerSecurityException>(() => upgrade.AddXlrUpgradedReport(upgrade.StartCrudOperation(typeof(XlrUpgradedReport)), new XlrUpgradedReport { Result = "OK" }));
             Assert.Throws<NotSupportedException>(() => session.GetService<IBrClientBrExecutionServerService>().QueryXlrBaes(session.GetService<IBrClientBrExecutionServerService>().StartCrudOperation(), new Dictionary<string, object> { { "Active", true } }));
+        }
+
+        [Fact]
+        public void SystemParametersAskedForByALongListOfNamesAreAllRead()
+        {
+            var other = Container("BrClientFrameworkServicesHandler", uri => new Weltador.Application.Br.Server.BrClientFrameworkServicesHandler.DefaultContainer(uri));
+            var names = Enumerable.Range(1, 120).Select(i => "SYSTEM_PARAMETER_" + i).ToList();
+            foreach (var name in names) other.AddToXlrSystemParameterSet(new XlrSystemParameter { ParameterName = name });
+            other.SaveChanges();
+
+            // The names make a filter of several requests.
+            var service = session.GetService<IBrClientFrameworkServices>();
+            var parameters = service.QueryXlrSystemParameter(service.StartCrudOperation(), new Dictionary<string, object> { { "ParameterName", names } });
+            Assert.Equal(names.OrderBy(n => n), parameters.Select(p => p.ParameterName).OrderBy(n => n));
         }
     }
 }

@@ -256,6 +256,7 @@ namespace Weltador.Application.Br.Server.Impl
       private static BrClientFrameworkServicesCrudContainer GetDataForEntities(BrClientFrameworkServicesCrudContainer crudContainerImpl, List<string> parameterNames)
       {
          string pnames = null;
+         DataServiceCollection<entitysets.XlrSystemParameter> loaded = null;
          // With no list, all system parameters are fetched without a filter.
          if (parameterNames == null)
             FetchDataFromServer(crudContainerImpl, pnames);
@@ -282,6 +283,10 @@ namespace Weltador.Application.Br.Server.Impl
                if (pnames.Length > 2000)
                {
                   FetchDataFromServer(crudContainerImpl, pnames);
+                  if (loaded == null)
+                     loaded = crudContainerImpl.XlrSystemParameterSet;
+                  else
+                     loaded.Load(crudContainerImpl.XlrSystemParameterSet);
                   pnames = null;
                }
             }
@@ -289,7 +294,11 @@ namespace Weltador.Application.Br.Server.Impl
             if (!string.IsNullOrEmpty(pnames))
             {
                FetchDataFromServer(crudContainerImpl, pnames);
+               if (loaded != null)
+                  loaded.Load(crudContainerImpl.XlrSystemParameterSet);
             }
+            if (loaded != null)
+               crudContainerImpl.XlrSystemParameterSet = loaded;
          }
 
          return crudContainerImpl;
