@@ -332,6 +332,28 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void DateTimePickerKeepsItsDateWhenASignIsFollowedByText()
+        {
+            using (ExplorerStandIn.AttachToThread())
+            using (Form form = new Form())
+            {
+                ElredorDateTimePicker picker = new ElredorDateTimePicker();
+                form.Controls.Add(picker);
+                form.Show();
+                Pump(50);
+                picker.CurrentDate = new DateTime(2026, 3, 4);
+
+                Control dateField = AllControls(picker).First(c => c.GetType().Name == "TypeAheadTextBox");
+                dateField.Text = "+x";
+                Pump(400);
+                Assert.Equal(new DateTime(2026, 3, 4), picker.CurrentDate.Date);
+                // an empty field closes without the message on the wrong date
+                dateField.Text = "";
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void DateTimePickerTakesTheDayChosenInItsCalendar()
         {
             using (ExplorerStandIn.AttachToThread())
@@ -431,6 +453,36 @@ namespace Weltador.Tests.Part006
                 AllControls(box).OfType<RichTextBox>().First().ContextMenuStrip.Items["elredorMenuReplace"].PerformClick();
                 Assert.Equal("feed motor, cooling motor", box.Text.TrimEnd());
                 Assert.Contains("There aren't more occurrences to replace", said);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void RichTextBoxReplaceAllUpwardsSwapsEveryHit()
+        {
+            using (Form form = new Form())
+            {
+                ElredorRichTextBox box = new ElredorRichTextBox();
+                form.Controls.Add(box);
+                form.Show();
+                box.Text = "feed pump, cooling pump";
+                string said = null;
+                Part018.TimeClockTests.WhenShown("FindReplaceDialog", dialog =>
+                {
+                    Field<Control>(dialog, "textBoxFindWhat").Text = "pump";
+                    Field<Control>(dialog, "textBoxReplaceWith").Text = "motor";
+                    Field<RadioButton>(dialog, "radioButtonUp").Checked = true;
+                    Part018.TimeClockTests.WhenShown("ElredorMessageBoxForm", message =>
+                    {
+                        said = string.Join(" ", AllControls(message).Select(c => c.Text));
+                        AllControls(message).OfType<Button>().First().PerformClick();
+                    });
+                    Field<Button>(dialog, "buttonReplaceAll").PerformClick();
+                    dialog.Close();
+                });
+                AllControls(box).OfType<RichTextBox>().First().ContextMenuStrip.Items["elredorMenuReplace"].PerformClick();
+                Assert.Equal("feed motor, cooling motor", box.Text.TrimEnd());
+                Assert.NotNull(said);
                 form.Close();
             }
         }
@@ -604,6 +656,55 @@ namespace Weltador.Tests.Part006
                 Assert.False(calendar.IsNull);
                 Assert.Equal(2, reported.Count);
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void CleanDataLeavesCommandsThatAskForDirtyEnabled()
+        {
+            ElredorCommandManager manager = new ElredorCommandManager();
+            ElredorCommand save = new ElredorCommand();
+            save.DisabledWhenDirty = true;
+            manager.Commands.Add(save);
+
+            // a page reports its data clean before it was ever dirty
+            manager.SetDirty(false);
+            Assert.True(save.Enabled);
+        }
+
+        [Fact]
+        public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
+        {
+            using (ExplorerStandIn.AttachToThread())
+            using (Form form = new Form())
+            {
+                ElredorDateTimePicker picker = new ElredorDateTimePicker();
+                picker.DisplayMode = DateTimePickerMode.Time;
+                form.Controls.Add(picker);
+                form.Show();
+                Pump(50);
+                picker.CurrentDate = new DateTime(2026, 3, 4, 14, 30, 0);
+                Assert.Equal(new DateTime(2026, 3, 4, 14, 30, 0), picker.CurrentDate);
+                form.Close();
+            }
+        }
+
+        class PlainDialog : ElredorDialog
+        {
+            public PlainDialog() : base((IElredorExplorer)null) { }
+        }
+
+        [Fact]
+        public void DialogClosedByItsCloseBoxAfterAnEarlierOkGivesCancel()
+        {
+            using (PlainDialog dialog = new PlainDialog())
+            {
+                dialog.ButtonStyle = ElredorButtonStyle.OKCancel;
+                Part018.TimeClockTests.WhenShown("PlainDialog", d => AllControls(d).OfType<Button>().First(b => b.Name == "OkButton").PerformClick());
+                Assert.Equal(ElredorDialogResult.OK, dialog.ShowDialog());
+                // shown again, the user closes it with the close box
+                Part018.TimeClockTests.WhenShown("PlainDialog", d => d.Close());
+                Assert.Equal(ElredorDialogResult.Cancel, dialog.ShowDialog());
             }
         }
     }

@@ -165,6 +165,40 @@ namespace Weltador.Tests.Part010
             Assert.Contains(set.DisplayItems, d => d.FactItemId == "SALES.AMOUNT");
         }
 
+        [Fact]
+        public void StructureWhoseRootLevelHasNoParentLevelIsRead()
+        {
+            Open();
+            var response = new DsrdStructResponse { RequestId = 7, StructureItemId = "ACC.ACCOUNT", StructureItemValue = "TOTAL", StructureIdDescription = "Total" };
+            response.Levels.Add(new DsrdStructResponseLevel { LevelId = "ALL", LevelIdDescription = "All", ParentLevelId = null });
+            response.Levels.Add(new DsrdStructResponseLevel { LevelId = "REGION", LevelIdDescription = "Region", ParentLevelId = "ALL" });
+            response.Nodes.Add(new DsrdStructResponseNode { NodeId = "TOTAL", NodeIdDescription = "Total", LevelId = "ALL" });
+            response.Nodes.Add(new DsrdStructResponseNode { NodeId = "NORTH", NodeIdDescription = "North", ParentNodeId = "TOTAL", LevelId = "REGION" });
+            var dsrd = new Dsrd();
+            dsrd.XlrStructResponses.Add(response);
+            Weltador.Application.Br.Generation.StructureControllerUtil.AnalyzeDsrdStructureResponse(dsrd);
+            var structure = (Weltador.Application.Br.Core.DesignModel.AnalyticalStructure)BrDesignTemplate.Instance.AnalyticalStructureSet[7];
+            Assert.Equal("REGION", Weltador.Application.Br.Generation.StructureControllerUtil.GetLevelBelow(structure, "ALL"));
+        }
+
+        [Fact]
+        public void TwoSetsComparingAnItemWithTheSameAttributeAreCombined()
+        {
+            Open();
+            DesignRegionRepeater();
+            var code = new DimensionItem("Code", "DIM_REGION.CODE", Datatype.TypeString);
+            BrSystemTemplate.Instance.AddMetaDataItem(code);
+            var combined = new Weltador.Application.Br.Generation.BusinessObjects.CombinedCriteria();
+            combined.SetBasicDataFilter(code);
+            for (int i = 0; i < 2; i++)
+            {
+                var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias();
+                set.Add((ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("DIM_REGION.REGION", "= DIM_REGION.CODE")));
+                combined.Add(set);
+            }
+            Assert.True(combined.Build(null));
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;
@@ -231,6 +265,22 @@ namespace Weltador.Tests.Part010
         }
 
         [Fact]
+        public void SheetQualifiedNameAlsoKeptOnItsSheetLoadsOnce()
+        {
+            Open();
+            BrSystemTemplate.Instance.Mode = ReportMode.Design;
+            BrDesignTemplate.Instance.UpdateSheets();
+            BrDesignTemplate.Instance.ReportBook.GetReportSheet("Report").DesignModeRanges.Add("Total", "='Report'!$B$2");
+            BrDesignTemplate.Instance.ReportBook.DesignModeRanges.Add("Report!Total", "='Report'!$B$2");
+            BrDesignTemplate.Instance.SaveReport(BrDesignTemplate.Instance.DesignSerializedSheet, "design", ExcelFileVersion.XLS2003, null);
+            document.Dispose();
+
+            Open();
+            Assert.True(BrDesignTemplate.Instance.LoadReport(null, false));
+            Assert.Equal("='Report'!$B$2", BrDesignTemplate.Instance.ReportBook.GetReportSheet("Report").DesignModeRanges["Total"]);
+        }
+
+        [Fact]
         public void DsrdResultFileIsReadIntoResultSetsRowsAndValues()
         {
             Open();
@@ -255,6 +305,28 @@ namespace Weltador.Tests.Part010
                 Assert.Equal(2, set.ResultRows.Count);
                 Assert.Equal("12.5", set.ResultRows[0].ResultValues[1].Value);
                 Assert.Equal(string.Empty, set.ResultRows[1].ResultValues[0].Value);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void EmptyRowListOfAResultSetLeavesItsFieldsAndTheNextSetRead()
+        {
+            Open();
+            string file = Path.ChangeExtension(path, ".dsrd.xml");
+            File.WriteAllText(file,
+                "<DSRD><DSOD_ID>7</DSOD_ID><RESULT_SETS><DSRD_RESULT_SET><RESULT_SET_ID>1</RESULT_SET_ID><RESULT_ROWS/>" +
+                "<TOO_MANY_ROWS>true</TOO_MANY_ROWS><NUMBER_OF_ROWS>0</NUMBER_OF_ROWS></DSRD_RESULT_SET>" +
+                "<DSRD_RESULT_SET><RESULT_SET_ID>2</RESULT_SET_ID></DSRD_RESULT_SET></RESULT_SETS></DSRD>");
+            try
+            {
+                Dsrd dsrd = ((IDsrdUtil)BrExecutionContext.GetContextObject(typeof(IDsrdUtil))).CreateDsrd(file);
+                Assert.Equal(new[] { 1L, 2L }, dsrd.ResultSets.Select(s => s.ResultSetId));
+                Assert.True(dsrd.ResultSets[0].TooManyRows);
+                Assert.Empty(dsrd.ResultSets[0].ResultRows);
             }
             finally
             {
