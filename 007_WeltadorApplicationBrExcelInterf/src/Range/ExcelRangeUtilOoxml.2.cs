@@ -100,12 +100,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         string column = GetColumnIndex(originalValue.ElementAt(0));
                         // Column shifts work through the column number. Deleting 2 columns from
                         // column 3 (C) moves a corner in column F (6) to D (4).
-                        originalValue[0] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(0)) : ToColumnName(ToColumnNumber(column) + numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(0));
+                        originalValue[0] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(0)) : IncrementCellReference(originalValue.ElementAt(0), numOfRowsColsToInsert, CellReferencePart.Column);
                      }
                      if (ToColumnNumber(GetColumnIndex(originalValue.ElementAt(1))) >= startRowColIndex)
                      {
                         string column = GetColumnIndex(originalValue.ElementAt(1));
-                        originalValue[1] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(1)) : ToColumnName(ToColumnNumber(column) + numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(1));
+                        originalValue[1] = isDeletedRow ? ToColumnName(ToColumnNumber(column) - numOfRowsColsToInsert) + GetRowIndex(originalValue.ElementAt(1)) : IncrementCellReference(originalValue.ElementAt(1), numOfRowsColsToInsert, CellReferencePart.Column);
                      }
                   }
                   mergedItem.Reference = originalValue[0] + ":" + originalValue[1];
@@ -131,15 +131,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          return String.Join(String.Empty, cellReference.ToList().FindAll(c => char.IsLetter(c)));
       }
       /// <summary>
-      /// The column part is always advanced by exactly one letter step, whatever
-      /// numOfRowsColsToInsert is. Only the row part uses the count.
+      /// Moves the column part, the row part or both by numOfRowsColsToInsert; a negative count
+      /// moves them back, as a delete does.
       /// </summary>
       private static System.String IncrementCellReference(string reference, Int32 numOfRowsColsToInsert, CellReferencePart cellRefPart)
       {
          String returnValue = reference;
-         // The trailing space marks the point past 'Z', where the letter wraps back to 'A' and
-         // carries.
-         var charSet = new List<Char>() { 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z', ' ' };
          if (cellRefPart != CellReferencePart.None && !String.IsNullOrEmpty(reference))
          {
             // The capturing group keeps the letters as split[1] and the digits as split[2], so
@@ -148,23 +145,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             //Increment the column
             if (cellRefPart == CellReferencePart.Column || cellRefPart == CellReferencePart.Both)
             {
-               var currLetter = split[1].ToCharArray().ToList();
-               // Carry starts true so the last letter is always advanced. It stays true only while
-               // letters wrap from Z to A.
-               bool carry = true; //Shows that there is some carry to adjust for next letter, ex in a case like Z to AA
-               for (var letterIndex = currLetter.Count - 1; letterIndex >= 0; letterIndex--)
-               {
-                  currLetter[letterIndex] = charSet[charSet.IndexOf(currLetter[letterIndex]) + 1];
-                  if (currLetter[letterIndex] == charSet[charSet.Count - 1])       //if reached the limit
-                     currLetter[letterIndex] = charSet[0];       //It must start back again from the beginning.
-                  else carry = false;
-                  if (!carry)
-                     break;
-               }
-               // A carry out of the first letter adds a new letter. For example, "ZZ" becomes
-               // "AAA".
-               if (carry) currLetter.Add(charSet[0]);
-               split[1] = new String(currLetter.ToArray());
+               // Column shifts work through the column number, so "Z" moved by one becomes "AA".
+               split[1] = ToColumnName(ToColumnNumber(split[1]) + numOfRowsColsToInsert);
             }
             if (cellRefPart == CellReferencePart.Row || cellRefPart == CellReferencePart.Both)
             {

@@ -460,7 +460,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 // are shifted by numOfColsToInsert, right on insert and left on delete.
                 foreach (var cell in row.Elements<Cell>().Where(c => ToColumnNumber(GetColumnIndex(c.CellReference)) >= colIndex))
                 {
-                    cell.CellReference.Value = ToColumnName(ToColumnNumber(GetColumnIndex(cell.CellReference.Value)) + (isDeletedRow ? -numOfColsToInsert : numOfColsToInsert)) + GetRowIndex(cell.CellReference.Value);
+                    cell.CellReference.Value = IncrementCellReference(cell.CellReference.Value, isDeletedRow ? -numOfColsToInsert : numOfColsToInsert, CellReferencePart.Column);
                 }
             }
         }
