@@ -463,17 +463,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 
                 if (workbookPart.CalculationChainPart != null)
                 {
-                    // ToList takes a snapshot so calculation cells can be removed while looping;
-                    // cells are matched by SheetId, which was captured before the sheet element
-                    // was removed.
-                    int? currentSheetId = null;
-                    foreach (var cc in workbookPart.CalculationChainPart.CalculationChain.Elements<CalculationCell>().ToList())
+                    // The list is a snapshot, with each omitted sheet id written out, so calculation
+                    // cells can be removed while looping; cells are matched by SheetId, which was
+                    // captured before the sheet element was removed.
+                    foreach (var cc in ExcelRangeUtilOoxml.GetCalcChainCells(workbookPart.CalculationChainPart).Where(c => c.SheetId != null && c.SheetId.Value == sheetId))
                     {
-                        // A cell without a sheet id belongs to the same sheet as the cell before it.
-                        if (cc.SheetId != null)
-                            currentSheetId = cc.SheetId.Value;
-                        if (currentSheetId == sheetId)
-                            cc.Remove();
+                        cc.Remove();
                     }
                 }
 

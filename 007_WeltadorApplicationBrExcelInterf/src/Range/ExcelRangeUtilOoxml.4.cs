@@ -279,7 +279,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
         /// <summary> Lists the calculation chain entries. An omitted sheet id means the sheet of the entry
         /// before, so it is written out to let each entry be matched and removed on its own </summary>
-        private static List<CalculationCell> GetCalcChainCells(CalculationChainPart calcChainPart)
+        internal static List<CalculationCell> GetCalcChainCells(CalculationChainPart calcChainPart)
         {
             List<CalculationCell> listForCalcChain = calcChainPart == null ? new List<CalculationCell>() : calcChainPart.CalculationChain.Elements<CalculationCell>().ToList();
             int? sheetId = null;
