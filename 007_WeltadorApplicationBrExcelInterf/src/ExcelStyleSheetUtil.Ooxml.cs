@@ -167,7 +167,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             if (fills.Parent == null) stylesheet.Append(fills);
             if (borders.Parent == null) stylesheet.Append(borders);
             if (cellStyleFormats.Parent == null) stylesheet.Append(cellStyleFormats);
-            if (cellFormats.Parent == null) stylesheet.Append(cellFormats);
             if (stylesheet.CellStyles == null) stylesheet.CellStyles = cellStyles1;
 
         }

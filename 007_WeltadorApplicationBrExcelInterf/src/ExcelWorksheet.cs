@@ -489,9 +489,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             var sheets = wbPart.Workbook.Descendants<Sheets>().FirstOrDefault();
             var list = wbPart.Workbook.Descendants<Sheet>().ToList();
 
-            // The position is captured before reordering.
-            int oldIndex = list.FindIndex(s => s.Name == Name);
-
             if (before != null)
             {
                 var relationshipId = wbPart.GetIdOfPart((before.ContextObject as Worksheet).WorksheetPart);
@@ -530,11 +527,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             list.ForEach(sheet => { sheet.Remove(); newOrderSheets.Append(sheet); });
             wbPart.Workbook.ReplaceChild(newOrderSheets, sheets);
             
-            // The index is looked up again after the replacement because LocalSheetId refers to a
-            // sheet's position in the Sheets list, not to its SheetId.
-            int newIndex = wbPart.Workbook.Descendants<Sheet>().ToList().FindIndex(s => s.Name == Name);
-
-            // Every scoped name is renumbered to the new position of the sheet it was mapped to.
+            // LocalSheetId refers to a sheet's position in the Sheets list, not to its SheetId, so
+            // every scoped name is renumbered to the new position of the sheet it was mapped to.
             ReCalculateLocalSheetIdForNameRanges(wbPart.Workbook, defineNameMap);
         }
 

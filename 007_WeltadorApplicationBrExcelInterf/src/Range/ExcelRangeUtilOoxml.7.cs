@@ -41,7 +41,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
 
             List<Cell> cellsToClone = new List<Cell>();
-            int i;
             //First gather all the Cell to be copied since everytime get the reference cell from excel worksheet so that the changes will be reflected.
             for (int row = srcHolder.RowStart; row <= srcHolder.RowEnd; row++)
             {
@@ -64,7 +63,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             }
 
 
-            i = 0;
             // Tiling is used only when the target is an exact multiple of the source in both
             // directions, e.g. 3x2 source into 6x4 target; otherwise cells are placed row by row
             // at the target's top-left.
@@ -105,7 +103,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                                 {
                                     clonedCell = cellCloning.CloneNode(true) as Cell;
                                     clonedCell.CellReference.Value = cloneAddress;
-                                    i++;
                                 }
 
                             if (clonedCell != null)

@@ -211,7 +211,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     string cellAddress = ToColumnName(CellCounter) + startRow.ToString();
                     // Capital Letter with occurence increment
                     List<string> cellAddressInFormula = GetCellAddressFromFormula(sharedFormula);
-                    int counter = 0;
                     int position = 0;
                     string colCharacter = string.Empty;
                     string colNum = string.Empty;
@@ -245,7 +244,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
                         sharedFormula = sharedFormula.Remove(lastIndex, cellReference.Length).Insert(lastIndex, newCellAdd);
                         position = lastIndex + newCellAdd.Length;
-                        counter++;
                     }
 
                     if (!sharedFormulaMap.ContainsKey(cellAddress))
