@@ -85,7 +85,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             else
             {
-               var values = (drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault();
+               var values = GetValues();
                var seriesText = ooxmlObject.Descendants<drawingCharts.SeriesText>().FirstOrDefault();
                var catAxisData = ooxmlObject.Descendants<drawingCharts.CategoryAxisData>().FirstOrDefault();
 
@@ -158,7 +158,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             }
             else
             {
-               ((drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault()).NumberReference.Formula.Text = yValues;
+               GetValues().NumberReference.Formula.Text = yValues;
                var catAxisData = ooxmlObject.Descendants<drawingCharts.CategoryAxisData>().FirstOrDefault();
                if (catAxisData != null)
                {
@@ -196,6 +196,14 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
       }
 
       /// <summary>
+      /// The values element of the series: its values, or its y values on a scatter or bubble chart.
+      /// </summary>
+      private drawingCharts.NumberDataSourceType GetValues()
+      {
+         return (drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault();
+      }
+
+      /// <summary>
       /// Unlike the Formula setter, this leaves the name alone when there is no string reference
       /// and keeps the existing reference kind for labels instead of creating one.
       /// </summary>
@@ -228,7 +236,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
          }
          else
          {
-            ((drawingCharts.NumberDataSourceType)ooxmlObject.Descendants<drawingCharts.Values>().FirstOrDefault() ?? ooxmlObject.Descendants<drawingCharts.YValues>().FirstOrDefault()).NumberReference.Formula.Text = series.Values;
+            GetValues().NumberReference.Formula.Text = series.Values;
             var catAxisData = ooxmlObject.Descendants<drawingCharts.CategoryAxisData>().FirstOrDefault();
             if (catAxisData != null)
             {
