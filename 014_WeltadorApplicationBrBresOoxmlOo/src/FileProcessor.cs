@@ -100,17 +100,7 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
                 string fileContent = File.ReadAllText(tempFile);
                 using (StreamWriter writer = new StreamWriter(outFileName))
                 {
-                    for (int i = 0; i < fileContent.Length; i++)
-                    {
-                        char ch = fileContent[i];
-                        if (char.IsSurrogatePair(fileContent, i))
-                        {
-                            writer.Write(ch);
-                            writer.Write(fileContent[++i]);
-                        }
-                        else if (IsValidXmlChar(ch))
-                            writer.Write(ch);
-                    }
+                    WriteValidXmlChars(writer, fileContent);
                 }
             }
             catch (Exception)
@@ -139,19 +129,7 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
                         // even if the input had none.
                         while ((line = reader.ReadLine()) != null)
                         {
-                            for (int i = 0; i < line.Length; i++)
-                            {
-                                char ch = line[i];
-                                // A char is one UTF-16 unit, so surrogate pairs are copied whole;
-                                // lone surrogate halves (0xD800 to 0xDFFF) fail this test.
-                                if (char.IsSurrogatePair(line, i))
-                                {
-                                    writer.Write(ch);
-                                    writer.Write(line[++i]);
-                                }
-                                else if (IsValidXmlChar(ch))
-                                    writer.Write(ch);
-                            }
+                            WriteValidXmlChars(writer, line);
                             writer.WriteLine();
                         }
                     }
@@ -160,6 +138,26 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
             catch (Exception)
             {
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// Writes the characters of text that are valid in XML and leaves out the others
+        /// </summary>
+        private static void WriteValidXmlChars(TextWriter writer, string text)
+        {
+            for (int i = 0; i < text.Length; i++)
+            {
+                char ch = text[i];
+                // A char is one UTF-16 unit, so surrogate pairs are copied whole;
+                // lone surrogate halves (0xD800 to 0xDFFF) fail this test.
+                if (char.IsSurrogatePair(text, i))
+                {
+                    writer.Write(ch);
+                    writer.Write(text[++i]);
+                }
+                else if (IsValidXmlChar(ch))
+                    writer.Write(ch);
             }
         }
 
