@@ -199,7 +199,8 @@ namespace Weltador.Application.Br.Core
 
             if (this.IsCsVariable(returnValue))
             {
-                string variableName = returnValue.Trim().Substring(1, returnValue.Trim().Length - 2);
+                string trimmed = returnValue.Trim();
+                string variableName = trimmed.Substring(1, trimmed.Length - 2);
                 ContextSubVariable variable = this.GetCsVariable(variableName);
                 return variable.GetValue();
             }

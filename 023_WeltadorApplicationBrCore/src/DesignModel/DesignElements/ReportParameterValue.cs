@@ -61,13 +61,12 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
             {
                 paramValue = value.ToString();
             }
-            else if (value.Trim().Length > 1 &&
-                value.Trim().StartsWith("#") &&
-                value.Trim().EndsWith("#"))
+            else if (BrExecutionContext.ParameterUtil.IsCsVariable(value))
             {
                 // The substring is taken from the trimmed value, so a value such as " #a#"
                 // yields the name without surrounding spaces or '#' markers.
-                string variableName = value.Trim().Substring(1, value.Trim().Length - 2);
+                string trimmed = value.Trim();
+                string variableName = trimmed.Substring(1, trimmed.Length - 2);
                 paramValue = BrExecutionContext.ParameterUtil.GetCsVariable(
                     variableName).GetValue();
             }
