@@ -123,9 +123,9 @@ namespace Weltador.Application.Br.Server.Impl
                     {
                         foreach (var factItem in fact.Items)
                         {
-                            // Params are matched to a fact item only by ItemId. The same param set
+                            // Params are matched to a fact item by Id and ItemId. The same param set
                             // is filtered by Id and ItemId for dimension items further down.
-                            factItem.ParamFunctions.Load(crudContainerImpl.XlrFactMapDimItemFunctionalParamSet.Where(p => p.ItemId == factItem.FactItemId));
+                            factItem.ParamFunctions.Load(crudContainerImpl.XlrFactMapDimItemFunctionalParamSet.Where(p => p.Id == factItem.FactId && p.ItemId == factItem.FactItemId));
                         }
                     }
                     if (expandTypes.Contains(typeof(BrClientReportDesignHandler.XlrFactMapItem))
