@@ -538,10 +538,7 @@ namespace Weltador.Application.Br.Server.Impl
             Action = "CreateXlrTemplateParamInputVirtual"
          });
 
-         crudContainerImpl.Container.CreateXlrTemplateParamInputVirtual();
-         // The created object's key is not read, so this method always returns the same constant
-         // string.
-         return "123";
+         return crudContainerImpl.Container.CreateXlrTemplateParamInputVirtual().GetValue();
       }
 
       public decimal? Execute(ICrudContainer<IBrClientReportExecutionService> crudContainer, string templateId, string paramObjKey)
