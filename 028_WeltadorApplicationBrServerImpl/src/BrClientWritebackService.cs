@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using Weltador.Application.Br.Authenticator.Interfaces;
 using Weltador.Application.Br.Authorizer;
 using Weltador.Application.Br.Server.BrClientWritebackHandler;
@@ -47,7 +48,7 @@ namespace Weltador.Application.Br.Server.Impl
             // collection is built.
             CheckCrudAuthorizedForAllEntities(CrudEnum.Query);
 
-            return new DataServiceCollection<XlrWbCollection>(brClientWritebackCrudContainer.Container.XlrWbCollectionSet);
+            return new DataServiceCollection<XlrWbCollection>(ApplyWhereCondition(brClientWritebackCrudContainer.Container.XlrWbCollectionSet, whereCondition));
         }
 
         /// <summary>
@@ -345,6 +346,24 @@ public decimal? GetNewXlrWbCollectionId(ICrudContainer<IBrClientWritebackService
                 CrudAction = crudEnum
             });
 
+        }
+
+        private static IQueryable<T> ApplyWhereCondition<T>(IQueryable<T> query, Dictionary<string, object> whereCondition)
+        {
+            if (whereCondition == null)
+            {
+                return query;
+            }
+            foreach (var condition in whereCondition)
+            {
+                var parameter = Expression.Parameter(typeof(T), "p");
+                var property = Expression.Property(parameter, condition.Key);
+                var targetType = Nullable.GetUnderlyingType(property.Type) ?? property.Type;
+                var value = condition.Value == null ? null : Convert.ChangeType(condition.Value, targetType);
+                var body = Expression.Equal(property, Expression.Constant(value, property.Type));
+                query = query.Where(Expression.Lambda<Func<T, bool>>(body, parameter));
+            }
+            return query;
         }
 
         private BrClientWritebackCrudContainer CastContainer(ICrudContainer<IBrClientWritebackService> container)
