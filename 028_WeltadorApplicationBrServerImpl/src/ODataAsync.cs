@@ -14,14 +14,17 @@ namespace Weltador.Application.Br.Server.Impl
             Exception thrownException = null;
             // The handler compares the response query with the one passed in, so loads of other
             // queries on the same collection do not complete this task.
-            data.LoadCompleted += (sender, e) =>
+            EventHandler<LoadCompletedEventArgs> handler = null;
+            handler = (sender, e) =>
             {
-                if (e.QueryOperationResponse.Query.Equals(query))
+                if (query == null || e.QueryOperationResponse == null || query.Equals(e.QueryOperationResponse.Query))
                 {
+                    data.LoadCompleted -= handler;
                     thrownException = e.Error;
                     asyncResult.Finish();
                 }
             };
+            data.LoadCompleted += handler;
             if (query == null)
             {
                 data.LoadAsync();
