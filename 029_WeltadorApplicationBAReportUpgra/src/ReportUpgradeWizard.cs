@@ -819,6 +819,13 @@ namespace Weltador.Application.BAReportUpgradeUtility
                     reportsResultView.Items.Add(new ListViewItem(new string[] { state.ReportName, GetReportState(state.UpgradeStatus) }, GetReportStateIconIndex(state.UpgradeStatus)));
                 }
             }
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message,
+                                Resources.MSGAPPLICATIONNAME,
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void bwAsync_ProgressChanged(object sender, ProgressChangedEventArgs e)
