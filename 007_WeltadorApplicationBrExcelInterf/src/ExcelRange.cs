@@ -950,7 +950,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                 else
                 {
                     // Report is expanding and design cell lies outside map size
-                    var cellRef = new CellRef((((ExcelRange)cell).Row - 1) + (vsheet.ReportRowCount - vsheet.DesignRowCount), (((ExcelRange)cell).Column - 1) + (vsheet.ReportColCount - vsheet.DesignColCount));
+                    var cellRef = new CellRef((((ExcelRange)cell).Row - 1) + (((ExcelRange)cell).Row - 1 < mapRows ? 0 : vsheet.ReportRowCount - vsheet.DesignRowCount), (((ExcelRange)cell).Column - 1) + (((ExcelRange)cell).Column - 1 < mapCols ? 0 : vsheet.ReportColCount - vsheet.DesignColCount));
                     outputCellList.Add(cellRef);
                 }
             }

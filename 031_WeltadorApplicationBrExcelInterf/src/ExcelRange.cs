@@ -1043,8 +1043,8 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
             foreach(Excel.Range rg in vstoObject.Cells)
             {
                 // Both indexes must be inside the map, because styleExpMap is indexed
-                // [row][column]. A cell past the map in only one direction is still shifted in
-                // both directions.
+                // [row][column]. A cell past the map in only one direction is shifted in that
+                // direction only.
                 if(rg.Row - 1 < mapRows && rg.Column - 1 < mapCols)
                 {
                     // This assumes every styleExpMap[row] array holds at least mapCols entries. A
@@ -1065,8 +1065,8 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
                     // report added. For example, with DesignRowCount 20 and ReportRowCount 35,
                     // design row 25 (index 24) maps to index 39. The same shift applies to
                     // columns.
-                    CellRef cr = new CellRef(rg.Row -1  + (vsheet.ReportRowCount - vsheet.DesignRowCount), 
-                        rg.Column -1 + ( vsheet.ReportColCount - vsheet.DesignColCount) );
+                    CellRef cr = new CellRef(rg.Row - 1 < mapRows ? rg.Row - 1 : rg.Row -1  + (vsheet.ReportRowCount - vsheet.DesignRowCount), 
+                        rg.Column - 1 < mapCols ? rg.Column - 1 : rg.Column -1 + ( vsheet.ReportColCount - vsheet.DesignColCount) );
                     outputCellList.Add(cr);
                 }
             }
