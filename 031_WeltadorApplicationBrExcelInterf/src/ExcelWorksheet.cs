@@ -370,6 +370,9 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
             try
             {
                 vstoObject.Copy(sheet.ContextObject);
+                // The copy is placed directly before the given sheet.
+                if (!string.IsNullOrEmpty(newName))
+                    ((VSTO.Worksheet)((VSTO.Worksheet)sheet.ContextObject).Previous).Name = newName;
             }
             catch (COMException COMexception)
             {
@@ -831,23 +834,8 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
                             // means only when at least one series is being added.
                             if (addingChartSeries != null && addingChartSeries.Count > 0)
                             {
-                                // Add new series
                                 try
                                 {
-                                    foreach (ChartSeries cs in addingChartSeries.Keys)
-                                    {
-                                        VSTO.Series newSeries = seriesCollection.NewSeries();
-                                        newSeries.ChartType = EnumUtil.ToVstoXlChartType(cs.ChartType);
-                                        newSeries.Formula = cs.ToString();
-                                    }
-                                    // Each marked position is increased by the number of series
-                                    // just added. For example, with 2 added series, position 3
-                                    // becomes 5.
-                                    for (int x = 0; x < deletingChartIndexList.Count; x++)
-                                    {
-                                        deletingChartIndexList[x] += addingChartSeries.Count;
-                                    }
-
                                     //Remove Deleting chart series
                                     if (deletingChartIndexList != null && deletingChartIndexList.Count > 0)
                                     {
@@ -861,6 +849,14 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
                                                 chartObject.Chart.SeriesCollection(k).Delete();
                                             }
                                         }
+                                    }
+
+                                    // Add new series
+                                    foreach (ChartSeries cs in addingChartSeries.Keys)
+                                    {
+                                        VSTO.Series newSeries = seriesCollection.NewSeries();
+                                        newSeries.ChartType = EnumUtil.ToVstoXlChartType(cs.ChartType);
+                                        newSeries.Formula = cs.ToString();
                                     }
                                 }
                                 catch (Exception ex)

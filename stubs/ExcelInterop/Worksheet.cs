@@ -48,6 +48,7 @@ namespace Microsoft.Office.Interop.Excel
         }
         public string CodeName { get { return name; } }
         public int Index { get { return workbook.sheets.IndexOf(Self) + 1; } }
+        public dynamic Previous { get { return Index > 1 ? workbook.sheets[Index - 2] : null; } }
         private XlSheetVisibility visible = XlSheetVisibility.xlSheetVisible;
         // hiding the active sheet activates the first visible one, as in Excel
         public XlSheetVisibility Visible
