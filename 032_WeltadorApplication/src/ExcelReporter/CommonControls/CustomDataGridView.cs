@@ -160,6 +160,10 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ColorControlDialog.DataGridColorChanged -= ColorControlDialog_DataGridColorChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
