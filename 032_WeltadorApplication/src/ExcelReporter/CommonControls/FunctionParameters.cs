@@ -625,6 +625,13 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         return false;
       }
 
+      if (currentFunction == null)
+      {
+        System.Windows.Forms.MessageBox.Show(String.Format(Resources.MSGFUNCTIONDOESNOTEXIST, this.textBoxFunctionId.Text), Resources.MSGAPPLICATIONNAME,
+                                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+        return false;
+      }
+
       int argIndex = 0;
       // parameterArgs is filled in the same order as currentFunction.Args by CreateArgControl, so
       // argIndex pairs each argument definition with its input control.
