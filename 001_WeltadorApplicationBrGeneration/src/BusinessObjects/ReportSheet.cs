@@ -2479,7 +2479,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					{
 						foreach (KeyValuePair<string, DetailDisplayItem> item in new Dictionary<string, DetailDisplayItem>(BrSystemTemplate.Instance.GetFactMap(((FactItem)metaDataItem).DataSource.FactId).ZoomInItems))
 						{
-							DetailDisplayItem itemFromTable = item.Value;
+							DetailDisplayItem itemFromTable = item.Value.Clone();
 							DetailDisplayItem found = null;
 							if (!templateItem.ZoomInItemList.TryGetValue(item.Key, out found))
 							{
@@ -2531,7 +2531,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					{
 						foreach (KeyValuePair<string, DetailDisplayItem> item in factMapDrillDownItems)
 						{
-							DetailDisplayItem itemFromTable = item.Value;
+							DetailDisplayItem itemFromTable = item.Value.Clone();
 							DetailDisplayItem found = null;
 							if (!templateItem.DrillDownItemList.TryGetValue(item.Key, out found))
 							{

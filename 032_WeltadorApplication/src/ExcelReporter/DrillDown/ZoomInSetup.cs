@@ -255,7 +255,7 @@ namespace Weltador.Application.ExcelReporter.DrillDown
                 {
                     if (TemplateZoomInItems.ContainsKey(itemName))
                     {
-                        selectedDisplayItems.Add(itemName, TemplateZoomInItems[itemName]);
+                        selectedDisplayItems.Add(itemName, TemplateZoomInItems[itemName].Clone());
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace Weltador.Application.ExcelReporter.DrillDown
             {
                 if (!selectedDisplayItems.ContainsKey(itemName))
                 {
-                    DetailDisplayItem item = TemplateZoomInItems[itemName];
+                    DetailDisplayItem item = TemplateZoomInItems[itemName].Clone();
                     item.Enabled = false;
                     selectedDisplayItems.Add(itemName, item);
                 }
