@@ -21,9 +21,11 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
         /// selectors are saved and whether the second panel is hidden.
         /// </summary>
         int strRepeaterCount;       
+        int initialWidth;
         public StructureSelectionDialog()
         {
             InitializeComponent();
+            initialWidth = this.Width;
             LoadStructuresToStructureSelectors();
             AdjustWindowSize();
         }
@@ -181,6 +183,12 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                 splitContainer1.IsSplitterFixed = false;
                 splitContainer1.Panel2Collapsed = true;
                 this.Width = 370;
+                this.Refresh();
+            }
+            else if (splitContainer1.Panel2Collapsed)
+            {
+                splitContainer1.Panel2Collapsed = false;
+                this.Width = initialWidth;
                 this.Refresh();
             }
         }
