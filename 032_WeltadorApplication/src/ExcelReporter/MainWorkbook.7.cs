@@ -1577,8 +1577,7 @@ namespace Weltador.Application.ExcelReporter
         {
 
             // In design mode every chart sheet and embedded chart gets back the series formulas
-            // cached for it. Charts with no cached entry fail inside the try and are left as they
-            // are.
+            // cached for it. Charts with no cached entry are skipped and left as they are.
             if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
             {
                 if (ReportController.ReportModeChartSeries.Count > 0)
@@ -1592,6 +1591,12 @@ namespace Weltador.Application.ExcelReporter
                         {
                             Excel.SeriesCollection toBeDeleted = (Excel.SeriesCollection)((Excel._Chart)matchingChart).SeriesCollection(System.Reflection.Missing.Value);
 
+                            ArrayList cachedSeries = (ArrayList)ReportController.ReportModeChartSeries[matchingChart];
+                            if (cachedSeries == null)
+                            {
+                                continue;
+                            }
+
                             foreach (Excel.Series series in toBeDeleted)
                             {
                                 series.Delete();
@@ -1599,7 +1604,7 @@ namespace Weltador.Application.ExcelReporter
 
                             // A chart sheet and each chart embedded in it are keyed separately in
                             // ReportModeChartSeries, so each one is rebuilt from its own list.
-                            foreach (String formular in (ArrayList)ReportController.ReportModeChartSeries[matchingChart])
+                            foreach (String formular in cachedSeries)
                             {
                                 toBeDeleted.NewSeries().Formula = formular;
                             }
@@ -1611,12 +1616,18 @@ namespace Weltador.Application.ExcelReporter
                                     Excel.Chart embeddedChart = chartObj.Chart;
                                     Excel.SeriesCollection toBeDeletedEmbedded = (Excel.SeriesCollection)((Excel._Chart)embeddedChart).SeriesCollection(System.Reflection.Missing.Value);
 
+                                    ArrayList cachedEmbeddedSeries = (ArrayList)ReportController.ReportModeChartSeries[embeddedChart];
+                                    if (cachedEmbeddedSeries == null)
+                                    {
+                                        continue;
+                                    }
+
                                     foreach (Excel.Series series in toBeDeletedEmbedded)
                                     {
                                         series.Delete();
                                     }
 
-                                    foreach (String formular in (ArrayList)ReportController.ReportModeChartSeries[embeddedChart])
+                                    foreach (String formular in cachedEmbeddedSeries)
                                     {
                                         toBeDeletedEmbedded.NewSeries().Formula = formular;
                                     }
