@@ -40,8 +40,8 @@ namespace Weltador.Application.ExcelReporter {
         {
             int startRow = -1;
             int endRow = -1;
-            // This starts at 1, so at least one ungroup pass always runs, even when no row in the
-            // range is grouped.
+            // This starts at 1, the level of a row without grouping, so no ungroup pass runs when
+            // no row in the range is grouped.
             double maxLevels = 1;
 
             IReportSheet tmpSheet = ReportController.GetSheet2(selectedTarget.Worksheet);
@@ -63,10 +63,10 @@ namespace Weltador.Application.ExcelReporter {
                 }
                 #region Removing all Grouping
                 // Each Ungroup call removes one outline level, so the whole row range is ungrouped
-                // as many times as its deepest level. For example, rows with levels 1, 3 and 2
-                // give three passes.
+                // once for each level above 1 at its deepest row. For example, rows with levels
+                // 1, 3 and 2 give two passes.
                 int iMaxLevels = Convert.ToInt32(maxLevels);
-                for (int i = 0; i < iMaxLevels; i++)
+                for (int i = 1; i < iMaxLevels; i++)
                 {
                     workSheet.Range[workSheet.Cells[startRow, 1], workSheet.Cells[endRow, 1]].Rows.Ungroup();
                 }

@@ -1758,12 +1758,12 @@ namespace Weltador.Application.ExcelReporter
                     maxOutlineLevel = outlineLevel > maxOutlineLevel ? outlineLevel : maxOutlineLevel;
                 }
 
-                // OutlineLevel is 1 for an ungrouped row, so a plain row still yields one Ungroup
-                // call. A row nested two groups deep yields 2 and is peeled twice.
-                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel);
+                // OutlineLevel is 1 for an ungrouped row, so a plain row yields no Ungroup call.
+                // A row nested two groups deep has level 3 and is peeled twice.
+                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel) - 1;
 
                 // Each pass ungroups the whole start-to-stop block in column A by one level.
-                // Starting from level 3 this runs three times.
+                // Starting from level 3 this runs twice.
                 while (0 < noOfCellsToUnGroup)
                 {
                     Excel.Range r = (Excel.Range)worksheet.Range[worksheet.Cells[startline, 1], worksheet.Cells[stopline, 1]];
