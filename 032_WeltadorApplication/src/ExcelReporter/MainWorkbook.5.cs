@@ -32,10 +32,10 @@ public sealed partial class MainWorkbook : Microsoft.Office.Tools.Excel.Workbook
                 doutlineLevel = outlinelevel;
             }
         }
-        // Each Ungroup pass removes one outline level, so the loop runs as many passes as the
-        // highest level found; a highest level of 3 gives three passes over the whole span.
+        // Each Ungroup pass removes one outline level, so the loop runs one pass fewer than the
+        // highest level found; a highest level of 3 gives two passes over the whole span.
         int toplevel = Convert.ToInt32(doutlineLevel);
-        for (int i = 0; i < doutlineLevel; i++) {
+        for (int i = 1; i < toplevel; i++) {
             _worksheet.Range[_worksheet.Cells[1, iFromCol], _worksheet.Cells[1, iToCol]].Columns.Ungroup();
         }
     }

@@ -1848,7 +1848,8 @@ namespace Weltador.Application.ExcelReporter
                     maxOutlineLevel = outlineLevel > maxOutlineLevel ? outlineLevel : maxOutlineLevel;
                 }
 
-                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel);
+                // As for rows, an ungrouped column (level 1) needs no Ungroup call.
+                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel) - 1;
 
                 while (0 < noOfCellsToUnGroup)
                 {
