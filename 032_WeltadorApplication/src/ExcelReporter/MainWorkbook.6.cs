@@ -175,7 +175,7 @@ namespace Weltador.Application.ExcelReporter
         private void commandBarButtonColumnCopy_Click(CommandBarButton ctrl, ref bool cancelDefault)
         {
             string rangeText;
-            rangeText = selectedTarget[oMissing, oMissing, XlReferenceStyle.xlA1, oMissing, oMissing];
+            rangeText = selectedTarget.get_Address(oMissing, oMissing, XlReferenceStyle.xlA1, oMissing, oMissing);
 
             IReportSheet sheet = (IReportSheet)ReportController.GetSheet2(selectedTarget.Worksheet);
             if (sheet != null)
@@ -185,7 +185,8 @@ namespace Weltador.Application.ExcelReporter
                 copiedColumn = sheet.DesignSectionColumns.FindDesignRowIn(copyLineStart, copyLineStop);
                 selectedTarget.Copy(oMissing);
                 // The offset of the design row's first line from the top of the copied selection.
-                copyLineOffset = copiedColumn.FirstLine - copyLineStart;
+                if (copiedColumn != null)
+                    copyLineOffset = copiedColumn.FirstLine - copyLineStart;
 
                 copiedRange = null;
                 copiedRow = null;
@@ -230,7 +231,7 @@ namespace Weltador.Application.ExcelReporter
         private void commandBarButtonRowCopy_Click(CommandBarButton ctrl, ref bool cancelDefault)
         {
             string rangeText;
-            rangeText = selectedTarget[oMissing, oMissing, XlReferenceStyle.xlA1, oMissing, oMissing];
+            rangeText = selectedTarget.get_Address(oMissing, oMissing, XlReferenceStyle.xlA1, oMissing, oMissing);
 
             IReportSheet sheet = (IReportSheet)ReportController.GetSheet2(selectedTarget.Worksheet);
             if (sheet != null)
@@ -238,10 +239,11 @@ namespace Weltador.Application.ExcelReporter
                 ReportController.ParseRowRange(rangeText, ref copyLineStart, ref copyLineStop);
 
                 selectedTarget.Copy(oMissing);
-                // FindDesignRowIn may return null when the selection holds no design row. Reading
-                // FirstLine would then throw.
+                // FindDesignRowIn may return null when the selection holds no design row. The
+                // offset is then not read.
                 copiedRow = sheet.DesignSectionRows.FindDesignRowIn(copyLineStart, copyLineStop);
-                copyLineOffset = copiedRow.FirstLine - copyLineStart;
+                if (copiedRow != null)
+                    copyLineOffset = copiedRow.FirstLine - copyLineStart;
 
                 copiedRange = null;
                 copiedColumn = null;
@@ -259,10 +261,12 @@ namespace Weltador.Application.ExcelReporter
         {
             ArrayList pivotNames = new ArrayList();
 
-            // Keep the caller's screen updating setting so it can be put back at the end. An
-            // exception before the final line leaves updating switched off.
+            // Keep the caller's screen updating setting so it can be put back at the end, also
+            // when an exception occurs.
             bool updateStatus = base.Application.ScreenUpdating;
             base.Application.ScreenUpdating = false;
+            try
+            {
             
             // delete the pivot tables brought in (due to buggy copy paste in Excel) from the source sheet
             foreach (PivotTable pivot in selectedTarget.Worksheet.PivotTables(missing))
@@ -307,7 +311,11 @@ namespace Weltador.Application.ExcelReporter
                 }
             }
 
-            base.Application.ScreenUpdating = updateStatus;
+            }
+            finally
+            {
+                base.Application.ScreenUpdating = updateStatus;
+            }
         }
         #endregion // Performance Methods
 

@@ -2214,6 +2214,8 @@ namespace Weltador.Application.ExcelReporter
             bool settingData = Application.ScreenUpdating;
             #endregion
 
+            try
+            {
             #region Set up Memory.
             Application.ScreenUpdating = false;
 
@@ -2278,10 +2280,13 @@ namespace Weltador.Application.ExcelReporter
             #endregion
             #endregion
             #endregion
-            
+            }
+            finally
+            {
             #region Restore the earlier display settings.
             Application.ScreenUpdating = settingData;
             #endregion
+            }
         }
 
         /// <summary>
