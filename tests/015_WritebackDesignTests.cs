@@ -75,3 +75,39 @@ namespace Weltador.Tests.Part015WritebackDesign
         }
     }
 }
+
+// a run of its own, as above
+namespace Weltador.Tests.Part015WritebackRun
+{
+    /// <summary>Run again over amounts changed and not yet written back: the user keeps them.</summary>
+    public class WritebackPendingRunTests : Weltador.Tests.Part015Server.StartedWorkbook, IClassFixture<Weltador.Tests.Part015Server.ReportServerFixture>
+    {
+        public WritebackPendingRunTests(Weltador.Tests.Part015Server.ReportServerFixture fixture) : base(fixture)
+        {
+        }
+
+        [Fact]
+        public void RunDeclinedOverUnsavedWritebackKeepsTheChangedAmount()
+        {
+            SalesSource(writeBack: true);
+            StartWorkbook("excel");
+            using (var window = new Form { Width = 1200, Height = 800, Tag = "answered" })
+            {
+                ReportDesignPane pane = ShowWindow(window);
+                Excel.Worksheet sheet = DesignSalesRepeater(pane);
+                Select(sheet, sheet.Range["B2"]);
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(All(pane).OfType<CheckBox>().Single(c => c.Name == "checkBoxWriteBack"), new object[] { EventArgs.Empty });
+                Select(sheet, sheet.Range["A5"]);
+                Answering(Ribbon<RibbonButton>("buttonRun").PerformClick);
+                var report = (Excel.Worksheet)workbook.Worksheets["Sheet1"];
+                report.Range["B2"].Value2 = 20.0;
+                customization.RaiseSheetChange(report, report.Range["B2"]);
+
+                // Run again: asked whether to leave the unsaved write-back data, the user answers No.
+                List<string> seen = Answering(Ribbon<RibbonButton>("buttonRun").PerformClick, box => box.AcceptButton = All(box).OfType<Button>().FirstOrDefault(b => b.Text == "No") ?? box.AcceptButton);
+                Assert.Equal(new[] { "MessageBoxForm: There is write-back data that has not been saved. Do you want to close anyway? " }, seen);
+                Assert.Equal(new[] { "North", "20" }, Cells(report, "A2", "B2"));
+            }
+        }
+    }
+}

@@ -514,7 +514,10 @@ namespace Weltador.Application.ExcelReporter
 
          try
          {
-            PrepareReportExecution();
+            if (!PrepareReportExecution())
+            {
+               return;
+            }
 
             executionSuccess = ReportController.ExecuteReportFromClient(cacheEnabled);
 

@@ -303,9 +303,9 @@ namespace Weltador.Application.ExcelReporter
                     // relies on the paste putting each pivot at the same address on both sheets.
                     // If no pivot is found there, the SetSourceData call below fails.
                     PivotTable pivot = selectedTarget.Worksheet.Cells[sourcePivotTable.TableRange2.Row, sourcePivotTable.TableRange2.Column].PivotTable;
-                    // Place the new chart with the source chart's top, left, width and height so
+                    // Place the new chart with the source chart's left, top, width and height so
                     // the layout matches the copied sheet.
-                    ChartObject newChart = selectedTarget.Worksheet.ChartObjects(missing).Add(chart.Top, chart.Left, chart.Width, chart.Height);
+                    ChartObject newChart = selectedTarget.Worksheet.ChartObjects(missing).Add(chart.Left, chart.Top, chart.Width, chart.Height);
                     newChart.Chart.ChartType = chart.Chart.ChartType;
                     newChart.Chart.SetSourceData(pivot.TableRange2, missing);
                 }

@@ -1061,9 +1061,12 @@ namespace Weltador.Application.ExcelReporter
             bool successfulExecute = false;
             try
             {
-                // The return value is not checked. Execution proceeds, and the finally block
-                // always restores the application state.
-                this.PrepareReportExecution();
+                // Execution stops when preparation fails. The finally block still restores the
+                // application state, which a preparation that failed part way has changed.
+                if (!this.PrepareReportExecution())
+                {
+                    return;
+                }
                 successfulExecute = ReportController.ExecuteReportFromClient(cacheEnabled);
                 if (successfulExecute)
                 {
@@ -2271,7 +2274,7 @@ namespace Weltador.Application.ExcelReporter
                                                     originalpivot.TableRange2.Column]).PivotTable;
                     Excel.ChartObjects objDest = ((Excel.ChartObjects)
                                 selectedTarget.Worksheet.ChartObjects(missing));
-                    Excel.ChartObject chrt = objDest.Add(chartobj.Top, chartobj.Left,
+                    Excel.ChartObject chrt = objDest.Add(chartobj.Left, chartobj.Top,
                                     chartobj.Width, chartobj.Height);
                     chrt.Chart.ChartType = chartobj.Chart.ChartType;
                     ((Excel._Chart)chrt.Chart).SetSourceData(pvTable.TableRange2, missing);
