@@ -91,7 +91,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                 }
 			}
             checkBoxSwapNumericSign.Enabled = checkBoxTrueValue.Enabled || writebackEnabled;
-            checkBoxSwapNumericSign.Checked = checkBoxSwapNumericSign.Checked || swapNumericSignReportFromWriteback;
+            checkBoxSwapNumericSign.Checked = checkBoxSwapNumericSign.Checked || (swapNumericSignReportFromWriteback && !checkBoxTrueValue.Checked);
             // Called directly because CheckedChanged fires only when the value changes. This
             // brings the formula into line with the final checkbox state even when that state did
             // not change.
