@@ -1071,6 +1071,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         {
             //Regular expression to search for an item based on item type, e.g. if searching for IFSREPITEM(20), this pattern will be IFSREPITEM\(\w+\)
             MatchCollection repItemConstants = Regex.Matches(formula, repItemType + @"\([\w\.\""]+\)", RegexOptions.IgnoreCase);
+            string idPattern = @"(?<!\w)" + Regex.Escape(searchItemId) + @"(?!\w)";
 
             if (repItemConstants.Count > 0)
             {
@@ -1081,13 +1082,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                     foreach (Group group in match.Groups)
                     {
                         //If the search is a string check if the captured value is equal to it
-                        if (group.Value.StartsWith(repItemType) && group.Value.Contains(searchItemId))
+                        if (group.Value.StartsWith(repItemType) && Regex.IsMatch(group.Value, idPattern))
                         {
                             string repItem = group.Value;
-                            // The id is replaced wherever it occurs as a substring of the call
+                            // The id is replaced wherever it occurs as a whole word in the call
                             // text. formula.Replace then rewrites every copy of that call text in
                             // the formula, not only this match.
-                            repItem = repItem.Replace(searchItemId, replaceWithItemId);
+                            repItem = Regex.Replace(repItem, idPattern, m => replaceWithItemId);
                             formula = formula.Replace(group.Value, repItem);                            
                         }
                     }
@@ -1121,16 +1122,16 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                             //If the search is a string check if the captured value is equal to it
                             if (group.Value.StartsWith("IFSREPPARAM"))
                             {
-                                // Worked numbers: the name is read from index 14 up to the first
+                                // Worked numbers: the name is read from index 13 up to the first
                                 // dot, and the header from just after the dot to two characters
                                 // before the end. For a 30-character call with the dot at index
-                                // 20, the name is characters 14–19 and the header is characters
+                                // 20, the name is characters 13–19 and the header is characters
                                 // 21–27. A call with no dot, or with its dot before index 14,
                                 // is skipped.
                                 int dotPosition = group.Value.IndexOf(".");
                                 if (dotPosition < 14)
                                     continue;
-                                string paramFoundInFormula = group.Value.Substring(14, dotPosition - 14);
+                                string paramFoundInFormula = group.Value.Substring(13, dotPosition - 13);
                                 string paramHeaderFoundInFormula = group.Value.Substring(dotPosition + 1, group.Value.Length - (dotPosition + 3));
                                 string foundParameterToReplace = string.Format("{0}.{1}", paramFoundInFormula, paramHeaderFoundInFormula);
 
