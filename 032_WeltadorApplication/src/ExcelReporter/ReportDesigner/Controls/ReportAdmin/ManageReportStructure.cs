@@ -262,7 +262,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
         {
             if (!nodes.Cast<TreeNode>().Any(node => node.Text == folderName))
             {
-                this.currentNode.Nodes.Add(newNode);
+                nodes.Add(newNode);
             }
             else
             {
@@ -821,7 +821,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
             {
                 foreach (TreeNode node in new ArrayList(nodes))
                 {
-                    if (!node.Equals(selectedNode) && selectedNode != null && (selectedNode is FolderNode))
+                    if (!node.Equals(selectedNode) && selectedNode != null && (selectedNode is FolderNode) && !IsAncestorOf(node, selectedNode))
                     {
                         node.Remove();
                         selectedNode.Nodes.Add(node);
@@ -838,7 +838,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
 
                 if (reportNode == null)
                 {
-                    if (!folderNode.Equals(selectedNode) && selectedNode != null && selectedNode is FolderNode)
+                    if (!folderNode.Equals(selectedNode) && selectedNode != null && selectedNode is FolderNode && !IsAncestorOf(folderNode, selectedNode))
                     {
                         folderNode.Remove();
                         selectedNode.Nodes.Add(folderNode);
@@ -855,6 +855,17 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
                     }
                 }
             }
+        }
+        private static bool IsAncestorOf(TreeNode ancestor, TreeNode node)
+        {
+            for (TreeNode parent = node.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent == ancestor)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
         #endregion
 
