@@ -48,7 +48,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
                     nodeList.Clear();
                 }
 				
-                nodeList = value;
+                nodeList = value ?? new ArrayList();
 					
                 // Only the nodes in the new list are painted; a null value leaves nothing
                 // highlighted.
@@ -68,6 +68,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
         {
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
+            nodeList = new ArrayList();
         }
 
         /// <summary>
@@ -224,12 +225,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
                 else
                 {
                     // check whether both in the same level or not
-                    if ((((node1.Parent != null) && (node2.Parent != null)) || 
-                        ((node1.Parent != null) && node1.Parent.Nodes.Contains(node2) == true)))
+                    if (node1.Parent == node2.Parent)
                     {
-                        // Taken whenever both nodes have a parent. The walk takes index2 - index1
-                        // + 1 steps along node1's NextNode chain, so indexes 2 and 5 add four
-                        // nodes.
+                        // Taken when both nodes share a parent or both are at root level. The walk
+                        // takes index2 - index1 + 1 steps along node1's NextNode chain, so indexes
+                        // 2 and 5 add four nodes.
                         int index1 = node1.Index;
                         int index2 = node2.Index;
                         // children under same parents
@@ -282,9 +282,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
                 {
                     RemoveHighlightEffectFromNodes();
                     nodeList.Clear();
-                        nodeList.Add(e.Node);
-                    }	
-                }	
+                }
+                nodeList.Add(e.Node);
+            }	
             
             }
 
