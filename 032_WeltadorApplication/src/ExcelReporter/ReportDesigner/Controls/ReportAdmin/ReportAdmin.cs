@@ -80,10 +80,15 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
         internal static List<XlrTemplate> LoadReportList(bool loadFreshFromDatabase)
         {
             // The list is cached statically and reused until it is empty or a reload is requested.
-            // If ListDesignTemplate returns null (login cancelled or failed), the cache becomes
-            // null.
+            // If ListDesignTemplate returns null (login cancelled or failed), the cache is kept
+            // and null is returned.
             if (existingTemplates.Count == 0 || loadFreshFromDatabase)
-                existingTemplates = ListDesignTemplate();
+            {
+                List<XlrTemplate> loadedTemplates = ListDesignTemplate();
+                if (loadedTemplates == null)
+                    return null;
+                existingTemplates = loadedTemplates;
+            }
             
             return existingTemplates;
         }
