@@ -11,12 +11,15 @@ using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.ExcelReporter.CommonControls;
 using Weltador.Application.ExcelReporter.DrillDown;
 using Weltador.Application.ExcelReporter.ReportDesigner;
+using Weltador.Application.ExcelReporter.ReportDesigner.Controls;
 using Xunit;
+using XlrTemplate = Weltador.Application.Br.Server.BrClientReportExecutionHandler.XlrTemplate;
 
 namespace Weltador.Tests.Part015
 {
     /// <summary>
-    /// The designer's information-source dialogs and the drill-down tab of a fact cell.
+    /// The designer's information-source dialogs, the drill-down tab of a fact cell and the report
+    /// list's filter.
     /// </summary>
     public class DesignerTabsTests
     {
@@ -95,6 +98,19 @@ namespace Weltador.Tests.Part015
             }
 
             Assert.Equal(new[] { "FM_ORDERS" }, BrSystemTemplate.Instance.UsedFactMaps.Keys.ToArray());
+        }
+
+        [Fact]
+        public void ReportFilterOfAPercentSignAloneListsEveryReport()
+        {
+            using (var folders = new ReportFolderStructure())
+            {
+                var reports = (Dictionary<string, List<XlrTemplate>>)folders.GetType().GetProperty("TemplateStructure", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(folders);
+                reports.Add("SALES", new List<XlrTemplate> { new XlrTemplate { ReportDefinitionId = "SALES", Description = "Sales by region" } });
+                Find<TextBox>(folders, "textBoxCriteria").Text = "%";
+                Click(Find<Button>(folders, "buttonFilter"));
+                Assert.Equal("SALES", folders.ListViewReportVersions.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
+            }
         }
 
         [Fact]

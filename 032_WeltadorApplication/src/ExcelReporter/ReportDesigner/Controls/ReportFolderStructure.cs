@@ -721,7 +721,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             // but not "SALESQ1".
             if (ignoreCase)
             {
-                if (criteriaValue.StartsWith("%") && criteriaValue.EndsWith("%"))
+                if (criteriaValue.Length > 1 && criteriaValue.StartsWith("%") && criteriaValue.EndsWith("%"))
                 {
                     criteriaValue = criteriaValue.Substring(1, criteriaValue.Length - 2);
                     if (reportName.ToLower().Contains(criteriaValue.ToLower()))
@@ -744,7 +744,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             }
             else
             {
-                if (criteriaValue.StartsWith("%") && criteriaValue.EndsWith("%"))
+                if (criteriaValue.Length > 1 && criteriaValue.StartsWith("%") && criteriaValue.EndsWith("%"))
                 {
                     criteriaValue = criteriaValue.Substring(1, criteriaValue.Length - 2);
                     if (reportName.Contains(criteriaValue))
