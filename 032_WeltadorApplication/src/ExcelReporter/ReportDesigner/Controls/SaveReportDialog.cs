@@ -316,9 +316,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
         private bool ValidateReportDetails()
         {
             bool valid = true;
-            // Reset on each attempt so a published-report confirmation from an earlier try does
+            // Reset on each attempt so an overwrite confirmation from an earlier try does
             // not carry over.
             updatePublishedReport = false;
+            updateExisting = false;
 
             if (textBoxReportDefinitionId.Text.Length == 0)
             {
