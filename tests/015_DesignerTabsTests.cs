@@ -18,8 +18,8 @@ using XlrTemplate = Weltador.Application.Br.Server.BrClientReportExecutionHandle
 namespace Weltador.Tests.Part015
 {
     /// <summary>
-    /// The designer's information-source dialogs, the drill-down tab of a fact cell and the report
-    /// list's filter.
+    /// The designer's information-source dialogs, the drill-down tab of a fact cell, the sheet
+    /// repeater tab and the report list's filter.
     /// </summary>
     public class DesignerTabsTests
     {
@@ -111,6 +111,29 @@ namespace Weltador.Tests.Part015
                 Click(Find<Button>(folders, "buttonFilter"));
                 Assert.Equal("SALES", folders.ListViewReportVersions.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
             }
+        }
+
+        [Fact]
+        public void SheetRepeaterKeepsTheSortOrderOfTheSheetShownWhenItsPrefixChanges()
+        {
+            var region = new DimensionItem("Region", "REGION.NAME", Datatype.TypeString);
+            BrSystemTemplate.Instance.AddMetaDataItem(region);
+            var excelSheet = (Microsoft.Office.Interop.Excel.Worksheet)ReportController.Application.ActiveWorkbook.Worksheets[1];
+            var sheet = new Weltador.Application.Br.Generation.BusinessObjects.ReportSheet(new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorksheet(excelSheet)) { IsRepeatingSheet = true, RepeatingItem = region };
+            object descending;
+            using (var pane = new SheetRepeaterPane())
+            {
+                // A sheet repeating in descending order, as the designer shows it when the sheet is activated.
+                descending = ((DataGridViewComboBoxColumn)Find<DataGridView>(pane, "dataGridViewRepeater").Columns[2]).Items[1];
+                sheet.SheetSorting = (string)descending;
+                BrStateUtil.CurrentReportSheet = sheet;
+                pane.SetRepeaterValues(sheet);
+                Find<CheckBox>(pane, "checkBoxCustomSheetName").Checked = true;
+                Find<TextBox>(pane, "textBoxSheetPrefix").Text = "Region ";
+                BrStateUtil.CurrentReportSheet = null;
+            }
+
+            Assert.Equal(new object[] { "Region ", descending }, new object[] { sheet.SheetNamePrefix, sheet.SheetSorting });
         }
 
         [Fact]

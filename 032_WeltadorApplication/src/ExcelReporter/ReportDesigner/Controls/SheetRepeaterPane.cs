@@ -16,8 +16,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
     {
         private SelectDisplayFieldDialog selectFieldDialog;
         /// <summary>
-        /// Changes only when the sort combo's selection changes. SaveGui stores this, not the cell
-        /// value.
+        /// Follows the sort combo's selection and the shown sheet's sort order. SaveGui stores this,
+        /// not the cell value.
         /// </summary>
         private string sortSelectedItem = Weltador.Application.ExcelReporter.Properties.Resources.MSGREPEATERSORTODERASC;
         /// <summary>
@@ -109,10 +109,12 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
                 // GetMetaDataItem.
                 dataGridViewRepeater.Rows[0].Cells[0].Value = reportSheet.RepeatingItem.Id;
                 dataGridViewRepeater.Rows[0].Cells[2].Value = reportSheet.SheetSorting;
+                sortSelectedItem = reportSheet.SheetSorting;
             }
             else
             {
                 dataGridViewRepeater.Rows[0].Cells[0].Value = null;
+                sortSelectedItem = Weltador.Application.ExcelReporter.Properties.Resources.MSGREPEATERSORTODERASC;
                 dataGridViewRepeater.Rows[0].Cells[2].Value = Weltador.Application.ExcelReporter.Properties.Resources.MSGREPEATERSORTODERASC;
             }
             checkBoxCustomSheetName.Checked = reportSheet.IsCustomSheetName;
