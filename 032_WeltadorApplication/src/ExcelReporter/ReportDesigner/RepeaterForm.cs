@@ -291,6 +291,21 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if(cellValue != null && cellValue.ToString().Length > 0) return false;
          return true;
       }
+
+      /// <summary>
+      /// Returns the repeater position of a grid row, skipping the rows SaveGui skips.
+      /// </summary>
+      private int GetRepeaterIndex(int gridRow)
+      {
+         int index = 0;
+         for(int i = 0; i < gridRow; i++)
+         {
+            DataGridViewRow row = mRepeaterTable.Rows[i];
+            if(((string)row.Tag != "<new_row>" || row.Tag == null) && IsRowEmpty(row)) continue;
+            index++;
+         }
+         return index;
+      }
       #endregion
 
       #region Events
@@ -396,8 +411,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                IDesignSectionRepeater rep = null;
                // SaveGui gives empty rows no repeater, so no advanced dialog opens for them.
-               if(mDesignRow.Repeaters.Count > 0 && !IsRowEmpty(mRepeaterTable.Rows[mRow]))
-                  rep = mDesignRow.Repeaters[mRow];
+               int repIndex = GetRepeaterIndex(mRow);
+               if(repIndex < mDesignRow.Repeaters.Count && !IsRowEmpty(mRepeaterTable.Rows[mRow]))
+                  rep = mDesignRow.Repeaters[repIndex];
 
                if(rep != null && rep.Item != null)
                {
@@ -1274,7 +1290,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             FindUsedFactMapsInDesignRow();
 
-            IDesignSectionRepeater currentRepeater = this.mDesignRow.Repeaters[mRow];
+            IDesignSectionRepeater currentRepeater = this.mDesignRow.Repeaters[GetRepeaterIndex(mRow)];
 
             // A repeater that already has virtual repeaters always gets the virtual dialog, so
             // they can be edited.
