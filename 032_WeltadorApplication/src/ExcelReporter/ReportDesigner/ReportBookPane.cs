@@ -16,7 +16,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         private int originalSpliterDistance;
         private bool bookOptionVisible = true;
         private bool infoSourceVisible = true;
-        private bool inforSourcePaneDetached = true;
+        private bool inforSourcePaneDetached = false;
         private bool autoResize = false;
 
         public ReportBookPane()
@@ -224,8 +224,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         private void titleButtonBookOptions_Click(object sender, EventArgs e)
         {
-            // Ignored while inforSourcePaneDetached is set. The flag starts true and is cleared
-            // only when the undocked window closes.
+            // Ignored while inforSourcePaneDetached is set. The flag starts false, is set when the
+            // sources are undocked and is cleared when the undocked window closes.
             if (inforSourcePaneDetached)
                 return;
 
