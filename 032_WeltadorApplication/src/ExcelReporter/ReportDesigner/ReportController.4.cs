@@ -482,6 +482,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 // The in-progress flag is cleared so another run can start after the user declines
                 // to continue with invalid source types.
+                ProgressDialog.Close();
                 BrStateUtil.ReportInProgress = false;
                 return false;
             }
