@@ -62,8 +62,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             detailSheet.Name = BrExecutionTemplate.Instance.GetNewDetailSheetName(reportSheet);
 
-            // The array holds one header row plus one row per result row, sized from the first
-            // result set only; a later result set with more rows or columns would not fit.
+            // The array holds one header row plus one row per result row, and is sized again for
+            // each result set.
             object[,] detailCellValues = new object[dsrd.ResultSets[0].ResultRows.Count + 1, dsrd.ResultSets[0].ResultItems.Count];
             int row = 0;
             int col = 0;
@@ -71,6 +71,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             foreach (DsrdResultSet dsrdResultSet in dsrd.ResultSets)
             {
+                detailCellValues = new object[dsrdResultSet.ResultRows.Count + 1, dsrdResultSet.ResultItems.Count];
+                row = 0;
+                col = 0;
+
                 ArrayList factMaps = new ArrayList();
 
                 foreach (DsrdResultItem dsrdResultItem in dsrdResultSet.ResultItems)
