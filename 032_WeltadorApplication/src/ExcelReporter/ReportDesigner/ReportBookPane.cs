@@ -297,6 +297,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         private void buttonUndock_Click(object sender, EventArgs e)
         {
+            if (inforSourcePaneDetached)
+                return;
             autoResize = true;
             InforSourceViewDialog frmDialog = new InforSourceViewDialog();
             frmDialog.FormClosed += new FormClosedEventHandler(selectionView_FormClosed);

@@ -346,6 +346,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
         private void UndocInfoSourceTree()
         {
+            if (inforSourcePaneDetached)
+            {
+                return;
+            }
             autoResize = true;
             InforSourceViewDialog selectionView = new InforSourceViewDialog();
             selectionView.FormClosed += selectionView_FormClosed;

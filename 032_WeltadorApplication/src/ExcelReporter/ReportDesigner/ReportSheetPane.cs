@@ -324,6 +324,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       /// <param name="e"></param>
       private void buttonUndock_Click(object sender, EventArgs e)
       {
+         if (this.inforSourcePaneDetached)
+         {
+            return;
+         }
          this.autoResize = true;
 
          InforSourceViewDialog inforSource = new InforSourceViewDialog();
