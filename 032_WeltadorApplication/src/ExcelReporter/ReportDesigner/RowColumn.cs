@@ -509,6 +509,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             type = mDesignRow.DesignType;
             mDesignRow.Repeaters.Clear();
             mDesignSection.DesignRows.Remove(mDesignRow);
+            mRepeaterForm.SetDesignRow(null);
+            mFilterCriteriaTabs.SetCriterias(null, null);
+            mDesignRow = null;
             mDesignSection.OrderDesignRows();
             FillCombo();
             comboBoxSelectDesignRowColumn.Text = "";
