@@ -891,6 +891,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             otherIndexAndItem.Add(index, item);
                         }
                     }
+                    index++;
                 }
                 
             }           
