@@ -898,7 +898,7 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
         {
             // While a cached result set is in use, the value comes from the values stored with
             // that result instead of from the server.
-            return !BrStateUtil.DsrdCached ? Instance.GetXlrGlobalParameter(parameter.Name).ParameterValue : ReadGlobalParameterFromDsrd(BrExecutionTemplate.Instance.DsrdCache, parameter);
+            return !BrStateUtil.DsrdCached ? Instance.GetXlrGlobalParameter(parameter.Name)?.ParameterValue : ReadGlobalParameterFromDsrd(BrExecutionTemplate.Instance.DsrdCache, parameter);
         }
 
         private string ReadGlobalParameterFromDsrd(Dsrd dsrd, GlobalParameter parameter)
