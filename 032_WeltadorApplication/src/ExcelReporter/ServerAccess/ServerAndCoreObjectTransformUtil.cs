@@ -388,7 +388,6 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
 
             service.AddDsodGrouping(crudContainer, serverDsodGrouping);
 
-            service.AddDsodGrouping(crudContainer, serverDsodGrouping);
             serverDsodGrouping.FactItemId = designDsodGrouping.FactItemId;
             serverDsodGrouping.DimensionItemId = designDsodGrouping.DimensionItemId;
             serverDsodGrouping.GroupingNo = designDsodGrouping.GroupingNo;
