@@ -460,8 +460,8 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
                      if (parentItems.Count > 0 && parentItems[0].GetType().Equals(typeof(XlrStructRequestParent)))
                      {
                         // ParentNo - 1 indexes the caller's list. A stored ParentNo larger than
-                        // the list's count throws, and a missing ParentNo gives index -1.
-                        if (parent.ParentDimItemId == parentItems[(int)parent.ParentNo.GetValueOrDefault(0) - 1].ParentDimItemId)
+                        // the list's count is skipped, and a missing ParentNo gives index -1.
+                        if ((int)parent.ParentNo.GetValueOrDefault(0) <= parentItems.Count && parent.ParentDimItemId == parentItems[(int)parent.ParentNo.GetValueOrDefault(0) - 1].ParentDimItemId)
                         {
                            if (parent.ParentValue == parentItems[(int)parent.ParentNo.GetValueOrDefault(0) - 1].ParentValue)
                            {
