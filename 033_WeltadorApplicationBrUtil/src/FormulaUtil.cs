@@ -9,9 +9,9 @@ namespace Weltador.Application.Br.Util
         /// </summary>
         public static string CreateAddress(string address, string listSeparator)
         {
-            // Keeps everything before the last "!" including it, dropping the first character (a
-            // leading quote or "=").
-            string sheetname = address.Substring(1, address.LastIndexOf("!", StringComparison.InvariantCulture));
+            // Keeps everything before the last "!" including it, dropping a leading "=" if present.
+            int start = address.StartsWith("=", StringComparison.InvariantCulture) ? 1 : 0;
+            string sheetname = address.Substring(start, address.LastIndexOf("!", StringComparison.InvariantCulture) + 1 - start);
             string cells = address.Substring(address.LastIndexOf("!", StringComparison.InvariantCulture) + 1);
 
             if (cells.Contains(listSeparator))
@@ -21,7 +21,7 @@ namespace Weltador.Application.Br.Util
                 // Replace removes every occurrence of the cells text, not only the trailing one.
                 address = address.Replace(cells, "");
                 // Repeats the sheet prefix before each piece, e.g. "'S'!A1;B2" with ";" gives
-                // "'S'!A1;S'!B2".
+                // "'S'!A1;'S'!B2".
                 string n = string.Join(listSeparator + sheetname, c);
                 address += n;
             }

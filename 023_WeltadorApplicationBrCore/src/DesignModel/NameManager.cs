@@ -341,10 +341,10 @@ namespace Weltador.Application.Br.Core.DesignModel
             {
                 sep = ",";
             }
-            // Substring(1, LastIndexOf("!")) uses the index as a length. Since the start is 1, the
-            // result runs from after "=" up to and including the '!', so it is the prefix to
-            // repeat.
-            var sheetName = address.Substring(1, address.LastIndexOf("!"));
+            // The prefix to repeat runs from after a leading "=", if present, up to and including
+            // the last '!'.
+            var start = address.StartsWith("=") ? 1 : 0;
+            var sheetName = address.Substring(start, address.LastIndexOf("!") + 1 - start);
             var skada2 = address.Substring(address.LastIndexOf("!") + 1);
             if (skada2.Contains(sep))
             {
