@@ -108,8 +108,20 @@ namespace Weltador.Application.PlantDesign.Schema
                 throw new InvalidOperationException();
             }
 			
+            // Add business object to type key collection first, so a repeated type is refused
+            // before the list changes.
+            businessObjectTypes.Add(businessObject.Type, businessObject);
+
             // Add business object to collection
-            List.Insert(index, businessObject);
+            try
+            {
+                List.Insert(index, businessObject);
+            }
+            catch
+            {
+                businessObjectTypes.Remove(businessObject.Type);
+                throw;
+            }
 
         }
         #endregion
@@ -123,6 +135,7 @@ namespace Weltador.Application.PlantDesign.Schema
         {
             // Matches by Equals and throws ArgumentException when no such object is held.
             List.Remove(businessObject);
+            businessObjectTypes.Remove(businessObject.Type);
         }
         #endregion
 
