@@ -198,9 +198,7 @@ namespace Weltador.Application.PlantDesign.Schema
 				}
 				else
 				{
-					// Hashtable.Add throws on a duplicate key, so an instance that repeats the
-					// same property element aborts validation instead of warning.
-					instanceProperties.Add(instanceProperty.Name, aiProperty);
+					instanceProperties[instanceProperty.Name] = aiProperty;
 					// Read-only properties are recorded as present but their values are not
 					// checked.
 					if( !aiProperty.IsReadOnly )

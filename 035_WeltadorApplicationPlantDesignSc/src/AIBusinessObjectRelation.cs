@@ -90,7 +90,7 @@ namespace Weltador.Application.PlantDesign.Schema
 					}
 					else
 					{
-						instanceProperties.Add(instanceChild.Name , aiProperty);
+						instanceProperties[instanceChild.Name] = aiProperty;
 						aiProperty.Validate(sGUID , schema.Translator.LoadString("AIBORType." +this.Name) + schema.GetBusinessObjectIdentifier(xmlNode.Name,xmlNode), xmlNode.Name ,instanceChild, objectValues, schema);
 					}
 				}
