@@ -110,6 +110,10 @@ namespace Weltador.Application.PlantDesign.Schema
 			
             // Add business object to collection
             List.Insert(index, businessObjectRelation);
+
+            // Add businessObjectRelation to type key collection. Used in indexer, which
+            // takes object type as input.
+            businessObjectRelationTypes.Add(businessObjectRelation.Type, businessObjectRelation);
         }
         #endregion
 
@@ -122,6 +126,9 @@ namespace Weltador.Application.PlantDesign.Schema
         {
             // Matches by Equals and throws ArgumentException when no such relation is held.
             List.Remove(businessObjectRelation);
+
+            // Remove businessObjectRelation from type key collection.
+            businessObjectRelationTypes.Remove(businessObjectRelation.Type);
         }
         #endregion
 
