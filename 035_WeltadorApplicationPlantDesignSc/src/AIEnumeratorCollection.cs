@@ -83,7 +83,15 @@ namespace Weltador.Application.PlantDesign.Schema
 
             // Add aIEnumerator to name key collection. Used in indexer, which
             // takes name as input.
-            enumeratorNames.Add(aIEnumerator.Name, aIEnumerator);
+            try
+            {
+                enumeratorNames.Add(aIEnumerator.Name, aIEnumerator);
+            }
+            catch
+            {
+                List.RemoveAt(index);
+                throw;
+            }
 			
             // Reached only when the Name was not yet a key, because a repeated or null Name makes
             // the table add throw first. The returned position is the old Count.
@@ -111,6 +119,17 @@ namespace Weltador.Application.PlantDesign.Schema
 			
             // Add aIEnumerator to collection
             List.Insert(index, aIEnumerator);
+
+            // Add aIEnumerator to name key collection.
+            try
+            {
+                enumeratorNames.Add(aIEnumerator.Name, aIEnumerator);
+            }
+            catch
+            {
+                List.RemoveAt(index);
+                throw;
+            }
         }
         #endregion
 
@@ -123,6 +142,7 @@ namespace Weltador.Application.PlantDesign.Schema
         {
             // Matches by Equals and throws ArgumentException when no such enumerator is held.
             List.Remove(aIEnumerator);
+            enumeratorNames.Remove(aIEnumerator.Name);
         }
         #endregion
 
