@@ -83,6 +83,29 @@ namespace Weltador.Application.PlantDesign.Schema
        }
         #endregion
 
+        #region Synchronisation of the lookup tables
+        /// <summary>
+        /// Empties the name and mandatory tables together with the list.
+        /// </summary>
+        protected override void OnClearComplete()
+        {
+            propertyNames.Clear();
+            mandatoryProperties.Clear();
+        }
+
+        /// <summary>
+        /// Drops the removed item from the name and mandatory tables.
+        /// </summary>
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            AIProperty property = (AIProperty) value;
+            if (propertyNames[property.Name] == value)
+                propertyNames.Remove(property.Name);
+            if (mandatoryProperties[property.Name] == value)
+                mandatoryProperties.Remove(property.Name);
+        }
+        #endregion
+
          #region Declaration section from base object CollectionBase
         /// <summary>
 		/// Copies the entire collection to the provided array at the specified
