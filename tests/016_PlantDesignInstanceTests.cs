@@ -59,5 +59,21 @@ namespace Weltador.Tests.Part016
          Assert.Equal(area.BusinessObjectID, back.Source.Value);
          Assert.Equal(pump.BusinessObjectID, back.Target.Value);
       }
+
+      [Fact]
+      public void AnEditedPackageIsValidatedWithItsWarnings()
+      {
+         AISchema schema = new AISchema(TestSchema.Write(dir));
+         schema.Translator = new LocalizeEngine("en");
+         var messages = new System.Collections.Generic.List<string>();
+         schema.ValidationMessage += (sender, e) => messages.Add(e.ObjectName + ": " + e.Message);
+         // a standard that lost its ID, and a pump whose key line was copied
+         string path = Path.Combine(dir, "Edited.xml");
+         File.WriteAllText(path, "<AIInstances schema=\"Test\" version=\"1.0\"><Standard><Standard>STD2</Standard></Standard>" +
+            "<Object ID=\"O1\"><KeyA01>PUMP-01</KeyA01><KeyA01>PUMP-01</KeyA01></Object></AIInstances>");
+
+         Assert.True(schema.ValidateInstance(path));
+         Assert.Equal(new[] { "Standard(): The ID is missing." }, messages);
+      }
    }
 }

@@ -111,6 +111,8 @@ namespace Weltador.Application.PlantDesign.Schema
 			// For each child element
 			foreach(XmlNode node in documentElement.ChildNodes)
 			{
+				if(node.NodeType == XmlNodeType.Comment)
+					continue;
 				// Check required attributes
 				if(node.Attributes["name"] != null)
 				{
@@ -891,14 +893,14 @@ namespace Weltador.Application.PlantDesign.Schema
 
 					default:
 						// Types without a rule are identified by their ID attribute. A record with
-						// no ID attribute throws here and in the catch.
-						return " " + node.Attributes["ID"].InnerText;
+						// no ID attribute gets an empty identifier.
+						return node.Attributes["ID"] != null ? " " + node.Attributes["ID"].InnerText : "";
 				}
 			}
 			catch(Exception)
 			{
 				// unfortunately an unknown element is encountered...
-				return " " + node.Attributes["ID"].InnerText;
+				return node.Attributes["ID"] != null ? " " + node.Attributes["ID"].InnerText : "";
 			}
 		}
 
