@@ -459,13 +459,13 @@ namespace Weltador.Application.PlantDesign.Driver
       }
       if(strClassNames.Length != 0)
       {
-        // When the list was sliced, every slice condition is added with the And category. A list
+        // When the list was sliced, every slice condition is added with the Or category. A list
         // of 1000 or fewer names uses a single IN condition instead.
         if (stuffID!=0)
         {
           foreach  (ElredorSimpleCondition condition in conditions)
           {
-            classesToExport.AddCondition(condition,ElredorConditionCategoryType.And);
+            classesToExport.AddCondition(condition,ElredorConditionCategoryType.Or);
           }
         }
         else

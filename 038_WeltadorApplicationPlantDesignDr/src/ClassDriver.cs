@@ -717,8 +717,8 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     foreach (ElredorSimpleCondition cond in conditionList)
                     {
-                        // These chunk conditions are combined with AND.
-                        pclass.AddCondition(cond, ElredorConditionCategoryType.And);
+                        // These chunk conditions are combined with OR.
+                        pclass.AddCondition(cond, ElredorConditionCategoryType.Or);
                     }
 
                 }
