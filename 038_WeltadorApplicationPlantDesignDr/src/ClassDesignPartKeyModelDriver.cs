@@ -124,7 +124,7 @@ namespace Weltador.Application.PlantDesign.Driver
           businessObjectInstance.Properties["Standard"].Value = standardInstance.BusinessObjectID; 
 
           BusinessObjectInstance keyLabelModelBusinessObjectInstance = businessObjectManager.BusinessObjects[businessObjectInstance.Properties["KeyLabelModel"].ToString()];
-          PlantKeyLabelModel plantKeyLabelModel  = keyLabelModelBusinessObjectInstance.Tag as PlantKeyLabelModel;
+          PlantKeyLabelModel plantKeyLabelModel  = (keyLabelModelBusinessObjectInstance != null) ? keyLabelModelBusinessObjectInstance.Tag as PlantKeyLabelModel : null;
 
           // The referenced key label model instance must carry a PlantKeyLabelModel in Tag, which
           // means that model was already imported. Otherwise this instance is skipped and a

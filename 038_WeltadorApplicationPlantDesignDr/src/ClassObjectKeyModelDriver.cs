@@ -139,7 +139,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					// imported earlier. Its Tag is the record created for it, or null if that
 					// import did not produce one.
 					BusinessObjectInstance boInstanceforKeyLabelModel   = businessObjectManager.BusinessObjects[(String)businessObjectInstance.Properties["KeyLabelModel"].ToString()];
-					PlantKeyLabelModel keyLabelModel   = (PlantKeyLabelModel)boInstanceforKeyLabelModel.Tag;
+					PlantKeyLabelModel keyLabelModel   = (boInstanceforKeyLabelModel != null) ? (PlantKeyLabelModel)boInstanceforKeyLabelModel.Tag : null;
 
 					// Without a key label model there is no ModelSq to post, so the instance is
 					// marked as an error and not sent.
