@@ -879,8 +879,7 @@ namespace Weltador.Application.PlantDesign.Driver
             }
          }
          // A relation matches when either its super class or its sub class is in the list. The
-         // return value is the number of rows returned, which QueryPlantClassRelations limits to
-         // MaxRows.
+         // return value is the number of rows returned.
          if((classes.Count != 0))
          {
             int i = 0;
@@ -1026,7 +1025,22 @@ namespace Weltador.Application.PlantDesign.Driver
       {
          try
          {
-            return this.classRelationManagement.QueryPlantClassRelation(plantClassRelation, new ElredorQueryOptions(this.MaxRows, 0));
+            PlantClassRelationTable result = this.classRelationManagement.QueryPlantClassRelation(plantClassRelation, new ElredorQueryOptions(this.MaxRows, 0));
+            PlantClassRelationTable batch = result;
+            int skipRows = 0;
+            while(batch != null && this.MaxRows > 0 && batch.Rows.Count >= this.MaxRows)
+            {
+               skipRows += this.MaxRows;
+               batch = this.classRelationManagement.QueryPlantClassRelation(plantClassRelation, new ElredorQueryOptions(this.MaxRows, skipRows));
+               if(batch != null)
+               {
+                  for(int j = 0; j < batch.Rows.Count; j++)
+                  {
+                     result.Add((PlantClassRelation)batch.Rows[j]);
+                  }
+               }
+            }
+            return result;
          }
          catch(Exception exception)
          {
@@ -1124,7 +1138,7 @@ namespace Weltador.Application.PlantDesign.Driver
             }
          }
          // With an empty class list no class condition is added, so the query covers all relations
-         // of the standard, up to MaxRows rows.
+         // of the standard.
          return this.QueryPlantClassRelations(plantClassRelation);
       }
 
