@@ -516,8 +516,9 @@ namespace Weltador.Application.PlantDesign.Driver
 		public void QueryDocArtConnections(ArrayList designParts, ArrayList documents)
 		{
 			this.docArtConnsInAnalyzeImport = new DocumentObjectConnectionTable();
-			// This is null when both lists are empty, and the loop below would then throw.
+			// This is null when both lists are empty or the query returns nothing; the table then stays empty.
 			DocumentObjectConnectionTable returnedDocArtConnsTable = QueryDocumentDesignPartConnections(documents, designParts);
+			if (returnedDocArtConnsTable == null) return;
 			for (int i = 0; i < returnedDocArtConnsTable.Rows.Count; i++)
 			{
 
@@ -817,7 +818,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 			if (designParts.Count > 0)
 			{
-				condition += " AND KEY_REF IN(SELECT KEY_REF FROM PLANT_ARTICLE WHERE ";
+				condition += " AND (KEY_REF IN(SELECT KEY_REF FROM PLANT_ARTICLE WHERE ";
 
 				string tempVal = "";
 				for (int i = 0; i < designParts.Count; i++)
@@ -839,7 +840,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 				}
 
-				condition += tempVal;
+				condition += tempVal + ")" + (documents.Count > 0 ? "" : ")");
 			}
 
 			if (documents.Count > 0)
@@ -848,8 +849,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
 				if (designParts.Count > 0)
 				{
-					// This OR goes on inside the subquery opened for the design parts. The closing
-					// bracket added after the documents also closes that subquery.
+					// This OR follows the closed design part subquery. The closing bracket added
+					// after the documents closes the bracket opened before that subquery.
 					tempVal = " OR ";
 				}
 				else
