@@ -806,7 +806,7 @@ namespace Weltador.Application.PlantDesign.Driver
       {
         for (int i = 0; i < temp7.Count; i++)
         {
-          if (tempDocIssue == null)
+          if (tempDocIssue == null && temp7[i].SheetOrder.GetValue(-1) <= tempDocSheetOrder)
           {
             tempDocIssue = temp7[i];
           }
@@ -1669,6 +1669,11 @@ namespace Weltador.Application.PlantDesign.Driver
       string isAccessOwner = "";
 
       DocumentIssue docSheetTable = this.ExistDocumentIssue(docSheetInstance.Properties["Class"].ToString(), docSheetInstance.Properties["Number"].ToString().ToUpper(), docSheetInstance.Properties["Sheet"].ToString(), docSheetInstance.Properties["Revision"].ToString());
+      if (docSheetTable == null)
+      {
+        // The saved revision may be the server's latest revision rather than the imported one.
+        docSheetTable = this.ExistDocumentIssue(docSheetInstance.Properties["Class"].ToString(), docSheetInstance.Properties["Number"].ToString().ToUpper(), docSheetInstance.Properties["Sheet"].ToString(), this.GetLatestRevision(docSheetInstance.Properties["Class"].ToString(), docSheetInstance.Properties["Number"].ToString().ToUpper(), docSheetInstance.Properties["Sheet"].ToString()));
+      }
 
       // Nothing is done when no responsible person is given or the given one equals the stored
       // one, and in that case the method returns true.
