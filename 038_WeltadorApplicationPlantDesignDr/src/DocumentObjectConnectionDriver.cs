@@ -350,7 +350,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             this.docObjConnsInAnalyzeImport = new DocumentObjectConnectionTable();
             DocumentObjectConnectionTable docObjConnTab = this.QueryDocumentObjectConnections(documents, objects);
-            for (int i = 0; i < docObjConnTab.Rows.Count; i++)
+            for (int i = 0; docObjConnTab != null && i < docObjConnTab.Rows.Count; i++)
             {
                 DocumentObjectConnection docObjConn = (DocumentObjectConnection)docObjConnTab.Rows[i];
                 this.docObjConnsInAnalyzeImport.Add(docObjConn);
@@ -731,7 +731,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             if (objects.Count > 0)
             {
-                sql = sql + " AND KEY_REF IN(SELECT KEY_REF FROM PLANT_OBJECT WHERE ";
+                sql = sql + " AND (KEY_REF IN(SELECT KEY_REF FROM PLANT_OBJECT WHERE ";
                 string objInStr = "";
                 for (int i = 0; i < objects.Count; i++)
                 {
@@ -744,7 +744,7 @@ namespace Weltador.Application.PlantDesign.Driver
                             objInStr = objInStr + " OR KEYA = '" + ((Hashtable)((Hashtable)objects[i])["Instance"])["KEYA"].ToString().Replace("'", "''") + "'";
                     }
                 }
-                sql = sql + objInStr;
+                sql = sql + objInStr + ")" + (documents.Count > 0 ? "" : ")");
             }
 
             if (documents.Count > 0)
