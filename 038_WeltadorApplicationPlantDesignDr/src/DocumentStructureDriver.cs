@@ -328,6 +328,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			docStructsInAnalyzeImport = new DocumentStructureTable();
 			string innerQueryString = GetInnerQueryStringForAI( docIssues );
 			DocumentStructureTable reloadDocStructs = GetDocumentStructures( innerQueryString );
+			if( reloadDocStructs == null ) return;
 			for(int i=0; i < reloadDocStructs.Rows.Count; i++)
 			{
 				DocumentStructure docStruct = (DocumentStructure) reloadDocStructs.Rows[i];
