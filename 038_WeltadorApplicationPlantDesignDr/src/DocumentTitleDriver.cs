@@ -322,7 +322,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 			}
             
-			double queryCount = Math.Ceiling((double)documents.Count / (double)maxRows);
+			double queryCount = Math.Ceiling((double)docNos.Count / (double)maxRows);
 
 			for (int i = 0;i < (int)queryCount;i ++)
 			{
@@ -492,7 +492,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         revSequenceValue = ((BusinessObjectInstance)returnedDocIssues[i]).Properties["RevisionSequence"].ToString();
                         if (!revSequenceValue.Equals(""))
                         {
-                            if (i.Equals(0))
+                            if (revSequence.Equals(""))
                                 revSequence = revSequenceValue;
                             else if (int.Parse(revSequenceValue) > int.Parse(revSequence))
                                 revSequence = revSequenceValue;
@@ -510,6 +510,10 @@ namespace Weltador.Application.PlantDesign.Driver
 							docIssueInstance = (BusinessObjectInstance)returnedDocIssues[i];
 						}
 					}
+				}
+				else if (returnedDocIssues.Count > 0)
+				{
+					docIssueInstance = (BusinessObjectInstance)returnedDocIssues[0];
 				}
 			}
 		
