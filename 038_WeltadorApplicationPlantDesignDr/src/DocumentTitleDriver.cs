@@ -353,7 +353,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			{
 				if (pro.Type.Equals("bool")&&(paramValues["Instance"] as Hashtable).ContainsKey(pro.Column))
 				{
-					if((paramValues["Instance"] as Hashtable)[pro.Column] as string == "True")
+					if((paramValues["Instance"] as Hashtable)[pro.Column] as string == "True" || (paramValues["Instance"] as Hashtable)[pro.Column] as string == "true")
 					{
 						switch (pro.Column)
 						{

@@ -665,7 +665,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     if ((paramValues["Instance"] as Hashtable).ContainsKey(prop.Column))
                     {
-                        if ((paramValues["Instance"] as Hashtable)[prop.Column] as string == "True")
+                        if ((paramValues["Instance"] as Hashtable)[prop.Column] as string == "True" || (paramValues["Instance"] as Hashtable)[prop.Column] as string == "true")
                             (paramValues["Instance"] as Hashtable)[prop.Column] = "Y";
                         else
                             (paramValues["Instance"] as Hashtable)[prop.Column] = "N";
@@ -690,7 +690,7 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 if (row.Process.GetValue().Equals("IMPORT") && row.Key.GetValue().Equals("CHECKED"))
                     if (!row.SubGroup.GetValue().Equals("Assets") && !row.SubGroup.GetValue().Equals("Configuration"))
-                        if (!row.SubGroup.GetValue().Equals("Document") && !row.SubGroup.GetValue().Equals("Part") && !(row.Value).Equals(""))
+                        if (!row.SubGroup.GetValue().Equals("Document") && !row.SubGroup.GetValue().Equals("Part") && !row.Value.GetValue().Equals(""))
                             if (bool.Parse(row.Value.GetValue()) == true)
                             {
                                 if (row.SubGroup.GetValue().Equals("Template") || row.SubGroup.GetValue().Equals("DesignPart"))//if partnumbers are imported need to add value for that
@@ -715,7 +715,7 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 if (row.Process.GetValue().Equals("EXPORT") && row.Key.GetValue().Equals("CHECKED"))
                     if (!row.SubGroup.GetValue().Equals("Assets") && !row.SubGroup.GetValue().Equals("Configuration"))
-                        if (!row.SubGroup.GetValue().Equals("Document") && !row.SubGroup.GetValue().Equals("Part") && !(row.Value).Equals(""))
+                        if (!row.SubGroup.GetValue().Equals("Document") && !row.SubGroup.GetValue().Equals("Part") && !row.Value.GetValue().Equals(""))
                             if (bool.Parse(row.Value.GetValue()) == true)
                             {
                                 if (row.SubGroup.GetValue().Equals("Template") 

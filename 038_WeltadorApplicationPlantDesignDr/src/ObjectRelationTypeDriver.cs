@@ -422,7 +422,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
 		}
 		/// <summary>
-		/// Any value other than the exact string "True", including null, becomes "". Only
+		/// Any value other than the string "True" or "true", including null, becomes "". Only
 		/// properties of type "bool" whose Column exists in the instance are touched.
 		/// </summary>
 		private void ConvertRelationTypeBoolValues(Hashtable paramValues)
@@ -437,7 +437,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					// to string "True" and post the value to the database. The below 
 					// code will convert the string back to 1 (True) or "" (False).
 					//
-					if((paramValues["Instance"]as Hashtable)[property.Column] as string == "True")
+					if((paramValues["Instance"]as Hashtable)[property.Column] as string == "True" || (paramValues["Instance"]as Hashtable)[property.Column] as string == "true")
 						(paramValues["Instance"]as Hashtable)[property.Column] = "1";
 					else
 						(paramValues["Instance"]as Hashtable)[property.Column] = "";

@@ -648,12 +648,12 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			foreach (AIProperty property in ((AIBusinessObject)paramValues["Schema"]).Properties)
 			{
-				// Boolean properties are encoded as strings. Only the exact string "True" becomes
-				// "2"; anything else, including null or "true", becomes "1". Columns absent from
+				// Boolean properties are encoded as strings. Only the string "True" or "true" becomes
+				// "2"; anything else, including null, becomes "1". Columns absent from
 				// the instance are left out.
 				if (property.Type.Equals("bool") && ((Hashtable)paramValues["Instance"]).ContainsKey(property.Column))
 				{
-					if (((((Hashtable)paramValues["Instance"])[property.Column]) as string) == "True")
+					if (((((Hashtable)paramValues["Instance"])[property.Column]) as string) == "True" || ((((Hashtable)paramValues["Instance"])[property.Column]) as string) == "true")
 					{
 						((Hashtable)paramValues["Instance"])[property.Column] = "2";
 					}
