@@ -100,7 +100,8 @@ namespace Weltador.Application.PlantDesign.Driver
 			// The count of existing entries plus one is only a starting guess; gaps or
 			// out-of-order numbers mean that number may already be in use. For example, entries 1,
 			// 2 and 4 give a count of 3, so the search starts at 4, finds it taken and returns 5.
-			int next = QueryAiimJobHistory(his).Count + 1;
+			AiimJobHistoryTable existing = QueryAiimJobHistory(his);
+			int next = (existing != null ? existing.Count : 0) + 1;
 			bool unique =true;
 			// Steps upward one number at a time until no entry has that job id and sequence
 			// number, which is one server query for each number that is already taken.
@@ -109,9 +110,10 @@ namespace Weltador.Application.PlantDesign.Driver
 				AiimJobHistory jbHis = new AiimJobHistory();
 				jbHis.JobId.SetValue(jobId);
 				jbHis.SeqNo.SetValue(next);
-				// If a query fails here, QueryAiimJobHistory returns null and reading Count throws
-				// a NullReferenceException; the same applies to the first query above.
-				if ( !QueryAiimJobHistory(jbHis).Count.Equals(0))
+				// If a query fails, QueryAiimJobHistory returns null and the result is treated as
+				// an empty table; the same applies to the first query above.
+				AiimJobHistoryTable found = QueryAiimJobHistory(jbHis);
+				if (found != null && !found.Count.Equals(0))
 				{
 					next++;
 				}
