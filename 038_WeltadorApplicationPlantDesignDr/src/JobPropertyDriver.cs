@@ -68,10 +68,10 @@ namespace Weltador.Application.PlantDesign.Driver
             jb.SubGroup.SetValue(subGrp);
             jb.Key.SetValue(key);
             AiimJobPropertiesTable jbTab = this.QueryAiimJobProperties(jb);
-            // jbTab[0] assumes the query returned at least one row; with no matching property the
-            // indexer is reached on an empty table. QueryAiimJobProperties throws on failure
+            // jbTab[0] is only read when the query returned at least one row; otherwise an empty
+            // record is returned. QueryAiimJobProperties throws on failure
             // instead of returning null.
-            if (jbTab != null)
+            if (jbTab != null && jbTab.Count > 0)
                 return jbTab[0];
             else
                 return new AiimJobProperties();
@@ -111,8 +111,8 @@ namespace Weltador.Application.PlantDesign.Driver
                 // and deleted rows are never removed through this method.
                 if (record.RowState == Weltador.Elredor.Data.ElredorDataRowState.Added || record.RowState == Weltador.Elredor.Data.ElredorDataRowState.Modified)
                 {
-                    // SaveAiimJobProperties swallows every exception, so a failed row is skipped
-                    // silently and the loop carries on with the next one.
+                    // SaveAiimJobProperties rethrows a failed save, so the loop stops at the
+                    // first row that fails.
                     this.SaveAiimJobProperties(ref jb);
                 }
             }
@@ -149,7 +149,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 jobp = recJobProperty;
             }
             jobp.Value.SetValue(val);
-            // Save errors are swallowed, so the caller cannot tell whether the value was stored.
+            // Save errors are rethrown, so the caller learns when the value was not stored.
             this.SaveAiimJobProperties(ref jobp);
         }
 
@@ -340,13 +340,12 @@ namespace Weltador.Application.PlantDesign.Driver
         {
             try
             {
-                // All exceptions are caught and ignored here, unlike the other private wrappers,
-                // which rethrow.
+                // Exceptions are wrapped and rethrown here, like the other private wrappers.
                 jobPropertyManagement.SaveAiimJobProperties(ref aiimJobProperties);
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {                                
-                
+                throw new Exception("WELTADOR Error: Method failure: SaveAiimJobProperties()",e.InnerException);
             }
         }
         #endregion
