@@ -345,6 +345,35 @@ namespace Weltador.Tests.Part017
             Assert.Equal("120", saved.Timeout);
             Assert.Equal("{ApplicationRoot}\\out", saved.Paths.Single(p => p.FileType == "Export Root Path").Location);
         }
+
+        [Fact]
+        public void ServerLanguageIsEnglishWhereTheServerHasNoRowForTheClientLanguage()
+        {
+            server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
+            RunMainForm(form =>
+            {
+                string path = Path.Combine(form.DefaultApplicationFilePath, "Server.xml");
+                byte[] before = File.ReadAllBytes(path);
+                Field<MenuItem>(form, "menuItemOptions").PerformClick();
+                try
+                {
+                    // what the program does at log-on once "Apply language only in the client" is off
+                    Invoke(form, "ChangeServerLanguage");
+                    Assert.Equal("en-US", Field<ElredorConnection>(form, "connection").Locale);
+                }
+                finally
+                {
+                    File.WriteAllBytes(path, before);
+                }
+            }, dialog =>
+            {
+                if (!(dialog is Options))
+                    return false;
+                ((CheckBox)dialog.Controls.Find("checkBoxClientLanguage", true).Single()).Checked = false;
+                ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                return true;
+            });
+        }
             [Fact]
         public void AnalyseReportsAPackageAndRecordsItInTheJobHistory()
         {

@@ -96,10 +96,9 @@ namespace Weltador.Application.PlantDesign.Driver
 				// Filters on the language code only, using the default query options rather than
 				// the unlimited options field.
 				LanguageCodeTable langCodeTable = jobUtilityManagement.QueryLanguageCode(lang, ElredorQueryOptions.DefaultOptions);
-				if ( langCodeTable != null )
+				if ( langCodeTable != null && langCodeTable.Count > 0 )
 				{
-					// Takes the first row and assumes the code exists; an empty result reaches the
-					// indexer of an empty table inside the try block.
+					// Takes the first row when the code exists.
 					LanguageCode language_rec = langCodeTable[0];
 					return language_rec.LangCodeRfc3066.GetValue();
 				}
@@ -110,7 +109,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				// pass on only its inner exception.
 				throw new Exception("Method failure", ex);
 			}
-			// Reached only when the query returns null.
+			// Reached when the query returns null or no rows.
 			return "";
 		}
 
