@@ -217,6 +217,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 technicalAttributeValueDriver.Translator = translator;
                 this.TechnicalClassTemplatesDriver.Translator = translator;
                 this.TechnicalGroupDefinitionDriver.Translator = translator;
+                this.TechnicalGroupSpecificationDriver.Translator = translator;
 
             }
         }  
