@@ -158,10 +158,8 @@ namespace Weltador.Application.PlantDesign.Driver
                     plantDesignPartBillOfMaterial = new PlantDesignPartBillOfMaterial();
 
                     plantDesignPartSub = GetDesignPart(plantStandard.StdSq.GetValue(0), businessObjectManager, businessObjectInstance, "SubDesignPart");
-                    plantDesignPartTableSub.Add(plantDesignPartSub);
 
                     plantDesignPartSuper = GetDesignPart(plantStandard.StdSq.GetValue(0), businessObjectManager, businessObjectInstance, "SuperDesignPart");
-                    plantDesignPartTableSuper.Add(plantDesignPartSuper);
 
                     InitializeEntity(plantDesignPartBillOfMaterial, businessObjectInstance);
 
@@ -171,6 +169,8 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (!indexHashTable.Contains(plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSub.Keya.GetValue() + "-" + plantStandard.StdSq.GetValue(0) + "-" + plantDesignPartSuper.Keya.GetValue()))
                     {
                         plantDesignPartBillOfMaterialTable.Add(plantDesignPartBillOfMaterial);
+                        plantDesignPartTableSub.Add(plantDesignPartSub);
+                        plantDesignPartTableSuper.Add(plantDesignPartSuper);
                         // Entries in this list are in the same order as the rows added to the BOM
                         // table. A server log's LogID is parsed as an index into this list to name
                         // the failing entry.

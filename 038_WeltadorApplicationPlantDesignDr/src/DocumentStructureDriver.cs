@@ -133,13 +133,12 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 					else
 					{
-						subDocIssueTab.Add( subDocIssue );
-						superDocIssueTab.Add( superDocIssue );
-
 						if( !addedBOs.Contains( subDocIssue.DocClass.GetValue() + "-" + subDocIssue.DocNo.GetValue() + "-" + subDocIssue.DocSheet.GetValue() + "-" + subDocIssue.DocRev.GetValue() + "-" +
 												superDocIssue.DocClass.GetValue() + "-" + superDocIssue.DocNo.GetValue() + "-" + superDocIssue.DocSheet.GetValue() + "-" + superDocIssue.DocRev.GetValue() ) )
 						{
 							docStructTab.Add( documentStructure );
+							subDocIssueTab.Add( subDocIssue );
+							superDocIssueTab.Add( superDocIssue );
 							hashKeyForDocStructToIndex.Add( subDocIssue.DocClass.GetValue() + "AIIMIMPKEYSEP" + subDocIssue.DocNo.GetValue() + "AIIMIMPKEYSEP" + subDocIssue.DocSheet.GetValue() + "AIIMIMPKEYSEP" + subDocIssue.DocRev.GetValue() + "AIIMIMPKEYSEP" + superDocIssue.DocClass.GetValue() + "AIIMIMPKEYSEP" + superDocIssue.DocNo.GetValue() + "AIIMIMPKEYSEP" + superDocIssue.DocSheet.GetValue() + "AIIMIMPKEYSEP" + superDocIssue.DocRev.GetValue() );
 							addedBOs.Add( subDocIssue.DocClass.GetValue() + "-" + subDocIssue.DocNo.GetValue() + "-" + subDocIssue.DocSheet.GetValue() + "-" + subDocIssue.DocRev.GetValue() + "-" + superDocIssue.DocClass.GetValue() + "-" + superDocIssue.DocNo.GetValue() + "-" + superDocIssue.DocSheet.GetValue() + "-" + superDocIssue.DocRev.GetValue(), j );
 						}

@@ -192,11 +192,9 @@ namespace Weltador.Application.PlantDesign.Driver
 					// flat columns take part in the import.
 					plantObjectBillOfMaterialTable = (PlantArticleObject)excludeAllAggregates(new PlantArticleObject());
 					plantObjectTable			= GetObject(standardPlantTable.StdSq.GetValue(0), plant.PltSq.GetValue(0), businessObjectManager, designObjectBOMInstance);
-					// The object and design part are added for every instance, including those
-					// skipped as duplicates below.
-					objects.Add(plantObjectTable);
+					// The object and design part are added only together with a link that is not
+					// skipped as a duplicate below.
 					designPartTable				= GetDesignPart(standardPlantTable.StdSq.GetValue(0), businessObjectManager, designObjectBOMInstance);
-					designParts.Add(designPartTable);
 
 					InitializeEntity(plantObjectBillOfMaterialTable, designObjectBOMInstance);
 
@@ -207,6 +205,8 @@ namespace Weltador.Application.PlantDesign.Driver
 					if (!objectBOMkeyIndecies.Contains(standardPlantTable.StdSq.GetValue(0) + "-" + designPartTable.Keya.GetValue() + "-" + plant.PltSq.GetValue(0) + "-" + plantObjectTable.Keya.GetValue() + "-" + plantObjectBillOfMaterialTable.DrawingNo.GetValue() + "-" + plantObjectBillOfMaterialTable.DrawingPos.GetValue() + "-" + plantObjectBillOfMaterialTable.Note.GetValue() + "-" + plantObjectBillOfMaterialTable.MchPart.GetValue()))
 					{
 						plantObjectBillOfMaterialTableUpd.Add(plantObjectBillOfMaterialTable);
+						objects.Add(plantObjectTable);
+						designParts.Add(designPartTable);
 						// instanceNames grows in the same order as the rows sent to the import. A
 						// service log's LogID is parsed as an index into this list to name the
 						// failing link.
@@ -861,8 +861,9 @@ namespace Weltador.Application.PlantDesign.Driver
             designPart.ArtstdSq.SetValue(objBOM.ArtstdSq.GetValue(0));
 
             PlantDesignPart plantDesignPart = designPartDriver.ExistDesignPart(designPart);
-            // The result of ExistDesignPart is used without a check, so a link whose design part
-            // is not in the database cannot yield a key.
+            // A link whose design part is not in the database yields an empty key.
+            if (plantDesignPart == null)
+                return "";
             return plantDesignPart.Keya.ToString();
         }
 
