@@ -126,7 +126,7 @@ namespace Weltador.Tests.Part017
             }
             // the export lists the pumps in the order it holds them
             foreach (string pumps in new[] { "101 or OBJECT_SQ = 102", "102 or OBJECT_SQ = 101" })
-                program.server.SetPlsqlRows("SELECT * FROM PLANT_OBJECT_CONSIST WHERE PLT_SQ = 1 and ( OBJECT_SQ = " + pumps + ") or ( SUB_OBJECT_SQ = " + pumps.Replace("OBJECT_SQ", "SUB_OBJECT_SQ") + ")",
+                program.server.SetPlsqlRows("SELECT * FROM PLANT_OBJECT_CONSIST WHERE PLT_SQ = 1 and (( OBJECT_SQ = " + pumps + ") or ( SUB_OBJECT_SQ = " + pumps.Replace("OBJECT_SQ", "SUB_OBJECT_SQ") + "))",
                     new Dictionary<string, object> { { "PLT_SQ", 1 }, { "OBJECT_SQ", 101 }, { "OBJECT_REVISION", "1" }, { "SUB_PLT_SQ", 1 }, { "SUB_OBJECT_SQ", 102 },
                         { "SUB_OBJECT_REVISION", "1" }, { "RELATION_TYPE", 101 }, { "SORT_SQ", 1 }, { "SUB_SORT_SQ", 1 } });
 

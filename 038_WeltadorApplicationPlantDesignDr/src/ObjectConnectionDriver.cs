@@ -38,8 +38,8 @@ namespace Weltador.Application.PlantDesign.Driver
 		internal bool Serialize(DatabaseSerialization serializer, BusinessObjectManager businessObjectManager)
 		{
 			// Export is skipped with false when connections are not enabled for export or when no
-			// design objects were exported. Otherwise it returns true, even when an exception ends
-			// the export early.
+			// design objects were exported, and it also returns false when an exception ends the
+			// export early. Otherwise it returns true.
 			serializer.OnCheckingAbort();
 
 			// Check if the business object is enabled for export.
@@ -115,12 +115,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 			}
 
-			catch (Exception)
+			catch (Exception exp)
 			{
+				Log.LogManager.Instance().LogError(LogFlow.Import, LogType.User, exp);
+				this.FinalizeDevidedQuery();
+				return false;
 			}
 
-			// Runs after the try block, so batching state is finalized even when an exception
-			// ended the loop.
+			// Runs after the try block, so batching state is finalized once the loop completes.
 			this.FinalizeDevidedQuery();
 			return true;
 		}
@@ -201,9 +203,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     // plantObjects2. ImportObjectConnections takes them in the order super list,
                     // then sub list.
                     plantObject = this.GetObject(plant.PltSq.GetValue(0), businessObjectManager, objConnInstance, "SubObject");
-                    plantObjects.Add(plantObject);
                     plantObject2 = this.GetObject(plant.PltSq.GetValue(0), businessObjectManager, objConnInstance, "SuperObject");
-                    plantObjects2.Add(plantObject2);
 
 					this.InitializeEntity(plantObjectConnection, objConnInstance);
 
@@ -221,6 +221,8 @@ namespace Weltador.Application.PlantDesign.Driver
 					if (!keys.Contains( plantObject.PltSq.GetValue(0).ToString() + "-" + plantObject.Keya.GetValue() + "-" + plantObject2.PltSq.GetValue(0).ToString() + "-" + plantObject2.Keya.GetValue() +"-"+ plantObjectConnection.RelationType.GetValue(0).ToString()))	
 					{
                         plantObjectConnections.Add(plantObjectConnection);
+                        plantObjects.Add(plantObject);
+                        plantObjects2.Add(plantObject2);
 						// objKeys gets one entry per connection added to the batch, in the same
 						// order. Server log IDs are later used as positions in this list.
 						objKeys.Add(plantObject.Keya.GetValue().ToString()+ "AIIMIMPKEYSEP" +plantObject2.Keya.GetValue() + "AIIMIMPKEYSEP"+(objInstance.Properties["SuperDescription"].Value != null ? objInstance.Properties["SuperDescription"].Value.ToString() : ""));
@@ -765,7 +767,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			if(objectTable!=null)
 			{
-				condition += " and (";
+				condition += " and ((";
 				for(int i = 0; i < objectTable.Rows.Count; i++)
 				{
 					ElredorDataColumn column2 = objectTable.Rows[i].Columns["OBJECT_SQ"];
@@ -794,7 +796,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						condition = condition + " or SUB_OBJECT_SQ = " + colValue;
 					}
 				}
-				condition += ")";
+				condition += "))";
 			}
 			return condition;
 		}
@@ -817,7 +819,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			string condition = "PLT_SQ = " + plant;
 			if(objectTable!=null)
 			{
-				condition += " and (";
+				condition += " and ((";
 				for(int i = 0; i < objectTable.Rows.Count; i++)
 				{
 					ElredorDataColumn column2 = objectTable.Rows[i].Columns["OBJECT_SQ"];
@@ -846,7 +848,7 @@ namespace Weltador.Application.PlantDesign.Driver
 						condition = condition + " or SUB_OBJECT_SQ = " + colValue;
 					}
 				}
-				condition += ")";
+				condition += "))";
 			}
 			return condition;
 		}
