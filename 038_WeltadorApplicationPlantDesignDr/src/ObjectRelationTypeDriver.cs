@@ -418,7 +418,7 @@ namespace Weltador.Application.PlantDesign.Driver
 		}
 		private string GetIdentifier(Hashtable paramValues)
 		{
-			return " " + Translator.LoadString("TEXT_GETID_OBJRELTYPE",((Hashtable)paramValues["Instance"])["SUPER_DESCRIPTION"].ToString(),((Hashtable)paramValues["Instance"])["SUB_DESCRIPTION"].ToString());
+			return " " + Translator.LoadString("TEXT_GETID_OBJRELTYPE",Convert.ToString(((Hashtable)paramValues["Instance"])["SUPER_DESCRIPTION"]),Convert.ToString(((Hashtable)paramValues["Instance"])["SUB_DESCRIPTION"]));
 
 		}
 		/// <summary>
