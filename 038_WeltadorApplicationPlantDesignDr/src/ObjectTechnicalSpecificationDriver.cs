@@ -463,8 +463,8 @@ namespace Weltador.Application.PlantDesign.Driver
 		{
 			ArrayList objectIds = new ArrayList();
 			this.objectCharsInAnalyzeImport = new TechnicalObjectSpecificationTable();
-			// Paging is based on objects.Count. Entries with no PlantObject or an empty id are
-			// dropped from objectIds, so the last pages can be short or empty.
+			// Paging is based on objectIds.Count. Entries with no PlantObject or an empty id are
+			// dropped from objectIds and are not counted.
 			int maxrows = int.Parse(this.GetMaxRows());
 
 			System.Collections.IDictionaryEnumerator enmr = objects.GetEnumerator();
@@ -481,7 +481,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList allKeyRefs = new ArrayList();
 			// This is the number of pages. For example, 2500 objects with maxrows 1000 gives 3
 			// pages.
-			double noOfRows = Math.Ceiling((Convert.ToDouble(objects.Count) / maxrows));
+			double noOfRows = Math.Ceiling((Convert.ToDouble(objectIds.Count) / maxrows));
 			
 			// 1 - First get all the related objects
 			for(int h = 0; h < noOfRows; h++)
@@ -496,6 +496,8 @@ namespace Weltador.Application.PlantDesign.Driver
 				for(int h = 0; h < noOfRows; h++)
 				{
 					TechnicalObjectSpecificationTable techSpecTable = QueryPlantObjectTechnicalSpecification(allKeyRefs, maxrows, maxrows * h);
+					if(techSpecTable == null)
+						continue;
 					for(int i = 0; i < techSpecTable.Rows.Count; i++)
 					{
 						TechnicalObjectSpecification f = (TechnicalObjectSpecification)techSpecTable.Rows[i];
