@@ -163,7 +163,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				}
 
 				// Redirect into the job's standard; stdObj stays null if it does not exist, and
-				// StandardObject then dereferences null.
+				// StandardObject then reports null.
 				standardName	= stdNameFromJob;
 				stdObj			= QueryStandard(standardName);
 
@@ -290,8 +290,10 @@ namespace Weltador.Application.PlantDesign.Driver
 				throw new MissingStandardException();
 
 			PlantStandard standardObject = QueryStandard(standardName);
-			// Throws NullReferenceException when the named standard is missing or the query
+			// Throws MissingStandardException when the named standard is missing or the query
 			// failed, since QueryStandard returns null then.
+			if (standardObject == null)
+				throw new MissingStandardException();
 			return standardObject.StdSq.GetValue(0).ToString();
 		}
 
@@ -356,7 +358,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			get{
 				// A standard without a sequence, such as a new one to be created, is reported as
 				// null to callers.
-				if (((ElredorAttribute) this.stdObj.StdSq).IsNull)
+				if (this.stdObj == null || ((ElredorAttribute) this.stdObj.StdSq).IsNull)
 					return null;
 				else
 					return this.stdObj;
