@@ -662,8 +662,6 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 ElredorDataColumn clas = classTab.Rows[i].Columns["CLASS"];
                 classes[i] = clas.GetValue(classTab.Rows[i]).ToString();
-                if (i == 1000)//max length of a query
-                    break;
             }
             for (int j = 0; j < techClassTab.Count; j++)
             {
@@ -705,7 +703,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     foreach (ElredorSimpleCondition cond in orCondition)
                     {
-                        Query.AddCondition(cond, ElredorConditionCategoryType.And);
+                        Query.AddCondition(cond, ElredorConditionCategoryType.Or);
                     }
                 }
                 else
@@ -746,10 +744,12 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 if (count1 != 0)
                 {
+                    ElredorCondition techCondition = null;
                     foreach (ElredorSimpleCondition cond in orCondition)
                     {
-                        Query.AddCondition(cond, ElredorConditionCategoryType.And);
+                        techCondition = (techCondition == null) ? cond : techCondition.Or(cond);
                     }
+                    Query.AddCondition(techCondition, ElredorConditionCategoryType.And);
                 }
                 else
                 {
@@ -818,7 +818,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     foreach (ElredorSimpleCondition cond in orCondition)
                     {
-                        Query.AddCondition(cond, ElredorConditionCategoryType.And);
+                        Query.AddCondition(cond, ElredorConditionCategoryType.Or);
                     }
                 }
                 else
@@ -857,10 +857,12 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 if (count1 != 0)
                 {
+                    ElredorCondition techCondition = null;
                     foreach (ElredorSimpleCondition cond in orCondition)
                     {
-                        Query.AddCondition(cond, ElredorConditionCategoryType.And);
+                        techCondition = (techCondition == null) ? cond : techCondition.Or(cond);
                     }
+                    Query.AddCondition(techCondition, ElredorConditionCategoryType.And);
                 }
                 else
                 {
@@ -925,7 +927,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 {
                     foreach (ElredorSimpleCondition cond in orCondition)
                     {
-                        Query.AddCondition(cond, ElredorConditionCategoryType.And);
+                        Query.AddCondition(cond, ElredorConditionCategoryType.Or);
                     }
                 }
                 else
@@ -964,10 +966,12 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 if (count1 != 0)
                 {
+                    ElredorCondition techCondition = null;
                     foreach (ElredorSimpleCondition cond in orCondition)
                     {
-                        Query.AddCondition(cond, ElredorConditionCategoryType.And);
+                        techCondition = (techCondition == null) ? cond : techCondition.Or(cond);
                     }
+                    Query.AddCondition(techCondition, ElredorConditionCategoryType.And);
                 }
                 else
                 {
