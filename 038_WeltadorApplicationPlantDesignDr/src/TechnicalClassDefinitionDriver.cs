@@ -129,7 +129,7 @@ namespace Weltador.Application.PlantDesign.Driver
             PlantClassArtTechClassTable plantTechnicalClassDesignPartClassRelationTable = techClassArtClassRelationDriver.QueryTechnicalClassArtClassRelations(standard.StdSq.GetValue(0d));
 
             // Only when both relation queries return null is the export skipped; if just one is
-            // null, the matching GetTechClassQueryForStandard call still enumerates its rows.
+            // null, the matching GetTechClassQueryForStandard call adds no names from it.
             if (plantTechnicalClassObjClassRelationTable == null && plantTechnicalClassDesignPartClassRelationTable == null)
                 return false;
 
@@ -220,6 +220,7 @@ namespace Weltador.Application.PlantDesign.Driver
         private PlantTechnicalClass GetTechClassQueryForStandard(PlantClassObjTechClassTable plantTechnicalClassObjClassRelationTable, ArrayList techClasses)
         {
             PlantTechnicalClass plantTechnicalClassDefinition = new PlantTechnicalClass();
+            if (plantTechnicalClassObjClassRelationTable != null)
             foreach (PlantClassObjTechClass plantTechnicalClassObjClassRelation in plantTechnicalClassObjClassRelationTable.Rows)
             {
                 if (!techClasses.Contains(plantTechnicalClassObjClassRelation.TechnicalClass.GetValue()))
@@ -279,6 +280,7 @@ namespace Weltador.Application.PlantDesign.Driver
         /// </summary>
         private PlantTechnicalClass GetTechClassQueryForStandard(PlantClassArtTechClassTable plantTechnicalClassDesignPartClassRelationTable, PlantTechnicalClass plantTechnicalClassDefinition, ArrayList techClasses)
         {
+            if (plantTechnicalClassDesignPartClassRelationTable != null)
             foreach (PlantClassArtTechClass plantTechnicalClassDesignPartClassRelation in plantTechnicalClassDesignPartClassRelationTable.Rows)
             {
                 if (!techClasses.Contains(plantTechnicalClassDesignPartClassRelation.TechnicalClass.GetValue()))
