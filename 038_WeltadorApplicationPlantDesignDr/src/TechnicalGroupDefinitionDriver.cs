@@ -303,7 +303,7 @@ namespace Weltador.Application.PlantDesign.Driver
 									foreach (BusinessObjectInstance prop in properties)
 									{
 
-										if (prop.Properties["Attribute"].Value.ToString().StartsWith("###Warning"))
+										if (!prop.Properties["Attribute"].Value.ToString().StartsWith("###Warning"))
 										{
 											attributeObject = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,prop.Properties["Attribute"].Value.ToString());
 											if (attributeObject.Properties["Attribute"].Value.ToString().Equals(technicalGroupDef.Specs.Table[j].Attribute.GetValue()))
@@ -474,7 +474,8 @@ namespace Weltador.Application.PlantDesign.Driver
 					else if (specProp.Name.Equals("SortOrder"))
 						sortOrder = specProp.InnerText;	
 				}
-				this.CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.TechnicalAttributeDefinition,attribute,false);
+				if (!this.CheckObjectRefernceExists(migrationDriver,AIBusinessObjectType.TechnicalAttributeDefinition,attribute,false))
+					continue;
 				// The name from the import file is mapped to the attribute name of the referenced
 				// definition, and that name is used to compare with existing specs.
 				identifier = ((((Array)migrationDriver.InstanceObjects[attribute]).GetValue(2)) as PlantTechnicalAttributeDefinition).Attribute.GetValue();		
