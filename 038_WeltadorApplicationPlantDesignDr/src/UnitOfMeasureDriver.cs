@@ -312,7 +312,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach(ElredorSimpleCondition c in conditionList)
 					{
-						((ElredorDataRow)uom).AddCondition(c, ElredorConditionCategoryType.And);
+						((ElredorDataRow)uom).AddCondition(c, ElredorConditionCategoryType.Or);
 					}
 				}
 				else
