@@ -168,8 +168,9 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin{
             }
             catch (Exception)
             {
-                // On a failed save the culture is not restored and alerts stay off for the rest of
-                // this application's life.
+                // On a failed save the alerts and the culture are restored before returning.
+                excelApplication.DisplayAlerts = true;
+                PostCall();
                 return null;
             }            
 
