@@ -105,11 +105,12 @@ namespace Weltador.Application.PlantDesign.Instance
 
 		public void Remove( BusinessObjectInstance businessObjectInstance )
 		{
+			// Dropped first, so OnRemoveComplete leaves both indexes to the lines below.
+			objectIds.Remove(businessObjectInstance.BusinessObjectID);
 			// Remove the value from the collection.
 			this.List.Remove( businessObjectInstance );
 			// The type lookup assumes the object was added via Add; a missing type entry makes
 			// typeTable null here.
-			objectIds.Remove(businessObjectInstance.BusinessObjectID);
 			Hashtable typeTable = (Hashtable) objectTypes[businessObjectInstance.BusinessObjectType.Type];
 			typeTable.Remove(businessObjectInstance.BusinessObjectID);
 			// Empty type tables are dropped so BusinessObjectTypes lists only types that still
@@ -117,6 +118,24 @@ namespace Weltador.Application.PlantDesign.Instance
 			if(typeTable.Count == 0)
 				objectTypes.Remove(businessObjectInstance.BusinessObjectType.Type);
 			
+		}
+
+		protected override void OnClearComplete()
+		{
+			objectTypes.Clear();
+			objectIds.Clear();
+		}
+
+		protected override void OnRemoveComplete( int index, object value )
+		{
+			BusinessObjectInstance boi = (BusinessObjectInstance) value;
+			if ( objectIds[boi.BusinessObjectID] != value )
+				return;
+			objectIds.Remove(boi.BusinessObjectID);
+			Hashtable typeTable = (Hashtable) objectTypes[boi.BusinessObjectType.Type];
+			typeTable.Remove(boi.BusinessObjectID);
+			if(typeTable.Count == 0)
+				objectTypes.Remove(boi.BusinessObjectType.Type);
 		}
 
 		public void CopyTo( BusinessObjectInstance[] businessObjectInstance, int index )
