@@ -25,8 +25,7 @@ namespace Weltador.Application.PlantDesign.Instance
 
 		/// <summary>
 		/// Returns the identifier of the first object of the type whose property equals the value,
-		/// else defaultValue, else a warning text naming the type and value. A property with a null
-		/// value throws on Equals.
+		/// else defaultValue, else a warning text naming the type and value.
 		/// </summary>
 		public string FindGUIDForObject(AIBusinessObjectType Type, string propertyName, String propertyValue, string defaultValue)
 		{
@@ -42,7 +41,7 @@ namespace Weltador.Application.PlantDesign.Instance
 			for(long i = 0 ;i < instances.Length; i++)
 			{
 				BusinessObjectInstance bo = instances[i];
-				if(bo.Properties[propertyName].Value.Equals(propertyValue))
+				if(bo.Properties[propertyName].Value != null && bo.Properties[propertyName].Value.Equals(propertyValue))
 				{
 					return bo.BusinessObjectID;
 				}
@@ -95,7 +94,7 @@ namespace Weltador.Application.PlantDesign.Instance
 						{
 							return null;
 						}
-						else if(p.Value.ToString().Equals(givenPropertyVal))
+						else if(p.Value != null && p.Value.ToString().Equals(givenPropertyVal))
 						{
 							return businessObjectInstance.Properties[propertyName].Value.ToString();
 						}
