@@ -297,6 +297,8 @@ namespace Weltador.Application.PlantDesign.Instance
 			{
 				throw new InvalidOperationException();
 			}
+			AddTypeInstance(businessObjectRelationInstance);
+			AddInstanceType(businessObjectRelationInstance);
 			this.List.Insert(index, businessObjectRelationInstance);
 		}
 		
@@ -308,6 +310,14 @@ namespace Weltador.Application.PlantDesign.Instance
 		internal void Remove(BusinessObjectRelationInstance businessObjectRelationInstance)
 		{
 			this.List.Remove(businessObjectRelationInstance);
+			((System.Collections.Hashtable)this.objectTypes[businessObjectRelationInstance.BusinessObjectType.Type]).Remove(businessObjectRelationInstance.BusinessObjectID);
+			((System.Collections.Hashtable)this.relationsForObject[businessObjectRelationInstance.Source.ToString()]).Remove(businessObjectRelationInstance.BusinessObjectID);
+		}
+
+		protected override void OnClearComplete()
+		{
+			this.objectTypes.Clear();
+			this.relationsForObject.Clear();
 		}
 
 		/// <summary>
