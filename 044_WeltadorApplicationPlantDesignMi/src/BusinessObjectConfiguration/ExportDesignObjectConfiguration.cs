@@ -865,6 +865,7 @@ namespace Weltador.Application.PlantDesign.Migration.BusinessObjectConfiguration
             // Unlike the status filters, the redesign option uses CheckedIfSet, so an unset value
             // leaves it off.
             chkEnableReDesign.Checked = this.CheckedIfSet(jobDriver.GetJobPropertyValue("EXPORT", "OBJECT", "RE_DESIGN"));
+            chkEnableReDesign.Enabled = true;
 
             txtTopObject.Text = jobDriver.GetJobPropertyValue("EXPORT", "OBJECT", "TOP_OBJECT"); 
             txtTopObject.ReadOnly = false;
@@ -922,6 +923,9 @@ namespace Weltador.Application.PlantDesign.Migration.BusinessObjectConfiguration
             chkOutOfOperation.Enabled = false;
             chkScrapped.Checked = true; 
             chkScrapped.Enabled = false;
+
+            chkEnableReDesign.Checked = false;
+            chkEnableReDesign.Enabled = false;
 
             
             chkTreeExUndDes.Checked = true;
