@@ -359,6 +359,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			if(editable)
 			{
 				groupBoxDocRevs.Enabled = true;
+				groupBoxPreRev.Enabled = true;
+				groupBoxDocFiles.Enabled = true;
 
 
 				string docTitleorSheet = jobDriver.GetJobPropertyValue("IMPORT", "DocumentIssue", "CreatingDocTitleorSheet");
@@ -460,9 +462,11 @@ namespace Weltador.Application.PlantDesign.Migration
 			}
 			else
 			{
-				// This only disables the revision/sheet group. The values are not read in this
+				// This disables all the groups. The values are not read in this
 				// case.
 				groupBoxDocRevs.Enabled = false;
+				groupBoxPreRev.Enabled = false;
+				groupBoxDocFiles.Enabled = false;
 			}
 			
             // Turned on only after every control has been set, so later changes come from the
