@@ -533,6 +533,21 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void DeletingANewJobWhenNoJobIsLeftTurnsDeleteOff()
+        {
+            server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });
+            RunMainForm(form =>
+            {
+                Invoke(form, "jobPortlet1_DetailClicked", form, EventArgs.Empty);
+                JobDetail detail = Field<JobDetail>(form, "jobDetail");
+                ClickToolBar(detail, "NEW");
+                ClickToolBar(detail, "DELETE");
+                ToolBar toolBar = (ToolBar)detail.Controls.Find("toolBar1", true).Single();
+                Assert.False(toolBar.Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == "DELETE").Enabled);
+            }, dialog => false);
+        }
+
+        [Fact]
         public void SearchInTheJobDetailOpensTheJobFound()
         {
             SetUpJob();

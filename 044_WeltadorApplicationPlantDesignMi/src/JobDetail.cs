@@ -857,7 +857,8 @@ namespace Weltador.Application.PlantDesign.Migration
             }
             catch (Exception exc)
             {
-                MessageBox.Show(exc.InnerException.Message, exc.Message, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                if (exc.InnerException == null) MessageBox.Show(exc.Message, "AIIM Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                else MessageBox.Show(exc.InnerException.Message, exc.Message, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
             // The state is set after loading. Bound text boxes raise TextChanged while the row
@@ -1126,7 +1127,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
         private string GetMaxRecords()
         {
-            // MaxRecords comes back as text, or "" when the file does not exist.
+            // MaxRecords comes back as text, or "200" when the file does not exist.
             string filePath = defaultFilePath + "\\Server.xml";
             ConfigurationData serverXml = new ConfigurationData();
             XmlSerializer ser = new XmlSerializer(typeof(ConfigurationData));
@@ -1139,7 +1140,7 @@ namespace Weltador.Application.PlantDesign.Migration
                 fs.Close();
                 return serverXml.MaxRecords;
             }
-            return "";
+            return "200";
         }
         #endregion
 
@@ -1679,7 +1680,8 @@ namespace Weltador.Application.PlantDesign.Migration
                 QueryDefaultJob();
                 this.outboundIntegrationPackage1.InitializeJobProperties();
                 this.inboundIntegrationPackage1.InitializeJobProperties();
-                SetCurrentState(CurrentState.IsUnchanged);
+                if (this.dataSet.AiimJobTable.Count > 0)
+                    SetCurrentState(CurrentState.IsUnchanged);
             }
             else SetCurrentState(CurrentState.IsDeleted);
         }
