@@ -245,6 +245,7 @@ namespace Weltador.Application.PlantDesign.Migration
 			{
 				MessageBox.Show(ex.Message, translator.LoadString("TEXT_ERROR_MSG"),MessageBoxButtons.OK,MessageBoxIcon.Error);
 				ClearFields();
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 			}
 		}
 
