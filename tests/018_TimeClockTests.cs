@@ -116,11 +116,11 @@ namespace Weltador.Tests.Part018
                 "LOV_VIEW", lovView, "LOV_WHERE", "", "LOV_MANDATORY_PARAMS", "");
         }
 
-        internal static void SetUpTerminal(AppServer server)
+        internal static void SetUpTerminal(AppServer server, int shopOrder = 0)
         {
             server.SetPlsqlAnswer(LoadBlock, Values("TIME_CLOCK_ID", "ALICE", "TIME_CLOCK_TYPE", "GATE", "TIME_OUT", 60, "TIME_OUT_DIALOG", 0,
                 "DEFAULT_COMPANY", "10", "COMPANY_NAME", "Weltador", "TIMCLO_DESC", "Main Gate", "INFO_TEXT", "Swipe your card",
-                "IS_SHPORD_INSTALLED", 0, "CARD_DATA_EXISTS", "1", "CARD_DATA_LENGTH", 9, "CARD_START_CARD_NO", 1, "CARD_END_CARD_NO", 8,
+                "IS_SHPORD_INSTALLED", shopOrder, "CARD_DATA_EXISTS", "1", "CARD_DATA_LENGTH", 9, "CARD_START_CARD_NO", 1, "CARD_END_CARD_NO", 8,
                 "CARD_CONTENTS", "CARD_NO", "CARD_START_CHARACTER", ";", "MISSING_CLOCKING_NOTIFY", "FALSE"));
             server.SetPlsqlRows(ButtonSelect,
                 Button("In", "IN NORMAL", ClockIn + "(COMPANY_ID,EMP_NO,REG_STAMP,TERMINAL_CODE)", "", 1, 1, 10),
@@ -243,6 +243,21 @@ namespace Weltador.Tests.Part018
             Assert.Equal("E8", Field<Dictionary<string, string>>("dialogReuseValues")["EMP_NO"]);
             Assert.Equal("Clocked out: ", result.Items[0].Text);
             Assert.Equal("16:00", result.Items[0].SubItems[1].Text);
+        }
+
+        [Fact]
+        public void InByDialogIsClockedWhenTheShopOrderLookupGivesNothing()
+        {
+            SetUpTerminal(server, 1);
+            server.SetPlsqlRows(ButtonSelect, Button("In", "IN NORMAL", ClockIn + "(COMPANY_ID,EMP_NO,REG_STAMP,TERMINAL_CODE)", "", 0, 2, 10));
+            Start();
+            WhenShown("dlgTimeClock", dialog =>
+            {
+                dialog.Controls.Find("txtEMP_NO", true)[0].Text = "E7";
+                ((Button)dialog.Controls.Find("elredorOk", true)[0]).PerformClick();
+            });
+            TerminalButton("IN NORMAL").PerformClick();
+            Assert.Equal(1, Calls(ClockBlock(ClockIn)));
         }
 
         [Fact]

@@ -184,8 +184,8 @@ namespace Weltador.Application.TimeClockServices
             TimeClockGeneral.conn = null;
             userId = user;
             TimeClockGeneral.helpService = helpService;
-            buttonList.Clear();
             ClearButtonList();
+            buttonList.Clear();
             LoadTimeClock();
             
         }
@@ -647,6 +647,7 @@ namespace Weltador.Application.TimeClockServices
             cmdSelect.CommandText = "SELECT * FROM time_clock_detail_and_obj_lib WHERE time_clock_type = :TYPE ORDER BY default_in_absence";
             cmdSelect.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.In, "TYPE", new ElredorTextAttribute(timeClockType)));
             ElredorDataTable ret = cmdSelect.ExecuteReader();
+            ClearButtonList();
             buttonList.Clear();
             this.Controls.Remove(new TimeClockButton());
 
@@ -1497,6 +1498,17 @@ namespace Weltador.Application.TimeClockServices
                             return true;
                         }
                     }
+                    else
+                    {
+                        // The lookup gave no parameters, so the method runs alone.
+                        if (!ExecuteServerMethod(tb.Method, dialogReuseValues, out serverResult, null, ref cmdExecute))
+                        {
+                            if (TimeClockGeneral.offlineAllowed && TimeClockGeneral.dbConnected)
+                                GoOffLine();
+                        }
+                        else
+                            return true;
+                    }
 
                 }
             }
@@ -2034,17 +2046,9 @@ namespace Weltador.Application.TimeClockServices
                             {
 
 
-                                // false from ExecuteShopOrder, whether it does not apply or it
-                                // failed, falls back to the plain method.
-                                if ((activeButton != null) && (!ExecuteShopOrder(activeButton, dialogReuseValues, out ServerResult, ref cmdExecute)))
-                                {
-                                    if (!ExecuteServerMethod(activeButton.Method, dialogReuseValues, out ServerResult, null, ref cmdExecute))
-                                    {
-                                        if (TimeClockGeneral.offlineAllowed && TimeClockGeneral.dbConnected)
-                                            GoOffLine();
-                                    }
-                                }
-                                else
+                                // false from ExecuteShopOrder means the method was already run or
+                                // buffered there, or the user cancelled, so nothing runs again.
+                                if ((activeButton != null) && ExecuteShopOrder(activeButton, dialogReuseValues, out ServerResult, ref cmdExecute))
                                 {
                                     SetDisplayScreen("RESULT", null, ServerResult);
                                 }
