@@ -187,9 +187,8 @@ namespace Weltador.Application.TimeClockServices
                     }
                     else
                     {
-                        // Assumes an inner exception exists; if InnerException is null, this line
-                        // throws a NullReferenceException.
-                        errorText = GetMessage(ex.InnerException.Message);
+                        // Uses the inner exception's message when there is one, else the outer message.
+                        errorText = GetMessage(ex.InnerException != null ? ex.InnerException.Message : ex.Message);
                     }
                 }
             }
