@@ -144,6 +144,10 @@ namespace Weltador.Application.TimeClockServices
             setWindowTitles();
             // The first load runs at once. Only later day steps wait for the timer.
             Populate(true);
+            if (IsDisposed)
+            {
+               return false;
+            }
             // Params must be a boxed int, since INIT unboxes it to set the interval.
             DialogTimerEvent("INIT", delay); // Init delay time
             Cursor = Cursors.Default;
