@@ -261,6 +261,21 @@ namespace Weltador.Tests.Part018
         }
 
         [Fact]
+        public void ListOfValuesWithCaretSeparatedKeysFiltersOnTheTypedEmployee()
+        {
+            server.SetPlsqlAnswer(LovProperties, Values("KEY_NAMES", "EMP_NO^COMPANY_ID^", "COL_NAMES", "EMP_NO,NAME", "COL_PROMPTS", "Employee,Name"));
+            server.SetPlsqlRows("SELECT EMP_NO,NAME FROM EMP_LOV WHERE COMPANY_ID = '10' AND EMP_NO LIKE :LOOKUP ||'%'", Values("EMP_NO", "E8", "NAME", "Erik"));
+            Start();
+            using (dlgTimeClockLov lov = new dlgTimeClockLov("EMP_NO", "Emp no", "EMP_LOV(COMPANY_ID)", "", "E", new Dictionary<string, string> { { "COMPANY_ID", "10" } }))
+            {
+                lov.Show();
+                DataGridView grid = (DataGridView)lov.Controls.Find("gridLOV", true)[0];
+                Assert.True(Pump(() => grid.Rows.Count > 0));
+                Assert.Equal("E8", grid.Rows[0].Cells[0].Value);
+            }
+        }
+
+        [Fact]
         public void SwipeWithAnUnknownCardIsRefused()
         {
             Start();

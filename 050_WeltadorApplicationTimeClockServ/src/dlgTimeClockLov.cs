@@ -388,7 +388,8 @@ namespace Weltador.Application.TimeClockServices
                   if (ParentValues.ContainsKey(keyValue.ToUpper()) && keyValue.ToUpper() != DBColName)
                       finalCondition = finalCondition + and + keyValue.ToUpper() + " = '" + EscapeSqlLiteral(ParentValues[keyValue.ToUpper()]) + "'";
               }
-              and = " AND ";
+              if (finalCondition != "")
+                  and = " AND ";
           }
           return finalCondition;
         }
@@ -451,18 +452,19 @@ namespace Weltador.Application.TimeClockServices
 
         ColumnPrompts = ColPromptAttributes.ToString();
         ColumnTypes = ColTypeAttributes.ToString();
-        // Reference columns are removed from the key list, and what is left is the key the typed
-        // prefix is matched on. For example, keys "COMPANY_ID,EMP_NO" with RefColumns "COMPANY_ID"
-        // give ",EMP_NO", then "EMP_NO".
+        // Reference columns are removed from the key list, and the first key left is the key the
+        // typed prefix is matched on. For example, keys "COMPANY_ID,EMP_NO" with RefColumns
+        // "COMPANY_ID" give "EMP_NO".
         string[] returnColumnKeys= RefColumns.Split(seperators, StringSplitOptions.RemoveEmptyEntries);
         ReturnKeyName = this.KeyNames.ToUpper();
 
         if (returnColumnKeys.Length > 0)
             {
-                foreach (string returnKey in returnColumnKeys)
-                    ReturnKeyName = ReturnKeyName.ToUpper().Replace(returnKey.ToUpper() , "");
-
-                ReturnKeyName = ReturnKeyName.Replace("," , "");
+                string[] remainingKeys = ReturnKeyName.Split(seperators, StringSplitOptions.RemoveEmptyEntries);
+                ReturnKeyName = "";
+                foreach (string keyName in remainingKeys)
+                    if (ReturnKeyName == "" && !Array.Exists(returnColumnKeys, returnKey => returnKey.Trim().ToUpper() == keyName.Trim()))
+                        ReturnKeyName = keyName.Trim();
             }
         else
         //return first keyname by default
