@@ -178,9 +178,9 @@ namespace Weltador.Elredor.Buffer
             {
                 case ElredorMarshalFormat.Binary:
                     {
-                        // ASCII encoding here differs from the UTF-8 used by ElredorBuffer.Marshal, so
-                        // non-ASCII text written for a single item is not encoded the same way.
-                        ElredorBinaryWriter writer = new ElredorBinaryWriter(stream, Encoding.ASCII);
+                        // UTF-8 encoding here matches the one used by ElredorBuffer.Marshal, so
+                        // text written for a single item is encoded the same way.
+                        ElredorBinaryWriter writer = new ElredorBinaryWriter(stream, Encoding.UTF8);
                         WriteBinary(writer, 0);
                         writer.Flush();
                     }
