@@ -55,10 +55,15 @@ namespace Weltador.Elredor.Core
 
             foreach (XmlNode node in l)
             {
-                // A duplicate key makes Add throw, and so does an add element missing either
-                // attribute. That exception leaves a partly filled dict, and later calls will not
-                // reload it.
-                dict.Add(node.Attributes["key"].Value, node.Attributes["value"].Value);
+                // An add element missing either attribute is skipped, and a duplicate key keeps
+                // the last value read.
+                XmlAttribute keyAttr = node.Attributes["key"];
+                XmlAttribute valueAttr = node.Attributes["value"];
+                if (keyAttr == null || valueAttr == null)
+                {
+                    continue;
+                }
+                dict[keyAttr.Value] = valueAttr.Value;
             }
         }
 
