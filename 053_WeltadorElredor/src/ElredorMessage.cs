@@ -32,12 +32,11 @@ namespace Weltador.Elredor
         /// <returns>Copy of this ElredorMessage.</returns>
         public ElredorMessage Clone()
         {
-            // The copy gets its own list, but the entries are added by reference. Each value is a
-            // StringBuilder, so SetAttributeRaw or AppendAttribute on one message also changes the
-            // same attribute in the other.
+            // The copy gets its own list and its own StringBuilder for each value, so changing an
+            // attribute in one message does not change it in the other.
             ElredorMessage clone = new ElredorMessage();
             clone.NameRaw = this.NameRaw;
-            clone.nameValueList.AddRange(this.nameValueList);
+            clone.AddAttributes(this.EnumAsList);
             return clone;
         }
 
@@ -86,10 +85,9 @@ namespace Weltador.Elredor
         /// name-value attribute-pair.</returns>
         public int AddAttribute(string name, DateTime value)
         {
-            // In the format string "hhhh" is the 12-hour hour and there is no AM/PM part. 14:05:09
-            // on 2020-03-07 is stored as "2020-03-07-02.05.09", the same text as 02:05:09, so the
-            // time cannot be read back without ambiguity.
-            return AddAttribute(name, value.ToString("yyyy-MM-dd-hhhh.mm.ss"));
+            // In the format string "HH" is the 24-hour hour. 14:05:09 on 2020-03-07 is stored as
+            // "2020-03-07-14.05.09".
+            return AddAttribute(name, value.ToString("yyyy-MM-dd-HH.mm.ss"));
         }
 
         /// <summary>
@@ -200,7 +198,7 @@ namespace Weltador.Elredor
         /// <returns>Index of the set or added attribute.</returns>
         public int SetAttribute(string name, DateTime value)
         {
-            return this.SetAttribute(name, value.ToString("yyyy-MM-dd-hhhh.mm.ss"));
+            return this.SetAttribute(name, value.ToString("yyyy-MM-dd-HH.mm.ss"));
         }
 
         /// <summary>
@@ -231,8 +229,6 @@ namespace Weltador.Elredor
                 // changed and any later duplicates are left alone.
                 if (pair.Key.Equals(name, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // The value is changed in place, so a clone that shares this StringBuilder
-                    // sees the new value too.
                     pair.Value.Clear();
                     pair.Value.Append(value);
                     return index;
@@ -388,9 +384,9 @@ namespace Weltador.Elredor
             attributes = new List<string>();
             foreach (var attribute in nameValueList)
             {
-                // Unlike the other lookups, this match is ordinal and case-sensitive. Asking for
-                // "id" does not find attributes stored as "ID".
-                if (attribute.Key.Equals(name))
+                // Like the other lookups, names match without regard to case. Asking for "id"
+                // finds attributes stored as "ID".
+                if (attribute.Key.Equals(name, StringComparison.InvariantCultureIgnoreCase))
                 {
                     //Add the value of each attribute from the KeyValuePair
                     attributes.Add(attribute.Value.ToString());
@@ -449,10 +445,13 @@ namespace Weltador.Elredor
                     return true;
 
                 case '$':   // Name-value attribute pair
-                    // There is no check that '=' exists. A "$" line without '=' gives -1, and
-                    // Substring then throws instead of returning false. A name cannot contain '=',
-                    // but a value can, because only the first '=' splits the pair.
+                    // A "$" line without '=' is rejected. A name cannot contain '=', but a value
+                    // can, because only the first '=' splits the pair.
                     int lengthOfNameValuePair = line.IndexOf("=");
+                    if (lengthOfNameValuePair < 0)
+                    {
+                        return false;
+                    }
                     string attrName = line.Substring(0, lengthOfNameValuePair);
                     string attrValue = line.Substring(lengthOfNameValuePair + 1);
                     // Continuation lines ('+' and '-') always attach to the most recent '$'
