@@ -206,9 +206,9 @@ namespace Weltador.Elredor
             public static SavedForm RetrieveValues(Form callingForm)
             {
                 
-                // On a caught failure the default SavedForm is returned; Deserialize can still
-                // give null through the "as" cast, which LoadWindowPosition checks.
-                SavedForm savedForm = new SavedForm();
+                // On a caught failure null is returned; Deserialize can also give null through
+                // the "as" cast, which LoadWindowPosition checks.
+                SavedForm savedForm = null;
                 string filename = ConfigFileName(callingForm);
                 try
                 {
@@ -230,7 +230,7 @@ namespace Weltador.Elredor
             public static SavedForm RetrieveValues(Form callingForm, string hashCodeForApplicationExplorerForm)
             {
                 
-                SavedForm savedForm = new SavedForm();
+                SavedForm savedForm = null;
                 string filename = ConfigFileName(callingForm, hashCodeForApplicationExplorerForm);
                 try
                 {
