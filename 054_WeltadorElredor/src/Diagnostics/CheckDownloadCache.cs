@@ -190,6 +190,7 @@ namespace Weltador.Elredor.Diagnostics
                 {
                     if (!groups.ContainsKey(group))
                         groups.Add(group, filename);
+                    alreadyDownloadedGroups.Remove(group);
 
                     int groupSize = 0;
                     // A missing or unparsable size adds nothing.
@@ -264,7 +265,7 @@ namespace Weltador.Elredor.Diagnostics
 
         /// <summary>
         /// With nothing missing, Download is hidden and Cancel becomes Close. Otherwise Download
-        /// becomes default and the countdown starts.
+        /// becomes default and, unless the report is open, the countdown starts.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
@@ -280,7 +281,8 @@ namespace Weltador.Elredor.Diagnostics
                 this.buttonDownload.Enabled = true;
                 this.buttonDownload.NotifyDefault(true);
                 this.buttonDownload.Focus();
-                this.timerCountDown.Start();
+                if (this.buttonReport.Enabled)
+                    this.timerCountDown.Start();
             }
         }
 
