@@ -294,6 +294,17 @@ namespace Weltador.Tests.Part008
         }
 
         [Fact]
+        public void ImportOfAFileHoldingNoSettingsIsRefused()
+        {
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            ElredorDebugMonitor.StartDebugMonitor(connection, null);
+            Form monitor = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ElredorDebugMonitor>().FirstOrDefault(), f => f != null && f.IsHandleCreated && f.Visible);
+            string notes = Path.Combine(folder, "notes.dcs");
+            File.WriteAllText(notes, "notes");
+            Assert.Equal(new[] { "Error occured" }, ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "importSettingsToolStripMenuItem"), notes));
+        }
+
+        [Fact]
         public void PresetModeShowsWhenItDiffersFromItsDefaults()
         {
             DebugConsoleMode application = new DebugConsoleMode("Application", TraceMode.Application, DebugConsoleModeSettings.DefaultApplicationSettings);

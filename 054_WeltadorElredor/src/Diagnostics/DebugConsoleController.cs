@@ -271,6 +271,10 @@ namespace Weltador.Elredor.Diagnostics
 				{
                     ElredorTrace.WriteLine( "Error while reading: " + fileName + ": " + exception.Message );
                 }
+                catch( InvalidOperationException exception )
+                {
+                    ElredorTrace.WriteLine( "Error while reading: " + fileName + ": " + exception.Message );
+                }
             }
 
             return false;
