@@ -137,6 +137,7 @@ namespace Weltador.Elredor.Diagnostics
 			richTextBoxServerTrace.Text = "";
 			richTextBoxClientExceptionTrace.Text = "";
 			richTextBoxServerExceptionTrace.Text = "";
+			textBoxCallStack.Text = "";
 
 			linkLabelCopy.Enabled = false;
 			linkLabelCopySpecial.Enabled = false;
@@ -710,7 +711,7 @@ namespace Weltador.Elredor.Diagnostics
 					value = FormatSeparatorCharacters(value);
 				}
 			
-				handleSep = handleSep.Replace(":" + variable.Name, value);
+				handleSep = Regex.Replace(handleSep, string.Format(":{0}(?!\\w)", variable.Name), m => value);
 			}
             
 			handleSep = handleSep.Replace("&AO", appOwner);
@@ -949,12 +950,15 @@ namespace Weltador.Elredor.Diagnostics
 						// A width of -1 sizes each column to its content.
 						col.Width = -1;
 					}
-					listViewPLSQLResultRows.EndUpdate();
 				}
 			}
 			catch (Exception e)
 			{
 				ElredorException.Show("Failed to parse PLSQL Command", e);
+			}
+			finally
+			{
+				listViewPLSQLResultRows.EndUpdate();
 			}
 		}
 
