@@ -1162,6 +1162,7 @@ namespace Weltador.Elredor.Diagnostics
 
         private void buttonCreateCustomMode_Click(object sender, EventArgs e)
         {
+            SaveCurrentMode(true, false);
             NameNewModeDialog nammeNewModeDialogue = new NameNewModeDialog();
             if (nammeNewModeDialogue.ShowDialog(this) == DialogResult.OK)
             {
@@ -1211,7 +1212,7 @@ namespace Weltador.Elredor.Diagnostics
 
         private void SaveCurrentMode(bool showConfirmDialog, bool reloadData)
         {
-            if (currentMode != null && changesMade)
+            if (currentMode != null && (changesMade || !showConfirmDialog))
             {
                 if (!showConfirmDialog ||
                     MessageBox.Show(this, string.Format("Save changes for \"{0}\"?", currentMode.DisplayName), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
