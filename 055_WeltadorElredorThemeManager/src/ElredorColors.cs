@@ -167,10 +167,10 @@ namespace Weltador.Elredor.ThemeManager
         public static Color StreamItemNotesForeColor { get { return ElredorThemeManager.GetColor("ElredorColors", "StreamItemNotesForeColor", Color.FromArgb(0, 0, 0)); } }
         public static Color StreamItemMessageForeColor { get { return ElredorThemeManager.GetColor("ElredorColors", "StreamItemMessageForeColor", Color.FromArgb(135, 135, 135)); } }
         /// <summary>
-        /// The default is white, the same as StreamItemReadBackColor, so with the defaults this
-        /// text shows only on a darker background.
+        /// The default is black, the same as StreamItemTitleForeColor, so with the defaults this
+        /// text shows on the light stream item backgrounds.
         /// </summary>
-        public static Color StreamItemMessageBoldForeColor { get { return ElredorThemeManager.GetColor("ElredorColors", "StreamItemMessageBoldForeColor", Color.FromArgb(255, 255, 255)); } }
+        public static Color StreamItemMessageBoldForeColor { get { return ElredorThemeManager.GetColor("ElredorColors", "StreamItemMessageBoldForeColor", Color.FromArgb(0, 0, 0)); } }
 
         public static Color StreamPanelBackColor { get { return ElredorThemeManager.GetColor("ElredorColors", "StreamPanelBackColor", Color.FromArgb(255, 255, 255)); } }
         public static Color StreamPanelTemplateBackColor { get { return ElredorThemeManager.GetColor("ElredorColors", "StreamPanelTemplateBackColor", Color.FromArgb(255, 255, 255)); } }
