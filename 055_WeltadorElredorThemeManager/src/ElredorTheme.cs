@@ -660,7 +660,7 @@ namespace Weltador.Elredor.ThemeManager
 				newTheme.DocumentElement.AppendChild(childAuthor);
 
 				XmlElement childVersion = newTheme.CreateElement("Version");
-				childVersion.SetAttribute("Type",version.GetType().ToString());
+				childVersion.SetAttribute("Type",typeof(string).ToString());
 				childVersion.InnerText = version;	
 				newTheme.DocumentElement.AppendChild(childVersion);
 
