@@ -121,9 +121,9 @@ namespace Weltador.Elredor.ThemeManager
       {
          byte[] buffer = new byte[2048];
 
-         // File.Create here overwrites the archive that was read; this works only because
-         // ReadThemesZipFile holds a memory copy instead of the file.
-         var outStream = File.Create(fileName);
+         // The archive is built in memory and written over the file only once it is complete,
+         // so a failure while copying leaves the file on disk as it was.
+         var outStream = new MemoryStream();
          var zipOutput = new ZipOutputStream(outStream);
 
          foreach (ZipEntry entry in zippedThemesFile) {
@@ -156,7 +156,7 @@ namespace Weltador.Elredor.ThemeManager
          }
          zipOutput.Finish();
          zipOutput.Close();
-         outStream.Close();
+         File.WriteAllBytes(fileName, outStream.ToArray());
          
          //We're done modifying, reload so that zippedThemesFile is up to date.
          ReadThemesZipFile(fileName);
