@@ -12,7 +12,7 @@ namespace Weltador.Elredor.ThemeManager
     /// 
     /// All of WPF style extensions needs to inherit this class. If one needs to create a new style extension then
     /// need to inherit this calss and define the styles that the extension provides
-    /// Implements the ProvidesValue method. If the target object is a FrameworkElement than it returns the reflected value of 
+    /// Implements the ProvidesValue method. If the target object is a DependencyObject than it returns the reflected value of 
     /// the WinFormsStyle as binding object, otherwise it returns the extension itself. This is handle the cases like
     /// the value being assigned to a property in a Setter element. In such cases returning a Binding object is never 
     /// gets assigned to the property. Existing WPF style extensions are handled without any changes.
@@ -57,9 +57,9 @@ namespace Weltador.Elredor.ThemeManager
 
           IProvideValueTarget target = GetValueProvider(serviceProvider);
 
-          // Only a FrameworkElement target gets a binding that is resolved at once through
+          // Only a DependencyObject target gets a binding that is resolved at once through
           // bind.ProvideValue.
-          var dp = target.TargetObject as FrameworkElement;
+          var dp = target.TargetObject as DependencyObject;
 
           if (dp != null) 
          {
