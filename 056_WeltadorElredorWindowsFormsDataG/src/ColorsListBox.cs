@@ -115,12 +115,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         }
 		
         /// <summary>
-        /// Casting SelectedItem throws when nothing is selected, so a click on empty space with no
-        /// selection fails.
+        /// Raises ColorSelected for the selected item; nothing is raised when no item is selected.
         /// </summary>
         private void OnColorSelect()
         {
-            if(ColorSelected != null)
+            if(ColorSelected != null && this.SelectedItem != null)
                 ColorSelected(this, new ColorSelectedEventArgs((int)this.SelectedItem));
         }
 		#endregion
