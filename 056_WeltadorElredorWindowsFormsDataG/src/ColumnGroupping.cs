@@ -444,8 +444,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 		private void btnAddCaption_Click(object sender, EventArgs e)
 		{
-			// The name comes from the current count; with two groups the new one is "Group2".
-			string name = "Group" + columnsCaptions.Count;
+			// The name starts from the current count; with two groups the new one is "Group2".
+			// A name already used by a node moves on to the next number.
+			int number = columnsCaptions.Count;
+			string name = "Group" + number;
+			while (GetNode(name) != null)
+			{
+				number++;
+				name = "Group" + number;
+			}
 			TreeNode node = treGroups.Nodes.Add(name);
 			node.Tag = columnsCaptions.Add(name);
 			treGroups.SelectedNode = node;
