@@ -21,14 +21,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private System.ComponentModel.Container components = null;
 
         /// <summary>
-        /// Appends to the string kept from earlier reads, which is never cleared here. A key is
-        /// skipped when that string already contains it as text. For example, A checked, B
+        /// Rebuilt on every read from the checked columns in order. A key is skipped when it is
+        /// already one of the listed keys. For example, A checked, B
         /// unchecked and C checked give "A,C".
         /// </summary>
         public string SelectedFields
         {
             get
             {
+                selectedFields = null;
                 foreach (KeyValuePair<ElredorDataGridColumn, bool> i in columns)
                 {
                     if (i.Value)
@@ -39,7 +40,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                         if (String.IsNullOrEmpty(selectedFields))
                             selectedFields += key;
-                        else if (!selectedFields.Contains(key))
+                        else if (Array.IndexOf(selectedFields.Split(','), key) < 0)
                             selectedFields += "," + key;
                     }
                 }
