@@ -550,12 +550,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         internal static double ConvertToDouble(string str)
         {
-            // Empty or unparsable text yields NaN, since TryParse sets the value to 0 on failure
-            // only when it actually runs.
+            // Empty or unparsable text yields NaN; TryParse sets the value to 0 on failure, so NaN
+            // is restored in that case.
             double val = double.NaN;
             if (!ElredorString.IsEmpty(str))
             {
-                double.TryParse(str, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out val);
+                if (!double.TryParse(str, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out val))
+                {
+                    val = double.NaN;
+                }
             }
             return val;
         }
