@@ -426,9 +426,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				
 				base.EditMode = value;
 
-				if ( value == ElredorDataGridEditMode.EditOnce && !wasEditOnce)
+				if ( rows != null && value == ElredorDataGridEditMode.EditOnce && !wasEditOnce)
 					rows.rowsInEditOnce.Add(this);
-				else if ( value != ElredorDataGridEditMode.EditOnce && wasEditOnce)
+				else if ( rows != null && value != ElredorDataGridEditMode.EditOnce && wasEditOnce)
 					rows.rowsInEditOnce.Remove(this);
 
 				// Hide editor if rows is set ReadOnly
