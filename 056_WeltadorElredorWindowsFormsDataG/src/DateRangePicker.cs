@@ -651,9 +651,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                 if (keyPressed == Keys.Return ||  keyPressed == Keys.Tab)
                 {
-                    // Return or Tab replaces the whole text with the full entry, caption and
-                    // padding included, unlike a mouse pick, which appends only the symbol.
-                    this.textBox1.Text = comboBox1.SelectedItem.ToString();
+                    // Return or Tab appends only the symbol, the same as a mouse pick.
+                    this.textBox1.Text += comboBox1.SelectedItem.ToString().Split(new char[] { ' ' })[0].Trim();
                     HideKeyWordDropDown();
                     return;
                 }
