@@ -175,9 +175,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				if(List.Contains(column))
 				{
 					column.columns.properties.grid.BeginUpdate();
+					ElredorDataGridColumn sorted = columns.sortedColumn;
 					List.Remove(column);
 					if(newPos < Count) { List.Insert(newPos, column); }
 					else { List.Add(column); }
+					columns.sortedColumn = sorted;
 					column.columns.properties.grid.EndUpdate();
 				}
 			}
