@@ -36,6 +36,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		/// <param name="events"></param>
 		public void AddRange(DelayedEventDispatcher[] events)
 		{
+			foreach(object item in List)
+			{
+				DelayedEventDispatcher old = item as DelayedEventDispatcher;
+				if(old!=null && ElredorString.HasValue(old.EventName) && attachedEvents[old.EventName]==old)
+				{
+					attachedEvents[old.EventName] = old.method;
+				}
+			}
 			List.Clear();
 			for(int i=0; i<events.Length; i++)
 			{
