@@ -1046,10 +1046,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		{
 			// Work is done when either the text or the column is given. Empty text with a column
 			// still goes on to clear the highlight below.
+			string filterTextL = filterText;
 			if(!ElredorString.IsEmpty(filterText) || !ElredorString.IsEmpty(columnName))
 			{
 				string columnNameL = columnName;
-				string filterTextL = filterText;
 				string filterText1 = filterText;
 				// filterText is reassigned to the external marker here. After this line the
 				// caller's text survives only in filterTextL and filterText1.
@@ -1110,9 +1110,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					this._Refresh();
 				}
 			}
-			// filterText holds the external marker here, so this test depends on that marker value
-			// and not on the caller's text.
-			if(ElredorString.IsEmpty(filterText))
+			// filterTextL holds the caller's text, so this test depends on that text and not on
+			// the external marker value.
+			if(ElredorString.IsEmpty(filterTextL))
 			{
 				ClearHighlightFormatting(columnName);
 				this.Invalidate (false);
