@@ -100,14 +100,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 }
             }
 
-            // This indexes element 0 without a count check, so it assumes the clipboard held at
-            // least one row and the grid has at least one row.
-            for (int c = 0; c < newClipboardRow[0].Cells.Count; c++)
+            // These loops index element 0 only when the clipboard and the grid each hold at
+            // least one row.
+            for (int c = 0; newClipboardRow.Count > 0 && c < newClipboardRow[0].Cells.Count; c++)
             {
                 Console.WriteLine(newClipboardRow[0].Cells[c].Name);
             }
 
-            for (int r = 0; r < currentGrid.rows[0].Cells.Count; r++)
+            for (int r = 0; currentGrid.rows.Count > 0 && r < currentGrid.rows[0].Cells.Count; r++)
             {
                 Console.WriteLine(currentGrid.rows[0].Cells[r].Name);
             }
@@ -499,16 +499,16 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                 case Keys.Home:
                     // In an editable non-checkbox cell, Home and End belong to the text editor.
-                    // This dereferences the editor whenever the cell is editable.
+                    // Without an editor, Home and End move the cell.
                     if (!(colCell != null &&
-                        (colCell.IsEditable() && this.currentGrid.editor.EditorType != ElredorDataGridEditorType.CheckBox)))
+                        (colCell.IsEditable() && this.currentGrid.editor != null && this.currentGrid.editor.EditorType != ElredorDataGridEditorType.CheckBox)))
                     {
                         MoveTo(rowOnEdit, 0, true, true, true, false);
                     }
                     break;
                 case Keys.End:
                     if (!(colCell != null &&
-                         (colCell.IsEditable() && this.currentGrid.editor.EditorType != ElredorDataGridEditorType.CheckBox)))
+                         (colCell.IsEditable() && this.currentGrid.editor != null && this.currentGrid.editor.EditorType != ElredorDataGridEditorType.CheckBox)))
                     {
                         MoveTo(rowOnEdit, this.currentGrid.DisplayingColumns.Count - 1, true, true, true, false);
                     }
