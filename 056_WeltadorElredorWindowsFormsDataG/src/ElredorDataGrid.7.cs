@@ -736,8 +736,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                                 stream.Write(b, 0, b.Length);
                                 stream.Flush();
                                 stream.Position = 0;
-                                // The Bitmap is created from a stream that is then closed.
-                                v = new Bitmap(stream);
+                                // The Bitmap is copied from one read from the stream, so it does not depend on the stream, which is then closed.
+                                using (Bitmap loaded = new Bitmap(stream))
+                                {
+                                    v = new Bitmap(loaded);
+                                }
                                 stream.Close();
                                 break;
                             }
