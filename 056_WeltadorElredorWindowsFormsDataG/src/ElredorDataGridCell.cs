@@ -465,9 +465,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                }
 
                // For a numeric column, an empty string means clear the number. It skips the
-               // conversion check and is stored as "" for unbound columns. Here value must not be
-               // null, since Equals is called on it.
-               bool fNumEmpty  = column.IsNumeric() && value.Equals("");
+               // conversion check and is stored as "" for unbound columns. A null value is not
+               // treated as an empty string here.
+               bool fNumEmpty  = column.IsNumeric() && "".Equals(value);
                object defVal = null;
                // A value that cannot be converted records an error and stops, so the stored value
                // stays as it was. The one exception is a string assigned to a column typed
@@ -1448,7 +1448,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             defColor = this.column.columns.properties.foreColor;
 
          // make it read-only foreground colour when this row/col is not enable.
-         if (defColor.ToArgb() == props.ForeColor.ToArgb() && !isEditable)
+         if (defColor.ToArgb() == props.ForeColor.ToArgb() && !isEditable && IElredorApplication.ElredorApplication != null && IElredorApplication.ElredorApplication.UserProfileOptions != null)
             defColor = IElredorApplication.ElredorApplication.UserProfileOptions.ReadOnlyTextColor;
 
          return defColor;
