@@ -130,7 +130,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			int hw = 0;
 			for (int i = start; i < start+columnCount; i++)
 			{
-				if (i < start+hidingCount) hw += defaultColumns[i].width;
+				if (i < start+hidingCount && i < defaultColumns.Count) hw += defaultColumns[i].width;
 				if (i < defaultColumns.Count) dw += defaultColumns[i].width;
 			}
 			return dw-hw;
