@@ -728,6 +728,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
           itemEditor = itemCell.Editor;
           if (itemEditor != null) itemEditor.cell = itemCell;
         }
+        else
+          itemEditor = column.Editor;
       }
 
       if(dataGrid.rowHeaders && cell.X <= properties.rowHeaderWidth)
