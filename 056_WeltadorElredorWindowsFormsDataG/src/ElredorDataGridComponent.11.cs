@@ -111,10 +111,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     clientRect.Height += childChange;
                     detailInfo.grid._ClientRectangle = clientRect;
                 }
-                // The parent gets its row's whole new detail height carrying the original sign,
-                // not the raw delta. The recursion stops at the first grid whose detailInfo has no
-                // parent row.
-                detailInfo.parentInfo.grid.ResetParentDetailHeight((short)(sign * detailInfo.parentInfo.row.detailHeight));
+                // The parent gets the same height change. The recursion stops at the first grid
+                // whose detailInfo has no parent row.
+                detailInfo.parentInfo.grid.ResetParentDetailHeight(childChange);
             }
             else  if (sign < 0)
             {
@@ -201,9 +200,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             }
             if (dropCol2 > maxCol + 1)
             {
-                // Unlike the row clamp, this sets dropCol2 to maxCol, not maxCol + 1. A 2-column
-                // group at the right edge therefore gives dropCol1 = maxCol - 2.
-                dropCol2 = maxCol;
+                // Like the row clamp, this sets dropCol2 to maxCol + 1. A 2-column group at the
+                // right edge therefore gives dropCol1 = maxCol - 1.
+                dropCol2 = maxCol + 1;
                 dropCol1 = dropCol2 - cGroupSize;
             }
            
@@ -903,7 +902,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             // Fill bottom
             if (selCol1 == dataGrid.selection.dropCol1 && selRow1 == dataGrid.selection.dropRow1
-                && selCol1 >= dataGrid.selection.dropCol1 && selRow2 > dataGrid.selection.dropRow2)
+                && selCol2 <= dataGrid.selection.dropCol2 && selRow2 > dataGrid.selection.dropRow2)
             {
                 return 2;
             }
