@@ -581,6 +581,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             int gap;
             Rectangle headerRect;
+            int stackStartPos = properties.xColReorderPos;
             for (gap = 0; gap < properties.dragDataRows.Count ; gap++)
             {
                 properties.dropRow = (ElredorDataGridRow) properties.dragDataRows[gap];
@@ -627,6 +628,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 // move to next row
                 properties.xColReorderPos += properties.dropRow.height;
             } // of for
+            properties.xColReorderPos = stackStartPos;
 
             // --- now draw the drop indicator
             properties.dropRow = null;
