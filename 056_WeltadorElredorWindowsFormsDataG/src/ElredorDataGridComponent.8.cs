@@ -300,7 +300,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     int rowEdited = this.dataGrid.rowOnEdit;
                     // When a data cell replaces an earlier row selection and the clicked row did
                     // not become selected, the event reports row -1, meaning no selected row.
-                    if ((this.dataGrid.colOnEdit > 0) && (weHadRowSelection))
+                    if ((this.dataGrid.colOnEdit > -1) && (weHadRowSelection))
                     {
                         if ((this.md_row == null || this.md_row.selected != true))
                             rowEdited = -1;
@@ -649,8 +649,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 if (rowM > -1 && this.colM > -1 && oRow != null)
                 {
                     ElredorDataGridEditor ed = GetCellEditor(rowM, colM);
-                    // GetCellEditor is dereferenced without a null check.
-                    if (ed.url)
+                    // GetCellEditor returns null when no editor is defined for the cell.
+                    if (ed != null && ed.url)
                     {
                         int urlLeft = oColumn.style.cellTextMargin;
                         if (properties.gridType == ElredorDataGridType.TreeType || properties.gridType == ElredorDataGridType.TreeStyleGroupType)
