@@ -149,10 +149,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 
 				// prevPointResize moves forward only when a width really changed, so a rejected
-				// resize keeps measuring from the last accepted edge. It is stored offset by
-				// bounds.X.
+				// resize keeps measuring from the last accepted edge. It is stored in the same
+				// coordinates as eX.
 				if( drawLineChanged ) //it is set when there is a change in x direction
-					dataGrid.prevPointResize = eX + bounds.X;
+					dataGrid.prevPointResize = eX;
 				
 			}
 					else if( colResize == -1 ) //if row reszing
