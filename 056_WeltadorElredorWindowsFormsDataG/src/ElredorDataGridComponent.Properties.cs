@@ -689,12 +689,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (value)
             {
                // Widths are saved by display name so they can be restored when auto-fill is turned
-               // off. Unnamed columns are not saved, and two columns with the same display name
-               // make Hashtable.Add throw.
+               // off. Unnamed columns are not saved, and for columns sharing a display name only
+               // the first width is kept.
                preAutosizeColumnWidths = new Hashtable();
                for (int i = 0; i < defaultColumns.Count; i++)
                {
-                  if (defaultColumns[i].displayName != String.Empty)
+                  if (defaultColumns[i].displayName != String.Empty && !preAutosizeColumnWidths.Contains(defaultColumns[i].displayName))
                   {
                      preAutosizeColumnWidths.Add(defaultColumns[i].displayName, defaultColumns[i].width);
                   }
@@ -1819,7 +1819,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                width = ctrl.rowHeaders ? rowHeaderWidth : 0;
                visibleCols = 0;
-               for (int i = len - 1; i > 0; i--)
+               for (int i = len - 1; i >= 0; i--)
                {
                   if (width > grid.bounds.Width)
                      return;
@@ -1865,7 +1865,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                height = ElredorDPIUtilities.Scale(headerHeight + 15) + (grid.hScroll.Visible ? grid.hScroll.Height : 0);
                visibleRows = -1;
-               for (int i = len - 1; i > 0; i--)
+               for (int i = len - 1; i >= 0; i--)
                {
                   row = grid.rows.GetRowAtVisibleIndex(i);
                   if (height >= grid.bounds.Height)
