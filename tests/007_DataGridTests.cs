@@ -101,6 +101,27 @@ namespace Weltador.Tests.Part007
         }
 
         [Fact]
+        public void AfterTheListIsFilteredRemovingColumnFiltersShowsOnlyItsRows()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:1", "P-4:2"));
+            ElredorBindingListBase list = (ElredorBindingListBase)grid.DataSource;
+            list.ApplyWhere(new ElredorSimpleCondition(list.AllColumns["QTY"], ElredorConditionOperatorType.GreaterThan, 4.0));
+            grid.CurrentGrid.Columns[1].RemoveFilters();
+            Assert.Equal(new[] { "P-2" }, Column(grid, 0));
+        }
+
+        [Fact]
+        public void AQtyClearedWithNullFailsValidationWhenMandatory()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3"));
+            ElredorDataGridCell qty = grid.CurrentGrid.Rows[0].Cells[1];
+            qty.Value = null;
+            qty.Mandatory = true;
+            Assert.Equal("", qty.Text);
+            Assert.False(grid.CurrentGrid.Validate());
+        }
+
+        [Fact]
         public void SortsByAColumnBothWays()
         {
             ElredorDataGrid grid = Show(Parts("P-2:3", "P-1:5", "P-3:1"));

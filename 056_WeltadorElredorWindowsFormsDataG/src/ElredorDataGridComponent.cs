@@ -241,7 +241,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 			}
 
-			foreach (ElredorDataGridCell ecell in this.unboundMandatoryCells)
+			foreach (ElredorDataGridCell ecell in this.unboundMandatoryCells.Values)
 			{
 				if (ElredorString.IsEmpty(ecell.Text))
 				{
@@ -1121,9 +1121,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     }
                 }
 
-		      // The loop already left rowIndex equal to dataSource.Count, so this extra step
-		      // leaves one stale row past that point in AllRows.
-		      rowIndex++;
+		      // The loop already left rowIndex equal to dataSource.Count, the index of the
+		      // first stale row in AllRows.
 			
 			    // Remove all rows that remain in the view, are not in the data source but are so due to them being in the view from last time.
 			    this.rows.init = false;
@@ -1131,7 +1130,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				    // Removing rows changes visibleHeight; it is saved first and put back after
 				    // the loop so the height stays the one just summed for the bound rows.
 				    int tmpVisibleHeight = this.rows.visibleHeight;
-			    for (; rowIndex < this.rows.AllRows.Count; rowIndex++)
+			    while (rowIndex < this.rows.AllRows.Count)
 			    {
 				    this.rows.Remove(rowIndex);
                 }
