@@ -273,12 +273,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                             // The lookup key is the parent grid's attribute path, or "MasterView"
                             // when that path is empty, followed by "." and the attribute name.
                             // Example: "MasterView.Lines".
-                            String parentGridKey = _DataColumn.columns.properties.AttributePath;
+                            String parentGridKey = _DataColumn != null ? _DataColumn.columns.properties.AttributePath : String.Empty;
                             if (ElredorString.IsEmpty(parentGridKey))
                             {
                                 parentGridKey = "MasterView";
                             }
-                            bool inDetail = this._DataGrid.detailGridSettings.Contains(parentGridKey + "." + this._DataColumn.AttributeName);
+                            bool inDetail = _DataGrid != null && _DataColumn != null && this._DataGrid.detailGridSettings.Contains(parentGridKey + "." + this._DataColumn.AttributeName);
                             if (_DataGrid != null)
                             {
                                 // A detail view is valid only when the grid settings list this
@@ -743,7 +743,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         {
                             _DataGrid.visibleEditors.Remove(this);
                         }
-                        control.Top = -control.Height;
+                        if (control != null)
+                            control.Top = -control.Height;
                     }
                     else
                     {
@@ -1877,7 +1878,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             // Only a value that differs from the last reported one counts as a change when focus
             // leaves.
-            if (!prevValue.Equals(_Value))
+            if (!Equals(prevValue, _Value))
             {
                 isChangeStarted = true;
                 OnValueChanged(sender, e);
@@ -1917,7 +1918,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     if (cell.DirtyItems == null || !cell.DirtyItems.focusIn)
                         cell.DirtySet();
                 }
-                cell.Dirty = true;
+                if (cell != null)
+                    cell.Dirty = true;
                 // Raises ValueChanged through the Value setter. This takes effect only because
                 // isChangeStarted was set by the caller or by an earlier input event.
                 Value = _Value;
