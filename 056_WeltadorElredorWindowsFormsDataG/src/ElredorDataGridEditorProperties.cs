@@ -385,11 +385,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             }
             set
             {
-                // This setter only clears the cached MethodInfo and stores the name. It does not
-                // call InitCellFormattedTextMethod, so the method is resolved only where that
-                // initializer is called.
+                // This setter clears the cached MethodInfo, stores the name and re-resolves it,
+                // like the other name-based setters.
                 methCellFormatedTextInfo = null;
                 cellFormatedTextMethod = value;
+                InitCellFormattedTextMethod(value);
             }
         }
 
