@@ -388,5 +388,58 @@ namespace Weltador.Tests.Part007
             rows[1].Cells[1].Text = "7";
             Assert.Equal("14", rows[1].Cells[2].DisplayingText);
         }
+
+        /// <summary>
+        /// An entry naming a row and a column (the function builder's "row:column") is one
+        /// parameter: the variables after it read their own columns.
+        /// </summary>
+        [Fact]
+        public void AFunctionParameterWithARowReadsTheColumnsOfTheEntriesAfterIt()
+        {
+            ElredorDataGrid grid = new ElredorDataGrid();
+            ElredorDataGridColumnCollection columns = grid.CurrentGrid.Columns;
+            columns.Add("PART_NO", "Part", 90, TypeCode.String);
+            columns.Add("QTY", "Qty", 90, TypeCode.Double);
+            columns.Add("", "Label", 90, TypeCode.String);
+            columns[2].ColumnFunction.FunctionParameters = "0:1,:0";
+            columns[2].ColumnFunction.FunctionBody = "returnValue = v1 + \"/\" + v0;";
+            explorer.Controls.Add(grid);
+            grid.DataSource = new ElredorStandaloneBindingList(Parts("P-1:3"));
+
+            Assert.Equal("P-1/3", grid.CurrentGrid.Rows[0].Cells[2].DisplayingText);
+        }
+
+        /// <summary>
+        /// Under a culture whose decimal mark is a comma, a range condition compares a fraction as
+        /// it is: 1,5 is below 2.
+        /// </summary>
+        [Fact]
+        public void RangeConditionsCompareFractionsUnderACommaCulture()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:1.5"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 1);
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Part018.TimeClockTests.WhenShown("RangeConditionDialog", dialog =>
+                {
+                    ElredorDataGrid conditions = (ElredorDataGrid)dialog.GetType().GetField("elredorDataGrid1", inside).GetValue(dialog);
+                    ((Button)dialog.GetType().GetField("elredorButtonNew", inside).GetValue(dialog)).PerformClick();
+                    conditions.CurrentGrid.Columns[1].Editor.Control.Text = "<2";
+                    conditions.MoveTo(0, 1, true, true, true, false);
+                    dialog.AcceptButton.PerformClick();
+                });
+                ((ToolStripItem)typeof(ElredorDataGrid).GetField("menuItemRangeConditions", inside).GetValue(grid)).PerformClick();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+            Assert.Equal(new[] { false, true }, new[] { rows[0].Cells[1].IsInRange, rows[1].Cells[1].IsInRange });
+        }
     }
 }

@@ -349,6 +349,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					referedWith.Remove(thiscolumn);
 				for(int j=0;j<this.paramArr.Count;j++) 
                 {
+					if(((ParamInfo)paramArr[j]).column<0)
+						continue;
 					elredorColumnItem=columns[((ParamInfo)paramArr[j]).column];
 					referedWith=elredorColumnItem.macroReferences;
 					if(elredorColumnItem.index==i && !referedWith.Contains(thiscolumn))
@@ -501,9 +503,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     }
                     else if (Utilities.IsNumeric(typeCode)) 
                     {
-                        // The value is parsed with the invariant culture here, while
+                        // The value is parsed with the current culture here, as
                         // CanConvertToDouble checks it with the current culture.
-                        sTypeDefs+=TypeCode.Double+" cell= Double.Parse(values[0].ToString(), System.Globalization.CultureInfo.InvariantCulture.NumberFormat);";
+                        sTypeDefs+=TypeCode.Double+" cell= Double.Parse(values[0].ToString(), System.Globalization.CultureInfo.CurrentCulture.NumberFormat);";
                     } 
                     else 
                     {
@@ -541,7 +543,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 							if(colIndex==-1)
 								paramArr.Add(new ParamInfo(true, rowIndex, -1));
 							else
-								paramArr.Add(new ParamInfo(false, rowIndex, colIndex));
+								paramArr[paramArr.Count-1]=new ParamInfo(false, rowIndex, colIndex);
 						}
                     }
                     if(columnItem!=null)

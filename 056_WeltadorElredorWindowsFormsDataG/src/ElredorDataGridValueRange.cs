@@ -361,7 +361,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				case TypeCode.Decimal:
                     if (!(value.GetType().Equals(typeof(string))))
                     {
-                        value = double.Parse(value.ToString(), System.Globalization.CultureInfo.InvariantCulture.NumberFormat).ToString();
+                        value = double.Parse(value.ToString(), System.Globalization.CultureInfo.CurrentCulture.NumberFormat).ToString();
                     }
                     break;
             }
