@@ -354,9 +354,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		{
 			get
 			{
-                // When BaseData is missing the item reports its default type, so ItemType and
+                // When BaseData or its data type is missing the item reports its default type, so ItemType and
                 // DataType stay consistent.
-                if (baseData == null)
+                if (baseData == null || baseData.dataType == null)
                     return DefaultDataType();
                 return baseData.dataType;
 			}
@@ -541,13 +541,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		    private Color foreColor;
 
 		    internal bool isDefault = true;
+		    internal bool isForeDefault = true;
 		    internal Font font;
 		    internal short image = -1;
 
 		    public Appearance(ElredorDataGrid gridControl)
 		    {
 		        this.gridControl = gridControl;
-                // Colours start from the grid's values, which leaves isDefault true until a
+                // Colours start from the grid's values, which leaves both default flags true until a
                 // different colour is set.
                 BackColor = gridBackColor;
                 ForeColor = gridForeColor;
@@ -584,8 +585,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		        }
 		        set
 		        {
-		            // The BackColor and ForeColor setters share a single isDefault flag, so the
-		            // setter called last decides whether both getters follow the grid.
+		            // The BackColor and ForeColor setters each keep their own default flag, so one
+		            // setter does not decide whether the other getter follows the grid.
 		            isDefault = value.ToArgb() == gridBackColor.ToArgb() ||
 		                        value.IsEmpty;
 		            backColor = value;
@@ -596,14 +597,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		    {
 		        get
 		        {
-		            if (isDefault)
+		            if (isForeDefault)
 		                return gridForeColor;
 		            else
 		                return foreColor;
 		        }
 		        set
 		        {
-		            isDefault = value.ToArgb() == gridForeColor.ToArgb() ||
+		            isForeDefault = value.ToArgb() == gridForeColor.ToArgb() ||
                                 value.IsEmpty;
 		            foreColor = value;
 		        }
