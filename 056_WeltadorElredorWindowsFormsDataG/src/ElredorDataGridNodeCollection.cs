@@ -377,9 +377,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
          // Inserted before the end under a shown parent: goes after the previous sibling and all
          // of its shown descendants, or first when index is 0.
-         if (index < Count - 1 && (owner == null || owner.expanded))
+         if (index < Count && (owner == null || owner.expanded))
          {
-            int position = 0;
+            int position = owner == null ? 0 : expandedNodes.IndexOf(owner) + 1;
             if (index > 0)
             {
                ElredorDataGridNode previous = this[index - 1];
@@ -430,6 +430,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          expandedNodes.Remove(n);
          if (n.key != null)
             keys.Remove(n.key);
+         ResetNodesIndex(index - 1);
       }
 
       /// <summary>
@@ -491,7 +492,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
          try
          {
-            result = (xValue == null ? 1 : -yValue.CompareTo(xValue)) * grid.rows.sortDirection;
+            result = xValue == null ? 1 : -yValue.CompareTo(xValue) * grid.rows.sortDirection;
          }
          catch (ArgumentException)
          {
