@@ -258,6 +258,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       /// </summary>
       void CreatePageArray(int totalColumnWidth)
       {         
+         Bitmap bmpGrid = null;
          try
          {
             // calculate heights of each page
@@ -325,7 +326,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // closing grid line. For example, columns 600, row header 20 and no tree give 621.
             int width = totalColumnWidth + prop.rowHeaderWidth + treeWidth + 1;
             // The extra pixel in height keeps the bottom grid line inside the image.
-            Bitmap bmpGrid = new Bitmap(width, totalG + 1);
+            bmpGrid = new Bitmap(width, totalG + 1);
             ctrl.masterGrid.bounds.Rect = new Rectangle(0, 0, bmpGrid.Width, bmpGrid.Height);
             ctrl.masterGrid.gHeaderBmp = Graphics.FromImage(bmpGrid);
             // The background is cleared only for ListView grids or when cell back colours are not
@@ -373,6 +374,17 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             ctrl.masterGrid.gHeaderBmp.Dispose();            
          }
          catch  {
+            if (pages != null)
+            {
+               for (int k = 0; k < pages.Length; k++)
+               {
+                  if (pages[k] != null && pages[k] != bmpGrid)
+                     pages[k].Dispose();
+               }
+            }
+            if (bmpGrid != null)
+               bmpGrid.Dispose();
+            pages = null;
          }
       }
 
@@ -388,6 +400,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          // Uses the printable height of the current page. The cache means pages are rebuilt only
          // on the first page or when that height changes.
          GetPages(e.MarginBounds.Height);
+         if (pages == null)
+         {
+            e.Cancel = true;
+            e.HasMorePages = false;
+            return;
+         }
 
          Bitmap[] bitmaps = pages;
          // The page origin is the margin's top-left corner. After the increment, index holds the
