@@ -315,6 +315,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     else
                     {
                         Referent = null;
+                        oldRef = null;
                         // A null value clears the referent but keeps the current text.
                         if (value != null) Text = value.ToString();
                     }
