@@ -162,13 +162,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             base.OnInsert(index, value);
 
             ElredorDataGridCell cell = (ElredorDataGridCell)value;
-            // The bounds grow by one per new extreme. For example, rowTop 5 and rowCount 2 (rows
+            // The bounds grow to take in each new extreme. For example, rowTop 5 and rowCount 2 (rows
             // 5–6) become rowTop 4 and rowCount 3 for a cell in row 4. A cell in row 7 instead
             // leaves rowTop at 5 and makes rowCount 3.
             if (cell.Row.index < this.rowTop)
             {
+                this.rowCount += this.rowTop - cell.Row.index;
                 this.rowTop = cell.Row.index;
-                this.rowCount++;
             }
             else if (this.rowTop < 0)
             {
@@ -176,13 +176,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 this.rowCount = 1;
             }
             else if (cell.Row.index > this.rowTop + this.rowCount - 1)
-                this.rowCount++;
+                this.rowCount = cell.Row.index - this.rowTop + 1;
 
             // Columns follow the same rule, using display index instead of row index.
             if (cell.Column.displayIndex < this.colLeft)
             {
+                this.colCount += this.colLeft - cell.Column.displayIndex;
                 this.colLeft = cell.Column.displayIndex;
-                this.colCount++;
             }
             else if (this.colLeft < 0)
             {
@@ -190,7 +190,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 this.colCount = 1;
             }
             else if (cell.Column.displayIndex > this.colLeft + this.colCount - 1)
-                this.colCount++;
+                this.colCount = cell.Column.displayIndex - this.colLeft + 1;
         }
 
         /// <summary>
