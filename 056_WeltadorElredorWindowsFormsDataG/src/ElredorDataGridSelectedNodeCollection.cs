@@ -73,12 +73,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     // only after their rows are gone. The rows leave the grid's row collection
                     // last.
                     ArrayList delrows = new ArrayList();
-                    for (int selitem = 0; selitem < this.selection.nodes.Count; selitem++)
+                    for (int selitem = 0; selitem < this.Count; selitem++)
                         grid.rows.treeStyleGroup.GetAllChildRows(this[selitem], delrows);
                     for (int rowitem = 0; rowitem < delrows.Count; rowitem++)
                         grid.rows.treeStyleGroup.RemoveRow((ElredorDataGridRow)delrows[rowitem]);
 
-                    for (int selitem = 0; selitem < this.selection.nodes.Count; selitem++)
+                    for (int selitem = 0; selitem < this.Count; selitem++)
                         RemoveEmptyTreeGroupNodes(this[selitem]);
 
                     for (int rowitem = 0; rowitem < delrows.Count; rowitem++)
@@ -140,7 +140,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             if (node.nodes.Count > 0)
             {
-                for (int i = 0; i < node.nodes.Count; i++)
+                for (int i = node.nodes.Count - 1; i >= 0; i--)
                     RemoveEmptyTreeGroupNodes(node.nodes[i]);
             }
             else
