@@ -288,7 +288,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          }
          else if(this.Count > 0)
          {                                                           
-            // Mixed selection: the range is the bounding box of every selected cell, in absolute
+            // Mixed selection: the range is the bounding box of every selected cell, in visible
             // row index and column display index. Cells inside the box that are not selected
             // export as empty text.
             iRow1 = int.MaxValue;
@@ -298,10 +298,20 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             int thisRow = -1;
             int thisCol = -1;
             ElredorDataGridCell cell = null;
+            Hashtable visibleIndex = new Hashtable();
+            int visCount = allColumns.rows.VisibleRowCount();
+            for(int v=0;v<visCount;v++)
+            {
+               ElredorDataGridRow visibleRow = allColumns.rows.GetRowAtVisibleIndex(v);
+               // A group node's position gives no row.
+               if(visibleRow != null) visibleIndex[visibleRow] = v;
+            }
             for(int i=0;i<this.Count;i++)
             {
                cell = this[i];
-               thisRow = cell.row.index;
+               object vi = visibleIndex[cell.row];
+               if(vi == null) continue;
+               thisRow = (int)vi;
                thisCol = cell.column.displayIndex;               
                if(iRow1 > thisRow ) iRow1 = thisRow;
                if(iRow2 < thisRow) iRow2 = thisRow;
@@ -708,9 +718,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                if(arr.colLeft <= column && (arr.colLeft + arr.colCount-1 >= column) && (arr.rowTop <= row && (arr.rowTop + arr.rowCount-1 >= row))) return true;
                break;
             case 1://in rows
-               // The upper bound is strict, unlike the cell and column cases. The last row counted
-               // by rowCount is therefore not matched here.
-               if(arr.rowTop <= row && (arr.rowTop + arr.rowCount-1 > row)) return true;
+               // The upper bound is inclusive, as in the cell and column cases. The last row counted
+               // by rowCount is therefore matched here.
+               if(arr.rowTop <= row && (arr.rowTop + arr.rowCount-1 >= row)) return true;
                break;
             default://in columns
                if(arr.colLeft <= column && (arr.colLeft + arr.colCount-1 >= column)) return true;
