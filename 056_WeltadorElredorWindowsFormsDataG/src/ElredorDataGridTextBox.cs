@@ -27,6 +27,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         public ElredorDataGridTextBox()
         {
             InitializeComponent();
+            this.txtEditor.TextChanged += (sender, e) => this.OnTextChanged(e);
 
             // The control's background follows the inner text box so the margin around it matches;
             // the themed colours are then applied to the text box itself.
