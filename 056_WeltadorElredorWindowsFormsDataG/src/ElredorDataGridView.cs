@@ -22,9 +22,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
                     this.selection.cells[i]._Error = String.Empty;
                 calledFromLayoutRoutine = true;
             }
-            // A single selected row is skipped here and handled by the fallback on the edited cell
-            // instead.
-            if(this.selection.rows.Count > 1) {
+            // Every selected row, including a single one, has the errors of all its cells cleared.
+            if(this.selection.rows.Count > 0) {
                 ElredorDataGridRow row = null;
                 for(int i = 0; i < this.selection.rows.Count; i++) {
                     row = this.selection.rows[i];
