@@ -1044,8 +1044,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
     private void treeView_DoubleClick(object sender, EventArgs e)
     {
       TreeView treeView = sender as TreeView;
-      // This assumes a selected node exists. A double click with no selection would dereference
-      // null.
+      // A double click with no selected node is ignored, and the popup stays open.
+      if (treeView.SelectedNode == null)
+        return;
       Text = treeView.SelectedNode.Text;
       buttonPressed = false;
       ResetDropDown(true);
