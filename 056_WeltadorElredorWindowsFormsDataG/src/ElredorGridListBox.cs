@@ -288,6 +288,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                   for(int n = 0;n < numKeywordItems; n++) values[n] = keywordList[n];
                   // Return new items
                   Items = values;
+                  this.DialogResult = DialogResult.OK;
                }
                this.Close();
 				}
