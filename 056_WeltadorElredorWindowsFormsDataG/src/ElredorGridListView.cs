@@ -204,7 +204,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         {
                             string[] values = new string[pdc.Count];
                             for (int i = 0; i < pdc.Count; i++)
-                                values[i] = pdc[i].GetValue(cm.List[j]).ToString();
+                                values[i] = Convert.ToString(pdc[i].GetValue(cm.List[j]));
                             Items.Add(new ListViewItem(values));
                         }
                         else
