@@ -24,8 +24,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         }
 
         /// <summary>
-        /// The editor argument is dereferenced for MaxLength, so the parameterless constructor,
-        /// which passes null, throws here.
+        /// The editor argument is read for MaxLength only when it is not null, so the parameterless
+        /// constructor, which passes null, keeps the default MaxLength.
         /// </summary>
         public ElredorRichTextBox(string text, ElredorDataGridEditorRTF editor)
         {
@@ -34,7 +34,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             this._editor = editor;
 
             this.TrayHeight = 90;
-            this.elredorRichTextBox.MaxLength = editor.MaxLength;
+            if (editor != null)
+                this.elredorRichTextBox.MaxLength = editor.MaxLength;
             this.elredorRichTextBox.KeyPress += new KeyPressEventHandler(this.elredorRichTextBox_KeyPress);
             
 
