@@ -161,9 +161,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             // The visible width for columns: the client width minus the row header (plus 1), the
             // vertical bar, the tree area and the high-graphics strip.
-            int clientWidth = this.clientRect.Width - ((this.dataGrid.rowHeaders ? properties.rowHeaderWidth + 1 : 0)
+            int clientWidth = this.clientRect.Width - ((this.dataGrid != null && this.dataGrid.rowHeaders ? properties.rowHeaderWidth + 1 : 0)
                 + iVWidth + (properties.gridType == ElredorDataGridType.TreeType ? properties.treeWidth : 0)
-                + (properties.graphicMode == ElredorDataGridGraphicMode.HighGraphics ? this.dataGrid.highGraphicsHeaderBottomRowHeight : 0));
+                + (this.dataGrid != null && properties.graphicMode == ElredorDataGridGraphicMode.HighGraphics ? this.dataGrid.highGraphicsHeaderBottomRowHeight : 0));
 
 
             bool moveByColumns = this.dataGrid != null && this.dataGrid.moveByColumns;
