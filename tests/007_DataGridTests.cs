@@ -410,6 +410,25 @@ namespace Weltador.Tests.Part007
         }
 
         /// <summary>
+        /// Text typed in a cell's edit window (F4) is written to the cell.
+        /// </summary>
+        [Fact]
+        public void TextTypedInTheEditWindowGoesToTheCell()
+        {
+            ElredorDataTable table = Parts("P-1:3");
+            ElredorDataGrid grid = Show(table);
+            grid.CurrentGrid.Columns[0].SupportsEditWindow = true;
+            Part018.TimeClockTests.WhenShown("MultilineEditWindow", window =>
+            {
+                ((Control)window.GetType().GetField("ctrlText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window)).Text = "P-9";
+                window.Close();
+            });
+            grid.CurrentGrid.Rows[0].Cells[0].ShowEditDialog();
+
+            Assert.Equal("P-9", table.Rows.Cast<ElredorDataRow>().First()["PART_NO"].ToString());
+        }
+
+        /// <summary>
         /// Under a culture whose decimal mark is a comma, a range condition compares a fraction as
         /// it is: 1,5 is below 2.
         /// </summary>

@@ -66,8 +66,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
          string txt = "";
 
-         // ReadOnly here is still the value from the last call; the next ShowDialog sets it again.
-         if (ctrlText.ReadOnly)
+         // A read-only cell shows its display text; an editable cell shows its raw text.
+         if (!cell.IsEditable())
          {
             txt = cell.DisplayingText;
          }
@@ -100,6 +100,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          text = text.Replace("\r\n", "\n"); // Convert to
          text = text.Replace("\n", "\r\n"); // \r\n all the time
          ctrlText.Text = text;
+         isInternal = false;
          if (maxLength > 0)
          {
             ctrlText.MaxLength = maxLength;
