@@ -370,6 +370,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                 if (!ElredorString.IsEmpty(condition))
                 {
+                    int columnIndex = previousIndex != -1 ? previousIndex : elredorComboBox1.SelectedIndex;
                     XmlSerializer serializer = XmlSerializerFactory.GetXmlSerializer(condition);
                     serializer.SetCaseSensitive(cbCaseSensitive.Checked);
                     ArrayList removableRows = new ArrayList();
@@ -389,11 +390,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         else
                         {
                             // This needs a selected column, because the type comes from the range
-                            // at the combo box's selected index.
-                            serializer.SetDataType(node, Collection[elredorComboBox1.SelectedIndex].Type);
+                            // of the column whose rules the grid holds.
+                            serializer.SetDataType(node, Collection[columnIndex].Type);
                         }
 
-                        TypeCode typeCode = System.Type.GetTypeCode(Collection[elredorComboBox1.SelectedIndex].Type);
+                        TypeCode typeCode = System.Type.GetTypeCode(Collection[columnIndex].Type);
                         if (typeCode == TypeCode.Boolean)
                         {
                             // Localized values are compared ignoring case in the current culture.
@@ -761,7 +762,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			// is done, any other column has a stored one. For the current column only the grid
 			// counts, not its stored condition.
 			foreach (ElredorDataGridValueRange valueRange in Collection)
-				if (valueRange.DisplayName == ((ListBoxItem) elredorComboBox1.Items[elredorComboBox1.SelectedIndex]).Text)
+				if (elredorComboBox1.SelectedIndex != -1 && valueRange.DisplayName == ((ListBoxItem) elredorComboBox1.Items[elredorComboBox1.SelectedIndex]).Text)
 				{
 					// This is computed from the grid, so unsaved edits count.
 					if (ElredorString.IsEmpty(XmlCondition))
