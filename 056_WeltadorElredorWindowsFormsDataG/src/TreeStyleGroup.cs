@@ -241,9 +241,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private void SetMinMax(ElredorDataGridColumn column, ElredorDataGridNode node, string newVal, bool minimum)
         {
             double val;
-            // Only digits and a decimal point are accepted, so negative values or group separators
-            // parse as 0.
-            NumberStyles styles = NumberStyles.AllowDecimalPoint;
+            // Accepts the same formats as the sum path, including signs and group separators;
+            // unparsable text counts as 0.
+            NumberStyles styles = NumberStyles.Any;
             double.TryParse(newVal, styles, null, out val);
 
             ElredorDataGridNodeCollection nodes = GetCollection(node);
