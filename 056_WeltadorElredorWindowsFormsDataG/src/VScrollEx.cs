@@ -158,9 +158,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     iTopIndex--;
             }
 
-            // The lowest top index allowed is 1.
-            if (iTopIndex <= 0)
-                iTopIndex = 1;
+            // The lowest top index allowed is 0.
+            if (iTopIndex < 0)
+                iTopIndex = 0;
 
             iClientHeight = 0;
             //find forward iTopIndex for last wholy displayed row
