@@ -629,9 +629,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 if (condition == "Top" || condition == "Bottom"
                     || condition == "Top%" || condition == "Bottom%")
                 {
-                    // The check tests for the real-name string while the list holds
-                    // EvaluatorConstant objects.
-                    if (this.grid_Condition_DropDown_ListBox.Items.Contains(condition))
+                    // The check looks up the EvaluatorConstant object, since the list holds
+                    // those objects rather than real-name strings.
+                    if (this.grid_Condition_DropDown_ListBox.Items.Contains(realNames[condition]))
                         this.grid_Condition_DropDown_ListBox.Items.Remove(realNames[condition]);
                 }
             }
