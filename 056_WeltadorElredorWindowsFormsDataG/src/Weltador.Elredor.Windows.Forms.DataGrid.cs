@@ -300,7 +300,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					{
 						while ((forward && curCol < currentGrid.DisplayingColumns.Count) || (!forward && curCol >= 0))
 						{
-							if (currentGrid.DisplayingColumns[curCol].TabStop && currentGrid.Rows[rowOnEdit].cells[currentGrid.DisplayingColumns[curCol].Key].IsEditable())
+							if (currentGrid.DisplayingColumns[curCol].TabStop && currentGrid.Rows[rowOnEdit + (forward ? 1 : -1)].cells[currentGrid.DisplayingColumns[curCol].Key].IsEditable())
 							{
 								if (setCell)
 								{
@@ -458,6 +458,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 									{
 										filter.customFilter.CustomfilterText = "";
 									}
+									currentGrid.ResetExpandedNodes();
+									currentGrid.refreshAfterVisibleChange = true;
+									currentGrid.rows.refresh = true;
 									return;
 								}
 								ApplyCustomFilter(column);
