@@ -1061,9 +1061,12 @@ namespace Weltador.Application.ExcelReporter
             bool successfulExecute = false;
             try
             {
-                // The return value is not checked. Execution proceeds, and the finally block
-                // always restores the application state.
-                this.PrepareReportExecution();
+                // Execution stops when preparation fails. The finally block still restores the
+                // application state, which a preparation that failed part way has changed.
+                if (!this.PrepareReportExecution())
+                {
+                    return;
+                }
                 successfulExecute = ReportController.ExecuteReportFromClient(cacheEnabled);
                 if (successfulExecute)
                 {
@@ -1577,8 +1580,7 @@ namespace Weltador.Application.ExcelReporter
         {
 
             // In design mode every chart sheet and embedded chart gets back the series formulas
-            // cached for it. Charts with no cached entry fail inside the try and are left as they
-            // are.
+            // cached for it. Charts with no cached entry are skipped and left as they are.
             if (BrSystemTemplate.Instance.Mode == ReportMode.Design)
             {
                 if (ReportController.ReportModeChartSeries.Count > 0)
@@ -1592,6 +1594,12 @@ namespace Weltador.Application.ExcelReporter
                         {
                             Excel.SeriesCollection toBeDeleted = (Excel.SeriesCollection)((Excel._Chart)matchingChart).SeriesCollection(System.Reflection.Missing.Value);
 
+                            ArrayList cachedSeries = (ArrayList)ReportController.ReportModeChartSeries[matchingChart];
+                            if (cachedSeries == null)
+                            {
+                                continue;
+                            }
+
                             foreach (Excel.Series series in toBeDeleted)
                             {
                                 series.Delete();
@@ -1599,7 +1607,7 @@ namespace Weltador.Application.ExcelReporter
 
                             // A chart sheet and each chart embedded in it are keyed separately in
                             // ReportModeChartSeries, so each one is rebuilt from its own list.
-                            foreach (String formular in (ArrayList)ReportController.ReportModeChartSeries[matchingChart])
+                            foreach (String formular in cachedSeries)
                             {
                                 toBeDeleted.NewSeries().Formula = formular;
                             }
@@ -1611,12 +1619,18 @@ namespace Weltador.Application.ExcelReporter
                                     Excel.Chart embeddedChart = chartObj.Chart;
                                     Excel.SeriesCollection toBeDeletedEmbedded = (Excel.SeriesCollection)((Excel._Chart)embeddedChart).SeriesCollection(System.Reflection.Missing.Value);
 
+                                    ArrayList cachedEmbeddedSeries = (ArrayList)ReportController.ReportModeChartSeries[embeddedChart];
+                                    if (cachedEmbeddedSeries == null)
+                                    {
+                                        continue;
+                                    }
+
                                     foreach (Excel.Series series in toBeDeletedEmbedded)
                                     {
                                         series.Delete();
                                     }
 
-                                    foreach (String formular in (ArrayList)ReportController.ReportModeChartSeries[embeddedChart])
+                                    foreach (String formular in cachedEmbeddedSeries)
                                     {
                                         toBeDeletedEmbedded.NewSeries().Formula = formular;
                                     }
@@ -1747,12 +1761,12 @@ namespace Weltador.Application.ExcelReporter
                     maxOutlineLevel = outlineLevel > maxOutlineLevel ? outlineLevel : maxOutlineLevel;
                 }
 
-                // OutlineLevel is 1 for an ungrouped row, so a plain row still yields one Ungroup
-                // call. A row nested two groups deep yields 2 and is peeled twice.
-                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel);
+                // OutlineLevel is 1 for an ungrouped row, so a plain row yields no Ungroup call.
+                // A row nested two groups deep has level 3 and is peeled twice.
+                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel) - 1;
 
                 // Each pass ungroups the whole start-to-stop block in column A by one level.
-                // Starting from level 3 this runs three times.
+                // Starting from level 3 this runs twice.
                 while (0 < noOfCellsToUnGroup)
                 {
                     Excel.Range r = (Excel.Range)worksheet.Range[worksheet.Cells[startline, 1], worksheet.Cells[stopline, 1]];
@@ -1837,7 +1851,8 @@ namespace Weltador.Application.ExcelReporter
                     maxOutlineLevel = outlineLevel > maxOutlineLevel ? outlineLevel : maxOutlineLevel;
                 }
 
-                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel);
+                // As for rows, an ungrouped column (level 1) needs no Ungroup call.
+                int noOfCellsToUnGroup = Convert.ToInt32(maxOutlineLevel) - 1;
 
                 while (0 < noOfCellsToUnGroup)
                 {
@@ -2202,6 +2217,8 @@ namespace Weltador.Application.ExcelReporter
             bool settingData = Application.ScreenUpdating;
             #endregion
 
+            try
+            {
             #region Set up Memory.
             Application.ScreenUpdating = false;
 
@@ -2257,7 +2274,7 @@ namespace Weltador.Application.ExcelReporter
                                                     originalpivot.TableRange2.Column]).PivotTable;
                     Excel.ChartObjects objDest = ((Excel.ChartObjects)
                                 selectedTarget.Worksheet.ChartObjects(missing));
-                    Excel.ChartObject chrt = objDest.Add(chartobj.Top, chartobj.Left,
+                    Excel.ChartObject chrt = objDest.Add(chartobj.Left, chartobj.Top,
                                     chartobj.Width, chartobj.Height);
                     chrt.Chart.ChartType = chartobj.Chart.ChartType;
                     ((Excel._Chart)chrt.Chart).SetSourceData(pvTable.TableRange2, missing);
@@ -2266,10 +2283,13 @@ namespace Weltador.Application.ExcelReporter
             #endregion
             #endregion
             #endregion
-            
+            }
+            finally
+            {
             #region Restore the earlier display settings.
             Application.ScreenUpdating = settingData;
             #endregion
+            }
         }
 
         /// <summary>
