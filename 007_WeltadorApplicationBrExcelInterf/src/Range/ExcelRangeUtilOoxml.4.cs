@@ -375,10 +375,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             string[] corners = reference.Split(':');
             string first = corners[0];
             string last = corners[corners.Length - 1];
-            var colFirst = ToColumnNumber(new string(first.Where(ch => Char.IsLetter(ch)).ToArray()));
-            var colLast = ToColumnNumber(new string(last.Where(ch => Char.IsLetter(ch)).ToArray()));
-            int rowFirst = Convert.ToInt32(new string(first.Where(ch => Char.IsNumber(ch)).ToArray()));
-            int rowLast = Convert.ToInt32(new string(last.Where(ch => Char.IsNumber(ch)).ToArray()));
+            var colFirst = ToColumnNumber(GetColumnIndex(first));
+            var colLast = ToColumnNumber(GetColumnIndex(last));
+            int rowFirst = GetRowIndex(first);
+            int rowLast = GetRowIndex(last);
             return colFirst <= holder.ColEnd && colLast >= holder.ColStart &&
                 rowFirst <= holder.RowEnd && rowLast >= holder.RowStart;
         }
