@@ -62,18 +62,14 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             detailSheet.Name = BrExecutionTemplate.Instance.GetNewDetailSheetName(reportSheet);
 
-            // The array holds one header row plus one row per result row, and is sized again for
-            // each result set.
-            object[,] detailCellValues = new object[dsrd.ResultSets[0].ResultRows.Count + 1, dsrd.ResultSets[0].ResultItems.Count];
-            int row = 0;
-            int col = 0;
             string itemId = null;
 
             foreach (DsrdResultSet dsrdResultSet in dsrd.ResultSets)
             {
-                detailCellValues = new object[dsrdResultSet.ResultRows.Count + 1, dsrdResultSet.ResultItems.Count];
-                row = 0;
-                col = 0;
+                // The array holds one header row plus one row per result row of this result set.
+                object[,] detailCellValues = new object[dsrdResultSet.ResultRows.Count + 1, dsrdResultSet.ResultItems.Count];
+                int row = 0;
+                int col = 0;
 
                 ArrayList factMaps = new ArrayList();
 
