@@ -461,9 +461,10 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
                      {
                         // ParentNo - 1 indexes the caller's list. A stored ParentNo larger than
                         // the list's count is skipped, and a missing ParentNo gives index -1.
-                        if ((int)parent.ParentNo.GetValueOrDefault(0) <= parentItems.Count && parent.ParentDimItemId == parentItems[(int)parent.ParentNo.GetValueOrDefault(0) - 1].ParentDimItemId)
+                        int parentIndex = (int)parent.ParentNo.GetValueOrDefault(0) - 1;
+                        if (parentIndex < parentItems.Count && parent.ParentDimItemId == parentItems[parentIndex].ParentDimItemId)
                         {
-                           if (parent.ParentValue == parentItems[(int)parent.ParentNo.GetValueOrDefault(0) - 1].ParentValue)
+                           if (parent.ParentValue == parentItems[parentIndex].ParentValue)
                            {
                               structResponse = response;
                               return structResponse;
