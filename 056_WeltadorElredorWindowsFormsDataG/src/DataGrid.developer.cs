@@ -78,29 +78,29 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         internal static ArrayList StringToArray(string text, string delimiter)
         {
             ArrayList arrayList = new ArrayList();
-            int num = -1;
+            int delimiterIndex = -1;
             int length = delimiter.Length;
-            string text2 = "";
+            string remainder = "";
             while (!ElredorString.IsEmpty(text))
             {
-                num = text.IndexOf(delimiter);
-                if (num < 0)
+                delimiterIndex = text.IndexOf(delimiter);
+                if (delimiterIndex < 0)
                 {
                     arrayList.Add(text);
                     break;
                 }
-                arrayList.Add(text.Substring(0, num));
-                text2 = text.Substring(num + length);
-                if (ElredorString.IsEmpty(text2))
+                arrayList.Add(text.Substring(0, delimiterIndex));
+                remainder = text.Substring(delimiterIndex + length);
+                if (ElredorString.IsEmpty(remainder))
                 {
-                    num = text.IndexOf(delimiter);
-                    if (num > -1)
+                    delimiterIndex = text.IndexOf(delimiter);
+                    if (delimiterIndex > -1)
                     {
                         arrayList.Add("");
                     }
                     break;
                 }
-                text = text2;
+                text = remainder;
             }
             return arrayList;
         }
@@ -141,8 +141,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                 // One leading sign is allowed, so "-12" passes. A lone "-" also passes, because
                 // the digit loop has nothing to check.
-                int num = ((val[0] == '-' || val[0] == '+') ? 1 : 0);
-                for (int i = num; i < val.Length; i++)
+                int firstDigit = ((val[0] == '-' || val[0] == '+') ? 1 : 0);
+                for (int i = firstDigit; i < val.Length; i++)
                 {
                     // char.IsNumber also accepts non-ASCII digits and numeric symbols, not only
                     // '0' to '9'.
@@ -203,12 +203,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         internal static int GetDecimalPlaces(decimal val)
         {
-            string text = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
-            string val2 = val.ToString();
+            string decimalSeparator = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+            string valueText = val.ToString();
             // The first character is dropped before splitting on the culture's decimal separator;
             // for example "12.345" gives 3 places.
-            string text2 = val2.Substring(1, val2.Length - 1);
-            ArrayList arrayList = StringToArray(text2, text);
+            string tail = valueText.Substring(1, valueText.Length - 1);
+            ArrayList arrayList = StringToArray(tail, decimalSeparator);
             if (arrayList.Count > 1)
             {
                 return ((string)arrayList[1]).Length;

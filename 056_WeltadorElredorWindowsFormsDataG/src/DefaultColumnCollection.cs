@@ -338,7 +338,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		/// </summary>
 		internal void AutoSizeColumns(ArrayList selectedColumns)
 		{
-			int num = selectedColumns.Count;
+			int selectedCount = selectedColumns.Count;
 			ElredorDataGridColumn col = null;
 
 			int ideal = 0;
@@ -347,7 +347,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			int colIndex = 0;
 			bool expanded = false;
 
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < selectedCount; i++)
 			{
 				col = (ElredorDataGridColumn)selectedColumns[i];
 				if (!col.dataFixed)
@@ -471,7 +471,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			{
 				ElredorDataGridColumn col = null;
 				int prevWidth=0;
-				int num = deferance > 0 ? -1 : 1;
+				int step = deferance > 0 ? -1 : 1;
 
 				int i = 0;
 				bool stepForward = false;
@@ -483,15 +483,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					if (!col.dataFixed)
 					{
 						prevWidth = col.width;
-						prevWidth -= num;
+						prevWidth -= step;
 						// A column already at the minimum is left unchanged, which is how a full
 						// pass ends up with no change and the loop stops.
 						prevWidth = (prevWidth > minWidth) ? prevWidth : minWidth;
 						if (col.width != prevWidth)
 						{
 							col.width = prevWidth;
-							deferance += num;
-							changedWidth += num;
+							deferance += step;
+							changedWidth += step;
 							stepForward = true;
 						}
 					}

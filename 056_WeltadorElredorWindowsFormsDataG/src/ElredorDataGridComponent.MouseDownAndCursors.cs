@@ -263,9 +263,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 }
                 if ((selection.nodes.Count > 0 && properties.gridType == ElredorDataGridType.TreeStyleGroupType))
                 {
-                    for (int index2 = 0; index2 < selection.nodes.Count; index2++)
+                    for (int nodeIndex = 0; nodeIndex < selection.nodes.Count; nodeIndex++)
                     {
-                        rows.treeStyleGroup.GetAllChildRows(selection.nodes[index2], properties.dragDataRows);
+                        rows.treeStyleGroup.GetAllChildRows(selection.nodes[nodeIndex], properties.dragDataRows);
                     }
                 }
             }

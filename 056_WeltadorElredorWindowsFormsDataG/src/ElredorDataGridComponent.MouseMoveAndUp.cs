@@ -696,7 +696,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         //handle drag and move cell
         private void MouseUp_MassUpdatingDragAndMoveCell()
         {
-            bool flag = false;
+            bool targetInDropArea = false;
             int visibleRows = rows.VisibleRowCount();
 
             
@@ -711,7 +711,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             int rowBottom = dataGrid.selection.dropRow2;
 
             ElredorDataGridRow dataGridRow = null;
-            ElredorDataGridRow row2 = null;
+            ElredorDataGridRow targetRow = null;
             ElredorDataGridCell dataGridCell = null;
             ElredorDataGridCell cell = null;
 
@@ -728,12 +728,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (resetSelection)
             {
 
-                ElredorDataGridSelectionBase base2 = dataGrid.selection.cells;
-                int rowTop2 = base2.rowTop;
-                int rowBottom2 = (rowTop2 + base2.rowCount) - 1;
-                int colLeft2 = base2.colLeft;
-                int colRight2 = (colLeft2 + base2.colCount) - 1;
-                int rowCount = base2.rowCount;
+                ElredorDataGridSelectionBase selectedCells = dataGrid.selection.cells;
+                int rowTop2 = selectedCells.rowTop;
+                int rowBottom2 = (rowTop2 + selectedCells.rowCount) - 1;
+                int colLeft2 = selectedCells.colLeft;
+                int colRight2 = (colLeft2 + selectedCells.colCount) - 1;
+                int rowCount = selectedCells.rowCount;
 
                 //clear the ctrl cells that selected before .(if chosen dropped row is the last row, only clear selected cells without copying)
                 if (rowCount == 0 && mRow == visibleRows - 1) 
@@ -752,28 +752,28 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     {
 
                         dataGridRow = rows.GetRowAtVisibleIndex(i);
-                        row2 = rows.GetRowAtVisibleIndex(row);
+                        targetRow = rows.GetRowAtVisibleIndex(row);
                         // Only the inner loop breaks here. The target row still moves on, so a
                         // missing row skips one source row.
-                        if ((dataGridRow == null) || (row2 == null))
+                        if ((dataGridRow == null) || (targetRow == null))
                         {
                             break;
                         }
 
                         col = properties.defaultColumns[currentCol].index;
                         int index = properties.defaultColumns[j].index;
-                        dataGridCell = row2.Cells[col];
+                        dataGridCell = targetRow.Cells[col];
                         cell = dataGridRow.Cells[index];
                         // Cells inside the drop area are stored in sourceArr with their value
                         // taken before the source is cleared, so source and target can overlap
                         // without losing data. Cells outside the drop area are copied directly.
-                        bool flag4 = (colLeft <= j) && (j <= colRight) && ((rowTop <= i) && !(i > rowBottom));
-                        flag = (colLeft <= currentCol) && (currentCol <= colRight) && ((rowTop <= row) && !(row > rowBottom));
-                        if (dataGridCell.IsEditable() && (flag || flag4))
+                        bool sourceInDropArea = (colLeft <= j) && (j <= colRight) && ((rowTop <= i) && !(i > rowBottom));
+                        targetInDropArea = (colLeft <= currentCol) && (currentCol <= colRight) && ((rowTop <= row) && !(row > rowBottom));
+                        if (dataGridCell.IsEditable() && (targetInDropArea || sourceInDropArea))
                         {
                             sourceArr.Add(new ElredorDataGridComponent.MassUpdatingResource(cell.Value, cell.Image, dataGridCell));
                         }
-                        if (dataGridCell.IsEditable() && !(flag || flag4))
+                        if (dataGridCell.IsEditable() && !(targetInDropArea || sourceInDropArea))
                         {
                             dataGridCell.Text = cell.Text;
                             dataGridCell.Image = cell.Image;
@@ -814,12 +814,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         //handle drag and move column
         private void MouseUp_MassUpdatingDragAndMoveColumn()
         {
-            bool fixed1 = false;
-            bool flag = false;
+            bool targetInDropArea = false;
+            bool sourceInDropArea = false;
             int visibleRows = rows.VisibleRowCount();
 
             int currentCol;
-            int col1;
+            int targetCol;
             int col;
 
             int colLeft = dataGrid.selection.dropCol1;
@@ -829,12 +829,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             ElredorDataGridRow row;
             ElredorDataGridCell cell;
-            ElredorDataGridCell cell2;
+            ElredorDataGridCell sourceCell;
 
-            ElredorDataGridSelectionBase base2 = dataGrid.selection.columns;
+            ElredorDataGridSelectionBase selectedColumns = dataGrid.selection.columns;
 
-            int colLeft1 = base2.colLeft;
-            int colRigh1 = colLeft1 + base2.colCount - 1;
+            int colLeft1 = selectedColumns.colLeft;
+            int colRigh1 = colLeft1 + selectedColumns.colCount - 1;
 
             resetSelection = dataGrid.selection.dropCol1 > -1;
 
@@ -849,27 +849,27 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     for (int j = colLeft1; j <= colRigh1; j++)
                     {
                         row = rows.GetRowAtVisibleIndex(rowIndex);
-                        col1 = properties.defaultColumns[currentCol].index;
+                        targetCol = properties.defaultColumns[currentCol].index;
                         col = properties.defaultColumns[j].index;
-                        cell = row.Cells[col1];
-                        cell2 = row.Cells[col];
-                        // flag and fixed1 have the same overlap rule as in the cell move, with the
-                        // row index used for both sides.
-                        flag = (colLeft <= j) && (j <= colRight) && ((rowTop <= rowIndex) && !(rowIndex > rowBottom));
-                        fixed1 = (colLeft <= currentCol) && (currentCol <= colRight) && ((rowTop <= rowIndex) && !(rowIndex > rowBottom));
-                        if (cell.IsEditable() && (fixed1 || flag))
+                        cell = row.Cells[targetCol];
+                        sourceCell = row.Cells[col];
+                        // sourceInDropArea and targetInDropArea have the same overlap rule as in the
+                        // cell move, with the row index used for both sides.
+                        sourceInDropArea = (colLeft <= j) && (j <= colRight) && ((rowTop <= rowIndex) && !(rowIndex > rowBottom));
+                        targetInDropArea = (colLeft <= currentCol) && (currentCol <= colRight) && ((rowTop <= rowIndex) && !(rowIndex > rowBottom));
+                        if (cell.IsEditable() && (targetInDropArea || sourceInDropArea))
                         {
-                            sourceArr.Add(new ElredorDataGridComponent.MassUpdatingResource(cell2.Value, cell2.Image, cell));
+                            sourceArr.Add(new ElredorDataGridComponent.MassUpdatingResource(sourceCell.Value, sourceCell.Image, cell));
                         }
-                        if (cell.IsEditable() && !(fixed1 || flag))
+                        if (cell.IsEditable() && !(targetInDropArea || sourceInDropArea))
                         {
-                            cell.Text = cell2.Text;
-                            cell.Image = cell2.Image;
+                            cell.Text = sourceCell.Text;
+                            cell.Image = sourceCell.Image;
                         }
-                        if (cell2.IsEditable())
+                        if (sourceCell.IsEditable())
                         {
-                            cell2.Text = "";
-                            cell2.Image = -1;
+                            sourceCell.Text = "";
+                            sourceCell.Image = -1;
                         }
                         currentCol++;
                     }
@@ -882,23 +882,23 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         private void MouseUp_MassUpdatingDragAndMoveRow()
         {
             int defaultColumnsCount = properties.defaultColumns.Count;
-            bool flag = false;
-            int col1;
+            bool targetInDropArea = false;
+            int col;
 
             int colLeft = dataGrid.selection.dropCol1;
             int colRight = dataGrid.selection.dropCol2;
             int rowTop = dataGrid.selection.dropRow1;
             int rowBottom = dataGrid.selection.dropRow2;
 
-            ElredorDataGridRow row1;
-            ElredorDataGridRow row2;
+            ElredorDataGridRow targetRow;
+            ElredorDataGridRow sourceRow;
             ElredorDataGridCell cell;
-            ElredorDataGridCell cell2;
+            ElredorDataGridCell sourceCell;
 
-            ElredorDataGridSelectionBase base2 = dataGrid.selection.rows;
+            ElredorDataGridSelectionBase selectedRows = dataGrid.selection.rows;
 
-            int rowTop1 = base2.rowTop;
-            int rowBottom1 = ((rowTop1 + base2.rowCount) - 1);
+            int rowTop1 = selectedRows.rowTop;
+            int rowBottom1 = ((rowTop1 + selectedRows.rowCount) - 1);
 
             int row = dataGrid.selection.dropRow1;
             resetSelection = row > -1;
@@ -911,26 +911,26 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 {
                     for (int j = 0; j < defaultColumnsCount; j++)
                     {
-                        row1 = rows.GetRowAtVisibleIndex(row);
-                        row2 = rows.GetRowAtVisibleIndex(rowIndex);
-                        col1 = properties.defaultColumns[j].index;
-                        cell = row1.Cells[col1];
-                        cell2 = row2.Cells[col1];
-                        bool flag4 = (colLeft <= j) && (j <= colRight) && ((rowTop <= rowIndex) && !(rowIndex > rowBottom));
-                        flag = (colLeft <= j) && (j <= colRight) && ((rowTop <= row) && !(row > rowBottom));
-                        if (cell.IsEditable() && (flag || flag4))
+                        targetRow = rows.GetRowAtVisibleIndex(row);
+                        sourceRow = rows.GetRowAtVisibleIndex(rowIndex);
+                        col = properties.defaultColumns[j].index;
+                        cell = targetRow.Cells[col];
+                        sourceCell = sourceRow.Cells[col];
+                        bool sourceInDropArea = (colLeft <= j) && (j <= colRight) && ((rowTop <= rowIndex) && !(rowIndex > rowBottom));
+                        targetInDropArea = (colLeft <= j) && (j <= colRight) && ((rowTop <= row) && !(row > rowBottom));
+                        if (cell.IsEditable() && (targetInDropArea || sourceInDropArea))
                         {
-                            sourceArr.Add(new ElredorDataGridComponent.MassUpdatingResource(cell2.Value, cell2.Image, cell));
+                            sourceArr.Add(new ElredorDataGridComponent.MassUpdatingResource(sourceCell.Value, sourceCell.Image, cell));
                         }
-                        if (cell.IsEditable() && !(flag || flag4))
+                        if (cell.IsEditable() && !(targetInDropArea || sourceInDropArea))
                         {
-                            cell.Text = cell2.Text;
-                            cell.Image = cell2.Image;
+                            cell.Text = sourceCell.Text;
+                            cell.Image = sourceCell.Image;
                         }
-                        if (cell2.IsEditable())
+                        if (sourceCell.IsEditable())
                         {
-                            cell2.Text = "";
-                            cell2.Image = -1;
+                            sourceCell.Text = "";
+                            sourceCell.Image = -1;
                         }
                     }
                     row++;

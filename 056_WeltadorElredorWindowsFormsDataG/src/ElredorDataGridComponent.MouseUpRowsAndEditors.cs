@@ -834,16 +834,16 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       { 
         if (isTreeStyleGroupType && colIndex == 0)
         {
-          int width2 = rows.MaxTextWidthInColumn(col.index, false);
-          int width3 = col.TextWidth();
-          int width = width3 > width2 ? width3 : width2;
+          int rowTextWidth = rows.MaxTextWidthInColumn(col.index, false);
+          int headerTextWidth = col.TextWidth();
+          int width = headerTextWidth > rowTextWidth ? headerTextWidth : rowTextWidth;
 
           calcWidth = GetColumnIconsSubWidth(col) + col.ImageWidth();
           
           // Column 0 uses the wider of two options: the header or text width alone, or the row
           // text plus the indent.
-          if(calcWidth + width < calcWidth + add + width2)
-            calcWidth += add + width2;
+          if(calcWidth + width < calcWidth + add + rowTextWidth)
+            calcWidth += add + rowTextWidth;
           else
             calcWidth += width;
         }

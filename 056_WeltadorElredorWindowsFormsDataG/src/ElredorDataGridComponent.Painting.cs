@@ -38,7 +38,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		void Paint_BorderLines(ElredorRTLGraphics g)
 		{
 			// HighGraphics mode gets extra border strips further down.
-			bool isFormsMode9 = properties.graphicMode == ElredorDataGridGraphicMode.HighGraphics;
+			bool isHighGraphics = properties.graphicMode == ElredorDataGridGraphicMode.HighGraphics;
 			// Paint the empty space right of the last column
 			if (!dataGrid.rowHeaders)
 			{
@@ -98,7 +98,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						rowBottomPosition);
 
 					// In 3D modes a light line under the dark one gives the raised look.
-					if (properties.graphicMode == ElredorDataGridGraphicMode.Fixed3D || isFormsMode9)
+					if (properties.graphicMode == ElredorDataGridGraphicMode.Fixed3D || isHighGraphics)
 					{
 						pen.Color = properties.headerLight;
 						g.DrawLine(pen,
@@ -146,7 +146,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			}
 
 			// Draw the outer border
-			if (isFormsMode9)
+			if (isHighGraphics)
 			{
 				pen.Color = properties.headerLight;
 				g.DrawLine(pen, 0, properties.headerHeight - dataGrid.highGraphicsHeaderBottomRowHeight, 0, bounds.Height - 1);
@@ -215,7 +215,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			}
 
 			// Draw high graphic mode
-			if (isFormsMode9)
+			if (isHighGraphics)
 			{
 				/* Draw the vertical scrollbar second button border */
 				rect = new Rectangle(vScroll.Right, (int)properties.headerHeight, dataGrid.highGraphicsHeaderBottomRowHeight, bounds.Height);

@@ -776,17 +776,17 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 			int colLen = properties.columns.Count;
 
-			ElredorDataGridColumn column2 = null;
+			ElredorDataGridColumn gridColumn = null;
 			for (int i = 0; i < propertyDescriptorCollection.Count; i++)
 			{
 				column = (ElredorDataColumn)propertyDescriptorCollection[i];
 				// New columns are appended after the existing ones, so the new column i sits at
 				// position i + colLen.
 				properties.columns.Add(column.Name, ((MemberDescriptor)column).DisplayName, 90, Type.GetTypeCode(((PropertyDescriptor)column).PropertyType));
-				column2 = properties.columns[i + colLen];
-				column2.Visible = true;
-				column2.DefaultVisible = true;
-				properties.InitField(column, column2);
+				gridColumn = properties.columns[i + colLen];
+				gridColumn.Visible = true;
+				gridColumn.DefaultVisible = true;
+				properties.InitField(column, gridColumn);
 			}
 
 			if (properties.columns.detailColumns.Count > 0)
@@ -815,7 +815,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 				PropertyDescriptorCollection propertyDescriptorCollection = GetAllSourceColumns();
 				PropertyDescriptor column = null;
-				ElredorDataGridColumn column2 = null;
+				ElredorDataGridColumn gridColumn = null;
 
 				if (propertyDescriptorCollection == null)
 				{
@@ -827,14 +827,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 				for (int i = 0; i < indx; i++)
 				{
-					column2 = columns[i];
-					column2.isAttributeNameChanged = false;
+					gridColumn = columns[i];
+					gridColumn.isAttributeNameChanged = false;
 					// Bound columns whose attribute is gone from the source are hidden and
 					// flagged, not removed.
-					if (column2.bound && !properties.ContainsInPDs(propertyDescriptorCollection, column2.attributeName))
+					if (gridColumn.bound && !properties.ContainsInPDs(propertyDescriptorCollection, gridColumn.attributeName))
 						{
-						column2.DefaultVisible = false;
-						column2.isAttributeNameChanged = true;
+						gridColumn.DefaultVisible = false;
+						gridColumn.isAttributeNameChanged = true;
 					}
 				}
 
@@ -849,12 +849,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 					if (columns.Contains(column.Name, true))
 					{
-						column2 = columns[column.Name];
+						gridColumn = columns[column.Name];
 						// Only columns that have no data column yet are linked and set up again.
-						if (column2.elredorDataColumn == null)
+						if (gridColumn.elredorDataColumn == null)
 				{
-                            column2.elredorDataColumn = (ElredorDataColumn)column;
-							ReInintField(column2);
+                            gridColumn.elredorDataColumn = (ElredorDataColumn)column;
+							ReInintField(gridColumn);
 						}
 					}
 					else

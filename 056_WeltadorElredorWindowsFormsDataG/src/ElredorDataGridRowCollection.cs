@@ -288,8 +288,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					}
 					arr = Utilities.StringToArray(arrRow[i].ToString(), sep);
 					row = GetRowAtVisibleIndex(i);
-					object tmp = null;
-				    string tmp2 = "";
+					object pastedValue = null;
+				    string pastedText = "";
 					for (int j = 0; j < arr.Count; ++j)
 					{
 						// Values past the last default column are dropped.
@@ -301,16 +301,16 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						// Read-only cells are skipped, so pasting leaves them unchanged.
 						if (cell.IsEditable())
 						{
-							tmp = arr[j];
-						    if (tmp != null)
+							pastedValue = arr[j];
+						    if (pastedValue != null)
 						    {
-						        tmp2 = tmp.ToString();
+						        pastedText = pastedValue.ToString();
                                 // One pair of surrounding quotes is removed. The value must be
                                 // longer than two characters, so the text "" stays as it is.
-                                if (tmp2.Length > 2 && tmp2[0] == '\"' && tmp2[tmp2.Length - 1] == '\"')
-                                    tmp = tmp2.Substring(1, tmp2.Length - 2);
+                                if (pastedText.Length > 2 && pastedText[0] == '\"' && pastedText[pastedText.Length - 1] == '\"')
+                                    pastedValue = pastedText.Substring(1, pastedText.Length - 2);
 						    }
-						    cell.Value = tmp;
+						    cell.Value = pastedValue;
 						}
 					}
 				}
@@ -376,8 +376,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					}
 					arr = Utilities.StringToArray(arrRow[i].ToString(), "\t");
 					row = GetRowAtVisibleIndex(i);
-					object tmp = null;
-				    string tmp2 = "";
+					object pastedValue = null;
+				    string pastedText = "";
 					for (int j = 0; j < arr.Count; ++j)
 					{
 						if (j >= columnsCount)
@@ -387,14 +387,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						cell = row[j];
 						if (cell.IsEditable())
 						{
-							tmp = arr[j];
-						    if (tmp != null)
+							pastedValue = arr[j];
+						    if (pastedValue != null)
 						    {
-						        tmp2 = tmp.ToString();
-                                if (tmp2.Length > 2 && tmp2[0] == '\"' && tmp2[tmp2.Length - 1] == '\"')
-                                    tmp = tmp2.Substring(1, tmp2.Length - 2);
+						        pastedText = pastedValue.ToString();
+                                if (pastedText.Length > 2 && pastedText[0] == '\"' && pastedText[pastedText.Length - 1] == '\"')
+                                    pastedValue = pastedText.Substring(1, pastedText.Length - 2);
 						    }
-							cell.Value = tmp;
+							cell.Value = pastedValue;
 						}
 					}
 				}

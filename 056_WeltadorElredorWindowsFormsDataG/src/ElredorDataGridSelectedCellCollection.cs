@@ -213,10 +213,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             this.Clear();
             ElredorDataGridRow row = null;
-            ElredorDataGridRowCollection rows1 = this.ctrl.currentGrid.rows;
+            ElredorDataGridRowCollection gridRows = this.ctrl.currentGrid.rows;
             for (int rowitem = startRow; rowitem < startRow + rows; rowitem++)
             {
-                row = rows1.GetRowAtVisibleIndex(rowitem);
+                row = gridRows.GetRowAtVisibleIndex(rowitem);
                 if (row != null)
                 {
                     row.index = rowitem;

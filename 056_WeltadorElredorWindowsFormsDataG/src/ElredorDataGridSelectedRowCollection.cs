@@ -175,9 +175,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         internal void Select(int startRow, int rows)
         {
             this.Clear();
-            ElredorDataGridRowCollection rows1 = this.ctrl.currentGrid.rows;
+            ElredorDataGridRowCollection gridRows = this.ctrl.currentGrid.rows;
             for (int rowitem = startRow; rowitem < startRow + rows; rowitem++)
-                Select(rows1.GetRowAtVisibleIndex(rowitem), rowitem);
+                Select(gridRows.GetRowAtVisibleIndex(rowitem), rowitem);
         }
 
         /// <summary>

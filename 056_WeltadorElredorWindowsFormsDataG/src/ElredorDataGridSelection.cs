@@ -386,7 +386,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          GetBounderies(ref iRow1,ref iRow2,ref iCol1,ref iCol2,ref iRows,myRows);
          if(iRow1 > -1 && iRow2 > -1 && iCol1 > -1 && iCol2 > -1)
          {            
-            XmlNode myRow1,myRow,myCol;
+            XmlNode myCell,myRow,myCol;
             XmlAttribute myAttr;
             XmlNode tableNode = doc.DocumentElement["Worksheet"]["Table"];
             string nsPrefix = tableNode.NamespaceURI;
@@ -403,11 +403,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                for(int col = iCol1;col<iCol2;col++)
                {
                   displayText = cols[col].Text;                                          
-                  myRow1 = myRow.AppendChild(doc.CreateElement("Cell",nsPrefix));                  
-                  myAttr = myRow1.Attributes.Append(doc.CreateAttribute("StyleID",nsPrefix));
+                  myCell = myRow.AppendChild(doc.CreateElement("Cell",nsPrefix));                  
+                  myAttr = myCell.Attributes.Append(doc.CreateAttribute("StyleID",nsPrefix));
                   myAttr.InnerText = "s21";
                   
-                  myCol = myRow1.AppendChild(doc.CreateElement("Data",nsPrefix));
+                  myCol = myCell.AppendChild(doc.CreateElement("Data",nsPrefix));
                   myCol.InnerText = displayText;
                   myAttr = myCol.Attributes.Append(doc.CreateAttribute("Type",nsPrefix));
                   myAttr.InnerText = "String";
@@ -430,8 +430,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                   if(!selected) selected = cols[col].selected;
                   if(!selected) selected = currentCell.selected;
                   if(selected || selOverride) displayText = currentCell.DisplayingText;
-                  myRow1 = myRow.AppendChild(doc.CreateElement("Cell",nsPrefix));
-                  myCol = myRow1.AppendChild(doc.CreateElement("Data",nsPrefix));
+                  myCell = myRow.AppendChild(doc.CreateElement("Cell",nsPrefix));
+                  myCol = myCell.AppendChild(doc.CreateElement("Data",nsPrefix));
                   myCol.InnerText = displayText; 
                   
                   myAttr = myCol.Attributes.Append(doc.CreateAttribute("Type",nsPrefix));

@@ -165,15 +165,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         internal override bool GetCaseSensitive()
         {
-            bool flag = false;
+            bool caseSensitive = false;
             // A missing attribute, an empty value or an unparsable value all leave the result
             // false.
             if (_xmlDocument.DocumentElement[XML_WORKSHEET].Attributes.GetNamedItem(XML_CASESENSITIVE) != null &&
                 !String.IsNullOrEmpty(_xmlDocument.DocumentElement[XML_WORKSHEET].Attributes.GetNamedItem(XML_CASESENSITIVE).InnerText))
             {
-                bool.TryParse(_xmlDocument.DocumentElement[XML_WORKSHEET].Attributes.GetNamedItem(XML_CASESENSITIVE).InnerText, out flag);
+                bool.TryParse(_xmlDocument.DocumentElement[XML_WORKSHEET].Attributes.GetNamedItem(XML_CASESENSITIVE).InnerText, out caseSensitive);
             }
-            return flag;
+            return caseSensitive;
         }
 
         internal override void SetCaseSensitive(bool flag)

@@ -20,11 +20,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
          SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer , true);
          InitializeComponent();
          BackColor = Color.Transparent;
-         GraphicsPath p0 = new System.Drawing.Drawing2D.GraphicsPath();
+         GraphicsPath clipPath = new System.Drawing.Drawing2D.GraphicsPath();
          // The 11x11 ellipse from -1 clips the 10x10 control to a circle around the 9x9 image.
          Rectangle rect = new Rectangle(-1, -1, 11, 11);
-         p0.AddEllipse(rect);
-         this.Region = new Region(p0);   
+         clipPath.AddEllipse(rect);
+         this.Region = new Region(clipPath);   
       }
 
       protected override void Dispose( bool disposing )

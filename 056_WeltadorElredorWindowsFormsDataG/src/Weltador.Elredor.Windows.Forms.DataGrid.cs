@@ -41,12 +41,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			}
 			// int.MinValue as colIndex picks the first editable column of the row, or 0 if none is
 			// editable.
-			bool flag = colIndex == int.MinValue;
-			if (flag)
+			bool firstEditable = colIndex == int.MinValue;
+			if (firstEditable)
 			{
 				colIndex = 0;
 			}
-			if (flag)
+			if (firstEditable)
 			{
 				for (int i = 0; i < currentGrid.properties.defaultColumns.Count; i++)
 				{
