@@ -842,8 +842,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             // The ar delegate, when set, runs after every paint, once firstPaintCompleted has been
             // set.
-            if (ar != null)
-                ar();
+            if (paintingCompletedHandlers != null)
+                paintingCompletedHandlers();
         }
 
         protected override void OnMouseLeave(EventArgs e)

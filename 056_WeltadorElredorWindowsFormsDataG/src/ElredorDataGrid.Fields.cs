@@ -241,16 +241,16 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
       #region Events
 
-      private PaintingCompleted ar;
-      private ElredorMouseEventHandler at;
+      private PaintingCompleted paintingCompletedHandlers;
+      private ElredorMouseEventHandler doubleClickHandlers;
 
       /// <summary>
       /// Occurs after each paint of the grid.
       /// </summary>
       public event PaintingCompleted OnPaintingCompleted
       {
-         add { ar = (PaintingCompleted)Delegate.Combine(ar, value); }
-         remove { ar = (PaintingCompleted)Delegate.Remove(ar, value); }
+         add { paintingCompletedHandlers = (PaintingCompleted)Delegate.Combine(paintingCompletedHandlers, value); }
+         remove { paintingCompletedHandlers = (PaintingCompleted)Delegate.Remove(paintingCompletedHandlers, value); }
       }
 
       /// <summary>
@@ -258,8 +258,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       /// </summary>
       public new event ElredorMouseEventHandler DoubleClick
       {
-         add { at = (ElredorMouseEventHandler)Delegate.Combine(at, value); }
-         remove { at = (ElredorMouseEventHandler)Delegate.Remove(at, value); }
+         add { doubleClickHandlers = (ElredorMouseEventHandler)Delegate.Combine(doubleClickHandlers, value); }
+         remove { doubleClickHandlers = (ElredorMouseEventHandler)Delegate.Remove(doubleClickHandlers, value); }
       }
 
       public event ElredorColumnDataEventHandler Sorted

@@ -78,13 +78,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         /// </summary>
         private void RaiseGridDoubleClick()
         {
-            if (this.at != null)
+            if (this.doubleClickHandlers != null)
             {
                 ElredorMouseEventArgs e = new ElredorMouseEventArgs(Control.MouseButtons, 0, MousePosition.X, MousePosition.Y, 0);
                 e.column = colOnEdit;
                 e.row = rowOnEdit;
 
-                this.at(this, e);
+                this.doubleClickHandlers(this, e);
             }
         }
 
