@@ -108,7 +108,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			ElredorDataGridColumn column = null;
 			for (int i = 0; i < defaultColumns.Count; i++)
 			{
-				column = (ElredorDataGridColumn)defaultColumns[i];
+				column = defaultColumns[i];
 				// In design mode items show key and attribute; otherwise they show the column
 				// caption.
 				if (dataGrid.GridDesignMode)
@@ -126,7 +126,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			}
 			for (int i = 0; i < columnsCaptions.Count; i ++)
 			{
-				ResetGroupNode((ElredorDataGridColumnsCaption)columnsCaptions[i]);
+				ResetGroupNode(columnsCaptions[i]);
 			}
 			lvwHeaderCaptionFields.BackColor = ElredorThemedStyles.Common.Background;
 			treGroups.ExpandAll();
@@ -252,7 +252,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				// every other caption.
 				for (int i = 0; i < columnsCaptions.Count; i ++)
 				{
-					caption = (ElredorDataGridColumnsCaption)columnsCaptions[i];
+					caption = columnsCaptions[i];
 					if (caption != columnsCaption)
 					{
 						RemoveFieldFromCaption(caption, column.Key);
@@ -305,7 +305,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		{
 			for (int i = 0; i < columnsCaptions.Count; i ++)
 			{
-				if (((ElredorDataGridColumnsCaption)columnsCaptions[i]).Contains(column)) 
+				if (columnsCaptions[i].Contains(column)) 
 					return true;
 			}
 			return false;
@@ -356,7 +356,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						if (isInt)
 						{
 							isSet = false;
-							ElredorDataGridColumn columnDown = (ElredorDataGridColumn)defaultColumns[col.Key];
+							ElredorDataGridColumn columnDown = defaultColumns[col.Key];
 							defaultColumns.ChangePos(columnDown, column);
 							lvwHeaderCaptionFields.Items.Remove(item);
 							lvwHeaderCaptionFields.Items.Insert(index, item);
@@ -376,7 +376,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				{
 					// The caption collection and the tree are reordered to the same index, so tree
 					// position keeps matching collection position.
-					columnsCaptions.Remove((ElredorDataGridColumnsCaption)group);
+					columnsCaptions.Remove(group);
 					columnsCaptions.Insert(index, group);
 					columnsCaptions.ResetColumnOrder();
 					OnInitVisibleColumns();
@@ -408,7 +408,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						if (isInt)
 						{
 							isSet = false;
-							ElredorDataGridColumn columnUp = (ElredorDataGridColumn)defaultColumns[col.Key];
+							ElredorDataGridColumn columnUp = defaultColumns[col.Key];
 							defaultColumns.ChangePos(columnUp, column);
 							lvwHeaderCaptionFields.Items.Remove(item);
 							lvwHeaderCaptionFields.Items.Insert(index, item);
@@ -427,7 +427,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 					// index.
 					if (index < treGroups.Nodes.Count)
 					{
-						columnsCaptions.Remove((ElredorDataGridColumnsCaption)group);
+						columnsCaptions.Remove(group);
 						columnsCaptions.Insert(index, group);
 						columnsCaptions.ResetColumnOrder();
 						OnInitVisibleColumns();

@@ -379,7 +379,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             // With incremental search checked, the string and options are stored on the column.
             // Otherwise the stored string is cleared.
-            if (((CheckBox)findControl.chkIncrementSearch).Checked && findColumn != null)
+            if (findControl.chkIncrementSearch.Checked && findColumn != null)
             {
                 findColumn.incrementSearchString = findControl.searchString;
                 findColumn.incrementSearchParameters = findControl.searchParams;

@@ -851,7 +851,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             cl = defaultColumns.Count;
          else if (target > 0)
          {
-            ElredorDataGridColumnsCaption destinationCaption = (ElredorDataGridColumnsCaption)this[target-1];
+            ElredorDataGridColumnsCaption destinationCaption = this[target-1];
             cl = destinationCaption.start + destinationCaption.columnCount;
          }
 

@@ -335,7 +335,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         // With vertical alignment, summaries move to a fixed x per nesting level,
                         // so they line up across groups. The count has already been drawn, so
                         // nodeText is cleared.
-                        tempRect.X = (int)rows.treeStyleGroup.childsSummeryPosArr[dgTreeNode.nodes.level];
+                        tempRect.X = rows.treeStyleGroup.childsSummeryPosArr[dgTreeNode.nodes.level];
                         nodeText = "";
                     }
                     ElredorDataGridNodeSummaryInfo summaryInfo = null;
@@ -413,11 +413,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
                 if (dgRow != null)
                 {
-                    gDisplayingRowsBmp.DrawLine(pen, 0, (int)rowBottomPosition, 0, (int)(rowBottomPosition + dgRow.height));
+                    gDisplayingRowsBmp.DrawLine(pen, 0, (int)rowBottomPosition, 0, rowBottomPosition + dgRow.height);
                 }
                 else if (dgTreeNode != null)
                 {
-                    gDisplayingRowsBmp.DrawLine(pen, 0, (int)rowBottomPosition, 0, (int)(rowBottomPosition + dgTreeNode.height));
+                    gDisplayingRowsBmp.DrawLine(pen, 0, (int)rowBottomPosition, 0, rowBottomPosition + dgTreeNode.height);
                 }
             }
 

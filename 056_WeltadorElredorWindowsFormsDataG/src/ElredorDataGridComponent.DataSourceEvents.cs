@@ -713,7 +713,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     rc = properties.columns[e.Column.Name];
                     if(rc != null && rc.elredorDataColumn != null)
                     {
-                        ElredorDataGridCell cell = (ElredorDataGridCell)singlerow.cells[rc.index];
+                        ElredorDataGridCell cell = singlerow.cells[rc.index];
                         attributeInfo = rc.elredorDataColumn.GetAttributeInfo(drSource);
                         if (attributeInfo != null && properties.allowEdit)
                         {

@@ -260,13 +260,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 properties.massUpdatingRect.X = properties.defaultColumns[dropCol1].startPos;
 
             if (isRowGroup && columnRightIndex < dropCol2)
-                properties.massUpdatingRect.Width = (int)bounds.Width;
+                properties.massUpdatingRect.Width = bounds.Width;
             else
                 properties.massUpdatingRect.Width = end - properties.massUpdatingRect.X;
 
             if (isColGroup && rowBottomIndex < dropRow2)
             {
-                properties.massUpdatingRect.Height = (int)bounds.Height;
+                properties.massUpdatingRect.Height = bounds.Height;
             }
             else
             {
@@ -622,13 +622,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 properties.massUpdatingRect.X = properties.defaultColumns[dropCol1].startPos;
 
             if (isRowGroup && columnRightIndex < dropCol2)
-                properties.massUpdatingRect.Width = (int)bounds.Width;
+                properties.massUpdatingRect.Width = bounds.Width;
             else
                 properties.massUpdatingRect.Width = end1 - properties.massUpdatingRect.X;
 
             if (isColGroup && rowBottomIndex < dropRow2)
             {
-                properties.massUpdatingRect.Height = (int)bounds.Height;
+                properties.massUpdatingRect.Height = bounds.Height;
             }
             else
                 properties.massUpdatingRect.Height = end - properties.massUpdatingRect.Y;

@@ -255,7 +255,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             int captionAlpha = 190;
 
             int captionHeight = dataGrid.GetColumnsCaptionHeight();
-            ElredorDataGridColumn col = (ElredorDataGridColumn)(properties.defaultColumns[properties.colRepos]);
+            ElredorDataGridColumn col = properties.defaultColumns[properties.colRepos];
             
             // The shadow follows the mouse. colReposOffset keeps the grip point inside the column
             // where the drag began.
@@ -271,7 +271,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             {
                 // find the column in collection to drop
                 properties.colDropIndex = dataGrid.colMouseMove - dataGrid.colStartPosInBmp;
-                col = (ElredorDataGridColumn)(properties.defaultColumns[properties.colDropIndex]);
+                col = properties.defaultColumns[properties.colDropIndex];
                 // With column captions shown, a column may only be dropped inside its own caption
                 // group. A target in another group cancels the drop by setting -1.
                 if (properties.showColumnsCaption && properties.columnsCaptions.GetColumnsCaption(properties.defaultColumns[properties.colRepos]) != properties.columnsCaptions.GetColumnsCaption(col))
@@ -616,7 +616,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 ElredorDataGridColumn col = null;
                 for (int j = columnLeftIndex; j <= columnRightIndex; j++)
                 {
-                    col = (ElredorDataGridColumn) (this.properties.defaultColumns[j]);
+                    col = this.properties.defaultColumns[j];
                     headerRect = new Rectangle(col.startPos - 1, properties.xColReorderPos, col.width, (int)properties.dropRow.height);
                     g.DrawLine(pen, headerRect.X - 1, headerRect.Top, headerRect.X - 1, headerRect.Bottom);
                     headerRect.Y = headerRect.Y + 2;

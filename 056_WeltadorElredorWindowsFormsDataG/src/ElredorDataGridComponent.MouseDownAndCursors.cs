@@ -438,7 +438,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // The tooltip x is the column start minus 2. When no column is hit, it is 12 pixels
             // right of the pointer. In tree-style group grids, column 0 is moved right by the
             // parent node's indentation.
-            int x = bounds.X + ((int)(((oColumn != null)) ? (oColumn.startPos - 2) : (e.X + 12)));
+            int x = bounds.X + (((oColumn != null)) ? (oColumn.startPos - 2) : (e.X + 12));
             if (properties.gridType == ElredorDataGridType.TreeStyleGroupType && colM == 0)       // for tree style group
             {
                 if (oRow != null && oRow.node.parent != null)
@@ -789,7 +789,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             // When grouped rows can be dragged in merge or tree-style group grids, only the left
             // half of the row header selects rows.
             int rowHeaderWidth = ((properties.gridType == ElredorDataGridType.MergeCellGroupType ||
-                properties.gridType == ElredorDataGridType.TreeStyleGroupType) && dataGrid.dragGroupedRows) ? (int)(properties.rowHeaderWidth / 2) : properties.rowHeaderWidth;
+                properties.gridType == ElredorDataGridType.TreeStyleGroupType) && dataGrid.dragGroupedRows) ? (properties.rowHeaderWidth / 2) : properties.rowHeaderWidth;
             // The bottom 6 pixels of a row or header are the resize grip. They resize only when
             // row resizing is on, or when an expanded detail can be resized.
             if (((lineBottom > -1) && (lineBottom - 6 < eY)))

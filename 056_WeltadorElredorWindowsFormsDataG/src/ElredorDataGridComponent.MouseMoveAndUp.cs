@@ -360,7 +360,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 								}
 								else
 								{
-									hScroll.Value=(int)(hScroll.Maximum);
+									hScroll.Value=hScroll.Maximum;
 								}
 							}
 						}
@@ -379,7 +379,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 							}
 							else
 							{
-								hScroll.Value=(int)(0);
+								hScroll.Value=0;
 							}
 						}
 					}
@@ -528,7 +528,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     {
                         // fixedMaximum is the last reachable scroll value. For example, Maximum
                         // 500 with LargeChange 100 gives 401.
-                        int fixedMaximum = (int)(hScroll.Maximum - hScroll.LargeChange + 1);
+                        int fixedMaximum = hScroll.Maximum - hScroll.LargeChange + 1;
                         if (hScroll.Value + 20 < fixedMaximum)
                         {
                             // During column reordering the view scrolls 20 pixels per move while

@@ -407,7 +407,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				}
 			}
 			this.redrawBitmaps = true;
-			((ElredorDataGrid)this.dataGrid).Invalidate(false);
+			this.dataGrid.Invalidate(false);
 		}
 
 		internal void InitGridTypeEx(ElredorDataGridType gridType)

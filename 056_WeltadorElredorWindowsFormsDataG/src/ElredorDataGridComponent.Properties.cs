@@ -1855,7 +1855,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                }
                else
                {
-                  height += ((ElredorDataGridRow)row).height + 1;
+                  height += row.height + 1;
                }
                visibleRows++;
             }
@@ -1876,7 +1876,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                   }
                   else
                   {
-                     height += ((ElredorDataGridRow)row).height + 1;
+                     height += row.height + 1;
                   }
                   visibleRows++;
                }

@@ -699,7 +699,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     profileString = profileString + filters.name + rangeItemSeparator;
                     for (int j = 0; j < filters.Count; j++)
                     {
-                        filter = (Filter)filters[j];
+                        filter = filters[j];
                         if (!ElredorString.IsEmpty(filter.columnName))
                         {
                             profileString = profileString + filter.columnName + seperator;

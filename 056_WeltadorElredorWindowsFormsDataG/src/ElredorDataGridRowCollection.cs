@@ -856,7 +856,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		/// <param name="column">A column index that will probably be immediately in sequence.</param>
 		public void Sort(int column)
 		{
-		    ElredorDataGridColumn col = (ElredorDataGridColumn)this.properties.columns[column];
+		    ElredorDataGridColumn col = this.properties.columns[column];
 		    // Calling this again on the same column flips the direction; a new column always
 		    // starts ascending.
 		    if (searchCol == column)
@@ -875,14 +875,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 		/// <returns></returns>
 		public void Sort(int column, bool isAscending)
 		{
-            ((ElredorDataGridColumn)this.properties.columns[column]).SortOrder = (isAscending ? ElredorDataGridSortOrder.Ascending : ElredorDataGridSortOrder.Descending);
+            this.properties.columns[column].SortOrder = (isAscending ? ElredorDataGridSortOrder.Ascending : ElredorDataGridSortOrder.Descending);
 			searchCol = column;
 			Resort();
 		}
 
 		public void Resort()
 		{
-			ElredorDataGridColumn col = (ElredorDataGridColumn)this.properties.columns[searchCol];
+			ElredorDataGridColumn col = this.properties.columns[searchCol];
 			sortDirection = col.sortOrder == ElredorDataGridSortOrder.Ascending ? 1 : -1;
 			// Sorting is raised before any reordering and Sorted after, for every grid type.
 			if (this.properties.ctrl.delayedEvents._Sorting != null)
@@ -1110,7 +1110,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				ElredorDataGridColumn col = null;
 				for(int i=0; i<this.properties.columns.Count; ++i)
 				{
-					col = (ElredorDataGridColumn)properties.columns[i];
+					col = properties.columns[i];
 					if (col.Editor.control != null)
 					{
 						col.Editor.control.Visible = false;
@@ -1302,7 +1302,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			// slot.
 			for (int z = 0; z < filters.Count; z++)
 			{
-				filter = (Filter)filters[z];
+				filter = filters[z];
 				if (!this.properties.DisplayingColumns[filter.columnName].Filterable)
 				{
 					filters.Remove(filter);

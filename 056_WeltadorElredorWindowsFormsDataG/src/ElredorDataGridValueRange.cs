@@ -1108,7 +1108,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         //Gets the end day of WeekNr
         private string WeekEnd(int offset)
         {
-            int i = (int)(System.DateTime.Now.DayOfWeek - System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek);
+            int i = System.DateTime.Now.DayOfWeek - System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek;
             System.DateTime dtThisMonday = System.DateTime.Today.AddDays(-i);
             System.DateTime dtBeginDay = dtThisMonday.AddDays(7 * (offset + 1));
             return dtBeginDay.AddMilliseconds(-1).ToString(dateFormat);

@@ -85,9 +85,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid {
 
                 frm.ShowDialogEx(this);
 
-                // The cast holds because frm was created as an InsertNewRowsForm above.
                 if(frm.DialogResult == DialogResult.OK)
-                    this.currentGrid.InsertNewRows(rowOnEdit, ((InsertNewRowsForm)frm).rows);
+                    this.currentGrid.InsertNewRows(rowOnEdit, frm.rows);
             }
         }
 

@@ -31,8 +31,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         public MassUpdateDropDown()
         {
             InitializeComponent();
-            normal = (Bitmap)Weltador.Elredor.Windows.Forms.DataGrid.Properties.Resources.MassUpdate;
-            select = (Bitmap)Weltador.Elredor.Windows.Forms.DataGrid.Properties.Resources.MassUpdateSelect;
+            normal = Weltador.Elredor.Windows.Forms.DataGrid.Properties.Resources.MassUpdate;
+            select = Weltador.Elredor.Windows.Forms.DataGrid.Properties.Resources.MassUpdateSelect;
             this.Size = normal.Size;
         }
 

@@ -54,7 +54,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             int column = 0;
             
-            string key = ((ElredorDataGridCell)row.cells[defaultColumns[column].index]).Text;
+            string key = row.cells[defaultColumns[column].index].Text;
             // A known first-column value places the row after the last row of its deepest matching
             // subgroup.
             if (ContainsKey(key))            
@@ -130,7 +130,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
             if (merge)
             {
                 displayIndex++;
-                string Text = ((ElredorDataGridCell)row.cells[displayIndex]).Text;
+                string Text = row.cells[displayIndex].Text;
                 int index = 0;
                 // Stays -1 if no row in the group matches, so the caller can tell nothing was
                 // touched.
@@ -138,7 +138,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 for (int i = 0; i < nodeTemp.RowCount; i++)
                 {
                     index = i + first;
-                    cell = ((ElredorDataGridCell)rows.GetVisibleRow(index).cells[displayIndex]);
+                    cell = rows.GetVisibleRow(index).cells[displayIndex];
                     //Need this to make sure that when cell that are merged is later clicked, the correct
                     //row will get selected.
                     cell.row.index = index;
@@ -163,7 +163,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 for (int i = 0; i < nodeTemp.RowCount; i++)
                 {
                     lastRowIndex = i + first;
-                    cell = ((ElredorDataGridCell)rows.GetVisibleRow(lastRowIndex).cells[displayIndex]);
+                    cell = rows.GetVisibleRow(lastRowIndex).cells[displayIndex];
                     //Need this to make sure that when cell that are merged is later clicked, the correct
                     //row will get selected.
                     cell.row.index = lastRowIndex;
@@ -198,13 +198,13 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             ElredorDataGridCellCollection cells = row.cells;
             // Reads the grouped columns' cells as Add keys them, by defaultColumns[column].index.
-            GroupNode nodeTemp = this[((ElredorDataGridCell)cells[defaultColumns[0].index]).Text];
+            GroupNode nodeTemp = this[cells[defaultColumns[0].index].Text];
             if (column > 0)
             {
                 int count = defaultColumns.columns.properties.groupedColumns.Count;
                 for (int i = 1; i < count; i++)
                 {
-                    nodeTemp = (GroupNode)nodeTemp.Nodes[((ElredorDataGridCell)cells[defaultColumns[i].index]).Text];
+                    nodeTemp = (GroupNode)nodeTemp.Nodes[cells[defaultColumns[i].index].Text];
                     if (i == column)
                         break;
                 }

@@ -127,7 +127,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
           // be non-null, because Replace runs on it.
           if( this.textBox1.ReadOnly )
           {
-              text = (string)cell.DisplayingText;
+              text = cell.DisplayingText;
           }
           else
           {

@@ -554,7 +554,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
         internal void SetAutoBind()
 		{
-			ElredorDataGridCell elredorDataGridCell = (ElredorDataGridCell)currentGrid.rows.GetVisibleRow(rowOnEdit).cells[(long)colOnEdit];
+			ElredorDataGridCell elredorDataGridCell = currentGrid.rows.GetVisibleRow(rowOnEdit).cells[(long)colOnEdit];
 			if (elredorDataGridCell.column.elredorDataColumn != null)
 			{
 				// The as cast gives null when the attribute value is not an ElredorDataTable.

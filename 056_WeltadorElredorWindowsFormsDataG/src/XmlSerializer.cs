@@ -163,7 +163,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 // Only the first columnCount displayed columns are written, in display order.
                 for (int i = 0; i < columnCount; i++)
                 {
-                    strHeadTitle = ((ElredorDataGridColumn)displayingColumns[i]).Text;
+                    strHeadTitle = displayingColumns[i].Text;
                     nodeData = nodeRow.AppendChild(xmlDocument.CreateElement(XML_DATA, xmlns));
                     nodeData.InnerText = strHeadTitle;
                 }
