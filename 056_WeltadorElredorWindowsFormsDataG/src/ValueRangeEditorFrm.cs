@@ -327,8 +327,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
             public static implicit operator profiledArrayList(ArrayList value)
             {
-                profiledArrayList ret = new profiledArrayList(value);
-                return ret;
+                return new profiledArrayList(value);
 
             }
 
