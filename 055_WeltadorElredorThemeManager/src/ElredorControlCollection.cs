@@ -48,8 +48,7 @@ namespace Weltador.Elredor.ThemeManager
 
 		public int Add( ElredorControl value )
 		{
-			int returnInt = controlList.Add( value );
-			return returnInt;
+			return controlList.Add( value );
 		}
 
 		public void AddRange( 
