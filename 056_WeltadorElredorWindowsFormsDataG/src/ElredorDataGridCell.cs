@@ -407,8 +407,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                      ElredorBindingListBase dataBindings = row.rows.grid.dataSource;
                      if (index > -1 && index < dataBindings.Count)
                      {
-                        object obj = dataBindings[index];
-                        row.rowSource = (ElredorDataRow)obj;
+                        object boundItem = dataBindings[index];
+                        row.rowSource = (ElredorDataRow)boundItem;
                         oRow = row.rowSource;
                         if (oRow != null)
                            return column.elredorDataColumn.GetAttributeInfo(oRow).Value;

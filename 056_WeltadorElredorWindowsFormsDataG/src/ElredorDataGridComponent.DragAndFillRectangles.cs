@@ -649,14 +649,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 if (row0 > maxRow)
                     row0 = maxRow;
 
-                ElredorDataGridRow row0_ = null;
+                ElredorDataGridRow gridRow0 = null;
                 // Each column's entry holds the value in row1 and the step from row0 to row1,
                 // which is used to continue the series down the column. For example, row0 = 5 and
                 // row1 = 7 give a step of 2.
-                ElredorDataGridRow _row1 = rows.GetRowAtVisibleIndex(row1);
+                ElredorDataGridRow gridRow1 = rows.GetRowAtVisibleIndex(row1);
 
                 if (row0 > -1)
-                    row0_ = rows.GetRowAtVisibleIndex(row0);
+                    gridRow0 = rows.GetRowAtVisibleIndex(row0);
 
                 FillInfo fillInfo = null;
                 string _text;
@@ -680,7 +680,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     text0 = "";
 
                     fillInfo = new FillInfo("", double.NaN, double.NaN, false,true);                   
-                    ElredorDataGridCell cell = _row1.Cells[colindex];
+                    ElredorDataGridCell cell = gridRow1.Cells[colindex];
                     // Cells that a fill has already covered as read-only map to their source cell
                     // through cellHash, so chained fills read the value that was copied in.
                     MassUpdatingReadOnlyCell cellMassUPdate = cellHash[cell.GetHashCode()] as MassUpdatingReadOnlyCell;
@@ -702,9 +702,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                     {
                         // The step is measured only when a distinct earlier row exists. When row0
                         // equals row1, the default of 1 is kept.
-                        if (row0_ != null && row0 != row1 && row0 > -1)
+                        if (gridRow0 != null && row0 != row1 && row0 > -1)
                         {
-                            cell = row0_.Cells[colindex];
+                            cell = gridRow0.Cells[colindex];
                             cellMassUPdate = cellHash[cell.GetHashCode()] as MassUpdatingReadOnlyCell;
                             if (cellMassUPdate != null)
                             {

@@ -533,7 +533,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
     }
     private void InsertNewRow_TreeType(int rowIndex, ElredorDataGridRow oNewRow, bool refresh)
     {
-      object obj = null;
+      object baseKey = null;
       // The key column must exist, because the new node's key is generated into it.
       if(keyIndex < 0) return;
 
@@ -544,15 +544,15 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         // Otherwise the new node becomes the first child of the node at rowIndex and takes that
         // node's key as its parent value.
         treeNodes.Insert(new ElredorDataGridNode("New Node", false), oNewRow, 0);
-        obj = oNewRow.cells[keyIndex].column.DefaultValue();
+        baseKey = oNewRow.cells[keyIndex].column.DefaultValue();
       }
       else
       {
         ElredorDataGridNode startNode = GetTreeNode(rowIndex);
         startNode.nodes.rowAdded = true;
         startNode.nodes.Insert(new ElredorDataGridNode("New Node", false), oNewRow, 0);
-        obj = startNode.dataRow.cells[keyIndex].Value;
-        oNewRow.cells[parentIndex]._UnboundValue = obj;
+        baseKey = startNode.dataRow.cells[keyIndex].Value;
+        oNewRow.cells[parentIndex]._UnboundValue = baseKey;
       }
 
       // Key generation depends on the key type. For a string, a parent key "A" with nodeNo 3 gives
@@ -561,7 +561,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       switch (oNewRow.cells[keyIndex].DataType)
       {
         case TypeCode.String :
-          oNewRow.cells[keyIndex]._UnboundValue = obj + "-" + (nodeNo++);
+          oNewRow.cells[keyIndex]._UnboundValue = baseKey + "-" + (nodeNo++);
           break;
         case TypeCode.Int16: case TypeCode.UInt16: 
         case TypeCode.Int32: case TypeCode.UInt32:

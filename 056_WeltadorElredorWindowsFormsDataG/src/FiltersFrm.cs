@@ -513,7 +513,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 
 				string displayText = "";
 				bool isModel = false;
-				object obj = null;
+				object filterValue = null;
 
 				if (currentRowIndex > -1)
 				{
@@ -526,10 +526,10 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						for (int j = 0; j <= currentRowIndex; j++)
 						{
 							displayText = ((ElredorDataGridRow)elredorRowsColl[i]).Cells[gridCurrentRwoColl[j].cells[0].Text].DisplayingText;
-							obj = gridCurrentRwoColl[j].cells[1].Value;
+							filterValue = gridCurrentRwoColl[j].cells[1].Value;
 
 							// A filter row with no value yet matches every host row.
-							isModel = obj == null || displayText == obj.ToString();
+							isModel = filterValue == null || displayText == filterValue.ToString();
 
 							if (!isModel)
 							{
