@@ -113,7 +113,7 @@ namespace Weltador.Elredor.Windows.Forms
             // Sets the contained controls to have appearance as they would on a left-to-right site by specifying that a left-to-right site should be emulated.
             for (int i = 0, n = Controls.Count; i < n; i++)
             {
-               Controls[i].Left = (int)(this.Width - (Controls[i].Left + Controls[i].Width));
+               Controls[i].Left = this.Width - (Controls[i].Left + Controls[i].Width);
          }
       }
 

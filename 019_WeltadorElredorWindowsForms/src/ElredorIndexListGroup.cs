@@ -174,7 +174,7 @@ namespace Weltador.Elredor.Windows.Forms
       {
         for (int i = 0; i < this.InternalChildren.Count; i++)
         {
-          ElredorIndexListItem child = (ElredorIndexListItem)this.InternalChildren[i];
+          ElredorIndexListItem child = this.InternalChildren[i];
           // Children without a data row are skipped; the first match wins, so with duplicate rows
           // only the lowest index is returned.
           if (child.DataRow != null && child.DataRow.Equals(dataRow))

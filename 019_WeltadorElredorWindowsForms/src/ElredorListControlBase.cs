@@ -163,8 +163,8 @@ namespace Weltador.Elredor.Windows.Forms
             // afterwards the previous item can no longer be found.
             if (!inInitMethod && internalItems.Count > 0 && value > -1 && value < internalItems.Count)
             {
-               newItem = (ElredorIndexListItem)internalItems[value];
-               prevItem = focusedIndex > -1 && focusedIndex < internalItems.Count ? (ElredorIndexListItem)internalItems[focusedIndex] : null;
+               newItem = internalItems[value];
+               prevItem = focusedIndex > -1 && focusedIndex < internalItems.Count ? internalItems[focusedIndex] : null;
 
                if (!CheckItemValuesEqual(newItem, prevItem))
                   valueChanged = true;
@@ -176,7 +176,7 @@ namespace Weltador.Elredor.Windows.Forms
 
                if (focusedIndex > -1)
                {
-                  ElredorIndexListItem item = (ElredorIndexListItem)internalItems[focusedIndex];
+                  ElredorIndexListItem item = internalItems[focusedIndex];
                   if (dataSource != null && !item.IsGroup)
                   {
                      // This flag is set only while Position is pushed to the data source, so
@@ -185,9 +185,9 @@ namespace Weltador.Elredor.Windows.Forms
                      int position = -1;
 
                      // When an item has no row, position -1 is pushed to the data source.
-                     if ((ElredorDataRow)item.DataRow != null)
+                     if (item.DataRow != null)
                      {
-                        position = (int)dataSource.IndexOf(item.DataRow);
+                        position = dataSource.IndexOf(item.DataRow);
                      }
 
 
@@ -223,8 +223,8 @@ namespace Weltador.Elredor.Windows.Forms
 
             if (!inInitMethod && internalItems.Count > 0 && value > -1 && value < internalItems.Count)
             {
-               newItem = (ElredorIndexListItem)internalItems[value];
-               prevItem = focusedIndex > -1 && focusedIndex < internalItems.Count ? (ElredorIndexListItem)internalItems[focusedIndex] : null;
+               newItem = internalItems[value];
+               prevItem = focusedIndex > -1 && focusedIndex < internalItems.Count ? internalItems[focusedIndex] : null;
 
                if (!CheckItemValuesEqual(newItem, prevItem))
                   valueChanged = true;
@@ -356,7 +356,7 @@ namespace Weltador.Elredor.Windows.Forms
          ElredorIndexListItem prevItemValue = null;
 
          if (internalItems.Count > 0 && focusedIndex > -1 && focusedIndex < internalItems.Count) {
-            prevItemValue = (ElredorIndexListItem)internalItems[focusedIndex];
+            prevItemValue = internalItems[focusedIndex];
          }
 
          RecalculateVisibleItemRange();
@@ -891,7 +891,7 @@ namespace Weltador.Elredor.Windows.Forms
             }
             else
             {
-               result += ((ElredorIndexListItem)internalItems[i]).itemSize.Height;
+               result += internalItems[i].itemSize.Height;
             }
          }
          return result;
@@ -921,7 +921,7 @@ namespace Weltador.Elredor.Windows.Forms
          if (recalculate)
             result += GetItemSize(index).Height;
          else
-            result += ((ElredorIndexListItem)internalItems[index]).itemSize.Height;
+            result += internalItems[index].itemSize.Height;
 
          return result;
       }
@@ -938,7 +938,7 @@ namespace Weltador.Elredor.Windows.Forms
             }
             else
             {
-               tmp += ((ElredorIndexListItem)internalItems[i]).itemSize.Height;
+               tmp += internalItems[i].itemSize.Height;
             }
             // The first item whose bottom lies past the offset is the top item. An offset beyond
             // the total height gives the last item.
@@ -1068,7 +1068,7 @@ namespace Weltador.Elredor.Windows.Forms
 
          for (int i = startAt; i != stopAt + step; i += step)
          {
-            result += doRecalculate ? GetItemSize(i).Height : ((ElredorIndexListItem)internalItems[i]).itemSize.Height; ;
+            result += doRecalculate ? GetItemSize(i).Height : internalItems[i].itemSize.Height; ;
 
             // Only when counting downward is the scrolled-off part of the first item taken back,
             // because only that item can be partly hidden at the top.
@@ -1089,7 +1089,7 @@ namespace Weltador.Elredor.Windows.Forms
          if (index > LastVisibleItem)
          {
             int visibleCnt = 0;
-            ElredorIndexListItem tmpItem = (ElredorIndexListItem)InternalItems[index];
+            ElredorIndexListItem tmpItem = InternalItems[index];
             // For an expanded group that has children, the first child is also brought into view.
             if (tmpItem.IsGroup && tmpItem.Expanded && tmpItem.Group.Children.Length > 0)
                index++;
@@ -1100,7 +1100,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                if (index > 0)
                {
-                  ElredorIndexListItem tmpItem2 = (ElredorIndexListItem)InternalItems[index - 1];
+                  ElredorIndexListItem tmpItem2 = InternalItems[index - 1];
                   // When the item above is at most 30% of the item area, it is kept on screen as
                   // well. For example, with a 200 px area the limit is 60 px.
                   if (tmpItem2.itemSize.Height <= ((this.Height - headerHeight) * 0.3f))
@@ -1353,10 +1353,10 @@ namespace Weltador.Elredor.Windows.Forms
          // Items are compared by their row hash code. A null item and an item without a row both
          // count as -1, so the two compare equal.
          if (item1 != null)
-            i1 = (ElredorDataRow)item1.DataRow != null ? ((ElredorDataRow)item1.DataRow).GetHashCode() : -1;
+            i1 = item1.DataRow != null ? item1.DataRow.GetHashCode() : -1;
 
          if (item2 != null)
-            i2 = (ElredorDataRow)item2.DataRow != null ? ((ElredorDataRow)item2.DataRow).GetHashCode() : -1;
+            i2 = item2.DataRow != null ? item2.DataRow.GetHashCode() : -1;
 
          return i1 == i2;
       }

@@ -150,7 +150,7 @@ namespace Weltador.Elredor.Windows.Forms
 			get
 			{
 				if (Referents.Count>0)
-					return ((ElredorDataRowCollection)Referents)[0];
+					return Referents[0];
 				else
 					return null;
 			}

@@ -110,7 +110,7 @@ namespace Weltador.Elredor.Windows.Forms
             {
                 // The cast is safe because GetContextMenuStrip uses "as" and returns null for any
                 // other owner type.
-                ElredorContextMenuStrip menuStrip = (ElredorContextMenuStrip)GetContextMenuStrip();
+                ElredorContextMenuStrip menuStrip = GetContextMenuStrip();
                 if (menuStrip != null)
                 { 
                     menuStrip.ExecuteCommand(this, e);
@@ -182,7 +182,7 @@ namespace Weltador.Elredor.Windows.Forms
                 if (HasDropDownItems)
                 {
                     MenuDropDownDirection(this);
-                    ElredorContextMenuStrip menuStrip = (ElredorContextMenuStrip)GetContextMenuStrip();
+                    ElredorContextMenuStrip menuStrip = GetContextMenuStrip();
                     if (menuStrip != null)
                     {
                         menuStrip.InquireCommands(this.DropDownItems, this, e);
@@ -338,7 +338,7 @@ namespace Weltador.Elredor.Windows.Forms
             // decides whether routing goes through ElredorContextMenuStrip.
             while (lastMenu.OwnerItem != null)
             {
-                lastMenu = lastMenu.OwnerItem as ToolStripItem;
+                lastMenu = lastMenu.OwnerItem;
             }
             
             return lastMenu.Owner as ElredorContextMenuStrip;

@@ -1040,9 +1040,9 @@ namespace Weltador.Elredor.Windows.Forms
          set
          {
             // The delay is never below 300 ms; smaller values are raised to 300.
-            if ((int)toolTipInitialDelay != (int)value)
+            if (toolTipInitialDelay != value)
             {
-               if ((int)value > 300)
+               if (value > 300)
                {
                   toolTipInitialDelay = value;
                }
@@ -1567,8 +1567,7 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if (nodeColl.Count > 0)
          {
-            ElredorTreeNodeCollection tempColl = (ElredorTreeNodeCollection)nodeColl;
-            foreach (ElredorTreeNode fpNode in tempColl)
+            foreach (ElredorTreeNode fpNode in nodeColl)
             {
                fpNode.ShowPlusMinus = ShowPlusMinus;
                fpNode.nodePlusMinusSet = false;
@@ -1588,8 +1587,7 @@ namespace Weltador.Elredor.Windows.Forms
          ElredorTreeNode firstNode = null;
          if (nodeColl.Count > 0)
          {
-            ElredorTreeNodeCollection tempColl = (ElredorTreeNodeCollection)nodeColl;
-            foreach (ElredorTreeNode nd in tempColl)
+            foreach (ElredorTreeNode nd in nodeColl)
             {
                if (nd.IsVisible)
                {
@@ -4169,7 +4167,7 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if (nodeColl.Count > 0)
          {
-            ElredorTreeNodeCollection elredorNodeColl = (ElredorTreeNodeCollection)nodeColl;
+            ElredorTreeNodeCollection elredorNodeColl = nodeColl;
             ArrayList aList = new ArrayList();
             for (int i = 0; i <= elredorNodeColl.Count - 1; i++)
             {

@@ -16,7 +16,7 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
         private int clockHeight = Weltador.Elredor.Core.ElredorDPIUtilities.Scale(30);
         private int clockWidth = Weltador.Elredor.Core.ElredorDPIUtilities.Scale(145);
         private const string defTitleBackColor = @"158, 190, 245";
-        private Color titleBackColor = (Color)Color.FromArgb(158, 190, 245);
+        private Color titleBackColor = Color.FromArgb(158, 190, 245);
         private Font font = new Font("Tahoma", 8.25f);
         private TimeSpan getTime = new TimeSpan();
         private DateTimePicker timePicker = new DateTimePicker();
@@ -229,7 +229,7 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
 
         private void timePicker_ValueChanged(object sender, EventArgs e)
         {
-            getTime = ((DateTime)timePicker.Value).TimeOfDay;
+            getTime = timePicker.Value.TimeOfDay;
             this.OnTimeSelected(new System.EventArgs());
             // Keeps keyboard focus on the picker after each change, so typing and arrow keys
             // continue there.
