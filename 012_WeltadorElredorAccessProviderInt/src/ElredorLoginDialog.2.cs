@@ -179,7 +179,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
 
                 // Only languages installed on the client are offered. The default language is
                 // always appended if missing, so the list is never empty.
-                if (!((string)langCode.Description).Equals("UndefinedLanguage"))
+                if (!langCode.Description.Equals("UndefinedLanguage"))
                 {
                     usedLanguages.Add(langCode);
 

@@ -1050,7 +1050,7 @@ namespace Weltador.Elredor.AccessProvider.Interactive
                 bottom = panelLanguage.Bottom;
             }
 
-            bottom += (int)ElredorDPIUtilities.Scale(CONTROL_DISTANCE);
+            bottom += ElredorDPIUtilities.Scale(CONTROL_DISTANCE);
             buttonCancel.Top = bottom;
             buttonOptions.Top = bottom;
             buttonOk.Top = bottom;
