@@ -82,16 +82,16 @@ namespace Weltador.Elredor.Windows.Forms
                 // oldest on top. Popping it drops the oldest, and enumerating it rebuilds the
                 // original order. Example with bound 3 and items [c,b,a], c on top: after pushing
                 // d the stack is [d,c,b].
-                foreach (Object obj1 in this)
+                foreach (Object item in this)
                 {
-                    tempStack.Push(obj1);
+                    tempStack.Push(item);
                 }
 
                 tempStack.Pop();
                 this.Clear();
-                foreach (Object obj1 in tempStack)
+                foreach (Object item in tempStack)
                 {
-                    base.Push(obj1);
+                    base.Push(item);
                 }
             }
 

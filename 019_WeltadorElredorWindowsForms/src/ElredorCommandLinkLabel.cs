@@ -55,18 +55,18 @@ namespace Weltador.Elredor.Windows.Forms
                 {
                     // New delegate instances are used for both -= and +=; removal still works
                     // because delegates compare by target and method.
-                    EventHandler eh1 = new EventHandler(this.command_CaptionChanged);
-                    EventHandler eh2 = new EventHandler(this.command_EnabledChanged);
-                    EventHandler eh3 = new EventHandler(this.command_ImageIndexChanged);
-                    EventHandler eh4 = new EventHandler(this.command_ImageListChanged);
-                    EventHandler eh5 = new EventHandler(this.command_VisibleChanged);
+                    EventHandler captionChangedHandler = new EventHandler(this.command_CaptionChanged);
+                    EventHandler enabledChangedHandler = new EventHandler(this.command_EnabledChanged);
+                    EventHandler imageIndexChangedHandler = new EventHandler(this.command_ImageIndexChanged);
+                    EventHandler imageListChangedHandler = new EventHandler(this.command_ImageListChanged);
+                    EventHandler visibleChangedHandler = new EventHandler(this.command_VisibleChanged);
                     if (command != null)
                     {
-                        command.CaptionChanged -= eh1;
-                        command.EnabledChanged -= eh2;
-                        command.ImageIndexChanged -= eh3;
-                        command.ImageListChanged -= eh4;
-                        command.VisibleChanged -= eh5;
+                        command.CaptionChanged -= captionChangedHandler;
+                        command.EnabledChanged -= enabledChangedHandler;
+                        command.ImageIndexChanged -= imageIndexChangedHandler;
+                        command.ImageListChanged -= imageListChangedHandler;
+                        command.VisibleChanged -= visibleChangedHandler;
                         // The old command is fully detached first, so it stops updating this label
                         // and stops treating it as a commander.
                         command.UnregisterCommander(this);
@@ -74,11 +74,11 @@ namespace Weltador.Elredor.Windows.Forms
                     command = value;
                     if (command != null)
                     {
-                        command.CaptionChanged += eh1;
-                        command.EnabledChanged += eh2;
-                        command.ImageIndexChanged += eh3;
-                        command.ImageListChanged += eh4;
-                        command.VisibleChanged += eh5;
+                        command.CaptionChanged += captionChangedHandler;
+                        command.EnabledChanged += enabledChangedHandler;
+                        command.ImageIndexChanged += imageIndexChangedHandler;
+                        command.ImageListChanged += imageListChangedHandler;
+                        command.VisibleChanged += visibleChangedHandler;
                         command.RegisterCommander(this);
 
                         // These calls copy the new command's caption, enabled state, image and

@@ -1100,10 +1100,10 @@ namespace Weltador.Elredor.Windows.Forms
             {
                if (index > 0)
                {
-                  ElredorIndexListItem tmpItem2 = InternalItems[index - 1];
+                  ElredorIndexListItem itemAbove = InternalItems[index - 1];
                   // When the item above is at most 30% of the item area, it is kept on screen as
                   // well. For example, with a 200 px area the limit is 60 px.
-                  if (tmpItem2.itemSize.Height <= ((this.Height - headerHeight) * 0.3f))
+                  if (itemAbove.itemSize.Height <= ((this.Height - headerHeight) * 0.3f))
                   {
                      FirstVisibleItem = LastVisibleItem = index - 1;
                   }
@@ -1348,17 +1348,17 @@ namespace Weltador.Elredor.Windows.Forms
 
       protected bool CheckItemValuesEqual(ElredorIndexListItem item1, ElredorIndexListItem item2)
       {
-         int i1 = -1, i2 = -1;
+         int hash1 = -1, hash2 = -1;
 
          // Items are compared by their row hash code. A null item and an item without a row both
          // count as -1, so the two compare equal.
          if (item1 != null)
-            i1 = item1.DataRow != null ? item1.DataRow.GetHashCode() : -1;
+            hash1 = item1.DataRow != null ? item1.DataRow.GetHashCode() : -1;
 
          if (item2 != null)
-            i2 = item2.DataRow != null ? item2.DataRow.GetHashCode() : -1;
+            hash2 = item2.DataRow != null ? item2.DataRow.GetHashCode() : -1;
 
-         return i1 == i2;
+         return hash1 == hash2;
       }
 
       #endregion

@@ -299,25 +299,25 @@ namespace Weltador.Elredor.Windows.Forms
 
 				if (controls != null && controls.Length > 0)
 				{
-					System.Reflection.EventInfo evenT = null;
-					for (int counteR = 0; counteR < controls.Length; counteR++)
+					System.Reflection.EventInfo eventInfo = null;
+					for (int i = 0; i < controls.Length; i++)
 					{
 						// The events are looked up by name, so a control type without them is
 						// skipped rather than rejected.
-						evenT = controls[counteR].GetType().GetEvent("MouseEnter");
-						if (evenT != null)
+						eventInfo = controls[i].GetType().GetEvent("MouseEnter");
+						if (eventInfo != null)
 						{
 							// Removing before adding keeps exactly one handler per control when
 							// the same controls are assigned more than once.
-							evenT.RemoveEventHandler(controls[counteR], new EventHandler(control_MouseEnter));
-							evenT.AddEventHandler(controls[counteR], new EventHandler(control_MouseEnter));
+							eventInfo.RemoveEventHandler(controls[i], new EventHandler(control_MouseEnter));
+							eventInfo.AddEventHandler(controls[i], new EventHandler(control_MouseEnter));
 						}
 
-						evenT = controls[counteR].GetType().GetEvent("MouseLeave");
-						if (evenT != null)
+						eventInfo = controls[i].GetType().GetEvent("MouseLeave");
+						if (eventInfo != null)
 						{
-							evenT.RemoveEventHandler(controls[counteR], new EventHandler(control_MouseLeave));
-							evenT.AddEventHandler(controls[counteR], new EventHandler(control_MouseLeave));
+							eventInfo.RemoveEventHandler(controls[i], new EventHandler(control_MouseLeave));
+							eventInfo.AddEventHandler(controls[i], new EventHandler(control_MouseLeave));
 						}
 					}
                this.Invalidate();
@@ -467,10 +467,10 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			// A maximum height smaller than the control places the dots against that height
 			// instead. Example: Height 56 with MaximumHeight 20 gives 18, otherwise 54.
-			int heighT = maximumHeight > -1 && maximumHeight < Height ? maximumHeight - 2 : Height - 2;
+			int iconHeight = maximumHeight > -1 && maximumHeight < Height ? maximumHeight - 2 : Height - 2;
 
-			int centeR = Width/2 - offset.X;
-			int bottoM = heighT - offset.Y;
+			int centerX = Width/2 - offset.X;
+			int dotsY = iconHeight - offset.Y;
 			// Three 2-pixel-wide dots are drawn around the centre, and the distance value widens
 			// the gap between the outer two and the middle one. With distance 1, the dots run from
 			// centre-2 to centre-3, centre to centre+1, and centre+3 to centre+4.
@@ -489,9 +489,9 @@ namespace Weltador.Elredor.Windows.Forms
 				pen.Color = iconColor;
 			}			
 			pen.Width = 2;
-			g.DrawLine(pen, centeR - p1, bottoM, centeR - p2, bottoM);
-			g.DrawLine(pen, centeR, bottoM, centeR + 1, bottoM);
-			g.DrawLine(pen, centeR + p2, bottoM, centeR + p3, bottoM);
+			g.DrawLine(pen, centerX - p1, dotsY, centerX - p2, dotsY);
+			g.DrawLine(pen, centerX, dotsY, centerX + 1, dotsY);
+			g.DrawLine(pen, centerX + p2, dotsY, centerX + p3, dotsY);
 			// Puts the width back to 1 because the same pen is shared by other drawing.
 			pen.Width = 1;
 		}

@@ -214,9 +214,9 @@ namespace Weltador.Elredor.Windows.Forms
             // Example: page width 300, child Left 10 and Width 50 becomes Left 240. This runs
             // only on the first handle creation with right-to-left layout.
             childrenMirrored = true;
-            for(int i = Controls.Count, counteR = 0; counteR < i; counteR++)
+            for(int count = Controls.Count, index = 0; index < count; index++)
             {
-               Controls[counteR].Left = Width - (Controls[counteR].Left + Controls[counteR].Width);
+               Controls[index].Left = Width - (Controls[index].Left + Controls[index].Width);
             }
          }
       }
@@ -242,10 +242,10 @@ namespace Weltador.Elredor.Windows.Forms
             if (page != null)
             {
                ElredorMultiPanel parent = ((ElredorMultiPanel)page.Parent);
-               IDesignerHost host1 = (IDesignerHost)(this.GetService(typeof(IDesignerHost)));
+               IDesignerHost host = (IDesignerHost)(this.GetService(typeof(IDesignerHost)));
                if (parent != null)
                {	                    
-                  System.ComponentModel.Design.IDesigner designer = host1.GetDesigner(parent);
+                  System.ComponentModel.Design.IDesigner designer = host.GetDesigner(parent);
 	                  return designer.Verbs;
                }
                else
@@ -284,23 +284,23 @@ namespace Weltador.Elredor.Windows.Forms
 
       private void DrawBorder(Graphics graphics)
       {
-         Color color1;
+         Color borderColor;
          Control control = this.Control;
          Rectangle clientRectangle = control.ClientRectangle;
          if (control.BackColor.GetBrightness() < 0.5)
          {
-            color1 = ControlPaint.Light(control.BackColor);
+            borderColor = ControlPaint.Light(control.BackColor);
          }
          else
          {
-            color1 = ControlPaint.Dark(control.BackColor);
+            borderColor = ControlPaint.Dark(control.BackColor);
          }
-         Pen pen1 = new Pen(color1);
-         pen1.DashStyle = DashStyle.Dash;
+         Pen borderPen = new Pen(borderColor);
+         borderPen.DashStyle = DashStyle.Dash;
          clientRectangle.Width--;
          clientRectangle.Height--;
-         graphics.DrawRectangle(pen1, clientRectangle);
-         pen1.Dispose();
+         graphics.DrawRectangle(borderPen, clientRectangle);
+         borderPen.Dispose();
       }
 
       /// <summary>
@@ -311,16 +311,16 @@ namespace Weltador.Elredor.Windows.Forms
       {
          get
          {
-            System.Windows.Forms.Design.SelectionRules rules1 = base.SelectionRules;
+            System.Windows.Forms.Design.SelectionRules rules = base.SelectionRules;
             if (Control.Parent is ElredorMultiPanel)
             {
-               rules1 &= ~System.Windows.Forms.Design.SelectionRules.AllSizeable;
+               rules &= ~System.Windows.Forms.Design.SelectionRules.AllSizeable;
             }
                           
 
-				rules1 = System.Windows.Forms.Design.SelectionRules.Locked;
+				rules = System.Windows.Forms.Design.SelectionRules.Locked;
 
-            return rules1;
+            return rules;
 				
          }
       }
@@ -331,10 +331,10 @@ namespace Weltador.Elredor.Windows.Forms
       public override void Initialize(IComponent component)
       {
          base.Initialize(component);
-         IDesignerHost host1 = (IDesignerHost)(this.GetService(typeof(IDesignerHost)));
+         IDesignerHost host = (IDesignerHost)(this.GetService(typeof(IDesignerHost)));
          // Reapplies the selected page once the designer has finished loading, so only that page
          // shows after the form opens.
-         host1.LoadComplete += new EventHandler(this.host1_LoadComplete);
+         host.LoadComplete += new EventHandler(this.host1_LoadComplete);
       }
 
       public override bool CanParent(Control control)
@@ -360,23 +360,23 @@ namespace Weltador.Elredor.Windows.Forms
 
       private void DrawBorder(Graphics graphics)
       {
-         Color color1;
+         Color borderColor;
          Control control = this.Control;
          Rectangle clientRectangle = control.ClientRectangle;
          if (control.BackColor.GetBrightness() < 0.5)
          {
-            color1 = ControlPaint.Light(control.BackColor);
+            borderColor = ControlPaint.Light(control.BackColor);
          }
          else
          {
-            color1 = ControlPaint.Dark(control.BackColor);
+            borderColor = ControlPaint.Dark(control.BackColor);
          }
-         Pen pen1 = new Pen(color1);
-         pen1.DashStyle = DashStyle.Dash;
+         Pen borderPen = new Pen(borderColor);
+         borderPen.DashStyle = DashStyle.Dash;
          clientRectangle.Width--;
          clientRectangle.Height--;
-         graphics.DrawRectangle(pen1, clientRectangle);
-         pen1.Dispose();
+         graphics.DrawRectangle(borderPen, clientRectangle);
+         borderPen.Dispose();
       }
 
       public override DesignerVerbCollection Verbs

@@ -1175,23 +1175,23 @@ namespace Weltador.Elredor.Windows.Forms
                   if (start > 0 && start < this.richTextBox1.TextLength - 1 && this.MultiSelect)
                   {
                      string oldString = this.richTextBox1.Text;
-                     string substring1 = oldString.Substring(start, end - start);
+                     string typedPart = oldString.Substring(start, end - start);
                      // Adds separators around the typed part so it becomes its own entry between
                      // validated neighbours.
-                     if (!substring1.StartsWith(seperatorChar.ToString()))
+                     if (!typedPart.StartsWith(seperatorChar.ToString()))
                      {
-                        substring1 = seperatorChar + " " + substring1;
+                        typedPart = seperatorChar + " " + typedPart;
                      }
 
-                     string substring2 = oldString.Substring(end);
-                     if (!substring2.StartsWith(seperatorChar.ToString()))
+                     string textAfter = oldString.Substring(end);
+                     if (!textAfter.StartsWith(seperatorChar.ToString()))
                      {
-                        substring1 = substring1 + seperatorChar + " ";
+                        typedPart = typedPart + seperatorChar + " ";
                      }
 
                      this.richTextBox1.SelectionLength = end - start;
                      this.richTextBox1.SelectionStart = start;
-                     this.richTextBox1.SelectedText = substring1;
+                     this.richTextBox1.SelectedText = typedPart;
                      this.richTextBox1.SelectionLength = 0;
                   }
                   this.richTextBox1.SelectionStart = end;

@@ -239,8 +239,8 @@ namespace Weltador.Elredor.Windows.Forms
                                     {
                                         if (linkInfo.ExtendedUri.ActiveState == ElredorLinkActiveState.Expanded)
                                         {
-                                            ElredorActiveLinkInfo linkInfo1 = new ElredorActiveLinkInfo(linkInfo.LinkText, linkInfo.ExtendedUri, linkInfo.Occurrence, linkStart, linkFinish);
-                                            CollapseSection(linkInfo1);
+                                            ElredorActiveLinkInfo expandedLink = new ElredorActiveLinkInfo(linkInfo.LinkText, linkInfo.ExtendedUri, linkInfo.Occurrence, linkStart, linkFinish);
+                                            CollapseSection(expandedLink);
                                             int SelectedTextLength = 0;
                                             // Collapsing an expanded section removes its hidden
                                             // text plus extra characters that depend on the
@@ -267,11 +267,11 @@ namespace Weltador.Elredor.Windows.Forms
                                     // at its current position.
                                     linkStart = dragStartIndex + linkInfo.Start;
                                     linkFinish = dragStartIndex + linkInfo.Finish;
-                                    ElredorActiveLinkInfo linkInfo2 = new ElredorActiveLinkInfo(linkInfo.LinkText, linkInfo.ExtendedUri, linkInfo.Occurrence, linkStart, linkFinish);
+                                    ElredorActiveLinkInfo movedLink = new ElredorActiveLinkInfo(linkInfo.LinkText, linkInfo.ExtendedUri, linkInfo.Occurrence, linkStart, linkFinish);
                                     // Protection is removed so the link text can be moved out by
                                     // the drag; the links are protected again at the drop
                                     // position.
-                                    this.ToggleLinkProtection(linkInfo2, false);
+                                    this.ToggleLinkProtection(movedLink, false);
                                 }
                             }
 

@@ -207,7 +207,7 @@ namespace Weltador.Elredor.Windows.Forms
 
 			// Draw the X onyto the button
 			// Draw Line \
-			Pen p1 = new Pen(sbLINE, 2);
+			Pen crossPen = new Pen(sbLINE, 2);
 
 			// The X runs between points 4 px in from each corner: on a 15 px button, from 4 to 11.
 			Point startPoint = new Point(rectCloser.Left + 4, rectCloser.Top + 4);
@@ -215,14 +215,14 @@ namespace Weltador.Elredor.Windows.Forms
 			Point startPoint1 = new Point(rectCloser.Left + rectCloser.Width - 4, rectCloser.Top + rectCloser.Height - 4);
 			Point endPoint1 = new Point(rectCloser.Left + 4, rectCloser.Top + rectCloser.Height - 4);
 
-			g.DrawLine(p1, startPoint, startPoint1);
-			g.DrawLine(p1, endPoint, endPoint1);
+			g.DrawLine(crossPen, startPoint, startPoint1);
+			g.DrawLine(crossPen, endPoint, endPoint1);
 
 			if (drawBorder)
 			{
-				Pen p2 = new Pen(sbLINE, 1);
+				Pen borderPen = new Pen(sbLINE, 1);
 				Rectangle r = new Rectangle(rectCloser.X, rectCloser.Y, rectCloser.Width - 1, rectCloser.Height - 1);
-				g.DrawRectangle(p2, r);
+				g.DrawRectangle(borderPen, r);
 			}
 		}
 
@@ -278,12 +278,12 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				Point e1 = new Point(e.X, e.Y);
+				Point clickPoint = new Point(e.X, e.Y);
 
 				// we should not allow to move
 				// if the place we clicked matches with
 				// that of the button
-				if (rectCloser.Contains(e1))
+				if (rectCloser.Contains(clickPoint))
 				{
 					// A press on the close button starts no drag, so the matching release can
 					// close the floater.
@@ -303,9 +303,9 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				Point e1 = new Point(e.X, e.Y);
+				Point clickPoint = new Point(e.X, e.Y);
 
-				if (rectCloser.Contains(e1))
+				if (rectCloser.Contains(clickPoint))
 				{
 					// Close hands the toolbar back and disposes first; listeners are notified
 					// after that.

@@ -124,9 +124,9 @@ namespace Weltador.Elredor.Windows.Forms
                if (b != null)
                {
                   Rectangle bounds = (Rectangle) b;
-                  Point p1 = new Point(bounds.X, bounds.Y);
-                  Point p2 = new Point(bounds.X, bounds.Y + bounds.Height);
-                  return (visibleArea.Contains(p1) && visibleArea.Contains(p2));
+                  Point top = new Point(bounds.X, bounds.Y);
+                  Point bottom = new Point(bounds.X, bounds.Y + bounds.Height);
+                  return (visibleArea.Contains(top) && visibleArea.Contains(bottom));
                }
                else
                {
@@ -804,9 +804,9 @@ namespace Weltador.Elredor.Windows.Forms
                   Rectangle bounds = (Rectangle) b;
                   // Unlike IsVisible, this checks only the vertical extent of the full row: X is
                   // fixed at 0, so horizontal scrolling does not affect the result.
-                  Point p1 = new Point(0, bounds.Y);
-                  Point p2 = new Point(0, bounds.Y + bounds.Height);
-                  if (visibleArea.Contains(p1) && visibleArea.Contains(p2))
+                  Point top = new Point(0, bounds.Y);
+                  Point bottom = new Point(0, bounds.Y + bounds.Height);
+                  if (visibleArea.Contains(top) && visibleArea.Contains(bottom))
                   {
                      return true;
                   }

@@ -561,8 +561,8 @@ namespace Weltador.Elredor.Windows.Forms
 				if (child != null)
 				{
 					elredorTreeViewNodes.SelectedNode = child;
-					ElredorTreeNode child1 = elredorTreeViewNodes.SelectedNode;
-					elredorTreeViewNodes.MoveVerticalScrollToSpecificNode(child1);
+					ElredorTreeNode selectedNode = elredorTreeViewNodes.SelectedNode;
+					elredorTreeViewNodes.MoveVerticalScrollToSpecificNode(selectedNode);
 
 					// Select this current node, so we keep a reference to the appropriate object.
 					//

@@ -653,8 +653,8 @@ namespace Weltador.Elredor.Windows.Forms
                   object[] args = new Object[3];
                   args[0] = "ItemHeight";
                   args[1] = value.ToString();
-                  Int16 int16 = short.MaxValue;
-                  args[2] = int16.ToString();
+                  Int16 maxItemHeight = short.MaxValue;
+                  args[2] = maxItemHeight.ToString();
                   throw new ArgumentException("InvalidHighBoundArgument");
                }
                itemHeight = value;
@@ -2932,9 +2932,9 @@ namespace Weltador.Elredor.Windows.Forms
 
                DrawText(boxWidth, imageWidth, rowBottomPosition, e, nd, drawFont, nodeStyleNone, nodeForeColor, ElredorDPIUtilities.Scale(nd.left), showElredorRootLines);
 
-               // ex2 moves lines left by one indent when root lines are off, so root rows sit
+               // rootLineShift moves lines left by one indent when root lines are off, so root rows sit
                // flush.
-               int ex2 = showElredorRootLines ? 0 : ElredorDPIUtilities.Scale(indent) - DPIValue.S2;
+               int rootLineShift = showElredorRootLines ? 0 : ElredorDPIUtilities.Scale(indent) - DPIValue.S2;
                //Start point for expaned image
                int leftPosStart = ElredorDPIUtilities.Scale(nd.left) + boxWidth + imageWidth;
 
@@ -2945,8 +2945,8 @@ namespace Weltador.Elredor.Windows.Forms
                Point expandShowPoint = new Point(leftPosStart - imageWidth - boxWidth - DPIValue.S1, nodeRow);
 
                // row lines start and end points...
-               Point pt1 = new Point(dispX + DPIValue.S2 + imageShowPoint.X, nodeRow);
-               Point pt2 = new Point(dispX + DPIValue.S2 + expandShowPoint.X - (showElredorRootLines ? 0 : ElredorDPIUtilities.Scale(indent) - DPIValue.S5), pt1.Y);
+               Point rowLineStart = new Point(dispX + DPIValue.S2 + imageShowPoint.X, nodeRow);
+               Point rowLineEnd = new Point(dispX + DPIValue.S2 + expandShowPoint.X - (showElredorRootLines ? 0 : ElredorDPIUtilities.Scale(indent) - DPIValue.S5), rowLineStart.Y);
 
                bool drawLines = (showElredorRootLines || nd.level != 0) && showLines;
                // Row 0 has nothing above it to connect to, so vertical lines start from the second
@@ -2965,28 +2965,28 @@ namespace Weltador.Elredor.Windows.Forms
                         // later sibling.
                         if (!drNode.IsLastNode)
                         {
-                           Point pt3 = new Point(dispX + DPIValue.S8 + ElredorDPIUtilities.Scale(indent) * parentLevel - ex2, pt1.Y - ElredorDPIUtilities.Scale(itemHeight));
-                           Point pt4 = new Point(pt3.X, pt1.Y + DPIValue.S1);
-                           if (!pt3.Equals(pt4))
+                           Point ancestorLineTop = new Point(dispX + DPIValue.S8 + ElredorDPIUtilities.Scale(indent) * parentLevel - rootLineShift, rowLineStart.Y - ElredorDPIUtilities.Scale(itemHeight));
+                           Point ancestorLineBottom = new Point(ancestorLineTop.X, rowLineStart.Y + DPIValue.S1);
+                           if (!ancestorLineTop.Equals(ancestorLineBottom))
                            {
-                              gRtl.DrawLine(dotPen, pt3, pt4);
+                              gRtl.DrawLine(dotPen, ancestorLineTop, ancestorLineBottom);
                            }
                         }
                      }
                   }
                   // draw line to move one node up..
-                  Point pt5 = new Point(dispX + DPIValue.S8 + ElredorDPIUtilities.Scale(indent) * nd.level - ex2, pt1.Y - ElredorDPIUtilities.Scale(itemHeight) + (prevNodeLevel + 1 == nd.level ? DPIValue.S8 : 0));
-                  Point pt6 = new Point(pt5.X, pt1.Y + DPIValue.S1);
-                  if (!pt5.Equals(pt6))
+                  Point parentLineTop = new Point(dispX + DPIValue.S8 + ElredorDPIUtilities.Scale(indent) * nd.level - rootLineShift, rowLineStart.Y - ElredorDPIUtilities.Scale(itemHeight) + (prevNodeLevel + 1 == nd.level ? DPIValue.S8 : 0));
+                  Point parentLineBottom = new Point(parentLineTop.X, rowLineStart.Y + DPIValue.S1);
+                  if (!parentLineTop.Equals(parentLineBottom))
                   {
-                     gRtl.DrawLine(dotPen, pt5, pt6);
+                     gRtl.DrawLine(dotPen, parentLineTop, parentLineBottom);
                   }
                }
                if (drawLines)
                {
-                  if (!pt1.Equals(pt2))
+                  if (!rowLineStart.Equals(rowLineEnd))
                   {
-                     gRtl.DrawLine(dotPen, pt1, pt2);
+                     gRtl.DrawLine(dotPen, rowLineStart, rowLineEnd);
                   }
                }
                //Draw images
@@ -3057,8 +3057,8 @@ namespace Weltador.Elredor.Windows.Forms
                      boundsMinus.Add(rect);
                   }
                   // The click area for expanding is a little larger than the glyph.
-                  Rectangle rect2 = new Rectangle(rect.X - DPIValue.S2, rect.Y, rect.Width + DPIValue.S6, rect.Height + DPIValue.S2);
-                  expandBoundTable.Add(nd, rect2);
+                  Rectangle expandClickArea = new Rectangle(rect.X - DPIValue.S2, rect.Y, rect.Width + DPIValue.S6, rect.Height + DPIValue.S2);
+                  expandBoundTable.Add(nd, expandClickArea);
                }
 
                rowBottomPosition += ElredorDPIUtilities.Scale(itemHeight);
@@ -3394,10 +3394,10 @@ namespace Weltador.Elredor.Windows.Forms
                // control menu.
                if (node.Bounds.Contains(pt))
                {
-                  ContextMenuStrip tempMenu2 = node.ContextMenuStrip;
-                  if (tempMenu2 != null)
+                  ContextMenuStrip nodeMenu = node.ContextMenuStrip;
+                  if (nodeMenu != null)
                   {
-                     this.ContextMenuStrip = tempMenu2;
+                     this.ContextMenuStrip = nodeMenu;
                   }
                }
             }

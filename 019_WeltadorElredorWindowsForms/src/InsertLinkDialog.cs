@@ -984,9 +984,9 @@ namespace Weltador.Elredor.Windows.Forms
             // Each child of elredorPnlLinks is a panel whose first control is its link button. The
             // chosen button gets the background colour and highlight border, and the others get
             // neutral colours.
-            foreach (Control c1 in elredorPnlLinks.Controls)
+            foreach (Control linkPanel in elredorPnlLinks.Controls)
             {
-                Control ctrl = c1.Controls[0];
+                Control ctrl = linkPanel.Controls[0];
                 if (ctrl != null)
                 {
                     ctrl.BackColor = ctrl == selectedButton ? ElredorThemedStyles.Common.Background : ElredorThemedStyles.Common.Neutral;

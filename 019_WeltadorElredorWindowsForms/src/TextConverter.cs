@@ -312,20 +312,20 @@ namespace Weltador.Elredor.Windows.Forms
          string dateText = "";
          if( userTextDate.IndexOf(" ") > -1 )
          {
-            // arg0 keeps the trailing space and arg1 the leading space; both are trimmed before
+            // head keeps the trailing space and tail the leading space; both are trimmed before
             // every comparison.
-            string arg0 = userTextDate.Substring(0, userTextDate.IndexOf(" ") + 1);
-            string arg1 = userTextDate.Substring(userTextDate.IndexOf(" "));
+            string head = userTextDate.Substring(0, userTextDate.IndexOf(" ") + 1);
+            string tail = userTextDate.Substring(userTextDate.IndexOf(" "));
 
-            if (ElredorString.EqualsIgnoreCase(arg0.Trim(), "last") || ElredorString.EqualsIgnoreCase(arg0.Trim(), "next"))
+            if (ElredorString.EqualsIgnoreCase(head.Trim(), "last") || ElredorString.EqualsIgnoreCase(head.Trim(), "next"))
             {
-               offset = arg0;
-               dateText = arg1;
+               offset = head;
+               dateText = tail;
             }
-            if (ElredorString.EqualsIgnoreCase(arg1.Trim(), "last") || ElredorString.EqualsIgnoreCase(arg1.Trim(), "next"))
+            if (ElredorString.EqualsIgnoreCase(tail.Trim(), "last") || ElredorString.EqualsIgnoreCase(tail.Trim(), "next"))
             {
-               offset = arg1;
-               dateText = arg0;
+               offset = tail;
+               dateText = head;
             }
          }
 

@@ -227,9 +227,9 @@ namespace Weltador.Elredor.Windows.Forms.DataPanel
             // Any pending edit is committed first, then the cursor moves to the index returned by
             // Add, so Current in the AddedNew event is the new row.
             dataSource.Position = dataSource.Add(dataSource.AllColumns.CreateRow());
-            ElredorDataPanelAddNewEventArgs e1 = new ElredorDataPanelAddNewEventArgs(false);
-            e1.NewObject = dataSource != null ? dataSource.Current : null;
-            OnAddedNew(e1);
+            ElredorDataPanelAddNewEventArgs addedNewArgs = new ElredorDataPanelAddNewEventArgs(false);
+            addedNewArgs.NewObject = dataSource != null ? dataSource.Current : null;
+            OnAddedNew(addedNewArgs);
         }
 
         public void Delete()

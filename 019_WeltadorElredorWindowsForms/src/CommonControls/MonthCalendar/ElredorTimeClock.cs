@@ -95,12 +95,12 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
                 // and the swap, so no subscriber is lost.
                 while (true)
                 {
-                    EventHandler a2 = this.timeSelected;
-                    EventHandler a3;
-                    EventHandler value2;
-                    a3 = (EventHandler)Delegate.Combine(a2, value);
-                    if (((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.timeSelected, a3, value2 = a2))) ==
-                      value2)
+                    EventHandler current = this.timeSelected;
+                    EventHandler updated;
+                    EventHandler expected;
+                    updated = (EventHandler)Delegate.Combine(current, value);
+                    if (((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.timeSelected, updated, expected = current))) ==
+                      expected)
                         break;
                 }
             }
@@ -108,12 +108,12 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             {
                 while (true)
                 {
-                    EventHandler a2 = this.timeSelected;
-                    EventHandler a3;
-                    EventHandler value2;
-                    a3 = (EventHandler)Delegate.Remove(a2, value);
-                    if ((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.timeSelected, a3, value2 = a2)) ==
-                      value2)
+                    EventHandler current = this.timeSelected;
+                    EventHandler updated;
+                    EventHandler expected;
+                    updated = (EventHandler)Delegate.Remove(current, value);
+                    if ((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.timeSelected, updated, expected = current)) ==
+                      expected)
                         break;
                 }
             }
@@ -125,12 +125,12 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             {
                 while (true)
                 {
-                    EventHandler a2 = this.pickerLostFocus;
-                    EventHandler a3;
-                    EventHandler value2;
-                    a3 = (EventHandler)Delegate.Combine(a2, value);
-                    if ((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.pickerLostFocus, a3, value2 = a2)) ==
-                      value2)
+                    EventHandler current = this.pickerLostFocus;
+                    EventHandler updated;
+                    EventHandler expected;
+                    updated = (EventHandler)Delegate.Combine(current, value);
+                    if ((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.pickerLostFocus, updated, expected = current)) ==
+                      expected)
                         break;
                 }
             }
@@ -138,12 +138,12 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             {
                 while (true)
                 {
-                    EventHandler a2 = this.pickerLostFocus;
-                    EventHandler a3;
-                    EventHandler value2;
-                    a3 = (EventHandler)Delegate.Remove(a2, value);
-                    if ((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.pickerLostFocus, a3, value2 = a2)) ==
-                      value2)
+                    EventHandler current = this.pickerLostFocus;
+                    EventHandler updated;
+                    EventHandler expected;
+                    updated = (EventHandler)Delegate.Remove(current, value);
+                    if ((object)(System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.pickerLostFocus, updated, expected = current)) ==
+                      expected)
                         break;
                 }
             }
@@ -173,12 +173,12 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             {
                 while (true)
                 {
-                    KeyEventHandler a2 = this.pickerKeyDown;
-                    KeyEventHandler a3;
-                    KeyEventHandler value2;
-                    a3 = (KeyEventHandler)Delegate.Combine(a2, value);
-                    if (((object)(System.Threading.Interlocked.CompareExchange<KeyEventHandler>(ref this.pickerKeyDown, a3, value2 = a2))) ==
-                      value2)
+                    KeyEventHandler current = this.pickerKeyDown;
+                    KeyEventHandler updated;
+                    KeyEventHandler expected;
+                    updated = (KeyEventHandler)Delegate.Combine(current, value);
+                    if (((object)(System.Threading.Interlocked.CompareExchange<KeyEventHandler>(ref this.pickerKeyDown, updated, expected = current))) ==
+                      expected)
                         break;
                 }
             }
@@ -186,12 +186,12 @@ namespace Weltador.Elredor.Windows.Forms.CommonControls.MonthCalendar
             {
                 while (true)
                 {
-                    KeyEventHandler a2 = this.pickerKeyDown;
-                    KeyEventHandler a3;
-                    KeyEventHandler value2;
-                    a3 = (KeyEventHandler)Delegate.Remove(a2, value);
-                    if ((object)(System.Threading.Interlocked.CompareExchange<KeyEventHandler>(ref this.pickerKeyDown, a3, value2 = a2)) ==
-                      value2)
+                    KeyEventHandler current = this.pickerKeyDown;
+                    KeyEventHandler updated;
+                    KeyEventHandler expected;
+                    updated = (KeyEventHandler)Delegate.Remove(current, value);
+                    if ((object)(System.Threading.Interlocked.CompareExchange<KeyEventHandler>(ref this.pickerKeyDown, updated, expected = current)) ==
+                      expected)
                         break;
                 }
             }
