@@ -207,12 +207,12 @@ namespace Weltador.Elredor.AccessProvider.Interactive
          {
             try
             {
-               XmlDocument xmlDocument1 = new XmlDocument();
+               XmlDocument configurationDocument = new XmlDocument();
                // Setting XmlResolver to null keeps LoadXml from resolving external entities or
                // DTDs.
-               xmlDocument1.XmlResolver = null;
-               xmlDocument1.LoadXml(configurationString);
-               displayName = xmlDocument1.FirstChild.SelectSingleNode("display-name").InnerXml;
+               configurationDocument.XmlResolver = null;
+               configurationDocument.LoadXml(configurationString);
+               displayName = configurationDocument.FirstChild.SelectSingleNode("display-name").InnerXml;
             }
             catch
             {
@@ -233,10 +233,10 @@ namespace Weltador.Elredor.AccessProvider.Interactive
          {
             try
             {
-               XmlDocument xmlDocument1 = new XmlDocument();
-               xmlDocument1.XmlResolver = null;
-               xmlDocument1.LoadXml(configurationString);
-               configuration = xmlDocument1.FirstChild.SelectSingleNode("configuration").InnerXml;
+               XmlDocument configurationDocument = new XmlDocument();
+               configurationDocument.XmlResolver = null;
+               configurationDocument.LoadXml(configurationString);
+               configuration = configurationDocument.FirstChild.SelectSingleNode("configuration").InnerXml;
             }
             catch
             {

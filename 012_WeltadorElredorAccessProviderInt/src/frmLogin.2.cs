@@ -876,14 +876,14 @@ namespace Weltador.Elredor.AccessProvider.Interactive
         private void txtConnectTo_TextChanged(object sender, System.EventArgs e)
         {
             int oldPos = txtConnectTo.SelectionStart;
-            string temp = txtConnectTo.Text;
+            string textBefore = txtConnectTo.Text;
             // Spaces are removed on every edit; the caret is moved back by the number of
             // characters removed.
             txtConnectTo.Text = txtConnectTo.Text.Trim();
             txtConnectTo.Text = txtConnectTo.Text.Replace(" ", "");
-            if(!temp.Equals(txtConnectTo.Text))
+            if(!textBefore.Equals(txtConnectTo.Text))
             {
-                oldPos = oldPos > 0? oldPos - (temp.Length - txtConnectTo.Text.Length): oldPos;
+                oldPos = oldPos > 0? oldPos - (textBefore.Length - txtConnectTo.Text.Length): oldPos;
                 txtConnectTo.SelectionStart = oldPos < 0 ? 0 : oldPos;            
             }
             UpdateTitle();
