@@ -74,7 +74,7 @@ namespace Weltador.Elredor.Windows.Forms
                     break;
                 }
 
-                // fix for when the last char is clicked
+                // A click past the last character starts the scan on the character before it.
                 if (endOfText)
                 {
                     endOfText = false;
