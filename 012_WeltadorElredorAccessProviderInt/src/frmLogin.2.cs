@@ -1232,7 +1232,8 @@ namespace Weltador.Elredor.AccessProvider.Interactive
             EnableOkButton();
             ToggleIdentifiedExternaly();
 
-            // Hack to set the Correct state of show/hide controls...
+            // ToggleOptions flips bShowOptions before applying it, so it is flipped here first to
+            // give the show/hide controls the current state.
             bShowOptions = !bShowOptions;
             ToggleOptions();
         }
