@@ -114,15 +114,15 @@ namespace Weltador.Elredor.Windows.Forms
             }
 
             // red green blue positions
-            int redStart = colorTableText.IndexOf(";", curPosition + 1);
-            int greenStart = colorTableText.IndexOf("\\red", curPosition);
-            int blueStart = colorTableText.IndexOf("\\green", curPosition);
-            int colorBlockEnd = colorTableText.IndexOf("\\blue", curPosition);
-            int colorPositionEnd = redStart;
+            int entryEnd = colorTableText.IndexOf(";", curPosition + 1);
+            int redStart = colorTableText.IndexOf("\\red", curPosition);
+            int greenStart = colorTableText.IndexOf("\\green", curPosition);
+            int blueStart = colorTableText.IndexOf("\\blue", curPosition);
+            int colorPositionEnd = entryEnd;
 
-            string red = colorTableText.Substring(greenStart + ("\\red").Length, blueStart - (greenStart + 4));
-            string green = colorTableText.Substring(blueStart + ("\\green").Length, colorBlockEnd - (blueStart + 6));
-            string blue = colorTableText.Substring(colorBlockEnd + ("\\blue").Length, colorPositionEnd - (colorBlockEnd + 5));
+            string red = colorTableText.Substring(redStart + ("\\red").Length, greenStart - (redStart + 4));
+            string green = colorTableText.Substring(greenStart + ("\\green").Length, blueStart - (greenStart + 6));
+            string blue = colorTableText.Substring(blueStart + ("\\blue").Length, colorPositionEnd - (blueStart + 5));
             Color ret = Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
             return ret;
         }
