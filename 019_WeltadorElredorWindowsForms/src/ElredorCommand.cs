@@ -1013,8 +1013,7 @@ namespace Weltador.Elredor.Windows.Forms
             throw new InvalidOperationException("The class is already in the list.  Remove it and then re-add it.");
          }
 
-         int retValue = base.List.Add(command);
-         return retValue;
+         return base.List.Add(command);
       }
 
       /// <summary>
@@ -1232,8 +1231,7 @@ namespace Weltador.Elredor.Windows.Forms.Commands
             throw new InvalidOperationException("The class is already in the list.  Remove it and then re-add it.");
          }
 
-         int retValue = base.List.Add(eventSource);
-         return retValue;
+         return base.List.Add(eventSource);
       }
 
       /// <summary>

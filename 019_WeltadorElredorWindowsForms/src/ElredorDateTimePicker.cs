@@ -603,8 +603,7 @@ namespace Weltador.Elredor.Windows.Forms
         {
             get
             {
-                string frequencyList = ArrayToString();
-                return frequencyList;
+                return ArrayToString();
             }
             set
             {

@@ -561,8 +561,7 @@ namespace Weltador.Elredor.Windows.Forms
       /// </summary>
       private bool DoSelectFullGroup(bool isGroupedAndMultiSelect)
       {
-         bool DoGroupSelect = isGroupedAndMultiSelect && parent.Group.InternalChildren.Count > 1 && owner.Items.Count > 0 && (parent.Group.SelectedCount > 0 && parent.Group.SelectedCount == parent.Group.InternalChildren.Count);
-         return DoGroupSelect;
+         return isGroupedAndMultiSelect && parent.Group.InternalChildren.Count > 1 && owner.Items.Count > 0 && (parent.Group.SelectedCount > 0 && parent.Group.SelectedCount == parent.Group.InternalChildren.Count);
       }
        
 

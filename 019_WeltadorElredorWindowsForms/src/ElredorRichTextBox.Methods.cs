@@ -93,8 +93,7 @@ namespace Weltador.Elredor.Windows.Forms
         {
             get
             {
-                int width = GetToolBarWidth();
-                return width;
+                return GetToolBarWidth();
             }
         }
 

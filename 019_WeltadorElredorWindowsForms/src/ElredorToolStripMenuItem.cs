@@ -326,8 +326,7 @@ namespace Weltador.Elredor.Windows.Forms
 
         public ElredorToolStripMenuItem CloneMenu()
         {
-            ElredorToolStripMenuItem destination = this.Clone() as ElredorToolStripMenuItem;
-            return destination;
+            return this.Clone() as ElredorToolStripMenuItem;
         }
 
         private ElredorContextMenuStrip GetContextMenuStrip()

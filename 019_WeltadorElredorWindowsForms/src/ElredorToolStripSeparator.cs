@@ -56,8 +56,7 @@ namespace Weltador.Elredor.Windows.Forms
 
         public ElredorToolStripSeparator CloneMenu()
         {
-            ElredorToolStripSeparator destination = this.Clone() as ElredorToolStripSeparator;
-            return destination;
+            return this.Clone() as ElredorToolStripSeparator;
         }
 
         [Browsable(false)]

@@ -4208,8 +4208,7 @@ namespace Weltador.Elredor.Windows.Forms
          {
             height = this.Height - horizontalBarPanel.Height;
          }
-         Rectangle rect = new Rectangle(0, 0, width, height);
-         return rect;
+         return new Rectangle(0, 0, width, height);
       }
       private void InitializeComponent()
       {

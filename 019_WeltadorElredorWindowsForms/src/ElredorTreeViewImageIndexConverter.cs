@@ -123,8 +123,7 @@ namespace Weltador.Elredor.Windows.Forms
                list.Add(-1);
             }
          }
-         StandardValuesCollection valuesCollection = new TypeConverter.StandardValuesCollection(list);
-         return valuesCollection;
+         return new TypeConverter.StandardValuesCollection(list);
       }
 
       /// <summary>

@@ -123,8 +123,7 @@ namespace Weltador.Elredor.Windows.Forms
             string red = colorTableText.Substring(redStart + ("\\red").Length, greenStart - (redStart + 4));
             string green = colorTableText.Substring(greenStart + ("\\green").Length, blueStart - (greenStart + 6));
             string blue = colorTableText.Substring(blueStart + ("\\blue").Length, colorPositionEnd - (blueStart + 5));
-            Color ret = Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
-            return ret;
+            return Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
         }
 
         //Returns the index for a given color from the color table exists in the RTF provided.
