@@ -662,13 +662,13 @@ namespace Weltador.Elredor.Windows.Forms
         /// <param name="m">Message</param>
         protected override void WndProc(ref Message m)
         {
-            // These values match WM_KEYDOWN, WM_CHAR and WM_LBUTTONDOWN. When the control is not
-            // updatable they are swallowed, but the control still takes focus.
+            // When the control is not updatable, key presses and left clicks are swallowed, but the
+            // control still takes focus.
             switch (m.Msg)
             {
-                case 0x0100:
-                case 0x0102:
-                case 0x0201:
+                case WM_KEYDOWN:
+                case WM_CHAR:
+                case WM_LBUTTONDOWN:
                     {
                         if (Updatable)
                         {
@@ -683,7 +683,7 @@ namespace Weltador.Elredor.Windows.Forms
                 // When the control is not updatable, right-button handling is skipped, so the menu
                 // is shown here instead. The first ContextMenuStrip found on this control or its
                 // nearest ancestor is used, placed at the cursor in client coordinates.
-                case 0x0204:
+                case WM_RBUTTONDOWN:
                     {
                         if (Updatable)
                         {

@@ -1066,7 +1066,7 @@ namespace Weltador.Elredor.Windows.Forms
                   switch (ch)
                   {
                      case ' ':
-                     case ';':
+                     case seperatorChar:
                         break;
                      default:
                         this.richTextBox1.SelectionStart = this.richTextBox1.SelectionStart - i;
@@ -1094,7 +1094,7 @@ namespace Weltador.Elredor.Windows.Forms
                   switch (ch)
                   {
                      case ' ':
-                     case ';':
+                     case seperatorChar:
                         break;
                      default:
                         this.richTextBox1.SelectionStart = this.richTextBox1.SelectionStart + 1;
