@@ -8,7 +8,7 @@ namespace Weltador.Application.PlantDesignManagement
 {
    /// <summary>
    /// The technical attribute, class, template and group services, units of measure and suppliers:
-   /// the implementations built from their interfaces and the commands of ServerInterface.3.cs.
+   /// the implementations built from their interfaces and the commands of ServerInterface.CommandSetup.cs.
    /// </summary>
    public partial class ServerInterface
    {
