@@ -197,14 +197,14 @@ namespace Weltador.Application.PlantDesign.Schema
       private void ValidateFormat(string sGUID, string instanceName, string instanceType, string value, AISchema schema, string nodename) 
        {
           // Using REGEX to validate the scale value.
-          Regex r1 = new Regex("^[0-9]+:[+]?[0-9]*[.,]?[0-9]+$");
+          Regex scalePattern = new Regex("^[0-9]+:[+]?[0-9]*[.,]?[0-9]+$");
 
           // Check to see if this a Scale tag with the corrects xml format
           if (nodename.Equals("Scale")) 
           {
              if((!IsEmpty(value)) && (value.Length < length)) 
              {
-                if(!(r1.IsMatch(value))) 
+                if(!(scalePattern.IsMatch(value))) 
                 {
                    schema.OnValidationMessage(sGUID, instanceName, schema.Translator.LoadString("TEXT_VALI_AIPROP_INVALID_FORMAT", schema.Translator.LoadString(instanceType + "." + name)), ValidationMessageType.Format, ValidationMessageLevel.Error);
                 }

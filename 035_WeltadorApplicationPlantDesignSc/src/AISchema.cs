@@ -720,28 +720,28 @@ namespace Weltador.Application.PlantDesign.Schema
 						return " " + node["Attribute"].InnerText;
 
 					case "ObjectTechnicalSpecification":
-						string Objec2 = node["Object"].InnerText;
-						if(this.idCollection.Contains(Objec2))
-							Objec2 = ((idCollection[Objec2] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
+						string specObject = node["Object"].InnerText;
+						if(this.idCollection.Contains(specObject))
+							specObject = ((idCollection[specObject] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
 
-						if(this.idCollection.Contains(Objec2))
+						if(this.idCollection.Contains(specObject))
 							return " " + 
 								this.translator.LoadString("TEXT_AISCHEMA_OBJTECHSPEC_OBJ", 
-								new string[]{Objec2, node["TechnicalClass"].InnerText});
+								new string[]{specObject, node["TechnicalClass"].InnerText});
 						else
 							return " " + 
 								this.translator.LoadString("TEXT_AISCHEMA_OBJTECHSPEC", 
 								new string[]{node["TechnicalClass"].InnerText});
 
 					case "DesignPartTechnicalSpecification":
-						string object3 = node["DesignPart"].InnerText;
-						if(this.idCollection.Contains(object3))
-							object3 = ((idCollection[object3] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
+						string specDesignPart = node["DesignPart"].InnerText;
+						if(this.idCollection.Contains(specDesignPart))
+							specDesignPart = ((idCollection[specDesignPart] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
 
-						if(this.idCollection.Contains(object3))
+						if(this.idCollection.Contains(specDesignPart))
 							return " " + 
 								this.translator.LoadString("TEXT_AISCHEMA_ARTTECHSPEC_OBJ", 
-								new string[]{object3, node["TechnicalClass"].InnerText});
+								new string[]{specDesignPart, node["TechnicalClass"].InnerText});
 						else
 							return " " +
 								this.translator.LoadString("TEXT_AISCHEMA_OBJTECHSPEC", 
@@ -796,20 +796,20 @@ namespace Weltador.Application.PlantDesign.Schema
 								docNode["Class"].InnerText + "] & DocNo[" +
 								docNode["Number"].InnerText + "] ";
 						}
-						string objec5 = node["Object"].InnerText;
-						if(this.idCollection.Contains(objec5))
-							objec5 = ((idCollection[objec5] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
+						string connectedObject = node["Object"].InnerText;
+						if(this.idCollection.Contains(connectedObject))
+							connectedObject = ((idCollection[connectedObject] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
 						if(this.idCollection.Contains(documentID))
 							return " " + 
 								this.translator.LoadString(
 								"TEXT_AISCHEMA_DOCOBJCONN_DOC", 
 								new string[]{docNode["Class"].InnerText, 
 												docNode["Number"].InnerText, 
-												objec5});
+												connectedObject});
 						else
 							return " " + this.translator.LoadString(
 								"TEXT_AISCHEMA_DOCOBJCONN", 
-								new string[]{documentID, objec5});
+								new string[]{documentID, connectedObject});
 
 					case "DocumentDesignPartConnection":
 						documentID = node["DocumentIssue"].InnerText;
@@ -821,20 +821,20 @@ namespace Weltador.Application.PlantDesign.Schema
 								docNode["Class"].InnerText + "] & DocNo[" +
 								docNode["Number"].InnerText + "] ";
 						}
-						string DesPart5 = node["DesignPart"].InnerText;
-						if(this.idCollection.Contains(DesPart5))
-							DesPart5 = ((idCollection[DesPart5] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
+						string connectedDesignPart = node["DesignPart"].InnerText;
+						if(this.idCollection.Contains(connectedDesignPart))
+							connectedDesignPart = ((idCollection[connectedDesignPart] as Array).GetValue(1) as XmlNode)["KeyA"].InnerText; 
 						if(this.idCollection.Contains(documentID))
 							return " " + 
 								this.translator.LoadString(
 								"TEXT_AISCHEMA_DOCARTCONN_DOC", 
 								new string[]{docNode["Class"].InnerText, 
 												docNode["Number"].InnerText, 
-												DesPart5});
+												connectedDesignPart});
 						else
 							return " " + this.translator.LoadString(
 								"TEXT_AISCHEMA_DOCARTCONN", 
-								new string[]{documentID, DesPart5});
+								new string[]{documentID, connectedDesignPart});
 
 					case "DocumentStructure":
 						string superDocumentID = node["SuperDocumentIssue"].InnerText;
