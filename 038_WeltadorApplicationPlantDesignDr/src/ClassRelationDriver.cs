@@ -1216,8 +1216,8 @@ namespace Weltador.Application.PlantDesign.Driver
          {
          foreach(PlantClassRelation plantClassRelationRow in this.classRelationsInAnalyzeImport.Rows)
          {
-            double x1 = plantClassRelationRow.SuperStdSq.GetValue(0);
-               if(x1.Equals(standardSq))
+            double superStdSq = plantClassRelationRow.SuperStdSq.GetValue(0);
+               if(superStdSq.Equals(standardSq))
                {
                      // All five key parts must match exactly; the string comparisons are
                      // case-sensitive.
@@ -1235,8 +1235,8 @@ namespace Weltador.Application.PlantDesign.Driver
          // database.
          foreach(PlantClass plantClassRow in this.classesNotExportedForImport.Rows)
          {
-            double x1 = plantClassRow.StdSq.GetValue(0);
-            if(x1.Equals(stdSq))
+            double classStdSq = plantClassRow.StdSq.GetValue(0);
+            if(classStdSq.Equals(stdSq))
             {
                if(plantClassRow.ClassName.GetValue().Equals(className))
                return plantClassRow;

@@ -774,9 +774,9 @@ namespace Weltador.Application.PlantDesign.Driver
 
     private void GetPreviousDocSheetNumber(BusinessObjectInstance docIssueInstance, ref string prevDocSheet, ref string prevDocRev, ref string prevFormatSize)
     {
-      string answer = "";
-      string answer1 = "";
-      string answer2 = "";
+      string sheet = "";
+      string revision = "";
+      string formatSize = "";
       // A missing SheetOrder is taken as -1.
       double tempDocSheetOrder = Double.Parse(docIssueInstance.Properties["SheetOrder"].Value != null ? docIssueInstance.Properties["SheetOrder"].Value.ToString() : "-1");
       DocumentIssue tempDocIssue = null;
@@ -784,11 +784,11 @@ namespace Weltador.Application.PlantDesign.Driver
       DocumentIssue docIssueTest = new DocumentIssue();
       docIssueTest.DocClass.SetValue(docIssueInstance.Properties["Class"].ToString());
       docIssueTest.DocNo.SetValue(docIssueInstance.Properties["Number"].ToString());
-      ElredorCondition con1 = new ElredorSimpleCondition(docIssueTest.DocSheet.Column, Weltador.Elredor.Data.ElredorConditionOperatorType.NotEqual, docIssueInstance.Properties["Sheet"].ToString());
+      ElredorCondition otherSheetCondition = new ElredorSimpleCondition(docIssueTest.DocSheet.Column, Weltador.Elredor.Data.ElredorConditionOperatorType.NotEqual, docIssueInstance.Properties["Sheet"].ToString());
 
-      docIssueTest.AddCondition(con1);
+      docIssueTest.AddCondition(otherSheetCondition);
 
-      DocumentIssueTable temp7 = null;
+      DocumentIssueTable otherSheets = null;
 
       /*
       The try catch here is because of the new analyze used for documents; if they pass any version of the document, which can be an older version, we might not find
@@ -798,30 +798,30 @@ namespace Weltador.Application.PlantDesign.Driver
       {
         // Query failures are ignored. The result is then empty strings for the previous sheet,
         // revision and format size.
-        temp7 = documentIssueManagement.QueryDocumentRevision(docIssueTest, Weltador.Elredor.Data.ElredorQueryOptions.DefaultOptions);
+        otherSheets = documentIssueManagement.QueryDocumentRevision(docIssueTest, Weltador.Elredor.Data.ElredorQueryOptions.DefaultOptions);
       }
       catch (Exception) { }
 
-      if (temp7 != null)
+      if (otherSheets != null)
       {
-        for (int i = 0; i < temp7.Count; i++)
+        for (int i = 0; i < otherSheets.Count; i++)
         {
-          if (tempDocIssue == null && temp7[i].SheetOrder.GetValue(-1) <= tempDocSheetOrder)
+          if (tempDocIssue == null && otherSheets[i].SheetOrder.GetValue(-1) <= tempDocSheetOrder)
           {
-            tempDocIssue = temp7[i];
+            tempDocIssue = otherSheets[i];
           }
 
           // The previous sheet is the one with the highest SheetOrder not above this sheet's
           // order. On equal order, the newest creation date wins.
-          if (temp7[i].SheetOrder.GetValue(-1) <= tempDocSheetOrder)
+          if (otherSheets[i].SheetOrder.GetValue(-1) <= tempDocSheetOrder)
           {
-            if (temp7[i].SheetOrder.GetValue(-1) > tempDocIssue.SheetOrder.GetValue(-1))
+            if (otherSheets[i].SheetOrder.GetValue(-1) > tempDocIssue.SheetOrder.GetValue(-1))
             {
-              tempDocIssue = temp7[i];
+              tempDocIssue = otherSheets[i];
             }
-            else if (temp7[i].SheetOrder.GetValue(-1).Equals(tempDocIssue.SheetOrder.GetValue(-1)) && temp7[i].DtCre.GetValue(DateTime.MinValue) > tempDocIssue.DtCre.GetValue(DateTime.MinValue))
+            else if (otherSheets[i].SheetOrder.GetValue(-1).Equals(tempDocIssue.SheetOrder.GetValue(-1)) && otherSheets[i].DtCre.GetValue(DateTime.MinValue) > tempDocIssue.DtCre.GetValue(DateTime.MinValue))
             {
-              tempDocIssue = temp7[i];
+              tempDocIssue = otherSheets[i];
             }
           }
         }
@@ -829,14 +829,14 @@ namespace Weltador.Application.PlantDesign.Driver
 
       if (tempDocIssue != null)
       {
-        answer = tempDocIssue.DocSheet.GetValue();
-        answer1 = tempDocIssue.DocRev.GetValue();
-        answer2 = tempDocIssue.FormatSize.GetValue();
+        sheet = tempDocIssue.DocSheet.GetValue();
+        revision = tempDocIssue.DocRev.GetValue();
+        formatSize = tempDocIssue.FormatSize.GetValue();
       }
 
-      prevDocSheet = answer;
-      prevDocRev = answer1;
-      prevFormatSize = answer2;
+      prevDocSheet = sheet;
+      prevDocRev = revision;
+      prevFormatSize = formatSize;
     }
 
     private void SetColumnValues(ElredorDataRow dataRow, BusinessObjectInstance instance)

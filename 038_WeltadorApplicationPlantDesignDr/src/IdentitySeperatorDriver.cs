@@ -190,9 +190,9 @@ namespace Weltador.Application.PlantDesign.Driver
 					{
 						// The instance array is fetched again; the stored j values index into it.
 						BusinessObjectInstance[] idSeperatorInstances = businessObjectManager.BusinessObjects[AIBusinessObjectType.IdentitySeparator];
-						for (int i1 = 0; i1 < completePlantIdentitySeparatorTable.Count; i1++)
+						for (int rowIndex = 0; rowIndex < completePlantIdentitySeparatorTable.Count; rowIndex++)
 						{
-							PlantIdentitySeperator plantIdentitySeparator = completePlantIdentitySeparatorTable[i1];							
+							PlantIdentitySeperator plantIdentitySeparator = completePlantIdentitySeparatorTable[rowIndex];							
 							int plantIdentitySeparatorIndex;
 							try
 							{

@@ -471,7 +471,7 @@ namespace Weltador.Application.PlantDesign.Driver
             ArrayList tempList = new ArrayList();
             ArrayList modelNameList = new ArrayList();
 
-            int i1 = 0;
+            int chunkStart = 0;
             int devide = 0;
             // Splits the page into IN lists of at most MAXROWSINCONDITION names each. For example,
             // 2300 names with a limit of 1000 give lists of 1000, 1000 and 300, joined with OR.
@@ -490,16 +490,16 @@ namespace Weltador.Application.PlantDesign.Driver
                 for (int loop = 1; loop <= devide; loop++)
                 {
                     // gets the current array devided into chunks of maximum 1000
-                    tempList = modelNameList.GetRange(i1, AIConstants.MAXROWSINCONDITION);
+                    tempList = modelNameList.GetRange(chunkStart, AIConstants.MAXROWSINCONDITION);
 
                     // create a new condition an adds it in a new list.
                     elredorSimpleConditionList.Add(new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.ValueIn, tempList.ToArray(typeof(string))));
-                    i1 = i1 + AIConstants.MAXROWSINCONDITION;
+                    chunkStart = chunkStart + AIConstants.MAXROWSINCONDITION;
                 }
                 // if there are still some left that doesnt fit into the 
                 if (devide * AIConstants.MAXROWSINCONDITION < modelNameList.Count)
                 {
-                    tempList = modelNameList.GetRange(i1, modelNameList.Count - (devide * AIConstants.MAXROWSINCONDITION));
+                    tempList = modelNameList.GetRange(chunkStart, modelNameList.Count - (devide * AIConstants.MAXROWSINCONDITION));
                     elredorSimpleConditionList.Add(new ElredorSimpleCondition(qry.Columns["MODELNAME"], ElredorConditionOperatorType.ValueIn, tempList.ToArray(typeof(string))));
                 }
             }
