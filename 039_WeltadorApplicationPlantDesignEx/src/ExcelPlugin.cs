@@ -44,31 +44,31 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                SerializationStartHandler handler;
-                SerializationStartHandler handler2 = this.SerializationStartEvt;
+                SerializationStartHandler expected;
+                SerializationStartHandler current = this.SerializationStartEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationStartHandler handler3 = (SerializationStartHandler)System.Delegate.Combine(handler, value);
+                    expected = current;
+                    SerializationStartHandler updated = (SerializationStartHandler)System.Delegate.Combine(expected, value);
                     // Lock-free subscribe: the new delegate is stored only if the field still
                     // holds the value that was read. Otherwise the loop retries with the current
                     // value, so concurrent add and remove calls are not lost.
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationStartEvt, handler3, handler);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationStartEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                SerializationStartHandler handler;
-                SerializationStartHandler handler2 = this.SerializationStartEvt;
+                SerializationStartHandler expected;
+                SerializationStartHandler current = this.SerializationStartEvt;
                 do
                 {
-                    handler = handler2;
+                    expected = current;
                     // Same retry loop as add, using Delegate.Remove.
-                    SerializationStartHandler handler3 = (SerializationStartHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationStartEvt, handler3, handler);
+                    SerializationStartHandler updated = (SerializationStartHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationStartEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
 
@@ -86,27 +86,27 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                SerializationProgressHandler handler;
-                SerializationProgressHandler handler2 = this.SerializationProgressEvt;
+                SerializationProgressHandler expected;
+                SerializationProgressHandler current = this.SerializationProgressEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationProgressHandler handler3 = (SerializationProgressHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationProgressEvt, handler3, handler);
+                    expected = current;
+                    SerializationProgressHandler updated = (SerializationProgressHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationProgressEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                SerializationProgressHandler handler;
-                SerializationProgressHandler handler2 = this.SerializationProgressEvt;
+                SerializationProgressHandler expected;
+                SerializationProgressHandler current = this.SerializationProgressEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationProgressHandler handler3 = (SerializationProgressHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationProgressEvt, handler3, handler);
+                    expected = current;
+                    SerializationProgressHandler updated = (SerializationProgressHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationProgressEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
 
@@ -129,27 +129,27 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                System.EventHandler handler;
-                System.EventHandler handler2 = this.SerializationFinnishEvt;
+                System.EventHandler expected;
+                System.EventHandler current = this.SerializationFinnishEvt;
                 do
                 {
-                    handler = handler2;
-                    System.EventHandler handler3 = (System.EventHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationFinnishEvt, handler3, handler);
+                    expected = current;
+                    System.EventHandler updated = (System.EventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationFinnishEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                System.EventHandler handler;
-                System.EventHandler handler2 = this.SerializationFinnishEvt;
+                System.EventHandler expected;
+                System.EventHandler current = this.SerializationFinnishEvt;
                 do
                 {
-                    handler = handler2;
-                    System.EventHandler handler3 = (System.EventHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationFinnishEvt, handler3, handler);
+                    expected = current;
+                    System.EventHandler updated = (System.EventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationFinnishEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
 
@@ -167,27 +167,27 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                SerializationStartHandler handler;
-                SerializationStartHandler handler2 = this.SubSerializationStartEvt;
+                SerializationStartHandler expected;
+                SerializationStartHandler current = this.SubSerializationStartEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationStartHandler handler3 = (SerializationStartHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationStartEvt, handler3, handler);
+                    expected = current;
+                    SerializationStartHandler updated = (SerializationStartHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationStartEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                SerializationStartHandler handler;
-                SerializationStartHandler handler2 = this.SubSerializationStartEvt;
+                SerializationStartHandler expected;
+                SerializationStartHandler current = this.SubSerializationStartEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationStartHandler handler3 = (SerializationStartHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationStartEvt, handler3, handler);
+                    expected = current;
+                    SerializationStartHandler updated = (SerializationStartHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationStartEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
 
@@ -204,27 +204,27 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                SerializationProgressHandler handler;
-                SerializationProgressHandler handler2 = this.SubSerializationProgressEvt;
+                SerializationProgressHandler expected;
+                SerializationProgressHandler current = this.SubSerializationProgressEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationProgressHandler handler3 = (SerializationProgressHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationProgressEvt, handler3, handler);
+                    expected = current;
+                    SerializationProgressHandler updated = (SerializationProgressHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationProgressEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                SerializationProgressHandler handler;
-                SerializationProgressHandler handler2 = this.SubSerializationProgressEvt;
+                SerializationProgressHandler expected;
+                SerializationProgressHandler current = this.SubSerializationProgressEvt;
                 do
                 {
-                    handler = handler2;
-                    SerializationProgressHandler handler3 = (SerializationProgressHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationProgressEvt, handler3, handler);
+                    expected = current;
+                    SerializationProgressHandler updated = (SerializationProgressHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationProgressEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
 
@@ -241,27 +241,27 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                System.EventHandler handler;
-                System.EventHandler handler2 = this.SubSerializationFinnishEvt;
+                System.EventHandler expected;
+                System.EventHandler current = this.SubSerializationFinnishEvt;
                 do
                 {
-                    handler = handler2;
-                    System.EventHandler handler3 = (System.EventHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationFinnishEvt, handler3, handler);
+                    expected = current;
+                    System.EventHandler updated = (System.EventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationFinnishEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                System.EventHandler handler;
-                System.EventHandler handler2 = this.SubSerializationFinnishEvt;
+                System.EventHandler expected;
+                System.EventHandler current = this.SubSerializationFinnishEvt;
                 do
                 {
-                    handler = handler2;
-                    System.EventHandler handler3 = (System.EventHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationFinnishEvt, handler3, handler);
+                    expected = current;
+                    System.EventHandler updated = (System.EventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SubSerializationFinnishEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
 
@@ -278,27 +278,27 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
         {
             add
             {
-                System.EventHandler handler;
-                System.EventHandler handler2 = this.SerializationMessageEvt;
+                System.EventHandler expected;
+                System.EventHandler current = this.SerializationMessageEvt;
                 do
                 {
-                    handler = handler2;
-                    System.EventHandler handler3 = (System.EventHandler)System.Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationMessageEvt, handler3, handler);
+                    expected = current;
+                    System.EventHandler updated = (System.EventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationMessageEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
             remove
             {
-                System.EventHandler handler;
-                System.EventHandler handler2 = this.SerializationMessageEvt;
+                System.EventHandler expected;
+                System.EventHandler current = this.SerializationMessageEvt;
                 do
                 {
-                    handler = handler2;
-                    System.EventHandler handler3 = (System.EventHandler)System.Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange(ref this.SerializationMessageEvt, handler3, handler);
+                    expected = current;
+                    System.EventHandler updated = (System.EventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.SerializationMessageEvt, updated, expected);
                 }
-                while ((object)handler2 != (object)handler);
+                while ((object)current != (object)expected);
             }
         }
         #endregion
@@ -951,8 +951,8 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
                             if (iCol.Equals(4) && childInstance.BusinessObjectType.Type.Equals(AIBusinessObjectType.TechnicalAttributeValue) &&
                                 businessObjectManager.BusinessObjects[AIBusinessObjectType.TechnicalAttributeDefinition] != null)
                             {
-                                string prop1 = businessObjectManager.GetPropertyValue(AIBusinessObjectType.TechnicalAttributeDefinition, "Attribute", childInstance.Properties["Attribute"].Value.ToString(), "Description");
-                                excelHelper.SetCellValue(worksheet, prop1, row, iCol);
+                                string attributeDescription = businessObjectManager.GetPropertyValue(AIBusinessObjectType.TechnicalAttributeDefinition, "Attribute", childInstance.Properties["Attribute"].Value.ToString(), "Description");
+                                excelHelper.SetCellValue(worksheet, attributeDescription, row, iCol);
                                 iCol++;
 
                                 if (!prop.Property.IsArray)
@@ -1080,7 +1080,7 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
             if (workSheet == null)
                 return false;
             int iRowCounter = 1;
-            string prop1 = "";
+            string cellValue = "";
             bool consider = false;
             AIBusinessObjectType type = GetBusinessObjectType(excelHelper.GetSheetName(workSheet));
             AIBusinessObject businessObject = businessObjectManager.Schema.BusinessObjects[type];
@@ -1122,14 +1122,14 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
                     // Headers are matched to properties with "*" removed; columns whose header
                     // names no property are ignored.
                     BusinessObjectPropertyInstance prop = instance.Properties[excelHelper.GetCellValue(workSheet, 1, j).Replace("*", "")];
-                    prop1 = "";
+                    cellValue = "";
                     if (prop != null)
                     {
-                        prop1 = excelHelper.GetCellValue(workSheet, i, j);
+                        cellValue = excelHelper.GetCellValue(workSheet, i, j);
                         // A header ending in "*" marks a required column. An empty required cell
                         // logs a message, stops reading the row and leaves the row out of the
                         // manager, unless ConsiderForErrorMessage exempts it.
-                        if (excelHelper.GetCellValue(workSheet, 1, j).Contains("*") && prop1.Equals("")
+                        if (excelHelper.GetCellValue(workSheet, 1, j).Contains("*") && cellValue.Equals("")
                             && ConsiderForErrorMessage(excelHelper, workSheet, type, prop.Property.Name, i))
                         {
                             SendSerializationMessage(type.ToString(), prop.Property.Name, i.ToString());
@@ -1140,7 +1140,7 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
                         if (prop.Property.Type.Equals("string") || prop.Property.Type.Equals("bool") || prop.Property.Type.Equals("float") || prop.Property.Type.Equals("int")
                             || prop.Property.Type.Equals("date"))
                         {
-                            prop.Value = prop1;
+                            prop.Value = cellValue;
                         }
                         else if (!prop.Property.IsArray)
                         {
