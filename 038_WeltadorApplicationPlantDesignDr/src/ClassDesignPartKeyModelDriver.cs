@@ -440,19 +440,19 @@ namespace Weltador.Application.PlantDesign.Driver
       // full slices (0-999 and 1000-1999) and one remainder slice (2000-2499).
       if(strClassNames.Length != 0)
       {
-        if (strClassNames.Length>1000 && strClassNames.Length != 0)
+        if (strClassNames.Length>AIConstants.MAXROWSINCONDITION && strClassNames.Length != 0)
         {
-          stuffID = strClassNames.Length / 1000;
+          stuffID = strClassNames.Length / AIConstants.MAXROWSINCONDITION;
           allstrClassName.AddRange( strClassNames );
           for (int i = 1; i <= stuffID; i++)
           {
-            subStrClassNames = allstrClassName.GetRange(current,1000);
+            subStrClassNames = allstrClassName.GetRange(current,AIConstants.MAXROWSINCONDITION);
             conditions.Add(new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subStrClassNames.ToArray(typeof(string))));
-            current = current + 1000;
+            current = current + AIConstants.MAXROWSINCONDITION;
           }
-          if ((stuffID*1000)<allstrClassName.Count)
+          if ((stuffID*AIConstants.MAXROWSINCONDITION)<allstrClassName.Count)
           {
-            subStrClassNames = allstrClassName.GetRange(current, (allstrClassName.Count-(stuffID*1000)));
+            subStrClassNames = allstrClassName.GetRange(current, (allstrClassName.Count-(stuffID*AIConstants.MAXROWSINCONDITION)));
             conditions.Add(new ElredorSimpleCondition(classesToExport.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subStrClassNames.ToArray(typeof(string))));
           }
         }

@@ -689,21 +689,21 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // Lists of more than 1000 names are split into IN conditions of 1000 names each, plus
             // a remainder condition. For example, 2300 names become lists of 1000, 1000 and 300.
-            if (classNameArray.Length != 0 && classNameArray.Length > 1000)
+            if (classNameArray.Length != 0 && classNameArray.Length > AIConstants.MAXROWSINCONDITION)
             {
-                num = classNameArray.Length / 1000;
+                num = classNameArray.Length / AIConstants.MAXROWSINCONDITION;
 
                 allArray.AddRange(classNameArray);
 
                 for (int i = 1; i <= num; i++)
                 {
-                    array = allArray.GetRange(substr, 1000);
+                    array = allArray.GetRange(substr, AIConstants.MAXROWSINCONDITION);
                     conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, array.ToArray(typeof(string))));
-                    substr += 1000;
+                    substr += AIConstants.MAXROWSINCONDITION;
                 }
-                if ((num * 1000) < allArray.Count)
+                if ((num * AIConstants.MAXROWSINCONDITION) < allArray.Count)
                 {
-                    array = allArray.GetRange(substr, (allArray.Count - num * 1000));
+                    array = allArray.GetRange(substr, (allArray.Count - num * AIConstants.MAXROWSINCONDITION));
 
                     conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, array.ToArray(typeof(string))));
                 }

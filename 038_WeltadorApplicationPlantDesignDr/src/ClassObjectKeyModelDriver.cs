@@ -475,25 +475,25 @@ namespace Weltador.Application.PlantDesign.Driver
 			// names give two conditions of 1000 (remainder = 2) and a last one of 500. Each
 			// condition is added as an alternative, so a row matches if its class name is in any
 			// group.
-			if (cNames.Length!= 0 && cNames.Length > 1000)
+			if (cNames.Length!= 0 && cNames.Length > AIConstants.MAXROWSINCONDITION)
 			{
 
-				remainder= cNames.Length/1000;
+				remainder= cNames.Length/AIConstants.MAXROWSINCONDITION;
 
 				cNameList.AddRange(cNames);
 				for(int i=1;i<=remainder;i++)
 				{
-					values = cNameList.GetRange(startIndex, 1000);
+					values = cNameList.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, values.ToArray(typeof(string))));
-					startIndex+=1000;
+					startIndex+=AIConstants.MAXROWSINCONDITION;
 
 				}
 
 				// This picks up the names left after the full groups of 1000. It is skipped when
 				// the count is an exact multiple of 1000.
-				if (remainder * 1000 < cNameList.Count)
+				if (remainder * AIConstants.MAXROWSINCONDITION < cNameList.Count)
 				{
-					values = cNameList.GetRange(startIndex, cNameList.Count-(remainder * 1000));
+					values = cNameList.GetRange(startIndex, cNameList.Count-(remainder * AIConstants.MAXROWSINCONDITION));
 					conditions.Add(new ElredorSimpleCondition(classObjectKeyModel.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, values.ToArray(typeof(string))));
 				}
 			}

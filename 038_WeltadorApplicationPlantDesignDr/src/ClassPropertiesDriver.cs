@@ -416,20 +416,20 @@ namespace Weltador.Application.PlantDesign.Driver
             
 			// The Count != 0 test is already implied by Count > 1000. A count of exactly 1000 or
 			// fewer uses a single IN list below.
-			if(stringList.Count!=0 && stringList.Count > 1000)
+			if(stringList.Count!=0 && stringList.Count > AIConstants.MAXROWSINCONDITION)
 			{
-				repeat = stringList.Count / 1000;
+				repeat = stringList.Count / AIConstants.MAXROWSINCONDITION;
 
 				for(int i=1;i<=repeat;i++)
 				{
-					subList = stringList.GetRange(start,1000);
+					subList = stringList.GetRange(start,AIConstants.MAXROWSINCONDITION);
 					list.Add(new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subList.ToArray(typeof(string))));
-					start = start + 1000;
+					start = start + AIConstants.MAXROWSINCONDITION;
 				}
 
-				if(repeat * 1000 < stringList.Count)
+				if(repeat * AIConstants.MAXROWSINCONDITION < stringList.Count)
 				{
-					subList = stringList.GetRange(start,stringList.Count - (repeat * 1000));
+					subList = stringList.GetRange(start,stringList.Count - (repeat * AIConstants.MAXROWSINCONDITION));
 					list.Add(new ElredorSimpleCondition(classProperty.Columns["CLASSNAME"],ElredorConditionOperatorType.ValueIn,subList.ToArray(typeof(string))));
 				}									
 			}

@@ -861,19 +861,19 @@ namespace Weltador.Application.PlantDesign.Driver
          // Class names are split into IN lists of at most 1000 each. Every group adds one
          // SUPER_CLASS and one SUB_CLASS condition, all joined by OR. With 2500 names this gives
          // two groups of 1000 and one of 500, so six conditions.
-         if((classes.Count != 0) && (classes.Count > 1000))
+         if((classes.Count != 0) && (classes.Count > AIConstants.MAXROWSINCONDITION))
          {
-            older = classes.Count / 1000;
+            older = classes.Count / AIConstants.MAXROWSINCONDITION;
             for(int i = 1; i <= older; i++)
             {
-               val = classes.GetRange(start, 1000);
+               val = classes.GetRange(start, AIConstants.MAXROWSINCONDITION);
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
-               start = start + 1000;
+               start = start + AIConstants.MAXROWSINCONDITION;
             }
-            if((older * 1000) < (classes.Count))
+            if((older * AIConstants.MAXROWSINCONDITION) < (classes.Count))
             {
-               val = classes.GetRange(start, (classes.Count - (older * 1000)));
+               val = classes.GetRange(start, (classes.Count - (older * AIConstants.MAXROWSINCONDITION)));
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
             }
@@ -1093,20 +1093,20 @@ namespace Weltador.Application.PlantDesign.Driver
          int start = 0;
          // Same 1000-per-group split as in ConstructCondition. For example, 1000 names or fewer
          // give a single SUPER_CLASS/SUB_CLASS pair.
-         if((classTable.Length != 0) && (classTable.Length > 1000))
+         if((classTable.Length != 0) && (classTable.Length > AIConstants.MAXROWSINCONDITION))
          {
             tableList.AddRange((System.Collections.ICollection)classTable);
-            older = tableList.Count / 1000;
+            older = tableList.Count / AIConstants.MAXROWSINCONDITION;
             for(int i = 1; i <= older; i++)
             {
-               val = tableList.GetRange(start, 1000);
+               val = tableList.GetRange(start, AIConstants.MAXROWSINCONDITION);
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
-               start = start + 1000;
+               start = start + AIConstants.MAXROWSINCONDITION;
             }
-            if((older * 1000) < (tableList.Count))
+            if((older * AIConstants.MAXROWSINCONDITION) < (tableList.Count))
             {
-               val = tableList.GetRange(start, (tableList.Count - (older * 1000)));
+               val = tableList.GetRange(start, (tableList.Count - (older * AIConstants.MAXROWSINCONDITION)));
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUPER_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
                finalCondition.Add(new ElredorSimpleCondition(plantClassRelation.Columns["SUB_CLASS"], ElredorConditionOperatorType.ValueIn, val.ToArray(typeof(string))));
             }

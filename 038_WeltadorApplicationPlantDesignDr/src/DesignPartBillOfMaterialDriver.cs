@@ -533,23 +533,23 @@ namespace Weltador.Application.PlantDesign.Driver
             // Large sequence lists are split into IN conditions of at most 1000 values each,
             // joined with OR. For 2500 sequences, qevenFactor is 2, giving two blocks of 1000 plus
             // a third block of the remaining 500.
-            if (ArticleSqs.Length != 0 && ArticleSqs.Length > 1000)
+            if (ArticleSqs.Length != 0 && ArticleSqs.Length > AIConstants.MAXROWSINCONDITION)
             {
-                qevenFactor = ArticleSqs.Length / 1000;
+                qevenFactor = ArticleSqs.Length / AIConstants.MAXROWSINCONDITION;
                 arrayListComplete.AddRange(ArticleSqs);
                 for (int j = 1; j <= qevenFactor; j++)
                 {
-                    arrayList = arrayListComplete.GetRange(a, 1000);
+                    arrayList = arrayListComplete.GetRange(a, AIConstants.MAXROWSINCONDITION);
                     conditionList.Add(new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.ValueIn,
                        (double[])(arrayList.ToArray(typeof(double)))));
-                    a = a + 1000;
+                    a = a + AIConstants.MAXROWSINCONDITION;
                 }
 
                 // This adds the leftover block after the full blocks of 1000. When the count is an
                 // exact multiple of 1000, nothing is left over and no extra condition is added.
-                if ((qevenFactor * 1000) < arrayListComplete.Count)
+                if ((qevenFactor * AIConstants.MAXROWSINCONDITION) < arrayListComplete.Count)
                 {
-                    arrayList = arrayListComplete.GetRange(a, (arrayListComplete.Count - (qevenFactor * 1000)));
+                    arrayList = arrayListComplete.GetRange(a, (arrayListComplete.Count - (qevenFactor * AIConstants.MAXROWSINCONDITION)));
                     conditionList.Add(new ElredorSimpleCondition(plantDesignPartBOMQueryIn.Columns["ARTICLE_SQ"], ElredorConditionOperatorType.ValueIn,
                        (double[])(arrayList.ToArray(typeof(double)))));
                 }

@@ -1501,23 +1501,23 @@ namespace Weltador.Application.PlantDesign.Driver
 
       // Above 1000 numbers, the IN list is split into parts of 1000 plus a remainder. For example,
       // 2300 numbers give two conditions of 1000 and one of 300.
-      if ((tempDocNo.Length != 0) && (tempDocNo.Length > 1000))
+      if ((tempDocNo.Length != 0) && (tempDocNo.Length > AIConstants.MAXROWSINCONDITION))
       {
-        tempRest = tempDocNo.Length / 1000;
+        tempRest = tempDocNo.Length / AIConstants.MAXROWSINCONDITION;
         numberArray.AddRange(tempDocNo);
 
         for (int i = 1; i <= tempRest; i++)
         {
-          tempDocNumberArray = numberArray.GetRange(fixCount, 1000);
+          tempDocNumberArray = numberArray.GetRange(fixCount, AIConstants.MAXROWSINCONDITION);
           tempNumberArray.Add(new ElredorSimpleCondition(documentIssue.Columns["DOC_NO"],
                                                      Weltador.Elredor.Data.ElredorConditionOperatorType.ValueIn,
                                                      tempDocNumberArray.ToArray(typeof(string))));
-          fixCount = fixCount + 1000;
+          fixCount = fixCount + AIConstants.MAXROWSINCONDITION;
         }
 
-        if (tempRest * 1000 < numberArray.Count)
+        if (tempRest * AIConstants.MAXROWSINCONDITION < numberArray.Count)
         {
-          tempDocNumberArray = numberArray.GetRange(fixCount, numberArray.Count - (tempRest * 1000));
+          tempDocNumberArray = numberArray.GetRange(fixCount, numberArray.Count - (tempRest * AIConstants.MAXROWSINCONDITION));
           tempNumberArray.Add(new ElredorSimpleCondition(documentIssue.Columns["DOC_NO"],
                                                      Weltador.Elredor.Data.ElredorConditionOperatorType.ValueIn,
                                                      tempDocNumberArray.ToArray(typeof(string))));

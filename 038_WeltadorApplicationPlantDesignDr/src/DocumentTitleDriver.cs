@@ -737,23 +737,23 @@ namespace Weltador.Application.PlantDesign.Driver
 			int i = 0, k = 0;
 
 
-			if(docNoArray.Length != 0 && docNoArray.Length > 1000)
+			if(docNoArray.Length != 0 && docNoArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
 				// kan bli error om inkommande array är mycket stor 
-				k = docNoArray.Length / 1000;
+				k = docNoArray.Length / AIConstants.MAXROWSINCONDITION;
 				
 				tmpDocNoList.AddRange(docNoArray);
 
 				for(int m = 1; m <= k; m++)
 				{
-					DocNoSkipList = tmpDocNoList.GetRange(i,1000);
+					DocNoSkipList = tmpDocNoList.GetRange(i,AIConstants.MAXROWSINCONDITION);
 					FSCList.Add(new ElredorSimpleCondition(docTitle.Columns["DOC_NO"],ElredorConditionOperatorType.ValueIn,DocNoSkipList.ToArray(typeof(string))));
-					i = i + 1000;
+					i = i + AIConstants.MAXROWSINCONDITION;
 				}
 
-                if ((k * 1000) < tmpDocNoList.Count)
+                if ((k * AIConstants.MAXROWSINCONDITION) < tmpDocNoList.Count)
                 {
-                    DocNoSkipList = tmpDocNoList.GetRange(i, tmpDocNoList.Count - (k * 1000));
+                    DocNoSkipList = tmpDocNoList.GetRange(i, tmpDocNoList.Count - (k * AIConstants.MAXROWSINCONDITION));
                     FSCList.Add(new ElredorSimpleCondition(docTitle.Columns["DOC_NO"], ElredorConditionOperatorType.ValueIn, DocNoSkipList.ToArray(typeof(string))));
                 }
 			}			

@@ -683,22 +683,22 @@ namespace Weltador.Application.PlantDesign.Driver
 				// IN lists are split into groups of 1000 ids, each added for both columns and
 				// joined with OR. For example, 2500 ids give groups of 1000, 1000 and 500. With
 				// 1000 ids or fewer, a single pair is used.
-				if (objectIds.Length > 1000)
+				if (objectIds.Length > AIConstants.MAXROWSINCONDITION)
 				{
-					iM = objectIds.Length/1000;
+					iM = objectIds.Length/AIConstants.MAXROWSINCONDITION;
 					arrObjectIdsInt.AddRange(objectIds);
 
 					for (int i = 1; i <= iM; i++)
 					{
-						arrList = arrObjectIdsInt.GetRange(iInitial, 1000);
+						arrList = arrObjectIdsInt.GetRange(iInitial, AIConstants.MAXROWSINCONDITION);
 						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
 						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
-						iInitial = iInitial + 1000;
+						iInitial = iInitial + AIConstants.MAXROWSINCONDITION;
 					}
 
-					if((iM*1000) < arrObjectIdsInt.Count)
+					if((iM*AIConstants.MAXROWSINCONDITION) < arrObjectIdsInt.Count)
 					{
-						arrList = arrObjectIdsInt.GetRange(iInitial, (arrObjectIdsInt.Count - iM*1000));
+						arrList = arrObjectIdsInt.GetRange(iInitial, (arrObjectIdsInt.Count - iM*AIConstants.MAXROWSINCONDITION));
 						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
 						arrConList.Add(new ElredorSimpleCondition(plantObjectConnection.Columns["SUB_OBJECT_SQ"], ElredorConditionOperatorType.ValueIn, arrList.ToArray(typeof(double))));
 					}

@@ -912,21 +912,21 @@ namespace Weltador.Application.PlantDesign.Driver
          int index1 = 0;
          int testQuantity = 0;
 
-         if (keyAValues.Length != 0 && keyAValues.Length > 1000)
+         if (keyAValues.Length != 0 && keyAValues.Length > AIConstants.MAXROWSINCONDITION)
          {
-            testQuantity = keyAValues.Length / 1000;
+            testQuantity = keyAValues.Length / AIConstants.MAXROWSINCONDITION;
             keyAValuesInOneWholeTable.AddRange(keyAValues);
 
             for (int i = 1; i <= testQuantity; i++)
             {
-               keyAValuesInPiece = keyAValuesInOneWholeTable.GetRange(index1, 1000);
+               keyAValuesInPiece = keyAValuesInOneWholeTable.GetRange(index1, AIConstants.MAXROWSINCONDITION);
                conditions.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, (string[])keyAValuesInPiece.ToArray(typeof(string))));
-               index1 = index1 + 1000;
+               index1 = index1 + AIConstants.MAXROWSINCONDITION;
             }
 
-            if (testQuantity * 1000 < keyAValuesInOneWholeTable.Count)
+            if (testQuantity * AIConstants.MAXROWSINCONDITION < keyAValuesInOneWholeTable.Count)
             {
-               keyAValuesInPiece = keyAValuesInOneWholeTable.GetRange(index1, keyAValuesInOneWholeTable.Count - testQuantity * 1000);
+               keyAValuesInPiece = keyAValuesInOneWholeTable.GetRange(index1, keyAValuesInOneWholeTable.Count - testQuantity * AIConstants.MAXROWSINCONDITION);
                conditions.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"], ElredorConditionOperatorType.ValueIn, (string[])keyAValuesInPiece.ToArray(typeof(string))));
             }
          }

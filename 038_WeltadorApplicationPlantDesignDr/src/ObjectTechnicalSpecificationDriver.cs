@@ -697,21 +697,21 @@ namespace Weltador.Application.PlantDesign.Driver
 			
 			// More than 1000 ids are split into IN conditions of at most 1000 ids each. For
 			// example, 2350 ids give two lists of 1000 and one list of 350.
-			if (objectIds.Length != 0 && objectIds.Length > 1000)
+			if (objectIds.Length != 0 && objectIds.Length > AIConstants.MAXROWSINCONDITION)
 			{
 				
-				iCount = objectIds.Length/ 1000 ;
+				iCount = objectIds.Length/ AIConstants.MAXROWSINCONDITION ;
 				tempList.AddRange(objectIds);
 				for(int r =1; r <=iCount; r++)
 				{
-					objList = tempList.GetRange(percent1000, 1000);
+					objList = tempList.GetRange(percent1000, AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
-					percent1000 += 1000;
+					percent1000 += AIConstants.MAXROWSINCONDITION;
 
 				}
-				if(iCount*1000 < tempList.Count)
+				if(iCount*AIConstants.MAXROWSINCONDITION < tempList.Count)
 				{
-					objList = tempList.GetRange(percent1000,tempList.Count - iCount*1000);
+					objList = tempList.GetRange(percent1000,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
@@ -835,21 +835,21 @@ namespace Weltador.Application.PlantDesign.Driver
 			int percent1000 = 0;
 			int iCount = 0;
 			
-			if (objectIds.Length != 0 && objectIds.Length > 1000)
+			if (objectIds.Length != 0 && objectIds.Length > AIConstants.MAXROWSINCONDITION)
 			{
 				
-				iCount = objectIds.Length/ 1000 ;
+				iCount = objectIds.Length/ AIConstants.MAXROWSINCONDITION ;
 				tempList.AddRange(objectIds);
 				for(int r =1; r <=iCount; r++)
 				{
-					objList = tempList.GetRange(percent1000, 1000);
+					objList = tempList.GetRange(percent1000, AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
-					percent1000 += 1000;
+					percent1000 += AIConstants.MAXROWSINCONDITION;
 
 				}
-				if(iCount*1000 < tempList.Count)
+				if(iCount*AIConstants.MAXROWSINCONDITION < tempList.Count)
 				{
-					objList = tempList.GetRange(percent1000,tempList.Count - iCount*1000);
+					objList = tempList.GetRange(percent1000,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
@@ -903,21 +903,21 @@ namespace Weltador.Application.PlantDesign.Driver
 			int percent1000 = 0;
 			int iCount = 0;
 			
-			if (objectIds.Length != 0 && objectIds.Length > 1000)
+			if (objectIds.Length != 0 && objectIds.Length > AIConstants.MAXROWSINCONDITION)
 			{
 				
-				iCount = objectIds.Length/ 1000 ;
+				iCount = objectIds.Length/ AIConstants.MAXROWSINCONDITION ;
 				tempList.AddRange(objectIds);
 				for(int r =1; r <=iCount; r++)
 				{
-					objList = tempList.GetRange(percent1000, 1000);
+					objList = tempList.GetRange(percent1000, AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
-					percent1000 += 1000;
+					percent1000 += AIConstants.MAXROWSINCONDITION;
 
 				}
-				if(iCount*1000 < tempList.Count)
+				if(iCount*AIConstants.MAXROWSINCONDITION < tempList.Count)
 				{
-					objList = tempList.GetRange(percent1000,tempList.Count - iCount*1000);
+					objList = tempList.GetRange(percent1000,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}

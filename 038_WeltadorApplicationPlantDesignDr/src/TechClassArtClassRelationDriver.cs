@@ -667,19 +667,19 @@ namespace Weltador.Application.PlantDesign.Driver
 			int conditionCounter = 0;
 			// The IN lists are split into chunks of 1,000 values. For example, 2,500 names give
 			// conditions of 1,000, 1,000 and 500. The chunks are joined with OR.
-			if (designpartClassArray.Length != 0 && designpartClassArray.Length > 1000)
+			if (designpartClassArray.Length != 0 && designpartClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				maxConditions = designpartClassArray.Length / 1000;
+				maxConditions = designpartClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				fullList.AddRange(designpartClassArray);
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
-					tempStringCol = fullList.GetRange(conditionCounter, 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
-					conditionCounter = conditionCounter + 1000;
+					conditionCounter = conditionCounter + AIConstants.MAXROWSINCONDITION;
 				}								
-				if (maxConditions * 1000 < designpartClassArray.Length)
+				if (maxConditions * AIConstants.MAXROWSINCONDITION < designpartClassArray.Length)
 				{
-					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}			
 			}
@@ -707,19 +707,19 @@ namespace Weltador.Application.PlantDesign.Driver
 			tempStringCol.Clear();
 			fullList.Clear();
 			conditionCounter = 0;
-			if (techClassArray.Length != 0 && techClassArray.Length > 1000)
+			if (techClassArray.Length != 0 && techClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				maxConditions = techClassArray.Length / 1000;
+				maxConditions = techClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				fullList.AddRange(techClassArray);
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
-					tempStringCol = fullList.GetRange(conditionCounter, 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
-					conditionCounter = conditionCounter + 1000;
+					conditionCounter = conditionCounter + AIConstants.MAXROWSINCONDITION;
 				}								
-				if (maxConditions * 1000 < techClassArray.Length)
+				if (maxConditions * AIConstants.MAXROWSINCONDITION < techClassArray.Length)
 				{
-					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}
 			}			
@@ -814,19 +814,19 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList tempStringCol = new ArrayList();
 			ArrayList fullList = new ArrayList();
 			int conditionCounter = 0;
-			if (designpartClassArray.Length != 0 && designpartClassArray.Length > 1000)
+			if (designpartClassArray.Length != 0 && designpartClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				maxConditions = designpartClassArray.Length / 1000;
+				maxConditions = designpartClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				fullList.AddRange(designpartClassArray);
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
-					tempStringCol = fullList.GetRange(conditionCounter, 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
-					conditionCounter = conditionCounter + 1000;
+					conditionCounter = conditionCounter + AIConstants.MAXROWSINCONDITION;
 				}								
-				if (maxConditions * 1000 < designpartClassArray.Length)
+				if (maxConditions * AIConstants.MAXROWSINCONDITION < designpartClassArray.Length)
 				{
-					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}			
 			}
@@ -852,19 +852,19 @@ namespace Weltador.Application.PlantDesign.Driver
 			tempStringCol.Clear();
 			fullList.Clear();
 			conditionCounter = 0;
-			if (techClassArray.Length != 0 && techClassArray.Length > 1000)
+			if (techClassArray.Length != 0 && techClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				maxConditions = techClassArray.Length / 1000;
+				maxConditions = techClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				fullList.AddRange(techClassArray);
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
-					tempStringCol = fullList.GetRange(conditionCounter, 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
-					conditionCounter = conditionCounter + 1000;
+					conditionCounter = conditionCounter + AIConstants.MAXROWSINCONDITION;
 				}								
-				if (maxConditions * 1000 < techClassArray.Length)
+				if (maxConditions * AIConstants.MAXROWSINCONDITION < techClassArray.Length)
 				{
-					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}
 			}			
@@ -927,19 +927,19 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList tempStringCol = new ArrayList();
 			ArrayList fullList = new ArrayList();
 			int conditionCounter = 0;
-			if (designpartClassArray.Length != 0 && designpartClassArray.Length > 1000)
+			if (designpartClassArray.Length != 0 && designpartClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				maxConditions = designpartClassArray.Length / 1000;
+				maxConditions = designpartClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				fullList.AddRange(designpartClassArray);
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
-					tempStringCol = fullList.GetRange(conditionCounter, 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
-					conditionCounter = conditionCounter + 1000;
+					conditionCounter = conditionCounter + AIConstants.MAXROWSINCONDITION;
 				}								
-				if (maxConditions * 1000 < designpartClassArray.Length)
+				if (maxConditions * AIConstants.MAXROWSINCONDITION < designpartClassArray.Length)
 				{
-					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}			
 			}
@@ -965,19 +965,19 @@ namespace Weltador.Application.PlantDesign.Driver
 			tempStringCol.Clear();
 			fullList.Clear();
 			conditionCounter = 0;
-			if (techClassArray.Length != 0 && techClassArray.Length > 1000)
+			if (techClassArray.Length != 0 && techClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				maxConditions = techClassArray.Length / 1000;
+				maxConditions = techClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				fullList.AddRange(techClassArray);
 				for (int i = 1; i <= maxConditions; i++) 
 				{	
-					tempStringCol = fullList.GetRange(conditionCounter, 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
-					conditionCounter = conditionCounter + 1000;
+					conditionCounter = conditionCounter + AIConstants.MAXROWSINCONDITION;
 				}								
-				if (maxConditions * 1000 < techClassArray.Length)
+				if (maxConditions * AIConstants.MAXROWSINCONDITION < techClassArray.Length)
 				{
-					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * 1000);
+					tempStringCol = fullList.GetRange(conditionCounter, fullList.Count - maxConditions * AIConstants.MAXROWSINCONDITION);
 					conditions.Add(new ElredorSimpleCondition(plantTechClassDesignPartClassRelationQuery.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, tempStringCol.ToArray(typeof(string))));	
 				}
 			}			

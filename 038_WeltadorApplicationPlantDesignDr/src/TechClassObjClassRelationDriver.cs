@@ -675,22 +675,22 @@ namespace Weltador.Application.PlantDesign.Driver
             int startIndex = 0;
             if (classes.Length != 0)
             {
-                if (classes.Length > 1000)
+                if (classes.Length > AIConstants.MAXROWSINCONDITION)
                 {
                     // For example, 2500 names give count 2. That yields two chunks of 1000 and
                     // then, from the check below, a last chunk of 500 starting at index 2000.
-                    count = classes.Length / 1000;
+                    count = classes.Length / AIConstants.MAXROWSINCONDITION;
                     attrValues.AddRange(classes);
                     for (int countOR = 1; countOR <= count; countOR++)
                     {
-                        tempValues = attrValues.GetRange(startIndex, 1000);
+                        tempValues = attrValues.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
-                        startIndex = startIndex + 1000;
+                        startIndex = startIndex + AIConstants.MAXROWSINCONDITION;
                     }
-                    if (count * 1000 < classes.Length)
+                    if (count * AIConstants.MAXROWSINCONDITION < classes.Length)
                     {
-                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * 1000);
+                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
@@ -721,20 +721,20 @@ namespace Weltador.Application.PlantDesign.Driver
             startIndex = 0;
             if (techClasses.Length != 0)
             {
-                if (techClasses.Length > 1000)
+                if (techClasses.Length > AIConstants.MAXROWSINCONDITION)
                 {
-                    count1 = techClasses.Length / 1000;
+                    count1 = techClasses.Length / AIConstants.MAXROWSINCONDITION;
                     attrValues.AddRange(techClasses);
                     for (int countOR = 1; countOR <= count1; countOR++)
                     {
-                        tempValues = attrValues.GetRange(startIndex, 1000);
+                        tempValues = attrValues.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
-                        startIndex = startIndex + 1000;
+                        startIndex = startIndex + AIConstants.MAXROWSINCONDITION;
                     }
-                    if (count1 * 1000 < techClasses.Length)
+                    if (count1 * AIConstants.MAXROWSINCONDITION < techClasses.Length)
                     {
-                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * 1000);
+                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
@@ -793,20 +793,20 @@ namespace Weltador.Application.PlantDesign.Driver
             int startIndex = 0;
             if (classList.Length != 0)
             {
-                if (classList.Length > 1000)
+                if (classList.Length > AIConstants.MAXROWSINCONDITION)
                 {
-                    count = classList.Length / 1000;
+                    count = classList.Length / AIConstants.MAXROWSINCONDITION;
                     attrValues.AddRange(classList);
                     for (int countOR = 1; countOR <= count; countOR++)
                     {
-                        tempValues = attrValues.GetRange(startIndex, 1000);
+                        tempValues = attrValues.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
-                        startIndex = startIndex + 1000;
+                        startIndex = startIndex + AIConstants.MAXROWSINCONDITION;
                     }
-                    if (count*1000<classList.Length)
+                    if (count*AIConstants.MAXROWSINCONDITION<classList.Length)
                     {
-                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * 1000);
+                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
@@ -834,20 +834,20 @@ namespace Weltador.Application.PlantDesign.Driver
             startIndex = 0;
             if (techClassList.Length != 0)
             {
-                if (techClassList.Length > 1000)
+                if (techClassList.Length > AIConstants.MAXROWSINCONDITION)
                 {
-                    count1 = techClassList.Length / 1000;
+                    count1 = techClassList.Length / AIConstants.MAXROWSINCONDITION;
                     attrValues.AddRange(techClassList);
                     for (int countOR = 1; countOR <= count1; countOR++)
                     {
-                        tempValues = attrValues.GetRange(startIndex, 1000);
+                        tempValues = attrValues.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
-                        startIndex = startIndex + 1000;
+                        startIndex = startIndex + AIConstants.MAXROWSINCONDITION;
                     }
-                    if (count1 * 1000 < techClassList.Length)
+                    if (count1 * AIConstants.MAXROWSINCONDITION < techClassList.Length)
                     {
-                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * 1000);
+                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
@@ -902,20 +902,20 @@ namespace Weltador.Application.PlantDesign.Driver
             int startIndex = 0;
             if (classList.Length != 0)
             {
-                if (classList.Length > 1000)
+                if (classList.Length > AIConstants.MAXROWSINCONDITION)
                 {
-                    count = classList.Length / 1000;
+                    count = classList.Length / AIConstants.MAXROWSINCONDITION;
                     attrValues.AddRange(classList);
                     for (int countOR = 1; countOR <= count; countOR++)
                     {
-                        tempValues = attrValues.GetRange(startIndex, 1000);
+                        tempValues = attrValues.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
-                        startIndex = startIndex + 1000;
+                        startIndex = startIndex + AIConstants.MAXROWSINCONDITION;
                     }
-                    if (count * 1000 < classList.Length)
+                    if (count * AIConstants.MAXROWSINCONDITION < classList.Length)
                     {
-                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * 1000);
+                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count * AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }
@@ -943,20 +943,20 @@ namespace Weltador.Application.PlantDesign.Driver
             startIndex = 0;
             if (techClassList.Length != 0)
             {
-                if (techClassList.Length > 1000)
+                if (techClassList.Length > AIConstants.MAXROWSINCONDITION)
                 {
-                    count1 = techClassList.Length / 1000;
+                    count1 = techClassList.Length / AIConstants.MAXROWSINCONDITION;
                     attrValues.AddRange(techClassList);
                     for (int countOR = 1; countOR <= count1; countOR++)
                     {
-                        tempValues = attrValues.GetRange(startIndex, 1000);
+                        tempValues = attrValues.GetRange(startIndex, AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                            tempValues.ToArray(typeof(string))));
-                        startIndex = startIndex + 1000;
+                        startIndex = startIndex + AIConstants.MAXROWSINCONDITION;
                     }
-                    if (count1 * 1000 < techClassList.Length)
+                    if (count1 * AIConstants.MAXROWSINCONDITION < techClassList.Length)
                     {
-                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * 1000);
+                        tempValues = attrValues.GetRange(startIndex, attrValues.Count - count1 * AIConstants.MAXROWSINCONDITION);
                         orCondition.Add(new ElredorSimpleCondition(Query.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn,
                             tempValues.ToArray(typeof(string))));
                     }

@@ -582,23 +582,23 @@ namespace Weltador.Application.PlantDesign.Driver
             int loops = 0;
             // Chunks larger than 1000 names are split into Included conditions of at most 1000
             // names each. For example, 2500 names give 1000, 1000 and 500.
-            if (chunkAttributes.Length != 0 && chunkAttributes.Length > 1000)
+            if (chunkAttributes.Length != 0 && chunkAttributes.Length > AIConstants.MAXROWSINCONDITION)
             {
-                loops = chunkAttributes.Length / 1000;
+                loops = chunkAttributes.Length / AIConstants.MAXROWSINCONDITION;
 
                 tmpall.AddRange(chunkAttributes);
 
                 for (int i = 1; i <= loops; i++)
                 {
-                    attrList = tmpall.GetRange(pos, 1000);
+                    attrList = tmpall.GetRange(pos, AIConstants.MAXROWSINCONDITION);
                     elredorSimpleConditions.Add(new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.ValueIn, attrList.ToArray(typeof(String))));
-                    pos = pos + 1000;
+                    pos = pos + AIConstants.MAXROWSINCONDITION;
                 }
 
                 // This adds the remainder left after the full 1000-name groups, if there is one.
-                if (loops * 1000 < tmpall.Count)
+                if (loops * AIConstants.MAXROWSINCONDITION < tmpall.Count)
                 {
-                    attrList = tmpall.GetRange(pos, tmpall.Count - loops * 1000);
+                    attrList = tmpall.GetRange(pos, tmpall.Count - loops * AIConstants.MAXROWSINCONDITION);
                     elredorSimpleConditions.Add(new ElredorSimpleCondition(attributeDefinitionQueryRecord.Columns["ATTRIBUTE"], ElredorConditionOperatorType.ValueIn, attrList.ToArray(typeof(String))));
                 }
 

@@ -236,21 +236,21 @@ namespace Weltador.Application.PlantDesign.Driver
             // Classes are packed into IN-style sets of at most 1000 names; with 2500 names this
             // makes sets of 1000, 1000 and 500, joined with Or. At exactly 1000 or fewer a single
             // set is used below.
-            if (techClasses.Count > 1000)
+            if (techClasses.Count > AIConstants.MAXROWSINCONDITION)
             {
-                dividedIn = (int)(techClasses.Count / 1000);
+                dividedIn = (int)(techClasses.Count / AIConstants.MAXROWSINCONDITION);
 
                 for (int i = 1; i <= dividedIn; i++)
                 {
-                    sublist = techClasses.GetRange(position, 1000);
+                    sublist = techClasses.GetRange(position, AIConstants.MAXROWSINCONDITION);
                     list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
-                    position = position + 1000;
+                    position = position + AIConstants.MAXROWSINCONDITION;
                 }
                 // Remainder set for the names beyond the last full block of 1000; for 2500 names
                 // dividedIn is 2, so 500 names are taken from position 2000.
-                if ((dividedIn * 1000) < techClasses.Count)
+                if ((dividedIn * AIConstants.MAXROWSINCONDITION) < techClasses.Count)
                 {
-                    sublist = techClasses.GetRange(position, techClasses.Count - (dividedIn * 1000));
+                    sublist = techClasses.GetRange(position, techClasses.Count - (dividedIn * AIConstants.MAXROWSINCONDITION));
                     list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
                 }
             }
@@ -293,19 +293,19 @@ namespace Weltador.Application.PlantDesign.Driver
             ArrayList sublist = new ArrayList();
             int position = 0;
             int dividedIn = 0;
-            if (techClasses.Count > 1000)
+            if (techClasses.Count > AIConstants.MAXROWSINCONDITION)
             {
-                dividedIn = (int)(techClasses.Count / 1000);
+                dividedIn = (int)(techClasses.Count / AIConstants.MAXROWSINCONDITION);
 
                 for (int i = 1; i <= dividedIn; i++)
                 {
-                    sublist = techClasses.GetRange(position, 1000);
+                    sublist = techClasses.GetRange(position, AIConstants.MAXROWSINCONDITION);
                     list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
-                    position = position + 1000;
+                    position = position + AIConstants.MAXROWSINCONDITION;
                 }
-                if ((dividedIn * 1000) < techClasses.Count)
+                if ((dividedIn * AIConstants.MAXROWSINCONDITION) < techClasses.Count)
                 {
-                    sublist = techClasses.GetRange(position, techClasses.Count - (dividedIn * 1000));
+                    sublist = techClasses.GetRange(position, techClasses.Count - (dividedIn * AIConstants.MAXROWSINCONDITION));
                     list.Add(new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, sublist.ToArray(typeof(string))));
                 }
             }

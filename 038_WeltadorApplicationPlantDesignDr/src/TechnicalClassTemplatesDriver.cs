@@ -822,21 +822,21 @@ namespace Weltador.Application.PlantDesign.Driver
             // The IN list is split into chunks of 1000 names, and the chunks are combined with OR.
             // For example, 2500 names give two full chunks plus one chunk of 500. Lists of 1000
             // names or fewer use a single IN condition.
-            if (techClassList.Length > 0 && techClassList.Length > 1000)
+            if (techClassList.Length > 0 && techClassList.Length > AIConstants.MAXROWSINCONDITION)
             {
-                refineLoopCount = (techClassList.Length / 1000);
+                refineLoopCount = (techClassList.Length / AIConstants.MAXROWSINCONDITION);
                 techClassTempList.AddRange(techClassList);
 
                 for (int i = 1; i <= refineLoopCount; i++)
                 {
-                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, 1000);
+                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, AIConstants.MAXROWSINCONDITION);
                     conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
-                    refineStart = refineStart + 1000;
+                    refineStart = refineStart + AIConstants.MAXROWSINCONDITION;
                 }
 
-                if ((refineLoopCount * 1000) < techClassTempList.Count)
+                if ((refineLoopCount * AIConstants.MAXROWSINCONDITION) < techClassTempList.Count)
                 {
-                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, techClassTempList.Count - (refineLoopCount * 1000));
+                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, techClassTempList.Count - (refineLoopCount * AIConstants.MAXROWSINCONDITION));
                     conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
                 }
             }
@@ -889,21 +889,21 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // This applies the same 1000-name chunking with OR as the overload that takes business
             // object instances.
-            if (techClassList.Length > 0 && techClassList.Length > 1000)
+            if (techClassList.Length > 0 && techClassList.Length > AIConstants.MAXROWSINCONDITION)
             {
-                refineLoopCount = (techClassList.Length / 1000);
+                refineLoopCount = (techClassList.Length / AIConstants.MAXROWSINCONDITION);
                 techClassTempList.AddRange(techClassList);
 
                 for (int i = 1; i <= refineLoopCount; i++)
                 {
-                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, 1000);
+                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, AIConstants.MAXROWSINCONDITION);
                     conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
-                    refineStart = refineStart + 1000;
+                    refineStart = refineStart + AIConstants.MAXROWSINCONDITION;
                 }
 
-                if ((refineLoopCount * 1000) < techClassTempList.Count)
+                if ((refineLoopCount * AIConstants.MAXROWSINCONDITION) < techClassTempList.Count)
                 {
-                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, techClassTempList.Count - (refineLoopCount * 1000));
+                    refineTechClassArrayList = techClassTempList.GetRange(refineStart, techClassTempList.Count - (refineLoopCount * AIConstants.MAXROWSINCONDITION));
                     conditionList.Add(new ElredorSimpleCondition(plantTechnicalClassTemplates.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, refineTechClassArrayList.ToArray(typeof(string))));
                 }
             }

@@ -643,21 +643,21 @@ namespace Weltador.Application.PlantDesign.Driver
 			// IN lists are split into blocks of 1000 that are joined with OR. For example, 2500
 			// names give division 2, so there are two blocks of 1000 and then one of 500. Exactly
 			// 2000 names give two blocks and no remainder.
-			if ( (technicalClassNames.Length != 0) && technicalClassNames.Length > 1000)
+			if ( (technicalClassNames.Length != 0) && technicalClassNames.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				division = technicalClassNames.Length / 1000;
+				division = technicalClassNames.Length / AIConstants.MAXROWSINCONDITION;
 				filterCompleteList.AddRange(technicalClassNames);
 
 				for(int loops=1; loops <= division; loops++)
 				{					
-					filterArrayList = filterCompleteList.GetRange(firstIndex, 1000);					
+					filterArrayList = filterCompleteList.GetRange(firstIndex, AIConstants.MAXROWSINCONDITION);					
 					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
-					firstIndex += 1000;
+					firstIndex += AIConstants.MAXROWSINCONDITION;
 				}
 
-				if((division * 1000) < filterCompleteList.Count)
+				if((division * AIConstants.MAXROWSINCONDITION) < filterCompleteList.Count)
 				{
-					filterArrayList = filterCompleteList.GetRange(firstIndex, (filterCompleteList.Count - (division * 1000)));					
+					filterArrayList = filterCompleteList.GetRange(firstIndex, (filterCompleteList.Count - (division * AIConstants.MAXROWSINCONDITION)));					
 					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
 				}
 			}			
@@ -721,21 +721,21 @@ namespace Weltador.Application.PlantDesign.Driver
 			int division = 0;
 			// Names are split into IN blocks of at most 1000, which are joined with OR. For
 			// example, 1500 names give one block of 1000 and one of 500.
-			if ( (partTechClassArray.Length != 0) && partTechClassArray.Length > 1000)
+			if ( (partTechClassArray.Length != 0) && partTechClassArray.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				division = partTechClassArray.Length / 1000;
+				division = partTechClassArray.Length / AIConstants.MAXROWSINCONDITION;
 				filterCompleteList.AddRange(partTechClassArray);
 
 				for(int loops=1; loops <= division; loops++)
 				{					
-					filterArrayList = filterCompleteList.GetRange(firstIndex, 1000);					
+					filterArrayList = filterCompleteList.GetRange(firstIndex, AIConstants.MAXROWSINCONDITION);					
 					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
-					firstIndex += 1000;
+					firstIndex += AIConstants.MAXROWSINCONDITION;
 				}
 
-				if((division * 1000) < filterCompleteList.Count)
+				if((division * AIConstants.MAXROWSINCONDITION) < filterCompleteList.Count)
 				{
-					filterArrayList = filterCompleteList.GetRange(firstIndex, (filterCompleteList.Count - (division * 1000)));					
+					filterArrayList = filterCompleteList.GetRange(firstIndex, (filterCompleteList.Count - (division * AIConstants.MAXROWSINCONDITION)));					
 					techClassFilterArray.Add(new ElredorSimpleCondition(plantTechnicalGroupDefinition.Columns["TECHNICAL_CLASS"],ElredorConditionOperatorType.ValueIn,filterArrayList.ToArray(typeof(string))));
 				}
 			}			

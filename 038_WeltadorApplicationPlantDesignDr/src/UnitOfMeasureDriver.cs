@@ -289,19 +289,19 @@ namespace Weltador.Application.PlantDesign.Driver
 
 			// Splits the codes into IN lists of at most 1000 values; e.g. 2500 codes give lists of
 			// 1000, 1000 and 500.
-			if (newUnitCodes.Length != 0 && newUnitCodes.Length > 1000)
+			if (newUnitCodes.Length != 0 && newUnitCodes.Length > AIConstants.MAXROWSINCONDITION)
 			{
-				numberOfTimes = newUnitCodes.Length/1000;
+				numberOfTimes = newUnitCodes.Length/AIConstants.MAXROWSINCONDITION;
 				valueList.AddRange(newUnitCodes);
 				for (int i = 1; i <= numberOfTimes; i++)
 				{
-					aa = valueList.GetRange(spacer,1000);
+					aa = valueList.GetRange(spacer,AIConstants.MAXROWSINCONDITION);
 					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, aa.ToArray(typeof (string))));
-					spacer += 1000;
+					spacer += AIConstants.MAXROWSINCONDITION;
 				}
-				if(numberOfTimes*1000<valueList.Count)
+				if(numberOfTimes*AIConstants.MAXROWSINCONDITION<valueList.Count)
 				{
-					aa = valueList.GetRange(spacer,(valueList.Count-(numberOfTimes)*1000));
+					aa = valueList.GetRange(spacer,(valueList.Count-(numberOfTimes)*AIConstants.MAXROWSINCONDITION));
 					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, aa.ToArray(typeof (string))));
 				}
 			}

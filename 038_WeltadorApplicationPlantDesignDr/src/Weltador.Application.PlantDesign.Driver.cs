@@ -481,20 +481,20 @@ namespace Weltador.Application.PlantDesign.Driver
          int q=0;
          // IN lists are split into parts of at most 1000 values each. For example, 2300 names give
          // q = 2 full parts plus one part of 300.
-         if(tempTable.Length != 0 && tempTable.Length > 1000)
+         if(tempTable.Length != 0 && tempTable.Length > AIConstants.MAXROWSINCONDITION)
          {
-            q = tempTable.Length / 1000;
+            q = tempTable.Length / AIConstants.MAXROWSINCONDITION;
             tempTable2.AddRange(tempTable);
             for(int y=1; y <=q;y++)
             {
-               Fromget = tempTable2.GetRange(inicial,1000);
+               Fromget = tempTable2.GetRange(inicial,AIConstants.MAXROWSINCONDITION);
                condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.ValueIn,Fromget.ToArray(typeof(string))));
-               inicial = inicial + 1000;
+               inicial = inicial + AIConstants.MAXROWSINCONDITION;
             }
             // The remainder part is added only when the count is not an exact multiple of 1000.
-            if(q*1000 < tempTable2.Count)
+            if(q*AIConstants.MAXROWSINCONDITION < tempTable2.Count)
             {
-               Fromget = tempTable2.GetRange(inicial,tempTable2.Count-(q*1000));
+               Fromget = tempTable2.GetRange(inicial,tempTable2.Count-(q*AIConstants.MAXROWSINCONDITION));
                condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.ValueIn,Fromget.ToArray(typeof(string))));
             }
          }
