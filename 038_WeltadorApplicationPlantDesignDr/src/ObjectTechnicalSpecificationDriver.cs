@@ -692,7 +692,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList objList = new ArrayList();
 			ArrayList tempList = new ArrayList();
 
-			int percent1000 = 0;
+			int chunkStart = 0;
 			int iCount = 0;
 			
 			// More than 1000 ids are split into IN conditions of at most 1000 ids each. For
@@ -704,14 +704,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				tempList.AddRange(objectIds);
 				for(int r =1; r <=iCount; r++)
 				{
-					objList = tempList.GetRange(percent1000, AIConstants.MAXROWSINCONDITION);
+					objList = tempList.GetRange(chunkStart, AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
-					percent1000 += AIConstants.MAXROWSINCONDITION;
+					chunkStart += AIConstants.MAXROWSINCONDITION;
 
 				}
 				if(iCount*AIConstants.MAXROWSINCONDITION < tempList.Count)
 				{
-					objList = tempList.GetRange(percent1000,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
+					objList = tempList.GetRange(chunkStart,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(plantObject.Columns["KEYA"],ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
@@ -832,7 +832,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList objList = new ArrayList();
 			ArrayList tempList = new ArrayList();
 
-			int percent1000 = 0;
+			int chunkStart = 0;
 			int iCount = 0;
 			
 			if (objectIds.Length != 0 && objectIds.Length > AIConstants.MAXROWSINCONDITION)
@@ -842,14 +842,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				tempList.AddRange(objectIds);
 				for(int r =1; r <=iCount; r++)
 				{
-					objList = tempList.GetRange(percent1000, AIConstants.MAXROWSINCONDITION);
+					objList = tempList.GetRange(chunkStart, AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
-					percent1000 += AIConstants.MAXROWSINCONDITION;
+					chunkStart += AIConstants.MAXROWSINCONDITION;
 
 				}
 				if(iCount*AIConstants.MAXROWSINCONDITION < tempList.Count)
 				{
-					objList = tempList.GetRange(percent1000,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
+					objList = tempList.GetRange(chunkStart,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
@@ -900,7 +900,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			ArrayList objList = new ArrayList();
 			ArrayList tempList = new ArrayList();
 
-			int percent1000 = 0;
+			int chunkStart = 0;
 			int iCount = 0;
 			
 			if (objectIds.Length != 0 && objectIds.Length > AIConstants.MAXROWSINCONDITION)
@@ -910,14 +910,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				tempList.AddRange(objectIds);
 				for(int r =1; r <=iCount; r++)
 				{
-					objList = tempList.GetRange(percent1000, AIConstants.MAXROWSINCONDITION);
+					objList = tempList.GetRange(chunkStart, AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
-					percent1000 += AIConstants.MAXROWSINCONDITION;
+					chunkStart += AIConstants.MAXROWSINCONDITION;
 
 				}
 				if(iCount*AIConstants.MAXROWSINCONDITION < tempList.Count)
 				{
-					objList = tempList.GetRange(percent1000,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
+					objList = tempList.GetRange(chunkStart,tempList.Count - iCount*AIConstants.MAXROWSINCONDITION);
 					objectConditionCollection.Add(new ElredorSimpleCondition(technicalObjectReference.Columns["KEY_REF"],	ElredorConditionOperatorType.ValueIn, objList.ToArray(typeof(string))) ); 
 				}	
 			}
