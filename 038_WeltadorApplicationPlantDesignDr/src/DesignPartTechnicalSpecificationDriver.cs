@@ -551,7 +551,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 if ((ide.Value as Array).GetValue(2) != null)
                 {
                     pDP = (PlantDesignPart)(ide.Value as Array).GetValue(2);
-                    if (!((string)pDP.Keya.GetValue()).Equals(""))
+                    if (!pDP.Keya.GetValue().Equals(""))
                     {
                         DesignPartKeyValues.Add(pDP.Keya.GetValue());
                     }

@@ -238,7 +238,7 @@ namespace Weltador.Application.PlantDesign.Driver
             // set is used below.
             if (techClasses.Count > AIConstants.MAXROWSINCONDITION)
             {
-                dividedIn = (int)(techClasses.Count / AIConstants.MAXROWSINCONDITION);
+                dividedIn = techClasses.Count / AIConstants.MAXROWSINCONDITION;
 
                 for (int i = 1; i <= dividedIn; i++)
                 {
@@ -295,7 +295,7 @@ namespace Weltador.Application.PlantDesign.Driver
             int dividedIn = 0;
             if (techClasses.Count > AIConstants.MAXROWSINCONDITION)
             {
-                dividedIn = (int)(techClasses.Count / AIConstants.MAXROWSINCONDITION);
+                dividedIn = techClasses.Count / AIConstants.MAXROWSINCONDITION;
 
                 for (int i = 1; i <= dividedIn; i++)
                 {
