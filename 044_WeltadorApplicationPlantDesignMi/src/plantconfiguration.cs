@@ -222,7 +222,7 @@ namespace Weltador.Application.PlantDesign.Migration
                             Weltador.Application.PlantDesignManagement.PlantStandard stdData = migrDriver.StandardDriver.QueryStandard(plantParameters["STANDARD"].ToString());
                             // The standard key is stored as text, with 0.0 as the fallback passed
                             // to GetValue; the filter above parses it back with double.Parse.
-                            jobDriver.SetJobPropertyValue(process, "STANDARD", "STANDARD", stdData.StdSq.GetValue((double)0.0).ToString());                            
+                            jobDriver.SetJobPropertyValue(process, "STANDARD", "STANDARD", stdData.StdSq.GetValue(0.0).ToString());                            
                             this.jobDriver.SetJobPropertyValue(process, "STANDARD", "STANDARD_NAME", ((Weltador.Elredor.Data.ElredorAlphaAttribute)stdData.StdName).GetValue());
                             this.jobDriver.SetJobPropertyValue(process, "STANDARD", "STANDARD_DESCRIPTION", ((Weltador.Elredor.Data.ElredorAlphaAttribute)stdData.Denom1).GetValue());
                         }
