@@ -114,7 +114,7 @@ namespace Weltador.Application.PlantDesign.Driver
             Hashtable hashTable = new Hashtable();
             InitializeDevidedQuery(serializer, classes.Length);
 
-            for (int zz = 0; zz < this.DevideQueryIn; zz++)
+            for (int page = 0; page < this.DevideQueryIn; page++)
             {
                 ArrayList keyValues = new ArrayList();
                 serializer.OnSubSerializationProgress(AIBusinessObjectType.Class);
@@ -123,12 +123,12 @@ namespace Weltador.Application.PlantDesign.Driver
                 // Batches are MaxRows wide, and the last batch runs to the end of the array so
                 // that the remainder is included. For example, with 1250 classes, MaxRows 500 and
                 // three batches, the ranges are 0–499, 500–999 and 1000–1249.
-                int imax = serializer.MaxRows * (zz + 1);
-                if (zz.Equals(this.DevideQueryIn - 1))
+                int imax = serializer.MaxRows * (page + 1);
+                if (page.Equals(this.DevideQueryIn - 1))
                 {
                     imax = classes.Length;
                 }
-                for (int i = serializer.MaxRows * zz; i < imax; i++)
+                for (int i = serializer.MaxRows * page; i < imax; i++)
                 {
                     instance = classes[i];
 
@@ -381,18 +381,18 @@ namespace Weltador.Application.PlantDesign.Driver
             PlantClassParentViewTable newClassParentTable;
             Hashtable hashTable = new Hashtable();
             InitializeDevidedQuery(serializer, instancesArray.Length);
-            for (int zz = 0; zz < this.DevideQueryIn; zz++)
+            for (int page = 0; page < this.DevideQueryIn; page++)
             {
                 serializer.OnSubSerializationProgress(AIBusinessObjectType.ClassParent);
                 ArrayList keyValues = new ArrayList();
                 hashTable.Clear();
                 newClassParentTable = new PlantClassParentViewTable();
-                int imax = serializer.MaxRows * (zz + 1);
-                if (zz.Equals(this.DevideQueryIn - 1))
+                int imax = serializer.MaxRows * (page + 1);
+                if (page.Equals(this.DevideQueryIn - 1))
                 {
                     imax = instancesArray.Length;
                 }
-                for (int i = serializer.MaxRows * zz; i < imax; i++)
+                for (int i = serializer.MaxRows * page; i < imax; i++)
                 {
                     instance = instancesArray[i];
                     // The source must be a class present in the manager. Without it,
@@ -684,26 +684,26 @@ namespace Weltador.Application.PlantDesign.Driver
             List<ElredorCondition> conditionList = new List<ElredorCondition>();
             ArrayList array = new ArrayList();
             ArrayList allArray = new ArrayList();
-            int substr = 0;
-            int num = 0;
+            int chunkStart = 0;
+            int fullChunkCount = 0;
 
             // Lists of more than 1000 names are split into IN conditions of 1000 names each, plus
             // a remainder condition. For example, 2300 names become lists of 1000, 1000 and 300.
             if (classNameArray.Length != 0 && classNameArray.Length > AIConstants.MAXROWSINCONDITION)
             {
-                num = classNameArray.Length / AIConstants.MAXROWSINCONDITION;
+                fullChunkCount = classNameArray.Length / AIConstants.MAXROWSINCONDITION;
 
                 allArray.AddRange(classNameArray);
 
-                for (int i = 1; i <= num; i++)
+                for (int i = 1; i <= fullChunkCount; i++)
                 {
-                    array = allArray.GetRange(substr, AIConstants.MAXROWSINCONDITION);
+                    array = allArray.GetRange(chunkStart, AIConstants.MAXROWSINCONDITION);
                     conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, array.ToArray(typeof(string))));
-                    substr += AIConstants.MAXROWSINCONDITION;
+                    chunkStart += AIConstants.MAXROWSINCONDITION;
                 }
-                if ((num * AIConstants.MAXROWSINCONDITION) < allArray.Count)
+                if ((fullChunkCount * AIConstants.MAXROWSINCONDITION) < allArray.Count)
                 {
-                    array = allArray.GetRange(substr, (allArray.Count - num * AIConstants.MAXROWSINCONDITION));
+                    array = allArray.GetRange(chunkStart, (allArray.Count - fullChunkCount * AIConstants.MAXROWSINCONDITION));
 
                     conditionList.Add(new ElredorSimpleCondition(pclass.Columns["CLASSNAME"], ElredorConditionOperatorType.ValueIn, array.ToArray(typeof(string))));
                 }
@@ -713,7 +713,7 @@ namespace Weltador.Application.PlantDesign.Driver
             if (classNameArray.Length != 0)
             {
 
-                if (num != 0)
+                if (fullChunkCount != 0)
                 {
                     foreach (ElredorSimpleCondition cond in conditionList)
                     {

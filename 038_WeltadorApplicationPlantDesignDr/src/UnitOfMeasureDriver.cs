@@ -282,7 +282,7 @@ namespace Weltador.Application.PlantDesign.Driver
 			}
 
 			ArrayList conditionList = new ArrayList(); 			
-			ArrayList aa = new ArrayList(); 			
+			ArrayList chunk = new ArrayList(); 			
 			ArrayList valueList = new ArrayList(); 
 			int spacer = 0;
 			int numberOfTimes = 0;
@@ -295,14 +295,14 @@ namespace Weltador.Application.PlantDesign.Driver
 				valueList.AddRange(newUnitCodes);
 				for (int i = 1; i <= numberOfTimes; i++)
 				{
-					aa = valueList.GetRange(spacer,AIConstants.MAXROWSINCONDITION);
-					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, aa.ToArray(typeof (string))));
+					chunk = valueList.GetRange(spacer,AIConstants.MAXROWSINCONDITION);
+					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, chunk.ToArray(typeof (string))));
 					spacer += AIConstants.MAXROWSINCONDITION;
 				}
 				if(numberOfTimes*AIConstants.MAXROWSINCONDITION<valueList.Count)
 				{
-					aa = valueList.GetRange(spacer,(valueList.Count-(numberOfTimes)*AIConstants.MAXROWSINCONDITION));
-					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, aa.ToArray(typeof (string))));
+					chunk = valueList.GetRange(spacer,(valueList.Count-(numberOfTimes)*AIConstants.MAXROWSINCONDITION));
+					conditionList.Add(new ElredorSimpleCondition(((ElredorDataRow)uom).Columns["UNIT_CODE"], ElredorConditionOperatorType.ValueIn, chunk.ToArray(typeof (string))));
 				}
 			}
 
