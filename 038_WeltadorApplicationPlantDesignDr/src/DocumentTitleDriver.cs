@@ -709,8 +709,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					whereCond = AddNewAndPart(whereCond,ParseConditionString(ref conditon, title,docTitle.Columns["TITLE"],"TITLE"));
 					docTitle.AddCondition(conditon);
 
-					DocumentTitleTable docTitles = documentTitleManagement.QueryDocumentTitle(docTitle,Options);
-					return docTitles;
+					return documentTitleManagement.QueryDocumentTitle(docTitle,Options);
 				}
 			
 				return documentTitleManagement.QueryDocumentTitle(new DocumentTitle(),Options);

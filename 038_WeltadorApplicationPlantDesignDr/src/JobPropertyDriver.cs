@@ -215,8 +215,7 @@ namespace Weltador.Application.PlantDesign.Driver
             // A record with no fields set is used as the condition, so this queries every job
             // property row. The property getter runs this query again on each read.
             AiimJobProperties jb = new AiimJobProperties();
-            AiimJobPropertiesTable jbTab = this.QueryAiimJobProperties(jb);
-            return jbTab;
+            return this.QueryAiimJobProperties(jb);
         }
 
         /// <summary>

@@ -854,8 +854,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
       public ElredorDataTable GetUserAllowedSites()
       {
-         SiteViewTable sites = objectManagement.GetUserAllowedSites();
-         return sites;
+         return objectManagement.GetUserAllowedSites();
       }
 
       public string GetQueryRecord(JobDriver driver, PlantPlant plantPlant)
@@ -1821,8 +1820,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
          try
          {
-            PlantObjectTable result = objectManagement.QueryPlantObject(plantObject, new ElredorQueryOptions(maxRows, skipRows));
-            return result;
+            return objectManagement.QueryPlantObject(plantObject, new ElredorQueryOptions(maxRows, skipRows));
          }
          catch (Exception e)
          {

@@ -203,8 +203,7 @@ namespace Weltador.Application.PlantDesign.Driver.XML
         public static XmlNodeList FindChildrenByName(XmlDocument instanceXml, string name)
         {
             // The empty namespace URI restricts matches to elements outside any namespace.
-            XmlNodeList childNodes = instanceXml.GetElementsByTagName(name,"");
-            return childNodes;
+            return instanceXml.GetElementsByTagName(name,"");
         }
 
         /// <summary>
