@@ -81,8 +81,7 @@ namespace Weltador.Application.PlantDesign.Instance
 				throw new InvalidOperationException();
 			}
 
-			int i = this.List.Add(businessObjectPropertyInstance);
-			return i;
+			return this.List.Add(businessObjectPropertyInstance);
 		}
 		
 
@@ -251,8 +250,7 @@ namespace Weltador.Application.PlantDesign.Instance
 			// fill the hash tables
 			AddTypeInstance(businessObjectRelationInstance);
 			AddInstanceType(businessObjectRelationInstance);
-			int i = this.List.Add(businessObjectRelationInstance);
-			return i;
+			return this.List.Add(businessObjectRelationInstance);
 		}
 
 		private void AddTypeInstance(BusinessObjectRelationInstance businessObjectRelationInstance)
