@@ -206,17 +206,17 @@ namespace Weltador.Application.PlantDesign.XmlLocalization
 
             for (int j = 0; j < ctrl.Controls.Count; j++)
             {
-                Control ctrl1 = ctrl.Controls[j];
+                Control child = ctrl.Controls[j];
 
                 // Passes mainControl rather than topControlName, so children of panels and group
                 // boxes are looked up under the form's name, not their container's.
-                UpdateUI(mainControl, ctrl1);
+                UpdateUI(mainControl, child);
 
-                if (ctrl1.HasChildren)
+                if (child.HasChildren)
                 {
                     // Recurses into every container, so every descendant is visited once as a
                     // parent and has its direct children translated.
-                    UpdateControls(ctrl1.Name, ctrl1);
+                    UpdateControls(child.Name, child);
                 }
             }
         }
@@ -226,21 +226,21 @@ namespace Weltador.Application.PlantDesign.XmlLocalization
             Control ctrl = (Control)topControl;
             for (int i = 0; i < ((Control)topControl).Controls.Count; i++)
             {
-                Control ctrl1 = ((Control)topControl).Controls[i];
-                string ObjectName = ctrl1.Name;
+                Control child = ((Control)topControl).Controls[i];
+                string ObjectName = child.Name;
                 string langkey = topControlName + "." + ObjectName;
 
                 if (languageValues != null && languageValues.ContainsKey(langkey))
                 {
                     // Sets Text through the property descriptor so any control exposing a Text
                     // property works without type checks.
-                    PropertyDescriptor controlPropertyDescriptor = TypeDescriptor.GetProperties(ctrl1)["Text"];
-                    controlPropertyDescriptor.SetValue(ctrl1, languageValues[langkey].ToString());
+                    PropertyDescriptor controlPropertyDescriptor = TypeDescriptor.GetProperties(child)["Text"];
+                    controlPropertyDescriptor.SetValue(child, languageValues[langkey].ToString());
                 }
                 else if (resources != null && resources.GetObject(langkey) != null)
                 {
-                    PropertyDescriptor controlPropertyDescriptor = TypeDescriptor.GetProperties(ctrl1)["Text"];
-                    controlPropertyDescriptor.SetValue(ctrl1, resources.GetObject(langkey).ToString());
+                    PropertyDescriptor controlPropertyDescriptor = TypeDescriptor.GetProperties(child)["Text"];
+                    controlPropertyDescriptor.SetValue(child, resources.GetObject(langkey).ToString());
                 }
             }
         }
