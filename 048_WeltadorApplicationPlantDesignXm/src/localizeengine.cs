@@ -154,8 +154,7 @@ namespace Weltador.Application.PlantDesign.XmlLocalization
                     {
                         if (returnString.IndexOf("{" + (i + 1).ToString() + "}") > -1)
                         {
-                            string tmp = returnString.Replace("{" + (i + 1).ToString() + "}", (para[i] != null) ? para[i].ToString() : "");
-                            returnString = tmp;
+                            returnString = returnString.Replace("{" + (i + 1).ToString() + "}", (para[i] != null) ? para[i].ToString() : "");
                         }
                     }
                 }
@@ -170,8 +169,7 @@ namespace Weltador.Application.PlantDesign.XmlLocalization
                     {
 						if (returnString.IndexOf("{" + (i + 1).ToString() + "}") > -1)
                         {
-							string tmp = returnString.Replace("{" + (i + 1).ToString() + "}", (para[i] != null) ? para[i].ToString() : "");
-							returnString = tmp;
+							returnString = returnString.Replace("{" + (i + 1).ToString() + "}", (para[i] != null) ? para[i].ToString() : "");
                         }
                     }
                 }
