@@ -155,17 +155,17 @@ namespace Weltador.Application.PlantDesign.Driver
             
             }
          
-            DocumentClassTable lTable = null;
-            DocLogTable lTable2 = new DocLogTable();
+            DocumentClassTable savedClasses = null;
+            DocLogTable logTable = new DocLogTable();
       
             try
             {
                // docClassTable is passed by ref, and the server's version of the rows replaces it.
                // The RowState of each returned row is read below to decide whether it was inserted
                // or updated.
-               this.docClassManagement.ImportDocClasses(ref docClassTable, ref lTable2);
+               this.docClassManagement.ImportDocClasses(ref docClassTable, ref logTable);
          
-               lTable = docClassTable;
+               savedClasses = docClassTable;
             }
             catch(Exception e)
             {
@@ -177,7 +177,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // LogID is parsed as the position in docClassNames, which holds the codes sent in this
             // chunk in send order. A non-numeric ID, or one outside the chunk, throws.
-            foreach(DocLog dl in lTable2.Rows)
+            foreach(DocLog dl in logTable.Rows)
             {
                // An empty message means the row had no error, so nothing is logged for it.
                if (!dl.Message.GetValue().Equals(""))
@@ -185,16 +185,16 @@ namespace Weltador.Application.PlantDesign.Driver
             }
          
             // Connect client objects
-            if (lTable != null)
+            if (savedClasses != null)
             {         
                // This reads the same DocumentClass array as businessObjects, so the index stored
                // in the hashtable points at the matching instance.
                BusinessObjectInstance[] localBusinessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DocumentClass];
 
-               for(int k = 0; k < lTable.Count; k ++)
+               for(int k = 0; k < savedClasses.Count; k ++)
                {
                      
-                  DocumentClass dc = lTable[k];
+                  DocumentClass dc = savedClasses[k];
                   int val;
                   try
                   {
