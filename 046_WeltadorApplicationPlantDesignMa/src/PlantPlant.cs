@@ -1,56 +1,134 @@
 using System;
+using System.ComponentModel;
 using Weltador.Elredor.Data;
+using Weltador.Elredor.Data.Typed;
 
 namespace Weltador.Application.PlantDesignManagement
 {
    /// <summary>
-   /// Service contract for design plants, their standards and the plants a user is allowed to use.
+   /// Generated from LU PlantPlant: the columns its callers use.
    /// </summary>
-   public interface IPlantPlantManagement
+   public class PlantPlant : ElredorLUEntityView
    {
-      PlantPlant GetPlantPlant( PlantPlant plantPlant );
+      public static ElredorDataColumnCollection Schema { get {if(schema == null) FillSchema(); return schema; }}   
+   
+      private static ElredorDataColumnCollection schema;
+      private static int attributeOffset;
+      
+      public PlantPlant() : base(Schema)
+      {
+      }
+      
+      private static void FillSchema()
+      {
+         ElredorDataColumnCollection schemaTemp;
+         schemaTemp = new ElredorDataColumnCollection("PlantDesignManagementGroup", "PlantPlant", "PlantPlant", ElredorLUEntityView.Schema);
+         schema     = schemaTemp;
 
-      /// <summary>
-      /// Looks the standard up by the plant's numeric sequence and not by a record.
-      /// </summary>
-      PlantStandard GetPlantStandard( double pltSq );
-
-      /// <summary>
-      /// There are two overloads, as for the Query calls. One returns a new table and the other
-      /// fills the caller's destination.
-      /// </summary>
-      PlantPlantTable ListUserAllowedPlant( PlantPlant condition, ElredorQueryOptions options );
-
-      void ListUserAllowedPlant( PlantPlant condition, ElredorQueryOptions options, PlantPlantTable destination );
-
-      ProjectPlantObjLovTable ListProjectPlantObjLov( ProjectPlantObjLov condition, ElredorQueryOptions options );
-
-      void ListProjectPlantObjLov( ProjectPlantObjLov condition, ElredorQueryOptions options, ProjectPlantObjLovTable destination );
-
-      PlantPlant PopulatePlantPlant( PlantPlant plantPlant );
-
-      void PreparePlantPlant( ref PlantPlant plantPlant );
-
-      PlantPlantTable QueryPlantPlant( PlantPlant condition, ElredorQueryOptions options );
-
-      void QueryPlantPlant( PlantPlant condition, ElredorQueryOptions options, PlantPlantTable destination );
-
-      /// <summary>
-      /// Removes by sequence alone, so no record is needed.
-      /// </summary>
-      void RemovePlant( double pltSq );
-
-      void SavePlantPlant( ref PlantPlant plantPlant );
+         schemaTemp.ObjectType = typeof(PlantPlant);
+         schemaTemp.TableType = typeof(PlantPlantTable);
+         schemaTemp.AggregateAttributeType = typeof(AggregateAttribute);
+         schemaTemp.ArrayAttributeType = typeof(ArrayAttribute);
+         schemaTemp.FormatString = "";
+         schemaTemp.TermPath = "PlantDesignManagementGroup.PlantPlant";
+         
+         attributeOffset = schemaTemp.Count;
+         ElredorDataColumn column;
+         column = schemaTemp.Add("PltSq", ElredorAttributeType.Number, "PlantPlant.PltSq", 1);
+         column = schemaTemp.Add("StdSq", ElredorAttributeType.Number, "PlantPlant.StdSq", 2);
+         column = schemaTemp.Add("PltName", ElredorAttributeType.Text, "PlantPlant.PltName", 3);
+         column = schemaTemp.Add("StdName", ElredorAttributeType.Text, "PlantPlant.StdName", 4);
+         column = schemaTemp.Add("Denom1", ElredorAttributeType.Text, "PlantPlant.Denom1", 5);
+      }
+               
+      public ElredorNumberAttribute PltSq
+      {
+         get { return (ElredorNumberAttribute)this[attributeOffset + 0]; } 
+      }
+               
+      public ElredorNumberAttribute StdSq
+      {
+         get { return (ElredorNumberAttribute)this[attributeOffset + 1]; } 
+      }
+               
+      public ElredorTextAttribute PltName
+      {
+         get { return (ElredorTextAttribute)this[attributeOffset + 2]; } 
+      }
+               
+      public ElredorTextAttribute StdName
+      {
+         get { return (ElredorTextAttribute)this[attributeOffset + 3]; } 
+      }
+               
+      public ElredorTextAttribute Denom1
+      {
+         get { return (ElredorTextAttribute)this[attributeOffset + 4]; } 
+      }
+            
+      public class AggregateAttribute : ElredorAggregateAttribute
+      {
+         public AggregateAttribute(ElredorDataColumn column) : base (column)
+         {
+         }
+      
+         public PlantPlant Aggregate
+         {
+            get { return (PlantPlant) GetValue(); }
+            set { SetValue(value); }
+         }
+      }
+   
+      public class ArrayAttribute : ElredorArrayAttribute
+      {
+         public ArrayAttribute(ElredorDataColumn column) : base (column)
+         {
+         }
+      
+         public PlantPlantTable Table
+         { 
+            get { return (PlantPlantTable) GetValue(); }
+         }
+      }
    }
-/// <summary>
-/// The names array holds one entry per member before __na, in member order. __na has no name entry.
-/// </summary>
-[Weltador.Elredor.Data.Typed.ElredorEnumNamesAttribute(new String[] {@"NONE", @"KATAKANA" })]
-[Weltador.Elredor.Data.Typed.ElredorEnumDisplayValuesAttribute(new String[] {@"None", @"Katakana" })]
-public enum IdentifierRefValidationEnumeration
-{
-   NONE,
-   KATAKANA,
-   __na
-}
+     
+   public class PlantPlantTable : ElredorTypedDataTableBase
+   {
+      public PlantPlantTable() : base(PlantPlant.Schema)
+      {
+      }
+
+      public void Add(PlantPlant row)
+      {
+         this.Rows.Add(row);
+      }
+
+      public PlantPlant this[int index]
+      {
+         get
+         {
+            return (PlantPlant) this.Rows[index];
+         }
+      }
+   }
+   
+   public class PlantPlantDataSet : ElredorTypedDataSetBase
+   {
+      PlantPlantTable table;
+      
+      public PlantPlantDataSet()
+      {
+         table = new PlantPlantTable();
+         this.Tables.Add(table);
+      }
+      
+      [Browsable(false)]
+      public PlantPlantTable PlantPlantTable
+      {
+         get 
+         { 
+            return table;
+         }
+      }
+   }
 }

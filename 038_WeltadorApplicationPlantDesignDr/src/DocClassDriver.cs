@@ -155,17 +155,17 @@ namespace Weltador.Application.PlantDesign.Driver
             
             }
          
-            DocumentClassTable lTable = null;
-            DocLogTable lTable2 = new DocLogTable();
+            DocumentClassTable savedClasses = null;
+            DocLogTable logTable = new DocLogTable();
       
             try
             {
                // docClassTable is passed by ref, and the server's version of the rows replaces it.
                // The RowState of each returned row is read below to decide whether it was inserted
                // or updated.
-               this.docClassManagement.ImportDocClasses(ref docClassTable, ref lTable2);
+               this.docClassManagement.ImportDocClasses(ref docClassTable, ref logTable);
          
-               lTable = docClassTable;
+               savedClasses = docClassTable;
             }
             catch(Exception e)
             {
@@ -177,7 +177,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
             // LogID is parsed as the position in docClassNames, which holds the codes sent in this
             // chunk in send order. A non-numeric ID, or one outside the chunk, throws.
-            foreach(DocLog dl in lTable2.Rows)
+            foreach(DocLog dl in logTable.Rows)
             {
                // An empty message means the row had no error, so nothing is logged for it.
                if (!dl.Message.GetValue().Equals(""))
@@ -185,16 +185,16 @@ namespace Weltador.Application.PlantDesign.Driver
             }
          
             // Connect client objects
-            if (lTable != null)
+            if (savedClasses != null)
             {         
                // This reads the same DocumentClass array as businessObjects, so the index stored
                // in the hashtable points at the matching instance.
                BusinessObjectInstance[] localBusinessObjects = businessObjectManager.BusinessObjects[Schema.AIBusinessObjectType.DocumentClass];
 
-               for(int k = 0; k < lTable.Count; k ++)
+               for(int k = 0; k < savedClasses.Count; k ++)
                {
                      
-                  DocumentClass dc = lTable[k];
+                  DocumentClass dc = savedClasses[k];
                   int val;
                   try
                   {
@@ -481,20 +481,20 @@ namespace Weltador.Application.PlantDesign.Driver
          int q=0;
          // IN lists are split into parts of at most 1000 values each. For example, 2300 names give
          // q = 2 full parts plus one part of 300.
-         if(tempTable.Length != 0 && tempTable.Length > 1000)
+         if(tempTable.Length != 0 && tempTable.Length > AIConstants.MAXROWSINCONDITION)
          {
-            q = tempTable.Length / 1000;
+            q = tempTable.Length / AIConstants.MAXROWSINCONDITION;
             tempTable2.AddRange(tempTable);
             for(int y=1; y <=q;y++)
             {
-               Fromget = tempTable2.GetRange(inicial,1000);
+               Fromget = tempTable2.GetRange(inicial,AIConstants.MAXROWSINCONDITION);
                condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.ValueIn,Fromget.ToArray(typeof(string))));
-               inicial = inicial + 1000;
+               inicial = inicial + AIConstants.MAXROWSINCONDITION;
             }
             // The remainder part is added only when the count is not an exact multiple of 1000.
-            if(q*1000 < tempTable2.Count)
+            if(q*AIConstants.MAXROWSINCONDITION < tempTable2.Count)
             {
-               Fromget = tempTable2.GetRange(inicial,tempTable2.Count-(q*1000));
+               Fromget = tempTable2.GetRange(inicial,tempTable2.Count-(q*AIConstants.MAXROWSINCONDITION));
                condition.Add(new ElredorSimpleCondition(docClass.Columns["DOC_CLASS"],ElredorConditionOperatorType.ValueIn,Fromget.ToArray(typeof(string))));
             }
          }
