@@ -646,34 +646,34 @@ namespace Weltador.Application.TimeClockServices
             ElredorPLSQLSelectCommand cmdSelect = TimeClockGeneral.CreateElredorPLSQLSelectCommand();
             cmdSelect.CommandText = "SELECT * FROM time_clock_detail_and_obj_lib WHERE time_clock_type = :TYPE ORDER BY default_in_absence";
             cmdSelect.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.In, "TYPE", new ElredorTextAttribute(timeClockType)));
-            ElredorDataTable ret = cmdSelect.ExecuteReader();
+            ElredorDataTable buttonRows = cmdSelect.ExecuteReader();
             ClearButtonList();
             buttonList.Clear();
             this.Controls.Remove(new TimeClockButton());
 
-            for (int i = 0; i < ret.Rows.Count; i++)
+            for (int i = 0; i < buttonRows.Rows.Count; i++)
             {
-                TimeClockButton tb1 = new TimeClockButton();
-                tb1.ButtonText = ret.Rows[i]["TEXT"].ToString();
-                tb1.TimeClockObjectName = ret.Rows[i]["TIME_CLOCK_OBJECT_NAME"].ToString();
-                tb1.Method = ret.Rows[i]["METHOD_CENTURA"].ToString();
-                tb1.Form = ret.Rows[i]["FORM_CENTURA"].ToString();
-                tb1.Dialog = ret.Rows[i]["DIALOG_CENTURA"].ToString();
-                tb1.Picture = ret.Rows[i]["PICTURE"].ToString();
-                tb1.CalculateResult = ((ret.Rows[i]["CALC_RESULT_DB"].ToString() == "1") ? (true) : (false));
-                tb1.AvailableOffline = ((ret.Rows[i]["AVAILABLE_OFFLINE_DB"].ToString() == "1") ? (true) : (false));
-                tb1.DirectExecute = ((ret.Rows[i]["DIRECT_EXECUTE_TYPE_DB"].ToString() == "1") ? (true) : (false));
+                TimeClockButton button = new TimeClockButton();
+                button.ButtonText = buttonRows.Rows[i]["TEXT"].ToString();
+                button.TimeClockObjectName = buttonRows.Rows[i]["TIME_CLOCK_OBJECT_NAME"].ToString();
+                button.Method = buttonRows.Rows[i]["METHOD_CENTURA"].ToString();
+                button.Form = buttonRows.Rows[i]["FORM_CENTURA"].ToString();
+                button.Dialog = buttonRows.Rows[i]["DIALOG_CENTURA"].ToString();
+                button.Picture = buttonRows.Rows[i]["PICTURE"].ToString();
+                button.CalculateResult = ((buttonRows.Rows[i]["CALC_RESULT_DB"].ToString() == "1") ? (true) : (false));
+                button.AvailableOffline = ((buttonRows.Rows[i]["AVAILABLE_OFFLINE_DB"].ToString() == "1") ? (true) : (false));
+                button.DirectExecute = ((buttonRows.Rows[i]["DIRECT_EXECUTE_TYPE_DB"].ToString() == "1") ? (true) : (false));
                 // LEAVE_DIALOG_OPEN is compared with "TRUE"; the other flags above use "1".
-                tb1.LeaveDialogOpen = ((ret.Rows[i]["LEAVE_DIALOG_OPEN"].ToString() == "TRUE") ? (true) : (false));
-                tb1.XPositionDB = Convert.ToDouble((ret.Rows[i]["X_POSITION"].IsNull) ? "0" : ret.Rows[i]["X_POSITION"].Format());
-                tb1.YPositionDB = Convert.ToDouble(ret.Rows[i]["Y_POSITION"].Format());
+                button.LeaveDialogOpen = ((buttonRows.Rows[i]["LEAVE_DIALOG_OPEN"].ToString() == "TRUE") ? (true) : (false));
+                button.XPositionDB = Convert.ToDouble((buttonRows.Rows[i]["X_POSITION"].IsNull) ? "0" : buttonRows.Rows[i]["X_POSITION"].Format());
+                button.YPositionDB = Convert.ToDouble(buttonRows.Rows[i]["Y_POSITION"].Format());
                 // The Z position is the screen level the button appears on; level 0 appears on
                 // every level.
-                tb1.ZPositionDB = Convert.ToDouble(ret.Rows[i]["Z_POSITION"].Format());
-                tb1.PositionDB = Convert.ToDouble(ret.Rows[i]["POSITION"].Format());
-                tb1.ColorDB = Convert.ToDouble((ret.Rows[i]["COLOR"].IsNull) ? "-1" : ret.Rows[i]["COLOR"].Format());
-                tb1.TextColorDB = Convert.ToDouble((ret.Rows[i]["TEXT_COLOR"].IsNull) ? "-1" : ret.Rows[i]["TEXT_COLOR"].Format());
-                buttonList.Add(tb1);
+                button.ZPositionDB = Convert.ToDouble(buttonRows.Rows[i]["Z_POSITION"].Format());
+                button.PositionDB = Convert.ToDouble(buttonRows.Rows[i]["POSITION"].Format());
+                button.ColorDB = Convert.ToDouble((buttonRows.Rows[i]["COLOR"].IsNull) ? "-1" : buttonRows.Rows[i]["COLOR"].Format());
+                button.TextColorDB = Convert.ToDouble((buttonRows.Rows[i]["TEXT_COLOR"].IsNull) ? "-1" : buttonRows.Rows[i]["TEXT_COLOR"].Format());
+                buttonList.Add(button);
             }
         }
 
@@ -708,14 +708,14 @@ namespace Weltador.Application.TimeClockServices
             // level is cut to an integer by the cast, so 1.5 counts as 1. DoEvents runs after
             // every button, so pending events such as timer ticks can run before the loop ends.
             int currentButtonLevel;
-            foreach (Object tb1 in buttonList)
+            foreach (Object button in buttonList)
             {
-                currentButtonLevel = (int)((TimeClockButton)tb1).ZPositionDB;
+                currentButtonLevel = (int)((TimeClockButton)button).ZPositionDB;
                 if ((currentButtonLevel == buttonLevel) || (currentButtonLevel == 0))
                 {
-                    ((TimeClockButton)tb1).SetButtonProperties();
-                    ((TimeClockButton)tb1).Click += new EventHandler(Button_Click);
-                    this.Controls.Add((TimeClockButton)tb1);
+                    ((TimeClockButton)button).SetButtonProperties();
+                    ((TimeClockButton)button).Click += new EventHandler(Button_Click);
+                    this.Controls.Add((TimeClockButton)button);
                 }
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -726,26 +726,26 @@ namespace Weltador.Application.TimeClockServices
         {
             // Walks the whole list, so hidden buttons are also unhooked. Removing a handler that
             // was never added does nothing.
-            foreach (Object tb1 in buttonList)
+            foreach (Object button in buttonList)
             {
-                ((TimeClockButton)tb1).Click -= new EventHandler(Button_Click);
-                this.Controls.Remove((TimeClockButton)tb1);
+                ((TimeClockButton)button).Click -= new EventHandler(Button_Click);
+                this.Controls.Remove((TimeClockButton)button);
             }
         }
 
         /// <summary>
         /// Asks CheckButtonClick whether the entered employee must use another button. If so, the
         /// first dialog closes and a dialog for the new button opens with the same values. The
-        /// result means: false with tb1 unchanged, carry on with the original button; false with
-        /// tb1 null, stop; true, carry on with tb1.
+        /// result means: false with button unchanged, carry on with the original button; false with
+        /// button null, stop; true, carry on with button.
         /// </summary>
-        private bool GetButtonType(ref TimeClockButton tb1, ref dlgTimeClock TimeClockInDialog, String companyId, String empNo, DateTime regStamp)
+        private bool GetButtonType(ref TimeClockButton button, ref dlgTimeClock TimeClockInDialog, String companyId, String empNo, DateTime regStamp)
         {
             bool result = true;
-            TimeClockButton tbCheckResult = tb1; ;
+            TimeClockButton tbCheckResult = button; ;
             if (CheckButtonClick(ref tbCheckResult, companyId, empNo, regStamp))
             {
-                if (tb1 != tbCheckResult)
+                if (button != tbCheckResult)
                 {
                     // Values typed into the first dialog carry over into the new dialog.
                     dialogReuseValues = TimeClockInDialog.dialogValues;
@@ -782,7 +782,7 @@ namespace Weltador.Application.TimeClockServices
             {
                 result = false;
             }
-            tb1 = tbCheckResult;
+            button = tbCheckResult;
             return result;
         }
 
@@ -792,10 +792,10 @@ namespace Weltador.Application.TimeClockServices
         /// returns false with a null button. Any other result leaves the button unchanged and
         /// returns false.
         /// </summary>
-        private bool CheckButtonClick(ref TimeClockButton tb1, String companyId, String empNo, DateTime regStamp)
+        private bool CheckButtonClick(ref TimeClockButton button, String companyId, String empNo, DateTime regStamp)
         {
             bool result = false;
-            TimeClockButton tbCheckResult = tb1;
+            TimeClockButton tbCheckResult = button;
             if (TimeClockGeneral.dbConnected && (tbCheckResult.TimeClockObjectName.Equals("IN NORMAL") || tbCheckResult.TimeClockObjectName.Equals("IN ORG") || tbCheckResult.TimeClockObjectName.Equals("OUT NORMAL") || tbCheckResult.TimeClockObjectName.Equals("OUT ORG")))
 
             {
@@ -810,8 +810,8 @@ namespace Weltador.Application.TimeClockServices
 
                 ElredorPLSQLSelectCommand cmdExecute = TimeClockGeneral.CreateElredorPLSQLSelectCommand();
                 cmdExecute.CommandText = transactionGetSql;
-                ElredorTextAttribute result1 = new ElredorTextAttribute();
-                cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Out, "RESULT", result1));
+                ElredorTextAttribute limitResult = new ElredorTextAttribute();
+                cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Out, "RESULT", limitResult));
                 cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.In, "COMPANY_ID", new ElredorTextAttribute(companyId)));
                 cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.In, "EMP_NO", new ElredorTextAttribute(empNo)));
                 cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.In, "REG_TIME", new ElredorTimeStampAttribute(regStamp)));
@@ -821,11 +821,11 @@ namespace Weltador.Application.TimeClockServices
                 {
                     // An empty result sets the button to null, which tells GetButtonType and
                     // CardSwapped to stop.
-                    if (result1 == null || result1.ToString() =="")
+                    if (limitResult == null || limitResult.ToString() =="")
                     {
                         result = false;
                         tbCheckResult = null;          
-                    } else if (result1.ToString().Equals("1"))
+                    } else if (limitResult.ToString().Equals("1"))
                     {
                         ElredorMessageBox.Show(Weltador.Application.TimeClockServices.Properties.Resources.TEXT_ClockingTooLate, Weltador.Application.TimeClockServices.Properties.Resources.TEXT_Information,
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -841,7 +841,7 @@ namespace Weltador.Application.TimeClockServices
                         }
                     }
 
-                    else if (result1.ToString().Equals("2"))
+                    else if (limitResult.ToString().Equals("2"))
                     {
                         ElredorMessageBox.Show(Weltador.Application.TimeClockServices.Properties.Resources.TEXT_ClockingTooEarly, Weltador.Application.TimeClockServices.Properties.Resources.TEXT_Information,
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -865,7 +865,7 @@ namespace Weltador.Application.TimeClockServices
                 }
             }
 
-            tb1 = tbCheckResult;
+            button = tbCheckResult;
             return result;
         }
 
@@ -1328,9 +1328,9 @@ namespace Weltador.Application.TimeClockServices
 										// the call returned no text.
 										if (AutoResumeCount != "1" && serverResult != "")
 										{											
-											dlgInTeam dlgInT = new dlgInTeam(empId, employeeName, ResumeTeamId, ResumeTeamName,
+											dlgInTeam teamDialog = new dlgInTeam(empId, employeeName, ResumeTeamId, ResumeTeamName,
                                                 ResumeTeamContract, compId, tb.ColorDB, tb.TextColorDB, serverTime);
-											dlgInT.ShowDialog();
+											teamDialog.ShowDialog();
 										}
                                         return true;
                                     }
@@ -1958,22 +1958,22 @@ namespace Weltador.Application.TimeClockServices
                             {
                                 case "OUT ABSENCE":
                                     {
-                                        foreach (ElredorDataRow frow in tempDataTable)
+                                        foreach (ElredorDataRow itemRow in tempDataTable)
                                         {
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("ABS_WAGE_CODE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("ABS_WAGE_CODE"))
                                             {
-                                                dialogReuseValues.Add("ABS_WAGE_CODE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("ABS_WAGE_CODE", itemRow["INIT_VALUE"].ToString());
                                             }
                                         }
                                     }
                                     break;
                                 case "OUT SWITCH":
                                     {
-                                        foreach (ElredorDataRow frow in tempDataTable)
+                                        foreach (ElredorDataRow itemRow in tempDataTable)
                                         {
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("ORG_CODE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("ORG_CODE"))
                                             {
-                                                dialogReuseValues.Add("ORG_CODE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("ORG_CODE", itemRow["INIT_VALUE"].ToString());
                                             }
                                         }
                                     }
@@ -1981,26 +1981,26 @@ namespace Weltador.Application.TimeClockServices
                                 case "BALANCE IN":
                                 case "BALANCE OUT":
                                     {
-                                        foreach (ElredorDataRow frow in tempDataTable)
+                                        foreach (ElredorDataRow itemRow in tempDataTable)
                                         {
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("WAGE_CODE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("WAGE_CODE"))
                                             {
-                                                dialogReuseValues.Add("WAGE_CODE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("WAGE_CODE", itemRow["INIT_VALUE"].ToString());
                                             }
                                         }
                                     }
                                     break;
                                 case "IN ABSENCE":
                                     {
-                                        foreach (ElredorDataRow frow in tempDataTable)
+                                        foreach (ElredorDataRow itemRow in tempDataTable)
                                         {
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("ABS_WAGE_CODE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("ABS_WAGE_CODE"))
                                             {
-                                                dialogReuseValues.Add("ABS_WAGE_CODE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("ABS_WAGE_CODE", itemRow["INIT_VALUE"].ToString());
                                             }
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("DAY_TYPE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("DAY_TYPE"))
                                             {
-                                                dialogReuseValues.Add("DAY_TYPE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("DAY_TYPE", itemRow["INIT_VALUE"].ToString());
                                             }
                                         }
                                     }
@@ -2009,11 +2009,11 @@ namespace Weltador.Application.TimeClockServices
                                 case "IN OVERTIME COMP":
                                 case "IN OVERTIME CASH":
                                     {
-                                        foreach (ElredorDataRow frow in tempDataTable)
+                                        foreach (ElredorDataRow itemRow in tempDataTable)
                                         {
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("DAY_TYPE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("DAY_TYPE"))
                                             {
-                                                dialogReuseValues.Add("DAY_TYPE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("DAY_TYPE", itemRow["INIT_VALUE"].ToString());
                                             }
                                         }
                                     }
@@ -2021,15 +2021,15 @@ namespace Weltador.Application.TimeClockServices
                                 case "IN ORG":
                                 case "IN SWITCH":
                                     {
-                                        foreach (ElredorDataRow frow in tempDataTable)
+                                        foreach (ElredorDataRow itemRow in tempDataTable)
                                         {
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("DAY_TYPE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("DAY_TYPE"))
                                             {
-                                                dialogReuseValues.Add("DAY_TYPE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("DAY_TYPE", itemRow["INIT_VALUE"].ToString());
                                             }
-                                            if (frow["ITEM"].ToString().ToUpper().Equals("ORG_CODE"))
+                                            if (itemRow["ITEM"].ToString().ToUpper().Equals("ORG_CODE"))
                                             {
-                                                dialogReuseValues.Add("ORG_CODE", frow["INIT_VALUE"].ToString());
+                                                dialogReuseValues.Add("ORG_CODE", itemRow["INIT_VALUE"].ToString());
                                             }
                                         }
                                     }
@@ -2130,9 +2130,9 @@ namespace Weltador.Application.TimeClockServices
                 ElredorPLSQLSelectCommand cmdExecute = TimeClockGeneral.CreateElredorPLSQLSelectCommand();
                 cmdExecute.CommandText = cmdSelect;
                 ElredorTextAttribute empNo = new ElredorTextAttribute();
-                ElredorTextAttribute companId = new ElredorTextAttribute();
+                ElredorTextAttribute cardCompanyId = new ElredorTextAttribute();
                 cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Out, "EMP_NO", empNo));
-                cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.InOut, "COMPANY_ID", companId));
+                cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.InOut, "COMPANY_ID", cardCompanyId));
                 cmdExecute.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.In, "CARD_NUMBER", new ElredorTextAttribute(cardNumber)));
 
                 if (!TimeClockGeneral.InvokeServercall(ref cmdExecute))
@@ -2142,7 +2142,7 @@ namespace Weltador.Application.TimeClockServices
 
                 employeeId = empNo.ToString();
                 if ((companyId == null) || (companyId == ""))
-                    companyId = companId.ToString();
+                    companyId = cardCompanyId.ToString();
             }
             else
             {

@@ -398,9 +398,9 @@ namespace Weltador.Application.TimeClockServices
                 }
 
             }
-            catch(Exception e1)
+            catch(Exception ex)
             {
-                MessageBox.Show(e1.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -264,22 +264,22 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static ElredorPLSQLSelectCommand CreateElredorPLSQLSelectCommand()
         {
-            ElredorPLSQLSelectCommand tmp;
+            ElredorPLSQLSelectCommand command;
 
             if (conn != null)
             {
-                tmp = new ElredorPLSQLSelectCommand(conn);
+                command = new ElredorPLSQLSelectCommand(conn);
                 // Turns off exception catching on the connection, so failures reach the
                 // ElredorSystemException handlers in InvokeServercall.
                 conn.CatchExceptions = false;
-                return tmp;
+                return command;
             }
             else
             {
                 try
                 {
-                    tmp = new ElredorPLSQLSelectCommand(serverCtx);
-                    return tmp;
+                    command = new ElredorPLSQLSelectCommand(serverCtx);
+                    return command;
                 }
                 catch (ElredorSystemException systemError)
                 {
@@ -457,10 +457,10 @@ namespace Weltador.Application.TimeClockServices
             if (readPropsStream.CanRead)
             {
                 StreamReader reader = new StreamReader(readPropsStream);
-                string line1;
-                while ((line1 = reader.ReadLine()) != null)
+                string line;
+                while ((line = reader.ReadLine()) != null)
                 {
-                    string[] parameters = line1.Split('=');
+                    string[] parameters = line.Split('=');
                     switch (parameters[0])
                     {
                         case "columnPrompts":
@@ -480,17 +480,17 @@ namespace Weltador.Application.TimeClockServices
 
         public static Color ContrastColor(Color color)
         {
-            int d = 0;
+            int shade = 0;
 
             // Counting the perceptive luminance - human eye favors green color... 
-            double a = 1 - (0.299 * color.R + 0.587 * color.G + 0.114 * color.B) / 255;
+            double darkness = 1 - (0.299 * color.R + 0.587 * color.G + 0.114 * color.B) / 255;
 
-            if (a < 0.5)
-                d = 0; // bright colors - black font
+            if (darkness < 0.5)
+                shade = 0; // bright colors - black font
             else
-                d = 255; // dark colors - white font
+                shade = 255; // dark colors - white font
 
-            return Color.FromArgb(d, d, d);
+            return Color.FromArgb(shade, shade, shade);
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static void FileGetCompanyEmployeeFromCardInformation(ref string companyId, out string empId, string cardNumber)
         {
-            string[] bytes;
+            string[] lines;
             List<Result> resultList;
 
             empId = null;
@@ -538,7 +538,7 @@ namespace Weltador.Application.TimeClockServices
             {
                 if (File.Exists(Path.Combine(filePath, "EmpCardData.txt")))
                 {
-                    bytes = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
+                    lines = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
 
                     // With no company given, the card must match exactly one line. Duplicate
                     // matches show a message and leave both values as they were, with empId null.
@@ -614,7 +614,7 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static void FileGetCompanyFromEmployeeId(out string companyId, string empId)
         {
-            string[] bytes;
+            string[] lines;
             List<Result> resultList;
             companyId = "";
 
@@ -622,7 +622,7 @@ namespace Weltador.Application.TimeClockServices
             {
                 if (File.Exists(Path.Combine(filePath, "EmpCardData.txt")))
                 {
-                    bytes = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
+                    lines = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
 
                     resultList = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"))
                                   .Where(line => !string.IsNullOrEmpty(line))

@@ -325,16 +325,16 @@ namespace Weltador.Application.TimeClockServices
                         cmdAskForResume.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "EMP_NO", new ElredorTextAttribute(employeeId)));
                         if (TimeClockGeneral.InvokeServercall(ref cmdAskForResume))
                         {
-                            string[] newOpIdArray;                            
-                            DialogResult message;
+                            string[] resumePrompt;                            
+                            DialogResult answer;
                             // Stopped operations take precedence, so indirect jobs are offered
                             // only when no operation id came back.
                             if (opId.ToString() != "")
                             {
-                                newOpIdArray = ComposeMessageForOperationId(opId.ToString(), partNo.ToString(), timeType.ToString());
+                                resumePrompt = ComposeMessageForOperationId(opId.ToString(), partNo.ToString(), timeType.ToString());
                                 // Defaults to Yes. No and Cancel both leave the work stopped.
-                                message = ElredorMessageBox.Show(newOpIdArray[0], Properties.Resources.TEXT_ResumeOperations, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, null);
-                                if (message == DialogResult.Yes)
+                                answer = ElredorMessageBox.Show(resumePrompt[0], Properties.Resources.TEXT_ResumeOperations, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, null);
+                                if (answer == DialogResult.Yes)
                                 {                                    
                                     resumeOperation = true;
                                 }
@@ -342,11 +342,11 @@ namespace Weltador.Application.TimeClockServices
 
                             else if (indirectJobId.ToString() != "")
                             {
-                                newOpIdArray = ComposeMessageForIndirectJobId(indirectJobId.ToString(), indirectJobDesc.ToString());
+                                resumePrompt = ComposeMessageForIndirectJobId(indirectJobId.ToString(), indirectJobDesc.ToString());
                                 // Unlike the operation prompt, this one defaults to the third
                                 // button, so Enter does not resume.
-                                message = ElredorMessageBox.Show(newOpIdArray[0], Properties.Resources.TEXT_ResumeOperations, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button3, null);
-                                if (message == DialogResult.Yes)
+                                answer = ElredorMessageBox.Show(resumePrompt[0], Properties.Resources.TEXT_ResumeOperations, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button3, null);
+                                if (answer == DialogResult.Yes)
                                 {
                                     resumeOperation = true;
                                 }

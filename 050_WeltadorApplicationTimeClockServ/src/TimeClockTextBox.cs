@@ -208,7 +208,7 @@ namespace Weltador.Application.TimeClockServices
               //Checks if more than one decimal or ',' is pressed
               String decimalSeprator = TimeClockGeneral.decimalSeprator;
               char chActualCode;
-              int iCounter = 0;
+              int separatorCount = 0;
               foreach(char chTempCode in this.Text)
               {
                 chActualCode = chTempCode;
@@ -216,12 +216,12 @@ namespace Weltador.Application.TimeClockServices
                 // Only the first character of the separator is counted, so decimalSeprator must
                 // not be empty, or indexing throws.
                 if( chActualCode == decimalSeprator[0] ) 
-                    iCounter ++;
+                    separatorCount ++;
               }
 
               // Setting Text re-enters this handler, which trims again until at most one separator
               // is left. For example, "1,2,3" becomes "1,2," and then "1,2".
-              if(iCounter > 1)
+              if(separatorCount > 1)
                 this.Text = this.Text.Remove(this.Text.Length-1,1);
             }     
           

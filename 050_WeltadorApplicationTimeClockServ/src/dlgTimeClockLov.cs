@@ -728,8 +728,8 @@ namespace Weltador.Application.TimeClockServices
 
           if (gridLOV.Rows.Count > 0)
           {
-              bool displayed = gridLOV.Rows[gridLOV.Rows.Count - 1].Displayed;
-              bool displayed1 = gridLOV.Rows[0].Displayed;
+              bool lastRowDisplayed = gridLOV.Rows[gridLOV.Rows.Count - 1].Displayed;
+              bool firstRowDisplayed = gridLOV.Rows[0].Displayed;
               if (gridLOV.Capture)
               {
                   // Current mouse position.
@@ -739,12 +739,12 @@ namespace Weltador.Application.TimeClockServices
                   // Dragging down scrolls back one row per move. The start point is then reset, so
                   // each further movement steps one more row. Scrolling stops once row 0 is
                   // visible.
-                  if ((scrollStartPoint.Y - currPos.Y) < 0 && scrollPostion > 0 && !displayed1)
+                  if ((scrollStartPoint.Y - currPos.Y) < 0 && scrollPostion > 0 && !firstRowDisplayed)
                   {
                       scrollStartPoint = e.Location;
                       gridLOV.FirstDisplayedScrollingRowIndex = (--scrollPostion);
                   }
-                  else if ((scrollStartPoint.Y - currPos.Y) > 0 && !displayed)
+                  else if ((scrollStartPoint.Y - currPos.Y) > 0 && !lastRowDisplayed)
                   {
                       scrollStartPoint = e.Location;
                       gridLOV.FirstDisplayedScrollingRowIndex = (++scrollPostion);

@@ -841,9 +841,9 @@ namespace Weltador.Application.TimeClockServices
              string[] arrCulture = System.Globalization.CultureInfo.CurrentCulture.Name.Split('-');
 
              Dictionary<string, string> parameters = null;
-             System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
+             System.Drawing.Printing.PrintDocument printDocument = new System.Drawing.Printing.PrintDocument();
 
-             physicalPrinterName = pd.PrinterSettings.PrinterName;
+             physicalPrinterName = printDocument.PrinterSettings.PrinterName;
 
              parameters = new Dictionary<string, string> { { "REPORT_ID", "TIME_CARD_REP" }, { "LU_NAME", "TimePersDiaryClocking" }, { "LAYOUT_NAME", "TimeCardRep.rdl" } };
              string strReport = TimeClockGeneral.getAttrString(parameters);
@@ -924,25 +924,25 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public string FindPdfReader()
         {
-            Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".pdf");
-            if (rk == null) return null;
+            Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".pdf");
+            if (key == null) return null;
 
-            string s = (string)rk.GetValue("");
-            rk = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(s + "\\Shell\\Open\\Command");
+            string value = (string)key.GetValue("");
+            key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(value + "\\Shell\\Open\\Command");
 
-            if (rk == null) return null;
+            if (key == null) return null;
 
-            s = (string)rk.GetValue("");
-            if (s != null)
+            value = (string)key.GetValue("");
+            if (value != null)
             {
                 /*Strip the %1 and rest of line if there is one. We only need the path
                  *to the reader to preview/print our document*/
-                s = s.Replace("\" \"%1\"", "");
+                value = value.Replace("\" \"%1\"", "");
                 // Example: "C:\Apps\Reader.exe" "%1" becomes C:/Apps/Reader.exe once the argument
                 // part is removed, separators are swapped and quotes are dropped.
-                s = s.Replace("\\", @"/");
-                s = s.Replace("\"", "");
-                return s;
+                value = value.Replace("\\", @"/");
+                value = value.Replace("\"", "");
+                return value;
             }
             return null;
         }
@@ -974,12 +974,12 @@ namespace Weltador.Application.TimeClockServices
 
         /// <summary>
         /// The name is kept in filename because printTimer_Tick searches the queue for it.
-        /// rd.Next() adds a random part to each name.
+        /// random.Next() adds a random part to each name.
         /// </summary>
         public string CreateExternalFile()
         {
-            Random rd = new Random();
-            filename = "PDF" + DateTime.Today.Year + DateTime.Today.Year + DateTime.Today.Day + DateTime.Today.Hour + DateTime.Today.Minute + DateTime.Today.Second + rd.Next() + ".pdf";
+            Random random = new Random();
+            filename = "PDF" + DateTime.Today.Year + DateTime.Today.Year + DateTime.Today.Day + DateTime.Today.Hour + DateTime.Today.Minute + DateTime.Today.Second + random.Next() + ".pdf";
 
             return printFilePath + filename;
         }
@@ -1021,8 +1021,8 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         private bool checkPrintDoc(string fileName)
         {
-            PrintQueue ps = LocalPrintServer.GetDefaultPrintQueue();
-            PrintJobInfoCollection jobs = ps.GetPrintJobInfoCollection();
+            PrintQueue queue = LocalPrintServer.GetDefaultPrintQueue();
+            PrintJobInfoCollection jobs = queue.GetPrintJobInfoCollection();
             foreach (PrintSystemJobInfo job in jobs)
             {
                 if (job.Name == fileName)
@@ -1039,10 +1039,10 @@ namespace Weltador.Application.TimeClockServices
         private void deleteCache()
         {
             // Windows Desktop Client Cache File
-            string[] diaFiles = Directory.GetFiles(printFilePath);
-            foreach (string dia in diaFiles)
+            string[] cachedFiles = Directory.GetFiles(printFilePath);
+            foreach (string cachedFile in cachedFiles)
             {
-                File.Delete(dia);
+                File.Delete(cachedFile);
             }
         }
 
