@@ -204,8 +204,8 @@ namespace Weltador.Application.TimeClockServices
             // A negative colour value selects the default colour. The double is turned into an int
             // by parsing its text, so it must be a whole number; a value such as 255.5 makes
             // int.Parse throw FormatException.
-            this.ForeColor = (textColorDB >= 0) ? TimeClockGeneral.ConvertIntToRGBColor((int.Parse)(textColorDB.ToString())) : SystemColors.ControlText;
-            this.BackColor = (colorDB >= 0) ? TimeClockGeneral.ConvertIntToRGBColor((int.Parse)(colorDB.ToString())) : TimeClockGeneral.buttonDefColor;
+            this.ForeColor = (textColorDB >= 0) ? TimeClockGeneral.ConvertIntToRGBColor(int.Parse(textColorDB.ToString())) : SystemColors.ControlText;
+            this.BackColor = (colorDB >= 0) ? TimeClockGeneral.ConvertIntToRGBColor(int.Parse(colorDB.ToString())) : TimeClockGeneral.buttonDefColor;
 
             // An empty path shows no picture. A file that cannot be found leaves the button as
             // text only, but other load errors such as a bad image format are not caught here.

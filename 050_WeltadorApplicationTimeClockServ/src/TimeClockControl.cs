@@ -572,7 +572,7 @@ namespace Weltador.Application.TimeClockServices
             this.listTimeClockResult.BackColor = this.elredorMessage.BackColor;
             this.listTimeClockResult.ForeColor = this.elredorMessage.ForeColor;
             this.listTimeClockResult.Font = new Font(this.listTimeClockResult.Font.FontFamily, 15);
-            String[] rows = Message.ToString().Trim().Split(Convert.ToChar(30));
+            String[] rows = Message.Trim().Split(Convert.ToChar(30));
             //Create the columns
             int colCount = rows[0].Trim().Split(Convert.ToChar(31)).Length;
             for (int i = 0; i < colCount; i++)
@@ -708,14 +708,14 @@ namespace Weltador.Application.TimeClockServices
             // level is cut to an integer by the cast, so 1.5 counts as 1. DoEvents runs after
             // every button, so pending events such as timer ticks can run before the loop ends.
             int currentButtonLevel;
-            foreach (Object button in buttonList)
+            foreach (TimeClockButton button in buttonList)
             {
-                currentButtonLevel = (int)((TimeClockButton)button).ZPositionDB;
+                currentButtonLevel = (int)button.ZPositionDB;
                 if ((currentButtonLevel == buttonLevel) || (currentButtonLevel == 0))
                 {
-                    ((TimeClockButton)button).SetButtonProperties();
-                    ((TimeClockButton)button).Click += new EventHandler(Button_Click);
-                    this.Controls.Add((TimeClockButton)button);
+                    button.SetButtonProperties();
+                    button.Click += new EventHandler(Button_Click);
+                    this.Controls.Add(button);
                 }
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -726,10 +726,10 @@ namespace Weltador.Application.TimeClockServices
         {
             // Walks the whole list, so hidden buttons are also unhooked. Removing a handler that
             // was never added does nothing.
-            foreach (Object button in buttonList)
+            foreach (TimeClockButton button in buttonList)
             {
-                ((TimeClockButton)button).Click -= new EventHandler(Button_Click);
-                this.Controls.Remove((TimeClockButton)button);
+                button.Click -= new EventHandler(Button_Click);
+                this.Controls.Remove(button);
             }
         }
 
@@ -832,11 +832,11 @@ namespace Weltador.Application.TimeClockServices
                         result = true;
                         // If several buttons share the name, the last one in buttonList wins. If
                         // none does, the button stays the same but true is still returned.
-                        foreach (Object tb in buttonList)
+                        foreach (TimeClockButton tb in buttonList)
                         {
-                            if (((TimeClockButton)tb).TimeClockObjectName.Equals("IN ABSENCE"))
+                            if (tb.TimeClockObjectName.Equals("IN ABSENCE"))
                             {
-                                tbCheckResult = (TimeClockButton)tb;
+                                tbCheckResult = tb;
                             }
                         }
                     }
@@ -846,11 +846,11 @@ namespace Weltador.Application.TimeClockServices
                         ElredorMessageBox.Show(Weltador.Application.TimeClockServices.Properties.Resources.TEXT_ClockingTooEarly, Weltador.Application.TimeClockServices.Properties.Resources.TEXT_Information,
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
                         result = true;
-                        foreach (Object tb in buttonList)
+                        foreach (TimeClockButton tb in buttonList)
                         {
-                            if (((TimeClockButton)tb).TimeClockObjectName.Equals("OUT ABSENCE"))
+                            if (tb.TimeClockObjectName.Equals("OUT ABSENCE"))
                             {
-                                tbCheckResult = (TimeClockButton)tb;
+                                tbCheckResult = tb;
                             }
                         }
                     }
@@ -1593,7 +1593,7 @@ namespace Weltador.Application.TimeClockServices
                         // Strips the insist message block into displayable rows before the result
                         // is shown.
                         ShowInsistInformationMessage(ref ServerResult);
-                        SetDisplayScreen("RESULT", Weltador.Application.TimeClockServices.Properties.Resources.TEXT_ThankYou, ServerResult.ToString().Trim());
+                        SetDisplayScreen("RESULT", Weltador.Application.TimeClockServices.Properties.Resources.TEXT_ThankYou, ServerResult.Trim());
                         this.Cursor = Cursors.Default;
                         return true;
                     }

@@ -334,7 +334,6 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static Color ConvertIntToRGBColor(int IntegerColorCode)
         {
-            Color result;
             // Reads the lowest byte as blue, then green, then red. For example, 0x00FF8040 gives
             // B=0x40, G=0x80, R=0xFF. Note that FromArgb receives them in the order b, g, r.
             byte[] intBytes = BitConverter.GetBytes(IntegerColorCode);
@@ -345,8 +344,7 @@ namespace Weltador.Application.TimeClockServices
             byte g = intBytes[1];
             byte r = intBytes[2];
             
-            result = Color.FromArgb(Convert.ToInt32(b), Convert.ToInt32(g), Convert.ToInt32(r));
-            return result;
+            return Color.FromArgb(Convert.ToInt32(b), Convert.ToInt32(g), Convert.ToInt32(r));
         }
 
         /// <summary>

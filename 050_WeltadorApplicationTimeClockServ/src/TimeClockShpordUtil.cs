@@ -111,8 +111,7 @@ namespace Weltador.Application.TimeClockServices
             cmd.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "SHPORD_EMPNO", new ElredorTextAttribute(empNo)));
             cmd.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "SHPORD_REGSTAMP", new ElredorTimeStampAttribute(regStamp)));
             cmd.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "TEAM_ID", new ElredorTextAttribute(teamId)));
-            string sql = "Shop_Oper_Clocking_Util_API.Resume_Employee_Operations(COMPANY_ => :SHPORD_COMPANYID, EMPLOYEE_ID_ => :SHPORD_EMPNO, TEAM_ID_ => :TEAM_ID, START_TIME_ => :SHPORD_REGSTAMP);";
-            return sql;
+            return "Shop_Oper_Clocking_Util_API.Resume_Employee_Operations(COMPANY_ => :SHPORD_COMPANYID, EMPLOYEE_ID_ => :SHPORD_EMPNO, TEAM_ID_ => :TEAM_ID, START_TIME_ => :SHPORD_REGSTAMP);";
         }
 
         /// <summary>
@@ -127,8 +126,7 @@ namespace Weltador.Application.TimeClockServices
             cmd.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "SHPORD_EMPNO", new ElredorTextAttribute(empNo)));
             cmd.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "SHPORD_REGSTAMP", new ElredorTimeStampAttribute(regStamp)));
             cmd.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Output, "SHPORD_OPAUTORESUMED", new ElredorTextAttribute()));
-            string sql = "BEGIN\r\n                                     SAVEPOINT do_clock_in_employee_;\r\n                                     Shop_Oper_Clocking_Util_API.Auto_Resume_Employee_Ops(COMPANY_ => :SHPORD_COMPANYID, EMPLOYEE_ID_ => :SHPORD_EMPNO, START_TIME_ => :SHPORD_REGSTAMP);\r\n                                     EXCEPTION\r\n                                        WHEN OTHERS THEN\r\n                                           :SHPORD_OPAUTORESUMED := 'FALSE';\r\n                                           ROLLBACK TO do_clock_in_employee_;\r\n                                  END;";
-            return sql;
+            return "BEGIN\r\n                                     SAVEPOINT do_clock_in_employee_;\r\n                                     Shop_Oper_Clocking_Util_API.Auto_Resume_Employee_Ops(COMPANY_ => :SHPORD_COMPANYID, EMPLOYEE_ID_ => :SHPORD_EMPNO, START_TIME_ => :SHPORD_REGSTAMP);\r\n                                     EXCEPTION\r\n                                        WHEN OTHERS THEN\r\n                                           :SHPORD_OPAUTORESUMED := 'FALSE';\r\n                                           ROLLBACK TO do_clock_in_employee_;\r\n                                  END;";
 
         }
 
@@ -138,8 +136,7 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static string GetAutoResumeValue(ref ElredorPLSQLSelectCommand cmd)
         {
-            ElredorBindVariableCollection bvs = cmd.BindVariables;
-            ElredorBindVariable autoResume = bvs["SHPORD_OPAUTORESUMED"];            
+            ElredorBindVariable autoResume = cmd.BindVariables["SHPORD_OPAUTORESUMED"];            
             return autoResume.Value.ToString();
         }
 
@@ -175,7 +172,7 @@ namespace Weltador.Application.TimeClockServices
             int sizeOfArray = 0;
             while (j < fromSplit.Length)
             {
-                if (!(fromSplit[j++].ToString() == ""))
+                if (!(fromSplit[j++] == ""))
                 {
                     sizeOfArray++;
                 }
@@ -187,7 +184,7 @@ namespace Weltador.Application.TimeClockServices
 
             for (; j < fromSplit.Length; j++)
             {
-                if (!(fromSplit[j].ToString() == ""))
+                if (!(fromSplit[j] == ""))
                 {
                     emptyRemove[indexer++] = fromSplit[j];
                 }

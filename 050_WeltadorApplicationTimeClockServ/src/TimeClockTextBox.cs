@@ -207,15 +207,12 @@ namespace Weltador.Application.TimeClockServices
             {
               //Checks if more than one decimal or ',' is pressed
               String decimalSeprator = TimeClockGeneral.decimalSeprator;
-              char chActualCode;
               int separatorCount = 0;
-              foreach(char chTempCode in this.Text)
+              foreach(char character in this.Text)
               {
-                chActualCode = chTempCode;
-
                 // Only the first character of the separator is counted, so decimalSeprator must
                 // not be empty, or indexing throws.
-                if( chActualCode == decimalSeprator[0] ) 
+                if( character == decimalSeprator[0] ) 
                     separatorCount ++;
               }
 

@@ -525,7 +525,7 @@ namespace Weltador.Application.TimeClockServices
                 counter = 0;
                 while (counter < dbColumns.Length)
                 {
-                    if (dbColumns[counter].ToString().Equals(DBColName))
+                    if (dbColumns[counter].Equals(DBColName))
                     {
                         this.selectionIndex = counter;
                         break;

@@ -887,9 +887,9 @@ namespace Weltador.Application.TimeClockServices
             command.CommandText = procedureText;
             ElredorBinaryAttribute pdfOut = new ElredorBinaryAttribute();
 
-            command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "REPORTATTR", new ElredorTextAttribute(strReport.ToString())));
-            command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "PARAMETERATTR", new ElredorTextAttribute(strRschd.ToString())));
-            command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "FORMAT_REQUEST", new ElredorTextAttribute(strDisattr.ToString())));
+            command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "REPORTATTR", new ElredorTextAttribute(strReport)));
+            command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "PARAMETERATTR", new ElredorTextAttribute(strRschd)));
+            command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Input, "FORMAT_REQUEST", new ElredorTextAttribute(strDisattr)));
             command.BindVariables.Add(new ElredorBindVariable(ElredorBindVariableDirection.Output, "PDF_DATA", pdfOut));
 
             this.Cursor = Cursors.AppStarting;
