@@ -233,10 +233,10 @@ namespace ManifestCustomActions
                 #region Remove Business Reporter Resource Files
                 // Every subfolder of the install folder is deleted, including the language folders
                 // CopyAll created; files in the root are left to the installer.
-                DirectoryInfo DirInfo = new DirectoryInfo(targetDir);
-                foreach(DirectoryInfo DI in DirInfo.GetDirectories())
+                DirectoryInfo installFolder = new DirectoryInfo(targetDir);
+                foreach(DirectoryInfo subfolder in installFolder.GetDirectories())
                 {
-                    DI.Delete(true);
+                    subfolder.Delete(true);
                 }
                 #endregion
             }
@@ -261,17 +261,17 @@ namespace ManifestCustomActions
         {
             try
             {
-                string rmsDESWebUserName;
+                string useRoamingProfilesParameter;
                 // Any non-empty useRoamingProfiles parameter counts as true. A missing parameter
                 // yields null here, so ToString throws and the outer catch reports it as a config
                 // failure.
                 if (Context.Parameters["useRoamingProfiles"].ToString() != string.Empty)
                 {
-                    rmsDESWebUserName = "True";
+                    useRoamingProfilesParameter = "True";
                 }
                 else
                 {
-                    rmsDESWebUserName = "False";
+                    useRoamingProfilesParameter = "False";
                 }
 
                 targetDir = Context.Parameters["targetDir"];
@@ -303,45 +303,45 @@ namespace ManifestCustomActions
                     }
                     if (appSettings != null)
                     {
-                        System.Xml.XmlNode rmsDESWebUserNameNode = null;
+                        System.Xml.XmlNode useRoamingProfilesNode = null;
 
-                        var UseRoamingProfile = string.Empty;
+                        var legacyUseRoamingProfile = string.Empty;
                         foreach (System.Xml.XmlNode objNode in appSettings.ChildNodes)
                         {
                             if (objNode.Attributes["key"] != null)
                             {
                                 if (objNode.Attributes["key"].Value == "useRoamingProfiles")
                                 {
-                                    rmsDESWebUserNameNode = objNode;
+                                    useRoamingProfilesNode = objNode;
                                 }
                                 if (objNode.Attributes["key"].Value == "UseRoamingProfile")
                                 {
-                                    UseRoamingProfile = objNode.Attributes["value"].Value;
+                                    legacyUseRoamingProfile = objNode.Attributes["value"].Value;
                                 }
                             }
                         }
-                        if (rmsDESWebUserNameNode != null)
+                        if (useRoamingProfilesNode != null)
                         {
-                            System.Xml.XmlAttribute xmlAt = rmsDESWebUserNameNode.Attributes["value"];
+                            System.Xml.XmlAttribute valueAttribute = useRoamingProfilesNode.Attributes["value"];
                             // An empty useRoamingProfiles value is first filled from a legacy
                             // UseRoamingProfile entry, if one exists; only when that is also empty
                             // does the installer parameter decide. The non-short-circuit & is
                             // harmless because both operands are plain checks.
-                            if (string.IsNullOrEmpty(xmlAt.Value) & !string.IsNullOrEmpty(UseRoamingProfile))
+                            if (string.IsNullOrEmpty(valueAttribute.Value) & !string.IsNullOrEmpty(legacyUseRoamingProfile))
                             {
-                                xmlAt.Value = UseRoamingProfile;
+                                valueAttribute.Value = legacyUseRoamingProfile;
                             }
-                            if (xmlAt.Value == "")
+                            if (valueAttribute.Value == "")
                             {
-                                xmlAt.Value = rmsDESWebUserName;
+                                valueAttribute.Value = useRoamingProfilesParameter;
                             }
-                            else if (xmlAt.Value == "FALSE")
+                            else if (valueAttribute.Value == "FALSE")
                             {
-                                xmlAt.Value = "False";
+                                valueAttribute.Value = "False";
                             }
-                            else if (xmlAt.Value == "TRUE")
+                            else if (valueAttribute.Value == "TRUE")
                             {
-                                xmlAt.Value = "True";
+                                valueAttribute.Value = "True";
                             }
                             // The file is saved only when a useRoamingProfiles key exists, so
                             // configs without it are never rewritten.
