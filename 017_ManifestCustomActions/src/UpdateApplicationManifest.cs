@@ -253,8 +253,7 @@ namespace ManifestCustomActions
         private string CreateTargetLocation(string documentLocation)
         {
             string documentName = Path.GetFileName(documentLocation);
-            string location = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), documentName);
-            return location;
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), documentName);
         }
 
         private void WriteToConfigFile(string assemblyName)
