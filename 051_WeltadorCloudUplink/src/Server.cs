@@ -242,12 +242,12 @@ namespace Weltador.Cloud.Uplink
             DebugUtil.TraceMessage("Authentication Token: " + authToken);
 
 
-            Byte[] decryptValue;
-            String decryptedValue;
+            Byte[] authenticationCode;
+            String authenticatorToken;
             try
             {
-                decryptValue = EncryptionUtils.Asymetric.Decrypt(KeyContainerName, authToken);
-                decryptedValue = Convert.ToBase64String(decryptValue);
+                authenticationCode = EncryptionUtils.Asymetric.Decrypt(KeyContainerName, authToken);
+                authenticatorToken = Convert.ToBase64String(authenticationCode);
             }
             catch (Exception e)
             {
@@ -262,16 +262,16 @@ namespace Weltador.Cloud.Uplink
 
             Weltador.Cloud.BaseResources.UplinkAuthenticator authenticator = new Weltador.Cloud.BaseResources.UplinkAuthenticator();
             authenticator.CustomerShortName = SystemID;
-            authenticator.AuthenticationCode = decryptValue;
+            authenticator.AuthenticationCode = authenticationCode;
             authenticator.UplinkURL = this.GetExternalUrl();
             authenticator.UplinkVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             // Get Session Keys
             errorMessage = "Received an error while responding to challenge.\n";
-            List<Weltador.Cloud.BaseResources.UplinkAuthenticator> auhResult = null;
+            List<Weltador.Cloud.BaseResources.UplinkAuthenticator> authenticatorResult = null;
             try
             {
-                auhResult = connection.Put(authenticator);
-                if (auhResult == null || auhResult.Count != 1)
+                authenticatorResult = connection.Put(authenticator);
+                if (authenticatorResult == null || authenticatorResult.Count != 1)
                 {
                     DebugUtil.TraceError(errorMessage + "No result returned.");
                     return false;
@@ -283,9 +283,9 @@ namespace Weltador.Cloud.Uplink
                 return false;
             }
 
-            String sessionId = auhResult[0].SessionID;
-            String sessionKey = Convert.ToBase64String(auhResult[0].SessionKey);
-            String sessionIV = Convert.ToBase64String(auhResult[0].IV);
+            String sessionId = authenticatorResult[0].SessionID;
+            String sessionKey = Convert.ToBase64String(authenticatorResult[0].SessionKey);
+            String sessionIV = Convert.ToBase64String(authenticatorResult[0].IV);
             if (string.IsNullOrEmpty(sessionId) || string.IsNullOrEmpty(sessionKey) || string.IsNullOrEmpty(sessionIV))
             {
                 DebugUtil.TraceError("Didn't receive session keys.");
@@ -299,7 +299,7 @@ namespace Weltador.Cloud.Uplink
             if (string.IsNullOrEmpty(sessionId))
                 return false;
 
-            mAuthenticatorToken = decryptedValue;
+            mAuthenticatorToken = authenticatorToken;
 
             return true;
         }
@@ -382,10 +382,10 @@ namespace Weltador.Cloud.Uplink
             {
                 DebugUtil.TraceMessage("Put FTS file - decrypting");
                 string file = DecryptScript(fileName);
-                String t = DecryptScript(ticket);
-                Stream encr = DecryptStream(data);
+                String plainTicket = DecryptScript(ticket);
+                Stream plainData = DecryptStream(data);
                 DebugUtil.TraceMessage("Send file to FTS");
-                mFts.UploadFile(file, encr, t);
+                mFts.UploadFile(file, plainData, plainTicket);
             }
             catch
             {
@@ -405,8 +405,8 @@ namespace Weltador.Cloud.Uplink
                 DebugUtil.TraceMessage("Decrypted Script");
                 DebugUtil.TraceRequestScript(script);
 
-                Parser p = new Parser();
-                ServerCommandCollection commands = p.ParseScript(script, customerUplinkVersion);
+                Parser parser = new Parser();
+                ServerCommandCollection commands = parser.ParseScript(script, customerUplinkVersion);
                 commands.CustomerUplinkVersion = customerUplinkVersion;
                 DebugUtil.TraceMessage("Parsing Script...");
                 DebugUtil.TraceRequestScript(commands.ToScript(true));
@@ -468,8 +468,8 @@ namespace Weltador.Cloud.Uplink
                 DebugUtil.TraceMessage("Decrypting and parsing");
                 ICryptoTransform decryptor = mCrypto.CreateDecryptor();
                 CryptoStream cryptoStream = new CryptoStream(script, decryptor, CryptoStreamMode.Read);
-                Parser p = new Parser();
-                commands = p.ParseScript(cryptoStream, customerUplinkVersion);
+                Parser parser = new Parser();
+                commands = parser.ParseScript(cryptoStream, customerUplinkVersion);
                 commands.CustomerUplinkVersion = customerUplinkVersion;
                 DebugUtil.TraceMessage("Parsing Script...");
                 DebugUtil.TraceRequestScript(commands.ToScript(true));
@@ -500,14 +500,14 @@ namespace Weltador.Cloud.Uplink
             }
             catch (Exception e)
             {
-                Exception be = e.GetBaseException();
+                Exception baseException = e.GetBaseException();
                 DebugUtil.TraceError("Uncaught exception:");
-                DebugUtil.TraceError(be.Message);
+                DebugUtil.TraceError(baseException.Message);
                 DebugUtil.TraceError("Failing script:");
                 DebugUtil.TraceError(commands != null ? commands.ToScript(true) : "Script not available.");
 
-                ServerBase uah = new ServerBase();
-                ServerException serverException = new ServerException(uah, ServerException.StatusType.Error, be.Message);
+                ServerBase unknownCommand = new ServerBase();
+                ServerException serverException = new ServerException(unknownCommand, ServerException.StatusType.Error, baseException.Message);
                 ServerCommandCollection errorCommands = new ServerCommandCollection("UnknownError");
                 errorCommands.AddServerCall(serverException);
 
@@ -526,11 +526,11 @@ namespace Weltador.Cloud.Uplink
             {
                 DebugUtil.TraceMessage("Get FTS file - decrypting");
                 string file = DecryptScript(fileName);
-                string t = DecryptScript(ticket);
+                string plainTicket = DecryptScript(ticket);
                 DebugUtil.TraceMessage("Get file from FTS");
-                Stream decr = mFts.DownloadFile(file, t);
+                Stream download = mFts.DownloadFile(file, plainTicket);
                 DebugUtil.TraceMessage("Send Encrypted bytes");
-                return EncryptStream(decr);
+                return EncryptStream(download);
             }
             catch
             {
