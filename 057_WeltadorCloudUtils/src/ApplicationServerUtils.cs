@@ -10,8 +10,7 @@ namespace Weltador.Cloud.Utils
         public static bool PingApplicationServer(string applicationServerUrl, out string error)
         {
             error = string.Empty;
-            string connectorName = string.Empty;
-            connectorName = "fndext";
+            string connectorName = "fndext";
 
             string url = string.Format("{0}/{1}/soapgateway?test=true", applicationServerUrl, connectorName);
 
