@@ -264,22 +264,22 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static ElredorPLSQLSelectCommand CreateElredorPLSQLSelectCommand()
         {
-            ElredorPLSQLSelectCommand tmp;
+            ElredorPLSQLSelectCommand command;
 
             if (conn != null)
             {
-                tmp = new ElredorPLSQLSelectCommand(conn);
+                command = new ElredorPLSQLSelectCommand(conn);
                 // Turns off exception catching on the connection, so failures reach the
                 // ElredorSystemException handlers in InvokeServercall.
                 conn.CatchExceptions = false;
-                return tmp;
+                return command;
             }
             else
             {
                 try
                 {
-                    tmp = new ElredorPLSQLSelectCommand(serverCtx);
-                    return tmp;
+                    command = new ElredorPLSQLSelectCommand(serverCtx);
+                    return command;
                 }
                 catch (ElredorSystemException systemError)
                 {
@@ -334,7 +334,6 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static Color ConvertIntToRGBColor(int IntegerColorCode)
         {
-            Color result;
             // Reads the lowest byte as blue, then green, then red. For example, 0x00FF8040 gives
             // B=0x40, G=0x80, R=0xFF. Note that FromArgb receives them in the order b, g, r.
             byte[] intBytes = BitConverter.GetBytes(IntegerColorCode);
@@ -345,8 +344,7 @@ namespace Weltador.Application.TimeClockServices
             byte g = intBytes[1];
             byte r = intBytes[2];
             
-            result = Color.FromArgb(Convert.ToInt32(b), Convert.ToInt32(g), Convert.ToInt32(r));
-            return result;
+            return Color.FromArgb(Convert.ToInt32(b), Convert.ToInt32(g), Convert.ToInt32(r));
         }
 
         /// <summary>
@@ -457,10 +455,10 @@ namespace Weltador.Application.TimeClockServices
             if (readPropsStream.CanRead)
             {
                 StreamReader reader = new StreamReader(readPropsStream);
-                string line1;
-                while ((line1 = reader.ReadLine()) != null)
+                string line;
+                while ((line = reader.ReadLine()) != null)
                 {
-                    string[] parameters = line1.Split('=');
+                    string[] parameters = line.Split('=');
                     switch (parameters[0])
                     {
                         case "columnPrompts":
@@ -480,17 +478,17 @@ namespace Weltador.Application.TimeClockServices
 
         public static Color ContrastColor(Color color)
         {
-            int d = 0;
+            int shade = 0;
 
             // Counting the perceptive luminance - human eye favors green color... 
-            double a = 1 - (0.299 * color.R + 0.587 * color.G + 0.114 * color.B) / 255;
+            double darkness = 1 - (0.299 * color.R + 0.587 * color.G + 0.114 * color.B) / 255;
 
-            if (a < 0.5)
-                d = 0; // bright colors - black font
+            if (darkness < 0.5)
+                shade = 0; // bright colors - black font
             else
-                d = 255; // dark colors - white font
+                shade = 255; // dark colors - white font
 
-            return Color.FromArgb(d, d, d);
+            return Color.FromArgb(shade, shade, shade);
         }
 
         /// <summary>
@@ -529,7 +527,7 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static void FileGetCompanyEmployeeFromCardInformation(ref string companyId, out string empId, string cardNumber)
         {
-            string[] bytes;
+            string[] lines;
             List<Result> resultList;
 
             empId = null;
@@ -538,7 +536,7 @@ namespace Weltador.Application.TimeClockServices
             {
                 if (File.Exists(Path.Combine(filePath, "EmpCardData.txt")))
                 {
-                    bytes = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
+                    lines = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
 
                     // With no company given, the card must match exactly one line. Duplicate
                     // matches show a message and leave both values as they were, with empId null.
@@ -614,7 +612,7 @@ namespace Weltador.Application.TimeClockServices
         /// </summary>
         public static void FileGetCompanyFromEmployeeId(out string companyId, string empId)
         {
-            string[] bytes;
+            string[] lines;
             List<Result> resultList;
             companyId = "";
 
@@ -622,7 +620,7 @@ namespace Weltador.Application.TimeClockServices
             {
                 if (File.Exists(Path.Combine(filePath, "EmpCardData.txt")))
                 {
-                    bytes = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
+                    lines = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"));
 
                     resultList = File.ReadAllLines(Path.Combine(filePath, "EmpCardData.txt"))
                                   .Where(line => !string.IsNullOrEmpty(line))

@@ -207,21 +207,18 @@ namespace Weltador.Application.TimeClockServices
             {
               //Checks if more than one decimal or ',' is pressed
               String decimalSeprator = TimeClockGeneral.decimalSeprator;
-              char chActualCode;
-              int iCounter = 0;
-              foreach(char chTempCode in this.Text)
+              int separatorCount = 0;
+              foreach(char character in this.Text)
               {
-                chActualCode = chTempCode;
-
                 // Only the first character of the separator is counted, so decimalSeprator must
                 // not be empty, or indexing throws.
-                if( chActualCode == decimalSeprator[0] ) 
-                    iCounter ++;
+                if( character == decimalSeprator[0] ) 
+                    separatorCount ++;
               }
 
               // Setting Text re-enters this handler, which trims again until at most one separator
               // is left. For example, "1,2,3" becomes "1,2," and then "1,2".
-              if(iCounter > 1)
+              if(separatorCount > 1)
                 this.Text = this.Text.Remove(this.Text.Length-1,1);
             }     
           
