@@ -730,31 +730,31 @@ namespace Weltador.Elredor.Feature
          // reference to the grid type.
          if ((currentOutputControl != null) && (currentOutputControl.GetType().Name == "ElredorDataGrid"))
          {
-            object objType1 = currentOutputControl.GetType().GetProperty("DataModel").GetValue(currentOutputControl, null);
-            object objType2 = null;
-            object objType3 = null;
-            if (objType1 != null)
+            object dataModel = currentOutputControl.GetType().GetProperty("DataModel").GetValue(currentOutputControl, null);
+            object columns = null;
+            object columnCount = null;
+            if (dataModel != null)
             {
-               objType2 = objType1.GetType().GetProperty("Columns").GetValue(objType1, null);
+               columns = dataModel.GetType().GetProperty("Columns").GetValue(dataModel, null);
             }
-            if (objType2 != null)
+            if (columns != null)
             {
-               objType3 = objType2.GetType().GetProperty("Count").GetValue(objType2, null);
+               columnCount = columns.GetType().GetProperty("Count").GetValue(columns, null);
             }
-            if (objType3 != null)
+            if (columnCount != null)
             {
                // Returns true at the first column whose range has an evaluator.
-               for (int loopCtr = 0; loopCtr < Convert.ToInt32(objType3); loopCtr++)
+               for (int loopCtr = 0; loopCtr < Convert.ToInt32(columnCount); loopCtr++)
                {
                   object[] parameters = new object[] { loopCtr };
                   Type[] types = new Type[] { typeof(int) };
-                  object objType4 = objType2.GetType().GetProperty("Item", types).GetValue(objType2, parameters);
-                  if (objType4 != null)
+                  object column = columns.GetType().GetProperty("Item", types).GetValue(columns, parameters);
+                  if (column != null)
                   {
-                     object objType5 = objType4.GetType().GetProperty("Range").GetValue(objType4, null);
-                     if (objType5 != null)
+                     object range = column.GetType().GetProperty("Range").GetValue(column, null);
+                     if (range != null)
                      {
-                        Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridValueRange objRange = (Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridValueRange)objType5;
+                        Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridValueRange objRange = (Weltador.Elredor.Windows.Forms.DataGrid.ElredorDataGridValueRange)range;
                         if ((objRange != null) && (objRange.evaluator != null))
                         {
                            return true;
@@ -872,19 +872,19 @@ namespace Weltador.Elredor.Feature
       {
          if (ctrl.GetType().Name == "ElredorDataGrid")
          {
-            object objType1 = ctrl.GetType().GetProperty("DataModel").GetValue(ctrl, null);
-            object objType2 = null;
-            object objType3 = null;
-            if (objType1 != null)
+            object dataModel = ctrl.GetType().GetProperty("DataModel").GetValue(ctrl, null);
+            object rows = null;
+            object rowCount = null;
+            if (dataModel != null)
             {
-               objType2 = objType1.GetType().GetProperty("Rows").GetValue(objType1, null);
+               rows = dataModel.GetType().GetProperty("Rows").GetValue(dataModel, null);
             }
-            if (objType2 != null)
+            if (rows != null)
             {
-               objType3 = objType2.GetType().GetProperty("Count").GetValue(objType2, null);
+               rowCount = rows.GetType().GetProperty("Count").GetValue(rows, null);
             }
             // Only a grid with at least one row counts as printable output.
-            if (objType3 != null && Convert.ToInt32(objType3) > 0)
+            if (rowCount != null && Convert.ToInt32(rowCount) > 0)
             {
                return true;
             }

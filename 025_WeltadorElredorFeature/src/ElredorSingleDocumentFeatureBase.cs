@@ -191,29 +191,29 @@ namespace Weltador.Elredor.Feature
             if (this.MainDataAdapter != null)
             {
                 ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
-                string parameter1 = urlAddress.GetParameter("action", "populate");
+                string action = urlAddress.GetParameter("action", "populate");
                 ElredorClientSearch elredorClientSearch = (ElredorClientSearch)null;
                 ElredorDataRow row = (ElredorDataRow)null;
                 ElredorQueryOptions options = (ElredorQueryOptions)null;
                 this.documentSelectorRows = (ElredorDataRowCollection)null;
                 this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-                string parameter2 = urlAddress.GetParameter("clientsearch", (string)null);
-                string parameter3 = urlAddress.GetParameter("external_search", (string)null);
-                string parameter4 = urlAddress.GetParameter("clientsearchgzip", (string)null);
-                if (!string.IsNullOrEmpty(parameter2))
+                string clientSearch = urlAddress.GetParameter("clientsearch", (string)null);
+                string externalSearch = urlAddress.GetParameter("external_search", (string)null);
+                string clientSearchGzip = urlAddress.GetParameter("clientsearchgzip", (string)null);
+                if (!string.IsNullOrEmpty(clientSearch))
                 {
-                    elredorClientSearch = ElredorClientSearch.DeserializeBase64(parameter2);
+                    elredorClientSearch = ElredorClientSearch.DeserializeBase64(clientSearch);
                 }
-                else if (!string.IsNullOrEmpty(parameter4))
+                else if (!string.IsNullOrEmpty(clientSearchGzip))
                 {
                     // The gzip variant is base64 of compressed bytes: it is decoded, decompressed
                     // and re-encoded as base64 so the same DeserializeBase64 call can read it.
-                    string base64String = Convert.ToBase64String(ElredorCompressionUtil.Decompress(Convert.FromBase64String(parameter4)));
+                    string base64String = Convert.ToBase64String(ElredorCompressionUtil.Decompress(Convert.FromBase64String(clientSearchGzip)));
                     elredorClientSearch = ElredorClientSearch.DeserializeBase64(base64String);
                 }
-                else if (!string.IsNullOrEmpty(parameter3))
+                else if (!string.IsNullOrEmpty(externalSearch))
                 {
-                    elredorClientSearch = ElredorClientSearch.FromExternalSearch(parameter3);
+                    elredorClientSearch = ElredorClientSearch.FromExternalSearch(externalSearch);
                     // External search conditions may contain context variables, which are
                     // substituted before the query runs.
                     elredorClientSearch.Condition = IElredorApplication.ElredorApplication.ContextSubstitutionVariables.ReplaceCondition(elredorClientSearch.Condition);
@@ -225,7 +225,7 @@ namespace Weltador.Elredor.Feature
                 }
                 else
                 {
-                    switch (parameter1)
+                    switch (action)
                     {
                         case "get":
                             this.Get();
@@ -274,7 +274,7 @@ namespace Weltador.Elredor.Feature
                             break;
                         default:
                             // Any other action value is rejected with NotSupportedException.
-                            throw new NotSupportedException("Navigate action '" + parameter1 + "' not supported!");
+                            throw new NotSupportedException("Navigate action '" + action + "' not supported!");
                     }
                 }
                 // Only search-type actions leave a condition row here; get, new, duplicate, draft,
@@ -407,33 +407,33 @@ namespace Weltador.Elredor.Feature
             row.ExcludeQueryResult();
             foreach (ElredorDataColumn propertyDescriptor in (PropertyDescriptorCollection)row.Columns.PrimaryKey)
                 row[propertyDescriptor.Name].IncludeQueryResult();
-            string str1 = "";
-            bool flag = false;
+            string attributeName = "";
+            bool insideToken = false;
             string formatString = row.Columns.FormatString;
-            // Small state machine: flag is true between "<%" and "%>", and str1 collects the name
-            // in between. Text outside tokens is ignored, a token naming no existing attribute is
-            // skipped, and an unterminated token at the end is dropped.
+            // Small state machine: insideToken is true between "<%" and "%>", and attributeName
+            // collects the name in between. Text outside tokens is ignored, a token naming no
+            // existing attribute is skipped, and an unterminated token at the end is dropped.
             for (int index = 0; index < formatString.Length; ++index)
             {
-                if (flag)
+                if (insideToken)
                 {
                     if (formatString[index] == '%' && formatString.Length > index + 1 && formatString[index + 1] == '>')
                     {
                         // Skips the '>' of "%>" (and below the '%' of "<%") so the two-character
                         // delimiters are consumed as a unit.
                         ++index;
-                        flag = false;
-                        if (row.Columns.AttributeExist(str1))
-                            row[str1].IncludeQueryResult();
-                        str1 = "";
+                        insideToken = false;
+                        if (row.Columns.AttributeExist(attributeName))
+                            row[attributeName].IncludeQueryResult();
+                        attributeName = "";
                     }
                     else
-                        str1 += formatString[index];
+                        attributeName += formatString[index];
                 }
                 else if (formatString[index] == '<' && formatString.Length > index + 1 && formatString[index + 1] == '%')
                 {
                     ++index;
-                    flag = true;
+                    insideToken = true;
                 }
             }
         }
@@ -586,51 +586,51 @@ namespace Weltador.Elredor.Feature
                 throw new ElredorSystemException("Source and Destination rows does not have matching types.");
             for (int index = 0; index < newRow.Columns.Count; ++index)
             {
-                ElredorAttribute elredorAttribute1 = newRow[index];
-                ElredorAttribute elredorAttribute2 = sourceRow[index];
-                if (elredorAttribute1.Name == "CREATED_BY")
+                ElredorAttribute newAttribute = newRow[index];
+                ElredorAttribute sourceAttribute = sourceRow[index];
+                if (newAttribute.Name == "CREATED_BY")
                 {
                     ElredorTrace.WriteLine("Skipping CREATED_BY in Duplicate Operation");
                 }
-                else if (elredorAttribute1.Name == "CREATED_DATE")
+                else if (newAttribute.Name == "CREATED_DATE")
                 {
                     ElredorTrace.WriteLine("Skipping CREATED_DATE in Duplicate Operation");
                 }
-                else if (elredorAttribute1.Column.Type == ElredorAttributeType.Aggregate)
+                else if (newAttribute.Column.Type == ElredorAttributeType.Aggregate)
                 {
-                    ElredorDataRow elredorDataRow = ((PropertyDescriptor)elredorAttribute1.Column).GetValue((object)newRow) as ElredorDataRow;
-                    ElredorDataRow sourceRow1 = ((PropertyDescriptor)elredorAttribute2.Column).GetValue((object)sourceRow) as ElredorDataRow;
-                    if (sourceRow1 != (ElredorDataRow)null)
+                    ElredorDataRow newContainedRow = ((PropertyDescriptor)newAttribute.Column).GetValue((object)newRow) as ElredorDataRow;
+                    ElredorDataRow sourceContainedRow = ((PropertyDescriptor)sourceAttribute.Column).GetValue((object)sourceRow) as ElredorDataRow;
+                    if (sourceContainedRow != (ElredorDataRow)null)
                     {
-                        if (elredorDataRow == (ElredorDataRow)null)
+                        if (newContainedRow == (ElredorDataRow)null)
                         {
-                            elredorDataRow = elredorAttribute1.Column.ContainedRecordMeta.CreateRow();
-                            ((PropertyDescriptor)elredorAttribute1.Column).SetValue((object)newRow, (object)elredorDataRow);
+                            newContainedRow = newAttribute.Column.ContainedRecordMeta.CreateRow();
+                            ((PropertyDescriptor)newAttribute.Column).SetValue((object)newRow, (object)newContainedRow);
                         }
-                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(elredorDataRow, sourceRow1);
-                        elredorAttribute1.Column.UpdateMirrorColumns(newRow, elredorDataRow, false);
-                        elredorDataRow.RowState = sourceRow1.RowState;
+                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(newContainedRow, sourceContainedRow);
+                        newAttribute.Column.UpdateMirrorColumns(newRow, newContainedRow, false);
+                        newContainedRow.RowState = sourceContainedRow.RowState;
                     }
                 }
-                else if (elredorAttribute1.Column.Type == ElredorAttributeType.Array)
+                else if (newAttribute.Column.Type == ElredorAttributeType.Array)
                 {
-                    ElredorDataRowCollection rows = ((ElredorArrayAttribute)elredorAttribute1).GetValue().Rows;
-                    ElredorDataRowCollection dataRowCollection = ((ElredorArrayAttribute)elredorAttribute2).GetValue().Rows;
-                    for (int index1 = 0; index1 < dataRowCollection.Count; ++index1)
+                    ElredorDataRowCollection rows = ((ElredorArrayAttribute)newAttribute).GetValue().Rows;
+                    ElredorDataRowCollection dataRowCollection = ((ElredorArrayAttribute)sourceAttribute).GetValue().Rows;
+                    for (int rowIndex = 0; rowIndex < dataRowCollection.Count; ++rowIndex)
                     {
                         ElredorDataRow row;
-                        if (index1 >= rows.Count)
+                        if (rowIndex >= rows.Count)
                         {
-                            row = ((ElredorArrayAttribute)elredorAttribute1).GetValue().NewRow();
-                            ((ElredorArrayAttribute)elredorAttribute1).GetValue().Rows.Add(row);
+                            row = ((ElredorArrayAttribute)newAttribute).GetValue().NewRow();
+                            ((ElredorArrayAttribute)newAttribute).GetValue().Rows.Add(row);
                         }
                         else
-                            row = rows[index1];
-                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(row, dataRowCollection[index1]);
+                            row = rows[rowIndex];
+                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(row, dataRowCollection[rowIndex]);
                     }
                 }
-                else if (!elredorAttribute1.Existent)
-                    elredorAttribute1.Assign(elredorAttribute2);
+                else if (!newAttribute.Existent)
+                    newAttribute.Assign(sourceAttribute);
             }
         }
 
@@ -1023,18 +1023,18 @@ namespace Weltador.Elredor.Feature
             string defaultTemplateId = this.GetDefaultTemplateId();
             if (this.IsValidDefaultTemplate(defaultTemplateId))
             {
-                ElredorUrlAddress url1 = this.ActivityContext.UrlAddress.Clone();
-                this.ClearPredefinedUrlParameters(url1);
-                url1.SetParameter("action", "template");
-                url1.SetParameter("id", defaultTemplateId);
-                this.NavigationService.Navigate(url1, false, true);
+                ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
+                this.ClearPredefinedUrlParameters(url);
+                url.SetParameter("action", "template");
+                url.SetParameter("id", defaultTemplateId);
+                this.NavigationService.Navigate(url, false, true);
             }
             else
             {
-                ElredorUrlAddress url1 = this.ActivityContext.UrlAddress.Clone();
-                this.ClearPredefinedUrlParameters(url1);
-                url1.SetParameter("action", "new");
-                this.NavigationService.Navigate(url1, false, true);
+                ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
+                this.ClearPredefinedUrlParameters(url);
+                url.SetParameter("action", "new");
+                this.NavigationService.Navigate(url, false, true);
             }
         }
 
