@@ -94,14 +94,14 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private string GetKey(ElredorDataRow row)
         {
-            string key = (string)null;
-            if (row != (ElredorDataRow)null)
+            string key = null;
+            if (row != null)
             {
                 foreach (ElredorDataColumn propertyDescriptor in (PropertyDescriptorCollection)row.Columns.PrimaryKey)
                 {
                     if (!ElredorString.IsEmpty(key))
                         key += ";";
-                    key += propertyDescriptor.GetValue((object)row).ToString();
+                    key += propertyDescriptor.GetValue(row).ToString();
                 }
             }
             return key;
@@ -115,7 +115,7 @@ namespace Weltador.Elredor.Feature
                 // The document is the first row of the first table; DocumentKey is empty when
                 // there is none.
                 ElredorDataRow document = this.Document;
-                if (document != (ElredorDataRow)null)
+                if (document != null)
                     return document.FormatPrimaryKey();
                 else
                     return "";
@@ -139,7 +139,7 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         public bool CurrentStateAllowsObjCon()
         {
-            return this.Document != (ElredorDataRow)null && (this.Document.RowState == ElredorDataRowState.Modified || this.Document.RowState == ElredorDataRowState.Added);
+            return this.Document != null && (this.Document.RowState == ElredorDataRowState.Modified || this.Document.RowState == ElredorDataRowState.Added);
         }
 
         [Browsable(false)]
@@ -192,14 +192,14 @@ namespace Weltador.Elredor.Feature
             {
                 ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
                 string action = urlAddress.GetParameter("action", "populate");
-                ElredorClientSearch elredorClientSearch = (ElredorClientSearch)null;
-                ElredorDataRow row = (ElredorDataRow)null;
-                ElredorQueryOptions options = (ElredorQueryOptions)null;
-                this.documentSelectorRows = (ElredorDataRowCollection)null;
+                ElredorClientSearch elredorClientSearch = null;
+                ElredorDataRow row = null;
+                ElredorQueryOptions options = null;
+                this.documentSelectorRows = null;
                 this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-                string clientSearch = urlAddress.GetParameter("clientsearch", (string)null);
-                string externalSearch = urlAddress.GetParameter("external_search", (string)null);
-                string clientSearchGzip = urlAddress.GetParameter("clientsearchgzip", (string)null);
+                string clientSearch = urlAddress.GetParameter("clientsearch", null);
+                string externalSearch = urlAddress.GetParameter("external_search", null);
+                string clientSearchGzip = urlAddress.GetParameter("clientsearchgzip", null);
                 if (!string.IsNullOrEmpty(clientSearch))
                 {
                     elredorClientSearch = ElredorClientSearch.DeserializeBase64(clientSearch);
@@ -279,7 +279,7 @@ namespace Weltador.Elredor.Feature
                 }
                 // Only search-type actions leave a condition row here; get, new, duplicate, draft,
                 // template and empty have already done their own loading.
-                if (row != (ElredorDataRow)null)
+                if (row != null)
                 {
                     if (this.DeferredPopulateStrategy != ElredorDeferredPopulateStrategy.None)
                         this.IncludeUsedAttributes(this.MainDataAdapter, row);
@@ -291,7 +291,7 @@ namespace Weltador.Elredor.Feature
                         foreach (ElredorSortingColumn sortingColumn in elredorClientSearch.SortColumns)
                         {
                             ElredorDataColumn column = new ElredorDataColumn(sortingColumn.ColumnName, ElredorAttributeType.Text);
-                            ElredorAttribute attribute = column.NewAttribute((ElredorDataRow)null);
+                            ElredorAttribute attribute = column.NewAttribute(null);
                             if (sortingColumn.Descending)
                                 attribute = attribute.Descending();
                             sortAttributes.Add(attribute);
@@ -333,7 +333,7 @@ namespace Weltador.Elredor.Feature
                     if (index == 0)
                     {
                         this.PopulateDocument(dataRowCollection[index]);
-                        if (this.Document != (ElredorDataRow)null)
+                        if (this.Document != null)
                             dataRowCollection[index].LoadDataRow(this.Document);
                     }
                     else
@@ -343,9 +343,9 @@ namespace Weltador.Elredor.Feature
                     }
                 }
                 this.documentSelectorRows = dataRowCollection;
-                this.CollectionChanged((object)dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                this.CollectionChanged(dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
-            if (this.Document == (ElredorDataRow)null)
+            if (this.Document == null)
                 throw new ElredorDataNotFoundException(string.Empty);
         }
 
@@ -598,14 +598,14 @@ namespace Weltador.Elredor.Feature
                 }
                 else if (newAttribute.Column.Type == ElredorAttributeType.Aggregate)
                 {
-                    ElredorDataRow newContainedRow = ((PropertyDescriptor)newAttribute.Column).GetValue((object)newRow) as ElredorDataRow;
-                    ElredorDataRow sourceContainedRow = ((PropertyDescriptor)sourceAttribute.Column).GetValue((object)sourceRow) as ElredorDataRow;
-                    if (sourceContainedRow != (ElredorDataRow)null)
+                    ElredorDataRow newContainedRow = ((PropertyDescriptor)newAttribute.Column).GetValue(newRow) as ElredorDataRow;
+                    ElredorDataRow sourceContainedRow = ((PropertyDescriptor)sourceAttribute.Column).GetValue(sourceRow) as ElredorDataRow;
+                    if (sourceContainedRow != null)
                     {
-                        if (newContainedRow == (ElredorDataRow)null)
+                        if (newContainedRow == null)
                         {
                             newContainedRow = newAttribute.Column.ContainedRecordMeta.CreateRow();
-                            ((PropertyDescriptor)newAttribute.Column).SetValue((object)newRow, (object)newContainedRow);
+                            ((PropertyDescriptor)newAttribute.Column).SetValue(newRow, newContainedRow);
                         }
                         ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(newContainedRow, sourceContainedRow);
                         newAttribute.Column.UpdateMirrorColumns(newRow, newContainedRow, false);
@@ -646,7 +646,7 @@ namespace Weltador.Elredor.Feature
             {
                 case 0:
                     ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
-                    string parameter = urlAddress.GetParameter("source", (string)null);
+                    string parameter = urlAddress.GetParameter("source", null);
                     if (parameter == null)
                         throw new ElredorSystemException("No duplicate source is set");
                     ElredorDataRow row = new ElredorDataRow();
@@ -681,14 +681,14 @@ namespace Weltador.Elredor.Feature
                     }
                 }
             }
-            this.documentSelectorRows = (ElredorDataRowCollection)null;
-            this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            this.documentSelectorRows = null;
+            this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             this.Explorer.FeatureSupport.OnFeatureDocumentCountChanged();
         }
 
         private string GetDraftIdFromNavigateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("id", (string)null);
+            return url.GetParameter("id", null);
         }
 
         private static bool IsTemplateUrl(ElredorUrlAddress url)
@@ -705,7 +705,7 @@ namespace Weltador.Elredor.Feature
         {
             string category = string.Empty;
             string layout = string.Empty;
-            return ElredorString.HasValue(defaultTemplateId) && this.TemplateManagerService != null && this.TemplateManagerService.GetDefaultTemplate(ref category, ref layout, (string)null, (string)null);
+            return ElredorString.HasValue(defaultTemplateId) && this.TemplateManagerService != null && this.TemplateManagerService.GetDefaultTemplate(ref category, ref layout, null, null);
         }
 
         public bool IsTemplate
@@ -724,11 +724,11 @@ namespace Weltador.Elredor.Feature
                 return;
             this.MainDataAdapter.DataSet.Tables[0].Rows.Clear();
             ElredorDataRow row = this.CreateRowFromMetaData();
-            if (row == (ElredorDataRow)null)
+            if (row == null)
                 throw new ElredorSystemException("CreateRowFromMetaData returned null");
             this.InvokePrepareNew(row);
             ElredorDataRow sourceRow = this.CreateRowFromMetaData();
-            if (sourceRow == (ElredorDataRow)null)
+            if (sourceRow == null)
                 throw new ElredorSystemException("CreateRowFromMetaData returned null");
             if (this.TemplateManagerService != null)
             {
@@ -737,7 +737,7 @@ namespace Weltador.Elredor.Feature
                     throw new ElredorSystemException("No template id was supplied in url");
                 sourceRow = this.TemplateManagerService.GetTemplate(templateIdFromNavigateUrl, sourceRow);
             }
-            if (sourceRow != (ElredorDataRow)null)
+            if (sourceRow != null)
             {
                 // Marks every non-key attribute of the prepared row as not existent, because
                 // DoMergeRowAttributes only assigns into attributes that are not existent. This
@@ -774,13 +774,13 @@ namespace Weltador.Elredor.Feature
 
         private string GetTemplateIdFromNavigateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("id", (string)null);
+            return url.GetParameter("id", null);
         }
 
         private string GetDefaultTemplateId()
         {
             string str = this.Explorer.Application.Profile.GetFeatureSection(this.ToString(), "Templates/");
-            return (string)this.Explorer.Application.Profile.GetValue(str, "DefaultTemplate", typeof(string), (object)"");
+            return (string)this.Explorer.Application.Profile.GetValue(str, "DefaultTemplate", typeof(string), "");
         }
 
         /// <summary>
@@ -810,7 +810,7 @@ namespace Weltador.Elredor.Feature
                 // that id.
                 IDraftManagerService service = this.Explorer.Services.GetServiceProvider<IDraftManagerService>();
                 if (service != null)
-                    service.OnDocumentSave(url.GetParameter("id", (string)null));
+                    service.OnDocumentSave(url.GetParameter("id", null));
             }
             if (action.Equals("new") || action.Equals("draft") || (action.Equals("duplicate") || action.Equals("template")))
             {
@@ -831,17 +831,17 @@ namespace Weltador.Elredor.Feature
                         if (this.documentSelectorRows != null)
                         {
                             this.documentSelectorRows.Add(dataRowCollection[index]);
-                            this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (object)dataRowCollection[index]));
+                            this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, dataRowCollection[index]));
                         }
                     }
                     if (this.documentSelectorRows == null)
                     {
                         this.documentSelectorRows = dataRowCollection;
-                        this.CollectionChanged((object)dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                        this.CollectionChanged(dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     }
                 }
             }
-            else if (this.deleteAction && url.GetParameter("clientsearch", (string)null) != null || this.deleteAction && action.Equals(""))
+            else if (this.deleteAction && url.GetParameter("clientsearch", null) != null || this.deleteAction && action.Equals(""))
             {
                 if (this.deletedIndex > -1)
                 {
@@ -850,7 +850,7 @@ namespace Weltador.Elredor.Feature
                         this.SelectedRecord = this.documentSelectorRows[this.deletedIndex];
                     else if (this.documentSelectorRows.Count > 0)
                         this.SelectedRecord = this.documentSelectorRows[0];
-                    this.CollectionChanged((object)this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                    this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                 }
             }
             else if (this.deleteAction && action.Equals("get") && !string.IsNullOrEmpty(this.currentDocumentKey))
@@ -865,7 +865,7 @@ namespace Weltador.Elredor.Feature
                     if (parameter.Length != 0)
                     {
                         if (!parameter.Equals(this.currentDocumentKey))
-                            arrayList.Add((object)parameter);
+                            arrayList.Add(parameter);
                         ++num;
                     }
                     else
@@ -888,8 +888,8 @@ namespace Weltador.Elredor.Feature
                 {
                     url.SetParameter("action", "new");
                     this.NavigationService.UpdateCurrentUrl(url.Format());
-                    this.documentSelectorRows = (ElredorDataRowCollection)null;
-                    this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                    this.documentSelectorRows = null;
+                    this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     this.New();
                 }
             }
@@ -906,8 +906,8 @@ namespace Weltador.Elredor.Feature
         {
             // A saved draft has no record key list, and the UI counts as clean afterwards.
             base.HandleResultAfterSaveDraft();
-            this.documentSelectorRows = (ElredorDataRowCollection)null;
-            this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            this.documentSelectorRows = null;
+            this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             this.UIHasBeenDirty = false;
         }
 
@@ -939,10 +939,10 @@ namespace Weltador.Elredor.Feature
                     // sees the search table.
                     this.MainDataAdapter.DataSet = new ElredorDataSet();
                     this.MainDataAdapter.DataSet.Tables.Add(elredorDataTable);
-                    this.MainDataAdapter.Fill(row, options, this.InitialQueryChunkSize, new ElredorQueryChunkNotifyDelegate(this.notifyQueryChunk), (object)data);
+                    this.MainDataAdapter.Fill(row, options, this.InitialQueryChunkSize, new ElredorQueryChunkNotifyDelegate(this.notifyQueryChunk), data);
                     int count = this.MainDataAdapter.DataSet.Tables[0].Rows.Count;
                     this.documentSelectorRows = this.MainDataAdapter.DataSet.Tables[0].Rows;
-                    this.CollectionChanged((object)this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                    this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     this.MainDataAdapter.DataSet = dataSet;
                     if (count > 0)
                     {
@@ -950,7 +950,7 @@ namespace Weltador.Elredor.Feature
                         // refreshed from the loaded document so list and document show the same
                         // values.
                         this.PopulateDocument(this.documentSelectorRows[0]);
-                        if (this.Document != (ElredorDataRow)null)
+                        if (this.Document != null)
                             this.MainDataAdapter.DataSet.Tables[0].Rows[0].LoadDataRow(this.Document);
                     }
                     else if (row.GetCondition() != null)
@@ -1053,7 +1053,7 @@ namespace Weltador.Elredor.Feature
 
         private void CommandSaveTemplate_Inquire(object sender, ElredorCommandInquireEventArgs e)
         {
-            IElredorDataFeature elredorDataFeature = (IElredorDataFeature)null;
+            IElredorDataFeature elredorDataFeature = null;
             // The command shows only when templates are enabled and the active feature is a
             // document container with meta; it is enabled only for unsaved changes on a writable
             // screen.
@@ -1079,11 +1079,11 @@ namespace Weltador.Elredor.Feature
         {
             e.Handled = true;
             ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
-            if (url.GetParameter("clientsearch", (string)null) != null)
+            if (url.GetParameter("clientsearch", null) != null)
                 url.Parameters.Remove("clientsearch");
-            if (url.GetParameter("external_search", (string)null) != null)
+            if (url.GetParameter("external_search", null) != null)
                 url.Parameters.Remove("external_search");
-            if (url.GetParameter("clientsearchgzip", (string)null) != null)
+            if (url.GetParameter("clientsearchgzip", null) != null)
                 url.Parameters.Remove("clientsearchgzip");
             this.ClearKeyParameters(url);
             ElredorDataFeatureBase.SetNavigateUrl(url, this.Document);
@@ -1144,7 +1144,7 @@ namespace Weltador.Elredor.Feature
             {
                 if (this.Meta != null)
                     return this.Meta.GetFormatStringColumns();
-                return (ElredorDataColumnCollection)null;
+                return null;
             }
         }
 
@@ -1178,14 +1178,14 @@ namespace Weltador.Elredor.Feature
                         }
                     }
                 }
-                return (ElredorDataRow)null;
+                return null;
             }
             // Setting a record asks to save pending changes first; a cancel leaves the current
             // document open. The record is then reloaded by its primary key, so the document holds
             // fresh data rather than the list row. A null value is ignored.
             set
             {
-                if (value == (ElredorDataRow)null)
+                if (value == null)
                     return;
                 this.EndAllCurrentEdits();
                 ElredorCancelDiscardEventArgs e = new ElredorCancelDiscardEventArgs();
@@ -1199,7 +1199,7 @@ namespace Weltador.Elredor.Feature
                 this.Explorer.FeatureSupport.OnFeatureDocumentCountChanged();
                 // Throws when the record could not be loaded, for example when it no longer
                 // exists.
-                if (this.Document == (ElredorDataRow)null)
+                if (this.Document == null)
                     throw new ElredorDataNotFoundException(string.Empty);
             }
         }
@@ -1210,7 +1210,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                if (this.SelectedRecord != (ElredorDataRow)null)
+                if (this.SelectedRecord != null)
                     return this.SelectedRecord.RowIdentity;
                 return string.Empty;
             }
@@ -1273,7 +1273,7 @@ namespace Weltador.Elredor.Feature
                 if (this.PropertyChanged == null)
                     return;
 
-                this.PropertyChanged((object)this, new PropertyChangedEventArgs("SortColumn"));
+                this.PropertyChanged(this, new PropertyChangedEventArgs("SortColumn"));
             }
         }
 
@@ -1291,7 +1291,7 @@ namespace Weltador.Elredor.Feature
                 if (this.PropertyChanged == null)
                     return;
 
-                this.PropertyChanged((object)this, new PropertyChangedEventArgs("SortDirection"));
+                this.PropertyChanged(this, new PropertyChangedEventArgs("SortDirection"));
             }
         }
 
@@ -1325,7 +1325,7 @@ namespace Weltador.Elredor.Feature
             this.SelectedRecord = this.documentSelectorRows[this.documentSelectorRows.IndexOf(elredorDataRowArray[selectedRowIndex])];
             if (this.CollectionChanged == null)
                 return;
-            this.CollectionChanged((object)this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         /// <summary>
@@ -1334,7 +1334,7 @@ namespace Weltador.Elredor.Feature
         private int GetSelectedRowIndex()
         {
             ElredorDataRow selectedRecord = this.SelectedRecord;
-            if (this.documentSelectorRows != null && selectedRecord != (ElredorDataRow)null)
+            if (this.documentSelectorRows != null && selectedRecord != null)
             {
                 for (int index = 0; index < this.documentSelectorRows.Count; ++index)
                 {
@@ -1394,13 +1394,13 @@ namespace Weltador.Elredor.Feature
         internal static Dictionary<string, string> GetAttachmentKeys(ElredorDataColumnCollection meta, ElredorDataRow document)
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            if (meta == null || document == (ElredorDataRow)null)
+            if (meta == null || document == null)
                 return (Dictionary<string, string>)null;
             IEnumerator enumerator = ((PropertyDescriptorCollection)meta.PrimaryKey).GetEnumerator();
             while (enumerator.MoveNext())
             {
                 ElredorDataColumn current = (ElredorDataColumn)enumerator.Current;
-                dictionary.Add(ElredorDataColumn.ToUpperCaseName(current.Name), ((PropertyDescriptor)current).GetValue((object)document).ToString());
+                dictionary.Add(ElredorDataColumn.ToUpperCaseName(current.Name), ((PropertyDescriptor)current).GetValue(document).ToString());
             }
             return dictionary;
         }
@@ -1434,7 +1434,7 @@ namespace Weltador.Elredor.Feature
         internal static Dictionary<string, string> GetAttachmentKeyDescriptions(ElredorDataColumnCollection meta, ElredorDataRow document)
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            if (meta == null || document == (ElredorDataRow)null)
+            if (meta == null || document == null)
                 return (Dictionary<string, string>)null;
             ElredorDataColumnCollection primaryKey = meta.PrimaryKey;
             List<string> headersForColumnHeaders = ElredorSingleDocumentFeatureBase.GetTranslationsForColumnHeaders(primaryKey);
