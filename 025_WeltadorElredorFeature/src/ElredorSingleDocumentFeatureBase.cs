@@ -191,15 +191,15 @@ namespace Weltador.Elredor.Feature
             if (this.MainDataAdapter != null)
             {
                 ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
-                string action = urlAddress.GetParameter("action", "populate");
+                string action = urlAddress.GetParameter(urlParameterAction, urlParameterValuePopulate);
                 ElredorClientSearch elredorClientSearch = null;
                 ElredorDataRow row = null;
                 ElredorQueryOptions options = null;
                 this.documentSelectorRows = null;
                 this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-                string clientSearch = urlAddress.GetParameter("clientsearch", null);
-                string externalSearch = urlAddress.GetParameter("external_search", null);
-                string clientSearchGzip = urlAddress.GetParameter("clientsearchgzip", null);
+                string clientSearch = urlAddress.GetParameter(urlParameterClientSearch, null);
+                string externalSearch = urlAddress.GetParameter(urlParameterExternalSearch, null);
+                string clientSearchGzip = urlAddress.GetParameter(urlParameterClientSearchGzip, null);
                 if (!string.IsNullOrEmpty(clientSearch))
                 {
                     elredorClientSearch = ElredorClientSearch.DeserializeBase64(clientSearch);
@@ -227,22 +227,22 @@ namespace Weltador.Elredor.Feature
                 {
                     switch (action)
                     {
-                        case "get":
+                        case urlParameterValueGet:
                             this.Get();
                             break;
-                        case "new":
+                        case urlParameterValueNew:
                             this.New();
                             break;
-                        case "duplicate":
+                        case urlParameterValueDuplicate:
                             this.Duplicate();
                             break;
-                        case "draft":
+                        case urlParameterValueDraft:
                             this.Draft();
                             break;
-                        case "template":
+                        case urlParameterValueTemplate:
                             this.Template();
                             break;
-                        case "querydialog":
+                        case urlParameterValueQueryDialog:
                             if (this.Meta != null)
                             {
                                 IElredorSearchExploreSource source = IElredorApplication.ElredorApplication.SearchExplore.FindSource(this.Name);
@@ -260,16 +260,16 @@ namespace Weltador.Elredor.Feature
                                     // After a dialog search the action is swapped for the
                                     // serialized search, so reloading the URL repeats the search
                                     // instead of reopening the dialog.
-                                    urlAddress.Parameters.Remove("action");
-                                    urlAddress.SetParameter("clientsearch", elredorClientSearch.SerializeBase64());
+                                    urlAddress.Parameters.Remove(urlParameterAction);
+                                    urlAddress.SetParameter(urlParameterClientSearch, elredorClientSearch.SerializeBase64());
                                     this.Explorer.Navigation.UpdateCurrentUrl(urlAddress.ToString());
                                 }
                             }
                             break;
-                        case "empty":
+                        case urlParameterValueEmpty:
                             this.MainDataAdapter.DataSet.Tables[0].Rows.Clear();
                             break;
-                        case "populate":
+                        case urlParameterValuePopulate:
                             row = this.MainDataAdapter.DataSet.Tables[0].NewRow();
                             break;
                         default:
@@ -453,8 +453,8 @@ namespace Weltador.Elredor.Feature
                     this.MainDataAdapter.DataSet.Tables[0].Rows.Clear();
                     ElredorUrlAddress url = this.ActivityContext.UrlAddress;
                     this.ClearPredefinedUrlParameters(url);
-                    url.SetParameter("action", "template");
-                    url.SetParameter("id", defaultTemplateId);
+                    url.SetParameter(urlParameterAction, urlParameterValueTemplate);
+                    url.SetParameter(urlParameterId, defaultTemplateId);
                     this.NavigationService.UpdateCurrentUrl(url.Format());
                     this.Template();
                 }
@@ -476,7 +476,7 @@ namespace Weltador.Elredor.Feature
 
         public static bool IsNewUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("new");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueNew);
         }
 
         public bool IsNew
@@ -491,7 +491,7 @@ namespace Weltador.Elredor.Feature
 
         public static bool IsDraftUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("draft");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueDraft);
         }
 
         public bool IsDraft
@@ -506,7 +506,7 @@ namespace Weltador.Elredor.Feature
 
         public static bool IsDuplicateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("duplicate");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueDuplicate);
         }
 
         public bool IsDuplicate
@@ -526,8 +526,8 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         protected override void AskForSaveIfDirty(ElredorCancelDiscardEventArgs e)
         {
-            string action = this.ActivityContext.UrlAddress.GetParameter("action", "");
-            if (!this.UIHasBeenDirty && (action.Equals("new") || action.Equals("template") || action.Equals("draft")))
+            string action = this.ActivityContext.UrlAddress.GetParameter(urlParameterAction, "");
+            if (!this.UIHasBeenDirty && (action.Equals(urlParameterValueNew) || action.Equals(urlParameterValueTemplate) || action.Equals(urlParameterValueDraft)))
                 return;
             base.AskForSaveIfDirty(e);
             if (!e.Discard)
@@ -646,7 +646,7 @@ namespace Weltador.Elredor.Feature
             {
                 case 0:
                     ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
-                    string parameter = urlAddress.GetParameter("source", null);
+                    string parameter = urlAddress.GetParameter(urlParameterSource, null);
                     if (parameter == null)
                         throw new ElredorSystemException("No duplicate source is set");
                     ElredorDataRow row = new ElredorDataRow();
@@ -688,12 +688,12 @@ namespace Weltador.Elredor.Feature
 
         private string GetDraftIdFromNavigateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("id", null);
+            return url.GetParameter(urlParameterId, null);
         }
 
         private static bool IsTemplateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("template");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueTemplate);
         }
 
         /// <summary>
@@ -756,7 +756,7 @@ namespace Weltador.Elredor.Feature
                 // empty record.
                 ElredorUrlAddress url = this.ActivityContext.UrlAddress;
                 this.ClearPredefinedUrlParameters(url);
-                url.SetParameter("action", "new");
+                url.SetParameter(urlParameterAction, urlParameterValueNew);
                 this.NavigationService.UpdateCurrentUrl(url.Format());
                 this.New();
             }
@@ -774,7 +774,7 @@ namespace Weltador.Elredor.Feature
 
         private string GetTemplateIdFromNavigateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("id", null);
+            return url.GetParameter(urlParameterId, null);
         }
 
         private string GetDefaultTemplateId()
@@ -803,19 +803,19 @@ namespace Weltador.Elredor.Feature
         protected override void HandleResultAfterSave()
         {
             ElredorUrlAddress url = this.ActivityContext.UrlAddress;
-            string action = url.GetParameter("action", "");
-            if (action.Equals("draft"))
+            string action = url.GetParameter(urlParameterAction, "");
+            if (action.Equals(urlParameterValueDraft))
             {
                 // A saved draft is reported to the draft service by its id before the URL loses
                 // that id.
                 IDraftManagerService service = this.Explorer.Services.GetServiceProvider<IDraftManagerService>();
                 if (service != null)
-                    service.OnDocumentSave(url.GetParameter("id", null));
+                    service.OnDocumentSave(url.GetParameter(urlParameterId, null));
             }
-            if (action.Equals("new") || action.Equals("draft") || (action.Equals("duplicate") || action.Equals("template")))
+            if (action.Equals(urlParameterValueNew) || action.Equals(urlParameterValueDraft) || (action.Equals(urlParameterValueDuplicate) || action.Equals(urlParameterValueTemplate)))
             {
                 this.ClearPredefinedUrlParameters(url);
-                url.SetParameter("action", "get");
+                url.SetParameter(urlParameterAction, urlParameterValueGet);
                 url.SetParameter("key1", this.DocumentKey);
                 this.currentDocumentKey = this.DocumentKey;
                 this.NavigationService.UpdateCurrentUrl(url.Format());
@@ -841,7 +841,7 @@ namespace Weltador.Elredor.Feature
                     }
                 }
             }
-            else if (this.deleteAction && url.GetParameter("clientsearch", null) != null || this.deleteAction && action.Equals(""))
+            else if (this.deleteAction && url.GetParameter(urlParameterClientSearch, null) != null || this.deleteAction && action.Equals(""))
             {
                 if (this.deletedIndex > -1)
                 {
@@ -853,7 +853,7 @@ namespace Weltador.Elredor.Feature
                     this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                 }
             }
-            else if (this.deleteAction && action.Equals("get") && !string.IsNullOrEmpty(this.currentDocumentKey))
+            else if (this.deleteAction && action.Equals(urlParameterValueGet) && !string.IsNullOrEmpty(this.currentDocumentKey))
             {
                 ArrayList arrayList = new ArrayList();
                 int num = 1;
@@ -874,7 +874,7 @@ namespace Weltador.Elredor.Feature
                 this.ClearPredefinedUrlParameters(url);
                 if (arrayList.Count > 0)
                 {
-                    url.SetParameter("action", "get");
+                    url.SetParameter(urlParameterAction, urlParameterValueGet);
                     int key = 1;
                     foreach (string str in arrayList)
                     {
@@ -886,7 +886,7 @@ namespace Weltador.Elredor.Feature
                 }
                 else
                 {
-                    url.SetParameter("action", "new");
+                    url.SetParameter(urlParameterAction, urlParameterValueNew);
                     this.NavigationService.UpdateCurrentUrl(url.Format());
                     this.documentSelectorRows = null;
                     this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
@@ -987,7 +987,7 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private void ClearPredefinedUrlParameters(ElredorUrlAddress url)
         {
-            this.RemoveUrlParameters(url, "action", "id", "selection", "source", "clientsearch", "external_search", "clientsearchgzip");
+            this.RemoveUrlParameters(url, urlParameterAction, urlParameterId, urlParameterSelection, urlParameterSource, urlParameterClientSearch, urlParameterExternalSearch, urlParameterClientSearchGzip);
             this.RemoveUrlKeyParameters(url);
         }
 
@@ -1025,15 +1025,15 @@ namespace Weltador.Elredor.Feature
             {
                 ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
                 this.ClearPredefinedUrlParameters(url);
-                url.SetParameter("action", "template");
-                url.SetParameter("id", defaultTemplateId);
+                url.SetParameter(urlParameterAction, urlParameterValueTemplate);
+                url.SetParameter(urlParameterId, defaultTemplateId);
                 this.NavigationService.Navigate(url, false, true);
             }
             else
             {
                 ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
                 this.ClearPredefinedUrlParameters(url);
-                url.SetParameter("action", "new");
+                url.SetParameter(urlParameterAction, urlParameterValueNew);
                 this.NavigationService.Navigate(url, false, true);
             }
         }
@@ -1079,15 +1079,15 @@ namespace Weltador.Elredor.Feature
         {
             e.Handled = true;
             ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
-            if (url.GetParameter("clientsearch", null) != null)
-                url.Parameters.Remove("clientsearch");
-            if (url.GetParameter("external_search", null) != null)
-                url.Parameters.Remove("external_search");
-            if (url.GetParameter("clientsearchgzip", null) != null)
-                url.Parameters.Remove("clientsearchgzip");
+            if (url.GetParameter(urlParameterClientSearch, null) != null)
+                url.Parameters.Remove(urlParameterClientSearch);
+            if (url.GetParameter(urlParameterExternalSearch, null) != null)
+                url.Parameters.Remove(urlParameterExternalSearch);
+            if (url.GetParameter(urlParameterClientSearchGzip, null) != null)
+                url.Parameters.Remove(urlParameterClientSearchGzip);
             this.ClearKeyParameters(url);
             ElredorDataFeatureBase.SetNavigateUrl(url, this.Document);
-            url.SetParameter("action", "duplicate");
+            url.SetParameter(urlParameterAction, urlParameterValueDuplicate);
             this.NavigationService.Navigate(url);
         }
 
