@@ -146,10 +146,10 @@ namespace Weltador.Elredor.AccessProvider
                     // with more or fewer than three segments are not retried.
                     if (contextArrCtr > 0) //Second or third candidate. If not found in first round consider .value appended terms too
                     {
-                        string[] extContextArr2 = extContext.Split('.');
-                        if (extContextArr2.Length == 3)
+                        string[] extContextSegments = extContext.Split('.');
+                        if (extContextSegments.Length == 3)
                         {
-                            string extContext_val = extContextArr2[1] + "." + extContextArr2[2];
+                            string extContext_val = extContextSegments[1] + "." + extContextSegments[2];
 
                             if (usageIds.ContainsKey(contextCandidate + "^" + extContext_val))
                             {

@@ -36,70 +36,70 @@ namespace Weltador.Elredor.AccessProvider.Activity {
     /// </summary>
     public event EventHandler DeferredPopulate {
       add {
-        EventHandler handler2;
+        EventHandler current;
         EventHandler deferredPopulateRequested = this.deferredPopulateRequested;
         do {
-          handler2 = deferredPopulateRequested;
-          EventHandler handler3 = (EventHandler) Delegate.Combine(handler2, value);
-          deferredPopulateRequested = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.deferredPopulateRequested, handler3, handler2);
+          current = deferredPopulateRequested;
+          EventHandler updated = (EventHandler) Delegate.Combine(current, value);
+          deferredPopulateRequested = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.deferredPopulateRequested, updated, current);
         }
-        while (deferredPopulateRequested != handler2);
+        while (deferredPopulateRequested != current);
       }
       remove {
-        EventHandler handler2;
+        EventHandler current;
         EventHandler deferredPopulateRequested = this.deferredPopulateRequested;
         do {
-          handler2 = deferredPopulateRequested;
-          EventHandler handler3 = (EventHandler) Delegate.Remove(handler2, value);
-          deferredPopulateRequested = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.deferredPopulateRequested, handler3, handler2);
+          current = deferredPopulateRequested;
+          EventHandler updated = (EventHandler) Delegate.Remove(current, value);
+          deferredPopulateRequested = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.deferredPopulateRequested, updated, current);
         }
-        while (deferredPopulateRequested != handler2);
+        while (deferredPopulateRequested != current);
       }
     }
     
     public event ElredorDeferredPopulateConditionEventHandler ModifyDeferredPopulateCondition {
       add {
-        ElredorDeferredPopulateConditionEventHandler handler2;
+        ElredorDeferredPopulateConditionEventHandler current;
         ElredorDeferredPopulateConditionEventHandler modifyDeferredPopulateCondition = this.modifyDeferredPopulateCondition;
         do {
-          handler2 = modifyDeferredPopulateCondition;
-          ElredorDeferredPopulateConditionEventHandler handler3 = (ElredorDeferredPopulateConditionEventHandler) Delegate.Combine(handler2, value);
-          modifyDeferredPopulateCondition = System.Threading.Interlocked.CompareExchange<ElredorDeferredPopulateConditionEventHandler>(ref this.modifyDeferredPopulateCondition, handler3, handler2);
+          current = modifyDeferredPopulateCondition;
+          ElredorDeferredPopulateConditionEventHandler updated = (ElredorDeferredPopulateConditionEventHandler) Delegate.Combine(current, value);
+          modifyDeferredPopulateCondition = System.Threading.Interlocked.CompareExchange<ElredorDeferredPopulateConditionEventHandler>(ref this.modifyDeferredPopulateCondition, updated, current);
         }
-        while (modifyDeferredPopulateCondition != handler2);
+        while (modifyDeferredPopulateCondition != current);
       }
       remove {
-        ElredorDeferredPopulateConditionEventHandler handler2;
+        ElredorDeferredPopulateConditionEventHandler current;
         ElredorDeferredPopulateConditionEventHandler modifyDeferredPopulateCondition = this.modifyDeferredPopulateCondition;
         do {
-          handler2 = modifyDeferredPopulateCondition;
-          ElredorDeferredPopulateConditionEventHandler handler3 = (ElredorDeferredPopulateConditionEventHandler) Delegate.Remove(handler2, value);
-          modifyDeferredPopulateCondition = System.Threading.Interlocked.CompareExchange<ElredorDeferredPopulateConditionEventHandler>(ref this.modifyDeferredPopulateCondition, handler3, handler2);
+          current = modifyDeferredPopulateCondition;
+          ElredorDeferredPopulateConditionEventHandler updated = (ElredorDeferredPopulateConditionEventHandler) Delegate.Remove(current, value);
+          modifyDeferredPopulateCondition = System.Threading.Interlocked.CompareExchange<ElredorDeferredPopulateConditionEventHandler>(ref this.modifyDeferredPopulateCondition, updated, current);
         }
-        while (modifyDeferredPopulateCondition != handler2);
+        while (modifyDeferredPopulateCondition != current);
       }
     }
     
     public event EventHandler AfterFilled {
       add {
-        EventHandler handler2;
+        EventHandler current;
         EventHandler afterFilled = this.afterFilled;
         do {
-          handler2 = afterFilled;
-          EventHandler handler3 = (EventHandler) Delegate.Combine(handler2, value);
-          afterFilled = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.afterFilled, handler3, handler2);
+          current = afterFilled;
+          EventHandler updated = (EventHandler) Delegate.Combine(current, value);
+          afterFilled = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.afterFilled, updated, current);
         }
-        while (afterFilled != handler2);
+        while (afterFilled != current);
       }
       remove {
-        EventHandler handler2;
+        EventHandler current;
         EventHandler afterFilled = this.afterFilled;
         do {
-          handler2 = afterFilled;
-          EventHandler handler3 = (EventHandler) Delegate.Remove(handler2, value);
-          afterFilled = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.afterFilled, handler3, handler2);
+          current = afterFilled;
+          EventHandler updated = (EventHandler) Delegate.Remove(current, value);
+          afterFilled = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.afterFilled, updated, current);
         }
-        while (afterFilled != handler2);
+        while (afterFilled != current);
       }
     }
     
