@@ -532,11 +532,11 @@ namespace Weltador.Elredor.Data
 				{
 					// After splitting on '-', the fourth part holds the time, which is split again
 					// on '.'.
-					String[] val1 = value.Split(new Char[] { '-' });
-					String[] val2 = val1[3].Split(new Char[] { '.' });
-					array[index] = new DateTime(Int32.Parse(val1[0]), Int32.Parse(val1[1]),
-						Int32.Parse(val1[2]),
-						Int32.Parse(val2[0]), Int32.Parse(val2[1]), Int32.Parse(val2[2]));
+					String[] dateParts = value.Split(new Char[] { '-' });
+					String[] timeParts = dateParts[3].Split(new Char[] { '.' });
+					array[index] = new DateTime(Int32.Parse(dateParts[0]), Int32.Parse(dateParts[1]),
+						Int32.Parse(dateParts[2]),
+						Int32.Parse(timeParts[0]), Int32.Parse(timeParts[1]), Int32.Parse(timeParts[2]));
 				}
 				catch
 				{
