@@ -79,7 +79,7 @@ namespace Weltador.Elredor.Explorer.Interfaces
 			{
 				ElredorDataColumnCollection refColumnMetas = columnMetas[i-1].ContainedRecordMeta;
 
-				ElredorDataColumnCollection refRecordMeta2 = columnMetas[i].ParentContainerMeta;
+				ElredorDataColumnCollection parentContainerMeta = columnMetas[i].ParentContainerMeta;
 			}
 		}
         

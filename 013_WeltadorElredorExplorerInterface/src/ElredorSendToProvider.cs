@@ -133,9 +133,9 @@ namespace Weltador.Elredor.Explorer.Interfaces
 		{
 			// Two providers count as the same when their menu items are equal, whatever their Data
 			// holds. A provider with a null menu throws here.
-			foreach(ElredorSendToProvider sen2 in this)
+			foreach(ElredorSendToProvider provider in this)
 			{
-                if (sen2.SendToMenu.Equals(sendToProvider.SendToMenu))
+                if (provider.SendToMenu.Equals(sendToProvider.SendToMenu))
 					return true;
 			}
 			return false;
