@@ -2241,7 +2241,7 @@ namespace Weltador.Elredor.Diagnostics
 		private bool PassFilter(ListViewItem lvi) 
 		{
 			bool result = false;
-			bool result2 = false;
+			bool severityShown = false;
 			int i;
 			// Page breaks always pass, so they stay visible under any filter.
 			if(lvi.Text.Equals(pageBreakString))
@@ -2276,18 +2276,18 @@ namespace Weltador.Elredor.Diagnostics
 			ElredorTraceEventArgs e = (ElredorTraceEventArgs)lvi.Tag;
 			if (this.showInformationTraces && e.Severity == ElredorTraceSeverityId.Normal)
             {
-				result2 = true;
+				severityShown = true;
 			}
 			if (this.showWarningTraces && e.Severity == ElredorTraceSeverityId.Warning)
 			{
-				result2 = true;
+				severityShown = true;
 			}
 			if (this.showErrorTraces)
 			{
 				if (e.Severity == ElredorTraceSeverityId.Error ||
 					e != null && e.LastServerOutput != null && (((ElredorLastServerOutput)e.LastServerOutput).CausedException || !string.IsNullOrEmpty(((ElredorLastServerOutput)e.LastServerOutput).ServerErrorMessages)))
 				{
-					result2 = true;
+					severityShown = true;
 					// Writes the raised severity back onto the shared event args. The item is then
 					// counted and shown as an error in every later filter pass.
 					e.Severity = ElredorTraceSeverityId.Error;
@@ -2297,7 +2297,7 @@ namespace Weltador.Elredor.Diagnostics
 			if (result == false)
 				return false;
 
-			return result2;
+			return severityShown;
 		}
 
 		/// <summary>

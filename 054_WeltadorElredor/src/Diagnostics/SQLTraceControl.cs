@@ -34,7 +34,7 @@ namespace Weltador.Elredor.Diagnostics
         /// Handler chain behind SQLTrace. The accessors replace it only through compare-exchange,
         /// never by plain assignment.
         /// </summary>
-        private SQLTraceEventHandler f;
+        private SQLTraceEventHandler sqlTraceChain;
 
         #endregion 
 
@@ -60,30 +60,30 @@ namespace Weltador.Elredor.Diagnostics
             add
             {
                 // retry the compare-exchange until no other thread changed the chain in between
-                SQLTraceEventHandler saved = this.f;
-                SQLTraceEventHandler trice;
+                SQLTraceEventHandler saved = this.sqlTraceChain;
+                SQLTraceEventHandler expected;
                 do
                 {
                     // tmp event reference a event handler chain
-                    trice = saved;
+                    expected = saved;
                     // add cur handler to tmp chain
-                    SQLTraceEventHandler newChain = (SQLTraceEventHandler)Delegate.Combine(trice, value);
+                    SQLTraceEventHandler newChain = (SQLTraceEventHandler)Delegate.Combine(expected, value);
                     // only replace the event if it still holds the chain that was read
-                    saved = Interlocked.CompareExchange<SQLTraceEventHandler>(ref f, newChain, trice);
-                } while ((object)saved != (object)trice);
+                    saved = Interlocked.CompareExchange<SQLTraceEventHandler>(ref sqlTraceChain, newChain, expected);
+                } while ((object)saved != (object)expected);
             }
 
             remove
             {
                 // retry the compare-exchange until no other thread changed the chain in between
-                SQLTraceEventHandler saved = this.f;
-                SQLTraceEventHandler trice;
+                SQLTraceEventHandler saved = this.sqlTraceChain;
+                SQLTraceEventHandler expected;
                 do
                 {
-                    trice = saved;
-                    SQLTraceEventHandler newChain = (SQLTraceEventHandler)Delegate.Remove(trice, value);
-                    saved = Interlocked.CompareExchange<SQLTraceEventHandler>(ref f, newChain, trice);
-                } while ((object)saved != (object)trice);
+                    expected = saved;
+                    SQLTraceEventHandler newChain = (SQLTraceEventHandler)Delegate.Remove(expected, value);
+                    saved = Interlocked.CompareExchange<SQLTraceEventHandler>(ref sqlTraceChain, newChain, expected);
+                } while ((object)saved != (object)expected);
             }
         }
 
@@ -166,9 +166,9 @@ namespace Weltador.Elredor.Diagnostics
 
         private void FireSQLTraceEvent(Boolean start)
         {
-            if (this.f != null)
+            if (this.sqlTraceChain != null)
             {
-                this.f(this, new SQLTraceEventArgs(start));
+                this.sqlTraceChain(this, new SQLTraceEventArgs(start));
             }
         }
 
