@@ -832,17 +832,17 @@ namespace Weltador.Elredor.Feature
       /// <param name="e"> EventArgs</param>
       void OutputChannel_GotFocus(object sender, EventArgs e)
       {
-         bool flag = false;
+         bool outputAvailable = false;
          // A grid without rows gets focus but leaves the previous output control in place, and the
          // channel is reported as unavailable.
          if (sender is Control && CheckOutputDataExistance((Control)sender))
          {
             currentOutputControl = (Control)sender;
-            flag = true;
+            outputAvailable = true;
          }
          if (OutputChannelsStateChanged != null)
          {
-            OutputChannelsStateChanged(this, new OutputChannelStateChangedEventArgs(flag));
+            OutputChannelsStateChanged(this, new OutputChannelStateChangedEventArgs(outputAvailable));
          }
       }
 
@@ -898,7 +898,7 @@ namespace Weltador.Elredor.Feature
       /// <param name="e"> EventArgs</param>
       void ElredorDocumentCollectionFeatureBase_Enter(object sender, EventArgs e)
       {
-         bool flag = false;
+         bool outputAvailable = false;
          ArrayList grids = new ArrayList();
          ExtractTableWindows(grids, Controls);
          foreach (Control objCon in grids)
@@ -910,13 +910,13 @@ namespace Weltador.Elredor.Feature
                if (!CheckOutputDataExistance(objCon))
                   break;
                currentOutputControl = objCon;
-               flag = true;
+               outputAvailable = true;
                break;
             }
          }
          if (OutputChannelsStateChanged != null)
          {
-            OutputChannelsStateChanged(this, new OutputChannelStateChangedEventArgs(flag));
+            OutputChannelsStateChanged(this, new OutputChannelStateChangedEventArgs(outputAvailable));
          }
       }
       /// <summary>

@@ -779,8 +779,8 @@ namespace Weltador.Elredor.Feature
 
         private string GetDefaultTemplateId()
         {
-            string str = this.Explorer.Application.Profile.GetFeatureSection(this.ToString(), "Templates/");
-            return (string)this.Explorer.Application.Profile.GetValue(str, "DefaultTemplate", typeof(string), "");
+            string templatesSection = this.Explorer.Application.Profile.GetFeatureSection(this.ToString(), "Templates/");
+            return (string)this.Explorer.Application.Profile.GetValue(templatesSection, "DefaultTemplate", typeof(string), "");
         }
 
         /// <summary>
@@ -856,17 +856,17 @@ namespace Weltador.Elredor.Feature
             else if (this.deleteAction && action.Equals(urlParameterValueGet) && !string.IsNullOrEmpty(this.currentDocumentKey))
             {
                 ArrayList arrayList = new ArrayList();
-                int num = 1;
+                int keyNumber = 1;
                 // Reads key1, key2, ... and stops at the first missing or empty one, so numbering
                 // must be continuous.
                 while (true)
                 {
-                    string parameter = url.GetParameter("key" + num.ToString(), "");
+                    string parameter = url.GetParameter("key" + keyNumber.ToString(), "");
                     if (parameter.Length != 0)
                     {
                         if (!parameter.Equals(this.currentDocumentKey))
                             arrayList.Add(parameter);
-                        ++num;
+                        ++keyNumber;
                     }
                     else
                         break;
@@ -876,9 +876,9 @@ namespace Weltador.Elredor.Feature
                 {
                     url.SetParameter(urlParameterAction, urlParameterValueGet);
                     int key = 1;
-                    foreach (string str in arrayList)
+                    foreach (string remainingKey in arrayList)
                     {
-                        url.SetParameter("key" + key.ToString(), str);
+                        url.SetParameter("key" + key.ToString(), remainingKey);
                         ++key;
                     }
                     this.NavigationService.UpdateCurrentUrl(url.Format());
@@ -1112,11 +1112,11 @@ namespace Weltador.Elredor.Feature
         private void CommandDuplicate_Inquire(object sender, ElredorCommandInquireEventArgs e)
         {
             e.Handled = true;
-            bool flag = false;
+            bool canDuplicate = false;
             // Duplicate needs a loaded dataset and an open document with a non-empty key.
             if (this.ActivityContext.UrlAddress != null && this.MainDataAdapter != null && (this.MainDataAdapter.DataSet != null && this.MainDataAdapter.DataSet.Tables.Count > 0) && !string.IsNullOrEmpty(this.DocumentKey))
-                flag = true;
-            this.CommandDuplicate.Enabled = flag && !this.ReadOnly;
+                canDuplicate = true;
+            this.CommandDuplicate.Enabled = canDuplicate && !this.ReadOnly;
         }
 
         private void CommandDelete_Inquire(object sender, ElredorCommandInquireEventArgs e)
@@ -1411,24 +1411,24 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private static List<string> GetTranslationsForColumnHeaders(ElredorDataColumnCollection columns)
         {
-            List<string> stringList = new List<string>();
+            List<string> termPaths = new List<string>();
             Dictionary<string, string> dictionary = (Dictionary<string, string>)null;
-            List<string> list = new List<string>();
+            List<string> headers = new List<string>();
             for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
             {
                 if (ElredorString.HasValue(columns[index].TermPath))
-                    stringList.Add(columns[index].TermPath);
+                    termPaths.Add(columns[index].TermPath);
             }
-            if (stringList.Count > 0)
-                dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations(stringList);
+            if (termPaths.Count > 0)
+                dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations(termPaths);
             for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
             {
-                string str = ((MemberDescriptor)columns[index]).DisplayName;
+                string header = ((MemberDescriptor)columns[index]).DisplayName;
                 if (dictionary != null && columns[index].TermPath != null && dictionary.ContainsKey(columns[index].TermPath))
-                    str = dictionary[columns[index].TermPath];
-                list.Add(str);
+                    header = dictionary[columns[index].TermPath];
+                headers.Add(header);
             }
-            return list;
+            return headers;
         }
 
         internal static Dictionary<string, string> GetAttachmentKeyDescriptions(ElredorDataColumnCollection meta, ElredorDataRow document)
