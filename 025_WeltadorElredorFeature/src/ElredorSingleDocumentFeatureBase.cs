@@ -1132,7 +1132,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                return (IElredorRecordKeyList)this;
+                return this;
             }
         }
 
@@ -1395,7 +1395,7 @@ namespace Weltador.Elredor.Feature
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             if (meta == null || document == null)
-                return (Dictionary<string, string>)null;
+                return null;
             IEnumerator enumerator = ((PropertyDescriptorCollection)meta.PrimaryKey).GetEnumerator();
             while (enumerator.MoveNext())
             {
@@ -1412,7 +1412,7 @@ namespace Weltador.Elredor.Feature
         private static List<string> GetTranslationsForColumnHeaders(ElredorDataColumnCollection columns)
         {
             List<string> termPaths = new List<string>();
-            Dictionary<string, string> dictionary = (Dictionary<string, string>)null;
+            Dictionary<string, string> dictionary = null;
             List<string> headers = new List<string>();
             for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
             {
@@ -1435,7 +1435,7 @@ namespace Weltador.Elredor.Feature
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             if (meta == null || document == null)
-                return (Dictionary<string, string>)null;
+                return null;
             ElredorDataColumnCollection primaryKey = meta.PrimaryKey;
             List<string> headersForColumnHeaders = ElredorSingleDocumentFeatureBase.GetTranslationsForColumnHeaders(primaryKey);
             // Relies on the header list having one entry per key column in the same order.
