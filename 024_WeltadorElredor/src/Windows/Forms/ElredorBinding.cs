@@ -311,7 +311,7 @@ namespace Weltador.Elredor.Windows.Forms
          control_ParentChanged(control, EventArgs.Empty);
 
          controlPropertyChangedEvent = null;
-         // FIX for Usability Designer to work, it need to bind to FwReferentChanged event
+         // A Referent property binds to the FwReferentChanged event, which the Usability Designer needs
          if (propertyName == "Referent")
             controlPropertyChangedEvent = TypeDescriptor.GetEvents(control)["FwReferentChanged"];
          // The generic "<Property>Changed" event is used only when no FwReferentChanged event was
