@@ -683,7 +683,7 @@ namespace Weltador.Elredor.Feature
             urlAddress.Parameters.Clear();
             urlAddress.SetParameter("action", "get");
 
-            // to avoid an OutOfMemoryException when a large STRING, VARCHAR or CLOB is part of the key for record (Bug 101415)
+            // to avoid an OutOfMemoryException when a large STRING, VARCHAR or CLOB is part of the key for record
             // we use ASCII encoding instead of UTF8 encoding.
             string _value = "";
             for (i = 0; i < sources.Count; i++)
