@@ -220,8 +220,7 @@ namespace Weltador.Elredor.Data.Typed
             object[] attributes = enumType.GetCustomAttributes(typeof (ElredorEnumDisplayValuesAttribute), false);
             if (attributes.Length == 1)
             {
-                var result = ((ElredorEnumDisplayValuesAttribute) attributes[0]).DisplayValues;
-                return result;
+                return ((ElredorEnumDisplayValuesAttribute) attributes[0]).DisplayValues;
             }
             throw new ArgumentException("Enumeration " + enumType.Name + " not complete", "enumType");
         }
