@@ -2494,8 +2494,7 @@ namespace Weltador.Elredor.Diagnostics
 		/// <returns>a new ListViewItem</returns>
 		private ListViewItem CreateListViewItem(string text)
 		{
-			ListViewItem lvi = new ListViewItem(text);
-			return lvi;
+			return new ListViewItem(text);
 		}
 
 		/// <summary>
