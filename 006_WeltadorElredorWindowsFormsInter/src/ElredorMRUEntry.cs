@@ -79,8 +79,7 @@ namespace Weltador.Elredor.Windows.Forms.Interfaces
 
       public static ElredorDataRow Serialize(ElredorMRUEntry entry)
       {
-         ElredorDataRow row = GetSerializer().Serialize( entry );
-         return row;
+         return GetSerializer().Serialize( entry );
       }
 
 
