@@ -133,8 +133,7 @@ namespace Weltador.Elredor.Data
       {
          // With no ClientFunction subscriber this call throws a NullReferenceException, and so
          // does GetValue.
-         ElredorAttributeInfo attrInfo = new ElredorAttributeInfo(this.clientFunction(dataRow), false, false);
-         return attrInfo;
+         return new ElredorAttributeInfo(this.clientFunction(dataRow), false, false);
       }
 
       /// <summary>
