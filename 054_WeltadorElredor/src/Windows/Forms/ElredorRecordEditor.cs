@@ -28,7 +28,7 @@ namespace Weltador.Elredor.Windows.Forms
 
         public const string RowDescriptorRecordType ="RowDescriptorRecordType";
         /// <summary>
-        /// The file drop reads the keys "Tag" and "Row" as literals; they equal these values.
+        /// Keys of the wrapper row that a dragged record is saved in and that the file drop reads.
         /// </summary>
         public const string RowDescriptorTagName="Tag";
         public const string RowDescriptorRowName="Row";
@@ -678,8 +678,8 @@ namespace Weltador.Elredor.Windows.Forms
                         row.LoadFromFile(fileNames[0]);
                         // A saved file holds a wrapper row: "Row" is an aggregate with the record,
                         // and "Tag" names it for the host.
-                        ElredorDataRow candidate = ((ElredorAggregateAttribute)row["Row"]).GetValue();
-                        string tag = row["Tag"].ToString();
+                        ElredorDataRow candidate = ((ElredorAggregateAttribute)row[RowDescriptorRowName]).GetValue();
+                        string tag = row[RowDescriptorTagName].ToString();
                         // The host may answer with a typed empty record for this tag. If it does
                         // not, or its handler throws, the raw record from the file is shown.
                         ElredorNewDataRowRequestEventArgs ex = new ElredorNewDataRowRequestEventArgs(tag);
