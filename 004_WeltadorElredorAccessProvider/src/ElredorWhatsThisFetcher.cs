@@ -267,7 +267,7 @@ namespace Weltador.Elredor.AccessProvider
             cmd.ExecuteNonQuery(parameters);
             // The server command writes its output into the "__RESULT" attribute of the same
             // parameter row.
-            return (((ElredorAlphaAttribute)((ElredorTextAttribute)parameters["__RESULT"])).GetValue());
+            return (((ElredorTextAttribute)parameters["__RESULT"]).GetValue());
         }
     }
 }
