@@ -200,7 +200,7 @@ namespace Weltador.Elredor.Data
 
         // Returns a new attribute wrapper on every call; the value itself stays in this row's
         // values array.
-        return (ElredorAttribute) meta[index].NewAttribute(this);
+        return meta[index].NewAttribute(this);
       }
     }
 
@@ -1015,7 +1015,7 @@ namespace Weltador.Elredor.Data
         else
         {
           tr.MatchDelimiter(TypeDelimiter);
-          column = (ElredorDataColumn) recordMeta[index];
+          column = recordMeta[index];
         }
 
         ElredorAttribute.InternalRead(tr, column, ref values[index]);

@@ -87,7 +87,7 @@ namespace Weltador.Elredor.Data
 			StringBuilder rVal = new StringBuilder();
 			for (int i = 0; i < fields.Length; i++)
 			{
-				ElredorAttribute curr = (ElredorAttribute)fields[i];
+				ElredorAttribute curr = fields[i];
 				if (rVal.Length > 0)
 				{
 					rVal.Append(',');
