@@ -239,8 +239,8 @@ namespace Weltador.Elredor.Core
                 {
                     // The output is always upper case and two characters per byte, with no
                     // separators.
-                    hex.Append(hexDigits[((byte) b[i] & 0xF0) >> 4]);
-                    hex.Append(hexDigits[(byte) b[i] & 0x0F]);
+                    hex.Append(hexDigits[(b[i] & 0xF0) >> 4]);
+                    hex.Append(hexDigits[b[i] & 0x0F]);
                 }
 
                 return hex.ToString();
