@@ -93,7 +93,7 @@ namespace Weltador.Elredor.Windows.Forms
             set
             {
                nodeData.Attribute.IsNull = value;
-               (this as AttributeDescriptor).RefreshTreeNode();
+               RefreshTreeNode();
             }
          }
 
@@ -131,7 +131,7 @@ namespace Weltador.Elredor.Windows.Forms
             set
             {
                nodeData.Attribute.Existent = value;
-               (this as AttributeDescriptor).RefreshTreeNode();
+               RefreshTreeNode();
             }
          }
 
