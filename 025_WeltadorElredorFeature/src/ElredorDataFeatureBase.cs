@@ -478,7 +478,7 @@ namespace Weltador.Elredor.Feature
          {
             if (control is ElredorTabControl)
             {
-               ((control as ElredorTabControl) as TabControl).SelectedIndexChanged += new EventHandler(this.ElredorDataFeatureBase_SelectedIndexChanged);
+               (control as ElredorTabControl).SelectedIndexChanged += new EventHandler(this.ElredorDataFeatureBase_SelectedIndexChanged);
             }
          }
       }

@@ -240,7 +240,7 @@ namespace Weltador.Elredor.Feature
         {
             // Needs explorer.Application to be set; a null service result is allowed and turns
             // profile load and write into no-ops.
-            userProfileService = (IElredorUserProfileAutomationService)explorer.Application.Services.GetServiceProvider<IElredorUserProfileAutomationService>();
+            userProfileService = explorer.Application.Services.GetServiceProvider<IElredorUserProfileAutomationService>();
         }
 
         /// <summary>

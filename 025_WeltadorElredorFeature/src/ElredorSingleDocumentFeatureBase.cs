@@ -598,14 +598,14 @@ namespace Weltador.Elredor.Feature
                 }
                 else if (newAttribute.Column.Type == ElredorAttributeType.Aggregate)
                 {
-                    ElredorDataRow newContainedRow = ((PropertyDescriptor)newAttribute.Column).GetValue(newRow) as ElredorDataRow;
-                    ElredorDataRow sourceContainedRow = ((PropertyDescriptor)sourceAttribute.Column).GetValue(sourceRow) as ElredorDataRow;
+                    ElredorDataRow newContainedRow = newAttribute.Column.GetValue(newRow) as ElredorDataRow;
+                    ElredorDataRow sourceContainedRow = sourceAttribute.Column.GetValue(sourceRow) as ElredorDataRow;
                     if (sourceContainedRow != null)
                     {
                         if (newContainedRow == null)
                         {
                             newContainedRow = newAttribute.Column.ContainedRecordMeta.CreateRow();
-                            ((PropertyDescriptor)newAttribute.Column).SetValue(newRow, newContainedRow);
+                            newAttribute.Column.SetValue(newRow, newContainedRow);
                         }
                         ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(newContainedRow, sourceContainedRow);
                         newAttribute.Column.UpdateMirrorColumns(newRow, newContainedRow, false);
@@ -954,7 +954,7 @@ namespace Weltador.Elredor.Feature
                             this.MainDataAdapter.DataSet.Tables[0].Rows[0].LoadDataRow(this.Document);
                     }
                     else if (row.GetCondition() != null)
-                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, (IWin32Window)null);
+                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, null);
                 }
                 finally
                 {
@@ -972,7 +972,7 @@ namespace Weltador.Elredor.Feature
                     // Same rule as the chunked path: only a search with a condition reports an
                     // empty result.
                     if (row.GetCondition() != null && this.DataSet.Tables[0].Rows.Count == 0)
-                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, (IWin32Window)null);
+                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, null);
                 }
                 finally
                 {
@@ -1396,11 +1396,11 @@ namespace Weltador.Elredor.Feature
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             if (meta == null || document == null)
                 return null;
-            IEnumerator enumerator = ((PropertyDescriptorCollection)meta.PrimaryKey).GetEnumerator();
+            IEnumerator enumerator = meta.PrimaryKey.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 ElredorDataColumn current = (ElredorDataColumn)enumerator.Current;
-                dictionary.Add(ElredorDataColumn.ToUpperCaseName(current.Name), ((PropertyDescriptor)current).GetValue(document).ToString());
+                dictionary.Add(ElredorDataColumn.ToUpperCaseName(current.Name), current.GetValue(document).ToString());
             }
             return dictionary;
         }
@@ -1414,16 +1414,16 @@ namespace Weltador.Elredor.Feature
             List<string> termPaths = new List<string>();
             Dictionary<string, string> dictionary = null;
             List<string> headers = new List<string>();
-            for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
+            for (int index = 0; index < columns.Count; ++index)
             {
                 if (ElredorString.HasValue(columns[index].TermPath))
                     termPaths.Add(columns[index].TermPath);
             }
             if (termPaths.Count > 0)
                 dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations(termPaths);
-            for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
+            for (int index = 0; index < columns.Count; ++index)
             {
-                string header = ((MemberDescriptor)columns[index]).DisplayName;
+                string header = columns[index].DisplayName;
                 if (dictionary != null && columns[index].TermPath != null && dictionary.ContainsKey(columns[index].TermPath))
                     header = dictionary[columns[index].TermPath];
                 headers.Add(header);
@@ -1439,7 +1439,7 @@ namespace Weltador.Elredor.Feature
             ElredorDataColumnCollection primaryKey = meta.PrimaryKey;
             List<string> headersForColumnHeaders = ElredorSingleDocumentFeatureBase.GetTranslationsForColumnHeaders(primaryKey);
             // Relies on the header list having one entry per key column in the same order.
-            for (int index = 0; index < ((PropertyDescriptorCollection)primaryKey).Count; ++index)
+            for (int index = 0; index < primaryKey.Count; ++index)
                 dictionary.Add(ElredorDataColumn.ToUpperCaseName(primaryKey[index].Name), headersForColumnHeaders[index]);
             return dictionary;
         }
@@ -1450,7 +1450,7 @@ namespace Weltador.Elredor.Feature
         public IEnumerator GetEnumerator()
         {
             if (this.RecordKeyList.Records != null)
-                return (IEnumerator)this.RecordKeyList.Records.GetEnumerator();
+                return this.RecordKeyList.Records.GetEnumerator();
             else
                 return this.GetEmptyEnumerator();
         }
