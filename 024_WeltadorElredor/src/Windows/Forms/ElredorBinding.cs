@@ -475,7 +475,7 @@ namespace Weltador.Elredor.Windows.Forms
                {
                   for (int i = 0; i < dataColumn.ReferenceMirrorColumns.Count; i++)
                   {
-                     ElredorDataColumn mirrorColumn = (ElredorDataColumn) dataSource.Current.Columns[dataColumn.ReferenceMirrorColumns[i].MirrorAttributeName];
+                     ElredorDataColumn mirrorColumn = dataSource.Current.Columns[dataColumn.ReferenceMirrorColumns[i].MirrorAttributeName];
                      updatable = updatable && mirrorColumn.GetAttributeInfo(dataSource.Current).Updatable;
                   }
                }
