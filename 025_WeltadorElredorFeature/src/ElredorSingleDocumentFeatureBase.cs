@@ -94,14 +94,14 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private string GetKey(ElredorDataRow row)
         {
-            string key = (string)null;
-            if (row != (ElredorDataRow)null)
+            string key = null;
+            if (row != null)
             {
                 foreach (ElredorDataColumn propertyDescriptor in (PropertyDescriptorCollection)row.Columns.PrimaryKey)
                 {
                     if (!ElredorString.IsEmpty(key))
                         key += ";";
-                    key += propertyDescriptor.GetValue((object)row).ToString();
+                    key += propertyDescriptor.GetValue(row).ToString();
                 }
             }
             return key;
@@ -115,7 +115,7 @@ namespace Weltador.Elredor.Feature
                 // The document is the first row of the first table; DocumentKey is empty when
                 // there is none.
                 ElredorDataRow document = this.Document;
-                if (document != (ElredorDataRow)null)
+                if (document != null)
                     return document.FormatPrimaryKey();
                 else
                     return "";
@@ -139,7 +139,7 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         public bool CurrentStateAllowsObjCon()
         {
-            return this.Document != (ElredorDataRow)null && (this.Document.RowState == ElredorDataRowState.Modified || this.Document.RowState == ElredorDataRowState.Added);
+            return this.Document != null && (this.Document.RowState == ElredorDataRowState.Modified || this.Document.RowState == ElredorDataRowState.Added);
         }
 
         [Browsable(false)]
@@ -191,29 +191,29 @@ namespace Weltador.Elredor.Feature
             if (this.MainDataAdapter != null)
             {
                 ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
-                string parameter1 = urlAddress.GetParameter("action", "populate");
-                ElredorClientSearch elredorClientSearch = (ElredorClientSearch)null;
-                ElredorDataRow row = (ElredorDataRow)null;
-                ElredorQueryOptions options = (ElredorQueryOptions)null;
-                this.documentSelectorRows = (ElredorDataRowCollection)null;
+                string action = urlAddress.GetParameter(urlParameterAction, urlParameterValuePopulate);
+                ElredorClientSearch elredorClientSearch = null;
+                ElredorDataRow row = null;
+                ElredorQueryOptions options = null;
+                this.documentSelectorRows = null;
                 this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-                string parameter2 = urlAddress.GetParameter("clientsearch", (string)null);
-                string parameter3 = urlAddress.GetParameter("external_search", (string)null);
-                string parameter4 = urlAddress.GetParameter("clientsearchgzip", (string)null);
-                if (!string.IsNullOrEmpty(parameter2))
+                string clientSearch = urlAddress.GetParameter(urlParameterClientSearch, null);
+                string externalSearch = urlAddress.GetParameter(urlParameterExternalSearch, null);
+                string clientSearchGzip = urlAddress.GetParameter(urlParameterClientSearchGzip, null);
+                if (!string.IsNullOrEmpty(clientSearch))
                 {
-                    elredorClientSearch = ElredorClientSearch.DeserializeBase64(parameter2);
+                    elredorClientSearch = ElredorClientSearch.DeserializeBase64(clientSearch);
                 }
-                else if (!string.IsNullOrEmpty(parameter4))
+                else if (!string.IsNullOrEmpty(clientSearchGzip))
                 {
                     // The gzip variant is base64 of compressed bytes: it is decoded, decompressed
                     // and re-encoded as base64 so the same DeserializeBase64 call can read it.
-                    string base64String = Convert.ToBase64String(ElredorCompressionUtil.Decompress(Convert.FromBase64String(parameter4)));
+                    string base64String = Convert.ToBase64String(ElredorCompressionUtil.Decompress(Convert.FromBase64String(clientSearchGzip)));
                     elredorClientSearch = ElredorClientSearch.DeserializeBase64(base64String);
                 }
-                else if (!string.IsNullOrEmpty(parameter3))
+                else if (!string.IsNullOrEmpty(externalSearch))
                 {
-                    elredorClientSearch = ElredorClientSearch.FromExternalSearch(parameter3);
+                    elredorClientSearch = ElredorClientSearch.FromExternalSearch(externalSearch);
                     // External search conditions may contain context variables, which are
                     // substituted before the query runs.
                     elredorClientSearch.Condition = IElredorApplication.ElredorApplication.ContextSubstitutionVariables.ReplaceCondition(elredorClientSearch.Condition);
@@ -225,24 +225,24 @@ namespace Weltador.Elredor.Feature
                 }
                 else
                 {
-                    switch (parameter1)
+                    switch (action)
                     {
-                        case "get":
+                        case urlParameterValueGet:
                             this.Get();
                             break;
-                        case "new":
+                        case urlParameterValueNew:
                             this.New();
                             break;
-                        case "duplicate":
+                        case urlParameterValueDuplicate:
                             this.Duplicate();
                             break;
-                        case "draft":
+                        case urlParameterValueDraft:
                             this.Draft();
                             break;
-                        case "template":
+                        case urlParameterValueTemplate:
                             this.Template();
                             break;
-                        case "querydialog":
+                        case urlParameterValueQueryDialog:
                             if (this.Meta != null)
                             {
                                 IElredorSearchExploreSource source = IElredorApplication.ElredorApplication.SearchExplore.FindSource(this.Name);
@@ -260,26 +260,26 @@ namespace Weltador.Elredor.Feature
                                     // After a dialog search the action is swapped for the
                                     // serialized search, so reloading the URL repeats the search
                                     // instead of reopening the dialog.
-                                    urlAddress.Parameters.Remove("action");
-                                    urlAddress.SetParameter("clientsearch", elredorClientSearch.SerializeBase64());
+                                    urlAddress.Parameters.Remove(urlParameterAction);
+                                    urlAddress.SetParameter(urlParameterClientSearch, elredorClientSearch.SerializeBase64());
                                     this.Explorer.Navigation.UpdateCurrentUrl(urlAddress.ToString());
                                 }
                             }
                             break;
-                        case "empty":
+                        case urlParameterValueEmpty:
                             this.MainDataAdapter.DataSet.Tables[0].Rows.Clear();
                             break;
-                        case "populate":
+                        case urlParameterValuePopulate:
                             row = this.MainDataAdapter.DataSet.Tables[0].NewRow();
                             break;
                         default:
                             // Any other action value is rejected with NotSupportedException.
-                            throw new NotSupportedException("Navigate action '" + parameter1 + "' not supported!");
+                            throw new NotSupportedException("Navigate action '" + action + "' not supported!");
                     }
                 }
                 // Only search-type actions leave a condition row here; get, new, duplicate, draft,
                 // template and empty have already done their own loading.
-                if (row != (ElredorDataRow)null)
+                if (row != null)
                 {
                     if (this.DeferredPopulateStrategy != ElredorDeferredPopulateStrategy.None)
                         this.IncludeUsedAttributes(this.MainDataAdapter, row);
@@ -291,7 +291,7 @@ namespace Weltador.Elredor.Feature
                         foreach (ElredorSortingColumn sortingColumn in elredorClientSearch.SortColumns)
                         {
                             ElredorDataColumn column = new ElredorDataColumn(sortingColumn.ColumnName, ElredorAttributeType.Text);
-                            ElredorAttribute attribute = column.NewAttribute((ElredorDataRow)null);
+                            ElredorAttribute attribute = column.NewAttribute(null);
                             if (sortingColumn.Descending)
                                 attribute = attribute.Descending();
                             sortAttributes.Add(attribute);
@@ -333,7 +333,7 @@ namespace Weltador.Elredor.Feature
                     if (index == 0)
                     {
                         this.PopulateDocument(dataRowCollection[index]);
-                        if (this.Document != (ElredorDataRow)null)
+                        if (this.Document != null)
                             dataRowCollection[index].LoadDataRow(this.Document);
                     }
                     else
@@ -343,9 +343,9 @@ namespace Weltador.Elredor.Feature
                     }
                 }
                 this.documentSelectorRows = dataRowCollection;
-                this.CollectionChanged((object)dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                this.CollectionChanged(dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
-            if (this.Document == (ElredorDataRow)null)
+            if (this.Document == null)
                 throw new ElredorDataNotFoundException(string.Empty);
         }
 
@@ -407,33 +407,33 @@ namespace Weltador.Elredor.Feature
             row.ExcludeQueryResult();
             foreach (ElredorDataColumn propertyDescriptor in (PropertyDescriptorCollection)row.Columns.PrimaryKey)
                 row[propertyDescriptor.Name].IncludeQueryResult();
-            string str1 = "";
-            bool flag = false;
+            string attributeName = "";
+            bool insideToken = false;
             string formatString = row.Columns.FormatString;
-            // Small state machine: flag is true between "<%" and "%>", and str1 collects the name
-            // in between. Text outside tokens is ignored, a token naming no existing attribute is
-            // skipped, and an unterminated token at the end is dropped.
+            // Small state machine: insideToken is true between "<%" and "%>", and attributeName
+            // collects the name in between. Text outside tokens is ignored, a token naming no
+            // existing attribute is skipped, and an unterminated token at the end is dropped.
             for (int index = 0; index < formatString.Length; ++index)
             {
-                if (flag)
+                if (insideToken)
                 {
                     if (formatString[index] == '%' && formatString.Length > index + 1 && formatString[index + 1] == '>')
                     {
                         // Skips the '>' of "%>" (and below the '%' of "<%") so the two-character
                         // delimiters are consumed as a unit.
                         ++index;
-                        flag = false;
-                        if (row.Columns.AttributeExist(str1))
-                            row[str1].IncludeQueryResult();
-                        str1 = "";
+                        insideToken = false;
+                        if (row.Columns.AttributeExist(attributeName))
+                            row[attributeName].IncludeQueryResult();
+                        attributeName = "";
                     }
                     else
-                        str1 += formatString[index];
+                        attributeName += formatString[index];
                 }
                 else if (formatString[index] == '<' && formatString.Length > index + 1 && formatString[index + 1] == '%')
                 {
                     ++index;
-                    flag = true;
+                    insideToken = true;
                 }
             }
         }
@@ -453,8 +453,8 @@ namespace Weltador.Elredor.Feature
                     this.MainDataAdapter.DataSet.Tables[0].Rows.Clear();
                     ElredorUrlAddress url = this.ActivityContext.UrlAddress;
                     this.ClearPredefinedUrlParameters(url);
-                    url.SetParameter("action", "template");
-                    url.SetParameter("id", defaultTemplateId);
+                    url.SetParameter(urlParameterAction, urlParameterValueTemplate);
+                    url.SetParameter(urlParameterId, defaultTemplateId);
                     this.NavigationService.UpdateCurrentUrl(url.Format());
                     this.Template();
                 }
@@ -476,7 +476,7 @@ namespace Weltador.Elredor.Feature
 
         public static bool IsNewUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("new");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueNew);
         }
 
         public bool IsNew
@@ -491,7 +491,7 @@ namespace Weltador.Elredor.Feature
 
         public static bool IsDraftUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("draft");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueDraft);
         }
 
         public bool IsDraft
@@ -506,7 +506,7 @@ namespace Weltador.Elredor.Feature
 
         public static bool IsDuplicateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("duplicate");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueDuplicate);
         }
 
         public bool IsDuplicate
@@ -526,8 +526,8 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         protected override void AskForSaveIfDirty(ElredorCancelDiscardEventArgs e)
         {
-            string action = this.ActivityContext.UrlAddress.GetParameter("action", "");
-            if (!this.UIHasBeenDirty && (action.Equals("new") || action.Equals("template") || action.Equals("draft")))
+            string action = this.ActivityContext.UrlAddress.GetParameter(urlParameterAction, "");
+            if (!this.UIHasBeenDirty && (action.Equals(urlParameterValueNew) || action.Equals(urlParameterValueTemplate) || action.Equals(urlParameterValueDraft)))
                 return;
             base.AskForSaveIfDirty(e);
             if (!e.Discard)
@@ -586,51 +586,51 @@ namespace Weltador.Elredor.Feature
                 throw new ElredorSystemException("Source and Destination rows does not have matching types.");
             for (int index = 0; index < newRow.Columns.Count; ++index)
             {
-                ElredorAttribute elredorAttribute1 = newRow[index];
-                ElredorAttribute elredorAttribute2 = sourceRow[index];
-                if (elredorAttribute1.Name == "CREATED_BY")
+                ElredorAttribute newAttribute = newRow[index];
+                ElredorAttribute sourceAttribute = sourceRow[index];
+                if (newAttribute.Name == "CREATED_BY")
                 {
                     ElredorTrace.WriteLine("Skipping CREATED_BY in Duplicate Operation");
                 }
-                else if (elredorAttribute1.Name == "CREATED_DATE")
+                else if (newAttribute.Name == "CREATED_DATE")
                 {
                     ElredorTrace.WriteLine("Skipping CREATED_DATE in Duplicate Operation");
                 }
-                else if (elredorAttribute1.Column.Type == ElredorAttributeType.Aggregate)
+                else if (newAttribute.Column.Type == ElredorAttributeType.Aggregate)
                 {
-                    ElredorDataRow elredorDataRow = ((PropertyDescriptor)elredorAttribute1.Column).GetValue((object)newRow) as ElredorDataRow;
-                    ElredorDataRow sourceRow1 = ((PropertyDescriptor)elredorAttribute2.Column).GetValue((object)sourceRow) as ElredorDataRow;
-                    if (sourceRow1 != (ElredorDataRow)null)
+                    ElredorDataRow newContainedRow = newAttribute.Column.GetValue(newRow) as ElredorDataRow;
+                    ElredorDataRow sourceContainedRow = sourceAttribute.Column.GetValue(sourceRow) as ElredorDataRow;
+                    if (sourceContainedRow != null)
                     {
-                        if (elredorDataRow == (ElredorDataRow)null)
+                        if (newContainedRow == null)
                         {
-                            elredorDataRow = elredorAttribute1.Column.ContainedRecordMeta.CreateRow();
-                            ((PropertyDescriptor)elredorAttribute1.Column).SetValue((object)newRow, (object)elredorDataRow);
+                            newContainedRow = newAttribute.Column.ContainedRecordMeta.CreateRow();
+                            newAttribute.Column.SetValue(newRow, newContainedRow);
                         }
-                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(elredorDataRow, sourceRow1);
-                        elredorAttribute1.Column.UpdateMirrorColumns(newRow, elredorDataRow, false);
-                        elredorDataRow.RowState = sourceRow1.RowState;
+                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(newContainedRow, sourceContainedRow);
+                        newAttribute.Column.UpdateMirrorColumns(newRow, newContainedRow, false);
+                        newContainedRow.RowState = sourceContainedRow.RowState;
                     }
                 }
-                else if (elredorAttribute1.Column.Type == ElredorAttributeType.Array)
+                else if (newAttribute.Column.Type == ElredorAttributeType.Array)
                 {
-                    ElredorDataRowCollection rows = ((ElredorArrayAttribute)elredorAttribute1).GetValue().Rows;
-                    ElredorDataRowCollection dataRowCollection = ((ElredorArrayAttribute)elredorAttribute2).GetValue().Rows;
-                    for (int index1 = 0; index1 < dataRowCollection.Count; ++index1)
+                    ElredorDataRowCollection rows = ((ElredorArrayAttribute)newAttribute).GetValue().Rows;
+                    ElredorDataRowCollection dataRowCollection = ((ElredorArrayAttribute)sourceAttribute).GetValue().Rows;
+                    for (int rowIndex = 0; rowIndex < dataRowCollection.Count; ++rowIndex)
                     {
                         ElredorDataRow row;
-                        if (index1 >= rows.Count)
+                        if (rowIndex >= rows.Count)
                         {
-                            row = ((ElredorArrayAttribute)elredorAttribute1).GetValue().NewRow();
-                            ((ElredorArrayAttribute)elredorAttribute1).GetValue().Rows.Add(row);
+                            row = ((ElredorArrayAttribute)newAttribute).GetValue().NewRow();
+                            ((ElredorArrayAttribute)newAttribute).GetValue().Rows.Add(row);
                         }
                         else
-                            row = rows[index1];
-                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(row, dataRowCollection[index1]);
+                            row = rows[rowIndex];
+                        ElredorSingleDocumentFeatureBase.DoMergeRowAttributes(row, dataRowCollection[rowIndex]);
                     }
                 }
-                else if (!elredorAttribute1.Existent)
-                    elredorAttribute1.Assign(elredorAttribute2);
+                else if (!newAttribute.Existent)
+                    newAttribute.Assign(sourceAttribute);
             }
         }
 
@@ -646,7 +646,7 @@ namespace Weltador.Elredor.Feature
             {
                 case 0:
                     ElredorUrlAddress urlAddress = this.ActivityContext.UrlAddress;
-                    string parameter = urlAddress.GetParameter("source", (string)null);
+                    string parameter = urlAddress.GetParameter(urlParameterSource, null);
                     if (parameter == null)
                         throw new ElredorSystemException("No duplicate source is set");
                     ElredorDataRow row = new ElredorDataRow();
@@ -681,19 +681,19 @@ namespace Weltador.Elredor.Feature
                     }
                 }
             }
-            this.documentSelectorRows = (ElredorDataRowCollection)null;
-            this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            this.documentSelectorRows = null;
+            this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             this.Explorer.FeatureSupport.OnFeatureDocumentCountChanged();
         }
 
         private string GetDraftIdFromNavigateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("id", (string)null);
+            return url.GetParameter(urlParameterId, null);
         }
 
         private static bool IsTemplateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("action", string.Empty).Equals("template");
+            return url.GetParameter(urlParameterAction, string.Empty).Equals(urlParameterValueTemplate);
         }
 
         /// <summary>
@@ -705,7 +705,7 @@ namespace Weltador.Elredor.Feature
         {
             string category = string.Empty;
             string layout = string.Empty;
-            return ElredorString.HasValue(defaultTemplateId) && this.TemplateManagerService != null && this.TemplateManagerService.GetDefaultTemplate(ref category, ref layout, (string)null, (string)null);
+            return ElredorString.HasValue(defaultTemplateId) && this.TemplateManagerService != null && this.TemplateManagerService.GetDefaultTemplate(ref category, ref layout, null, null);
         }
 
         public bool IsTemplate
@@ -724,11 +724,11 @@ namespace Weltador.Elredor.Feature
                 return;
             this.MainDataAdapter.DataSet.Tables[0].Rows.Clear();
             ElredorDataRow row = this.CreateRowFromMetaData();
-            if (row == (ElredorDataRow)null)
+            if (row == null)
                 throw new ElredorSystemException("CreateRowFromMetaData returned null");
             this.InvokePrepareNew(row);
             ElredorDataRow sourceRow = this.CreateRowFromMetaData();
-            if (sourceRow == (ElredorDataRow)null)
+            if (sourceRow == null)
                 throw new ElredorSystemException("CreateRowFromMetaData returned null");
             if (this.TemplateManagerService != null)
             {
@@ -737,7 +737,7 @@ namespace Weltador.Elredor.Feature
                     throw new ElredorSystemException("No template id was supplied in url");
                 sourceRow = this.TemplateManagerService.GetTemplate(templateIdFromNavigateUrl, sourceRow);
             }
-            if (sourceRow != (ElredorDataRow)null)
+            if (sourceRow != null)
             {
                 // Marks every non-key attribute of the prepared row as not existent, because
                 // DoMergeRowAttributes only assigns into attributes that are not existent. This
@@ -756,7 +756,7 @@ namespace Weltador.Elredor.Feature
                 // empty record.
                 ElredorUrlAddress url = this.ActivityContext.UrlAddress;
                 this.ClearPredefinedUrlParameters(url);
-                url.SetParameter("action", "new");
+                url.SetParameter(urlParameterAction, urlParameterValueNew);
                 this.NavigationService.UpdateCurrentUrl(url.Format());
                 this.New();
             }
@@ -774,13 +774,13 @@ namespace Weltador.Elredor.Feature
 
         private string GetTemplateIdFromNavigateUrl(ElredorUrlAddress url)
         {
-            return url.GetParameter("id", (string)null);
+            return url.GetParameter(urlParameterId, null);
         }
 
         private string GetDefaultTemplateId()
         {
-            string str = this.Explorer.Application.Profile.GetFeatureSection(this.ToString(), "Templates/");
-            return (string)this.Explorer.Application.Profile.GetValue(str, "DefaultTemplate", typeof(string), (object)"");
+            string templatesSection = this.Explorer.Application.Profile.GetFeatureSection(this.ToString(), "Templates/");
+            return (string)this.Explorer.Application.Profile.GetValue(templatesSection, "DefaultTemplate", typeof(string), "");
         }
 
         /// <summary>
@@ -803,19 +803,19 @@ namespace Weltador.Elredor.Feature
         protected override void HandleResultAfterSave()
         {
             ElredorUrlAddress url = this.ActivityContext.UrlAddress;
-            string action = url.GetParameter("action", "");
-            if (action.Equals("draft"))
+            string action = url.GetParameter(urlParameterAction, "");
+            if (action.Equals(urlParameterValueDraft))
             {
                 // A saved draft is reported to the draft service by its id before the URL loses
                 // that id.
                 IDraftManagerService service = this.Explorer.Services.GetServiceProvider<IDraftManagerService>();
                 if (service != null)
-                    service.OnDocumentSave(url.GetParameter("id", (string)null));
+                    service.OnDocumentSave(url.GetParameter(urlParameterId, null));
             }
-            if (action.Equals("new") || action.Equals("draft") || (action.Equals("duplicate") || action.Equals("template")))
+            if (action.Equals(urlParameterValueNew) || action.Equals(urlParameterValueDraft) || (action.Equals(urlParameterValueDuplicate) || action.Equals(urlParameterValueTemplate)))
             {
                 this.ClearPredefinedUrlParameters(url);
-                url.SetParameter("action", "get");
+                url.SetParameter(urlParameterAction, urlParameterValueGet);
                 url.SetParameter("key1", this.DocumentKey);
                 this.currentDocumentKey = this.DocumentKey;
                 this.NavigationService.UpdateCurrentUrl(url.Format());
@@ -831,17 +831,17 @@ namespace Weltador.Elredor.Feature
                         if (this.documentSelectorRows != null)
                         {
                             this.documentSelectorRows.Add(dataRowCollection[index]);
-                            this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (object)dataRowCollection[index]));
+                            this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, dataRowCollection[index]));
                         }
                     }
                     if (this.documentSelectorRows == null)
                     {
                         this.documentSelectorRows = dataRowCollection;
-                        this.CollectionChanged((object)dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                        this.CollectionChanged(dataRowCollection, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     }
                 }
             }
-            else if (this.deleteAction && url.GetParameter("clientsearch", (string)null) != null || this.deleteAction && action.Equals(""))
+            else if (this.deleteAction && url.GetParameter(urlParameterClientSearch, null) != null || this.deleteAction && action.Equals(""))
             {
                 if (this.deletedIndex > -1)
                 {
@@ -850,23 +850,23 @@ namespace Weltador.Elredor.Feature
                         this.SelectedRecord = this.documentSelectorRows[this.deletedIndex];
                     else if (this.documentSelectorRows.Count > 0)
                         this.SelectedRecord = this.documentSelectorRows[0];
-                    this.CollectionChanged((object)this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                    this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                 }
             }
-            else if (this.deleteAction && action.Equals("get") && !string.IsNullOrEmpty(this.currentDocumentKey))
+            else if (this.deleteAction && action.Equals(urlParameterValueGet) && !string.IsNullOrEmpty(this.currentDocumentKey))
             {
                 ArrayList arrayList = new ArrayList();
-                int num = 1;
+                int keyNumber = 1;
                 // Reads key1, key2, ... and stops at the first missing or empty one, so numbering
                 // must be continuous.
                 while (true)
                 {
-                    string parameter = url.GetParameter("key" + num.ToString(), "");
+                    string parameter = url.GetParameter("key" + keyNumber.ToString(), "");
                     if (parameter.Length != 0)
                     {
                         if (!parameter.Equals(this.currentDocumentKey))
-                            arrayList.Add((object)parameter);
-                        ++num;
+                            arrayList.Add(parameter);
+                        ++keyNumber;
                     }
                     else
                         break;
@@ -874,11 +874,11 @@ namespace Weltador.Elredor.Feature
                 this.ClearPredefinedUrlParameters(url);
                 if (arrayList.Count > 0)
                 {
-                    url.SetParameter("action", "get");
+                    url.SetParameter(urlParameterAction, urlParameterValueGet);
                     int key = 1;
-                    foreach (string str in arrayList)
+                    foreach (string remainingKey in arrayList)
                     {
-                        url.SetParameter("key" + key.ToString(), str);
+                        url.SetParameter("key" + key.ToString(), remainingKey);
                         ++key;
                     }
                     this.NavigationService.UpdateCurrentUrl(url.Format());
@@ -886,10 +886,10 @@ namespace Weltador.Elredor.Feature
                 }
                 else
                 {
-                    url.SetParameter("action", "new");
+                    url.SetParameter(urlParameterAction, urlParameterValueNew);
                     this.NavigationService.UpdateCurrentUrl(url.Format());
-                    this.documentSelectorRows = (ElredorDataRowCollection)null;
-                    this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                    this.documentSelectorRows = null;
+                    this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     this.New();
                 }
             }
@@ -906,8 +906,8 @@ namespace Weltador.Elredor.Feature
         {
             // A saved draft has no record key list, and the UI counts as clean afterwards.
             base.HandleResultAfterSaveDraft();
-            this.documentSelectorRows = (ElredorDataRowCollection)null;
-            this.CollectionChanged((object)this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            this.documentSelectorRows = null;
+            this.CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             this.UIHasBeenDirty = false;
         }
 
@@ -939,10 +939,10 @@ namespace Weltador.Elredor.Feature
                     // sees the search table.
                     this.MainDataAdapter.DataSet = new ElredorDataSet();
                     this.MainDataAdapter.DataSet.Tables.Add(elredorDataTable);
-                    this.MainDataAdapter.Fill(row, options, this.InitialQueryChunkSize, new ElredorQueryChunkNotifyDelegate(this.notifyQueryChunk), (object)data);
+                    this.MainDataAdapter.Fill(row, options, this.InitialQueryChunkSize, new ElredorQueryChunkNotifyDelegate(this.notifyQueryChunk), data);
                     int count = this.MainDataAdapter.DataSet.Tables[0].Rows.Count;
                     this.documentSelectorRows = this.MainDataAdapter.DataSet.Tables[0].Rows;
-                    this.CollectionChanged((object)this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                    this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     this.MainDataAdapter.DataSet = dataSet;
                     if (count > 0)
                     {
@@ -950,11 +950,11 @@ namespace Weltador.Elredor.Feature
                         // refreshed from the loaded document so list and document show the same
                         // values.
                         this.PopulateDocument(this.documentSelectorRows[0]);
-                        if (this.Document != (ElredorDataRow)null)
+                        if (this.Document != null)
                             this.MainDataAdapter.DataSet.Tables[0].Rows[0].LoadDataRow(this.Document);
                     }
                     else if (row.GetCondition() != null)
-                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, (IWin32Window)null);
+                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, null);
                 }
                 finally
                 {
@@ -972,7 +972,7 @@ namespace Weltador.Elredor.Feature
                     // Same rule as the chunked path: only a search with a condition reports an
                     // empty result.
                     if (row.GetCondition() != null && this.DataSet.Tables[0].Rows.Count == 0)
-                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, (IWin32Window)null);
+                        ElredorMessageBox.Show(Resources.NoDataFound, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, null);
                 }
                 finally
                 {
@@ -987,7 +987,7 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private void ClearPredefinedUrlParameters(ElredorUrlAddress url)
         {
-            this.RemoveUrlParameters(url, "action", "id", "selection", "source", "clientsearch", "external_search", "clientsearchgzip");
+            this.RemoveUrlParameters(url, urlParameterAction, urlParameterId, urlParameterSelection, urlParameterSource, urlParameterClientSearch, urlParameterExternalSearch, urlParameterClientSearchGzip);
             this.RemoveUrlKeyParameters(url);
         }
 
@@ -1023,18 +1023,18 @@ namespace Weltador.Elredor.Feature
             string defaultTemplateId = this.GetDefaultTemplateId();
             if (this.IsValidDefaultTemplate(defaultTemplateId))
             {
-                ElredorUrlAddress url1 = this.ActivityContext.UrlAddress.Clone();
-                this.ClearPredefinedUrlParameters(url1);
-                url1.SetParameter("action", "template");
-                url1.SetParameter("id", defaultTemplateId);
-                this.NavigationService.Navigate(url1, false, true);
+                ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
+                this.ClearPredefinedUrlParameters(url);
+                url.SetParameter(urlParameterAction, urlParameterValueTemplate);
+                url.SetParameter(urlParameterId, defaultTemplateId);
+                this.NavigationService.Navigate(url, false, true);
             }
             else
             {
-                ElredorUrlAddress url1 = this.ActivityContext.UrlAddress.Clone();
-                this.ClearPredefinedUrlParameters(url1);
-                url1.SetParameter("action", "new");
-                this.NavigationService.Navigate(url1, false, true);
+                ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
+                this.ClearPredefinedUrlParameters(url);
+                url.SetParameter(urlParameterAction, urlParameterValueNew);
+                this.NavigationService.Navigate(url, false, true);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace Weltador.Elredor.Feature
 
         private void CommandSaveTemplate_Inquire(object sender, ElredorCommandInquireEventArgs e)
         {
-            IElredorDataFeature elredorDataFeature = (IElredorDataFeature)null;
+            IElredorDataFeature elredorDataFeature = null;
             // The command shows only when templates are enabled and the active feature is a
             // document container with meta; it is enabled only for unsaved changes on a writable
             // screen.
@@ -1079,15 +1079,15 @@ namespace Weltador.Elredor.Feature
         {
             e.Handled = true;
             ElredorUrlAddress url = this.ActivityContext.UrlAddress.Clone();
-            if (url.GetParameter("clientsearch", (string)null) != null)
-                url.Parameters.Remove("clientsearch");
-            if (url.GetParameter("external_search", (string)null) != null)
-                url.Parameters.Remove("external_search");
-            if (url.GetParameter("clientsearchgzip", (string)null) != null)
-                url.Parameters.Remove("clientsearchgzip");
+            if (url.GetParameter(urlParameterClientSearch, null) != null)
+                url.Parameters.Remove(urlParameterClientSearch);
+            if (url.GetParameter(urlParameterExternalSearch, null) != null)
+                url.Parameters.Remove(urlParameterExternalSearch);
+            if (url.GetParameter(urlParameterClientSearchGzip, null) != null)
+                url.Parameters.Remove(urlParameterClientSearchGzip);
             this.ClearKeyParameters(url);
             ElredorDataFeatureBase.SetNavigateUrl(url, this.Document);
-            url.SetParameter("action", "duplicate");
+            url.SetParameter(urlParameterAction, urlParameterValueDuplicate);
             this.NavigationService.Navigate(url);
         }
 
@@ -1112,11 +1112,11 @@ namespace Weltador.Elredor.Feature
         private void CommandDuplicate_Inquire(object sender, ElredorCommandInquireEventArgs e)
         {
             e.Handled = true;
-            bool flag = false;
+            bool canDuplicate = false;
             // Duplicate needs a loaded dataset and an open document with a non-empty key.
             if (this.ActivityContext.UrlAddress != null && this.MainDataAdapter != null && (this.MainDataAdapter.DataSet != null && this.MainDataAdapter.DataSet.Tables.Count > 0) && !string.IsNullOrEmpty(this.DocumentKey))
-                flag = true;
-            this.CommandDuplicate.Enabled = flag && !this.ReadOnly;
+                canDuplicate = true;
+            this.CommandDuplicate.Enabled = canDuplicate && !this.ReadOnly;
         }
 
         private void CommandDelete_Inquire(object sender, ElredorCommandInquireEventArgs e)
@@ -1132,7 +1132,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                return (IElredorRecordKeyList)this;
+                return this;
             }
         }
 
@@ -1144,7 +1144,7 @@ namespace Weltador.Elredor.Feature
             {
                 if (this.Meta != null)
                     return this.Meta.GetFormatStringColumns();
-                return (ElredorDataColumnCollection)null;
+                return null;
             }
         }
 
@@ -1178,14 +1178,14 @@ namespace Weltador.Elredor.Feature
                         }
                     }
                 }
-                return (ElredorDataRow)null;
+                return null;
             }
             // Setting a record asks to save pending changes first; a cancel leaves the current
             // document open. The record is then reloaded by its primary key, so the document holds
             // fresh data rather than the list row. A null value is ignored.
             set
             {
-                if (value == (ElredorDataRow)null)
+                if (value == null)
                     return;
                 this.EndAllCurrentEdits();
                 ElredorCancelDiscardEventArgs e = new ElredorCancelDiscardEventArgs();
@@ -1199,7 +1199,7 @@ namespace Weltador.Elredor.Feature
                 this.Explorer.FeatureSupport.OnFeatureDocumentCountChanged();
                 // Throws when the record could not be loaded, for example when it no longer
                 // exists.
-                if (this.Document == (ElredorDataRow)null)
+                if (this.Document == null)
                     throw new ElredorDataNotFoundException(string.Empty);
             }
         }
@@ -1210,7 +1210,7 @@ namespace Weltador.Elredor.Feature
         {
             get
             {
-                if (this.SelectedRecord != (ElredorDataRow)null)
+                if (this.SelectedRecord != null)
                     return this.SelectedRecord.RowIdentity;
                 return string.Empty;
             }
@@ -1273,7 +1273,7 @@ namespace Weltador.Elredor.Feature
                 if (this.PropertyChanged == null)
                     return;
 
-                this.PropertyChanged((object)this, new PropertyChangedEventArgs("SortColumn"));
+                this.PropertyChanged(this, new PropertyChangedEventArgs("SortColumn"));
             }
         }
 
@@ -1291,7 +1291,7 @@ namespace Weltador.Elredor.Feature
                 if (this.PropertyChanged == null)
                     return;
 
-                this.PropertyChanged((object)this, new PropertyChangedEventArgs("SortDirection"));
+                this.PropertyChanged(this, new PropertyChangedEventArgs("SortDirection"));
             }
         }
 
@@ -1325,7 +1325,7 @@ namespace Weltador.Elredor.Feature
             this.SelectedRecord = this.documentSelectorRows[this.documentSelectorRows.IndexOf(elredorDataRowArray[selectedRowIndex])];
             if (this.CollectionChanged == null)
                 return;
-            this.CollectionChanged((object)this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            this.CollectionChanged(this.documentSelectorRows, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         /// <summary>
@@ -1334,7 +1334,7 @@ namespace Weltador.Elredor.Feature
         private int GetSelectedRowIndex()
         {
             ElredorDataRow selectedRecord = this.SelectedRecord;
-            if (this.documentSelectorRows != null && selectedRecord != (ElredorDataRow)null)
+            if (this.documentSelectorRows != null && selectedRecord != null)
             {
                 for (int index = 0; index < this.documentSelectorRows.Count; ++index)
                 {
@@ -1394,13 +1394,13 @@ namespace Weltador.Elredor.Feature
         internal static Dictionary<string, string> GetAttachmentKeys(ElredorDataColumnCollection meta, ElredorDataRow document)
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            if (meta == null || document == (ElredorDataRow)null)
-                return (Dictionary<string, string>)null;
-            IEnumerator enumerator = ((PropertyDescriptorCollection)meta.PrimaryKey).GetEnumerator();
+            if (meta == null || document == null)
+                return null;
+            IEnumerator enumerator = meta.PrimaryKey.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 ElredorDataColumn current = (ElredorDataColumn)enumerator.Current;
-                dictionary.Add(ElredorDataColumn.ToUpperCaseName(current.Name), ((PropertyDescriptor)current).GetValue((object)document).ToString());
+                dictionary.Add(ElredorDataColumn.ToUpperCaseName(current.Name), current.GetValue(document).ToString());
             }
             return dictionary;
         }
@@ -1411,35 +1411,35 @@ namespace Weltador.Elredor.Feature
         /// </summary>
         private static List<string> GetTranslationsForColumnHeaders(ElredorDataColumnCollection columns)
         {
-            List<string> stringList = new List<string>();
-            Dictionary<string, string> dictionary = (Dictionary<string, string>)null;
-            List<string> list = new List<string>();
-            for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
+            List<string> termPaths = new List<string>();
+            Dictionary<string, string> dictionary = null;
+            List<string> headers = new List<string>();
+            for (int index = 0; index < columns.Count; ++index)
             {
                 if (ElredorString.HasValue(columns[index].TermPath))
-                    stringList.Add(columns[index].TermPath);
+                    termPaths.Add(columns[index].TermPath);
             }
-            if (stringList.Count > 0)
-                dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations(stringList);
-            for (int index = 0; index < ((PropertyDescriptorCollection)columns).Count; ++index)
+            if (termPaths.Count > 0)
+                dictionary = IElredorApplication.ElredorApplication.ResourceUtilities.GetModelTranslations(termPaths);
+            for (int index = 0; index < columns.Count; ++index)
             {
-                string str = ((MemberDescriptor)columns[index]).DisplayName;
+                string header = columns[index].DisplayName;
                 if (dictionary != null && columns[index].TermPath != null && dictionary.ContainsKey(columns[index].TermPath))
-                    str = dictionary[columns[index].TermPath];
-                list.Add(str);
+                    header = dictionary[columns[index].TermPath];
+                headers.Add(header);
             }
-            return list;
+            return headers;
         }
 
         internal static Dictionary<string, string> GetAttachmentKeyDescriptions(ElredorDataColumnCollection meta, ElredorDataRow document)
         {
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            if (meta == null || document == (ElredorDataRow)null)
-                return (Dictionary<string, string>)null;
+            if (meta == null || document == null)
+                return null;
             ElredorDataColumnCollection primaryKey = meta.PrimaryKey;
             List<string> headersForColumnHeaders = ElredorSingleDocumentFeatureBase.GetTranslationsForColumnHeaders(primaryKey);
             // Relies on the header list having one entry per key column in the same order.
-            for (int index = 0; index < ((PropertyDescriptorCollection)primaryKey).Count; ++index)
+            for (int index = 0; index < primaryKey.Count; ++index)
                 dictionary.Add(ElredorDataColumn.ToUpperCaseName(primaryKey[index].Name), headersForColumnHeaders[index]);
             return dictionary;
         }
@@ -1450,7 +1450,7 @@ namespace Weltador.Elredor.Feature
         public IEnumerator GetEnumerator()
         {
             if (this.RecordKeyList.Records != null)
-                return (IEnumerator)this.RecordKeyList.Records.GetEnumerator();
+                return this.RecordKeyList.Records.GetEnumerator();
             else
                 return this.GetEmptyEnumerator();
         }
