@@ -342,12 +342,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
          object val;
 
-         TokenType[] endTok1 = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical };
-         // endTok2 adds VALUE_SEPARATOR so the IN loop can continue after each comma.
-         TokenType[] endTok2 = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical, TokenType.ListSeparator };
+         TokenType[] valueEndTokens = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical };
+         // listValueEndTokens adds VALUE_SEPARATOR so the IN loop can continue after each comma.
+         TokenType[] listValueEndTokens = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical, TokenType.ListSeparator };
          // The first BETWEEN bound must end with the AND token. That AND is consumed here, so it
          // is not taken as a logical operator of the enclosing expression.
-         TokenType[] endTok3 = {TokenType.Logical };
+         TokenType[] lowerBoundEndTokens = {TokenType.Logical };
          token = null;
          openFound = false;
          switch (op)
@@ -360,14 +360,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             case ReportOperator.LessOrEqual:
             case ReportOperator.Like:
             case ReportOperator.NotLike:
-               arrayList.Add(ParseValue(endTok1, out token, type, op));
+               arrayList.Add(ParseValue(valueEndTokens, out token, type, op));
                break;
 
             case ReportOperator.InSet:
             case ReportOperator.NotIn:
                do
                {
-                  val = ParseValue(endTok2, out token, type, op);
+                  val = ParseValue(listValueEndTokens, out token, type, op);
                   arrayList.Add(val);
                } while (token.Type != TokenType.Eof && token.Type != TokenType.Logical && token.Type != TokenType.ParenthesisEnd);
 
@@ -381,7 +381,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             case ReportOperator.Between:
             case ReportOperator.NotBetween:
-               val = ParseValue(endTok3, out token, type, op);
+               val = ParseValue(lowerBoundEndTokens, out token, type, op);
                if (!token.IsOperator() || token.Id != (int)ReportOperator.And)
                {
                   location.Position = token.Position;
@@ -390,7 +390,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
                arrayList.Add(val);
 
-               val = ParseValue(endTok1, out token, type, op);
+               val = ParseValue(valueEndTokens, out token, type, op);
                arrayList.Add(val);
                break;
 

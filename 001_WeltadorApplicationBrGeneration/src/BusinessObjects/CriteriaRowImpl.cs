@@ -402,7 +402,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 case ReportOperator.NotIn:
                     buf = new StringBuilder();
                     first = true;
-                    foreach ( object param2 in mValues )
+                    foreach ( object listValue in mValues )
                     {
                         if ( first )
                         {
@@ -415,7 +415,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                             // e.g. "IN 'a','b'" versus "IN 'a';'b'".
                             buf.Append( culture.TextInfo.ListSeparator );
                         }
-                        buf.Append( ValueToString( param2 ) );
+                        buf.Append( ValueToString( listValue ) );
                     }
                     mRawValue = OperatorToString() + " " + buf.ToString();
                     break;

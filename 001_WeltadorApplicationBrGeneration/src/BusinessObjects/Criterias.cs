@@ -204,26 +204,26 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     return false;
                 }
 
-            Dictionary<string, ICriteriaRow> cLookup1 = BuildLookup();
-            Dictionary<string, ICriteriaRow> cLookup2 = other.BuildLookup();
+            Dictionary<string, ICriteriaRow> ownLookup = BuildLookup();
+            Dictionary<string, ICriteriaRow> otherLookup = other.BuildLookup();
 
             // Rows are compared per field id, so row order does not matter. Rows that failed to
             // parse are ignored on both sides.
-            if ( cLookup1.Count != cLookup2.Count )
+            if ( ownLookup.Count != otherLookup.Count )
             {
                 return false;
             }
 
-            foreach ( string key2 in cLookup1.Keys )
+            foreach ( string fieldId in ownLookup.Keys )
             {
-                ICriteriaRow row1 = cLookup1[key2];
-                if ( !cLookup2.ContainsKey( key2 ) )
+                ICriteriaRow ownRow = ownLookup[fieldId];
+                if ( !otherLookup.ContainsKey( fieldId ) )
                 {
                     return false;
                 }
 
-                ICriteriaRow row2 = cLookup2[key2];
-                if ( !row1.Equals( row2 ) )
+                ICriteriaRow otherRow = otherLookup[fieldId];
+                if ( !ownRow.Equals( otherRow ) )
                 {
                     return false;
                 }
@@ -479,12 +479,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     // points at its row.
                     critrow.Validate(loc);
                     // Checking for duplication of equal dataitem
-                    foreach ( ICriteriaRow critrow2 in Rows )
+                    foreach ( ICriteriaRow otherRow in Rows )
                     {
                         if ( critrow.Item != null
-                            && critrow2.Item != null
-                            && (critrow2 != critrow)
-                            && critrow.Item.Id.Equals(critrow2.Item.Id) )
+                            && otherRow.Item != null
+                            && (otherRow != critrow)
+                            && critrow.Item.Id.Equals(otherRow.Item.Id) )
                         {
                             // The break stops after the first duplicate for this row. The other
                             // row of the pair reports it again on its own turn.

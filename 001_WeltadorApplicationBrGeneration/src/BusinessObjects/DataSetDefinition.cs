@@ -253,29 +253,29 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             // A non-DataSetDefinition argument throws an InvalidCastException instead of returning
             // false.
-            var other2 = (DataSetDefinition)other;
+            var otherDefinition = (DataSetDefinition)other;
 
-            if (MDataSource != other2.MDataSource)
+            if (MDataSource != otherDefinition.MDataSource)
                 return false;
 
-            if (!mCriterias.Equals(other2.mCriterias))
+            if (!mCriterias.Equals(otherDefinition.mCriterias))
                 return false;
 
-            if (MGroupBy.Count != other2.MGroupBy.Count)
+            if (MGroupBy.Count != otherDefinition.MGroupBy.Count)
                 return false;
 
             foreach (String key in MGroupBy.Keys)
             {
-                if (!other2.GroupsBy(key))
+                if (!otherDefinition.GroupsBy(key))
                     return false;
             }
 
             // Two dimension definitions from the same design row are deliberately reported as
             // unequal. Unlike CheckEquals, they are equal only when the row ids differ or one of
             // them is unset.
-            if (Type == DatasetType.Dimension && designRowId != -1 && other2.designRowId != -1 && designRowId == other2.designRowId)
+            if (Type == DatasetType.Dimension && designRowId != -1 && otherDefinition.designRowId != -1 && designRowId == otherDefinition.designRowId)
                 return false;
-            if (Type == DatasetType.Dimension && other2.Dimension.Id != mDimension.Id)
+            if (Type == DatasetType.Dimension && otherDefinition.Dimension.Id != mDimension.Id)
                 return false;
 
             return true;
@@ -288,26 +288,26 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// <returns></returns>
         public bool CheckEquals(object other)
         {
-            var other2 = (DataSetDefinition)other;
+            var otherDefinition = (DataSetDefinition)other;
 
-            if (MDataSource != other2.MDataSource)
+            if (MDataSource != otherDefinition.MDataSource)
                 return false;
 
-            if (!mCriterias.Equals(other2.mCriterias))
+            if (!mCriterias.Equals(otherDefinition.mCriterias))
                 return false;
 
-            if (MGroupBy.Count != other2.MGroupBy.Count)
+            if (MGroupBy.Count != otherDefinition.MGroupBy.Count)
                 return false;
 
             foreach (String key in MGroupBy.Keys)
             {
-                if (!other2.GroupsBy(key))
+                if (!otherDefinition.GroupsBy(key))
                     return false;
             }
 
-            if (Type == DatasetType.Dimension && designRowId != other2.designRowId)
+            if (Type == DatasetType.Dimension && designRowId != otherDefinition.designRowId)
                 return false;
-            if (Type == DatasetType.Dimension && other2.Dimension.Id != mDimension.Id)
+            if (Type == DatasetType.Dimension && otherDefinition.Dimension.Id != mDimension.Id)
                 return false;
 
             return true;
@@ -416,10 +416,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             key.Append(":");
 
             // Sort the groupings to acheive consistency
-            var abc2 = new List<string>(MGroupBy.Keys);
-            abc2.Sort();
+            var sortedGroupBy = new List<string>(MGroupBy.Keys);
+            sortedGroupBy.Sort();
 
-            foreach (String item in abc2)
+            foreach (String item in sortedGroupBy)
             {
                 key.Append(item);
             }

@@ -257,16 +257,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             joinedBy = null;
             try
             {
-                foreach (string key2 in result.Keys)
+                foreach (string joinKey in result.Keys)
                 {
-                    var workerPartners = (List<IDataSetDefinitionGeneric>)result[key2];
+                    var workerPartners = (List<IDataSetDefinitionGeneric>)result[joinKey];
                     if (workerPartners.Count > nbrOfPartners)
                     {
                         previousList = workerPartners;
                         nbrOfPartners = workerPartners.Count;
                         // An empty key means the partners match on every criterion, so joinedBy is
                         // an empty list rather than null.
-                        if (key2 == "")
+                        if (joinKey == "")
                         {
                             joinedBy = new List<string>();
                         }
@@ -274,7 +274,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                         {
                             // Splitting rebuilds the field list, which relies on field ids never
                             // containing '^'.
-                            joinedBy = new List<string>(key2.Split('^'));
+                            joinedBy = new List<string>(joinKey.Split('^'));
                         }
                     }
                 }
@@ -608,12 +608,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 match = true;
             }
 
-            foreach (string field1 in joinedByFieldList)
+            foreach (string fieldId in joinedByFieldList)
             {
-                groupValues = Criterias.GetDataSetGroupValues(field1);
+                groupValues = Criterias.GetDataSetGroupValues(fieldId);
                 // joinedByListIndexes maps a field id to its column position in rowData, and must
                 // hold every field in the list.
-                field = rowData[(int)joinedByListIndexes[field1]];
+                field = rowData[(int)joinedByListIndexes[fieldId]];
                 // Reset per field so a match on an earlier field cannot carry over.
                 match = false;
 
@@ -881,19 +881,19 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// </summary>
         public int CompareTo(object obj)
         {
-            string str1 = this.GetSortKey();
-            string str2;
+            string ownKey = this.GetSortKey();
+            string otherKey;
 
             if (obj is PhysicalDataSetDefinition)
             {
-                str2 = ((PhysicalDataSetDefinition)obj).GetSortKey();
+                otherKey = ((PhysicalDataSetDefinition)obj).GetSortKey();
 
             }
             else
             {
-                str2 = ((DataSetDefinition)obj).GetSortKey();
+                otherKey = ((DataSetDefinition)obj).GetSortKey();
             }
-            return string.Compare(str1, str2, System.StringComparison.Ordinal);
+            return string.Compare(ownKey, otherKey, System.StringComparison.Ordinal);
         }
 
         public abstract ICriterias Criterias { get; }

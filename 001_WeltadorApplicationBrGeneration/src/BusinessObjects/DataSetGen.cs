@@ -294,23 +294,23 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
                 else
                 {
-                    var value1 = (IComparable)value;
+                    var comparable = (IComparable)value;
 
                     // When min is null, the first value, including a null value, is taken as min
                     // and max stays null.
                     if (min == null)
                     {
-                        min = value1;
+                        min = comparable;
                     }
                     else
                     {
-                        if (value1 != null)
+                        if (comparable != null)
                         {
                             // When two columns have same values with different case, when doing SI: control search, result is coming twice  
                             // Example of two columns are like apAMM_SET_DESC,APamm_SET_dESC
-                            if (value1 is string)
+                            if (comparable is string)
                             {
-                                var val1Str = value1 as string;
+                                var val1Str = comparable as string;
                                 var minStr = min as string;
                                 // An exact match with min, ignoring case, is dropped, so "ab" and
                                 // "AB" count as one value.
@@ -318,7 +318,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                                 result = val1Str.CompareTo(minStr);
                             }
                             else
-                                result = value1.CompareTo(min);
+                                result = comparable.CompareTo(min);
 
                             // When a smaller value arrives and max is still unset, the old min
                             // becomes max, so that two distinct values fill both ends.
@@ -326,17 +326,17 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                             {
                                 if (max == null)
                                     max = min;
-                                min = value1;
+                                min = comparable;
                             }
                             else if (result > 0)
                             {
                                 if (max == null)
-                                    max = value1;
+                                    max = comparable;
                                 else
                                 {
-                                    var resultMax = value1.CompareTo(max);
+                                    var resultMax = comparable.CompareTo(max);
                                     if (resultMax > 0)
-                                        max = value1;
+                                        max = comparable;
                                 }
                             }
                         }

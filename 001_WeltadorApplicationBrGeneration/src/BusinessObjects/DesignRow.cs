@@ -776,14 +776,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 							if (rep.BasicData)
 							{
 								MetaDataItem item = rep.MItem;
-								foreach (DesignSectionRepeater rep2 in this.mRepeaters)
+								foreach (DesignSectionRepeater innerRep in this.mRepeaters)
 								{
 									// Reports each basic repeater at a deeper level whose item is
 									// not related to an outer basic repeater's item parent.
 									// loc.RowNo is converted to a 0-based position.
-									if ((rep2.BasicData) && (rep2.MLevel > rep.MLevel) && (!BrSystemTemplate.Instance.RelatedDimensions(item.Parent, rep2.MItem)))
+									if ((innerRep.BasicData) && (innerRep.MLevel > rep.MLevel) && (!BrSystemTemplate.Instance.RelatedDimensions(item.Parent, innerRep.MItem)))
 									{
-										loc.RowNo = rep2.MLevel - 1;
+										loc.RowNo = innerRep.MLevel - 1;
 										loc.LocationTypeDetail = LocationTypeDetail.RepeaterBasicData;
 										ErrorManager.ReportError(new ErrorMessage(Translations.Instance.MSGNONESTEDREPEATER, loc));
 									}

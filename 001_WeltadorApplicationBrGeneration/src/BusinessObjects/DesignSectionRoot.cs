@@ -481,13 +481,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
 
                 //Checks if rows are overlapping in location.
-                foreach (DesignRow row1 in mDesignRows)
+                foreach (DesignRow otherRow in mDesignRows)
                 {
                     // Each unordered pair is checked once, from the row with the higher or equal
                     // Id. The reference test excludes the row itself.
-                    if ((Object)row != (Object)row1 && row.Id >= row1.Id)
+                    if ((Object)row != (Object)otherRow && row.Id >= otherRow.Id)
                     {
-                        row.Overlapp(row1, loc); // does check twice otherwise.
+                        row.Overlapp(otherRow, loc); // does check twice otherwise.
                     }
                 }// end overlapp checking
             }//end row iteration

@@ -553,19 +553,19 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          int rr = 0;
          int rc = 0;
          rowFixed = false;
-         bool rowFixed2 = false;
+         bool endRowFixed = false;
          colFixed = false;
-         bool colFixed2 = false;
+         bool endColFixed = false;
 
          if (j != -1)
          {
             // Both ends of a range must parse; if either fails, the whole text is not a reference.
             if (ParseCell((cellName.Substring(0, j)), ref cc, ref cr, ref rowFixed, ref colFixed, sheetName) &&
-                 ParseCell((cellName.Substring(j + 1)), ref rc, ref rr, ref rowFixed2, ref colFixed2, sheetName))
+                 ParseCell((cellName.Substring(j + 1)), ref rc, ref rr, ref endRowFixed, ref endColFixed, sheetName))
             {
                CellKey[] cells = new CellKey[2];
                cells[0] = new CellKey(cc, cr, rowFixed, colFixed, sheetName);
-               cells[1] = new CellKey(rc, rr, rowFixed2, colFixed2, sheetName);
+               cells[1] = new CellKey(rc, rr, endRowFixed, endColFixed, sheetName);
                // Cell keys travel in the token's Value so that DefineCellReference can cast them
                // back to CellKey[].
                return new Token(source, TokenType.Cell, position, -1, cells);

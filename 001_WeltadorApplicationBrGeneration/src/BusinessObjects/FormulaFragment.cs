@@ -200,71 +200,71 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		/// </summary>
 		public string BuildReference(ReportSection reportSectionRow, ReportSection reportSectionColumn, DesignSectionRepeater seriesRepeatBy)
 		{
-			ReportSheet reportSheet1 = FromRowRepeater.ReportSheet as ReportSheet;
-			ReportSheet reportSheet2;
+			ReportSheet fromSheet = FromRowRepeater.ReportSheet as ReportSheet;
+			ReportSheet targetSheet;
 			if (seriesRepeatBy != null)
 			{
 				if (seriesRepeatBy.DesignRow.DesignType == DesignType.DesignColumns)
 				{
-					reportSheet2 = reportSectionRow.Definition.ReportSheet as ReportSheet;
+					targetSheet = reportSectionRow.Definition.ReportSheet as ReportSheet;
 				}
 				else
 				{
-					reportSheet2 = reportSectionColumn.Definition.ReportSheet as ReportSheet;
+					targetSheet = reportSectionColumn.Definition.ReportSheet as ReportSheet;
 				}
 			}
 			else
 			{
-				reportSheet2 = reportSectionRow.Definition.ReportSheet as ReportSheet;
+				targetSheet = reportSectionRow.Definition.ReportSheet as ReportSheet;
 			}
 			// The target may be on the same sheet, or on a generated copy of a repeating sheet
 			// whose parent is the referenced sheet; in that case the copy's own name is used.
-			if (reportSheet1 == reportSheet2 || reportSheet2.IsRepeatingSheet && !reportSheet2.IsOriginalSheet && reportSheet2.ParentSheet == reportSheet1)
+			if (fromSheet == targetSheet || targetSheet.IsRepeatingSheet && !targetSheet.IsOriginalSheet && targetSheet.ParentSheet == fromSheet)
 			{
-				int num1 = reportSectionRow.GetPosition(FromRowRepeater, FromRowOffset, true);
-				int num2 = reportSectionColumn.GetPosition(FromColRepeater, FromColOffset, true);
-				if (num1 == -1 || num2 == -1)
+				int rowStart = reportSectionRow.GetPosition(FromRowRepeater, FromRowOffset, true);
+				int colStart = reportSectionColumn.GetPosition(FromColRepeater, FromColOffset, true);
+				if (rowStart == -1 || colStart == -1)
 				{
 					return null;
 				}
-				int num3;
-				int num4;
+				int colStop;
+				int rowStop;
 				// No "to" column section means a single cell, so -1 stops the range suffix from
 				// being written.
 				if (ToColRepeater == null)
 				{
-					num3 = -1;
-					num4 = -1;
+					colStop = -1;
+					rowStop = -1;
 				}
 				else
 				{
-					num4 = reportSectionRow.GetPosition(ToRowRepeater, ToRowOffset, false);
-					num3 = reportSectionColumn.GetPosition(ToColRepeater, ToColOffset, false);
-					if (num4 == -1 || num3 == -1)
+					rowStop = reportSectionRow.GetPosition(ToRowRepeater, ToRowOffset, false);
+					colStop = reportSectionColumn.GetPosition(ToColRepeater, ToColOffset, false);
+					if (rowStop == -1 || colStop == -1)
 					{
 						return null;
 					}
 				}
-				string name = reportSheet1.SheetName;
-				if (reportSheet2.IsRepeatingSheet && !reportSheet2.IsOriginalSheet && reportSheet2.ParentSheet == reportSheet1)
+				string name = fromSheet.SheetName;
+				if (targetSheet.IsRepeatingSheet && !targetSheet.IsOriginalSheet && targetSheet.ParentSheet == fromSheet)
 				{
-					name = reportSheet2.SheetName;
+					name = targetSheet.SheetName;
 				}
-				return BuildReference(name, num1, num2, num4, num3);
+				return BuildReference(name, rowStart, colStart, rowStop, colStop);
 			}
 			// Otherwise the sections of the referenced sheet are substituted and the call
 			// recurses; with a series repeater only the axis it does not repeat along is swapped,
 			// so the other keeps the caller's section.
-			ReportSheet reportSheet3 = FromRowRepeater.ReportSheet as ReportSheet;
+			ReportSheet referencedSheet = FromRowRepeater.ReportSheet as ReportSheet;
 			if (seriesRepeatBy != null)
 			{
 				if (seriesRepeatBy.DesignRow.DesignType == DesignType.DesignColumns)
 				{
-					return BuildReference((ReportSection)reportSheet3.ReportSectionRows, reportSectionColumn, seriesRepeatBy);
+					return BuildReference((ReportSection)referencedSheet.ReportSectionRows, reportSectionColumn, seriesRepeatBy);
 				}
-				return BuildReference(reportSectionRow, (ReportSection)reportSheet3.ReportSectionColumns, seriesRepeatBy);
+				return BuildReference(reportSectionRow, (ReportSection)referencedSheet.ReportSectionColumns, seriesRepeatBy);
 			}
-			return BuildReference((ReportSection)reportSheet3.ReportSectionRows, (ReportSection)reportSheet3.ReportSectionColumns, seriesRepeatBy);
+			return BuildReference((ReportSection)referencedSheet.ReportSectionRows, (ReportSection)referencedSheet.ReportSectionColumns, seriesRepeatBy);
 		}
 
 		/// <summary>
@@ -434,9 +434,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		  int rowPosition,
 		  int colPosition)
 		{
-			bool insideRepeatingSection2 = rowReference.IsInsideRepeatingSection(rowPosition);
-			bool insideRepeatingSection3 = colReference.IsInsideRepeatingSection(colPosition);
-			return insideRepeatingSection2 | insideRepeatingSection3;
+			bool rowInside = rowReference.IsInsideRepeatingSection(rowPosition);
+			bool colInside = colReference.IsInsideRepeatingSection(colPosition);
+			return rowInside | colInside;
 		}
 	}
 }

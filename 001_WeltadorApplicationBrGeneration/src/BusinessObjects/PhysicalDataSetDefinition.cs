@@ -88,21 +88,21 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			MExternalId = id;
 			mJoinedDataSets = defintions;
 			joinedByFieldList = joinedByFields;
-			IDataSetDefinitionGeneric definition1 = defintions[0];
-			MDataSource = definition1.DataSource;
-			mCriterias = new Criterias(definition1.Criterias as Criterias);
-			MType = definition1.Type;
+			IDataSetDefinitionGeneric baseDefinition = defintions[0];
+			MDataSource = baseDefinition.DataSource;
+			mCriterias = new Criterias(baseDefinition.Criterias as Criterias);
+			MType = baseDefinition.Type;
 
 			// The definition with the most group-by columns becomes the base; ties keep the
 			// earlier one.
 			foreach (IDataSetDefinitionGeneric destinationDataSetDefinition in defintions)
 			{
-				if (destinationDataSetDefinition.GroupBy.Count > definition1.GroupBy.Count)
+				if (destinationDataSetDefinition.GroupBy.Count > baseDefinition.GroupBy.Count)
 				{
-					definition1 = destinationDataSetDefinition;
+					baseDefinition = destinationDataSetDefinition;
 				}
 			}
-			foreach (string key in definition1.GroupBy) // for filtering duplicate columns from group by
+			foreach (string key in baseDefinition.GroupBy) // for filtering duplicate columns from group by
 			{
 				if (!MGroupBy.ContainsKey(key))
 				{
@@ -112,7 +112,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			foreach (string key in joinedByFieldList)
 			{
 				// Data item sets are not grouped by the join keys.
-				if (!definition1.GroupsBy(key) && definition1.Type != DatasetType.DATA_ITEM)
+				if (!baseDefinition.GroupsBy(key) && baseDefinition.Type != DatasetType.DATA_ITEM)
 				{
 					MGroupBy.Add(key, true);
 				}

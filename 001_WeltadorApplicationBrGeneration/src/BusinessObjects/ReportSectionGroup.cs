@@ -341,13 +341,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			}
             // If any ( or both ) repeaters is lower, calculate all underlying ranges
 			if (mDefinition.Level < fromRepeater.Level) {
-				ArrayList list1 = new ArrayList ();
+				ArrayList ranges = new ArrayList ();
 				ArrayList list;
 				foreach (ReportSectionGroup child in mChildren.Values) {
 					list = child.GetRange (fromRepeater, fromOffset, fromFixedOffset, toRepeater, toOffset, toFixedOffset);
-					list1.AddRange (list);
+					ranges.AddRange (list);
 				}
-				return list1;
+				return ranges;
 			}
             // Calcualte top reference line
             int fromRow;
@@ -448,17 +448,17 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				return MParent.GetReportSections (designSection);
 			}
 			if (mDefinition.Level < designSection.Level) {
-				ArrayList list1 = new ArrayList ();
+				ArrayList childSections = new ArrayList ();
 				ArrayList list;
 				foreach (ReportSectionGroup child in mChildren.Values) {
 					list = child.GetReportSections (designSection);
-					list1.AddRange (list);
+					childSections.AddRange (list);
 				}
-				return list1;
+				return childSections;
 			}
-			ArrayList list2 = new ArrayList ();
-			list2.Add (this);
-			return list2;
+			ArrayList sections = new ArrayList ();
+			sections.Add (this);
+			return sections;
 		}
 
 		/// <summary>

@@ -253,13 +253,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				}
 				return list;
 			} else {
-				ArrayList list1 = new ArrayList ();
+				ArrayList ranges = new ArrayList ();
 				ArrayList list;
 				foreach (ReportSectionGroup child in mDesignRows [fromRepeater.DesignRowNo].Values) {
 					list = child.GetRange (fromRepeater, fromOffset, fromFixedOffset, toRepeater, toOffset, toFixedOffset);
-					list1.AddRange (list);
+					ranges.AddRange (list);
 				}
-				return list1;
+				return ranges;
 			}
 		}
 
@@ -313,14 +313,14 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public override System.Collections.ArrayList GetReportSections (DesignSection designSection)
 		{
 			if (mDefinition == designSection) {
-				ArrayList list1 = new ArrayList ();
-				list1.Add (this);
-				return list1;
+				ArrayList sections = new ArrayList ();
+				sections.Add (this);
+				return sections;
 			} else {
 				ArrayList list = new ArrayList ();
 				foreach (ReportSectionGroup child in mDesignRows[designSection.DesignRowNo].Values) {
-					ArrayList list11 = child.GetReportSections (designSection);
-					list.AddRange (list11);
+					ArrayList childSections = child.GetReportSections (designSection);
+					list.AddRange (childSections);
 				}
 				return list;
 			}

@@ -1577,28 +1577,28 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			ReportGenerationUtil.ScanForUsedParameters(mCriterias, search, parameterName, location);
 			foreach (DesignRow row in mDesignSectionRows.DesignRows)
 			{
-				Location location2 = new Location();
-				location2.Type = LocationType.CriteriaDesignRow;
-				location2.DesignRow = row.Id;
-				location2.Sheet = this;
-				ReportGenerationUtil.ScanForUsedParameters(row.Criterias as Criterias, search, parameterName, location2);
+				Location rowLocation = new Location();
+				rowLocation.Type = LocationType.CriteriaDesignRow;
+				rowLocation.DesignRow = row.Id;
+				rowLocation.Sheet = this;
+				ReportGenerationUtil.ScanForUsedParameters(row.Criterias as Criterias, search, parameterName, rowLocation);
 			}
 			foreach (DesignRow col in mDesignSectionColumns.DesignRows)
 			{
-				Location location3 = new Location();
-				location3.Type = LocationType.CriteriaDesignCol;
-				location3.DesignCol = col.Id;
-				location3.Sheet = this;
-				ReportGenerationUtil.ScanForUsedParameters(col.Criterias as Criterias, search, parameterName, location3);
+				Location colLocation = new Location();
+				colLocation.Type = LocationType.CriteriaDesignCol;
+				colLocation.DesignCol = col.Id;
+				colLocation.Sheet = this;
+				ReportGenerationUtil.ScanForUsedParameters(col.Criterias as Criterias, search, parameterName, colLocation);
 			}
 			foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in mCellCriterias.Keys)
 			{
-				Location location4 = new Location();
-				location4.Type = LocationType.CellCriteria;
-				location4.RowIndex = key.RowIndex;
-				location4.ColIndex = key.ColIndex;
-				location4.Sheet = this;
-				ReportGenerationUtil.ScanForUsedParameters(mCellCriterias[key] as Criterias, search, parameterName, location4);
+				Location cellLocation = new Location();
+				cellLocation.Type = LocationType.CellCriteria;
+				cellLocation.RowIndex = key.RowIndex;
+				cellLocation.ColIndex = key.ColIndex;
+				cellLocation.Sheet = this;
+				ReportGenerationUtil.ScanForUsedParameters(mCellCriterias[key] as Criterias, search, parameterName, cellLocation);
 			}
 			foreach (WriteBackGroup wBackGroup in this.WriteBackGroups)
 			{
@@ -1612,16 +1612,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						string strValue = wbkeyValue.UserValue.Substring(1, wbkeyValue.UserValue.Length - 1);
 						if (strValue.StartsWith("&"))
 						{
-							Location location5 = new Location();
-							location5.Type = LocationType.CellWriteBackItem;
-							location5.RowIndex = ((WriteBackItem)wBackGroup.Members[0]).RowIndex;
-							location5.ColIndex = ((WriteBackItem)wBackGroup.Members[0]).ColIndex;
-							location5.Sheet = this;
+							Location writeBackLocation = new Location();
+							writeBackLocation.Type = LocationType.CellWriteBackItem;
+							writeBackLocation.RowIndex = ((WriteBackItem)wBackGroup.Members[0]).RowIndex;
+							writeBackLocation.ColIndex = ((WriteBackItem)wBackGroup.Members[0]).ColIndex;
+							writeBackLocation.Sheet = this;
 							if (search)
 							{
 								if (strValue.Substring(1) == parameterName)
 								{
-									ResultItem reportParameter = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location5, LocationType.CellWriteBackItem);
+									ResultItem reportParameter = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, writeBackLocation, LocationType.CellWriteBackItem);
 									ReportGenerationUtil.Instance.SearchResultItems.Add(reportParameter);
 								}
 							}
@@ -1647,28 +1647,28 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCriterias, true, itemId, location);
 			foreach (DesignRow row in mDesignSectionRows.DesignRows)
 			{
-				Location location2 = new Location();
-				location2.Type = LocationType.CriteriaDesignRow;
-				location2.DesignRow = row.Id;
-				location2.Sheet = this;
-				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, row.Criterias as Criterias, true, itemId, location2);
+				Location rowLocation = new Location();
+				rowLocation.Type = LocationType.CriteriaDesignRow;
+				rowLocation.DesignRow = row.Id;
+				rowLocation.Sheet = this;
+				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, row.Criterias as Criterias, true, itemId, rowLocation);
 			}
 			foreach (DesignRow col in mDesignSectionColumns.DesignRows)
 			{
-				Location location3 = new Location();
-				location3.Type = LocationType.CriteriaDesignCol;
-				location3.DesignCol = col.Id;
-				location3.Sheet = this;
-				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, col.Criterias as Criterias, true, itemId, location3);
+				Location colLocation = new Location();
+				colLocation.Type = LocationType.CriteriaDesignCol;
+				colLocation.DesignCol = col.Id;
+				colLocation.Sheet = this;
+				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, col.Criterias as Criterias, true, itemId, colLocation);
 			}
 			foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in mCellCriterias.Keys)
 			{
-				Location location4 = new Location();
-				location4.Type = LocationType.CellCriteria;
-				location4.RowIndex = key.RowIndex;
-				location4.ColIndex = key.ColIndex;
-				location4.Sheet = this;
-				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCellCriterias[key] as Criterias, true, itemId, location4);
+				Location cellLocation = new Location();
+				cellLocation.Type = LocationType.CellCriteria;
+				cellLocation.RowIndex = key.RowIndex;
+				cellLocation.ColIndex = key.ColIndex;
+				cellLocation.Sheet = this;
+				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCellCriterias[key] as Criterias, true, itemId, cellLocation);
 			}
 		}
 		/// <summary>
@@ -2137,13 +2137,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 										{
 											if (fragment.Item.Id == itemId || StringUtil.AnyValue.Equals(itemId))
 											{
-												Location location2 = new Location();
-												location2.Type = LocationType.CellWriteBackItem;
-												location2.Sheet = this;
-												location2.ColIndex = col;
-												location2.RowIndex = row;
-												ResultItem reportParameter2 = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location2, LocationType.CellWriteBackItem);
-												ReportGenerationUtil.Instance.SearchResultItems.Add(reportParameter2);
+												Location writeBackLocation = new Location();
+												writeBackLocation.Type = LocationType.CellWriteBackItem;
+												writeBackLocation.Sheet = this;
+												writeBackLocation.ColIndex = col;
+												writeBackLocation.RowIndex = row;
+												ResultItem searchResult = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, writeBackLocation, LocationType.CellWriteBackItem);
+												ReportGenerationUtil.Instance.SearchResultItems.Add(searchResult);
 												if (returnAfterFirstOccurence)
 												{
 													return;
@@ -2348,12 +2348,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 {
                     if (formula.Contains("IFSREPITEMSWITCHSIGN("))
                     {
-                        Location loc2 = new Location();
-                        loc2.Type = LocationType.CellFormula;
-                        loc2.RowIndex = location.RowIndex;
-                        loc2.ColIndex = location.ColIndex;
-                        loc2.Sheet = location.Sheet;
-                        ErrorManager.ReportError(Translations.Instance.MSGERRORSWITCHUSAGE, loc2);
+                        Location formulaLocation = new Location();
+                        formulaLocation.Type = LocationType.CellFormula;
+                        formulaLocation.RowIndex = location.RowIndex;
+                        formulaLocation.ColIndex = location.ColIndex;
+                        formulaLocation.Sheet = location.Sheet;
+                        ErrorManager.ReportError(Translations.Instance.MSGERRORSWITCHUSAGE, formulaLocation);
                     }
                 }
             }

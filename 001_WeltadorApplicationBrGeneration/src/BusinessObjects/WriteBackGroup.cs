@@ -784,32 +784,32 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
             }
 
-            KeyValue keyValue1 = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.RowRepeater);
+            KeyValue foundKeyValue = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.RowRepeater);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
-            keyValue1 = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.ColRepeater);
+            foundKeyValue = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.ColRepeater);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
-            keyValue1 = ((Criterias)mReportSheet.Criterias).GetKeyValue(item, ref isWritebackGroup);
+            foundKeyValue = ((Criterias)mReportSheet.Criterias).GetKeyValue(item, ref isWritebackGroup);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
-            keyValue1 = mReportSheet.GetSheetRepKeyValue(item);
+            foundKeyValue = mReportSheet.GetSheetRepKeyValue(item);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
             return ((Criterias)BrDesignTemplate.Instance.ReportBook.ReportCriterias).GetKeyValue(item, ref isWritebackGroup);

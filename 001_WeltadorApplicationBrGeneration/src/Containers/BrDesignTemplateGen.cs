@@ -657,12 +657,12 @@ namespace Weltador.Application.Br.Generation.Containers
             // The key's part after the first ':' is read as a comma list, and the wider list wins.
             // Example: "A:x,y:" against "A:x:" gives "A:x,y:", because two entries beat one. On a
             // tie the incoming id is kept.
-            string s1 = groupId.Substring(groupId.IndexOf(':') + 1);
-            s1 = s1.TrimEnd(':');
-            string[] groups_1 = s1.Split(',');
-            string s2 = compatibleWithGroupId.Substring(compatibleWithGroupId.IndexOf(':') + 1);
-            s2 = s2.TrimEnd(':');
-            string[] groups_2 = s2.Split(',');
+            string groupList = groupId.Substring(groupId.IndexOf(':') + 1);
+            groupList = groupList.TrimEnd(':');
+            string[] groups_1 = groupList.Split(',');
+            string compatibleGroupList = compatibleWithGroupId.Substring(compatibleWithGroupId.IndexOf(':') + 1);
+            compatibleGroupList = compatibleGroupList.TrimEnd(':');
+            string[] groups_2 = compatibleGroupList.Split(',');
             if (groups_2.Length > groups_1.Length)
             {
                 return compatibleWithGroupId;
@@ -1028,9 +1028,9 @@ namespace Weltador.Application.Br.Generation.Containers
                     }
                 }
 
-                foreach (DesignSectionRepeater preceding2 in colRepeater.GetPrecedingRepeaters())
+                foreach (DesignSectionRepeater precedingCol in colRepeater.GetPrecedingRepeaters())
                 {
-                    foreach (DisplayItem displayItem in reportSheet.GetDisplayItems(preceding, preceding2))
+                    foreach (DisplayItem displayItem in reportSheet.GetDisplayItems(preceding, precedingCol))
                     {
                         if (displayItem.Visible == true)
                         {
@@ -1051,9 +1051,9 @@ namespace Weltador.Application.Br.Generation.Containers
                 }
             }
 
-            foreach (DesignSectionRepeater preceding2 in colRepeater.GetPrecedingRepeaters())
+            foreach (DesignSectionRepeater precedingCol in colRepeater.GetPrecedingRepeaters())
             {
-                foreach (DisplayItem displayItem in reportSheet.GetDisplayItems(reportSheet.DesignSectionRows as DesignSectionRoot, preceding2))
+                foreach (DisplayItem displayItem in reportSheet.GetDisplayItems(reportSheet.DesignSectionRows as DesignSectionRoot, precedingCol))
                 {
                     if (displayItem.Visible == true)
                     {
@@ -1209,15 +1209,15 @@ namespace Weltador.Application.Br.Generation.Containers
                         {
                             if (segment.Item != null && !(segment.Item is FactItem))
                             {
-                                Location l2 = new Location();
-                                l2.ColIndex = displayItem.ColIndex;
-                                l2.RowIndex = displayItem.RowIndex;
-                                l2.Type = LocationType.Fact;
-                                l2.Sheet = reportSheet;
+                                Location itemLocation = new Location();
+                                itemLocation.ColIndex = displayItem.ColIndex;
+                                itemLocation.RowIndex = displayItem.RowIndex;
+                                itemLocation.Type = LocationType.Fact;
+                                itemLocation.Sheet = reportSheet;
                                 if (setDefinition.GetDataItem(segment.Item.Id) != null)
                                 {
-                                    setDefinition.AddField(segment.Item.Id, l2);
-                                    setDefinition.AddCellReference(l2);
+                                    setDefinition.AddField(segment.Item.Id, itemLocation);
+                                    setDefinition.AddCellReference(itemLocation);
                                     segments.Add(segment);
                                 }
                             }
@@ -1371,13 +1371,13 @@ namespace Weltador.Application.Br.Generation.Containers
                         {
                             if (segment.Item != null && !(segment.Item is FactItem))
                             {
-                                Location l2 = new Location();
-                                l2.ColIndex = displayItem.ColIndex;
-                                l2.RowIndex = displayItem.RowIndex;
-                                l2.Type = LocationType.Fact;
-                                l2.Sheet = reportSheet;
-                                setDefinition.AddField(segment.Item.Id, l2);
-                                setDefinition.AddCellReference(l2);
+                                Location itemLocation = new Location();
+                                itemLocation.ColIndex = displayItem.ColIndex;
+                                itemLocation.RowIndex = displayItem.RowIndex;
+                                itemLocation.Type = LocationType.Fact;
+                                itemLocation.Sheet = reportSheet;
+                                setDefinition.AddField(segment.Item.Id, itemLocation);
+                                setDefinition.AddCellReference(itemLocation);
                                 segments.Add(segment);
                             }
                         }
@@ -2057,20 +2057,20 @@ namespace Weltador.Application.Br.Generation.Containers
                     setDefinition.Add(tempCrit, location);
                     break;
                 case LocationType.CriteriaSheet:
-                    Criterias tempCrit1 = new Criterias(reportSheet.Criterias as Criterias);
-                    BuildCriteriaRows(setDefinition, designRow, ref tempCrit1);
-                    BuildCriteriaRows(setDefinition, designCol, ref tempCrit1);
-                    setDefinition.Add(tempCrit1, location);
+                    Criterias sheetCriterias = new Criterias(reportSheet.Criterias as Criterias);
+                    BuildCriteriaRows(setDefinition, designRow, ref sheetCriterias);
+                    BuildCriteriaRows(setDefinition, designCol, ref sheetCriterias);
+                    setDefinition.Add(sheetCriterias, location);
                     break;
                 case LocationType.DrillDownCriterias:
-                    Criterias tempCrit2 = new Criterias(designRow.Criterias as Criterias);
-                    BuildCriteriaRows(setDefinition, designRow, ref tempCrit2);
-                    setDefinition.Add(tempCrit2, location);
+                    Criterias drillDownCriterias = new Criterias(designRow.Criterias as Criterias);
+                    BuildCriteriaRows(setDefinition, designRow, ref drillDownCriterias);
+                    setDefinition.Add(drillDownCriterias, location);
                     break;
                 case LocationType.FormattingCriterias:
-                    Criterias tempCrit3 = new Criterias(designCol.Criterias as Criterias);
-                    BuildCriteriaRows(setDefinition, designCol, ref tempCrit3);
-                    setDefinition.Add(tempCrit3, location);
+                    Criterias formattingCriterias = new Criterias(designCol.Criterias as Criterias);
+                    BuildCriteriaRows(setDefinition, designCol, ref formattingCriterias);
+                    setDefinition.Add(formattingCriterias, location);
                     break;
                 case LocationType.CriteriaWriteBack:
                     BuildAndAddCriteriaRowsForWb(reportSheet, setDefinition, designRow, designCol, wbItem, location);
@@ -2460,20 +2460,20 @@ namespace Weltador.Application.Br.Generation.Containers
                     set.DsodId = dsod.DsodId;
                     set.DsodSetCategory = DsodSetCategory.BasicData.ToString();
                     set.SetId = setId;
-                    LovProperty p2;
+                    LovProperty lovProperty;
                     // With a cached DSRD or an already rendered report, no server call is made,
                     // and the empty property makes the parameter unfiltered by parents.
                     if (BrStateUtil.DsrdCached || BrStateUtil.ReportRendered)
                     {
-                        p2 = new LovProperty();
+                        lovProperty = new LovProperty();
                     }
                     else
                     {
-                        p2 = ((IServerAccessor)BrExecutionContext.GetContextObject(typeof(IServerAccessor))).GetLovProperty(p.DimensionItemId);
+                        lovProperty = ((IServerAccessor)BrExecutionContext.GetContextObject(typeof(IServerAccessor))).GetLovProperty(p.DimensionItemId);
                     }
 
                     Boolean isParamterCreated = false;
-                    if(p2.LovParentItems.Count == 0)
+                    if(lovProperty.LovParentItems.Count == 0)
                     { 
                     int functionNo = 0;
                     ICriteriaRow criteriaRow = (ICriteriaRow)Weltador.Application.Br.Core.CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs(p.DimensionItemId, " = &" + p.ParameterName));
@@ -2486,9 +2486,9 @@ namespace Weltador.Application.Br.Generation.Containers
                         List<LovParentItem> parentItems = new List<LovParentItem>();
                         Boolean valueOk = true;
                         String parValue = null;
-                        for (int i = 0; i < p2.LovParentItems.Count; i++)
+                        for (int i = 0; i < lovProperty.LovParentItems.Count; i++)
                         {
-                            LovParentItem imp = new LovParentItem(p2.LovParentItems[i].ParentDimentionId, p2.LovParentItems[i].TrueDimentionId, p2.LovParentItems[i].HierarchicalOrder);
+                            LovParentItem imp = new LovParentItem(lovProperty.LovParentItems[i].ParentDimentionId, lovProperty.LovParentItems[i].TrueDimentionId, lovProperty.LovParentItems[i].HierarchicalOrder);
 
                             parValue =  SearchParentValueInParameters(imp.ParentDimentionId);
                             if(string.IsNullOrEmpty(parValue))
@@ -2572,7 +2572,7 @@ namespace Weltador.Application.Br.Generation.Containers
                 if (parentValues != null)
                 {
                     LovParentItem mim = parentValues[i];
-                    DesignDsodCriteria dsodCriteria1 = null;
+                    DesignDsodCriteria dsodCriteria = null;
                     if (mim.Value != null)
                     {
                         if (first)
@@ -2581,45 +2581,45 @@ namespace Weltador.Application.Br.Generation.Containers
                         }
                         else
                         {
-                            dsodCriteria1 = new DesignDsodCriteria();
-                            dsodCriteria1.DsodId = dsodSet.DsodId;
-                            dsodCriteria1.SetId = dsodSet.SetId;
-                            dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
-                            dsodCriteria1.Operator = ServerOperator.And.ToString();
-                            dsodSet.Criterias.Add(dsodCriteria1);
+                            dsodCriteria = new DesignDsodCriteria();
+                            dsodCriteria.DsodId = dsodSet.DsodId;
+                            dsodCriteria.SetId = dsodSet.SetId;
+                            dsodCriteria.FunctionNo = functionNo++;
+                            dsodCriteria.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
+                            dsodCriteria.Operator = ServerOperator.And.ToString();
+                            dsodSet.Criterias.Add(dsodCriteria);
                         }
                         if (mim.Value.Contains(" = &"))
                         {
-                            ICriteriaRow criteriaRow2 = new Weltador.Application.Br.Generation.BusinessObjects.CriteriaRowImpl(mim.ParentDimentionId, mim.Value);
-                            criteriaRow2.ParseRaw();
-                            BuildCriteriaRow(dsodSet, criteriaRow2, ref functionNo);
+                            ICriteriaRow criteriaRow = new Weltador.Application.Br.Generation.BusinessObjects.CriteriaRowImpl(mim.ParentDimentionId, mim.Value);
+                            criteriaRow.ParseRaw();
+                            BuildCriteriaRow(dsodSet, criteriaRow, ref functionNo);
                         }
                         else
                         {
-                            dsodCriteria1 = new DesignDsodCriteria();
-                            dsodCriteria1.DsodId = dsodSet.DsodId;
-                            dsodCriteria1.SetId = dsodSet.SetId;
-                            dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrItem.ToString();
-                            dsodCriteria1.DimensionItemId = mim.TrueDimentionId;
-                            dsodSet.Criterias.Add(dsodCriteria1);
+                            dsodCriteria = new DesignDsodCriteria();
+                            dsodCriteria.DsodId = dsodSet.DsodId;
+                            dsodCriteria.SetId = dsodSet.SetId;
+                            dsodCriteria.FunctionNo = functionNo++;
+                            dsodCriteria.CriteriaFunction = CriteriaFunction.XlrItem.ToString();
+                            dsodCriteria.DimensionItemId = mim.TrueDimentionId;
+                            dsodSet.Criterias.Add(dsodCriteria);
 
-                            dsodCriteria1 = new DesignDsodCriteria();
-                            dsodCriteria1.DsodId = dsodSet.DsodId;
-                            dsodCriteria1.SetId = dsodSet.SetId;
-                            dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
-                            dsodCriteria1.Operator = ServerOperator.EqualTo.ToString();
-                            dsodSet.Criterias.Add(dsodCriteria1);
+                            dsodCriteria = new DesignDsodCriteria();
+                            dsodCriteria.DsodId = dsodSet.DsodId;
+                            dsodCriteria.SetId = dsodSet.SetId;
+                            dsodCriteria.FunctionNo = functionNo++;
+                            dsodCriteria.CriteriaFunction = CriteriaFunction.XlrOperator.ToString();
+                            dsodCriteria.Operator = ServerOperator.EqualTo.ToString();
+                            dsodSet.Criterias.Add(dsodCriteria);
 
-                            dsodCriteria1 = new DesignDsodCriteria();
-                            dsodCriteria1.DsodId = dsodSet.DsodId;
-                            dsodCriteria1.SetId = dsodSet.SetId;
-                            dsodCriteria1.FunctionNo = functionNo++;
-                            dsodCriteria1.CriteriaFunction = CriteriaFunction.XlrString.ToString();
-                            dsodCriteria1.BindValue = mim.Value.ToString();
-                            dsodSet.Criterias.Add(dsodCriteria1);
+                            dsodCriteria = new DesignDsodCriteria();
+                            dsodCriteria.DsodId = dsodSet.DsodId;
+                            dsodCriteria.SetId = dsodSet.SetId;
+                            dsodCriteria.FunctionNo = functionNo++;
+                            dsodCriteria.CriteriaFunction = CriteriaFunction.XlrString.ToString();
+                            dsodCriteria.BindValue = mim.Value.ToString();
+                            dsodSet.Criterias.Add(dsodCriteria);
                         }
                     }
                 }
