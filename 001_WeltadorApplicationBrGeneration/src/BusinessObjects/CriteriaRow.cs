@@ -343,7 +343,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          object val;
 
          TokenType[] valueEndTokens = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical };
-         // listValueEndTokens adds VALUE_SEPARATOR so the IN loop can continue after each comma.
+         // listValueEndTokens adds ListSeparator so the IN loop can continue after each comma.
          TokenType[] listValueEndTokens = {TokenType.Eof, TokenType.ParenthesisEnd, TokenType.Logical, TokenType.ListSeparator };
          // The first BETWEEN bound must end with the AND token. That AND is consumed here, so it
          // is not taken as a logical operator of the enclosing expression.
