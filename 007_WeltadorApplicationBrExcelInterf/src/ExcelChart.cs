@@ -241,8 +241,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
 			foreach (TwoCellAnchor ta in dp.WorksheetDrawing.Elements<TwoCellAnchor>()) {
 				if(ta.InnerXml.Contains("<c:chart")) {
 					var cr = ta.Descendants<DocumentFormat.OpenXml.Drawing.GraphicData>().FirstOrDefault().ElementAt(0) as ChartReference;
-					ChartSpace cr1 = (dp.GetPartById(cr.Id.Value) as ChartPart).ChartSpace;
-					if(ooxmlObject == cr1.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Chart>().FirstOrDefault()) {
+					ChartSpace chartSpace = (dp.GetPartById(cr.Id.Value) as ChartPart).ChartSpace;
+					if(ooxmlObject == chartSpace.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Chart>().FirstOrDefault()) {
 						twc = ta;
 						break;
 					}
@@ -254,8 +254,8 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
 			foreach (AbsoluteAnchor ta in dp.WorksheetDrawing.Elements<AbsoluteAnchor>()) {
 				if(ta.InnerXml.Contains("<c:chart")) {
 					var cr = ta.Descendants<DocumentFormat.OpenXml.Drawing.GraphicData>().FirstOrDefault().ElementAt(0) as ChartReference;
-					ChartSpace cr1 = (dp.GetPartById(cr.Id.Value) as ChartPart).ChartSpace;
-					if(ooxmlObject == cr1.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Chart>().FirstOrDefault()) {
+					ChartSpace chartSpace = (dp.GetPartById(cr.Id.Value) as ChartPart).ChartSpace;
+					if(ooxmlObject == chartSpace.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Chart>().FirstOrDefault()) {
 						twc = ta;
 						break;
 					}
@@ -394,17 +394,17 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
 
 
 
-            string id2 = wbPart.GetIdOfPart(newChartsheetPart);
-			DocumentFormat.OpenXml.Spreadsheet.Sheets sheets2 = wbPart.Workbook.GetFirstChild<DocumentFormat.OpenXml.Spreadsheet.Sheets>();
+            string chartsheetRelId = wbPart.GetIdOfPart(newChartsheetPart);
+			DocumentFormat.OpenXml.Spreadsheet.Sheets workbookSheets = wbPart.Workbook.GetFirstChild<DocumentFormat.OpenXml.Spreadsheet.Sheets>();
 			// The new id is one above the largest existing id: ids 1, 2 and 5 give 6. With no
 			// sheets it is 1.
 			uint newSheetId = 1;
-			if(sheets2.Elements<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Any()) {
-				newSheetId = sheets2.Elements<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Select(s => s.SheetId.Value).Max() + 1;
+			if(workbookSheets.Elements<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Any()) {
+				newSheetId = workbookSheets.Elements<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Select(s => s.SheetId.Value).Max() + 1;
 			}
-			Sheet newSheet = new Sheet() { Id = id2, SheetId = newSheetId, Name = chartSheetName };
+			Sheet newSheet = new Sheet() { Id = chartsheetRelId, SheetId = newSheetId, Name = chartSheetName };
 			
-			sheets2.Append(newSheet);
+			workbookSheets.Append(newSheet);
 
 			LocaChartsheet localCSheet = new LocaChartsheet(newChartsheetPart.Chartsheet);
 			return new ExcelChart(newChartPart.ChartSpace.Descendants<DocumentFormat.OpenXml.Drawing.Charts.Chart>().FirstOrDefault(), localCSheet);

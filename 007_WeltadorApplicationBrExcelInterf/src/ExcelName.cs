@@ -107,10 +107,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             {
                 try
                 {
-                    string value1 = value as string;
+                    string text = value as string;
                     // Throws if the value is not a string, because the cast yields null; the
                     // leading "=" is stripped to match the stored form.
-                    ooxmlObject.Text = value1.StartsWith("=") ? value1.Substring(1) : value1;
+                    ooxmlObject.Text = text.StartsWith("=") ? text.Substring(1) : text;
                 }
                 catch (System.Exception exception)
                 {

@@ -118,9 +118,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             // Expects "=SERIES(name,labels,values,order)"; the text between the first '(' and the
             // last ')' is split on every comma, so a reference containing a comma shifts the
             // parts, and fewer than four parts throws.
-            int p1 = value.IndexOf('(') + 1;
-            int p2 = value.LastIndexOf(')');
-            string[] parts = value.Substring(p1, p2 - p1).Split(',');
+            int argsStart = value.IndexOf('(') + 1;
+            int argsEnd = value.LastIndexOf(')');
+            string[] parts = value.Substring(argsStart, argsEnd - argsStart).Split(',');
             var serName = parts[0];
             var xValues = parts[1];
             var yValues = parts[2];

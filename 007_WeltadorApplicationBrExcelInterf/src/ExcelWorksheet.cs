@@ -357,9 +357,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
 
             // The value is stored as UTF-16 bytes.
             byte[] myData = Encoding.Unicode.GetBytes(value);
-            CustomPropertyPart part1 = ooxmlObject.WorksheetPart.AddCustomPropertyPart(CustomPropertyPartType.Spreadsheet, relationshipId);
+            CustomPropertyPart propertyPart = ooxmlObject.WorksheetPart.AddCustomPropertyPart(CustomPropertyPartType.Spreadsheet, relationshipId);
             using (MemoryStream stream = new MemoryStream(myData))
-                part1.FeedData(stream);
+                propertyPart.FeedData(stream);
 
             var properties = ooxmlObject.Elements<CustomProperties>().FirstOrDefault();
 

@@ -252,7 +252,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             var rows = sheetData.Elements<Row>();
             int destColNum = destHolder.ColStart;
             SheetData destSheetData = destHolder.Worksheet.Elements<SheetData>().FirstOrDefault();
-            var rows2 = destSheetData.Elements<Row>();
+            var destRows = destSheetData.Elements<Row>();
             List<Cell> cellsToClone = new List<Cell>();
 
             //First gather all the Cell to be copied since everytime get the reference cell from excel worksheet so that the changes will be reflected.
@@ -291,15 +291,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                     var clonedCell = cell.CloneNode(true) as Cell;
                     clonedCell.CellReference.Value = cloneAddress;
 
-                    // rows2 is a live enumeration of the target SheetData, so a row inserted on an
+                    // destRows is a live enumeration of the target SheetData, so a row inserted on an
                     // earlier pass is found here afterwards.
-                    DocumentFormat.OpenXml.Spreadsheet.Row row = rows2.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
+                    DocumentFormat.OpenXml.Spreadsheet.Row row = destRows.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
 
                     if (row == null)
                     {
                         row = new DocumentFormat.OpenXml.Spreadsheet.Row() { RowIndex = new UInt32Value((uint)destHolder.RowStart) };
 
-                        var rowInside = rows2.Where(r => r.RowIndex < (destHolder.RowStart)).LastOrDefault();
+                        var rowInside = destRows.Where(r => r.RowIndex < (destHolder.RowStart)).LastOrDefault();
                         if (rowInside != null)
                         {
                             destSheetData.InsertAfter(row, rowInside);

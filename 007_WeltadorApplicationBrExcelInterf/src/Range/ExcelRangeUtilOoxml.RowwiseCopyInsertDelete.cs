@@ -22,7 +22,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
          // absent from the XML are skipped.
          IEnumerable<Row> rows = srcHolder.Worksheet.Elements<SheetData>().FirstOrDefault().Elements<Row>();
          SheetData sheetData = destHolder.Worksheet.Elements<SheetData>().FirstOrDefault();
-         var rows2 = sheetData.Elements<Row>();
+         var destRows = sheetData.Elements<Row>();
          List<Cell> cells = new List<Cell>();
          for (int i = srcHolder.RowStart; i <= srcHolder.RowEnd; i++)
          {
@@ -58,7 +58,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                clone.CellReference.Value = cloneAddress;
 
 
-               Row row = rows2.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
+               Row row = destRows.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
 
                if (row == null)
                {
@@ -68,7 +68,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                   // The new row is placed after the last existing row with a lower index so that
                   // rows in sheetData stay in ascending RowIndex order, which spreadsheet readers
                   // expect.
-                  Row prevRow = rows2.Where(r => r.RowIndex.Value < destHolder.RowStart).LastOrDefault();
+                  Row prevRow = destRows.Where(r => r.RowIndex.Value < destHolder.RowStart).LastOrDefault();
                   if (prevRow != null)
                      sheetData.InsertAfter(row, prevRow);
                   else
@@ -249,9 +249,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             // sequence is not changed while it is being enumerated.
             foreach (Cell cell in sheetData.Descendants<Cell>().Where(delegate (Cell c)
             {
-               int num1 = ToColumnNumber(GetColumnIndex(c.CellReference.Value));
+               int colNumber = ToColumnNumber(GetColumnIndex(c.CellReference.Value));
 
-               return num1 >= (uint)holder.ColStart && (uint)num1 <= (uint)holder.ColEnd;
+               return colNumber >= (uint)holder.ColStart && (uint)colNumber <= (uint)holder.ColEnd;
             }).ToList())
             {
                Row row = cell.Parent as Row;

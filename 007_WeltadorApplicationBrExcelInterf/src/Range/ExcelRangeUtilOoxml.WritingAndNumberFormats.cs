@@ -251,15 +251,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             List<uint> existingIds = new List<uint>();
             bool exist = false;
 
-            NumberingFormat ele2 = null;
+            NumberingFormat numberingFormat = null;
             foreach (CellFormat cf in cfList)
             {
                 if (cf.NumberFormatId != null)
                 {
                     // An existing NumberingFormat with the same code is reused instead of adding a
                     // duplicate.
-                    ele2 = stylesPart.Stylesheet.NumberingFormats.Descendants<NumberingFormat>().Where(n => n.FormatCode == formatCode).FirstOrDefault();
-                    if (ele2 != null)
+                    numberingFormat = stylesPart.Stylesheet.NumberingFormats.Descendants<NumberingFormat>().Where(n => n.FormatCode == formatCode).FirstOrDefault();
+                    if (numberingFormat != null)
                     {
                         exist = true;
                     }
@@ -275,15 +275,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 }
             }
 
-            if (ele2 == null)
+            if (numberingFormat == null)
             {
                 NumberingFormat numberingFormt = new NumberingFormat();
                 // The new id is one above the highest id used by the cell formats seen; if none
                 // were seen it is 1. For example, ids 164 and 165 give 166.
                 numberingFormt.NumberFormatId = existingIds.Count > 0 ? (uint)existingIds.Max() + 1 : 1;  //build-in format id: 0-163
                 numberingFormt.FormatCode = StringValue.FromString(formatCode);
-                ele2 = (NumberingFormat)numberingFormt;  // maintain a value for use later, in the next statement
-                stylesPart.Stylesheet.NumberingFormats.Append(ele2);
+                numberingFormat = (NumberingFormat)numberingFormt;  // maintain a value for use later, in the next statement
+                stylesPart.Stylesheet.NumberingFormats.Append(numberingFormat);
                 // Count is kept equal to the number of child elements after each append.
                 stylesPart.Stylesheet.NumberingFormats.Count = UInt32Value.FromUInt32((uint)stylesPart.Stylesheet.NumberingFormats.ChildElements.Count);
             }
@@ -292,7 +292,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             // cells sharing the old style keep their format.
             CellFormat cellFormat = new CellFormat
             {
-                NumberFormatId = ele2.NumberFormatId,
+                NumberFormatId = numberingFormat.NumberFormatId,
                 ApplyNumberFormat = BooleanValue.FromBoolean(true)
             };
             stylesPart.Stylesheet.CellFormats.AppendChild(cellFormat);
