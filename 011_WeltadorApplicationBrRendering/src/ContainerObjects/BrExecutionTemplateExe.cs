@@ -263,7 +263,7 @@ namespace Weltador.Application.Br.Rendering.ContainerObjects
 						// One Ungroup call is made per grouping level, up to the deepest dynamic
 						// grouping count of any restored row. The exception raised once no
 						// grouping is left is swallowed.
-						for(int k1 = 0; k1 < maxDynamicGroupings; k1++)
+						for(int groupingLevel = 0; groupingLevel < maxDynamicGroupings; groupingLevel++)
 						{
 							try
 							{
