@@ -279,15 +279,15 @@ namespace Weltador.Application.Br.Core.ContainerObjects
         /// </summary>
         public void SwapNames(IExcelWorksheet worksheet1, IExcelWorksheet worksheet2)
         {
-            String name1 = worksheet1.Name;
-            String name2 = worksheet2.Name;
+            String firstName = worksheet1.Name;
+            String secondName = worksheet2.Name;
             String temp = "Temp";
 
             GetUniqueSheetName(ref temp);
 
             worksheet1.Name = temp;
-            worksheet2.Name = name1;
-            worksheet1.Name = name2;
+            worksheet2.Name = firstName;
+            worksheet1.Name = secondName;
         }
 
         /// <summary>
@@ -605,8 +605,8 @@ namespace Weltador.Application.Br.Core.ContainerObjects
             byte[] value = new byte[0];
 
             //Get values as base64 string only when value is not null
-            int ls0;
-            object val2;
+            int rowIndex;
+            object cellValue;
             string txt;
             System.Text.StringBuilder sb;
             // The base64 text is read column by column, top to bottom, and reading stops at the
@@ -622,22 +622,22 @@ namespace Weltador.Application.Br.Core.ContainerObjects
             // column only after filling every row up to ReportBook.MaxRows.
             for (int col = 1, vsTableColCount = (vs = new VirtualSheet(sheet, false)).ColCount; col <= vsTableColCount; col++)
             {
-                ls0 = 1;
+                rowIndex = 1;
                 int heapCount = 1;
                 int processedRow = 0;
                 rowForEachConcat = 0;
 
-                for (int vsTableRowCount = vs.RowCount; ls0 <= vsTableRowCount; ls0++)
+                for (int vsTableRowCount = vs.RowCount; rowIndex <= vsTableRowCount; rowIndex++)
                 {
                     rowForEachConcat++;
-                    val2 = vs.Get(ls0, col);
-                    if (val2 == null)
+                    cellValue = vs.Get(rowIndex, col);
+                    if (cellValue == null)
                     {
                         loopStop = true;
                         break;
                     }
 
-                    txt = val2.ToString();
+                    txt = cellValue.ToString();
                     if (txt.Length == 0)
                     {
                         loopStop = true;
@@ -948,11 +948,11 @@ namespace Weltador.Application.Br.Core.ContainerObjects
                 {
                     IExcelChart chart = entry.Key;
                     String design = entry.Value;
-                    IStringSerializer strSer1 = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
-                    strSer1.Value = chart.Name;
-                    IStringSerializer strSer2 = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
-                    strSer2.Value = design;
-                    Instance.ReportBook.SerializeChartSheets.Add(strSer1, strSer2);
+                    IStringSerializer nameSer = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
+                    nameSer.Value = chart.Name;
+                    IStringSerializer designSer = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
+                    designSer.Value = design;
+                    Instance.ReportBook.SerializeChartSheets.Add(nameSer, designSer);
                 }
                 catch (ExcelException)
                 {
@@ -969,11 +969,11 @@ namespace Weltador.Application.Br.Core.ContainerObjects
             {
                 IExcelChart chart = entry.Key;
                 String design = entry.Value;
-                IStringSerializer strSer1 = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
-                strSer1.Value = chart.Name;
-                IStringSerializer strSer2 = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
-                strSer2.Value = design;
-                Instance.ReportBook.SerializeHiddenChartDesign.Add(strSer1, strSer2);
+                IStringSerializer nameSer = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
+                nameSer.Value = chart.Name;
+                IStringSerializer designSer = SerializerFactory.GetSerializer(SerializerType.String) as IStringSerializer;
+                designSer.Value = design;
+                Instance.ReportBook.SerializeHiddenChartDesign.Add(nameSer, designSer);
             }
         }
     }

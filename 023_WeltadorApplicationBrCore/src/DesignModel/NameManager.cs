@@ -165,8 +165,8 @@ namespace Weltador.Application.Br.Core.DesignModel
             try
             {
                 var refersTo = sheetName != string.Empty ? "=" + sheetName + "!A1" : "=A1";
-                var refersTo2 = (string)BrSystemTemplate.Instance.ExcelApplication.ExecWb.Names.Add(excelStyleReference, refersTo).RefersToR1C1Local;
-                rc = refersTo2.Substring(refersTo2.LastIndexOf('!') + 1).ToCharArray();
+                var refersToR1C1 = (string)BrSystemTemplate.Instance.ExcelApplication.ExecWb.Names.Add(excelStyleReference, refersTo).RefersToR1C1Local;
+                rc = refersToR1C1.Substring(refersToR1C1.LastIndexOf('!') + 1).ToCharArray();
             }
             finally
             {
@@ -345,15 +345,15 @@ namespace Weltador.Application.Br.Core.DesignModel
             // the last '!'.
             var start = address.StartsWith("=") ? 1 : 0;
             var sheetName = address.Substring(start, address.LastIndexOf("!") + 1 - start);
-            var skada2 = address.Substring(address.LastIndexOf("!") + 1);
-            if (skada2.Contains(sep))
+            var areaList = address.Substring(address.LastIndexOf("!") + 1);
+            if (areaList.Contains(sep))
             {
-                var ranges = skada2.Split(new string[] { sep }, StringSplitOptions.None);
+                var ranges = areaList.Split(new string[] { sep }, StringSplitOptions.None);
                 // This removes the whole area list, which is then added back as areas joined with
                 // the repeated prefix.
-                address = address.Replace(skada2, "");
-                var address2 = string.Join(sep + sheetName, ranges);
-                address += address2;
+                address = address.Replace(areaList, "");
+                var prefixedAreas = string.Join(sep + sheetName, ranges);
+                address += prefixedAreas;
             }
             return address;
         }
@@ -1132,7 +1132,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 // Numbering starts at 0 and goes on in the second pass below, so the helper names
                 // never collide.
                 var namedRangeName = "ifsprint" + i++;
-                var names2 = "=" + names;
+                var refersTo = "=" + names;
                 // Delete if name exists in sheet
                 IExcelName name = null;
                 try
@@ -1149,14 +1149,14 @@ namespace Weltador.Application.Br.Core.DesignModel
                 {
                     // ignored
                 }
-                worksheet.Names.Add(namedRangeName, names2, worksheet);
+                worksheet.Names.Add(namedRangeName, refersTo, worksheet);
                 if (repSheet.ExecutedModeRanges.ContainsKey(namedRangeName))
                 {
-                    repSheet.ExecutedModeRanges[namedRangeName] = names2;
+                    repSheet.ExecutedModeRanges[namedRangeName] = refersTo;
                 }
                 else
                 {
-                    repSheet.ExecutedModeRanges.Add(namedRangeName, names2);
+                    repSheet.ExecutedModeRanges.Add(namedRangeName, refersTo);
                 }
                 // must be in format 'sheet'!'area1'! not 'sheet'
                 var address = "'" + worksheet.Name + "'";
@@ -1186,20 +1186,20 @@ namespace Weltador.Application.Br.Core.DesignModel
             {
                 // char.Parse needs a separator that is exactly one character long. The split also
                 // breaks on that character inside sheet names.
-                var names3 = result.Split(char.Parse(listSeperator));
+                var splitNames = result.Split(char.Parse(listSeperator));
                 result = null;
                 var strings = new List<string>();
                 string name = null;
-                for (var j = 0; j < names3.Length; j++)
+                for (var j = 0; j < splitNames.Length; j++)
                 {
                     // loop to create several name-ranges with under 240 characters in the name arrays
                     if (name == null)
                     {
-                        name = names3[j];
+                        name = splitNames[j];
                     }
                     else
                     {
-                        name = name + listSeperator + names3[j];
+                        name = name + listSeperator + splitNames[j];
                     }
                     if (name.Length > 240)
                     {

@@ -459,7 +459,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 			int breakpoint = checkParameter.IndexOf(".");
 			int startIndex = "=IFSREPPARAM(".Length;
 			string parameterName = checkParameter.Substring(startIndex, breakpoint - startIndex);
-			string part2 = checkParameter.Substring(breakpoint + 1, checkParameter.Length - (breakpoint + 3));
+			string partName = checkParameter.Substring(breakpoint + 1, checkParameter.Length - (breakpoint + 3));
 			ReportParameterValue parameter = null;
 			if (BrExecutionTemplate.Instance.ParamInputs.ContainsKey(parameterName))
 			{
@@ -472,11 +472,11 @@ namespace Weltador.Application.Br.Core.DesignModel
 			}
 			if (parameter != null)
 			{
-				if (part2 == "Name")
+				if (partName == "Name")
 				{
 					paramReplaceString = parameter.Name;
 				}
-				else if (part2 == "Value")
+				else if (partName == "Value")
 				{
 					if(parameterInputDef.MultiValue)
 						parameter.Value = parameter.Value.Replace(";", System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator);
@@ -487,7 +487,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 				{
 					if (parameterInputDef.DisplayItemValues.Count > 0)
 					{
-						object value = parameterInputDef.DisplayItemValues[part2];
+						object value = parameterInputDef.DisplayItemValues[partName];
 						if (value != null)
 						{
 							paramReplaceString = value.ToString();
@@ -511,7 +511,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 				paramReplaceString = Translations.Instance.MSGERROR;
 			}
 
-			if (part2 == "Value")
+			if (partName == "Value")
 			{
 				outParameter = parameterInputDef;
 				paramReplaceString = FormatParameterDisplayValue(paramReplaceString, parameterInputDef, parameterCell, ref singleValue);

@@ -930,14 +930,14 @@ namespace Weltador.Application.Br.Core.Serialize
                         {
                             while (IsStartElement())
                             {
-                                string st1 = null;
-                                st1 = Exchange("Used_Source_Name", st1);
-                                string st2 = null;
-                                st2 = Exchange("Used_Source_Type", st2);
+                                string sourceName = null;
+                                sourceName = Exchange("Used_Source_Name", sourceName);
+                                string sourceType = null;
+                                sourceType = Exchange("Used_Source_Type", sourceType);
                                 // Add throws if the file repeats a source name or the name is
                                 // already present, because the dictionary is not cleared before
                                 // loading.
-                                BrSystemTemplate.Instance.UsedSourceTypes.Add(st1, st2);
+                                BrSystemTemplate.Instance.UsedSourceTypes.Add(sourceName, sourceType);
                             }
                         }
                         End("Used_Source_Types");
