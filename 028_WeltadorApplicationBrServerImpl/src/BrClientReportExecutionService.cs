@@ -823,14 +823,14 @@ namespace Weltador.Application.Br.Server.Impl
          defaultQuery.Add(xlrLovRequestNew);
          containerImpl.XlrLovRequestSet.Context.SaveChanges();
 
-         var query1 = containerImpl.XlrLovDisplayItemSet.Where(x => x.ParentObjkey == xlrLovRequestNew.ReturnObjkeyValue);
-         var query2 = containerImpl.XlrLovSortItemSet.Where(x => x.ParentObjkey == xlrLovRequestNew.ReturnObjkeyValue);
-         var query3 = containerImpl.XlrLovParentItemSet.Where(x => x.ParentObjkey == xlrLovRequestNew.ReturnObjkeyValue);
+         var displayItemQuery = containerImpl.XlrLovDisplayItemSet.Where(x => x.ParentObjkey == xlrLovRequestNew.ReturnObjkeyValue);
+         var sortItemQuery = containerImpl.XlrLovSortItemSet.Where(x => x.ParentObjkey == xlrLovRequestNew.ReturnObjkeyValue);
+         var parentItemQuery = containerImpl.XlrLovParentItemSet.Where(x => x.ParentObjkey == xlrLovRequestNew.ReturnObjkeyValue);
 
          item.Objkey = xlrLovRequestNew.ReturnObjkeyValue;
-         item.LovDisplayItems.Load(query1);
-         item.LovSortItems.Load(query2);
-         item.LovParentItems.Load(query3);
+         item.LovDisplayItems.Load(displayItemQuery);
+         item.LovSortItems.Load(sortItemQuery);
+         item.LovParentItems.Load(parentItemQuery);
 
          return item;
       }
