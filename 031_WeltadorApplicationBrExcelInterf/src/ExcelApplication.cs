@@ -204,13 +204,13 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
 						  ((ExcelVsto.Worksheet)src.ContextObject).Cells[src.Rows.Count, src.Columns.Count]);
 			  }
 			  
-			  var dest1 = ((ExcelVsto.Worksheet)dest.ContextObject).get_Range(((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1],
+			  var destTopLeft = ((ExcelVsto.Worksheet)dest.ContextObject).get_Range(((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1],
 						   ((ExcelVsto.Worksheet)dest.ContextObject).Cells[1, 1]);
-			  source.Copy(dest1);
+			  source.Copy(destTopLeft);
 			  Marshal.ReleaseComObject(usedRange);
 			  usedRange = null;
-			  Marshal.ReleaseComObject(dest1);
-			  dest1 = null;
+			  Marshal.ReleaseComObject(destTopLeft);
+			  destTopLeft = null;
 			  Marshal.ReleaseComObject(source);
 			  source = null;
 			  GC.Collect();

@@ -240,14 +240,14 @@ public class ExcelChart : IExcelChart
 	public void SetChartProperties(IExcelPivotTable endUserPivot, IExcelWorksheet excelSheet, IExcelChart designChart)
 	{
 		Microsoft.Office.Interop.Excel.Chart chart = vstoObject;
-		Microsoft.Office.Interop.Excel.Chart chart2 = ((IExcelBase)designChart).ContextObject as Microsoft.Office.Interop.Excel.Chart;
+		Microsoft.Office.Interop.Excel.Chart designXlChart = ((IExcelBase)designChart).ContextObject as Microsoft.Office.Interop.Excel.Chart;
 		// The source data is set before the chart type is copied, so the type applies to the
 		// series the pivot table produces. This call has no try block of its own, so a failure
 		// here leaves the method with the chart's settings unchanged.
 		chart.SetSourceData((((IExcelBase)endUserPivot).ContextObject as Microsoft.Office.Interop.Excel.PivotTable).TableRange1, Type.Missing);
 		try
 		{
-			chart.ChartType = chart2.ChartType;
+			chart.ChartType = designXlChart.ChartType;
 		}
 		catch (Exception)
 		{
@@ -259,7 +259,7 @@ public class ExcelChart : IExcelChart
 			{
 				try
 				{
-					chart.FullSeriesCollection(i).ChartType = (Microsoft.Office.Interop.Excel.XlChartType)chart2.FullSeriesCollection(i).ChartType;
+					chart.FullSeriesCollection(i).ChartType = (Microsoft.Office.Interop.Excel.XlChartType)designXlChart.FullSeriesCollection(i).ChartType;
 				}
 				catch (COMException)
 				{
@@ -268,14 +268,14 @@ public class ExcelChart : IExcelChart
 		}
 		try
 		{
-			chart.AutoScaling = chart2.AutoScaling;
+			chart.AutoScaling = designXlChart.AutoScaling;
 		}
 		catch (COMException)
 		{
 		}
 		try
 		{
-			chart.BarShape = chart2.BarShape;
+			chart.BarShape = designXlChart.BarShape;
 		}
 		catch (COMException)
 		{
@@ -285,49 +285,49 @@ public class ExcelChart : IExcelChart
 		{
 			try
 			{
-				chart.ChartStyle = chart2.ChartStyle;
+				chart.ChartStyle = designXlChart.ChartStyle;
 			}
 			catch (COMException)
 			{
 			}
 			try
 			{
-				chart.ShowAllFieldButtons = chart2.ShowAllFieldButtons;
+				chart.ShowAllFieldButtons = designXlChart.ShowAllFieldButtons;
 			}
 			catch (COMException)
 			{
 			}
 			try
 			{
-				chart.ShowAxisFieldButtons = chart2.ShowAxisFieldButtons;
+				chart.ShowAxisFieldButtons = designXlChart.ShowAxisFieldButtons;
 			}
 			catch (COMException)
 			{
 			}
 			try
 			{
-				chart.ShowDataLabelsOverMaximum = chart2.ShowDataLabelsOverMaximum;
+				chart.ShowDataLabelsOverMaximum = designXlChart.ShowDataLabelsOverMaximum;
 			}
 			catch (COMException)
 			{
 			}
 			try
 			{
-				chart.ShowLegendFieldButtons = chart2.ShowLegendFieldButtons;
+				chart.ShowLegendFieldButtons = designXlChart.ShowLegendFieldButtons;
 			}
 			catch (COMException)
 			{
 			}
 			try
 			{
-				chart.ShowReportFilterFieldButtons = chart2.ShowReportFilterFieldButtons;
+				chart.ShowReportFilterFieldButtons = designXlChart.ShowReportFilterFieldButtons;
 			}
 			catch (COMException)
 			{
 			}
 			try
 			{
-				chart.ShowValueFieldButtons = chart2.ShowValueFieldButtons;
+				chart.ShowValueFieldButtons = designXlChart.ShowValueFieldButtons;
 			}
 			catch (COMException)
 			{
@@ -335,35 +335,35 @@ public class ExcelChart : IExcelChart
 		}
 		try
 		{
-			chart.DepthPercent = chart2.DepthPercent;
+			chart.DepthPercent = designXlChart.DepthPercent;
 		}
 		catch (COMException)
 		{
 		}
 		try
 		{
-			chart.DisplayBlanksAs = chart2.DisplayBlanksAs;
+			chart.DisplayBlanksAs = designXlChart.DisplayBlanksAs;
 		}
 		catch (COMException)
 		{
 		}
 		try
 		{
-			chart.Elevation = chart2.Elevation;
+			chart.Elevation = designXlChart.Elevation;
 		}
 		catch (COMException)
 		{
 		}
 		try
 		{
-			chart.GapDepth = chart2.GapDepth;
+			chart.GapDepth = designXlChart.GapDepth;
 		}
 		catch (COMException)
 		{
 		}
 		try
 		{
-			chart.Rotation = chart2.Rotation;
+			chart.Rotation = designXlChart.Rotation;
 		}
 		catch (COMException)
 		{
@@ -372,10 +372,10 @@ public class ExcelChart : IExcelChart
 		{
 			// The chart always ends with a title. A design chart without one gives an empty title
 			// text instead of removing the title.
-			if (chart2.HasTitle)
+			if (designXlChart.HasTitle)
 			{
 				chart.HasTitle = true;
-				chart.ChartTitle.Text = chart2.ChartTitle.Text;
+				chart.ChartTitle.Text = designXlChart.ChartTitle.Text;
 			}
 			else
 			{
@@ -391,7 +391,7 @@ public class ExcelChart : IExcelChart
 		}
 		try
 		{
-			chart.ChartColor = chart2.ChartColor;
+			chart.ChartColor = designXlChart.ChartColor;
 		}
 		catch (COMException)
 		{
@@ -404,58 +404,58 @@ public class ExcelChart : IExcelChart
 			try
 			{
 				// Only the primary value and category axes are copied. If either chart lacks one
-				// of them, the COMException skips the remaining axis settings.
-				Microsoft.Office.Interop.Excel.Axis axis = chart2.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
-				Microsoft.Office.Interop.Excel.Axis axis2 = chart2.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlCategory, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
-				Microsoft.Office.Interop.Excel.Axis axis3 = chart.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
-				Microsoft.Office.Interop.Excel.Axis axis4 = chart.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlCategory, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
-				if (axis.HasTitle)
+				// of them, the COMException skips the remaining designValueAxis settings.
+				Microsoft.Office.Interop.Excel.Axis designValueAxis = designXlChart.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
+				Microsoft.Office.Interop.Excel.Axis designCategoryAxis = designXlChart.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlCategory, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
+				Microsoft.Office.Interop.Excel.Axis valueAxis = chart.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
+				Microsoft.Office.Interop.Excel.Axis categoryAxis = chart.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlCategory, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary);
+				if (designValueAxis.HasTitle)
 				{
-					axis3.HasTitle = true;
-					axis3.AxisTitle.Text = axis.AxisTitle.Text;
+					valueAxis.HasTitle = true;
+					valueAxis.AxisTitle.Text = designValueAxis.AxisTitle.Text;
 				}
 				else
 				{
-					axis3.HasTitle = false;
+					valueAxis.HasTitle = false;
 				}
-				if (axis.HasMajorGridlines)
+				if (designValueAxis.HasMajorGridlines)
 				{
-					axis3.HasMajorGridlines = true;
+					valueAxis.HasMajorGridlines = true;
 				}
 				else
 				{
-					axis3.HasMajorGridlines = false;
+					valueAxis.HasMajorGridlines = false;
 				}
-				if (axis.HasMinorGridlines)
+				if (designValueAxis.HasMinorGridlines)
 				{
-					axis3.HasMinorGridlines = true;
+					valueAxis.HasMinorGridlines = true;
 				}
 				else
 				{
-					axis3.HasMinorGridlines = false;
+					valueAxis.HasMinorGridlines = false;
 				}
-				// Unlike the value axis, the category axis title is never switched off here. It
+				// Unlike the value designValueAxis, the category designValueAxis title is never switched off here. It
 				// keeps whatever the chart already had when the design chart shows no title.
-				if (axis2.HasTitle)
+				if (designCategoryAxis.HasTitle)
 				{
-					axis4.HasTitle = true;
-					axis4.AxisTitle.Text = axis2.AxisTitle.Text;
+					categoryAxis.HasTitle = true;
+					categoryAxis.AxisTitle.Text = designCategoryAxis.AxisTitle.Text;
 				}
-				if (axis2.HasMajorGridlines)
+				if (designCategoryAxis.HasMajorGridlines)
 				{
-					axis4.HasMajorGridlines = true;
-				}
-				else
-				{
-					axis4.HasMajorGridlines = false;
-				}
-				if (axis2.HasMinorGridlines)
-				{
-					axis4.HasMinorGridlines = true;
+					categoryAxis.HasMajorGridlines = true;
 				}
 				else
 				{
-					axis4.HasMinorGridlines = false;
+					categoryAxis.HasMajorGridlines = false;
+				}
+				if (designCategoryAxis.HasMinorGridlines)
+				{
+					categoryAxis.HasMinorGridlines = true;
+				}
+				else
+				{
+					categoryAxis.HasMinorGridlines = false;
 				}
 			}
 			catch (COMException)
@@ -467,17 +467,17 @@ public class ExcelChart : IExcelChart
 			{
 				try
 				{
-					int count2 = chart2.SeriesCollection(Type.Missing).Count;
-					for (int j = 1; j <= count2; j++)
+					int designSeriesCount = designXlChart.SeriesCollection(Type.Missing).Count;
+					for (int j = 1; j <= designSeriesCount; j++)
 					{
 						try
 						{
 							// Labels are only switched on, never off. SetElement places the labels
 							// of the whole chart outside the end on every matching series, not
 							// just on series j.
-							if (chart2.FullSeriesCollection(j).HasDataLabels)
+							if (designXlChart.FullSeriesCollection(j).HasDataLabels)
 							{
-								chart.FullSeriesCollection(j).HasDataLabels = chart2.FullSeriesCollection(j).HasDataLabels;
+								chart.FullSeriesCollection(j).HasDataLabels = designXlChart.FullSeriesCollection(j).HasDataLabels;
 								chart.SetElement(Microsoft.Office.Core.MsoChartElementType.msoElementDataLabelOutSideEnd);
 							}
 						}
@@ -494,13 +494,13 @@ public class ExcelChart : IExcelChart
 			{
 				// A data table is added when the design chart has one, but an existing one is left
 				// in place when it does not.
-				if (chart2.HasDataTable)
+				if (designXlChart.HasDataTable)
 				{
 					chart.HasDataTable = true;
-					chart.DataTable.HasBorderHorizontal = chart2.DataTable.HasBorderHorizontal;
-					chart.DataTable.HasBorderOutline = chart2.DataTable.HasBorderOutline;
-					chart.DataTable.HasBorderVertical = chart2.DataTable.HasBorderVertical;
-					chart.DataTable.ShowLegendKey = chart2.DataTable.ShowLegendKey;
+					chart.DataTable.HasBorderHorizontal = designXlChart.DataTable.HasBorderHorizontal;
+					chart.DataTable.HasBorderOutline = designXlChart.DataTable.HasBorderOutline;
+					chart.DataTable.HasBorderVertical = designXlChart.DataTable.HasBorderVertical;
+					chart.DataTable.ShowLegendKey = designXlChart.DataTable.ShowLegendKey;
 				}
 			}
 			catch (COMException)
@@ -508,10 +508,10 @@ public class ExcelChart : IExcelChart
 			}
 			try
 			{
-				if (chart2.HasLegend)
+				if (designXlChart.HasLegend)
 				{
 					chart.HasLegend = true;
-					chart.Legend.Position = chart2.Legend.Position;
+					chart.Legend.Position = designXlChart.Legend.Position;
 				}
 				else
 				{
