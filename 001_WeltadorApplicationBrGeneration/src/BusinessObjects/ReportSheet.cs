@@ -1499,7 +1499,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public void AddUsedFactMaps(Hashtable usedFactMaps, ref ArrayList dimenstionList)
 		{
 			List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey> activeCellKeyList = new List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey>();
-			//Bug 77389, Start
+			// Visible display cells add their fact items' fact maps and their dimension items.
 			foreach (DesignSection rowDesignSection in mDesignSectionRows.DesignSections)
 			{
 				foreach (DesignSection colDesignSection in mDesignSectionColumns.DesignSections)
@@ -1528,7 +1528,6 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 				}
 			}
-			//Bug 77389, End
 			foreach (WriteBackItem item in mWriteBackItems.Values)
 			{
 				if (!item.IsEmpty && !usedFactMaps.Contains(item.FactMap.Id))
@@ -1961,7 +1960,6 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			// Cleared here as well, so the pivot scan never runs again when the loop had no cells.
 			firstReportSheetIteration = false;
 		}
-		//Start, Bug 73126
 		private void FormatCellToDate(DesignSection rowSection, DisplayItem item, int row, int col)
 		{
 			// Only a single date fact gets a date format, and only when the cell does not already
@@ -1974,14 +1972,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					IExcelRange itemRange = rowSection.ReportSheet.ExcelDesignSheet.GetRange(row, col);
 					if (!FormulaUtil.IsCellFormattedToDate(itemRange.NumberFormat))
 					{
-						//Bug 73217 Start
+						// The UI culture's short date pattern is used.
 						itemRange.NumberFormat = System.Globalization.CultureInfo.CurrentUICulture.DateTimeFormat.ShortDatePattern;
-						//Bug 73217 End
 					}
 				}
 			}
 		}
-		//End, Bug 73126
         public void CacheExcelDataTable(VirtualSheet virtualSheet)
 		{
 			object obj = null;
@@ -2445,13 +2441,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						ErrorManager.ReportError(Translations.Instance.MSGSTRUCTSHEETREP, loc);
 					}
 				}
-				//Start,Bug 77872
+				// A sheet name prefix may not hold a character that Excel forbids in sheet names, nor
+				// start or end with a quote.
 				if (sheetNamePrefix.IndexOfAny(new char[]{'/','\\', '?', ':', '*', '[', ']'}) >= 0 || sheetNamePrefix.StartsWith("'") || sheetNamePrefix.EndsWith("'"))
 				{
 					loc.Position = 1;
 					ErrorManager.ReportError(Translations.Instance.MSGVALIDATESHEETNAME,loc);
 				}
-				//End, Bug 77872
 			}
 		}
 		private void SynchronizeZoomInItems()
@@ -2774,11 +2770,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				isFixedSheet = serializer.Exchange("is_fixed_sheet", isFixedSheet);
 
-				//Bug 79326
-				//The fixed sheet wasn't refreshed after execution,
-				//whenever we get a request to execute a fixed sheet,
-				//we get the its excel worksheet object.Because the fixeds sheets
-				//is not under the repeated sheets whereas all other sheets come under the repeated sheets.
+				// A fixed sheet is not among the repeated sheets, as all other sheets are, so its
+				// worksheet object is fetched from the execution workbook here; executing it then
+				// refreshes that sheet.
 				if (isFixedSheet)
 				{
 					mDesignSheet = BrSystemTemplate.Instance.ExcelApplication.ExecWb.GetExcelSheet(mSheetName);
@@ -2907,7 +2901,6 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				ExcelParser excelParser = new ExcelParser(displayItem, this, rowIndex, colIndex);
 				excelItemList = excelParser.Parse();
-				// for bug 70096.
 				// Get the item of the end item ,that will be used for two-way jump.
 				if (excelItemList == null)
 				{
@@ -2919,7 +2912,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				if (cell != null)
 					if (cell.Row != rowIndex || cell.Column != colIndex)
 						return null;
-				//Rework of bug 67740
+				// The error is reported at this display cell, keeping only its data item id.
 				string itemId = e.Location.DataItemId;
 				e.Location = new Location();
 				e.Location.ColIndex = colIndex;
@@ -3020,7 +3013,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 					else
 					{
-						// criteria for null values - bug#100013
+						// marker criteria value for null values
 						criteriaArray[1] = "--XXX@@@XXX--";
 					}
 
