@@ -366,11 +366,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             firstTime = true;
 
             // Sort the groupings to acheive consistency
-            var abc = new List<string>(MGroupBy.Keys);
+            var sortedGroupBy = new List<string>(MGroupBy.Keys);
             // Sorting makes groupings {B,A} and {A,B} produce the same key.
-            abc.Sort();
+            sortedGroupBy.Sort();
 
-            foreach (String key in abc)
+            foreach (String key in sortedGroupBy)
             {
                 if (firstTime)
                     firstTime = false;
@@ -400,10 +400,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 key.Append(mDimension.Id + "^");
                 // Sort the fields to acheive consistency
-                var abc = new List<string>(Fields);
-                abc.Sort();
+                var sortedFields = new List<string>(Fields);
+                sortedFields.Sort();
                 // Add fields
-                var sfields = string.Join(",", abc);
+                var sfields = string.Join(",", sortedFields);
                 key.Append(sfields);
                 key.Append(":");
             }

@@ -774,7 +774,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// </summary>
         public string DatasetToSqlString()
         {
-            bool flag;
+            bool first;
 
             string lastKey = null;
             var workerBuffer = new StringBuilder();
@@ -782,12 +782,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             keys.Sort();
 
             workerBuffer.Append("SELECT ");
-            flag = true;
+            first = true;
             foreach (string field in keys)
             {
-                if (flag)
+                if (first)
                 {
-                    flag = false;
+                    first = false;
                 }
                 else
                 {
@@ -797,15 +797,15 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             workerBuffer.Append("\r\n");
             workerBuffer.Append("FROM ");
-            flag = true;
+            first = true;
             // Fields are sorted, so fields of one table are adjacent and each table is written
             // once, e.g. a.x, a.y, b.z gives "FROM a,b".
             foreach (string field in keys)
             {
                 string key = field.Substring(0, field.IndexOf("."));
-                if (flag)
+                if (first)
                 {
-                    flag = false;
+                    first = false;
                 }
                 else
                 {
@@ -829,12 +829,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             if (MGroupBy.Count > 0)
             {
                 workerBuffer.Append("GROUP BY ");
-                flag = true;
+                first = true;
                 foreach (string group in GroupBy)
                 {
-                    if (flag)
+                    if (first)
                     {
-                        flag = false;
+                        first = false;
                     }
                     else
                     {

@@ -263,16 +263,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public override string ToString()
 		{
 			string str;
-			var flag = true;
+			var first = true;
 			str = DataSource.FactId + "^" + Criterias + "^";
 			if (MGroupBy.Count > 0)
 			{
-				flag = true;
+				first = true;
 				foreach (string key in GroupBy)
 				{
-					if (flag)
+					if (first)
 					{
-						flag = false;
+						first = false;
 					}
 					else
 					{
