@@ -320,12 +320,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
         #endregion
         /// <summary>
         /// Compares serialized XML, so two distinct charts with identical markup are equal. other's
-        /// ContextObject must be a Chart, otherwise y is null.
+        /// ContextObject must be a Chart, otherwise otherChart is null.
         /// </summary>
         public bool Equals(IExcelChart other) {
-            string x = (this.ooxmlObject as OpenXmlElement).OuterXml;
-            var y = other.ContextObject as DocumentFormat.OpenXml.Drawing.Charts.Chart;
-            return x.Equals(y.OuterXml);
+            string ownXml = (this.ooxmlObject as OpenXmlElement).OuterXml;
+            var otherChart = other.ContextObject as DocumentFormat.OpenXml.Drawing.Charts.Chart;
+            return ownXml.Equals(otherChart.OuterXml);
         }
 
         /// <summary>
