@@ -904,7 +904,7 @@ namespace Weltador.Application.Br.Rendering
                             // any report sheet is deleted. It is made visible and unprotected
                             // first because Excel will not delete it otherwise. Charts with no
                             // layout object or no source data are kept.
-                            bool flag = true;
+                            bool noDesignPivot = true;
                             foreach (ReportSheet sheet in ReportBook.ReportSheets)
                             {
                                 foreach (DictionaryEntry de in sheet.NonBaDesignPivotHelperCollection)
@@ -912,16 +912,16 @@ namespace Weltador.Application.Br.Rendering
                                     IExcelPivotTable pivotTable = ((NonBaDesignPivotHelper)de.Value).DesignPivot;
                                     if (currentChart.PivotLayout.PivotTable.Name.Equals(pivotTable.Name))
                                     {
-                                        flag = false;
+                                        noDesignPivot = false;
                                         break;
                                     }
                                 }
-                                if (!flag)
+                                if (!noDesignPivot)
                                 {
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (noDesignPivot)
                             {
                                 currentChart.Visible = XlSheetVisibility.xlSheetVisible;
                                 currentChart.Unprotect();
