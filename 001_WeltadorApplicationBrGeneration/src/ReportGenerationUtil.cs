@@ -313,7 +313,7 @@ namespace Weltador.Application.Br.Generation
                   {
                      // Matches calls such as IFSREPPARAM("Name.Field"). The pattern allows only
                      // word characters, dots and quotes inside the parentheses.
-                     MatchCollection matches = Regex.Matches((string)lastSheetExcelRange.Formula.ToString(), @"IFSREPPARAM\([\w\.\""]+\)", RegexOptions.IgnoreCase);
+                     MatchCollection matches = Regex.Matches(lastSheetExcelRange.Formula.ToString(), @"IFSREPPARAM\([\w\.\""]+\)", RegexOptions.IgnoreCase);
 
                      if (matches.Count > 0)
                      {

@@ -177,7 +177,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          criteriaRow.Values = ParseValues(criteriaRow.Operator, criteriaRow.Item.Type, out endToken);
          // Rebuilds the row's text from the parsed values in the current culture.
          criteriaRow.ReverseParse(CultureInfo.CurrentCulture);
-         return new ICriteriaExpressionImpl((ICriteriaRow)criteriaRow, fieldToken.Position);
+         return new ICriteriaExpressionImpl(criteriaRow, fieldToken.Position);
       }
 
       public ICriteriaExpression ParseAdvancedCriteria()

@@ -210,7 +210,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             // stays null and falls through to the min/max branch.
             if (!ValueGeneratedInServer(datasetRow, item))
             {
-                value = ((object[])datasetRow.DataRow)[col];
+                value = datasetRow.DataRow[col];
             }
             else
             {
@@ -223,7 +223,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 // value skips the row.
                 if (repeater.StructureItem != null && repeater.StructureItem.IsStructureItem())
                 {
-                    var rowValue = ((object[])datasetRow.DataRow)[structureItemIndex];
+                    var rowValue = datasetRow.DataRow[structureItemIndex];
                     string relavantNode = null;
 
                     if (rowValue == null)
@@ -259,7 +259,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 // A null structure value skips the row, as in the numeric branch above.
                 if (isStructureRepeater)
                 {
-                    var rowValue = ((object[])datasetRow.DataRow)[structureItemIndex];
+                    var rowValue = datasetRow.DataRow[structureItemIndex];
                     if (rowValue == null)
                         return;
                     bool isChild = false;
@@ -382,7 +382,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             // Returns early, with min unchanged, when the row has no structure value or when this
             // repeater or any deeper repeater in the same design row rejects the node.
-            var rowData = ((object[])mRows[row].DataRow)[col];
+            var rowData = mRows[row].DataRow[col];
             if (rowData == null)
                 return;
             bool isChild = false;

@@ -178,7 +178,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
         public bool IsStructureRepeater {
             get {
                 if (MItem != null) {
-                    if ((MItem as MetaDataItem).IsStructureItem()) {
+                    if (MItem.IsStructureItem()) {
                         return true;
                     } else {
                         return false;
@@ -411,8 +411,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 			if (MNext == null) {
 				return this;
 			}
-			else if ((pos >= (MNext as DesignSectionRepeater).MStart) && (pos <= (MNext as DesignSectionRepeater).MStop)) {
-				return (MNext as DesignSectionRepeater).FindDesignSection(pos);
+			else if ((pos >= MNext.MStart) && (pos <= MNext.MStop)) {
+				return MNext.FindDesignSection(pos);
 			}
 			else {
 				return this;
@@ -475,7 +475,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 				return MStop - MStart + 1;
 			}
 			else {
-                return MStop - (MNext as DesignSectionRepeater).MStop;
+                return MStop - MNext.MStop;
 			}
 		}
 
@@ -484,7 +484,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 				return 0;
 			}
 			else {
-                return (MNext as DesignSectionRepeater).MStart - MStart;
+                return MNext.MStart - MStart;
 			}
 		}
 
@@ -549,11 +549,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 				string structureNodeId = null;
 
 				if (anaStructure.DsrdLeafNodes.ContainsKey(leafValue.ToString())) {
-					structureNodeId = (string) anaStructure.DsrdLeafNodes[leafValue.ToString()];
+					structureNodeId = anaStructure.DsrdLeafNodes[leafValue.ToString()];
 				}
 
 				if (!string.IsNullOrEmpty(structureNodeId)) {
-					StructureNode leafInRequestedStructure = anaStructure.DsrdStructureNodes[structureNodeId] as StructureNode;
+					StructureNode leafInRequestedStructure = anaStructure.DsrdStructureNodes[structureNodeId];
 					string leafDomainVal = nodeLevelValue;
 					// A value starting with "&" names a report parameter; the name after "&" is
 					// looked up, and the raw text stays in use if no such parameter exists.
@@ -574,7 +574,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 						if (nodeCriteria.Equals(StructureRepeaterCriteria.Node)) {
 							for (int pos = 0; pos < parentLeafNodePath.Length; pos++) {
 								if (parentLeafNodePath[pos] == leafDomainVal) {
-									node = anaStructure.DsrdStructureNodes[leafDomainVal] as StructureNode;
+									node = anaStructure.DsrdStructureNodes[leafDomainVal];
 									break;
 								}
 							}
@@ -585,7 +585,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 							// The last entry of the path is the leaf itself, so a level index
 							// there or beyond it does not pick an ancestor.
 							if ((position < parentLeafNodePath.Length - 1) && (position > -1)) {
-								node = anaStructure.DsrdStructureNodes[parentLeafNodePath[position]] as StructureNode;
+								node = anaStructure.DsrdStructureNodes[parentLeafNodePath[position]];
 							}
 						}
 					}
@@ -615,7 +615,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 				string structureLeafId = null;
 
 				if (anaStructure.DsrdLeafNodes.ContainsKey(leafValue.ToString())) {
-					structureLeafId = (string) anaStructure.DsrdLeafNodes[leafValue.ToString()];
+					structureLeafId = anaStructure.DsrdLeafNodes[leafValue.ToString()];
 				}
 
 				if (!string.IsNullOrEmpty(structureLeafId)) {  // leaf found in the structure
@@ -633,7 +633,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 					// used, so the code below treats it like a level selection.
 					if (this.nodeCriteria == StructureRepeaterCriteria.Node && !this.ConsiderOnlyTheNode) {
 						// if the node id was entered, get the LovValue
-						StructureNode selectedNode = anaStructure.DsrdStructureNodes[levelValue] as StructureNode;
+						StructureNode selectedNode = anaStructure.DsrdStructureNodes[levelValue];
 						if (selectedNode != null) {
 							levelValue = selectedNode.LevelId;
 						}
@@ -646,7 +646,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 
 					StructureNode wantedStructureLevelNode = null;
 					if (anaStructure.DsrdStructureNodes.ContainsKey(structureLeafId)) {
-						wantedStructureLevelNode = (StructureNode)anaStructure.DsrdStructureNodes[structureLeafId];
+						wantedStructureLevelNode = anaStructure.DsrdStructureNodes[structureLeafId];
 					}
 
 
@@ -656,7 +656,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 						if (this.nodeCriteria.Equals(StructureRepeaterCriteria.Node) && this.considerOnlyTheNode) { // node selected and turn on the consider only this node
 							for (int pos = 0; pos < wantedLevelNodeKeys.Length; pos ++) {
 								if (wantedLevelNodeKeys[pos] == levelValue) {
-									relevantNode = anaStructure.DsrdStructureNodes[levelValue] as StructureNode;
+									relevantNode = anaStructure.DsrdStructureNodes[levelValue];
 
 									// debatable - seem uneasy with user intentions, but this is how we decided to do it.
 									if (this.structLeafFilterMethod == StructLeafFilterMethod.Directly) {
@@ -682,7 +682,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 							if (relevantNode == null) {
 								StructureNode relatedParentNode = null;
 								if (anaStructure.DsrdStructureNodes.ContainsKey(levelValue)) {
-									relatedParentNode = (StructureNode)anaStructure.DsrdStructureNodes[levelValue];
+									relatedParentNode = anaStructure.DsrdStructureNodes[levelValue];
 								}
 	
 								if (relatedParentNode != null && relatedParentNode.KeyPath.Split('^').Length > wantedLevelNodeKeys.Length) {
@@ -696,7 +696,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 							int position = StructureControllerUtil.GetLevelIdIndex(levelValue, anaStructure);
 
 							if ((position < wantedLevelNodeKeys.Length - 1) && (position > -1)) {
-								StructureNode node = anaStructure.DsrdStructureNodes[wantedLevelNodeKeys[position]] as StructureNode;
+								StructureNode node = anaStructure.DsrdStructureNodes[wantedLevelNodeKeys[position]];
 
 								// Nodes whose id starts with this marker give an empty value
 								// instead of going through the filters.
@@ -749,7 +749,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 						returnValue = relevantNode.LevelId;
 						break;
 					case StructureItemType.LevelIdDescription:
-						StructureLevel level = anaStructure.DsrdStructureLevels[relevantNode.LevelId] as StructureLevel;
+						StructureLevel level = anaStructure.DsrdStructureLevels[relevantNode.LevelId];
 						if (level != null) {
 							returnValue = level.LevelIdDescription;
 						}
@@ -1016,7 +1016,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects {
 
 			// On write this block depends only on the item being a structure item; on read only on
 			// whether the tag is present.
-			if (ser.WriteMode && (MItem as MetaDataItem).IsStructureItem() || (ser.ReadMode && ser.IsStartElement("structure_repeater_info"))) {
+			if (ser.WriteMode && MItem.IsStructureItem() || (ser.ReadMode && ser.IsStartElement("structure_repeater_info"))) {
 				ser.Start("structure_repeater_info");
 				if (ser.WriteMode) {
 					if (structureItem != null) {

@@ -457,12 +457,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     if (DesignType == DesignType.DesignRows)
                     {
                         loc.Type = LocationType.DesignRow;
-                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNROWNAMEDUPLICATE, (object)row.Name), loc);
+                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNROWNAMEDUPLICATE, row.Name), loc);
                     }
                     else
                     {
                         loc.Type = LocationType.DesignColumn;
-                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNCOLUMNNAMEDUPLICATE, (object)row.Name), loc);
+                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNCOLUMNNAMEDUPLICATE, row.Name), loc);
                     }
                 }
                 else

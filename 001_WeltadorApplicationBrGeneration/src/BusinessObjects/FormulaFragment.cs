@@ -260,11 +260,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				if (seriesRepeatBy.DesignRow.DesignType == DesignType.DesignColumns)
 				{
-					return BuildReference((ReportSection)referencedSheet.ReportSectionRows, reportSectionColumn, seriesRepeatBy);
+					return BuildReference(referencedSheet.ReportSectionRows, reportSectionColumn, seriesRepeatBy);
 				}
-				return BuildReference(reportSectionRow, (ReportSection)referencedSheet.ReportSectionColumns, seriesRepeatBy);
+				return BuildReference(reportSectionRow, referencedSheet.ReportSectionColumns, seriesRepeatBy);
 			}
-			return BuildReference((ReportSection)referencedSheet.ReportSectionRows, (ReportSection)referencedSheet.ReportSectionColumns, seriesRepeatBy);
+			return BuildReference(referencedSheet.ReportSectionRows, referencedSheet.ReportSectionColumns, seriesRepeatBy);
 		}
 
 		/// <summary>
@@ -322,7 +322,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			mDataItem = BrSystemTemplate.Instance.GetMetaDataItem(field);
 			if (mDataItem == null)
 			{
-				throw new ReportException(string.Format(Translations.Instance.MSGDATASETFIELDNOTEXIST, (object)field), new Location()
+				throw new ReportException(string.Format(Translations.Instance.MSGDATASETFIELDNOTEXIST, field), new Location()
 				{
 					DataItemId = mFieldName
 				});

@@ -81,7 +81,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			int offset = 1;
 			int lastOccupied = 1;
 			for (int designRow = 0; designRow < mDefinition.DesignRowCount; designRow++) {
-				DesignSectionRepeater repeater = (DesignSectionRepeater)(mDefinition.GetRepeater (designRow, 0));
+				DesignSectionRepeater repeater = mDefinition.GetRepeater (designRow, 0);
 				offset += repeater.FirstLine - lastOccupied;
 				lastOccupied = repeater.LastLine + 1;
 				foreach (ReportSectionGroup child in mDesignRows [designRow].Values) {
@@ -100,7 +100,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			int currentPosition = 1;
 			int base_result;
 			for (int designRow = 0; designRow < mDesignRows.GetLength (0); designRow++) {
-				DesignSectionRepeater repeater = (DesignSectionRepeater)(mDefinition.GetRepeater (designRow, 0));
+				DesignSectionRepeater repeater = mDefinition.GetRepeater (designRow, 0);
 				base_result = repeater.FirstLine - 1 - lastDesignRowEnd + 1;
 				if (offset < base_result) {
 					return currentPosition + offset;

@@ -1995,7 +1995,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					for(int col = 1; col <= virtualSheet.ColCount; col++)
 					{
-						obj = ((object[,])virtualSheet.UsedRange)[row, col];
+						obj = virtualSheet.UsedRange[row, col];
 						if (obj is string)
 						{
 							value = (string)obj;
@@ -2628,8 +2628,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			else if (serializer.ReadMode && serializer.IsStartElement("report_sections"))
 			{
 				serializer.Start("report_sections");
-				mReportSectionColumns = new ReportSectionRoot(mDesignSectionColumns as DesignSectionRoot);
-				mReportSectionRows = new ReportSectionRoot(mDesignSectionRows as DesignSectionRoot);
+				mReportSectionColumns = new ReportSectionRoot(mDesignSectionColumns);
+				mReportSectionRows = new ReportSectionRoot(mDesignSectionRows);
 				mReportSectionColumns.Exchange(serializer);
 				mReportSectionRows.Exchange(serializer);
 				serializer.End("report_sections");
@@ -3348,7 +3348,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			KeyValue keyValue = null;
             if (repeatingItem != null && repeatingItem.Id == item.Id)
 			{
-				keyValue = new KeyValue(item as MetaDataItem);
+				keyValue = new KeyValue(item);
 				keyValue.Type = KeyValueType.SheetRepeater;
 				keyValue.Sheet = this.SheetName;
 			}

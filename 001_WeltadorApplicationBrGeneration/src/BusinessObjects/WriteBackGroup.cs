@@ -75,7 +75,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         public string FactItemId
         {
             // Reads from the first member. This throws when the group has no members.
-            get { return ((MetaDataItem)((WriteBackItem)mMembers[0]).FactItem).Id; }
+            get { return ((WriteBackItem)mMembers[0]).FactItem.Id; }
         }
 
         public FactMap FactMap
@@ -1049,7 +1049,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             else
             {
-                reportSheet.SetEntireSheet((object[,])externalSheet.UsedRange);
+                reportSheet.SetEntireSheet(externalSheet.UsedRange);
             }
         }
 

@@ -104,7 +104,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             {
                 var metaDataItem = (MetaDataItem)entry.Key;
                 var assocDataItemPosition = (int)entry.Value;
-                object dataSetValue = ((object[])dataSetRow.DataRow)[assocDataItemPosition];
+                object dataSetValue = dataSetRow.DataRow[assocDataItemPosition];
 
                 var writebackSourceIndex = DataSet.Fields.IndexOf(metaDataItem.Id);
                 if (writebackSourceIndex >= 0)
@@ -179,10 +179,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 {
                     MetaDataItem diffItem = BrSystemTemplate.Instance.GetMetaDataItem(item);
                     var assocDataItemposition = (int)dataSetFields[diffItem];
-                    var newValue = ((object[])currentRow.DataRow)[assocDataItemposition];
+                    var newValue = currentRow.DataRow[assocDataItemposition];
                     // PreviousDataRow must be set for a dirty Modify row; null cell values in
                     // either row are compared safely.
-                    var column = ((object[])currentRow.PreviousDataRow)[assocDataItemposition];
+                    var column = currentRow.PreviousDataRow[assocDataItemposition];
                     if (!object.Equals(newValue, column))
                     {
                         if (this.OtherWbItemCellReferences.ContainsKey(item))
