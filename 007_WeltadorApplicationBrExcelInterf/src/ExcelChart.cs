@@ -323,7 +323,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
         /// ContextObject must be a Chart, otherwise otherChart is null.
         /// </summary>
         public bool Equals(IExcelChart other) {
-            string ownXml = (this.ooxmlObject as OpenXmlElement).OuterXml;
+            string ownXml = this.ooxmlObject.OuterXml;
             var otherChart = other.ContextObject as DocumentFormat.OpenXml.Drawing.Charts.Chart;
             return ownXml.Equals(otherChart.OuterXml);
         }
@@ -339,7 +339,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
 			SpreadsheetDocument sd = ExcelApplication.Instance.ContextObject as SpreadsheetDocument;
 			WorkbookPart wbPart = sd.WorkbookPart;
 			LocaChartsheet excelchartsheet = (this.excelWorkOrChartSheet as LocaChartsheet);
-			ChartsheetPart chSp = (ChartsheetPart)(excelchartsheet.SheetPart as ChartsheetPart);
+			ChartsheetPart chSp = excelchartsheet.SheetPart as ChartsheetPart;
 			Chartsheet newChSheet = (Chartsheet)chSp.Chartsheet.CloneNode(true);
 			var chartPart = chSp.DrawingsPart.ChartParts.FirstOrDefault();
 			ChartSpace newChartSpace = (ChartSpace)chartPart.ChartSpace.CloneNode(true);
@@ -389,7 +389,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
                 .Elements<DocumentFormat.OpenXml.Drawing.GraphicData>()).FirstOrDefault()
                 .Elements<DocumentFormat.OpenXml.Drawing.Charts.ChartReference>().FirstOrDefault()).Id.Value = newChartId;
 
-            newDrawingPart.WorksheetDrawing = (WorksheetDrawing)worksheetDrawing;
+            newDrawingPart.WorksheetDrawing = worksheetDrawing;
 
 
 

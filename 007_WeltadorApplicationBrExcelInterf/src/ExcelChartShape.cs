@@ -38,7 +38,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             {
                 // Cx is stored in EMUs; dividing by EMU_POINTS yields points, so setting then
                 // reading may differ by rounding to whole EMUs.
-                return  (float)((openXmlGraphicFrameObject.Transform.Extents.Cx).Value)/EMU_POINTS ;
+                return (openXmlGraphicFrameObject.Transform.Extents.Cx).Value/EMU_POINTS ;
             }
             set 
             {
@@ -49,7 +49,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         public override float Height {
             get 
             {
-                return  (float)((openXmlGraphicFrameObject.Transform.Extents.Cy).Value)/EMU_POINTS ;
+                return (openXmlGraphicFrameObject.Transform.Extents.Cy).Value/EMU_POINTS ;
             }
             set 
             {
@@ -60,7 +60,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         public override float Left {
             get 
             {
-                return (float)((openXmlGraphicFrameObject.Transform.Offset.X).Value)/EMU_POINTS ;
+                return (openXmlGraphicFrameObject.Transform.Offset.X).Value/EMU_POINTS ;
             }
             set 
             {
@@ -71,7 +71,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         public override float Top {
             get 
             {
-                return  (float)((openXmlGraphicFrameObject.Transform.Offset.Y).Value)/EMU_POINTS ;
+                return (openXmlGraphicFrameObject.Transform.Offset.Y).Value/EMU_POINTS ;
             }
             set 
             {

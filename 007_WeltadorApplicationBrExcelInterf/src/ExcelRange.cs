@@ -484,7 +484,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                         {
                             // A custom entry lying wholly before the target column counts in full.
                             // A span such as Min=2, Max=4 counts three times.
-                            if ((long)(uint)column.Min < endColumn && (long)(uint)column.Max < endColumn)
+                            if ((uint)column.Min < endColumn && (uint)column.Max < endColumn)
                             {
                                 if (column.Min.Equals(column.Max))
                                 {
@@ -499,7 +499,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                                     calculatedColumns += repeatCount;
                                 }
                             }
-                            else if ((long)(uint)column.Min < endColumn && (long)(uint)column.Max >= endColumn)
+                            else if ((uint)column.Min < endColumn && (uint)column.Max >= endColumn)
                             {
                                 int repeatCount = endColumn - Convert.ToInt32(column.Min.Value);
                                 width += ((double)column.Width) * repeatCount * DefaultWidthToPointConversion;
@@ -628,14 +628,14 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                 }
                 else
                     ExcelRangeUtilOoxml.CopyEntireRow(ooxmlRangeHolder
-                        , (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder
+                        , range.ContextObject as ExcelRangeOoxmlHolder
                         , updatedPartsDict
                         , autoGenStructRepeaters
                         , ref areRowsUpdated);
 
                 // The row list is rebuilt from the dictionary on the source range's worksheet. Any
                 // row not placed in the dictionary by CopyEntireRow is dropped.
-                OpenXmlElement sheetData = ((range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder).Worksheet.Elements<SheetData>().FirstOrDefault();
+                OpenXmlElement sheetData = (range.ContextObject as ExcelRangeOoxmlHolder).Worksheet.Elements<SheetData>().FirstOrDefault();
                 sheetData.RemoveAllChildren<Row>();
                 sheetData.Append(updatedPartsDict.Values);
             }
@@ -657,19 +657,19 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                 }
                 else
                 {
-                    ApplyEntireColumnStyle(this.ooxmlRangeHolder, (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder);
+                    ApplyEntireColumnStyle(this.ooxmlRangeHolder, range.ContextObject as ExcelRangeOoxmlHolder);
                     ExcelRangeUtilOoxml.CopyEntireColumn(ooxmlRangeHolder
-                        , (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder
+                        , range.ContextObject as ExcelRangeOoxmlHolder
                         , updatedPartsDict);
                 }
 
-                OpenXmlElement sheetData = ((range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder).Worksheet.Elements<SheetData>().FirstOrDefault();
+                OpenXmlElement sheetData = (range.ContextObject as ExcelRangeOoxmlHolder).Worksheet.Elements<SheetData>().FirstOrDefault();
                 sheetData.RemoveAllChildren<Row>();
                 sheetData.Append(updatedPartsDict.Values);
             }
             else
             {
-                ExcelRangeOoxmlHolder srcHolder = (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder;
+                ExcelRangeOoxmlHolder srcHolder = range.ContextObject as ExcelRangeOoxmlHolder;
                 // Copy data to given destination
                 int destRows = ooxmlRangeHolder.RowEnd - ooxmlRangeHolder.RowStart + 1;
                 int destCols = ooxmlRangeHolder.ColEnd - ooxmlRangeHolder.ColStart + 1;
@@ -682,11 +682,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                 // single-column block onto a single-column block goes row by row. Every other
                 // shape falls back to a copy of the whole area.
                 if (destRows == 1 && destCols > 1 && srcRows == 1 && srcCols > 1) // Copy, copyrowwise for repeat col structures
-                    ExcelRangeUtilOoxml.CopyCellsColumnwise(ooxmlRangeHolder, (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder);
+                    ExcelRangeUtilOoxml.CopyCellsColumnwise(ooxmlRangeHolder, range.ContextObject as ExcelRangeOoxmlHolder);
                 else if (destRows > 1 && destCols == 1 && srcRows > 1 && srcCols == 1) // Copy, copycolwise for repeat row structures
-                    ExcelRangeUtilOoxml.CopyCellsRowwise(ooxmlRangeHolder, (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder);
+                    ExcelRangeUtilOoxml.CopyCellsRowwise(ooxmlRangeHolder, range.ContextObject as ExcelRangeOoxmlHolder);
                 else
-                    ExcelRangeUtilOoxml.CopyArea(ooxmlRangeHolder, (range as IExcelBase).ContextObject as ExcelRangeOoxmlHolder);
+                    ExcelRangeUtilOoxml.CopyArea(ooxmlRangeHolder, range.ContextObject as ExcelRangeOoxmlHolder);
             }
         }
 
@@ -871,7 +871,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         {
             // The style is taken from a named cell on the hidden style sheet of the current report
             // book, and copied onto this block.
-            var styledRange = ((IExcelRange)BrDesignTemplate.Instance.ReportBook.GetHiddenStyleSheet().GetStyledCell(styleName));
+            var styledRange = BrDesignTemplate.Instance.ReportBook.GetHiddenStyleSheet().GetStyledCell(styleName);
             if (styledRange is null)
                 return;
             var styleHolder = styledRange.ContextObject as ExcelRangeOoxmlHolder;
@@ -909,7 +909,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                 return;
             }
 
-            var hiddenRange = ((IExcelRange)BrDesignTemplate.Instance.ReportBook.GetHiddenStyleSheet().GetStyledCell(styleName));
+            var hiddenRange = BrDesignTemplate.Instance.ReportBook.GetHiddenStyleSheet().GetStyledCell(styleName);
             // An unknown style name changes nothing, not even the indentation.
             if (hiddenRange is null)
                 return;

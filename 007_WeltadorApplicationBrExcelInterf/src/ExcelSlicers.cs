@@ -83,7 +83,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
       /// </summary>
       public IExcelSlicer Add(IExcelWorksheet workSheet)
       {
-         Worksheet worksheetcontext = ((Worksheet)((IExcelBase)workSheet).ContextObject);
+         Worksheet worksheetcontext = ((Worksheet)workSheet.ContextObject);
 
          // Add defined name for the slicer cache
          DefinedNames definedNames = _excelWorkBook.WorkbookPart.Workbook.DefinedNames;

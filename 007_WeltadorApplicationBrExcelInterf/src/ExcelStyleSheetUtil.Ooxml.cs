@@ -17,7 +17,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
         /// </summary>
         public static void CreateCell1ErrorStyle()
         {
-            var workbook = (ExcelApplication.Instance.ActiveWorkbook as IExcelBase).ContextObject as Workbook;
+            var workbook = ExcelApplication.Instance.ActiveWorkbook.ContextObject as Workbook;
             var spreadSheetPart = workbook.WorkbookPart.WorkbookStylesPart;
             Stylesheet stylesheet = spreadSheetPart.Stylesheet;
             // A styles part with no stylesheet gets an empty one; the WorkbookStylesPart itself is

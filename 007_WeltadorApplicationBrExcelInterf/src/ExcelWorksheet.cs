@@ -545,7 +545,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                         if (definedNames != null)
                         {
                             var namesWithLocalSheet = definedNames.Elements<DefinedName>()
-                                .Where(d => d.LocalSheetId != null && (long)d.LocalSheetId.Value == index).ToList();
+                                .Where(d => d.LocalSheetId != null && d.LocalSheetId.Value == index).ToList();
 
                             List<ExcelName> excelNames = new List<ExcelName>();
                             namesWithLocalSheet.ForEach(d => excelNames.Add(new ExcelName(d)));
@@ -850,7 +850,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                             var pivotCacheTableName = "";
                             foreach (x.SlicerCachePivotTable pivotCache in newSlicerCachePart.SlicerCacheDefinition.SlicerCachePivotTables)
                             {
-                                pivotCache.TabId = (uint)tabId;
+                                pivotCache.TabId = tabId;
                                 // When a cache serves several pivot tables, only the last one's
                                 // name is kept and used below.
                                 pivotCacheTableName = pivotCache.Name;

@@ -113,7 +113,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             {
                 foreach (Sheet sheet in doc!.WorkbookPart!.Workbook!.Sheets!)
                 {
-                    OpenXmlPart chartsheetPart = (((WorkbookPart)doc!.WorkbookPart)!.GetPartById(sheet.Id!));
+                    OpenXmlPart chartsheetPart = (doc!.WorkbookPart!.GetPartById(sheet.Id!));
                     if (chartsheetPart is ChartsheetPart && ((ChartsheetPart)chartsheetPart).Chartsheet == chartsheet)
                     {
                         sheetToRemove = sheet;

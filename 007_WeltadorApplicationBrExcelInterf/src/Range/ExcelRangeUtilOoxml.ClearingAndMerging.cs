@@ -313,11 +313,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
         {
             //add the range we're merging as well, since this is a discreet range we can do this early
             string newCellToMerge = ToColumnName(holder.ColStart) + holder.RowStart + ":" + ToColumnName(holder.ColEnd) + holder.RowEnd;
-            
+
             //Start by looping over any existing entries and adding those, it is done this way since if we hit a match for one
             //of the keys, we can simply overwrite the value..ie it saves us having to bring the keys back into a List object
             //and work through that to find the matching entry or add a new one
-            ((MergeCells)holder.Worksheet.Elements<MergeCells>().FirstOrDefault())?.ToList().ForEach((m) => {
+            holder.Worksheet.Elements<MergeCells>().FirstOrDefault()?.ToList().ForEach((m) => {
                 // Existing merge entries are written into the caller's dictionary keyed by their
                 // reference. A key already present is overwritten with the sheet's current XML, so
                 // the sheet's version wins.
@@ -348,7 +348,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             string endCell = ToColumnName(holder.ColEnd) + holder.RowEnd;
             List<string> cells = GetCellsWithinRange(startCell, endCell);
             // A sheet with no MergeCells element has nothing to unmerge.
-            MergeCells mergeCells = holder.Worksheet.Elements<MergeCells>().FirstOrDefault() as MergeCells;
+            MergeCells mergeCells = holder.Worksheet.Elements<MergeCells>().FirstOrDefault();
             if(mergeCells == null)
             {
                 return;    

@@ -323,7 +323,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             {
                // In Range scope the count is inclusive, so RowStart 5 and RowEnd 9 give 9 - 5 + 1
                // = 5 rows.
-               return (int)(holder.RowEnd - holder.RowStart + 1);
+               return holder.RowEnd - holder.RowStart + 1;
             }
          }
          else if (holder.RangeType == RangeType.Columns || holder.RangeType == RangeType.EntireColumn)
@@ -334,12 +334,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             }
             else
             {
-               return (int)(holder.ColEnd - holder.ColStart + 1);
+               return holder.ColEnd - holder.ColStart + 1;
             }
          }
          // Any other range type counts cells as rows times columns; a 3-row, 4-column block gives
          // 3 * 4 = 12.
-         return (int)(holder.RowEnd - holder.RowStart + 1) * (int)(holder.ColEnd - holder.ColStart + 1);
+         return (holder.RowEnd - holder.RowStart + 1) * (holder.ColEnd - holder.ColStart + 1);
       }
 
       internal static bool IsPivotCell(ExcelRangeOoxmlHolder holder)

@@ -280,9 +280,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 NumberingFormat numberingFormt = new NumberingFormat();
                 // The new id is one above the highest id used by the cell formats seen; if none
                 // were seen it is 1. For example, ids 164 and 165 give 166.
-                numberingFormt.NumberFormatId = existingIds.Count > 0 ? (uint)existingIds.Max() + 1 : 1;  //build-in format id: 0-163
+                numberingFormt.NumberFormatId = existingIds.Count > 0 ? existingIds.Max() + 1 : 1;  //build-in format id: 0-163
                 numberingFormt.FormatCode = StringValue.FromString(formatCode);
-                numberingFormat = (NumberingFormat)numberingFormt;  // maintain a value for use later, in the next statement
+                numberingFormat = numberingFormt;  // maintain a value for use later, in the next statement
                 stylesPart.Stylesheet.NumberingFormats.Append(numberingFormat);
                 // Count is kept equal to the number of child elements after each append.
                 stylesPart.Stylesheet.NumberingFormats.Count = UInt32Value.FromUInt32((uint)stylesPart.Stylesheet.NumberingFormats.ChildElements.Count);
