@@ -32,7 +32,7 @@ namespace Weltador.Application.Br.Expansion
             // gives "AA" and 26 gives "Z".
             modulo = (dividend - 1) % 26;
             columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
-            dividend = (int)((dividend - modulo) / 26);
+            dividend = (dividend - modulo) / 26;
          }
 
          return columnName;

@@ -45,7 +45,7 @@ namespace Weltador.Application.Br.Expansion
          int offset = 0;
          for (int designRow = 0; designRow < designSectionRoot.DesignRowCount; designRow++)
          {
-            DesignSectionRepeater designRepeater = (DesignSectionRepeater)designSectionRoot.GetRepeater(designRow, 0);
+            DesignSectionRepeater designRepeater = designSectionRoot.GetRepeater(designRow, 0);
             // The count of report sections decides the outcome: zero deletes the design lines, one
             // leaves them as they are, and more adds copies.
             ArrayList reportSections = reportSectionRoot.GetSections(designRow, true);
@@ -305,7 +305,7 @@ namespace Weltador.Application.Br.Expansion
          int offset = 0;
          for (int designRow = 0; designRow < designSectionRoot.DesignRowCount; designRow++)
          {
-            DesignSectionRepeater designRepeater = (DesignSectionRepeater)designSectionRoot.GetRepeater(designRow, 0);
+            DesignSectionRepeater designRepeater = designSectionRoot.GetRepeater(designRow, 0);
             ArrayList reportSections = reportSectionRoot.GetSections(designRow, true);
             int newLines = 0;
             DuplicateSections(sheet, designRepeater.FirstLine, designRepeater.LineCount, offset, reportSections.Count, dir, ref newLines);
