@@ -476,7 +476,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
                     {
                         if (serializer.IsStartElement("pivotdesigner"))
                         {
-                            PivotController.Exchange(serializer as IReportSerializer);
+                            PivotController.Exchange(serializer);
                         }
                         serializer.End("WeltadorExcelReporter");
                     }
@@ -732,15 +732,15 @@ namespace Weltador.Application.Br.Core.ContainerObjects
             foreach (LovParentItem parentItem in parentItems)
             {
                 // Items whose Value is null are skipped and never affect the stored value.
-                if (((LovParentItem)parentItem).Value != null)
+                if (parentItem.Value != null)
                 {
-                    if (!Instance.RunTimeParentValues.Contains(((LovParentItem)parentItem).ParentDimentionId))
+                    if (!Instance.RunTimeParentValues.Contains(parentItem.ParentDimentionId))
                     {
-                        Instance.RunTimeParentValues.Add(((LovParentItem)parentItem).ParentDimentionId, ((LovParentItem)parentItem).Value);
+                        Instance.RunTimeParentValues.Add(parentItem.ParentDimentionId, parentItem.Value);
                     }
-                    else if (!Instance.RunTimeParentValues[((LovParentItem)parentItem).ParentDimentionId].ToString().Equals(((LovParentItem)parentItem).Value))
+                    else if (!Instance.RunTimeParentValues[parentItem.ParentDimentionId].ToString().Equals(parentItem.Value))
                     {
-                        Instance.RunTimeParentValues.Remove((String)((LovParentItem)parentItem).ParentDimentionId);
+                        Instance.RunTimeParentValues.Remove(parentItem.ParentDimentionId);
                     }
                 }
             }
@@ -779,7 +779,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
             BrExecutionContext.ParameterUtil.ValidateParameters();
             if (!BrStateUtil.SaveReportOnWritebackCommit)
             {
-                (BrExecutionTemplate.Instance as BrExecutionTemplate).RestoreFromBackedUpSheetForDynamicStructures();
+                BrExecutionTemplate.Instance.RestoreFromBackedUpSheetForDynamicStructures();
             }
 
             // Parameter validation and the restore step may add errors. If there are any, the save
@@ -831,7 +831,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
 
                 try
                 {
-                    PivotController.Exchange(serializer as IReportSerializer);
+                    PivotController.Exchange(serializer);
                     serializer.End("WeltadorExcelReporter");
                 }
                 catch (ReportException re)

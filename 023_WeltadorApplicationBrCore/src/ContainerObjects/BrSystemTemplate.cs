@@ -200,7 +200,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
                }
                if ((parentId == dimensionId) && (((DimensionItem)metaDataItem).CodeKey == true))
                {
-                  return (MetaDataItem)metaDataItem;
+                  return metaDataItem;
                }
             }
          }
@@ -248,7 +248,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
                }
                if ((parentId == dimensionId) && (((DimensionItem)metaDataItem).StructureItemType == itemType))
                {
-                  return (MetaDataItem)metaDataItem;
+                  return metaDataItem;
                }
             }
          }
@@ -311,7 +311,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
       public bool RelatedDimensions(DesignModel.MetaDataModel.MetaDataItem parent, DesignModel.MetaDataModel.MetaDataItem item)
       {
 
-         if (((DesignModel.MetaDataModel.MetaDataItem)parent).HasChild(item.Id))
+         if (parent.HasChild(item.Id))
          {
             return true;
          }
@@ -328,7 +328,7 @@ namespace Weltador.Application.Br.Core.ContainerObjects
          }
          foreach (DesignModel.MetaDataModel.Dimension parentDim in parentDimensions)
          {
-            if (((DesignModel.MetaDataModel.Dimension)parentDim).HasChild(item.Id))
+            if (parentDim.HasChild(item.Id))
                return true;
          }
          if (parent is DesignModel.MetaDataModel.FactMap parentFactMap && parentFactMap.DataSource.GetDataItem(item.Id)!= null)
@@ -345,12 +345,12 @@ namespace Weltador.Application.Br.Core.ContainerObjects
       public List<DesignModel.MetaDataModel.Dimension> GetParentDimension(DesignModel.MetaDataModel.MetaDataItem item)
       {
          List<DesignModel.MetaDataModel.Dimension> returnValue = new List<DesignModel.MetaDataModel.Dimension>();
-         if (((DesignModel.MetaDataModel.MetaDataItem)item).Children.Count == 0)
+         if (item.Children.Count == 0)
          {
             return returnValue;
          }
 
-         if (((DesignModel.MetaDataModel.MetaDataItem)item) is DesignModel.MetaDataModel.FactMap || ((DesignModel.MetaDataModel.MetaDataItem)item) is DesignModel.MetaDataModel.Dimension)
+         if (item is DesignModel.MetaDataModel.FactMap || item is DesignModel.MetaDataModel.Dimension)
          {
             if (item is DesignModel.MetaDataModel.Dimension dimension)
             {

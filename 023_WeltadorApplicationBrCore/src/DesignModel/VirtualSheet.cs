@@ -238,7 +238,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 						string checkString = f[i + mRowFirst, j + mColFirst] as string;
 						if (!string.IsNullOrWhiteSpace(checkString) && checkString.StartsWith("=") && checkString != "=") {
 							checkString = FormulaUtil.ResolveRepItemFunction(checkString);
-							mRows[i + mRowFirst, j + mColFirst] = (string)checkString;
+							mRows[i + mRowFirst, j + mColFirst] = checkString;
 
 							string checkParameter = checkString;
 							if (checkParameter.Contains("IFSREPPARAM"))
@@ -258,7 +258,7 @@ namespace Weltador.Application.Br.Core.DesignModel
 					if (!string.IsNullOrWhiteSpace(ses) && ses.StartsWith("=") && ses != "=") {
 						ses = FormulaUtil.ResolveRepItemFunction(ses);
 						mRows = new object[1,1];
-						mRows[0,0] = (string) ses;
+						mRows[0,0] = ses;
 
 						string checkParameter = ses;
 						if (checkParameter.Contains("IFSREPPARAM")) {

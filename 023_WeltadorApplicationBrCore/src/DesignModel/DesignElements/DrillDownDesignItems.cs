@@ -183,7 +183,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
                      designItem.Exchange(serializer);
 
                      // Add throws if a cell appears twice in the file.
-                     drillDownConfiguration.Add((object)key, (object)designItem);
+                     drillDownConfiguration.Add(key, designItem);
                   }
                   serializer.End("DrillDownConfiguration");
                }

@@ -518,7 +518,7 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
         {
             if (obj is ReportParameter)
             {
-                return displayOrder.CompareTo((int)((ReportParameter)obj)
+                return displayOrder.CompareTo(((ReportParameter)obj)
                     .DisplayOrder);
             }
             throw new ArgumentException(Translations.Instance

@@ -109,7 +109,7 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 			var searchFrom = this.PerformanceIndicators;
 			foreach (var pi in searchFrom)
 			{
-				var performanceIndicator = (pi as PerformanceIndicator);
+				var performanceIndicator = pi;
 				if (performanceIndicator.SourceType == sourceTypeEnum)
 				{
 					return (performanceIndicator);

@@ -396,7 +396,7 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 
             if (ser.WriteMode || ser.IsStartElement("FactMapZoomInItems"))
             {
-                zoomInItems = (List<DetailDisplayItem>)ser.Exchange("FactMapZoomInItems", typeof(DetailDisplayItem), zoomInItems);
+                zoomInItems = ser.Exchange("FactMapZoomInItems", typeof(DetailDisplayItem), zoomInItems);
             }
             if (ser.ReadMode)
             {
@@ -410,7 +410,7 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 
             if (ser.WriteMode || ser.IsStartElement("FactMapDrillDownItems"))
             {
-                drillDownItems = (List<DetailDisplayItem>)ser.Exchange("FactMapDrillDownItems", typeof(DetailDisplayItem), drillDownItems);
+                drillDownItems = ser.Exchange("FactMapDrillDownItems", typeof(DetailDisplayItem), drillDownItems);
             }
             if (ser.ReadMode)
             {
@@ -588,7 +588,7 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
             HelpText    = ser.Exchange("help_text", HelpText);
             apiToCall   = ser.Exchange("api_to_call", apiToCall);
             Syntax      = ser.Exchange("syntax", Syntax);
-            Args        = (List<FunctionParameterArg>) ser.Exchange<FunctionParameterArg>("args", typeof(FunctionParameterArg), Args);
+            Args        = ser.Exchange<FunctionParameterArg>("args", typeof(FunctionParameterArg), Args);
             ser.End("function_parameter");
         }
 
