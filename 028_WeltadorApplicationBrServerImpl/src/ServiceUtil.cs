@@ -88,7 +88,7 @@ namespace Weltador.Application.Br.Server.Impl
         {
             var Client = (HttpWebRequest)WebRequest.Create(streamLink);
             // Every server injection property is sent as an HTTP header using its string form.
-            foreach (var Header in (Dictionary<string, object>)sessionContext.GetServerInjectionProperties())
+            foreach (var Header in sessionContext.GetServerInjectionProperties())
             {
                 Client.Headers.Add(Header.Key.ToString(), Header.Value.ToString());
             }
