@@ -224,7 +224,7 @@ public class ExcelChart : IExcelChart
 	{
 		try
 		{
-			vstoObject.Move(((IExcelBase)chart).ContextObject, Type.Missing);
+			vstoObject.Move(chart.ContextObject, Type.Missing);
 		}
 		catch (COMException e)
 		{
@@ -240,11 +240,11 @@ public class ExcelChart : IExcelChart
 	public void SetChartProperties(IExcelPivotTable endUserPivot, IExcelWorksheet excelSheet, IExcelChart designChart)
 	{
 		Microsoft.Office.Interop.Excel.Chart chart = vstoObject;
-		Microsoft.Office.Interop.Excel.Chart designXlChart = ((IExcelBase)designChart).ContextObject as Microsoft.Office.Interop.Excel.Chart;
+		Microsoft.Office.Interop.Excel.Chart designXlChart = designChart.ContextObject as Microsoft.Office.Interop.Excel.Chart;
 		// The source data is set before the chart type is copied, so the type applies to the
 		// series the pivot table produces. This call has no try block of its own, so a failure
 		// here leaves the method with the chart's settings unchanged.
-		chart.SetSourceData((((IExcelBase)endUserPivot).ContextObject as Microsoft.Office.Interop.Excel.PivotTable).TableRange1, Type.Missing);
+		chart.SetSourceData((endUserPivot.ContextObject as Microsoft.Office.Interop.Excel.PivotTable).TableRange1, Type.Missing);
 		try
 		{
 			chart.ChartType = designXlChart.ChartType;
@@ -560,7 +560,7 @@ public class ExcelChart : IExcelChart
 	{
 		Microsoft.Office.Interop.Excel.Chart value = vstoObject;
 		// Throws if other is null. A non-Chart context object compares as null, giving false.
-		return value.Equals(((IExcelBase)other).ContextObject as Microsoft.Office.Interop.Excel.Chart);
+		return value.Equals(other.ContextObject as Microsoft.Office.Interop.Excel.Chart);
 	}
 
 	public IExcelChart CloneExcelChart(string chartSheetName)

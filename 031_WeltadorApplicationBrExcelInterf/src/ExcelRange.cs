@@ -120,7 +120,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
                 try
                 {
                     // Row and Column are 1-based and give the top-left cell of the first area.
-                    return (int)vstoObject.Row;
+                    return vstoObject.Row;
                 }
                 catch (COMException comEx)
                 {
@@ -135,7 +135,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
             {
                 try
                 {
-                    return (int)vstoObject.Column;
+                    return vstoObject.Column;
                 }
                 catch (COMException comEx)
                 {
@@ -622,7 +622,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
         {
             try
             {
-                this.vstoObject.Copy(((IExcelBase)range).ContextObject);
+                this.vstoObject.Copy(range.ContextObject);
             }
             catch (Exception ex)
             {

@@ -76,7 +76,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            return new ExcelSlicerCache(vstoObject.Add2(((IExcelBase)pivot).ContextObject, sourceName));
+            return new ExcelSlicerCache(vstoObject.Add2(pivot.ContextObject, sourceName));
          }
          catch (COMException ex)
          {

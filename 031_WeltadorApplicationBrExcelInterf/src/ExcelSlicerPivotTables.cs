@@ -50,7 +50,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            vstoObject.RemovePivotTable(((IExcelBase)pivotTable).ContextObject);
+            vstoObject.RemovePivotTable(pivotTable.ContextObject);
 
          }
          catch (COMException ex)
@@ -67,7 +67,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            vstoObject.AddPivotTable(((IExcelBase)pivotTable).ContextObject as PivotTable);
+            vstoObject.AddPivotTable(pivotTable.ContextObject as PivotTable);
          }
          catch (COMException ex)
          {

@@ -75,7 +75,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            return new ExcelSlicer(vstoObject.Add(((IExcelBase)workSheet).ContextObject));
+            return new ExcelSlicer(vstoObject.Add(workSheet.ContextObject));
          }
          catch (COMException ex)
          {

@@ -105,7 +105,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          {
             try
             {
-               return (object)this.vstoObject;
+               return this.vstoObject;
             }
             catch (COMException ex)
             {
@@ -122,7 +122,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            this.vstoObject.Protect(epass, (object)protectStructure, (object)protectWindows);
+            this.vstoObject.Protect(epass, protectStructure, protectWindows);
          }
          catch (COMException ex)
          {
@@ -151,7 +151,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          try
          {
             object vstoCustomPropParam = ExcelApplication.GetPropertyValue((object)this.vstoObject.CustomDocumentProperties, "Item", "ifsbametadata3");
-            return vstoCustomPropParam != null ? ExcelApplication.GetPropertyValue(vstoCustomPropParam, "Value") as string : (string)null;
+            return vstoCustomPropParam != null ? ExcelApplication.GetPropertyValue(vstoCustomPropParam, "Value") as string : null;
          }
          catch (COMException ex)
          {
@@ -165,7 +165,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          {
             try
             {
-               return (IExcelStyles)new ExcelStyles(this.vstoObject.Styles);
+               return new ExcelStyles(this.vstoObject.Styles);
             }
             catch (COMException ex)
             {
@@ -183,7 +183,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          try
          {
             object vstoCustomPropParam = ExcelApplication.GetPropertyValue((object)this.vstoObject.CustomDocumentProperties, "Item", "ifsbametadata4");
-            return vstoCustomPropParam != null ? ExcelApplication.GetPropertyValue(vstoCustomPropParam, "Value") as string : (string)null;
+            return vstoCustomPropParam != null ? ExcelApplication.GetPropertyValue(vstoCustomPropParam, "Value") as string : null;
          }
          catch (COMException ex)
          {
@@ -202,7 +202,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          // optional LinkSource argument unset.
          try
          {
-            ((DocumentProperties)this.vstoObject.CustomDocumentProperties).Add("ifsbametadata4", false, (object)MsoDocProperties.msoPropertyTypeString, (object)((this.vstoObject.ProtectStructure ? "1" : "0") + (this.vstoObject.ProtectWindows ? "1" : "0")), Type.Missing);
+            ((DocumentProperties)this.vstoObject.CustomDocumentProperties).Add("ifsbametadata4", false, MsoDocProperties.msoPropertyTypeString, (this.vstoObject.ProtectStructure ? "1" : "0") + (this.vstoObject.ProtectWindows ? "1" : "0"), Type.Missing);
          }
          catch (COMException ex)
          {
@@ -246,7 +246,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          {
             try
             {
-               return (IExcelChartSheets)new ExcelChartSheets(this.vstoObject.Charts);
+               return new ExcelChartSheets(this.vstoObject.Charts);
             }
             catch (COMException ex)
             {
@@ -278,9 +278,9 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
             foreach (Worksheet worksheet in this.vstoObject.Worksheets)
             {
                if (worksheet.Name.Equals(name))
-                  return (IExcelWorksheet)new ExcelWorksheet(worksheet);
+                  return new ExcelWorksheet(worksheet);
             }
-            return (IExcelWorksheet)null;
+            return null;
          }
          catch (COMException ex)
          {
@@ -296,7 +296,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            return ExcelUtilVsto.ReleaseComObject((object)this.vstoObject);
+            return ExcelUtilVsto.ReleaseComObject(this.vstoObject);
          }
          catch (COMException ex)
          {
@@ -308,7 +308,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            return ExcelUtilVsto.IsComObject((object)this.vstoObject);
+            return ExcelUtilVsto.IsComObject(this.vstoObject);
          }
          catch (COMException ex)
          {
@@ -324,7 +324,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
       {
          try
          {
-            return (IExcelWorksheet)new ExcelWorksheet(this.vstoObject.Worksheets[(object)name]);
+            return new ExcelWorksheet(this.vstoObject.Worksheets[name]);
          }
          catch (COMException ex)
          {
@@ -341,7 +341,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          ExcelWorksheet excelWorksheet = new ExcelWorksheet(this.vstoObject.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing));
          ((IExcelWorksheet)excelWorksheet).Name = sheetName;
          ((IExcelWorksheet)excelWorksheet).Visible = visibility;
-         return (IExcelWorksheet)excelWorksheet;
+         return excelWorksheet;
       }
 
       public int GetChartSheetCount()
@@ -355,7 +355,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          {
             try
             {
-               return (IExcelNames)new ExcelNames(this.vstoObject.Names);
+               return new ExcelNames(this.vstoObject.Names);
             }
             catch (COMException ex)
             {
@@ -374,7 +374,7 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
          {
             try
             {
-               return !(this.vstoObject.ActiveSheet is Worksheet) ? (IExcelWorksheet)null : (IExcelWorksheet)new ExcelWorksheet(this.vstoObject.ActiveSheet as Worksheet);
+               return !(this.vstoObject.ActiveSheet is Worksheet) ? null : (IExcelWorksheet)new ExcelWorksheet(this.vstoObject.ActiveSheet as Worksheet);
             }
             catch (COMException ex)
             {
