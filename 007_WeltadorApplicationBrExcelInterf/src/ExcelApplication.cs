@@ -499,143 +499,115 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2) {
             // Each argument is cast with as, so any range that is not an ExcelRange becomes a null
             // entry in the list. The remaining overloads follow the same pattern.
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23, IExcelRange r24) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23, IExcelRange r24, IExcelRange r25) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23, IExcelRange r24, IExcelRange r25, IExcelRange r26) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23, IExcelRange r24, IExcelRange r25, IExcelRange r26, IExcelRange r27) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange, r27 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange, r27 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23, IExcelRange r24, IExcelRange r25, IExcelRange r26, IExcelRange r27, IExcelRange r28) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange, r27 as ExcelRange, r28 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange, r27 as ExcelRange, r28 as ExcelRange });
         }
 
         public IExcelRange Union(IExcelRange r0, IExcelRange r1, IExcelRange r2, IExcelRange r3, IExcelRange r4, IExcelRange r5, IExcelRange r6, IExcelRange r7, IExcelRange r8, IExcelRange r9, IExcelRange r10, IExcelRange r11, IExcelRange r12, IExcelRange r13, IExcelRange r14, IExcelRange r15, IExcelRange r16, IExcelRange r17, IExcelRange r18, IExcelRange r19, IExcelRange r20, IExcelRange r21, IExcelRange r22, IExcelRange r23, IExcelRange r24, IExcelRange r25, IExcelRange r26, IExcelRange r27, IExcelRange r28, IExcelRange r29) {
-            ExcelRange er = new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange, r27 as ExcelRange, r28 as ExcelRange, r29 as ExcelRange });
-            return er;
+            return new ExcelRange(new List<ExcelRange>() { r0 as ExcelRange, r1 as ExcelRange, r2 as ExcelRange, r3 as ExcelRange, r4 as ExcelRange, r5 as ExcelRange, r6 as ExcelRange, r7 as ExcelRange, r8 as ExcelRange, r9 as ExcelRange, r10 as ExcelRange, r11 as ExcelRange, r12 as ExcelRange, r13 as ExcelRange, r14 as ExcelRange, r15 as ExcelRange, r16 as ExcelRange, r17 as ExcelRange, r18 as ExcelRange, r19 as ExcelRange, r20 as ExcelRange, r21 as ExcelRange, r22 as ExcelRange, r23 as ExcelRange, r24 as ExcelRange, r25 as ExcelRange, r26 as ExcelRange, r27 as ExcelRange, r28 as ExcelRange, r29 as ExcelRange });
         }
 
         #endregion Union methods
