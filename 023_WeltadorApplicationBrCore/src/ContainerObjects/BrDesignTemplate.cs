@@ -855,8 +855,8 @@ namespace Weltador.Application.Br.Core.ContainerObjects
                 }
                 else if (excelFileVersion == ExcelFileVersion.XLSM2007 || excelFileVersion == ExcelFileVersion.XLSX2007)
                 {
-                    Instance.ReportBook.MaxRows = 1048576;
-                    Instance.ReportBook.MaxColumns = 16384;
+                    Instance.ReportBook.MaxRows = BrSystemTemplate.maxRows;
+                    Instance.ReportBook.MaxColumns = BrSystemTemplate.maxColumns;
                 }
 
                 maxCellSize = 50000;

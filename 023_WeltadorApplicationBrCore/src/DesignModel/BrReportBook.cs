@@ -562,8 +562,8 @@ namespace Weltador.Application.Br.Core.DesignModel
         /// <summary>
         /// The defaults equal the Excel grid limits: 1048576 rows and 16384 columns.
         /// </summary>
-        public int MaxRows { get; set; } = 1048576;
-        public int MaxColumns { get; set; } = 16384;
+        public int MaxRows { get; set; } = BrSystemTemplate.maxRows;
+        public int MaxColumns { get; set; } = BrSystemTemplate.maxColumns;
 
         //Pivot collection hash
         public Hashtable PivotCollection { get; set; } = new Hashtable();

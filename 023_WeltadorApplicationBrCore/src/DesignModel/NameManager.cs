@@ -1115,7 +1115,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 }
                 // A chunk is closed once it goes past 240 characters, so one chunk can run a
                 // little over 240 by the length of its last area.
-                if (namedRange.Length > 240)
+                if (namedRange.Length > Constants.NameRangeAddressCharacterLimit)
                 {
                     namedRangesStrings.Add(namedRange);
                     namedRange = null;
@@ -1182,7 +1182,7 @@ namespace Weltador.Application.Br.Core.DesignModel
             //not the case, it is not the number of printareas, it is the size of the string, the string needs to be less than some size I think, unknown but close to 280ish is good I think.
             //If the string is longer it is either shortened or just creates errors.          
             
-            if (result.Length > 240)
+            if (result.Length > Constants.NameRangeAddressCharacterLimit)
             {
                 // char.Parse needs a separator that is exactly one character long. The split also
                 // breaks on that character inside sheet names.
@@ -1201,7 +1201,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                     {
                         name = name + listSeperator + splitNames[j];
                     }
-                    if (name.Length > 240)
+                    if (name.Length > Constants.NameRangeAddressCharacterLimit)
                     {
                         strings.Add(name);
                         name = null;
