@@ -174,8 +174,8 @@ namespace Weltador.Application.Br.Bres.Ooxml.OoxmlAddin
             // Logging
             ReportTimer.Instance.Start("Building DSRD from Serialized Data ", "LogRender");
             // These are the sheet limits of the .xlsx format: 1048576 rows and 16384 columns.
-            BrDesignTemplate.Instance.ReportBook.MaxRows = 1048576;
-            BrDesignTemplate.Instance.ReportBook.MaxColumns = 16384;
+            BrDesignTemplate.Instance.ReportBook.MaxRows = BrSystemTemplate.maxRows;
+            BrDesignTemplate.Instance.ReportBook.MaxColumns = BrSystemTemplate.maxColumns;
             StringBuilder dsrdString = new StringBuilder();
             WorkbookPart workbookPart = (this.workbook.ContextObject as DocumentFormat.OpenXml.Spreadsheet.Workbook).WorkbookPart;
             IEnumerable<Sheet> sheets = workbookPart.Workbook.Descendants<Sheet>();
