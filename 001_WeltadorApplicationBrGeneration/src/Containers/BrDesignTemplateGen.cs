@@ -2414,10 +2414,10 @@ namespace Weltador.Application.Br.Generation.Containers
 
             ScanForDisplayItems(false);
             
-            int s = 0;
-            int o = 0;
+            int setCount = 0;
+            int lastDataSetId = 0;
             List<IDataSetDefinitionGeneric> dsdef = null;
-            this.DefineDsodDataSets(ref s, ref dsdef, false, ref o, uiCallback);
+            this.DefineDsodDataSets(ref setCount, ref dsdef, false, ref lastDataSetId, uiCallback);
             
             /* Validate report criteria */
             Location location = new Location();
