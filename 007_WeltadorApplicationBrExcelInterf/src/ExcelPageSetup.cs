@@ -277,12 +277,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
             string cellstring = address.Substring(address.LastIndexOf("!") + 1);
             if (cellstring.Contains(castring))
             {
-                string[] sarr = cellstring.Split(new string[] { castring }, StringSplitOptions.None);
+                string[] pieces = cellstring.Split(new string[] { castring }, StringSplitOptions.None);
                 // Replace removes every match of the cell text, so a sheet name that contains the
                 // same text loses it too.
                 address = address.Replace(cellstring, "");
-                string s = string.Join((castring + sheetstring), sarr);
-                address += s;
+                string prefixedPieces = string.Join((castring + sheetstring), pieces);
+                address += prefixedPieces;
             }
             return address;
         }
