@@ -65,7 +65,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 // has been rewritten at least once. Because a name can match more than one sheet,
                 // the count may pass nameRanges.Count without ever equalling it, and then no early
                 // stop happens.
-                var x = 0;
+                var rewrittenCount = 0;
                 foreach (var t in reportSheets)
                 {
                     var name = "'" + t.SheetName + "'!";
@@ -84,10 +84,10 @@ namespace Weltador.Application.Br.Core.DesignModel
                             refersTo = refersTo.Replace(BrSystemTemplate.Instance.PreviousListSeparator, separator);
                             refersTo = FormulaUtil.CreateAddress("=" + name + refersTo, StringUtil.ReportExpandListSep);
                             ((IStringSerializer) de.Value).Value = refersTo;
-                            x++;
+                            rewrittenCount++;
                         }
                     }
-                    if (x == nameRanges.Count)
+                    if (rewrittenCount == nameRanges.Count)
                     {
                         break;
                     }
@@ -427,11 +427,11 @@ namespace Weltador.Application.Br.Core.DesignModel
                     // Excel returns sheet-scoped names as "Sheet!Name", so the part before '!' is
                     // removed.
                     var refersToName = refersTo.Name.Substring(refersTo.Name.IndexOf('!') + 1);
-                    var x = excelSheet.Names.Add(refersToName, refersToAddress);
-                    x.LocalSheetName = excelSheet.Name;
+                    var addedName = excelSheet.Names.Add(refersToName, refersToAddress);
+                    addedName.LocalSheetName = excelSheet.Name;
                     // The cache keeps the address that Excel stores after Add, not the text that
                     // was passed in.
-                    repSheetScope.ExecutedModeRanges.Add(refersToName, x.RefersTo as string);
+                    repSheetScope.ExecutedModeRanges.Add(refersToName, addedName.RefersTo as string);
                     refersTo.Delete(); // Allways delete the namedrange if it has sheet scope, this is to prevent conflicts
                 }
                 else
