@@ -16,14 +16,14 @@ namespace Weltador.Application.Br.Util
 
             if (cells.Contains(listSeparator))
             {
-                string[] c = cells.Split(new[] { listSeparator }, StringSplitOptions.None);
+                string[] pieces = cells.Split(new[] { listSeparator }, StringSplitOptions.None);
 
                 // Replace removes every occurrence of the cells text, not only the trailing one.
                 address = address.Replace(cells, "");
                 // Repeats the sheet prefix before each piece, e.g. "'S'!A1;B2" with ";" gives
                 // "'S'!A1;'S'!B2".
-                string n = string.Join(listSeparator + sheetname, c);
-                address += n;
+                string prefixedPieces = string.Join(listSeparator + sheetname, pieces);
+                address += prefixedPieces;
             }
 
             return address;
