@@ -257,16 +257,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             joinedBy = null;
             try
             {
-                foreach (string key2 in result.Keys)
+                foreach (string joinKey in result.Keys)
                 {
-                    var workerPartners = (List<IDataSetDefinitionGeneric>)result[key2];
+                    var workerPartners = (List<IDataSetDefinitionGeneric>)result[joinKey];
                     if (workerPartners.Count > nbrOfPartners)
                     {
                         previousList = workerPartners;
                         nbrOfPartners = workerPartners.Count;
                         // An empty key means the partners match on every criterion, so joinedBy is
                         // an empty list rather than null.
-                        if (key2 == "")
+                        if (joinKey == "")
                         {
                             joinedBy = new List<string>();
                         }
@@ -274,7 +274,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                         {
                             // Splitting rebuilds the field list, which relies on field ids never
                             // containing '^'.
-                            joinedBy = new List<string>(key2.Split('^'));
+                            joinedBy = new List<string>(joinKey.Split('^'));
                         }
                     }
                 }
@@ -608,12 +608,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 match = true;
             }
 
-            foreach (string field1 in joinedByFieldList)
+            foreach (string fieldId in joinedByFieldList)
             {
-                groupValues = Criterias.GetDataSetGroupValues(field1);
+                groupValues = Criterias.GetDataSetGroupValues(fieldId);
                 // joinedByListIndexes maps a field id to its column position in rowData, and must
                 // hold every field in the list.
-                field = rowData[(int)joinedByListIndexes[field1]];
+                field = rowData[(int)joinedByListIndexes[fieldId]];
                 // Reset per field so a match on an earlier field cannot carry over.
                 match = false;
 
@@ -774,7 +774,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// </summary>
         public string DatasetToSqlString()
         {
-            bool flag;
+            bool first;
 
             string lastKey = null;
             var workerBuffer = new StringBuilder();
@@ -782,12 +782,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             keys.Sort();
 
             workerBuffer.Append("SELECT ");
-            flag = true;
+            first = true;
             foreach (string field in keys)
             {
-                if (flag)
+                if (first)
                 {
-                    flag = false;
+                    first = false;
                 }
                 else
                 {
@@ -797,15 +797,15 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             workerBuffer.Append("\r\n");
             workerBuffer.Append("FROM ");
-            flag = true;
+            first = true;
             // Fields are sorted, so fields of one table are adjacent and each table is written
             // once, e.g. a.x, a.y, b.z gives "FROM a,b".
             foreach (string field in keys)
             {
                 string key = field.Substring(0, field.IndexOf("."));
-                if (flag)
+                if (first)
                 {
-                    flag = false;
+                    first = false;
                 }
                 else
                 {
@@ -829,12 +829,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             if (MGroupBy.Count > 0)
             {
                 workerBuffer.Append("GROUP BY ");
-                flag = true;
+                first = true;
                 foreach (string group in GroupBy)
                 {
-                    if (flag)
+                    if (first)
                     {
-                        flag = false;
+                        first = false;
                     }
                     else
                     {
@@ -881,19 +881,19 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// </summary>
         public int CompareTo(object obj)
         {
-            string str1 = this.GetSortKey();
-            string str2;
+            string ownKey = this.GetSortKey();
+            string otherKey;
 
             if (obj is PhysicalDataSetDefinition)
             {
-                str2 = ((PhysicalDataSetDefinition)obj).GetSortKey();
+                otherKey = ((PhysicalDataSetDefinition)obj).GetSortKey();
 
             }
             else
             {
-                str2 = ((DataSetDefinition)obj).GetSortKey();
+                otherKey = ((DataSetDefinition)obj).GetSortKey();
             }
-            return string.Compare(str1, str2, System.StringComparison.Ordinal);
+            return string.Compare(ownKey, otherKey, System.StringComparison.Ordinal);
         }
 
         public abstract ICriterias Criterias { get; }

@@ -457,12 +457,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                     if (DesignType == DesignType.DesignRows)
                     {
                         loc.Type = LocationType.DesignRow;
-                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNROWNAMEDUPLICATE, (object)row.Name), loc);
+                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNROWNAMEDUPLICATE, row.Name), loc);
                     }
                     else
                     {
                         loc.Type = LocationType.DesignColumn;
-                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNCOLUMNNAMEDUPLICATE, (object)row.Name), loc);
+                        ErrorManager.ReportError(string.Format(Translations.Instance.MSGDESIGNCOLUMNNAMEDUPLICATE, row.Name), loc);
                     }
                 }
                 else
@@ -481,13 +481,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
 
                 //Checks if rows are overlapping in location.
-                foreach (DesignRow row1 in mDesignRows)
+                foreach (DesignRow otherRow in mDesignRows)
                 {
                     // Each unordered pair is checked once, from the row with the higher or equal
                     // Id. The reference test excludes the row itself.
-                    if ((Object)row != (Object)row1 && row.Id >= row1.Id)
+                    if ((Object)row != (Object)otherRow && row.Id >= otherRow.Id)
                     {
-                        row.Overlapp(row1, loc); // does check twice otherwise.
+                        row.Overlapp(otherRow, loc); // does check twice otherwise.
                     }
                 }// end overlapp checking
             }//end row iteration

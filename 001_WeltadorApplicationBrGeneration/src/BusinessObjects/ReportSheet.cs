@@ -1499,7 +1499,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 		public void AddUsedFactMaps(Hashtable usedFactMaps, ref ArrayList dimenstionList)
 		{
 			List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey> activeCellKeyList = new List<Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey>();
-			//Bug 77389, Start
+			// Visible display cells add their fact items' fact maps and their dimension items.
 			foreach (DesignSection rowDesignSection in mDesignSectionRows.DesignSections)
 			{
 				foreach (DesignSection colDesignSection in mDesignSectionColumns.DesignSections)
@@ -1528,7 +1528,6 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 				}
 			}
-			//Bug 77389, End
 			foreach (WriteBackItem item in mWriteBackItems.Values)
 			{
 				if (!item.IsEmpty && !usedFactMaps.Contains(item.FactMap.Id))
@@ -1577,28 +1576,28 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			ReportGenerationUtil.ScanForUsedParameters(mCriterias, search, parameterName, location);
 			foreach (DesignRow row in mDesignSectionRows.DesignRows)
 			{
-				Location location2 = new Location();
-				location2.Type = LocationType.CriteriaDesignRow;
-				location2.DesignRow = row.Id;
-				location2.Sheet = this;
-				ReportGenerationUtil.ScanForUsedParameters(row.Criterias as Criterias, search, parameterName, location2);
+				Location rowLocation = new Location();
+				rowLocation.Type = LocationType.CriteriaDesignRow;
+				rowLocation.DesignRow = row.Id;
+				rowLocation.Sheet = this;
+				ReportGenerationUtil.ScanForUsedParameters(row.Criterias as Criterias, search, parameterName, rowLocation);
 			}
 			foreach (DesignRow col in mDesignSectionColumns.DesignRows)
 			{
-				Location location3 = new Location();
-				location3.Type = LocationType.CriteriaDesignCol;
-				location3.DesignCol = col.Id;
-				location3.Sheet = this;
-				ReportGenerationUtil.ScanForUsedParameters(col.Criterias as Criterias, search, parameterName, location3);
+				Location colLocation = new Location();
+				colLocation.Type = LocationType.CriteriaDesignCol;
+				colLocation.DesignCol = col.Id;
+				colLocation.Sheet = this;
+				ReportGenerationUtil.ScanForUsedParameters(col.Criterias as Criterias, search, parameterName, colLocation);
 			}
 			foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in mCellCriterias.Keys)
 			{
-				Location location4 = new Location();
-				location4.Type = LocationType.CellCriteria;
-				location4.RowIndex = key.RowIndex;
-				location4.ColIndex = key.ColIndex;
-				location4.Sheet = this;
-				ReportGenerationUtil.ScanForUsedParameters(mCellCriterias[key] as Criterias, search, parameterName, location4);
+				Location cellLocation = new Location();
+				cellLocation.Type = LocationType.CellCriteria;
+				cellLocation.RowIndex = key.RowIndex;
+				cellLocation.ColIndex = key.ColIndex;
+				cellLocation.Sheet = this;
+				ReportGenerationUtil.ScanForUsedParameters(mCellCriterias[key] as Criterias, search, parameterName, cellLocation);
 			}
 			foreach (WriteBackGroup wBackGroup in this.WriteBackGroups)
 			{
@@ -1612,16 +1611,16 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						string strValue = wbkeyValue.UserValue.Substring(1, wbkeyValue.UserValue.Length - 1);
 						if (strValue.StartsWith("&"))
 						{
-							Location location5 = new Location();
-							location5.Type = LocationType.CellWriteBackItem;
-							location5.RowIndex = ((WriteBackItem)wBackGroup.Members[0]).RowIndex;
-							location5.ColIndex = ((WriteBackItem)wBackGroup.Members[0]).ColIndex;
-							location5.Sheet = this;
+							Location writeBackLocation = new Location();
+							writeBackLocation.Type = LocationType.CellWriteBackItem;
+							writeBackLocation.RowIndex = ((WriteBackItem)wBackGroup.Members[0]).RowIndex;
+							writeBackLocation.ColIndex = ((WriteBackItem)wBackGroup.Members[0]).ColIndex;
+							writeBackLocation.Sheet = this;
 							if (search)
 							{
 								if (strValue.Substring(1) == parameterName)
 								{
-									ResultItem reportParameter = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location5, LocationType.CellWriteBackItem);
+									ResultItem reportParameter = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, writeBackLocation, LocationType.CellWriteBackItem);
 									ReportGenerationUtil.Instance.SearchResultItems.Add(reportParameter);
 								}
 							}
@@ -1647,28 +1646,28 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCriterias, true, itemId, location);
 			foreach (DesignRow row in mDesignSectionRows.DesignRows)
 			{
-				Location location2 = new Location();
-				location2.Type = LocationType.CriteriaDesignRow;
-				location2.DesignRow = row.Id;
-				location2.Sheet = this;
-				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, row.Criterias as Criterias, true, itemId, location2);
+				Location rowLocation = new Location();
+				rowLocation.Type = LocationType.CriteriaDesignRow;
+				rowLocation.DesignRow = row.Id;
+				rowLocation.Sheet = this;
+				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, row.Criterias as Criterias, true, itemId, rowLocation);
 			}
 			foreach (DesignRow col in mDesignSectionColumns.DesignRows)
 			{
-				Location location3 = new Location();
-				location3.Type = LocationType.CriteriaDesignCol;
-				location3.DesignCol = col.Id;
-				location3.Sheet = this;
-				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, col.Criterias as Criterias, true, itemId, location3);
+				Location colLocation = new Location();
+				colLocation.Type = LocationType.CriteriaDesignCol;
+				colLocation.DesignCol = col.Id;
+				colLocation.Sheet = this;
+				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, col.Criterias as Criterias, true, itemId, colLocation);
 			}
 			foreach (Weltador.Application.Br.Core.DesignModel.DesignElements.CellKey key in mCellCriterias.Keys)
 			{
-				Location location4 = new Location();
-				location4.Type = LocationType.CellCriteria;
-				location4.RowIndex = key.RowIndex;
-				location4.ColIndex = key.ColIndex;
-				location4.Sheet = this;
-				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCellCriterias[key] as Criterias, true, itemId, location4);
+				Location cellLocation = new Location();
+				cellLocation.Type = LocationType.CellCriteria;
+				cellLocation.RowIndex = key.RowIndex;
+				cellLocation.ColIndex = key.ColIndex;
+				cellLocation.Sheet = this;
+				ReportGenerationUtil.Instance.ScanForFactMapsInCriteria(null, null, mCellCriterias[key] as Criterias, true, itemId, cellLocation);
 			}
 		}
 		/// <summary>
@@ -1961,7 +1960,6 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			// Cleared here as well, so the pivot scan never runs again when the loop had no cells.
 			firstReportSheetIteration = false;
 		}
-		//Start, Bug 73126
 		private void FormatCellToDate(DesignSection rowSection, DisplayItem item, int row, int col)
 		{
 			// Only a single date fact gets a date format, and only when the cell does not already
@@ -1974,14 +1972,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					IExcelRange itemRange = rowSection.ReportSheet.ExcelDesignSheet.GetRange(row, col);
 					if (!FormulaUtil.IsCellFormattedToDate(itemRange.NumberFormat))
 					{
-						//Bug 73217 Start
+						// The UI culture's short date pattern is used.
 						itemRange.NumberFormat = System.Globalization.CultureInfo.CurrentUICulture.DateTimeFormat.ShortDatePattern;
-						//Bug 73217 End
 					}
 				}
 			}
 		}
-		//End, Bug 73126
         public void CacheExcelDataTable(VirtualSheet virtualSheet)
 		{
 			object obj = null;
@@ -1999,7 +1995,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				{
 					for(int col = 1; col <= virtualSheet.ColCount; col++)
 					{
-						obj = ((object[,])virtualSheet.UsedRange)[row, col];
+						obj = virtualSheet.UsedRange[row, col];
 						if (obj is string)
 						{
 							value = (string)obj;
@@ -2137,13 +2133,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 										{
 											if (fragment.Item.Id == itemId || StringUtil.AnyValue.Equals(itemId))
 											{
-												Location location2 = new Location();
-												location2.Type = LocationType.CellWriteBackItem;
-												location2.Sheet = this;
-												location2.ColIndex = col;
-												location2.RowIndex = row;
-												ResultItem reportParameter2 = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, location2, LocationType.CellWriteBackItem);
-												ReportGenerationUtil.Instance.SearchResultItems.Add(reportParameter2);
+												Location writeBackLocation = new Location();
+												writeBackLocation.Type = LocationType.CellWriteBackItem;
+												writeBackLocation.Sheet = this;
+												writeBackLocation.ColIndex = col;
+												writeBackLocation.RowIndex = row;
+												ResultItem searchResult = new ResultItem(ReportGenerationUtil.Instance.SearchResultItems.Count + 1, writeBackLocation, LocationType.CellWriteBackItem);
+												ReportGenerationUtil.Instance.SearchResultItems.Add(searchResult);
 												if (returnAfterFirstOccurence)
 												{
 													return;
@@ -2348,12 +2344,12 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 {
                     if (formula.Contains("IFSREPITEMSWITCHSIGN("))
                     {
-                        Location loc2 = new Location();
-                        loc2.Type = LocationType.CellFormula;
-                        loc2.RowIndex = location.RowIndex;
-                        loc2.ColIndex = location.ColIndex;
-                        loc2.Sheet = location.Sheet;
-                        ErrorManager.ReportError(Translations.Instance.MSGERRORSWITCHUSAGE, loc2);
+                        Location formulaLocation = new Location();
+                        formulaLocation.Type = LocationType.CellFormula;
+                        formulaLocation.RowIndex = location.RowIndex;
+                        formulaLocation.ColIndex = location.ColIndex;
+                        formulaLocation.Sheet = location.Sheet;
+                        ErrorManager.ReportError(Translations.Instance.MSGERRORSWITCHUSAGE, formulaLocation);
                     }
                 }
             }
@@ -2445,13 +2441,13 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 						ErrorManager.ReportError(Translations.Instance.MSGSTRUCTSHEETREP, loc);
 					}
 				}
-				//Start,Bug 77872
+				// A sheet name prefix may not hold a character that Excel forbids in sheet names, nor
+				// start or end with a quote.
 				if (sheetNamePrefix.IndexOfAny(new char[]{'/','\\', '?', ':', '*', '[', ']'}) >= 0 || sheetNamePrefix.StartsWith("'") || sheetNamePrefix.EndsWith("'"))
 				{
 					loc.Position = 1;
 					ErrorManager.ReportError(Translations.Instance.MSGVALIDATESHEETNAME,loc);
 				}
-				//End, Bug 77872
 			}
 		}
 		private void SynchronizeZoomInItems()
@@ -2632,8 +2628,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			else if (serializer.ReadMode && serializer.IsStartElement("report_sections"))
 			{
 				serializer.Start("report_sections");
-				mReportSectionColumns = new ReportSectionRoot(mDesignSectionColumns as DesignSectionRoot);
-				mReportSectionRows = new ReportSectionRoot(mDesignSectionRows as DesignSectionRoot);
+				mReportSectionColumns = new ReportSectionRoot(mDesignSectionColumns);
+				mReportSectionRows = new ReportSectionRoot(mDesignSectionRows);
 				mReportSectionColumns.Exchange(serializer);
 				mReportSectionRows.Exchange(serializer);
 				serializer.End("report_sections");
@@ -2774,11 +2770,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				isFixedSheet = serializer.Exchange("is_fixed_sheet", isFixedSheet);
 
-				//Bug 79326
-				//The fixed sheet wasn't refreshed after execution,
-				//whenever we get a request to execute a fixed sheet,
-				//we get the its excel worksheet object.Because the fixeds sheets
-				//is not under the repeated sheets whereas all other sheets come under the repeated sheets.
+				// A fixed sheet is not among the repeated sheets, as all other sheets are, so its
+				// worksheet object is fetched from the execution workbook here; executing it then
+				// refreshes that sheet.
 				if (isFixedSheet)
 				{
 					mDesignSheet = BrSystemTemplate.Instance.ExcelApplication.ExecWb.GetExcelSheet(mSheetName);
@@ -2907,7 +2901,6 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			{
 				ExcelParser excelParser = new ExcelParser(displayItem, this, rowIndex, colIndex);
 				excelItemList = excelParser.Parse();
-				// for bug 70096.
 				// Get the item of the end item ,that will be used for two-way jump.
 				if (excelItemList == null)
 				{
@@ -2919,7 +2912,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 				if (cell != null)
 					if (cell.Row != rowIndex || cell.Column != colIndex)
 						return null;
-				//Rework of bug 67740
+				// The error is reported at this display cell, keeping only its data item id.
 				string itemId = e.Location.DataItemId;
 				e.Location = new Location();
 				e.Location.ColIndex = colIndex;
@@ -3020,7 +3013,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 					}
 					else
 					{
-						// criteria for null values - bug#100013
+						// marker criteria value for null values
 						criteriaArray[1] = "--XXX@@@XXX--";
 					}
 
@@ -3355,7 +3348,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 			KeyValue keyValue = null;
             if (repeatingItem != null && repeatingItem.Id == item.Id)
 			{
-				keyValue = new KeyValue(item as MetaDataItem);
+				keyValue = new KeyValue(item);
 				keyValue.Type = KeyValueType.SheetRepeater;
 				keyValue.Sheet = this.SheetName;
 			}

@@ -75,7 +75,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         public string FactItemId
         {
             // Reads from the first member. This throws when the group has no members.
-            get { return ((MetaDataItem)((WriteBackItem)mMembers[0]).FactItem).Id; }
+            get { return ((WriteBackItem)mMembers[0]).FactItem.Id; }
         }
 
         public FactMap FactMap
@@ -784,32 +784,32 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
             }
 
-            KeyValue keyValue1 = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.RowRepeater);
+            KeyValue foundKeyValue = GetDesignSection(mReportSheet.DesignSectionRows as DesignSectionRoot, mDesignRow, mRowRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.RowRepeater);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
-            keyValue1 = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.ColRepeater);
+            foundKeyValue = GetDesignSection(mReportSheet.DesignSectionColumns as DesignSectionRoot, mDesignColumn, mColumnRepeaterNo).GetKeyValue(item, ref isWritebackGroup, KeyValueType.ColRepeater);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
-            keyValue1 = ((Criterias)mReportSheet.Criterias).GetKeyValue(item, ref isWritebackGroup);
+            foundKeyValue = ((Criterias)mReportSheet.Criterias).GetKeyValue(item, ref isWritebackGroup);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
-            keyValue1 = mReportSheet.GetSheetRepKeyValue(item);
+            foundKeyValue = mReportSheet.GetSheetRepKeyValue(item);
 
-            if (keyValue1 != null)
+            if (foundKeyValue != null)
             {
-                return keyValue1;
+                return foundKeyValue;
             }
 
             return ((Criterias)BrDesignTemplate.Instance.ReportBook.ReportCriterias).GetKeyValue(item, ref isWritebackGroup);
@@ -1049,7 +1049,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             }
             else
             {
-                reportSheet.SetEntireSheet((object[,])externalSheet.UsedRange);
+                reportSheet.SetEntireSheet(externalSheet.UsedRange);
             }
         }
 

@@ -65,7 +65,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 // has been rewritten at least once. Because a name can match more than one sheet,
                 // the count may pass nameRanges.Count without ever equalling it, and then no early
                 // stop happens.
-                var x = 0;
+                var rewrittenCount = 0;
                 foreach (var t in reportSheets)
                 {
                     var name = "'" + t.SheetName + "'!";
@@ -84,10 +84,10 @@ namespace Weltador.Application.Br.Core.DesignModel
                             refersTo = refersTo.Replace(BrSystemTemplate.Instance.PreviousListSeparator, separator);
                             refersTo = FormulaUtil.CreateAddress("=" + name + refersTo, StringUtil.ReportExpandListSep);
                             ((IStringSerializer) de.Value).Value = refersTo;
-                            x++;
+                            rewrittenCount++;
                         }
                     }
-                    if (x == nameRanges.Count)
+                    if (rewrittenCount == nameRanges.Count)
                     {
                         break;
                     }
@@ -165,8 +165,8 @@ namespace Weltador.Application.Br.Core.DesignModel
             try
             {
                 var refersTo = sheetName != string.Empty ? "=" + sheetName + "!A1" : "=A1";
-                var refersTo2 = (string)BrSystemTemplate.Instance.ExcelApplication.ExecWb.Names.Add(excelStyleReference, refersTo).RefersToR1C1Local;
-                rc = refersTo2.Substring(refersTo2.LastIndexOf('!') + 1).ToCharArray();
+                var refersToR1C1 = (string)BrSystemTemplate.Instance.ExcelApplication.ExecWb.Names.Add(excelStyleReference, refersTo).RefersToR1C1Local;
+                rc = refersToR1C1.Substring(refersToR1C1.LastIndexOf('!') + 1).ToCharArray();
             }
             finally
             {
@@ -345,15 +345,15 @@ namespace Weltador.Application.Br.Core.DesignModel
             // the last '!'.
             var start = address.StartsWith("=") ? 1 : 0;
             var sheetName = address.Substring(start, address.LastIndexOf("!") + 1 - start);
-            var skada2 = address.Substring(address.LastIndexOf("!") + 1);
-            if (skada2.Contains(sep))
+            var areaList = address.Substring(address.LastIndexOf("!") + 1);
+            if (areaList.Contains(sep))
             {
-                var ranges = skada2.Split(new string[] { sep }, StringSplitOptions.None);
+                var ranges = areaList.Split(new string[] { sep }, StringSplitOptions.None);
                 // This removes the whole area list, which is then added back as areas joined with
                 // the repeated prefix.
-                address = address.Replace(skada2, "");
-                var address2 = string.Join(sep + sheetName, ranges);
-                address += address2;
+                address = address.Replace(areaList, "");
+                var prefixedAreas = string.Join(sep + sheetName, ranges);
+                address += prefixedAreas;
             }
             return address;
         }
@@ -427,11 +427,11 @@ namespace Weltador.Application.Br.Core.DesignModel
                     // Excel returns sheet-scoped names as "Sheet!Name", so the part before '!' is
                     // removed.
                     var refersToName = refersTo.Name.Substring(refersTo.Name.IndexOf('!') + 1);
-                    var x = excelSheet.Names.Add(refersToName, refersToAddress);
-                    x.LocalSheetName = excelSheet.Name;
+                    var addedName = excelSheet.Names.Add(refersToName, refersToAddress);
+                    addedName.LocalSheetName = excelSheet.Name;
                     // The cache keeps the address that Excel stores after Add, not the text that
                     // was passed in.
-                    repSheetScope.ExecutedModeRanges.Add(refersToName, x.RefersTo as string);
+                    repSheetScope.ExecutedModeRanges.Add(refersToName, addedName.RefersTo as string);
                     refersTo.Delete(); // Allways delete the namedrange if it has sheet scope, this is to prevent conflicts
                 }
                 else
@@ -1115,7 +1115,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 }
                 // A chunk is closed once it goes past 240 characters, so one chunk can run a
                 // little over 240 by the length of its last area.
-                if (namedRange.Length > 240)
+                if (namedRange.Length > Constants.NameRangeAddressCharacterLimit)
                 {
                     namedRangesStrings.Add(namedRange);
                     namedRange = null;
@@ -1132,7 +1132,7 @@ namespace Weltador.Application.Br.Core.DesignModel
                 // Numbering starts at 0 and goes on in the second pass below, so the helper names
                 // never collide.
                 var namedRangeName = "ifsprint" + i++;
-                var names2 = "=" + names;
+                var refersTo = "=" + names;
                 // Delete if name exists in sheet
                 IExcelName name = null;
                 try
@@ -1149,14 +1149,14 @@ namespace Weltador.Application.Br.Core.DesignModel
                 {
                     // ignored
                 }
-                worksheet.Names.Add(namedRangeName, names2, worksheet);
+                worksheet.Names.Add(namedRangeName, refersTo, worksheet);
                 if (repSheet.ExecutedModeRanges.ContainsKey(namedRangeName))
                 {
-                    repSheet.ExecutedModeRanges[namedRangeName] = names2;
+                    repSheet.ExecutedModeRanges[namedRangeName] = refersTo;
                 }
                 else
                 {
-                    repSheet.ExecutedModeRanges.Add(namedRangeName, names2);
+                    repSheet.ExecutedModeRanges.Add(namedRangeName, refersTo);
                 }
                 // must be in format 'sheet'!'area1'! not 'sheet'
                 var address = "'" + worksheet.Name + "'";
@@ -1182,26 +1182,26 @@ namespace Weltador.Application.Br.Core.DesignModel
             //not the case, it is not the number of printareas, it is the size of the string, the string needs to be less than some size I think, unknown but close to 280ish is good I think.
             //If the string is longer it is either shortened or just creates errors.          
             
-            if (result.Length > 240)
+            if (result.Length > Constants.NameRangeAddressCharacterLimit)
             {
                 // char.Parse needs a separator that is exactly one character long. The split also
                 // breaks on that character inside sheet names.
-                var names3 = result.Split(char.Parse(listSeperator));
+                var splitNames = result.Split(char.Parse(listSeperator));
                 result = null;
                 var strings = new List<string>();
                 string name = null;
-                for (var j = 0; j < names3.Length; j++)
+                for (var j = 0; j < splitNames.Length; j++)
                 {
                     // loop to create several name-ranges with under 240 characters in the name arrays
                     if (name == null)
                     {
-                        name = names3[j];
+                        name = splitNames[j];
                     }
                     else
                     {
-                        name = name + listSeperator + names3[j];
+                        name = name + listSeperator + splitNames[j];
                     }
-                    if (name.Length > 240)
+                    if (name.Length > Constants.NameRangeAddressCharacterLimit)
                     {
                         strings.Add(name);
                         name = null;
