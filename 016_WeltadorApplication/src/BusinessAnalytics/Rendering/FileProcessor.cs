@@ -26,7 +26,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
         /// </summary>
         private static readonly List<string> ExcludingWorkSheetList = new List<string>(){ "_DesignSerializedSheet_", "TemporaryPivotSheet", "_DSRD__" };
 
-        #region BA related: 0000222: Issue #P143776 - BR 8.2 upgrade version 8.0
+        #region Client version property
         /// <summary>
         /// Name of the custom document property that UpdateCustomProperties writes with the
         /// installed client version.
@@ -34,7 +34,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
         internal const string BA_CLIENT_VER_PARAM = "WELTADOR BA Client Version";
         #endregion
 
-        #region 0000224: Issue #P144782 - From BR Client logs throwing DLL Not Found warnings while setting up the Excel file.
+        #region Add-in formula names
         /// <summary>
         /// Each prefixed form ends with an open parenthesis and quote, so only calls whose first
         /// argument is a string literal are rewritten.
@@ -82,7 +82,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             return productVersion;
         }
 
-        #region 0000250: Issue #P144782 - From BR Client logs throwing DLL Not Found warnings while setting up the Excel file.
+        #region Report upgrade
         /// <summary>
         /// Runs the upgrade launcher on the file and returns true only if it exits within five
         /// seconds; its exit code is not checked.
@@ -145,7 +145,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 		}
         #endregion
 
-        #region 0000222: Issue #P143776 - BR 8.2 upgrade version 8.0
+        #region Workbook customization
         /// <summary>
         /// Returns true only when both the .vsto manifest and the add-in dll are found and
         /// AddCustomization does not throw; the messages it returns are ignored.
@@ -230,7 +230,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 		}
         #endregion
 
-        #region 0000224: Issue #P144782 - From BR Client logs throwing DLL Not Found warnings while setting up the Excel file.
+        #region Formula repair
         /// <summary>
         /// Rewrites fully qualified add-in formula calls to their short names in every worksheet
         /// not listed in ExcludingWorkSheetList, then saves.

@@ -18,7 +18,6 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
         private const string documentRelationshipType = @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument";
 
         /// <summary>
-        /// 0000222: Issue #P143776 - BR 8.2 upgrade version 8.0
         /// Reads the custom Business Analytics properties that were set previously and make necessary changes accordingly.
         /// 1) Remove _AssemblyName custom property
         /// 2) Remove _AssemblyLocation custom property
