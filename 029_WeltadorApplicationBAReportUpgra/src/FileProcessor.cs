@@ -144,7 +144,7 @@ namespace Weltador.Application.BAReportUpgradeUtility
         private static bool IsNotBAReport(string fullName)
         {
             string value = OpenXmlFileProcessor.GetCustomProperty(fullName, VSTO_SOLUTION_PARAM);
-            // fix for PMR-95485: "Corrupt" errors while upgrade in Excel 2013
+            // When the property is not found, the file is repacked (unzipped and zipped again) and read once more.
             if (value == null)
             {
                 try
