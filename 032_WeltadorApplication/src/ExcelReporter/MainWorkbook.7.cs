@@ -1170,7 +1170,7 @@ namespace Weltador.Application.ExcelReporter
             Globals.Ribbons.IFSBARibbon.ActivateTab();
         }
 
-        //Added to fix Sheet visibility issue
+        /// <summary>Creates the missing hidden sheet of each report sheet and makes it very hidden.</summary>
         public void AddBlankSheets()
         {
             // The sheets are iterated through a copy of the collection.
