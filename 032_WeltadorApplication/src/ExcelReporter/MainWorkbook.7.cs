@@ -2907,7 +2907,7 @@ namespace Weltador.Application.ExcelReporter
                 activeCellKey = new CellKey(target.Cells.Row, target.Cells.Column);
                 criteria = (ICriterias)reportSheet.CellCriteria[activeCellKey];
 
-                IWriteBackItem writebackItem = (IWriteBackItem)reportSheet.GetWriteBackItem(activeCellKey.RowIndex,
+                IWriteBackItem writebackItem = reportSheet.GetWriteBackItem(activeCellKey.RowIndex,
                                                         activeCellKey.ColIndex, false);
 
                 if (criteria != null)

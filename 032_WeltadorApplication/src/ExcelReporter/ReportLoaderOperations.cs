@@ -516,7 +516,7 @@ namespace Weltador.Application.ExcelReporter
                 {
                     // The formula check runs only for a file that exists on disk; new or unsaved
                     // workbooks pass.
-                    if (!FileProcessor.IsBaFormulaUpgraded((this.ReportBook.ExecWb as IExcelBase).ContextObject as ExcelInterop.Workbook))
+                    if (!FileProcessor.IsBaFormulaUpgraded(this.ReportBook.ExecWb.ContextObject as ExcelInterop.Workbook))
                     {
                         if (ReportController.ValidateOnLoad)
                         {

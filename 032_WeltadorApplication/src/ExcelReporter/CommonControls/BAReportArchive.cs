@@ -129,7 +129,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       {
          if (!userGroupSelectionInitializing && !formInitializing)
          {
-            userGroupSelection.DetectModifications((string)userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
+            userGroupSelection.DetectModifications(userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
             UpdateButtonStates();
          }
       }
@@ -553,7 +553,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
             return true;
          }
 
-         userGroupSelection.DetectModifications((string)userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
+         userGroupSelection.DetectModifications(userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
          userSelection.DetectModifications(userSelection.richTextBoxSelectedValues.Text, textSeparator);
 
          XlrBaClientArchive dbRow = (XlrBaClientArchive)dataGridViewArchive.Rows[rowIndex].Tag;
@@ -631,7 +631,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
          XlrBaClientArchive dbBase = new XlrBaClientArchive();
          if (dataGridViewArchive.SelectedRows.Count > 0)
          {
-            userGroupSelection.DetectModifications((string)userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
+            userGroupSelection.DetectModifications(userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
             userSelection.DetectModifications(userSelection.richTextBoxSelectedValues.Text, textSeparator);
             XlrBaClientArchive dbrowItem = (XlrBaClientArchive)dataGridViewArchive.Rows[rowIndex].Tag;
             dbBase.ExpireDate = dbrowItem.ExpireDate;
@@ -1035,7 +1035,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
       {
          if (!dirty && userGroupSelection.NewValues.Count < 1 && userSelection.NewValues.Count < 1 && userGroupSelection.RemovedValues.Count < 1 && userSelection.RemovedValues.Count < 1)
          {
-            userGroupSelection.DetectModifications((string)userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
+            userGroupSelection.DetectModifications(userGroupSelection.richTextBoxSelectedValues.Tag, textSeparator);
             userSelection.DetectModifications(userSelection.richTextBoxSelectedValues.Text, textSeparator);
          }
 

@@ -104,7 +104,7 @@ namespace Weltador.Application.ExcelReporter.DrillDown
             dataGridViewZoomInItems.Rows.Clear();
 
             this.Enabled = true;
-            facMapId = ((MetaDataItem)factItem).Parent.Parent.Id;
+            facMapId = factItem.Parent.Parent.Id;
             // Returns before selectedDisplayItems is reassigned. The grid stays empty and the
             // whole control is disabled.
             if (!BrSystemTemplate.Instance.GetFactMap(facMapId).ZoomInSupported)

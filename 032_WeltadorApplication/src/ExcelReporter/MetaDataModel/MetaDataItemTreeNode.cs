@@ -193,7 +193,7 @@ namespace Weltador.Application.ExcelReporter.MetaDataModel
         /// </summary>
         public bool IsSibilingIsMeasureItem(MetaDataItemTreeNode item)
         {
-            TreeNode currentNode = item as TreeNode;
+            TreeNode currentNode = item;
 
             currentNode = this;
 

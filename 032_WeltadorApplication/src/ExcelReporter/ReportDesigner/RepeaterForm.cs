@@ -731,7 +731,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // the loop.
             if(j < repeaters.Count)
             {
-               repeater = repeaters[j] as IDesignSectionRepeater;
+               repeater = repeaters[j];
             }
             else
             {
@@ -819,7 +819,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          repeater.Field = metaDataItem;
          if(metaDataItem != null && metaDataItem is DimensionItem && metaDataItem.IsStructureItem())
          {
-            string metaDataItemParentId = ((MetaDataItem)metaDataItem).Parent.Id;
+            string metaDataItemParentId = metaDataItem.Parent.Id;
             MetaDataItem metaDataItemStructure = BrSystemTemplate.Instance.GetStructureTypeItem(metaDataItemParentId, StructureItemType.NodeId);
             if(repeater.StructureItem == null)
             {
@@ -896,7 +896,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                         // The virtual repeaters go into a new dictionary, so the two repeaters do
                         // not share one instance.
-                        repeater.VirtualRepeaters = (Dictionary<string, MetaDataItem>)new Dictionary<string, MetaDataItem>(deletedRepeater.VirtualRepeaters);
+                        repeater.VirtualRepeaters = new Dictionary<string, MetaDataItem>(deletedRepeater.VirtualRepeaters);
                         VirtualCritera critera = repeater.DesignRow.VirtualCriteraList.Find(item => item.MetaItem.Id == previousFieldName);
                         repeater.DesignRow.VirtualCriteraList.Remove(critera);
                      }
@@ -1209,7 +1209,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                {
                   for (int col = 1; col <= virtualDesignSheet.ColCount; col++)
                   {
-                     object value = ((object[,])virtualDesignSheet.UsedRange)[row, col];
+                     object value = virtualDesignSheet.UsedRange[row, col];
 
                      if (value is string && !String.IsNullOrEmpty(value.ToString()))
                      {
@@ -1238,7 +1238,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                {
                   if (col >= this.mDesignRow.FirstLine && col <= this.mDesignRow.LastLine) // Only search in the design row.
                   {
-                     object value = ((object[,])virtualDesignSheet.UsedRange)[row, col];
+                     object value = virtualDesignSheet.UsedRange[row, col];
 
                      if (value is string && !String.IsNullOrEmpty(value.ToString()))
                      {
@@ -1389,7 +1389,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          Point location = this.Location;
          location.Y = -structureDetailsDialog.Height / 2;
          structureDetailsDialog.Location = this.PointToScreen(location);
-         this.structureDetailsDialog.SetDesignRow(this.mDesignRow as IDesignRow);
+         this.structureDetailsDialog.SetDesignRow(this.mDesignRow);
 
          if (structureDetailsDialog.ShowDialog(this) == DialogResult.OK)
          {

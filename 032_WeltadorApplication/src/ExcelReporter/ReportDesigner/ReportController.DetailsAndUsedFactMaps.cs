@@ -282,7 +282,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     item = BrSystemTemplate.Instance.GetMetaDataItem(param.FactItemId);
                     // This assumes the item exists and has two parent levels above it; a fact id
                     // that is not found would throw here.
-                    factMapId = ((MetaDataItem)item).Parent.Parent.Id;
+                    factMapId = item.Parent.Parent.Id;
                     usedFactMaps[factMapId] = "Parameter";
                 }
                 else if (param.ParameterType == ReportParameterType.DimensionItem && param.DimensionItemId != null)
@@ -315,7 +315,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             IReportGenerationUtil reportGenerartionUtil = (IReportGenerationUtil)BrExecutionContext.GetContextObject(typeof(IReportGenerationUtil));
 
-            reportGenerartionUtil.ScanForFactMapsInCriteria(UsedFactMapCollection, unCheckedList, ReportBook.ReportCriterias, false, (string)null, (Location)null);
+            reportGenerartionUtil.ScanForFactMapsInCriteria(UsedFactMapCollection, unCheckedList, ReportBook.ReportCriterias, false, null, null);
 
             foreach (IReportSheet reportSheet in ReportBook.ReportSheets)
             {

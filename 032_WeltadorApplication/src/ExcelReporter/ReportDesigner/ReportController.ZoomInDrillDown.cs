@@ -49,7 +49,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     displayItems = reportSheet.ZoomInDesign.GetZoomInDisplayItems(zoomInReportItem.DesignCellKey, false).ZoomInItemList;
 
-                    Excel.Range formulaCell = (((IExcelBase)reportSheet.ExcelDesignSheet).ContextObject as Excel.Worksheet).Cells[zoomInReportItem.DesignCellKey.RowIndex, zoomInReportItem.DesignCellKey.ColIndex] as Excel.Range;
+                    Excel.Range formulaCell = (reportSheet.ExcelDesignSheet.ContextObject as Excel.Worksheet).Cells[zoomInReportItem.DesignCellKey.RowIndex, zoomInReportItem.DesignCellKey.ColIndex] as Excel.Range;
                     // For zoom-in the fact is found from the cell's formula: the resolved display
                     // item's grandparent holds the fact id.
                     factId = ((MetaDataItem)reportSheet.GetDisplayItem(formulaCell.Formula.ToString(), zoomInReportItem.DesignCellKey.RowIndex, zoomInReportItem.DesignCellKey.ColIndex, null)).Parent.Parent.Id;
@@ -369,7 +369,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 DsodSetCategory = rootDsod.DsodSetCategory.ToString(),
                 ExecuteSql = rootDsod.ExecuteSql.GetValueOrDefault(true),
                 SourceType = rootDsod.SourceType.ToString()};
-            BrDesignTemplate.Instance.BuildCriteria(designDsodSet, (ICriterias)allCriterias);
+            BrDesignTemplate.Instance.BuildCriteria(designDsodSet, allCriterias);
             ServerAccess.ServerAndCoreObjectTransformUtil.FromDesignDsodSetToDsodSet(designDsodSet, rootDsod, tmpTemplateId, reportService, crudContainer);
 
             // Create DSOD detail items

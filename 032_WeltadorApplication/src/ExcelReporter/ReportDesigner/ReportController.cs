@@ -207,7 +207,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     // sheets are skipped.
                     if (copySheet.Visible == XlSheetVisibility.xlSheetVisible)
                     {
-                        Microsoft.Office.Interop.Excel.Worksheet pasteSheet = ((IExcelBase)BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(copySheet.Name)).ContextObject as Microsoft.Office.Interop.Excel.Worksheet;
+                        Microsoft.Office.Interop.Excel.Worksheet pasteSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(copySheet.Name).ContextObject as Microsoft.Office.Interop.Excel.Worksheet;
 
                         if (pasteSheet != null)
                         {
@@ -568,7 +568,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 // The sheet is unprotected first because Replace cannot change cells on a
                 // protected sheet; protection is put back before moving to the next sheet.
                 Weltador.Application.Br.Core.ProtectionUtil.ForcedUnprotect(sheet.ExcelDesignSheet);
-                Microsoft.Office.Interop.Excel.Range tmpRange = (((IExcelBase)sheet.ExcelDesignSheet).ContextObject as Microsoft.Office.Interop.Excel.Worksheet).UsedRange;
+                Microsoft.Office.Interop.Excel.Range tmpRange = (sheet.ExcelDesignSheet.ContextObject as Microsoft.Office.Interop.Excel.Worksheet).UsedRange;
                 // Replacing each function prefix with itself makes Excel re-enter every matching
                 // formula, which forces these report functions to recalculate with the settings
                 // just sent to the connection add-in. The search is case-sensitive and matches
@@ -684,7 +684,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 }
 
                 di.ConnectedStructureItem = item.ConnectedStructureItemId;
-                di.WbValGenInServer = (bool)item.WbValGenInServer.GetValueOrDefault(false);
+                di.WbValGenInServer = item.WbValGenInServer.GetValueOrDefault(false);
 
                 di.ParameterFunctions.Clear();
                 List<XlrFunctionalParameter> paramList = new List<XlrFunctionalParameter>();

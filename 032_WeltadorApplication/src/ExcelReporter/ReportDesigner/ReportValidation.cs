@@ -216,7 +216,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
       {
          // The menu click arrives after the cell click, so the selection is checked again; the
          // cast to object makes this a reference null check.
-         if ((object)mErrormessage != null && !string.IsNullOrEmpty(mErrormessage.Location.DataItemId))
+         if (mErrormessage != null && !string.IsNullOrEmpty(mErrormessage.Location.DataItemId))
          {
             FindDialog frmFind = new FindDialog();
             frmFind.FindItem = mErrormessage.Location.DataItemId;
@@ -234,7 +234,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
       private void replaceToolStripMenuItem_Click(object sender, EventArgs e)
       {
-         if ((object)mErrormessage != null && !string.IsNullOrEmpty(mErrormessage.Location.DataItemId))
+         if (mErrormessage != null && !string.IsNullOrEmpty(mErrormessage.Location.DataItemId))
          {
             FindDialog frmFind = new FindDialog();
             frmFind.FindItem = mErrormessage.Location.DataItemId;

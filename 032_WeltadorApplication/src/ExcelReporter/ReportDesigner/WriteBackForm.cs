@@ -466,7 +466,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 j = 1;
                 foreach (IWriteBackDataSet writebackDataSet in wbDataSets)
                 {
-                    factId = ((MetaDataItem)BrSystemTemplate.Instance.GetFactMap(writebackDataSet.FactMapId)).Parent.ItemName;
+                    factId = BrSystemTemplate.Instance.GetFactMap(writebackDataSet.FactMapId).Parent.ItemName;
                     if (collectAll)
                     {
                         WritebackController.Instance.IsModifiedWr = false;
@@ -748,7 +748,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 List<int> keyIndexList = GenerateKeyIndexes(writebackDataSet);
                 IReportSheet sheet = writebackDataSet.Group.ReportSheet;
-                Microsoft.Office.Interop.Excel.Worksheet xlSheet = ((IExcelBase)BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(sheet.SheetName)).ContextObject as Microsoft.Office.Interop.Excel.Worksheet;
+                Microsoft.Office.Interop.Excel.Worksheet xlSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(sheet.SheetName).ContextObject as Microsoft.Office.Interop.Excel.Worksheet;
                 // Only groups that have temp cache entries are written to the sheet; other sets
                 // are snapshotted as they are.
                 if (WritebackController.Instance.TempWritebackCache.ContainsKey(writebackDataSet.Group.Id))
@@ -760,7 +760,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                         foreach (int keyIndex in keyIndexList)
                         {
-                            Object value = ((Object[])row.Values)[keyIndex];
+                            Object value = row.Values[keyIndex];
                             key = key + value.ToString();
                         }
 
@@ -775,7 +775,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             // The cached value of the referenced field goes into the row's own
                             // cell. A WritebackNumericValue is written as its ReportDisplayValue,
                             // any other value as stored.
-                            range.Value2 = ((Object[])cachedRow.Values)[cachedRow.WbReferencedField] is WritebackNumericValue ? ((WritebackNumericValue)((Object[])cachedRow.Values)[cachedRow.WbReferencedField]).ReportDisplayValue : ((Object[])cachedRow.Values)[cachedRow.WbReferencedField];
+                            range.Value2 = cachedRow.Values[cachedRow.WbReferencedField] is WritebackNumericValue ? ((WritebackNumericValue)cachedRow.Values[cachedRow.WbReferencedField]).ReportDisplayValue : cachedRow.Values[cachedRow.WbReferencedField];
 
                             //the first cell on this row referenced to current set, the others are references to other sets. We need to get cell offset
                             //in order to get index of the first cell, therefore calculate all offsets to find object pair (Setkey, cell). The 
@@ -799,7 +799,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                                     colOffSet = wbItem.ColIndex - orginColIndex;
                                     rowOffSet = wbItem.RowIndex - orginRowIndex;
 
-                                    xlSheet.Cells[range.Row + rowOffSet, range.Column + colOffSet].Value2 = ((Object[])cachedRow.Values)[wbItemKey] is WritebackNumericValue ? ((WritebackNumericValue)((Object[])cachedRow.Values)[wbItemKey]).ReportDisplayValue : ((Object[])cachedRow.Values)[wbItemKey];
+                                    xlSheet.Cells[range.Row + rowOffSet, range.Column + colOffSet].Value2 = cachedRow.Values[wbItemKey] is WritebackNumericValue ? ((WritebackNumericValue)cachedRow.Values[wbItemKey]).ReportDisplayValue : cachedRow.Values[wbItemKey];
                                 }
                             }
                         }
@@ -912,11 +912,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 originalRow = (IWriteBackRow)retestDataSet.Rows[i];
                 modifiedInOriginal = false;
                 fieldIndex = -1;
-                foreach (object oValue in (Object[]) originalRow.Values)
+                foreach (object oValue in originalRow.Values)
                 {
                     object currentValue = oValue;
                     fieldIndex++;
-                    ((Object[])((IWriteBackRow)retestDataSet.Rows[i]).OriginalValues)[fieldIndex] = orgRow[fieldIndex];
+                    ((IWriteBackRow)retestDataSet.Rows[i]).OriginalValues[fieldIndex] = orgRow[fieldIndex];
                     if (!wBItemIndexes.Contains(fieldIndex))
                     {
                         continue;
@@ -944,7 +944,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         // it originally come incorrect from the server (negative signed values should be positive if Swap NumericSign value is true)
                         if (currentValue is double && retestDataSet.TransactionRowsExists && otherIndexAndItem[fieldIndex] is IWriteBackItem)
                         {
-                            ((Object[])originalRow.Values)[fieldIndex] = new WritebackNumericValue((double)currentValue, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignReport, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignWriteback, true);
+                            originalRow.Values[fieldIndex] = new WritebackNumericValue((double)currentValue, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignReport, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignWriteback, true);
                         }
 
                         // A WritebackNumericValue original and a double current value are compared
@@ -1048,7 +1048,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                         foreach (int keyIndex in keyIndexList)
                         {
-                            Object value = ((Object[])orgRow.Values)[keyIndex];
+                            Object value = orgRow.Values[keyIndex];
                             key = key + value.ToString();
                         }
 
@@ -1088,13 +1088,13 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     foreach (IWriteBackRow row in retestDataSet.NewRows)
                     {
                         fieldIndex = -1;
-                        foreach (object cValue in (Object[])row.Values)
+                        foreach (object cValue in row.Values)
                         {
                             fieldIndex++;
                             // It originally come incorrect from the server (negative signed values should be positive if Swap NumericSign value is true)
                             if (cValue is double && otherIndexAndItem[fieldIndex] is IWriteBackItem)
                             {
-                                ((Object[])row.Values)[fieldIndex] = new WritebackNumericValue((double)cValue, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignReport, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignWriteback, true);
+                                row.Values[fieldIndex] = new WritebackNumericValue((double)cValue, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignReport, ((IWriteBackItem)otherIndexAndItem[fieldIndex]).SwapNumericSignWriteback, true);
                             }
                         }
                     }
@@ -1159,7 +1159,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             start = wbrange.LastIndexOf('!');
             wbrange = wbrange.Substring(start + 1);
             
-             ((Worksheet)((IExcelBase)ReportBook.ExecWb.GetExcelSheet(sheetName)).ContextObject).Activate();
+             ((Worksheet)ReportBook.ExecWb.GetExcelSheet(sheetName).ContextObject).Activate();
 
             if (ReportController.ActiveSheet is Worksheet)
             {
@@ -1423,7 +1423,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 // Fields order while j walks grid columns, stepping once more past each DB column.
                 j = referenceColIndex + 1;
                 k = 0;
-                foreach (object value in (Object[])possibleRow.Values)
+                foreach (object value in possibleRow.Values)
                 {
                     if (value is WritebackNumericValue)
                         displayValue = ((WritebackNumericValue)value).WritebackDisplayValue;
@@ -1463,7 +1463,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         // Otherwise it reads the row at the same position in the original set.
                         if (WritebackController.Instance.IsModifiedWr)
                         {
-                            object valueFromCurrentSet = ((Object[])possibleRow.OriginalValues)[k];
+                            object valueFromCurrentSet = possibleRow.OriginalValues[k];
                             valueFromCurrentSet = valueFromCurrentSet is WritebackNumericValue ? ((WritebackNumericValue)valueFromCurrentSet).WritebackDisplayValue : valueFromCurrentSet;
 
                             if (type == Datatype.TypeDate && valueFromCurrentSet != null)
@@ -1491,7 +1491,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         }
                         else if (originalWritebackDataSet != null)
                         {
-                            object originalValue = ((Object[])((IWriteBackRow)originalWritebackDataSet.Rows[i]).Values)[k];
+                            object originalValue = ((IWriteBackRow)originalWritebackDataSet.Rows[i]).Values[k];
                             originalValue = originalValue is WritebackNumericValue ? ((WritebackNumericValue)originalValue).WritebackDisplayValue : originalValue;
 
                             if (ReportBook.TreatNullAsZero)
@@ -1553,7 +1553,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             foreach (int keyIndex in keyIndexList)
             {
-                Object value = ((Object[])writebackRow.Values)[keyIndex];
+                Object value = writebackRow.Values[keyIndex];
                 key = key + value.ToString();
             }
 
@@ -1766,7 +1766,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                                             //the arraylist Rows is not sorted according to the CellRow and CellCol, 
                                             //therefore when the event is fired and its located at the last of the list(assume it is inserted!), 
                                             //need to sort rows preoperly and create  a new arraylist with Rows
-                                            var rowlist = ((ArrayList)originalSet.Rows).Cast<IWriteBackRow>().OrderBy(x => x.CellRow).ThenBy(x => x.CellCol).ToList();
+                                            var rowlist = originalSet.Rows.Cast<IWriteBackRow>().OrderBy(x => x.CellRow).ThenBy(x => x.CellCol).ToList();
 
                                             originalSet.Rows = new ArrayList(rowlist);
 
@@ -2008,7 +2008,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             reference = reference.Replace("'", "");
             int start = reference.LastIndexOf('!');
-            Worksheet tempSheet = ((IExcelBase)BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(reference.Substring(0, start))).ContextObject as Worksheet;
+            Worksheet tempSheet = BrSystemTemplate.Instance.ExcelApplication.GetExcelSheet(reference.Substring(0, start)).ContextObject as Worksheet;
             int column = 0;
             int row = 0;
             ReportController.ParseCell(reference.Substring(start + 1), ref column, ref row);

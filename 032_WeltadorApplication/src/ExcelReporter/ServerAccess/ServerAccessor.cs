@@ -674,7 +674,7 @@ namespace Weltador.Application.ExcelReporter.ServerAccess
             IBrClientOperationalReportAdministrationService service = SessionContext.GetService<IBrClientOperationalReportAdministrationService>();
             ICrudContainer<IBrClientOperationalReportAdministrationService> crudContainer = service.StartCrudOperation();
 
-            service.PublishTemplate(crudContainer, template.TemplateId, (int)((template.BaPublishedOnly == true) ? 1 : 0));
+            service.PublishTemplate(crudContainer, template.TemplateId, (template.BaPublishedOnly == true) ? 1 : 0);
         }
 
         internal void Save(XlrTemplate template, ICrudContainer<IBrClientReportExecutionService> crudContainer, bool updateExisting)

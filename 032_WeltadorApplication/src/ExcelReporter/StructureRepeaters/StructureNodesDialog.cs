@@ -201,7 +201,7 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
             this.DisableParameters();
          }
 
-         this.Text = Properties.TITLENODELEVELDIALOG + structureItemValue + " - " + Properties.MSGREPEATERTABNAME + ": " + ((IDesignSection)repeater).FirstLine + "-" + ((IDesignSection)repeater).LastLine;
+         this.Text = Properties.TITLENODELEVELDIALOG + structureItemValue + " - " + Properties.MSGREPEATERTABNAME + ": " + repeater.FirstLine + "-" + repeater.LastLine;
       }
       #endregion
 

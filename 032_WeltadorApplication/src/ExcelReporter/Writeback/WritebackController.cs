@@ -430,7 +430,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
             {
                 foreach (IWriteBackDataSet dataSet in dataSets)
                 {
-                    FactMap factMap = BrSystemTemplate.Instance.GetFactMap(dataSet.FactMapId) as FactMap;
+                    FactMap factMap = BrSystemTemplate.Instance.GetFactMap(dataSet.FactMapId);
                     writer.WriteLine(CsvLine(new[] { factMap != null && factMap.Parent != null ? factMap.Parent.ItemName : dataSet.FactMapId, dataSet.SetId.ToString(CultureInfo.InvariantCulture) }));
                     List<string> heading = new List<string> { "Reference", "Status" };
                     foreach (string field in dataSet.Fields)

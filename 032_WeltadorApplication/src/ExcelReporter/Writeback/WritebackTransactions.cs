@@ -128,7 +128,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
         {
             // The advanced criteria text of the combined row and column criteria; field Ids are
             // matched in it by substring.
-            ICriterias combinedCriterias = (ICriterias)reportSheet.GetCombinedCriterias(cellKey.RowIndex, cellKey.ColIndex);
+            ICriterias combinedCriterias = reportSheet.GetCombinedCriterias(cellKey.RowIndex, cellKey.ColIndex);
             return combinedCriterias.AdvancedCriteria;
         }
 
@@ -476,20 +476,20 @@ namespace Weltador.Application.ExcelReporter.Writeback
                     // applies the report and write-back sign swap flags. CommitChangesToCache
                     // makes the reverse conversion with false and stores DbValue, so both
                     // directions must stay matched for an unchanged value to come back as it was.
-                    if (((Object[])this.dataSet.Rows[index].DataRow)[id] is double && wbColumnId == cellIndex)
+                    if (this.dataSet.Rows[index].DataRow[id] is double && wbColumnId == cellIndex)
                     {
-                        double doubleValue = (double)((Object[])this.dataSet.Rows[index].DataRow)[id];
+                        double doubleValue = (double)this.dataSet.Rows[index].DataRow[id];
                         WritebackNumericValue wbNumericValue = new WritebackNumericValue(doubleValue, writeBackItem.SwapNumericSignReport, writeBackItem.SwapNumericSignWriteback, true);
                         
                         dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = wbNumericValue.ReportDisplayValue;
                     }
-                    else if (((Object[])this.dataSet.Rows[index].DataRow)[id] is double && item.Type == Datatype.TypeDate)
+                    else if (this.dataSet.Rows[index].DataRow[id] is double && item.Type == Datatype.TypeDate)
                     {
-                        dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = this.ConvertOADateToShortDateStringForDisplaying((double)((Object[])this.dataSet.Rows[index].DataRow)[id]);
+                        dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = this.ConvertOADateToShortDateStringForDisplaying((double)this.dataSet.Rows[index].DataRow[id]);
                     }
                     else
                     {
-                        dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = ((Object[])this.dataSet.Rows[index].DataRow)[id];
+                        dataGridViewTransations.Rows[rowId].Cells[cellIndex++].Value = this.dataSet.Rows[index].DataRow[id];
                     }
                 }
 
@@ -573,9 +573,9 @@ namespace Weltador.Application.ExcelReporter.Writeback
                     {
                         // Date fields must hold a double here; the cast throws otherwise.
                         if (fields[(int)column.Tag].Type == Datatype.TypeDate)
-                            dataGridViewTransations.Rows[rowId].Cells[column.Index].Value = this.ConvertOADateToShortDateStringForDisplaying((double)((Object[])this.dataSet.Rows[index].DataRow)[(int)column.Tag]);
+                            dataGridViewTransations.Rows[rowId].Cells[column.Index].Value = this.ConvertOADateToShortDateStringForDisplaying((double)this.dataSet.Rows[index].DataRow[(int)column.Tag]);
                         else
-                            dataGridViewTransations.Rows[rowId].Cells[column.Index].Value = ((Object[])this.dataSet.Rows[index].DataRow)[(int)column.Tag];
+                            dataGridViewTransations.Rows[rowId].Cells[column.Index].Value = this.dataSet.Rows[index].DataRow[(int)column.Tag];
                     }
                 }
                 rowId++;
@@ -662,7 +662,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                                     // number items before it reaches the cell.
                                     double doubleValue = Convert.ToDouble(row.Cells[column.Index].Value.ToString());
                                     WritebackNumericValue wbNumericValue = new WritebackNumericValue(doubleValue, writeBackItem.SwapNumericSignReport, writeBackItem.SwapNumericSignWriteback, false);
-                                    ((object[])this.dataSet.Rows[rowIndex].DataRow)[fieldIndex] = wbNumericValue.DbValue;
+                                    this.dataSet.Rows[rowIndex].DataRow[fieldIndex] = wbNumericValue.DbValue;
                                     continue;
                                 }
                             }
@@ -670,9 +670,9 @@ namespace Weltador.Application.ExcelReporter.Writeback
                             // Date cells must hold a string or null. A non-empty string is cached
                             // as an OA date; anything else is cached as it is.
                             if (item.Key.Type == Datatype.TypeDate && !String.IsNullOrEmpty((String)row.Cells[column.Index].Value))
-                                ((object[])this.dataSet.Rows[rowIndex].DataRow)[fieldIndex] = ConvertShortDateStringToOADateForCaching((String)row.Cells[column.Index].Value);
+                                this.dataSet.Rows[rowIndex].DataRow[fieldIndex] = ConvertShortDateStringToOADateForCaching((String)row.Cells[column.Index].Value);
                             else
-                                ((object[])this.dataSet.Rows[rowIndex].DataRow)[fieldIndex] = row.Cells[column.Index].Value;
+                                this.dataSet.Rows[rowIndex].DataRow[fieldIndex] = row.Cells[column.Index].Value;
                         }
                     }
 
@@ -991,7 +991,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
             /// Compare nonprevious data when accessing the current element is populated saved already
             /// implies that cell value is not changed within window.
             /// 
-            Object[] dataRow = dataSetRow.PreviousDataRow == null ? (Object[])dataSetRow.DataRow : (Object[])dataSetRow.PreviousDataRow;
+            Object[] dataRow = dataSetRow.PreviousDataRow == null ? dataSetRow.DataRow : dataSetRow.PreviousDataRow;
             if (this.fieldsInDataset.FirstOrDefault(x => x.Value == fieldId).Key.Type == Datatype.TypeNumber)
             {
                 value = Convert.ToDouble(value);
@@ -1025,7 +1025,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                 }
 
                 // PreviousDataRow, when set, is the baseline instead of DataRow.
-                Object[] dataRow = dataSetRow.PreviousDataRow == null ? (Object[])dataSetRow.DataRow : (Object[])dataSetRow.PreviousDataRow;
+                Object[] dataRow = dataSetRow.PreviousDataRow == null ? dataSetRow.DataRow : dataSetRow.PreviousDataRow;
 
                 Object value = row.Cells[colIndex].Value;
                 /// convert value to double for accurate compare operation in numeric values
@@ -1118,11 +1118,11 @@ namespace Weltador.Application.ExcelReporter.Writeback
                                 var dataRow = wbRow.Values;
                                 if (item.Type == Datatype.TypeDate)
                                 {
-                                    row.Cells[column.Index].Value = this.ConvertOADateToShortDateStringForDisplaying((double)((Object[])dataRow)[wbFiledIndex]);
+                                    row.Cells[column.Index].Value = this.ConvertOADateToShortDateStringForDisplaying((double)dataRow[wbFiledIndex]);
                                 }
                                 else
                                 {
-                                    row.Cells[column.Index].Value = ((Object[])dataRow)[wbFiledIndex];
+                                    row.Cells[column.Index].Value = dataRow[wbFiledIndex];
                                 }
                             }
                         }

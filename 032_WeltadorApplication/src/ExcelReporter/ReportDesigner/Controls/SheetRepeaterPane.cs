@@ -177,7 +177,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
 
             // GetDragField already returned null for unknown items, so the lookup result is not
             // null here.
-            if (((MetaDataItem)BrSystemTemplate.Instance.GetMetaDataItem(formula)).IsStructureItem())
+            if (BrSystemTemplate.Instance.GetMetaDataItem(formula).IsStructureItem())
             {
                 e.Effect = DragDropEffects.None;
                 return;
@@ -232,7 +232,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls
             if (formula == null)
                 return;
 
-            if (((MetaDataItem)BrSystemTemplate.Instance.GetMetaDataItem(formula)).IsStructureItem())
+            if (BrSystemTemplate.Instance.GetMetaDataItem(formula).IsStructureItem())
             {
                 e.Effect = DragDropEffects.None;
                 return;

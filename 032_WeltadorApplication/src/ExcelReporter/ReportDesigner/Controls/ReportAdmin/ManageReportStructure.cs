@@ -813,7 +813,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner.Controls.ReportAdmin
             System.Drawing.Point pt;
             TreeNode selectedNode;
 
-            pt = ((TreeView)this.treeViewFolders).PointToClient(new System.Drawing.Point(e.X, e.Y));
+            pt = this.treeViewFolders.PointToClient(new System.Drawing.Point(e.X, e.Y));
             selectedNode = this.treeViewFolders.GetNodeAt(pt);
 
             ArrayList nodes = e.Data.GetData(e.Data.GetFormats()[0]) as ArrayList;
