@@ -825,7 +825,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                     {
                         ExcelApplication excelApp = new ExcelApplication(doc, filePath);
                         RenderingDependencyLoader.Init();
-                        op = new ReportLoaderOperations(excelApp, ((IExcelBase)excelApp.ExecWb).ContextObject as global::DocumentFormat.OpenXml.Spreadsheet.Workbook, fInfo.DirectoryName);
+                        op = new ReportLoaderOperations(excelApp, excelApp.ExecWb.ContextObject as global::DocumentFormat.OpenXml.Spreadsheet.Workbook, fInfo.DirectoryName);
 
                         RenderingStartedTime = DateTime.Now;
 
