@@ -160,16 +160,16 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 					string assemblyLoc = GetAssemblyLocation(codeBaseVer);
 					if (assemblyLoc != null)
 					{
-						FileInfo fi1 = new FileInfo(fullName);
+						FileInfo fileInfo = new FileInfo(fullName);
 						// The read-only flag is cleared so the customization can be written, then
 						// restored; if AddCustomization throws, the flag stays cleared.
-						bool readOnly = fi1.IsReadOnly;
-						fi1.IsReadOnly = false;
+						bool readOnly = fileInfo.IsReadOnly;
+						fileInfo.IsReadOnly = false;
 
 						string[] msg;
 						ServerDocument.AddCustomization(fullName, assemblyLoc, SolutionID, codeBaseEnv, true, out msg);
 
-						fi1.IsReadOnly = readOnly;
+						fileInfo.IsReadOnly = readOnly;
 						return true;
 					}
 

@@ -448,12 +448,12 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             if (xlrBaesServer != null && !string.IsNullOrEmpty(xlrBaesServer.MachineName))
             {
                 LoggingOn = xlrBaesServer.LogEnabled ?? true;
-                var temp = PollingInterval;
+                var previousPollingInterval = PollingInterval;
                 this.PollingInterval = (int)(xlrBaesServer.PollingInterval ?? 20);
                 this.PollingInterval = this.PollingInterval < 0 ? 20 : this.PollingInterval;
                 // The timer interval is only reassigned when the polling interval actually
                 // changed, so an unchanged value leaves the running timer alone.
-                if (temp != PollingInterval)
+                if (previousPollingInterval != PollingInterval)
                 {
                     timerMain.Interval = PollingInterval * 1000;
                 }
@@ -829,12 +829,12 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                         // and not null.
                         if (!reader.EndOfStream)
                         {
-                            var line4 = reader.ReadLine();
-                            if (line4 != null) CloudAdditionalFolder = line4.Replace("cloudadditionalfolder=", string.Empty);
-                            line4 = reader.ReadLine();
-                            if (line4 != null) CloudClientId = line4.Replace("cloudclientid=", string.Empty);
-                            line4 = reader.ReadLine();
-                            if (line4 != null) CloudAuthorityUri = line4.Replace("cloudauthorityuri=", string.Empty);
+                            var cloudLine = reader.ReadLine();
+                            if (cloudLine != null) CloudAdditionalFolder = cloudLine.Replace("cloudadditionalfolder=", string.Empty);
+                            cloudLine = reader.ReadLine();
+                            if (cloudLine != null) CloudClientId = cloudLine.Replace("cloudclientid=", string.Empty);
+                            cloudLine = reader.ReadLine();
+                            if (cloudLine != null) CloudAuthorityUri = cloudLine.Replace("cloudauthorityuri=", string.Empty);
                         }
                     }
                 }

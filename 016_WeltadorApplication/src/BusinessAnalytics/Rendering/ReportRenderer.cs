@@ -694,7 +694,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             catch (Exception ex)
             {
                 String message = "";
-                String message1 = "Last successful execution log entry: ";
+                String lastLogPrefix = "Last successful execution log entry: ";
 
                 String InnerMessage = string.Empty;
                 if (ex.InnerException != null)
@@ -728,7 +728,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                         break;
                 }
 
-                RenderingServer.WriteToBARSLog(String.Format("{0} {1}, {2}. \r\n{3} \r\n{4}{5}", LOG_MESSAGE11, ex.Message, InnerMessage, message, message1,
+                RenderingServer.WriteToBARSLog(String.Format("{0} {1}, {2}. \r\n{3} \r\n{4}{5}", LOG_MESSAGE11, ex.Message, InnerMessage, message, lastLogPrefix,
                     lastSuccessfulExecutionLog), EventLogEntryType.Error);
                 // Excel is released with isException true, so open workbooks are closed before
                 // Quit.
@@ -994,8 +994,8 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
         {
             string templatename = reportInfo.TemplateId;
 
-            string destFolder = Path.Combine(RenderingServer.WorkingFolder, resultKey.ToString());
-            string destFolder1 = Path.Combine(RenderingServer.ErrorReportsFolder, resultKey.ToString());
+            string workingFolder = Path.Combine(RenderingServer.WorkingFolder, resultKey.ToString());
+            string errorFolder = Path.Combine(RenderingServer.ErrorReportsFolder, resultKey.ToString());
             string fileName = reportInfo.FileName;
             string dsrdFileName = templatename + ".dsrd";
             string dsrdGZipFileName = templatename + ".dsrd.gz";
@@ -1003,27 +1003,27 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
             
 
-            if (Directory.Exists(destFolder))
+            if (Directory.Exists(workingFolder))
             {
-                if (!Directory.Exists(destFolder1))
-                    Directory.CreateDirectory(destFolder1);
+                if (!Directory.Exists(errorFolder))
+                    Directory.CreateDirectory(errorFolder);
 
                 if (File.Exists(filePath))
                 {
                     // Overwrite is true, so a rerun of the same result key replaces an earlier
                     // error copy.
-                    File.Copy(filePath, Path.Combine(destFolder1, fileName), true);
+                    File.Copy(filePath, Path.Combine(errorFolder, fileName), true);
                 }
                 
                 if (File.Exists(dsrdGZipFilePath))
                 {
-                    File.Copy(dsrdGZipFilePath, Path.Combine(destFolder1, dsrdGZipFileName), true);
+                    File.Copy(dsrdGZipFilePath, Path.Combine(errorFolder, dsrdGZipFileName), true);
                 }
                 else if (File.Exists(dsrdFilePath))
                 {
-                    File.Copy(dsrdFilePath, Path.Combine(destFolder1, dsrdFileName), true);
+                    File.Copy(dsrdFilePath, Path.Combine(errorFolder, dsrdFileName), true);
                 }
-                RenderingServer.WriteToBARSLog(String.Format(LOG_MESSAGE18, reportInfo.ResultKey, destFolder1), EventLogEntryType.Information);
+                RenderingServer.WriteToBARSLog(String.Format(LOG_MESSAGE18, reportInfo.ResultKey, errorFolder), EventLogEntryType.Information);
             }
 
         }
@@ -1145,28 +1145,28 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             string templatename = reportInfo.TemplateId;
             // The folder name joins the template id and the result key, e.g.
             // ExecutedReportsFolder\Sales_42.
-            string destFolder1 = Path.Combine(RenderingServer.ExecutedReportsFolder, templatename + "_" + resultKey);
+            string executedFolder = Path.Combine(RenderingServer.ExecutedReportsFolder, templatename + "_" + resultKey);
             string fileName = reportInfo.FileName;
             string dsrdFileName = templatename + ".dsrd";
             string dsrdGZipFileName = templatename + ".dsrd.gz";
 
-            if (!Directory.Exists(destFolder1))
-                Directory.CreateDirectory(destFolder1);
+            if (!Directory.Exists(executedFolder))
+                Directory.CreateDirectory(executedFolder);
 
             if (File.Exists(filePath))
             {
-                File.Copy(filePath, Path.Combine(destFolder1, fileName), true);
+                File.Copy(filePath, Path.Combine(executedFolder, fileName), true);
             }
             
             if (File.Exists(dsrdGZipFilePath))
             {
-                File.Copy(dsrdGZipFilePath, Path.Combine(destFolder1, dsrdGZipFileName), true);
+                File.Copy(dsrdGZipFilePath, Path.Combine(executedFolder, dsrdGZipFileName), true);
             }
             else if (File.Exists(dsrdFilePath))
             {
-                File.Copy(dsrdFilePath, Path.Combine(destFolder1, dsrdFileName), true);
+                File.Copy(dsrdFilePath, Path.Combine(executedFolder, dsrdFileName), true);
             }
-            RenderingServer.WriteToBARSLog(String.Format(LOG_MESSAGE20, fileName, dsrdFileName, destFolder1), EventLogEntryType.Information);
+            RenderingServer.WriteToBARSLog(String.Format(LOG_MESSAGE20, fileName, dsrdFileName, executedFolder), EventLogEntryType.Information);
         }
 
         /// <summary>
