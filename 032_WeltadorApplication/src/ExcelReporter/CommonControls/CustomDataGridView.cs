@@ -129,25 +129,25 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         /// </summary>
         private Color ContrastColor(Color color)
         {
-            int d = 0;
+            int shade = 0;
 
             // Counting the perceptive luminance - human eye favors green color... 
-            double a = (0.299 * Convert.ToInt32(color.R) + 0.587 * Convert.ToInt32(color.G) + 0.114 * Convert.ToInt32(color.B)) / 255;
+            double luminance = (0.299 * Convert.ToInt32(color.R) + 0.587 * Convert.ToInt32(color.G) + 0.114 * Convert.ToInt32(color.B)) / 255;
 
             // The cut-off sits high, so mid-tones get white text. Example: mid grey (128,128,128)
             // gives about 0.50, so the text is white; only colours above 0.7, such as light grey
             // (200,200,200) at about 0.78, get black.
-            if (a > 0.7)
+            if (luminance > 0.7)
             {
-                d = 0; // bright colors - black font
+                shade = 0; // bright colors - black font
             }
             else
             {
-                d = 255; // dark colors - white font
+                shade = 255; // dark colors - white font
             }
 
             // The three channels are equal, so the result is pure black or pure white.
-            return Color.FromArgb(d, d, d);
+            return Color.FromArgb(shade, shade, shade);
         }
 
         #endregion

@@ -693,8 +693,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                }
                break;
          }
-         ErrorMessage em2 = new ErrorMessage( msg + " '" + name + "'",  this, location, false);
-         ErrorManager.ReportError(em2);
+         ErrorMessage errorMessage = new ErrorMessage( msg + " '" + name + "'",  this, location, false);
+         ErrorManager.ReportError(errorMessage);
          return false;
       } 
       #endregion
@@ -711,7 +711,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if (mDesignRow.AutoStructureRepeatersAdded)
             return;
          int j = 0;
-         int c = 0;
+         int rowIndex = 0;
          int start = -1;
          int stop = -1;
          List<IDesignSectionRepeater> repeaters = mDesignRow.Repeaters;
@@ -760,8 +760,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                field = fieldCellValue.ToString();
                SetRepeaterStructureItem(ref repeater, ref field);
             }
-            // c counts saved rows and becomes the row index in error locations.
-            DefineRepeaterStartAndStop(ref c, ref repeater, ref field, row, ref start, ref stop);
+            // rowIndex counts saved rows and becomes the row index in error locations.
+            DefineRepeaterStartAndStop(ref rowIndex, ref repeater, ref field, row, ref start, ref stop);
 
             if (repeater.DesignRow != null && repeater.Field != null)
             {
@@ -796,7 +796,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                repeater.SortOrder = SortOrder.Desc;
             }
-            c++;
+            rowIndex++;
          }
 
          if(j < repeaters.Count)
@@ -1571,10 +1571,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                // Each dialog row's Tag holds the old position of its repeater in the list.
                // Example: tags 2, 0, 1 make the old third repeater Level 1, the first Level 2 and
                // the second Level 3.
-               int temp = 0;
+               int position = 0;
                foreach (IDesignSectionRepeater repeater in repeaters)
                {
-                  if (temp == (int)row.Tag)
+                  if (position == (int)row.Tag)
                   {
                      repeater.Level = repeaterLevel++;
                      mDesignRow.Repeaters.Add(repeater);
@@ -1590,7 +1590,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                      break;
                   }
-                  temp++;
+                  position++;
                }
             }
             SaveGui(false);

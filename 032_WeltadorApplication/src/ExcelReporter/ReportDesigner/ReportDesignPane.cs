@@ -175,7 +175,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         {
             int col, row;
             String addr = roTarget.get_Address(Type.Missing, Type.Missing, MsExcel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
-            IDesignRow row1;
+            IDesignRow designRow;
 
             IReportSheet sheet = BrDesignTemplate.Instance.ReportBook.GetReportSheetByExcelDesignSheet(new ExcelWorksheet(roTarget.Worksheet));
             if (sheet == null)
@@ -204,10 +204,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 ReportController.ParseColRange(addr, ref start, ref stop);
                 loc.StartIndex = start;
                 loc.StopIndex = stop;
-                row1 = sheet.DesignSectionColumns.FindDesignRowIn(loc.StartIndex, loc.StopIndex);
-                if (row1 != null)
+                designRow = sheet.DesignSectionColumns.FindDesignRowIn(loc.StartIndex, loc.StopIndex);
+                if (designRow != null)
                 {
-                    loc.DesignCol = row1.Id;
+                    loc.DesignCol = designRow.Id;
                 }
                 // The type is DesignColumnRange even when no design column lies in the range. In
                 // that case DesignCol is left unset.
@@ -220,10 +220,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 ReportController.ParseRowRange(addr, ref start, ref stop);
                 loc.StartIndex = start;
                 loc.StopIndex = stop;
-                row1 = sheet.DesignSectionRows.FindDesignRowIn(loc.StartIndex, loc.StopIndex);
-                if (row1 != null)
+                designRow = sheet.DesignSectionRows.FindDesignRowIn(loc.StartIndex, loc.StopIndex);
+                if (designRow != null)
                 {
-                    loc.DesignRow = row1.Id;
+                    loc.DesignRow = designRow.Id;
                 }
                 loc.Type = LocationType.DesignRow;
             }

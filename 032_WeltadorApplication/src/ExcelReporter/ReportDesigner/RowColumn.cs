@@ -239,21 +239,21 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if (testRange.Value2 != null)
          {
             int keyNr = 1;
-            String temp;
+            String lineLabel;
             for (int i = startLine; i <= stopLine; i++)
             {
                if (mType == DesignType.DesignColumns)
                {
-                  temp = FormulaUtil.ToColumnName(i);
+                  lineLabel = FormulaUtil.ToColumnName(i);
                }
                else
                {
-                  temp = i.ToString();
+                  lineLabel = i.ToString();
                }
                // Maps each 1-based offset to its line label, either a row number or a column
                // letter. For columns 3 to 5, offset 1 becomes "C". These labels are the keys that
                // SetRepeaterFieldName compares with the repeater table's third cell.
-               keyMap.Add(keyNr, temp);
+               keyMap.Add(keyNr, lineLabel);
                keyNr++;
             }
              
@@ -398,23 +398,23 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if(row.FirstLine > 0 && row.LastLine > 0 && ReportController.ActiveSheet is Excel.Worksheet )
          {
             Excel.Worksheet sheet = (Excel.Worksheet)ReportController.ActiveSheet;
-            object opt1;
-            object opt2;
+            object firstCell;
+            object lastCell;
 
             // Column types select whole columns, from row 1 to the sheet's last row. Row types
             // select whole rows across all columns.
             if( row.DesignType == DesignType.DesignColumns)
             {
-               opt1 = sheet.Cells[1,row.FirstLine];
-               opt2 = sheet.Cells[sheet.Rows.Count,row.LastLine];
+               firstCell = sheet.Cells[1,row.FirstLine];
+               lastCell = sheet.Cells[sheet.Rows.Count,row.LastLine];
             }
             else
             {
-               opt1 = sheet.Cells[row.FirstLine,1];
-               opt2 = sheet.Cells[row.LastLine,sheet.Columns.Count];
+               firstCell = sheet.Cells[row.FirstLine,1];
+               lastCell = sheet.Cells[row.LastLine,sheet.Columns.Count];
             }
 
-            ((Excel.Worksheet)ReportController.ActiveSheet).Range[opt1,opt2].Select();
+            ((Excel.Worksheet)ReportController.ActiveSheet).Range[firstCell,lastCell].Select();
          }
       }
       #endregion
@@ -495,8 +495,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          int firstLine = 0;
          int lastLine = 0; ;
          Excel.Worksheet sheet;
-         object opt1;
-         object opt2;
+         object firstCell;
+         object lastCell;
          DesignType type = DesignType.DesignRows;
 
 
@@ -525,16 +525,16 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             sheet = (Excel.Worksheet)ReportController.ActiveSheet;
             if (type == DesignType.DesignColumns)
             {
-               opt1 = sheet.Cells[1, firstLine];
-               opt2 = sheet.Cells[sheet.Rows.Count, lastLine];
+               firstCell = sheet.Cells[1, firstLine];
+               lastCell = sheet.Cells[sheet.Rows.Count, lastLine];
             }
             else
             {
-               opt1 = sheet.Cells[firstLine, 1];
-               opt2 = sheet.Cells[lastLine, sheet.Columns.Count];
+               firstCell = sheet.Cells[firstLine, 1];
+               lastCell = sheet.Cells[lastLine, sheet.Columns.Count];
             }
             sheet.Cells[firstLine, 1].Select();
-            ((Excel.Worksheet)ReportController.ActiveSheet).Range[opt1, opt2].Select();
+            ((Excel.Worksheet)ReportController.ActiveSheet).Range[firstCell, lastCell].Select();
          }
       }
 

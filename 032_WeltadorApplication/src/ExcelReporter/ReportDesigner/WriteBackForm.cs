@@ -1443,8 +1443,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     {
                         // Dates arrive as OLE Automation date numbers and are shown as short date
                         // strings.
-                        DateTime d = DateTime.FromOADate((double)displayValue);
-                        dataGridWriteBack.Rows[i].Cells[j].Value = d.ToShortDateString();
+                        DateTime date = DateTime.FromOADate((double)displayValue);
+                        dataGridWriteBack.Rows[i].Cells[j].Value = date.ToShortDateString();
                     }
                     else
                     {

@@ -613,18 +613,18 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
          {
             if (!dsrdStructureNodes.ContainsKey(node.NodeId) && !string.IsNullOrEmpty(node.ParentNodeId) && node.ParentNodeId.Equals(parentNode.NodeId))
             {
-               StructureNode temp = new StructureNode(node.NodeId, node.NodeIdDescription, node.ParentNodeId);
+               StructureNode childNode = new StructureNode(node.NodeId, node.NodeIdDescription, node.ParentNodeId);
 
                if (!string.IsNullOrEmpty(node.LevelId))
                {
-                  temp.LevelId = node.LevelId;
+                  childNode.LevelId = node.LevelId;
                }
                else
                {
                   // With no level id, the child sits one level below its parent. This also updates
                   // the shared counter that is used below for the level index.
                   structureLevelId = int.Parse(parentNode.LevelId) + 1;
-                  temp.LevelId = structureLevelId.ToString();
+                  childNode.LevelId = structureLevelId.ToString();
                }
 
                string path = parentNode.KeyPath;
@@ -661,8 +661,8 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
 
                   }
                }
-               temp.KeyPath = path + node.NodeId + "^";
-               dsrdStructureNodes.Add(temp.NodeId, temp);
+               childNode.KeyPath = path + node.NodeId + "^";
+               dsrdStructureNodes.Add(childNode.NodeId, childNode);
 
                foreach (DsrdStructResponseLeaf leaf in node.Leaves)
                {
@@ -675,15 +675,15 @@ namespace Weltador.Application.ExcelReporter.StructureRepeaters
                {
                   // The level index is taken from the counter, so it is only meaningful when the
                   // level id was derived from the parent above.
-                  StructureLevel sourceStructLevel = new StructureLevel(temp.LevelId, structureLevelId - 1); ;
+                  StructureLevel sourceStructLevel = new StructureLevel(childNode.LevelId, structureLevelId - 1); ;
 
-                  if (!dsrdStructureLevels.ContainsKey(temp.LevelId))
+                  if (!dsrdStructureLevels.ContainsKey(childNode.LevelId))
                   {
-                     dsrdStructureLevels.Add(temp.LevelId, sourceStructLevel);
+                     dsrdStructureLevels.Add(childNode.LevelId, sourceStructLevel);
                   }
                }
 
-               AddChildNodes(structureResponse, temp, isLevelDetailsAvailable);
+               AddChildNodes(structureResponse, childNode, isLevelDetailsAvailable);
             }
          }
       }
