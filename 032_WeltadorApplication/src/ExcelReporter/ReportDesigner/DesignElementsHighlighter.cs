@@ -175,8 +175,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 // CellKey is 1-based; CellRef takes 0-based indexes, e.g. row 3, col 2 becomes (2,
                 // 1).
-                CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
-                cells.Add(temp);
+                cells.Add(new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1));
             }
             string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
             List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
@@ -209,8 +208,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             List<CellRef> cells = new List<CellRef>();
             foreach (CellKey cellKey in writebackCellKeys)
             {
-                CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
-                cells.Add(temp);
+                cells.Add(new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1));
             }
             string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
             List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
@@ -245,8 +243,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             List<CellRef> cells = new List<CellRef>();
             foreach (CellKey cellKey in zoomInCellKeys)
             {
-                CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
-                cells.Add(temp);
+                cells.Add(new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1));
             }
             string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
             List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
@@ -278,8 +275,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             List<CellRef> cells = new List<CellRef>();
             foreach (CellKey cellKey in drillDownCellKeys)
             {
-                CellRef temp = new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1);
-                cells.Add(temp);
+                cells.Add(new CellRef(cellKey.RowIndex - 1, cellKey.ColIndex - 1));
             }
             string allRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).GetSimplifiedRangeString(cells);
             List<string> shortedRanges = ((IReportExpandUtil)BrExecutionContext.GetContextObject(typeof(IReportExpandUtil))).MakeShortRanges(allRanges);
@@ -300,8 +296,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                 // Design rows become whole-row references, e.g. FirstLine 5 and LastLine 8 give
                 // 5:8.
-                string temp = $"{element.FirstLine}:{element.LastLine}";
-                allDesignRow.Add(temp);
+                allDesignRow.Add($"{element.FirstLine}:{element.LastLine}");
             }
             var range = (repSheet.ExcelDesignSheet.ContextObject as Excel.Worksheet).Range[allDesignRow[0],
                 Type.Missing];
@@ -329,8 +324,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             foreach (Br.Core.DesignModel.Interfaces.SerializeableObjects.IDesignRow element in repSheet.DesignSectionColumns.DesignRows)
             {
                 // Column numbers become letters, e.g. 3 to 5 gives C:E.
-                string temp = $"{FormulaUtil.ToColumnName(element.FirstLine)}:{FormulaUtil.ToColumnName(element.LastLine)}";
-                allDesignCol.Add(temp);
+                allDesignCol.Add($"{FormulaUtil.ToColumnName(element.FirstLine)}:{FormulaUtil.ToColumnName(element.LastLine)}");
             }
             var range = (repSheet.ExcelDesignSheet.ContextObject as Excel.Worksheet).Range[allDesignCol[0],
                 Type.Missing];
@@ -550,9 +544,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                             // One less again than the sheet coordinates because CellRef is
                             // 0-based.
-                            Br.Util.Common.CellRef temp = new Br.Util.Common.CellRef(row + usedRange.Row - 2,
-                                col + usedRange.Column - 2);
-                            cells.Add(temp);
+                            cells.Add(new Br.Util.Common.CellRef(row + usedRange.Row - 2,
+                                col + usedRange.Column - 2));
                         }
                     }
                 }
