@@ -23,8 +23,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
   public partial class ParameterValues : Form
   {
     /// <summary>
-    /// Column positions follow the designer's order: parameter, value, LOV button. Code that uses
-    /// the literals 1 and 2 for these columns must stay in step with these.
+    /// Column positions follow the designer's order: parameter, value, LOV button.
     /// </summary>
     private const int IndexParamName = 0;
 
@@ -166,7 +165,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
 
       // RowIndex is tested before param.Editable, so a header click, which has no entry and yields
       // null, never reaches param.
-      if ((e.ColumnIndex == 2) && (e.RowIndex != -1) && param.Editable)
+      if ((e.ColumnIndex == IndexLoV) && (e.RowIndex != -1) && param.Editable)
       {
         this.rowIndex = e.RowIndex;
 
@@ -265,7 +264,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
           }
         }
 
-        this.dataGridView1.Rows[this.rowIndex].Cells[1].Value = sb.ToString();
+        this.dataGridView1.Rows[this.rowIndex].Cells[IndexParamValue].Value = sb.ToString();
         // Pushes the new value into the editing control if the cell is being edited.
         this.dataGridView1.RefreshEdit();
       }
@@ -322,7 +321,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
 
       this.AutoSize = true;
 
-      this.dataGridView1.CurrentCell = this.dataGridView1.Rows[this.dataGridView1.Rows.GetFirstRow(DataGridViewElementStates.Visible)].Cells[1];
+      this.dataGridView1.CurrentCell = this.dataGridView1.Rows[this.dataGridView1.Rows.GetFirstRow(DataGridViewElementStates.Visible)].Cells[IndexParamValue];
 
       this.AllowTransparency = true;
     }
