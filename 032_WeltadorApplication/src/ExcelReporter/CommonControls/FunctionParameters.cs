@@ -546,8 +546,8 @@ namespace Weltador.Application.ExcelReporter.CommonControls
     /// <returns>int</returns>
     private int GetDisplayOrder()
     {
-      // Function parameters are numbered after 100. The result is one more than the highest CMPND
-      // or FUNCT order, with a floor of 100. For example, orders 100 and 105 give 106, and no such
+      // Function parameters are numbered after 100. The result is one more than the highest
+      // ComplexFunction or SimpleFunction order, with a floor of 100. For example, orders 100 and 105 give 106, and no such
       // parameters gives 101.
       int newOrder = 100;
 
@@ -914,7 +914,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         // Function
         this.checkBoxAdv.Enabled = false;
         this.checkBoxAdv.Checked = false;
-        // FUNCT parameters resolve their function through the system template. CMPND parameters
+        // SimpleFunction parameters resolve their function through the system template. ComplexFunction parameters
         // look for it among the functions of their fact or dimension item, and a fact item id
         // takes precedence.
         currentFunction = BrSystemTemplate.Instance.GetParameterFunctionById(functionId);

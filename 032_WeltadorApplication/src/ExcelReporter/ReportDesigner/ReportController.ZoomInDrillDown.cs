@@ -196,7 +196,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         }
                     }
 
-                    // For a type other than ALPHA, DATE or NUMBER with a non-empty value no
+                    // For a type other than TypeString, TypeDate or TypeNumber with a non-empty value no
                     // criteria row has been created here.
                     criteria.Item = reportSheet.RepeatingItem;
                     criteria.Operator = ReportOperator.Equal;

@@ -692,7 +692,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     XlrFunctionalParameter p = new XlrFunctionalParameter();
                     p.FunctionId = param.FunctionId;
-                    // Any function type other than SQL is taken as PLSQL.
+                    // Any function type other than SimpleFunction is taken as AdvancedFunction.
                     p.FunctionType = param.FunctionType == XlrFunctionType.SimpleFunction.ToString() ? XlrFunctionType.SimpleFunction : XlrFunctionType.AdvancedFunction;
                     // The parameter data type must match the upper-case enum name exactly, while
                     // argument types below are compared ignoring case.

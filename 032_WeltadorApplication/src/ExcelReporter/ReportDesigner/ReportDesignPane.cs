@@ -209,7 +209,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                 {
                     loc.DesignCol = designRow.Id;
                 }
-                // The type is DesignColumnRange even when no design column lies in the range. In
+                // The type is DesignColumn even when no design column lies in the range. In
                 // that case DesignCol is left unset.
                 loc.Type = LocationType.DesignColumn;
             }
