@@ -220,11 +220,11 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             // The log is capped at 4096 KB and the oldest entries are overwritten when full.
             // Mono's event logs (the host here) keep no size or overflow policy and refuse both.
             try { eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 4); eventLog.MaximumKilobytes = 4096; } catch (NotSupportedException) { }
-            System.Configuration.Configuration configg = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
+            System.Configuration.Configuration appConfig = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
             try
             {
-                MAX_THREADS = Convert.ToInt32(configg.AppSettings.Settings["MaxExcelApplications"].Value);
-                MaxReportExecutionLifeTime = Convert.ToInt32(configg.AppSettings.Settings["MaxReportExecutionLifeTime"].Value);
+                MAX_THREADS = Convert.ToInt32(appConfig.AppSettings.Settings["MaxExcelApplications"].Value);
+                MaxReportExecutionLifeTime = Convert.ToInt32(appConfig.AppSettings.Settings["MaxReportExecutionLifeTime"].Value);
                 // Zero or negative values fall back to one hour.
                 if (MaxReportExecutionLifeTime <= 0) MaxReportExecutionLifeTime = 3600;
             }
@@ -234,9 +234,9 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             }
             try
             {
-                WorkingFolder = configg.AppSettings.Settings["WorkingFolder"].Value;
-                ErrorReportsFolder = configg.AppSettings.Settings["ErrorReportsFolder"].Value;
-                ExecutedReportsFolder = configg.AppSettings.Settings["ExecutedReportsFolder"].Value;
+                WorkingFolder = appConfig.AppSettings.Settings["WorkingFolder"].Value;
+                ErrorReportsFolder = appConfig.AppSettings.Settings["ErrorReportsFolder"].Value;
+                ExecutedReportsFolder = appConfig.AppSettings.Settings["ExecutedReportsFolder"].Value;
             }
             catch (Exception)
             {
@@ -244,7 +244,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             }
             try
             {
-                PollingInterval = Convert.ToInt32(configg.AppSettings.Settings["PollingInterval"].Value);
+                PollingInterval = Convert.ToInt32(appConfig.AppSettings.Settings["PollingInterval"].Value);
             }
             catch (Exception)
             {
@@ -252,10 +252,10 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
             }
             try
             {
-                LoggingOn = Convert.ToBoolean(configg.AppSettings.Settings["LoggingOn"].Value);
-                SaveErrorReports = Convert.ToBoolean(configg.AppSettings.Settings["SaveErrorReports"].Value);
-                SaveExecutedReports = Convert.ToBoolean(configg.AppSettings.Settings["SaveExecutedReports"].Value);
-                ServiceRefreshThreshold = Convert.ToInt32(configg.AppSettings.Settings["ServiceRefreshThreshold"].Value);
+                LoggingOn = Convert.ToBoolean(appConfig.AppSettings.Settings["LoggingOn"].Value);
+                SaveErrorReports = Convert.ToBoolean(appConfig.AppSettings.Settings["SaveErrorReports"].Value);
+                SaveExecutedReports = Convert.ToBoolean(appConfig.AppSettings.Settings["SaveExecutedReports"].Value);
+                ServiceRefreshThreshold = Convert.ToInt32(appConfig.AppSettings.Settings["ServiceRefreshThreshold"].Value);
                 ServiceRefreshThreshold = ServiceRefreshThreshold < 10 ? 10 : ServiceRefreshThreshold;
                 ServiceRefreshThreshold = ServiceRefreshThreshold > int.MaxValue ? int.MaxValue : ServiceRefreshThreshold;
 
@@ -263,7 +263,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
                 // missing, the .Value access throws, and RenderingMode keeps its OOXML default. A
                 // missing key anywhere earlier in this block also skips everything after it,
                 // including ServiceRefresh.
-                RenderingMode = (configg.AppSettings.Settings["RenderingMode"].Value) switch
+                RenderingMode = (appConfig.AppSettings.Settings["RenderingMode"].Value) switch
                 {
                     "VSTO" => RenderingMode.VSTO,
                     "OOXML" => RenderingMode.OOXML,
@@ -272,7 +272,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
                 // The periodic self-refresh is only possible in VSTO mode. In OOXML mode it stays
                 // off whatever the setting says.
-                ServiceRefresh = RenderingMode == RenderingMode.VSTO && Convert.ToBoolean(configg.AppSettings.Settings["ServiceRefresh"].Value);
+                ServiceRefresh = RenderingMode == RenderingMode.VSTO && Convert.ToBoolean(appConfig.AppSettings.Settings["ServiceRefresh"].Value);
             }
             catch
             {
@@ -281,8 +281,8 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
             try
             {
-                DistributeReports = Convert.ToBoolean(configg.AppSettings.Settings["DistributeReports"].Value);
-                DistributionFolder = configg.AppSettings.Settings["DistributionFolder"].Value;
+                DistributeReports = Convert.ToBoolean(appConfig.AppSettings.Settings["DistributeReports"].Value);
+                DistributionFolder = appConfig.AppSettings.Settings["DistributionFolder"].Value;
             }
             catch
             {
@@ -290,7 +290,7 @@ namespace Weltador.Application.BusinessAnalytics.Rendering
 
             try
             {
-                Debug = Convert.ToBoolean(configg.AppSettings.Settings["DEBUG"].Value);
+                Debug = Convert.ToBoolean(appConfig.AppSettings.Settings["DEBUG"].Value);
 
                 if (Debug)
                 {
