@@ -62,7 +62,7 @@ namespace Weltador.Application.ExcelReporter
 
         // Write-back result shown to the user
         private string writeBackStatus;
-        private string writeBackMessagee;
+        private string writeBackMessage;
         private MessageBoxIcon writeBackIcon;
 
         private static BrReportBook ReportBook
@@ -1590,7 +1590,7 @@ namespace Weltador.Application.ExcelReporter
 
         private bool PromptWritebackStatus()
         {
-            return MessageBox.Show(writeBackMessagee, Properties.Resources.PRODUCT, MessageBoxButtons.YesNo, writeBackIcon, MessageBoxDefaultButton.Button2) == DialogResult.Yes;
+            return MessageBox.Show(writeBackMessage, Properties.Resources.PRODUCT, MessageBoxButtons.YesNo, writeBackIcon, MessageBoxDefaultButton.Button2) == DialogResult.Yes;
         }
         private void AssignWriteBackDataSet(WritebackStatus status)
         {
@@ -1599,15 +1599,15 @@ namespace Weltador.Application.ExcelReporter
             {
                 case WritebackStatus.ProcessedWithError:
                     writeBackIcon = MessageBoxIcon.Information;
-                    writeBackMessagee = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
+                    writeBackMessage = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;
                 case WritebackStatus.Processed:
                     writeBackIcon = MessageBoxIcon.Information;
-                    writeBackMessagee = Properties.Resources.MSGWRBSUCCESS + "\n\n" + Properties.Resources.MSGWRBGENERIC;
+                    writeBackMessage = Properties.Resources.MSGWRBSUCCESS + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;
                 case WritebackStatus.RuleError:
                     writeBackIcon = MessageBoxIcon.Hand;
-                    writeBackMessagee = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
+                    writeBackMessage = Properties.Resources.MSGWRBERROR + "\n\n" + Properties.Resources.MSGWRBGENERIC;
                     break;
                 default:
                     break;

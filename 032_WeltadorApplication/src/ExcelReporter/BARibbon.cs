@@ -1864,7 +1864,7 @@ namespace Weltador.Application.ExcelReporter
         {
             // The message and icon come from AssignWriteBackDataSet. If no status event has fired
             // yet, the message is null and the icon is the enum default.
-            DialogResult dr = System.Windows.Forms.MessageBox.Show(writeBackMessagee, Weltador.Application.ExcelReporter.Properties.Resources.PRODUCT, MessageBoxButtons.YesNo, writeBackIcon, MessageBoxDefaultButton.Button2);
+            DialogResult dr = System.Windows.Forms.MessageBox.Show(writeBackMessage, Weltador.Application.ExcelReporter.Properties.Resources.PRODUCT, MessageBoxButtons.YesNo, writeBackIcon, MessageBoxDefaultButton.Button2);
             if (dr == System.Windows.Forms.DialogResult.Yes)
                 return true;
             else
@@ -1881,21 +1881,21 @@ namespace Weltador.Application.ExcelReporter
             {
                 case WritebackStatus.ProcessedWithError:
                     writeBackIcon = MessageBoxIcon.Information;
-                    writeBackMessagee = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBERROR + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
+                    writeBackMessage = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBERROR + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
                     break;
                 case WritebackStatus.Success:
                     writeBackIcon = MessageBoxIcon.Information;
-                    writeBackMessagee = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBSUCCESS + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
+                    writeBackMessage = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBSUCCESS + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
                     break;
                 case WritebackStatus.PartialSuccess:
                     writeBackIcon = MessageBoxIcon.Error;
-                    writeBackMessagee = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBERROR + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
+                    writeBackMessage = Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBERROR + "\n\n" + Weltador.Application.ExcelReporter.Properties.Resources.MSGWRBGENERIC;
                     break;
             }
         }
 
         private string writeBackStatus;
-        private string writeBackMessagee;
+        private string writeBackMessage;
         private MessageBoxIcon writeBackIcon;
         private StructureSelectionDialog structureSelectionDlg;
         private SheetSlicerDialog slicerDialog;
