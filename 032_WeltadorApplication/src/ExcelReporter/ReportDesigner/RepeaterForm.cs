@@ -693,8 +693,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                }
                break;
          }
-         ErrorMessage em2 = new ErrorMessage( msg + " '" + name + "'",  this, location, false);
-         ErrorManager.ReportError(em2);
+         ErrorMessage errorMessage = new ErrorMessage( msg + " '" + name + "'",  this, location, false);
+         ErrorManager.ReportError(errorMessage);
          return false;
       } 
       #endregion
@@ -711,7 +711,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          if (mDesignRow.AutoStructureRepeatersAdded)
             return;
          int j = 0;
-         int c = 0;
+         int rowIndex = 0;
          int start = -1;
          int stop = -1;
          List<IDesignSectionRepeater> repeaters = mDesignRow.Repeaters;
@@ -731,7 +731,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             // the loop.
             if(j < repeaters.Count)
             {
-               repeater = repeaters[j] as IDesignSectionRepeater;
+               repeater = repeaters[j];
             }
             else
             {
@@ -760,8 +760,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                field = fieldCellValue.ToString();
                SetRepeaterStructureItem(ref repeater, ref field);
             }
-            // c counts saved rows and becomes the row index in error locations.
-            DefineRepeaterStartAndStop(ref c, ref repeater, ref field, row, ref start, ref stop);
+            // rowIndex counts saved rows and becomes the row index in error locations.
+            DefineRepeaterStartAndStop(ref rowIndex, ref repeater, ref field, row, ref start, ref stop);
 
             if (repeater.DesignRow != null && repeater.Field != null)
             {
@@ -796,7 +796,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             {
                repeater.SortOrder = SortOrder.Desc;
             }
-            c++;
+            rowIndex++;
          }
 
          if(j < repeaters.Count)
@@ -819,7 +819,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          repeater.Field = metaDataItem;
          if(metaDataItem != null && metaDataItem is DimensionItem && metaDataItem.IsStructureItem())
          {
-            string metaDataItemParentId = ((MetaDataItem)metaDataItem).Parent.Id;
+            string metaDataItemParentId = metaDataItem.Parent.Id;
             MetaDataItem metaDataItemStructure = BrSystemTemplate.Instance.GetStructureTypeItem(metaDataItemParentId, StructureItemType.NodeId);
             if(repeater.StructureItem == null)
             {
@@ -896,7 +896,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                         // The virtual repeaters go into a new dictionary, so the two repeaters do
                         // not share one instance.
-                        repeater.VirtualRepeaters = (Dictionary<string, MetaDataItem>)new Dictionary<string, MetaDataItem>(deletedRepeater.VirtualRepeaters);
+                        repeater.VirtualRepeaters = new Dictionary<string, MetaDataItem>(deletedRepeater.VirtualRepeaters);
                         VirtualCritera critera = repeater.DesignRow.VirtualCriteraList.Find(item => item.MetaItem.Id == previousFieldName);
                         repeater.DesignRow.VirtualCriteraList.Remove(critera);
                      }
@@ -1209,7 +1209,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                {
                   for (int col = 1; col <= virtualDesignSheet.ColCount; col++)
                   {
-                     object value = ((object[,])virtualDesignSheet.UsedRange)[row, col];
+                     object value = virtualDesignSheet.UsedRange[row, col];
 
                      if (value is string && !String.IsNullOrEmpty(value.ToString()))
                      {
@@ -1238,7 +1238,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                {
                   if (col >= this.mDesignRow.FirstLine && col <= this.mDesignRow.LastLine) // Only search in the design row.
                   {
-                     object value = ((object[,])virtualDesignSheet.UsedRange)[row, col];
+                     object value = virtualDesignSheet.UsedRange[row, col];
 
                      if (value is string && !String.IsNullOrEmpty(value.ToString()))
                      {
@@ -1389,7 +1389,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
          Point location = this.Location;
          location.Y = -structureDetailsDialog.Height / 2;
          structureDetailsDialog.Location = this.PointToScreen(location);
-         this.structureDetailsDialog.SetDesignRow(this.mDesignRow as IDesignRow);
+         this.structureDetailsDialog.SetDesignRow(this.mDesignRow);
 
          if (structureDetailsDialog.ShowDialog(this) == DialogResult.OK)
          {
@@ -1571,10 +1571,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                // Each dialog row's Tag holds the old position of its repeater in the list.
                // Example: tags 2, 0, 1 make the old third repeater Level 1, the first Level 2 and
                // the second Level 3.
-               int temp = 0;
+               int position = 0;
                foreach (IDesignSectionRepeater repeater in repeaters)
                {
-                  if (temp == (int)row.Tag)
+                  if (position == (int)row.Tag)
                   {
                      repeater.Level = repeaterLevel++;
                      mDesignRow.Repeaters.Add(repeater);
@@ -1590,7 +1590,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                      break;
                   }
-                  temp++;
+                  position++;
                }
             }
             SaveGui(false);
