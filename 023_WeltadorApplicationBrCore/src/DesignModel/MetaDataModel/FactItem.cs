@@ -136,9 +136,8 @@ namespace Weltador.Application.Br.Core.DesignModel.MetaDataModel
 			}
 
 			var searchFrom = this.PerformanceIndicators;
-			foreach (var pi in searchFrom)
+			foreach (var performanceIndicator in searchFrom)
 			{
-				var performanceIndicator = pi;
 				if (performanceIndicator.SourceType == sourceTypeEnum)
 				{
 					return (performanceIndicator);
