@@ -4167,29 +4167,28 @@ namespace Weltador.Elredor.Windows.Forms
       {
          if (nodeColl.Count > 0)
          {
-            ElredorTreeNodeCollection elredorNodeColl = nodeColl;
             ArrayList aList = new ArrayList();
-            for (int i = 0; i <= elredorNodeColl.Count - 1; i++)
+            for (int i = 0; i <= nodeColl.Count - 1; i++)
             {
-               aList.Add(elredorNodeColl[i]);
-               if (elredorNodeColl[i].Nodes.Count > 0)
+               aList.Add(nodeColl[i]);
+               if (nodeColl[i].Nodes.Count > 0)
                {
-                  SortNodes(elredorNodeColl[i].Nodes);
+                  SortNodes(nodeColl[i].Nodes);
                }
             }
             IComparer icomp = new CompareText();
             aList.Sort(icomp);
-            elredorNodeColl.Clear();
+            nodeColl.Clear();
             isFromSorting = true;
             for (int i = 0; i <= aList.Count - 1; i++)
             {
                ElredorTreeNode nd = (ElredorTreeNode)aList[i];
                // Indexes are set to match the sorted order before each node is added back.
                nd.index = i;
-               elredorNodeColl.Add(nd);
+               nodeColl.Add(nd);
             }
             isFromSorting = false;
-            return elredorNodeColl;
+            return nodeColl;
          }
          return nodeColl;
       }
