@@ -422,6 +422,16 @@ namespace Weltador.Tests.Part006
                 ContextMenuStrip menu = AllControls(box).OfType<RichTextBox>().First().ContextMenuStrip;
                 menu.Items["elredorMenuInsertLink"].PerformClick();
                 Assert.Equal("Hello worldguide", box.Text.TrimEnd());
+
+                // the stored text carries the link list, which a box reads back; a list holding any
+                // other type (here a version as a key) is refused
+                copy.Rtf = box.Rtf;
+                Assert.Contains("<URIs>", copy.Rtf);
+                System.Collections.Hashtable links = (System.Collections.Hashtable)Activator.CreateInstance(typeof(ElredorRichTextBox).Assembly.GetType("Weltador.Elredor.Windows.Forms.LinkCollection"));
+                links.Add(new Version(1, 0), null);
+                System.IO.MemoryStream stream = new System.IO.MemoryStream();
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, links);
+                Assert.Throws<Weltador.Elredor.ElredorApplicationException>(() => copy.Rtf = rtf + "<URIs>" + BitConverter.ToString(stream.ToArray()).Replace("-", "") + "<\\URIs>");
                 form.Close();
             }
         }

@@ -585,6 +585,7 @@ namespace Weltador.Elredor.Windows.Forms
                     byte[] bytes = HexEncoding.GetBytes(strLinks, out counter);
                     MemoryStream newStream = new MemoryStream(bytes);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter myFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    myFormatter.Binder = new LinkCollection.TypeBinder();
                     try
                     {
                         this.UriCollection = (LinkCollection)myFormatter.Deserialize(newStream);

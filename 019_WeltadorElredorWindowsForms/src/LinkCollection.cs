@@ -99,5 +99,21 @@ namespace Weltador.Elredor.Windows.Forms
 			return Link.Empty;
 		}
 		#endregion
+
+		/// <summary>
+		/// Binds only the types a stored link list is written with, so reading one builds nothing else.
+		/// </summary>
+		internal sealed class TypeBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			static readonly Type[] types = { typeof(LinkCollection), typeof(Link), typeof(ArrayList), typeof(ElredorExtendedLinkText), typeof(ElredorLinkActivationType), typeof(ElredorLinkActiveState) };
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				foreach (Type type in types)
+					if (type.FullName == typeName)
+						return type;
+				throw new System.Runtime.Serialization.SerializationException("A link list does not hold the type " + typeName + ".");
+			}
+		}
 	}
 }
