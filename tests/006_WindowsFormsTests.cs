@@ -683,6 +683,26 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void CommandButtonAndLinkLabelShowTheImageOfTheCommandTheyAreGiven()
+        {
+            ElredorCommandManager manager = new ElredorCommandManager();
+            manager.ImageList = new ImageList();
+            manager.ImageList.Images.Add(new System.Drawing.Bitmap(16, 16));
+            manager.ImageList.Images.Add(new System.Drawing.Bitmap(16, 16));
+            ElredorCommand open = new ElredorCommand();
+            manager.Commands.Add(open);
+            open.ImageIndex = 1;
+
+            // neither control has an image list before the command is given
+            ElredorCommandButton button = new ElredorCommandButton();
+            button.Command = open;
+            Assert.Equal(1, button.ImageIndex);
+            ElredorCommandLinkLabel label = new ElredorCommandLinkLabel();
+            label.Command = open;
+            Assert.Equal(1, label.ImageIndex);
+        }
+
+        [Fact]
         public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
         {
             using (ExplorerStandIn.AttachToThread())

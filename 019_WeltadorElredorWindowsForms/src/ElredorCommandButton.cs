@@ -158,11 +158,10 @@ namespace Weltador.Elredor.Windows.Forms
 						command.RegisterCommander(this);
 						command_CaptionChanged(null, EventArgs.Empty);
 						command_EnabledChanged(null, EventArgs.Empty);
-						// The image index is synced before the image list here, so on the first
-						// assignment the index is only applied if the button already had an image
-						// list.
-						command_ImageIndexChanged(null, EventArgs.Empty);
+						// The image list is synced before the image index, so the index is applied
+						// to the command's list even when the button had no image list yet.
 						command_ImageListChanged(null, EventArgs.Empty);
+						command_ImageIndexChanged(null, EventArgs.Empty);
 						command_VisibleChanged(null, EventArgs.Empty);
 					}
 				}

@@ -85,8 +85,8 @@ namespace Weltador.Elredor.Windows.Forms
                         // visibility at once instead of waiting for the next change event.
                         command_CaptionChanged(null, EventArgs.Empty);
                         command_EnabledChanged(null, EventArgs.Empty);
-                        command_ImageIndexChanged(null, EventArgs.Empty);
                         command_ImageListChanged(null, EventArgs.Empty);
+                        command_ImageIndexChanged(null, EventArgs.Empty);
                         command_VisibleChanged(null, EventArgs.Empty);
                     }
                 }
