@@ -702,6 +702,34 @@ namespace Weltador.Tests.Part006
             Assert.Equal(1, label.ImageIndex);
         }
 
+        class ClickedListBox : ElredorListBox
+        {
+            public void DoubleClickAt(System.Drawing.Point p)
+            {
+                Message m = Message.Create(Handle, 0x0203, (IntPtr)1, (IntPtr)((p.Y << 16) | p.X));
+                WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void ReadOnlyListBoxKeepsItsSelectionOnADoubleClick()
+        {
+            using (Form form = new Form())
+            {
+                ClickedListBox box = new ClickedListBox { UseThemes = false };
+                box.Items.AddRange(new object[] { "P-1", "P-2", "P-3" });
+                form.Controls.Add(box);
+                form.Show();
+                box.SelectedIndex = 0;
+                box.Updatable = false;
+                System.Drawing.Rectangle third = box.GetItemRectangle(2);
+                box.DoubleClickAt(new System.Drawing.Point(third.X + 2, third.Y + 2));
+                Pump(50);
+                Assert.Equal(0, box.SelectedIndex);
+                form.Close();
+            }
+        }
+
         [Fact]
         public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
         {

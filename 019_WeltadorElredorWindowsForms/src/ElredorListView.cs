@@ -20,6 +20,7 @@ namespace Weltador.Elredor.Windows.Forms
         private const int WM_KEYDOWN = 0x0100;
         private const int WM_CHAR = 0x0102;
         private const int WM_LBUTTONDOWN = 0x0201;
+        private const int WM_LBUTTONDBLCLK = 0x0203;
         private const int WM_RBUTTONDOWN = 0x0204;
         private const int WM_PAINT = 0x000F;
         #endregion
@@ -669,6 +670,7 @@ namespace Weltador.Elredor.Windows.Forms
                 case WM_KEYDOWN:
                 case WM_CHAR:
                 case WM_LBUTTONDOWN:
+                case WM_LBUTTONDBLCLK:
                     {
                         if (Updatable)
                         {
