@@ -731,6 +731,18 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void ReadOnlyFieldKeepsItsDateWhenToldItIsNotNull()
+        {
+            ElredorReadOnlyField field = new ElredorReadOnlyField();
+            field.DateTime = new DateTime(2026, 3, 4);
+            field.DateTimeIsNull = false;
+            Assert.Equal(new DateTime(2026, 3, 4), field.DateTime);
+            Assert.Equal(new DateTime(2026, 3, 4).ToShortDateString(), field.Text);
+            field.DateTimeIsNull = true;
+            Assert.True(field.DateTimeIsNull);
+        }
+
+        [Fact]
         public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
         {
             using (ExplorerStandIn.AttachToThread())

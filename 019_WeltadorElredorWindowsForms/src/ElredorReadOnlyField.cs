@@ -95,12 +95,14 @@ namespace Weltador.Elredor.Windows.Forms
          // Null is judged from empty Text, not from dateValue, so text assigned directly counts as
          // a value.
          get {return Text == null || Text.Length == 0;}
-         // The assigned value is ignored: assigning false also clears the text and resets
-         // dateValue.
+         // Assigning true clears the text and resets dateValue; false leaves the shown value.
          set
          {
-            Text = string.Empty;
-            dateValue = DateTime.MinValue;
+            if (value)
+            {
+               Text = string.Empty;
+               dateValue = DateTime.MinValue;
+            }
          }
       }
 
