@@ -743,6 +743,18 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void ThemeResourcesTooFewForTheImageListLeaveItsImages()
+        {
+            ElredorThemeResourceList resources = new ElredorThemeResourceList();
+            resources.Add(0, "OpenIcon");
+            ImageList images = new ImageList();
+            images.Images.Add(new System.Drawing.Bitmap(16, 16));
+            images.Images.Add(new System.Drawing.Bitmap(16, 16));
+            Assert.Throws<ArgumentException>(() => resources.CopyResourcesToImageList(images));
+            Assert.Equal(2, images.Images.Count);
+        }
+
+        [Fact]
         public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
         {
             using (ExplorerStandIn.AttachToThread())

@@ -726,13 +726,13 @@ namespace Weltador.Elredor.Windows.Forms {
 				BackupImageList(imageList);
 
 				int imgCount = imageList.Images.Count;
-				imageList.Images.Clear();
 
-				// Each existing image needs a resource entry. This throws after the list has been
-				// cleared, leaving it empty.
+				// Each existing image needs a resource entry. This throws before the list is
+				// cleared, so it keeps its images.
 				if (imgCount > items.Count) {
 					throw new ArgumentException("There aren't enough images in themes to theme the images in the ImageList");
 				}
+				imageList.Images.Clear();
 
 				for (int i = 0; i < imgCount; i++) {
 					// Assumes contiguous keys 0..imgCount-1. A gap makes items[i] null and throws
@@ -753,11 +753,11 @@ namespace Weltador.Elredor.Windows.Forms {
 				BackupImageList(imageList);
 
 				int imgCount = imageList.Images.Count;
-				imageList.Images.Clear();
 
 				if (imgCount > items.Count) {
 					throw new ArgumentException("There aren't enough images in themes to theme the images in the ImageList");
 				}
+				imageList.Images.Clear();
 
 				for (int i = 0; i < imgCount; i++) {
 					String res = items[i].ToString();
