@@ -755,6 +755,15 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void SelectedDatesInsertASundayAsTheyAddOne()
+        {
+            SelectedDateCollection dates = new SelectedDateCollection();
+            dates.Add(new DateTime(2026, 3, 6));
+            dates.Insert(0, new DateTime(2026, 3, 1));
+            Assert.Equal(new[] { new DateTime(2026, 3, 1), new DateTime(2026, 3, 6) }, dates.Cast<DateTime>());
+        }
+
+        [Fact]
         public void TimePickerKeepsTheDateOfTheTimeItIsGiven()
         {
             using (ExplorerStandIn.AttachToThread())

@@ -82,12 +82,8 @@ namespace Weltador.Elredor.Windows.Forms
 		/// </summary>
 		public void Insert(int index, DateTime value)
 		{
-            // Sundays are not inserted
-            if (value.DayOfWeek != DayOfWeek.Sunday)
-            {
-                InnerList.Insert(index, value);
-                this.FireItemChanged();
-            }
+            InnerList.Insert(index, value);
+            this.FireItemChanged();
 		}
 
 		/// <summary>
