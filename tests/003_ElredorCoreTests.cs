@@ -470,5 +470,21 @@ namespace Weltador.Tests.Part003
 
             Assert.Equal(value, new ClientSettings().LastOrder);
         }
+
+        [Fact]
+        public void SettingsFilesGiveBackOnlyTheTypesWrittenToThem()
+        {
+            const string file = "Part003Settings.dat";
+            var settings = new Weltador.Elredor.Core.LocalSettings.ElredorLocalUserSettingsProvider.SettingsDictionary();
+            settings["LastOrder"] = "O-1";
+            settings["Layout"] = new byte[] { 1, 2 };
+            ElredorStorage.Serialize(settings, file);
+            Assert.Equal("O-1", ElredorStorage.Deserialize(file)["LastOrder"]);
+
+            // a file holding any other type, as another program may leave in the store, is not read
+            settings["Version"] = new Version(8, 2);
+            ElredorStorage.Serialize(settings, file);
+            Assert.Empty(ElredorStorage.Deserialize(file));
+        }
     }
 }

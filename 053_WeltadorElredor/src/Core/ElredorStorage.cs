@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.IsolatedStorage;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Policy;
@@ -180,7 +182,7 @@ namespace Weltador.Elredor.Core
                     }
 
                     IFormatter formatter = new
-                        BinaryFormatter();
+                        BinaryFormatter { Binder = new SettingsFileBinder() };
                     result = (ElredorLocalUserSettingsProvider.SettingsDictionary)formatter.Deserialize(file);
                     if (result == null)
                     {
@@ -540,6 +542,36 @@ namespace Weltador.Elredor.Core
             }
 
             return scope;
+        }
+
+        /// <summary>
+        /// Lets the binary formatter make only the types written to the settings file: the local
+        /// settings dictionary (with its key comparer and entries, whose values are strings or byte
+        /// arrays). A file naming any other type is refused.
+        /// </summary>
+        private sealed class SettingsFileBinder : SerializationBinder
+        {
+            private static readonly Type[] writtenTypes = new Type[]
+            {
+                typeof(ElredorLocalUserSettingsProvider.SettingsDictionary),
+                EqualityComparer<string>.Default.GetType(),
+                typeof(KeyValuePair<string, object>),
+                typeof(KeyValuePair<string, object>[])
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string assembly = new AssemblyName(assemblyName).Name;
+                foreach (Type type in writtenTypes)
+                {
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == assembly)
+                    {
+                        return type;
+                    }
+                }
+
+                throw new SerializationException("Type " + typeName + " is not read from settings files");
+            }
         }
     }
 }
