@@ -480,11 +480,16 @@ namespace Weltador.Tests.Part003
             settings["Layout"] = new byte[] { 1, 2 };
             ElredorStorage.Serialize(settings, file);
             Assert.Equal("O-1", ElredorStorage.Deserialize(file)["LastOrder"]);
+            var credentials = new Weltador.Elredor.AccessProvider.Interactive.ElredorLoginCredentials { ConnectTo = "http://127.0.0.1/" };
+            ElredorStorage.Serialize(credentials, file, false);
+            Assert.Equal("http://127.0.0.1/", ((Weltador.Elredor.AccessProvider.Interactive.ElredorLoginCredentials)ElredorStorage.Deserialize(file, false)).ConnectTo);
 
             // a file holding any other type, as another program may leave in the store, is not read
             settings["Version"] = new Version(8, 2);
             ElredorStorage.Serialize(settings, file);
             Assert.Empty(ElredorStorage.Deserialize(file));
+            ElredorStorage.Serialize(new Version(8, 2), file, false);
+            Assert.IsNotType<Version>(ElredorStorage.Deserialize(file, false));
         }
     }
 }

@@ -279,7 +279,7 @@ namespace Weltador.Elredor.Core
                 {
                     if (settingsStream != null && settingsStream.Length > 0)
                     {
-                        IFormatter formatter = new BinaryFormatter();
+                        IFormatter formatter = new BinaryFormatter { Binder = new SettingsFileBinder() };
                         result = formatter.Deserialize(settingsStream);
                     }
                 }
@@ -545,18 +545,24 @@ namespace Weltador.Elredor.Core
         }
 
         /// <summary>
-        /// Lets the binary formatter make only the types written to the settings file: the local
+        /// Lets the binary formatter make only the types written to the settings files: the local
         /// settings dictionary (with its key comparer and entries, whose values are strings or byte
-        /// arrays). A file naming any other type is refused.
+        /// arrays) and the login credentials that the access provider stores through
+        /// Serialize(object, string, bool) (with their optional flag). A file naming any other type
+        /// is refused.
         /// </summary>
         private sealed class SettingsFileBinder : SerializationBinder
         {
+            private const string LoginCredentialsType = "Weltador.Elredor.AccessProvider.Interactive.ElredorLoginCredentials";
+            private const string LoginCredentialsAssembly = "012_WeltadorElredorAccessProviderInt";
+
             private static readonly Type[] writtenTypes = new Type[]
             {
                 typeof(ElredorLocalUserSettingsProvider.SettingsDictionary),
                 EqualityComparer<string>.Default.GetType(),
                 typeof(KeyValuePair<string, object>),
-                typeof(KeyValuePair<string, object>[])
+                typeof(KeyValuePair<string, object>[]),
+                typeof(bool?)
             };
 
             public override Type BindToType(string assemblyName, string typeName)
@@ -568,6 +574,11 @@ namespace Weltador.Elredor.Core
                     {
                         return type;
                     }
+                }
+
+                if (typeName == LoginCredentialsType && assembly == LoginCredentialsAssembly)
+                {
+                    return Type.GetType(typeName + ", " + assemblyName, true);
                 }
 
                 throw new SerializationException("Type " + typeName + " is not read from settings files");
