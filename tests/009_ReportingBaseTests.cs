@@ -65,6 +65,19 @@ namespace Weltador.Tests.Part009
         }
 
         [Fact]
+        public void TokensAreReadOnlyByCallersSignedWithTheKeyOfTheirAssembly()
+        {
+            var session = BasicSession("secret pw");
+            Assert.True(session.AuthenticationService.Authenticate());
+            var tokens = (Weltador.Application.Br.Connectioninfo.SessionTokens)session.GetSessionTokens();
+            Assert.Equal("secret pw", tokens.Password);
+
+            // a caller signed with another key, here the framework's Lazy calling the getter itself, is refused
+            var password = (Func<string>)Delegate.CreateDelegate(typeof(Func<string>), tokens, "get_Password");
+            Assert.Throws<Exception>(() => new Lazy<string>(password).Value);
+        }
+
+        [Fact]
         public void WrongPasswordIsRefusedWhenGrantsAreFetched()
         {
             var session = BasicSession("wrong");

@@ -35,7 +35,7 @@ namespace Weltador.Application.Br.Connectioninfo {
       /// code signed with the same key can create an instance.
       /// </summary>
       public SessionTokens() {
-         ValidateAssembly();
+         ValidateAssembly(Assembly.GetCallingAssembly());
       }
 
       /// <summary>
@@ -44,77 +44,77 @@ namespace Weltador.Application.Br.Connectioninfo {
       /// </summary>
       public string AccessToken {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return accessToken;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             accessToken = value;
          }
       }
 
       public string RefreshToken {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return refreshToken;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             refreshToken = value;
          }
       }
 
       public string UserName {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return userName;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             userName = value;
          }
       }
 
       public string Password {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return password;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             password = value;
          }
       }
 
       public string ClientId {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return clientId;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             clientId = value;
          }
       }
 
       public string ClientSecret {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return clientSecret;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             clientSecret = value;
          }
       }
 
       public string ConnectString {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return connectString;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             connectString = value;
          }
       }
@@ -125,132 +125,132 @@ namespace Weltador.Application.Br.Connectioninfo {
       /// </summary>
       public DateTime AccessTokenExpireTime {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return DateTime.FromOADate(accessTokenExpireTime);
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             accessTokenExpireTime = value.ToOADate();
          }
       }
 
       public string AuthType {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return authType;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             authType = value;
          }
       }
 
       public string EndPointType {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return endPointType;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             endPointType = value;
          }
       }
 
       public string ProjectionVersion {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return projectionVersion;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             projectionVersion = value;
          }
       }
 
       public string UsernameForDisplay {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return usernameForDisplay;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             usernameForDisplay = value;
          }
       }
 
       public string UserDescriptionForDisplay {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return userDescriptionForDisplay;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             userDescriptionForDisplay = value;
          }
       }
 
       public string ServerVersion {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return serverVersion;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             serverVersion = value;
          }
       }
 
       public string ClientLang {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return clientLang;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             clientLang = value;
          }
       }
 
       public string ServerLang {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return serverLang;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             serverLang = value;
          }
       }
 
       public string Authority {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return authority;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             authority = value;
          }
       }
 
       public string RedirectUrl {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return redirectUrl;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             redirectUrl = value;
          }
       }
 
       public string Scope {
          get {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             return scope;
          }
          set {
-            ValidateAssembly();
+            ValidateAssembly(Assembly.GetCallingAssembly());
             scope = value;
          }
       }
@@ -287,7 +287,10 @@ namespace Weltador.Application.Br.Connectioninfo {
       }
 
       public void GetObjectData(SerializationInfo info, StreamingContext context) {
-         ValidateAssembly();
+         // Called by the formatter, an assembly signed with another key, whenever the tokens are
+         // serialized (e.g. passed to another application domain), so no caller is checked here;
+         // the getters below are called by this assembly.
+         ValidateAssembly(Assembly.GetExecutingAssembly());
          info.AddValue("AccessToken", AccessToken);
          info.AddValue("RefreshToken", RefreshToken);
          info.AddValue("ConnectString", ConnectString);
@@ -313,12 +316,11 @@ namespace Weltador.Application.Br.Connectioninfo {
       }
 
       /// <summary>
-      /// GetCallingAssembly is the assembly of the method that called ValidateAssembly. Here that
-      /// is always this assembly, because every call comes from a member of this class. If any of
-      /// those callers were inlined, the result could differ.
+      /// Each public member but GetObjectData passes Assembly.GetCallingAssembly(), the assembly of
+      /// the method that called that member (a method calling it is not inlined into its caller).
       /// </summary>
-      private void ValidateAssembly() {
-         byte[] callingAsseblyPK = Assembly.GetCallingAssembly().GetName().GetPublicKeyToken();
+      private void ValidateAssembly(Assembly callingAssembly) {
+         byte[] callingAsseblyPK = callingAssembly.GetName().GetPublicKeyToken();
          byte[] thisAssemblyPK = Assembly.GetAssembly(typeof(SessionTokens)).GetName().GetPublicKeyToken();
          // An unsigned assembly gives an empty token, which becomes an empty string. Equality
          // therefore also holds when neither assembly is signed.
