@@ -122,6 +122,23 @@ namespace Weltador.Tests.Part004
         }
 
         [Fact]
+        public void PlsqlSelectInDebugModeSendsItsColumnTypesAgainOnTheNextFetch()
+        {
+            const string select = "SELECT name, age FROM person";
+            server.SetPlsqlRows(select, new Dictionary<string, object> { { "NAME", "Ann" }, { "AGE", 31 } });
+            ElredorConnection connection = Connect();
+            connection.DebugSettings.DebugMode = true;
+            ElredorPLSQLSelectCommand command = new ElredorPLSQLSelectCommand(connection, select);
+            command.AddSelectColumnMeta(ElredorAttributeType.Text, 100, "NAME_");
+            command.AddSelectColumnMeta(ElredorAttributeType.Number, 0, "AGE_");
+
+            // each fetch gets the debug names back from the server
+            Assert.Single(command.ExecuteReader("PERSON").Rows);
+            Assert.Single(command.ExecuteReader("PERSON").Rows);
+            Assert.Equal(new[] { "NAME_", "AGE_" }, command.SelectColumnMeta.Select(c => c.VarName).ToArray());
+        }
+
+        [Fact]
         public void PlsqlCallWrapsAStatementIntoABlock()
         {
             ElredorPLSQLCommand command = new ElredorPLSQLCommand(Connect(), "Person_API.Remove(:ID)");

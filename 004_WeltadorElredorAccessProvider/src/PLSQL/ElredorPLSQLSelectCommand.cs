@@ -199,17 +199,20 @@ namespace Weltador.Elredor.AccessProvider.PLSQL
       }
 
       /// <summary>
-      /// Replaces the column meta with names only; type is Undefined and length -1, so this list no
-      /// longer describes column types for a later call.
+      /// Replaces the column meta with the names the server gives back; each column sent keeps its
+      /// type and length, so a later fetch sends the same SELECT_COLUMNS. A name with no column sent
+      /// (a command made from a row) gets type Undefined and length -1.
       /// </summary>
       private void UnpackIntoDebugInfo(string packedBindDebugInfo)
       {
          if (string.IsNullOrEmpty(packedBindDebugInfo)) return;
+         List<ElredorPLSQLSelectCommandColumnMeta> sent = selectColumnMeta;
          selectColumnMeta = new List<ElredorPLSQLSelectCommandColumnMeta>();
          string[] keys = packedBindDebugInfo.Split(',');
          foreach (string item in keys)
          {
-            selectColumnMeta.Add(new ElredorPLSQLSelectCommandColumnMeta(ElredorAttributeType.Unknown, -1, item));
+            ElredorPLSQLSelectCommandColumnMeta column = sent != null && selectColumnMeta.Count < sent.Count ? sent[selectColumnMeta.Count] : null;
+            selectColumnMeta.Add(new ElredorPLSQLSelectCommandColumnMeta(column != null ? column.Type : ElredorAttributeType.Unknown, column != null ? column.MaxLength : -1, item));
          }
 
       }
