@@ -199,6 +199,19 @@ namespace Weltador.Tests.Part010
             Assert.True(combined.Build(null));
         }
 
+        [Fact]
+        public void AdvancedCriteriaWithNotBeforeAndOrInsideParenthesesParse()
+        {
+            Open();
+            DesignRegionRepeater();
+            foreach (string text in new[] { "NOT DIM_REGION.REGION = 'North' AND DIM_REGION.REGION = 'South'", "(NOT DIM_REGION.REGION = 'North')" })
+            {
+                var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = text };
+                Assert.True(set.NotifyChange(), text);
+                Assert.Equal(text.Trim('(', ')'), set.ToString());
+            }
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

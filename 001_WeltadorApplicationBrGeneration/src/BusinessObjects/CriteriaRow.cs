@@ -32,6 +32,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
       /// resets it for each condition, so one row's unbalanced list cannot leak into the next.
       /// </summary>
       private bool openFound;
+      /// <summary>
+      /// The token that ended the last expression ParseExpressions read. A NOT operand ends at
+      /// AND/OR, ")" or EOF, and that token is then the end token of the NOT itself.
+      /// </summary>
+      private Token lastEndToken;
 
       
       public CriteriaParser(string text, Location loc):base(null)
@@ -192,7 +197,7 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          CriteriaFragment head = null;
          CriteriaFragment frag = null;
          TokenType[] terminatingTokenCheck = {TokenType.ParenthesisEnd};
-         TokenType[] tokenCheck = {TokenType.Logical, TokenType.Eof};
+         TokenType[] tokenCheck = {TokenType.Logical, TokenType.Eof, TokenType.ParenthesisEnd};
 
          Token eTok;//token that should be any of the end tokens
          Token token;
@@ -213,9 +218,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             switch (token.Type)
             {
                case TokenType.Unary:
-                  // NOT applies to the rest of the expression up to AND/OR or EOF, not only to the
-                  // next operand.
+                  // NOT applies to the next operand, up to AND/OR, ")" or EOF. The token that
+                  // ended it is this operand's end token.
                   exp = new ICriteriaExpressionImpl(ExpressionType.Not, token.Position, ParseExpressions(tokenCheck, false), null);
+                  eTok = lastEndToken;
                   break;
                case TokenType.Alphanumeric:
                   {
@@ -242,11 +248,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
 
             frag = f;
 
-            // eTok is null after a NOT operand, so a NOT that is not the last item falls through
-            // to the syntax error below.
             if (IsEndToken(eTok, endOfExpression))
             {
                f.Op = ReportOperator.EndParenthesis;
+               lastEndToken = eTok;
                break;
             }
 
