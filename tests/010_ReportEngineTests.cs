@@ -212,6 +212,17 @@ namespace Weltador.Tests.Part010
             }
         }
 
+        [Fact]
+        public void AdvancedCriteriaKeepTheBracketsOfAnOrUnderAnAnd()
+        {
+            Open();
+            DesignRegionRepeater();
+            string text = "DIM_REGION.REGION = 'North' AND (DIM_REGION.REGION = 'South' OR DIM_REGION.REGION = 'East')";
+            var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = text };
+            Assert.True(set.NotifyChange());
+            Assert.Equal(text, set.ToString());
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

@@ -97,11 +97,10 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
          switch (Type)
          {
             case ExpressionType.And:
-               // AND passes OR as the parent of its children, so an OR child is not bracketed
-               // unless its type ranks above OR.
-               LeftImpl.Print(buf, ExpressionType.Or);
+               // AND passes itself as the parent of its children, so an OR child is bracketed.
+               LeftImpl.Print(buf, ExpressionType.And);
                buf.Append(" AND ");
-               RightImpl.Print(buf, ExpressionType.Or);
+               RightImpl.Print(buf, ExpressionType.And);
                break;
             case ExpressionType.Not:
                buf.Append("NOT ");
