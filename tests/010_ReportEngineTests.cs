@@ -223,6 +223,24 @@ namespace Weltador.Tests.Part010
             Assert.Equal(text, set.ToString());
         }
 
+        [Fact]
+        public void RootLineSegmentsFollowADesignRowRemovedOrAddedAfterAnEarlierCalc()
+        {
+            Open();
+            IReportSheet sheet = DesignRegionRepeater();
+            var root = (Weltador.Application.Br.Generation.BusinessObjects.DesignSectionRoot)sheet.DesignSectionRows;
+            Func<string> segments = () => string.Join(";", root.LineSegments.Select(s => s[0] + "-" + s[1]));
+            Assert.Equal("0-1", segments());
+            IDesignRow row = root.DesignRows.Single();
+            // The designer's Remove Row, then the row made again.
+            root.DesignRows.Remove(row);
+            root.Calc();
+            Assert.Equal("0-0", segments());
+            root.DesignRows.Add(row);
+            root.Calc();
+            Assert.Equal("0-1", segments());
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

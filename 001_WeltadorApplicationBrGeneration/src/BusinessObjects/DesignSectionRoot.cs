@@ -160,12 +160,11 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         /// </summary>
         public override void Calc()
         {
-            // Segments are rebuilt first from the current row and repeater layout; the cached
-            // section and repeater lists are then cleared so the next Repeaters read re-collects
-            // them from the rows.
-            MLineSegments = BuildLineSegments();         
+            // The cached section and repeater lists are cleared first, so the segments, like the
+            // next Repeaters read, are built from the current row and repeater layout.
             mSections = null;
             mRepeaters = null;
+            MLineSegments = BuildLineSegments();         
             mRepeaterCount = Repeaters.Count;
 
             foreach (DesignRow row in mDesignRows)
