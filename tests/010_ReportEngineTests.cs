@@ -241,6 +241,18 @@ namespace Weltador.Tests.Part010
             Assert.Equal("0-1", segments());
         }
 
+        [Fact]
+        public void AdvancedCriteriaNotParsedYetOrNotParsingPrint()
+        {
+            Open();
+            DesignRegionRepeater();
+            var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = "DIM_REGION.REGION = 'North'" };
+            Assert.Equal("DIM_REGION.REGION = 'North'", set.ToString());
+            set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = "(DIM_REGION.REGION = 'North'" };
+            Assert.False(set.NotifyChange());
+            Assert.Equal("", set.ToString());
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

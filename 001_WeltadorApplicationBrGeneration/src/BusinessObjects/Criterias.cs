@@ -426,9 +426,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
             StringBuilder buf = new StringBuilder();
             if ( UseAdvancedCriteria )
             {
-                // Needs the cached expression. It is null unless Expression or NotifyChange parsed
-                // it successfully.
-                expression.Print(buf, ExpressionType.Or );
+                // Reads Expression, which parses the text when it was not parsed yet. Text that
+                // does not parse prints nothing.
+                ExpressionImpl?.Print(buf, ExpressionType.Or );
             }
             else
             {
