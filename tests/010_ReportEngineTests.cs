@@ -199,6 +199,60 @@ namespace Weltador.Tests.Part010
             Assert.True(combined.Build(null));
         }
 
+        [Fact]
+        public void AdvancedCriteriaWithNotBeforeAndOrInsideParenthesesParse()
+        {
+            Open();
+            DesignRegionRepeater();
+            foreach (string text in new[] { "NOT DIM_REGION.REGION = 'North' AND DIM_REGION.REGION = 'South'", "(NOT DIM_REGION.REGION = 'North')" })
+            {
+                var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = text };
+                Assert.True(set.NotifyChange(), text);
+                Assert.Equal(text.Trim('(', ')'), set.ToString());
+            }
+        }
+
+        [Fact]
+        public void AdvancedCriteriaKeepTheBracketsOfAnOrUnderAnAnd()
+        {
+            Open();
+            DesignRegionRepeater();
+            string text = "DIM_REGION.REGION = 'North' AND (DIM_REGION.REGION = 'South' OR DIM_REGION.REGION = 'East')";
+            var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = text };
+            Assert.True(set.NotifyChange());
+            Assert.Equal(text, set.ToString());
+        }
+
+        [Fact]
+        public void RootLineSegmentsFollowADesignRowRemovedOrAddedAfterAnEarlierCalc()
+        {
+            Open();
+            IReportSheet sheet = DesignRegionRepeater();
+            var root = (Weltador.Application.Br.Generation.BusinessObjects.DesignSectionRoot)sheet.DesignSectionRows;
+            Func<string> segments = () => string.Join(";", root.LineSegments.Select(s => s[0] + "-" + s[1]));
+            Assert.Equal("0-1", segments());
+            IDesignRow row = root.DesignRows.Single();
+            // The designer's Remove Row, then the row made again.
+            root.DesignRows.Remove(row);
+            root.Calc();
+            Assert.Equal("0-0", segments());
+            root.DesignRows.Add(row);
+            root.Calc();
+            Assert.Equal("0-1", segments());
+        }
+
+        [Fact]
+        public void AdvancedCriteriaNotParsedYetOrNotParsingPrint()
+        {
+            Open();
+            DesignRegionRepeater();
+            var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = "DIM_REGION.REGION = 'North'" };
+            Assert.Equal("DIM_REGION.REGION = 'North'", set.ToString());
+            set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias { UseAdvancedCriteria = true, AdvancedCriteria = "(DIM_REGION.REGION = 'North'" };
+            Assert.False(set.NotifyChange());
+            Assert.Equal("", set.ToString());
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;
