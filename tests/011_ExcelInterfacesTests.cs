@@ -326,6 +326,19 @@ namespace Weltador.Tests.Part011
             }
         }
         [Fact]
+        public void ANameAddedWithItsWorksheetIsOfThatSheetAndLeavesTheWorkbookNameAlone()
+        {
+            Excel.Application excel = OpenReport();
+            IExcelWorkbook book = Book(excel);
+            IExcelWorksheet sheet = book.GetWorkSheet("Data");
+            book.Names.Add("Total", "=Data!$B$2");
+            IExcelName local = sheet.Names.Add("Total", "=Data!$B$3", sheet);
+            Assert.Equal("Data", local.LocalSheetName);
+            Assert.Equal("=Data!$B$3", local.RefersTo);
+            Assert.Equal("=Data!$B$2", book.Names.Item("Total").RefersTo);
+        }
+
+        [Fact]
         public void AddInProtectionMarksFollowTheSheetWhenCopiedAndAreRemovedFromAnUnprotectedSource()
         {
             Excel.Application excel = OpenReport();

@@ -99,12 +99,12 @@ namespace Weltador.Application.Br.ExcelInterface.Vsto
 
 
         /// <summary>
-        /// The workSheet argument is not used, so the name is added exactly as in the two-argument
-        /// overload.
+        /// The name is given the worksheet's quoted name as its prefix, which makes it a name of
+        /// that sheet's scope.
         /// </summary>
         public IExcelName Add(string name, string refersTo, IExcelWorksheet workSheet)
         {
-            return Add(name, refersTo);
+            return Add("'" + workSheet.Name.Replace("'", "''") + "'!" + name, refersTo);
         }
 
         /// <summary>
