@@ -215,6 +215,25 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void ACellAddressWithoutASheetPartIsReadFromTheActiveSheet()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    var app = new Ooxml.ExcelApplication(doc, path);
+                    Assert.Equal("North", ((object[,])app.GetRange("A2").Value2)[1, 1]);
+                    Assert.Equal(20.0, Convert.ToDouble(((object[,])app.GetRange("=B3").Value2)[1, 1]));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void NewSeriesOfAScatterChartTakesXAndYValues()
         {
             var chart = new DocumentFormat.OpenXml.Drawing.Charts.Chart(new DocumentFormat.OpenXml.Drawing.Charts.PlotArea(new DocumentFormat.OpenXml.Drawing.Charts.ScatterChart()));

@@ -113,10 +113,10 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
         public IExcelRange GetRange(string cell1) {
             string sheetName = null;
             string cellAddress = null;
-            // The sheet name comes only from the address text, so the address has to carry a sheet
-            // part for GetExcelSheet to find a match.
+            // The sheet name comes from the address text; a plain cell address without a sheet
+            // part refers to the active sheet.
             GetSheetNameAndCellAdress(cell1, ref sheetName, ref cellAddress);
-            Worksheet worksheetPart = GetExcelSheet(sheetName).ContextObject as Worksheet;
+            Worksheet worksheetPart = (sheetName == null ? ExecWb.ActiveSheet : GetExcelSheet(sheetName)).ContextObject as Worksheet;
             return new ExcelRange(new ExcelRangeOoxmlHolder() { CellAddress = cellAddress, Worksheet = worksheetPart });
         }
 
@@ -639,7 +639,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
                 }
             } else {
                 // Without a '!', sheetName stays as the caller passed it, which is null from
-                // GetRange.
+                // GetRange, where it means the active sheet.
                 cellAddress = rangeAddress;
             }
         }
