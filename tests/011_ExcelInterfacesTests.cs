@@ -215,6 +215,25 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void ACellAddressWithoutASheetPartIsReadFromTheActiveSheet()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    var app = new Ooxml.ExcelApplication(doc, path);
+                    Assert.Equal("North", ((object[,])app.GetRange("A2").Value2)[1, 1]);
+                    Assert.Equal(20.0, Convert.ToDouble(((object[,])app.GetRange("=B3").Value2)[1, 1]));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void NewSeriesOfAScatterChartTakesXAndYValues()
         {
             var chart = new DocumentFormat.OpenXml.Drawing.Charts.Chart(new DocumentFormat.OpenXml.Drawing.Charts.PlotArea(new DocumentFormat.OpenXml.Drawing.Charts.ScatterChart()));
@@ -325,6 +344,19 @@ namespace Weltador.Tests.Part011
                 File.Delete(path);
             }
         }
+        [Fact]
+        public void ANameAddedWithItsWorksheetIsOfThatSheetAndLeavesTheWorkbookNameAlone()
+        {
+            Excel.Application excel = OpenReport();
+            IExcelWorkbook book = Book(excel);
+            IExcelWorksheet sheet = book.GetWorkSheet("Data");
+            book.Names.Add("Total", "=Data!$B$2");
+            IExcelName local = sheet.Names.Add("Total", "=Data!$B$3", sheet);
+            Assert.Equal("Data", local.LocalSheetName);
+            Assert.Equal("=Data!$B$3", local.RefersTo);
+            Assert.Equal("=Data!$B$2", book.Names.Item("Total").RefersTo);
+        }
+
         [Fact]
         public void AddInProtectionMarksFollowTheSheetWhenCopiedAndAreRemovedFromAnUnprotectedSource()
         {
