@@ -5,6 +5,7 @@ using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
+using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
@@ -75,6 +76,23 @@ namespace Weltador.Tests.Part015
                 Assert.Equal("2024-01-31 00:00:00", BrExecutionTemplate.Instance.ParamInputs["DAY"].Value);
                 Assert.Equal("North 1", BrExecutionTemplate.Instance.ParamInputs["SITE"].Value);
                 Assert.Equal("2024", dialog.ParamInputs[0].Value);
+            }
+        }
+
+        [Fact]
+        public void ParametersDialogTakesAContextVariableForAnAliasDimension()
+        {
+            // The parameter names the alias; the loaded dimension item is the one connected to it.
+            parameters.ContextVariables["MY_REGION"] = new ContextSubVariable { Name = "MY_REGION", ElredorDataType = "STRING" };
+            BrSystemTemplate.Instance.AddMetaDataItem(new DimensionItem("Area", "AREA.NAME", Datatype.TypeString) { ConnectedStructureItem = "AREA.ALIAS" });
+            parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "AREA", PromptText = "Area", ParameterType = ReportParameterType.DimensionItem, DimensionItemId = "AREA.ALIAS", Used = true });
+
+            using (var dialog = new ParameterValues())
+            {
+                dialog.Show();
+                Find<DataGridView>(dialog, "dataGridView1").Rows[0].Cells[1].Value = "#MY_REGION#";
+                Click(Find<Button>(dialog, "buttonOk"));
+                Assert.Equal("#MY_REGION#", BrExecutionTemplate.Instance.ParamInputs["AREA"].Value);
             }
         }
 

@@ -422,7 +422,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         {
           case ReportParameterType.DimensionItem:
             {
-              var item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
+              var item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId) ?? BrSystemTemplate.Instance.GetActualDimensionItem(param.DimensionItemId);
 
               if (Datatype.TypeString.Equals(item.Type) && ParameterController.IsWildcard(value))
               {
@@ -471,7 +471,7 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         {
           case ReportParameterType.DimensionItem:
             {
-              var item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId);
+              var item = BrSystemTemplate.Instance.GetMetaDataItem(param.DimensionItemId) ?? BrSystemTemplate.Instance.GetActualDimensionItem(param.DimensionItemId);
               return ParameterController.ValidGlobalParameter(value, item.Type);
             }
 
