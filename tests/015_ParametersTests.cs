@@ -97,6 +97,19 @@ namespace Weltador.Tests.Part015
         }
 
         [Fact]
+        public void ParameterViewListsADateConstantHoldingAContextVariable()
+        {
+            parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "DAY", PromptText = "Day", ParameterType = ReportParameterType.DateConstant, Used = true });
+            BrExecutionTemplate.Instance.ParamInputs.Add("DAY", new ReportParameterValue { Name = "DAY", Value = "#TODAY#" });
+
+            using (var view = new Weltador.Application.ExcelReporter.EndUserPane.ParameterView())
+            {
+                view.LoadParameters();
+                Assert.Equal("Day", Find<ListView>(view, "listView1").Items.Cast<ListViewItem>().Single().Text);
+            }
+        }
+
+        [Fact]
         public void ParametersDialogDisablesTheValueListOfAReadOnlyParameter()
         {
             parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "FIXED", PromptText = "Fixed", ParameterType = ReportParameterType.NumberConstant, DefaultValue = "5", Editable = false });

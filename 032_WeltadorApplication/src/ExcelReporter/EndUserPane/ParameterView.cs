@@ -172,11 +172,13 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
             catch (System.FormatException)
             {
                 // Date values are retried in the fixed "yyyy-MM-dd-HH.mm.ss" form and shown with
-                // the current culture's default format. For other types the text built so far is
-                // returned. For example, "1;x" as numeric multi-value gives "1".
-                if (param.ParameterType == ReportParameterType.DateConstant || (item != null && item.Type == Datatype.TypeDate))
+                // the current culture's default format. For other types, and for a date in neither
+                // form, the text built so far is returned. For example, "1;x" as numeric
+                // multi-value gives "1".
+                if ((param.ParameterType == ReportParameterType.DateConstant || (item != null && item.Type == Datatype.TypeDate))
+                    && DateTime.TryParseExact(entryValue, "yyyy-MM-dd-HH.mm.ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime fixedDate))
                 {
-                    returnValue = (DateTime.ParseExact(entryValue, "yyyy-MM-dd-HH.mm.ss", CultureInfo.CurrentCulture)).ToString();
+                    returnValue = fixedDate.ToString();
                 }
                 return returnValue;
             }
