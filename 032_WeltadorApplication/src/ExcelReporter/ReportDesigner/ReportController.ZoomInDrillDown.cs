@@ -176,9 +176,8 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                     }
                     else
                     {
-                        // Text and date values are quoted; numbers are written bare.
-                        if (reportSheet.RepeatingItem.Type == Datatype.TypeString ||
-                            reportSheet.RepeatingItem.Type == Datatype.TypeDate)
+                        // Numbers are written bare; text, dates and any other type are quoted.
+                        if (reportSheet.RepeatingItem.Type != Datatype.TypeNumber)
                         {
                             criteria = CoreUtil.CreateSerializableObject(
                             typeof(ICriteriaRow),
@@ -186,7 +185,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                             reportSheet.RepeatingItem.Id,
                             "= '" + reportSheet.RepeatingValue.ToString() + "'")) as ICriteriaRow;
                         }
-                        else if (reportSheet.RepeatingItem.Type == Datatype.TypeNumber)
+                        else
                         {
                             criteria = (ICriteriaRow)(CoreUtil.CreateSerializableObject(
                             typeof(ICriteriaRow),
@@ -196,8 +195,6 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
                         }
                     }
 
-                    // For a type other than TypeString, TypeDate or TypeNumber with a non-empty value no
-                    // criteria row has been created here.
                     criteria.Item = reportSheet.RepeatingItem;
                     criteria.Operator = ReportOperator.Equal;
                     criteria.ParseRaw();
