@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel.DesignElements;
+using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
+using Weltador.Application.Br.Core.Interfaces.ConstructorArgs;
 using Weltador.Application.Br.Core.DesignModel.MetaDataModel;
 using Weltador.Application.Br.Core.Enumerations;
 using Weltador.Application.ExcelReporter.CommonControls;
@@ -134,6 +136,23 @@ namespace Weltador.Tests.Part015
             }
 
             Assert.Equal(new object[] { "Region ", descending }, new object[] { sheet.SheetNamePrefix, sheet.SheetSorting });
+        }
+
+        [Fact]
+        public void ValidRepeaterRowsOfTwoDesignRowsGatherInOneDictionary()
+        {
+            var excelSheet = (Microsoft.Office.Interop.Excel.Worksheet)ReportController.Application.ActiveWorkbook.Worksheets[1];
+            ((Microsoft.Office.Interop.Excel.Range)excelSheet.Cells[2, 1]).Formula = "=IFSREPITEM(\"REGION.NAME\")";
+            ((Microsoft.Office.Interop.Excel.Range)excelSheet.Cells[5, 1]).Formula = "=IFSREPITEM(\"SALES.AMOUNT\")";
+            var section = new Weltador.Application.Br.Generation.BusinessObjects.ReportSheet(new Weltador.Application.Br.ExcelInterface.Vsto.ExcelWorksheet(excelSheet)).DesignSectionRows;
+            var rows = new Dictionary<int, int>();
+            foreach (var lines in new[] { new[] { 2, 3 }, new[] { 5, 5 } })
+            {
+                var designRow = (IDesignRow)CoreUtil.CreateSerializableObject(typeof(IDesignRow), new DesignRowConstructorArgs(0, null, section, lines[0], false, lines[1]));
+                ReportController.AddToValidRepeaterRow(designRow, DesignType.DesignRows, ref rows);
+            }
+
+            Assert.Equal(new[] { 2, 5 }, rows.Keys.OrderBy(k => k).ToArray());
         }
 
         [Fact]

@@ -35,10 +35,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
         /// <param name="validRepeaterRows">The dictionary populated with valid end rows and their corresponding start rows</param>
         public static void AddToValidRepeaterRow(IDesignRow designRow, DesignType designType, ref Dictionary<int, int> validRepeaterRows)
         {
-            // The dictionary is emptied first, so it holds only the rows or columns of this design
-            // row. Dictionary.Add throws if one key comes twice, which cannot happen within one
-            // rows or columns range.
-            validRepeaterRows.Clear();
+            // Entries already in the dictionary, such as those of other design rows, are kept.
+            // Dictionary.Add throws if one key comes twice, which cannot happen within one rows or
+            // columns range.
             Int32 rowFrom = designRow.FirstLine;
             Int32 rowTo = designRow.LastLine;
 
