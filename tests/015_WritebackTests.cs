@@ -185,5 +185,34 @@ namespace Weltador.Tests.Part015Writeback
             string content = string.Concat(container.XlrWbContentSet.ToList().Where(c => c.CollectionId == collection.CollectionId).OrderBy(c => c.PartNo).Select(c => c.WbFile));
             Assert.Contains("reference=\"Report!B3\"><value new=\"9\"", content);
         }
+
+        [Fact]
+        public void InsertedRowGetsTemporaryValuesForItemsGeneratedOnTheServer()
+        {
+            RunReport(dsrdFile);
+            IReportSheet reportSheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single(s => s.SheetName == "Report");
+            // North's row; under its region the design row repeats a line number and a note, both generated on the server.
+            IReportSectionGroup north = reportSheet.GetReportSectionPerExcelRow(2, DesignType.DesignRows);
+            var designRow = (Weltador.Application.Br.Generation.BusinessObjects.DesignRow)((IDesignSectionRepeater)north.Definition).DesignRow;
+            var lineNo = new DimensionItem("Line", "WB_REGION.LINE_NO", Datatype.TypeNumber) { WbValGenInServer = true };
+            var note = new FactItem("Note", "WB_SALES.NOTE", Datatype.TypeString) { WbValGenInServer = true };
+            int level = 2;
+            foreach (MetaDataItem item in new MetaDataItem[] { lineNo, note })
+            {
+                BrSystemTemplate.Instance.AddMetaDataItem(item);
+                designRow.Repeaters.Add(new Weltador.Application.Br.Generation.BusinessObjects.DesignSectionRepeater(2, 2) { MLevel = level++, MDesignRow = designRow, Field = item });
+            }
+
+            using (var dialog = new Weltador.Application.ExcelReporter.Writeback.WriteBackInsertNewValues(north))
+            {
+                dialog.Show();
+                ((Button)dialog.Controls.Find("buttonOk", true).Single()).PerformClick();
+            }
+
+            System.Collections.ArrayList row = (System.Collections.ArrayList)designRow.Repeaters.Last().WbNewRowValueList.Cast<object>().Single();
+            Assert.Equal("North", row[0]);
+            Assert.True((double)row[1] < 0);
+            Assert.True(double.Parse((string)row[2]) < 0);
+        }
     }
 }

@@ -525,6 +525,8 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
             //Create a list of distinct negative numbers in random order, one per server generated number value of each row
             intValues = GetRandomList(99, 999, numOfServerIntGenerated * rows.Count);
+            //and the same as text, one per server generated text value of each row
+            txtValues = GetRandomList(99, 999, numOfServerStringGenerated * rows.Count).ConvertAll(x => x.ToString());
 
             int intValCounter = 0;
             int txtValCounter = 0;
@@ -556,7 +558,8 @@ namespace Weltador.Application.ExcelReporter.Writeback
                     }
                     Object value = row.Cells[i].Value;
 
-                    if (item is FactItem)
+                    // A dimension item generated on the server takes a temporary value too.
+                    if (item is FactItem || (dimItem != null && dimItem.WbValGenInServer))
                     {
                         if (item.Type == Datatype.TypeNumber)
                         {
