@@ -429,5 +429,18 @@ namespace Weltador.Tests.Part015Server
             Assert.False(BrSystemTemplate.Instance.AccessDesignReport);
             Assert.False(ReportController.IsDataLoaded());
         }
+
+        [Fact]
+        public void EachMessageTextIsTheTextOfItsOwnKey()
+        {
+            // The texts the customization's start-up gives the report tool (the fixture's LoadTranslations).
+            IDictionary<string, string> texts = Weltador.Application.Br.Util.Translations.TranslationValues;
+            foreach (FieldInfo field in typeof(Weltador.Application.Br.Util.Translations).GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.FieldType == typeof(string)))
+            {
+                string text;
+                texts.TryGetValue(field.Name, out text);
+                Assert.True(text == (string)field.GetValue(Weltador.Application.Br.Util.Translations.Instance), field.Name);
+            }
+        }
     }
 }

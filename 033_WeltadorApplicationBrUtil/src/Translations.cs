@@ -37,7 +37,7 @@ namespace Weltador.Application.Br.Util
 			// lookup ignores case depends on the comparer of the dictionary the host supplies.
 			translations.TryGetValue("MSGREPORTEXCEPTION", out this.MSGREPORTEXCEPTION);
 			
-			translations.TryGetValue("MSGREPORTEXCEPTION", out this.MSGRESPONSELOGERROR);
+			translations.TryGetValue("MSGRESPONSELOGERROR", out this.MSGRESPONSELOGERROR);
 			translations.TryGetValue("MSGMAXCOLUMNS", out this.MSGMAXCOLUMNS);
 			translations.TryGetValue("MSGMAXROWS", out this.MSGMAXROWS);
 			translations.TryGetValue("MSGCHARTSERIESFAIL", out this.MSGCHARTSERIESFAIL);
@@ -182,9 +182,9 @@ namespace Weltador.Application.Br.Util
 			translations.TryGetValue("MSGWRITEBACKSTATUSPOSTED", out this.MSGWRITEBACKSTATUSPOSTED);
 			translations.TryGetValue("MSGWRITEBACKSTATUSPROCESSED", out this.MSGWRITEBACKSTATUSPROCESSED);
 			translations.TryGetValue("MSGWRITEBACKSTATUSPROCESSEDERR", out this.MSGWRITEBACKSTATUSPROCESSEDERR);
-			translations.TryGetValue("MSGWRITEBACKSTATUSPROCESSEDERR", out this.MSGXCELPSRUNEXPECTEDENDOFFILE);
-			translations.TryGetValue("MSGWRITEBACKSTATUSPROCESSEDERR", out this.MSGXCELPSRBINARYOPERATOREXP);
-			translations.TryGetValue("MSGWRITEBACKSTATUSPROCESSEDERR", out this.MSGXCELPSRUNEXPENDOFFORMULA);
+			translations.TryGetValue("MSGXCELPSRUNEXPECTEDENDOFFILE", out this.MSGXCELPSRUNEXPECTEDENDOFFILE);
+			translations.TryGetValue("MSGXCELPSRBINARYOPERATOREXP", out this.MSGXCELPSRBINARYOPERATOREXP);
+			translations.TryGetValue("MSGXCELPSRUNEXPENDOFFORMULA", out this.MSGXCELPSRUNEXPENDOFFORMULA);
 			translations.TryGetValue("MSGSTRUCTSHEETREP", out this.MSGSTRUCTSHEETREP);
 			translations.TryGetValue("MSGVALIDATESHEETNAME", out this.MSGVALIDATESHEETNAME);
 			translations.TryGetValue("MSGMEASURELIGHTREQD", out this.MSGMEASURELIGHTREQD);
