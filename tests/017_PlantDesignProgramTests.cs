@@ -500,6 +500,28 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void ImportToAPlantTheServerDoesNotHoldEndsWithoutError()
+        {
+            SetUpJob();
+            SetUpPlantObjects();
+            ElredorConnection connection = new ElredorConnection(server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            JobPropertyDriver properties = new JobPropertyDriver();
+            properties.Connection = connection;
+            properties.SaveJobProperty("J1", "IMPORT", "PLANT", "PLANT_NAME", "P9");
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
+                Invoke(form, "LoadControl", "ExportOIP");
+                Field<ExecuteOutboundIntegrationPackage>(form, "executeOutboundIntegrationPackage").ToStartExport();
+                Invoke(form, "LoadControl", "ImportIIP");
+                Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
+                Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Single()));
+            }, dialog => false);
+            Assert.DoesNotContain("INVOKE alice PlantObjectManagement.ImportPlantObjects", server.Log);
+        }
+
+        [Fact]
         public void NewJobTypedInTheJobDetailIsSavedWithItsIdAndExported()
         {
             server.SetPlsqlRows(HelpBaseSelect, new Dictionary<string, object> { { "VALUE", "http://127.0.0.1:1/help/" } });

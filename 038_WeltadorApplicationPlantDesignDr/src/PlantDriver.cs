@@ -100,11 +100,13 @@ namespace Weltador.Application.PlantDesign.Driver
 			serializer.OnSerializationProgress(Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant);		
 
 			PlantPlant plantObject1 = QueryPlant(plantName);
+			// A plant the server does not return leaves the plant instance read from the file in
+			// place.
+			if (plantObject1 == null)
+				return false;
 			Weltador.Application.PlantDesign.Schema.AIBusinessObject	businessObject				= businessObjectManager.Schema.BusinessObjects[Weltador.Application.PlantDesign.Schema.AIBusinessObjectType.Plant];
 			BusinessObjectInstance								businessObjectInstance1		= new BusinessObjectInstance(businessObject);
 
-			// Runs even when the query returned null, so the schema instance is still added and
-			// replaces the old one; only Tag, ImportState and the serializer link are skipped.
 			InitializeColumnProperties(businessObjectInstance1, plantObject1);
 
 			// Only the first existing plant instance is removed; the manager is expected to hold
@@ -112,11 +114,6 @@ namespace Weltador.Application.PlantDesign.Driver
 			if (currentList != null)
 				businessObjectManager.BusinessObjects.Remove(currentList[0]);
 			businessObjectManager.BusinessObjects.Add(businessObjectInstance1);
-
-			// Returning false here leaves the freshly added instance in the manager without a Tag
-			// or ToImport state.
-			if (plantObject1 == null)
-				return false;
 
 			businessObjectInstance1.Tag = plantObject1;
 			businessObjectInstance1.ImportState = Weltador.Application.PlantDesign.Schema.AIBusinessObjectImportState.ToImport;
