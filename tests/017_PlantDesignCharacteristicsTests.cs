@@ -182,6 +182,31 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void TechnicalClassQueryOfAStandardTakesTheDesignPartClassesTechnicalClassesToo()
+        {
+            PlantClassObjTechClassTable objectClasses = new PlantClassObjTechClassTable();
+            PlantClassObjTechClass objectClass = new PlantClassObjTechClass();
+            objectClass.TechnicalClass.SetValue("PUMPS");
+            objectClasses.Add(objectClass);
+            PlantClassArtTechClassTable partClasses = new PlantClassArtTechClassTable();
+            PlantClassArtTechClass partClass = new PlantClassArtTechClass();
+            partClass.TechnicalClass.SetValue("MOTORS");
+            partClasses.Add(partClass);
+            TechnicalClassDefinitionDriver driver = new TechnicalClassDefinitionDriver(Connection());
+            Func<object[], object> query = args => typeof(TechnicalClassDefinitionDriver).GetMethod("GetTechClassQueryForStandard", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
+                null, args.Select(a => a.GetType()).ToArray(), null).Invoke(driver, args);
+            System.Collections.ArrayList techClasses = new System.Collections.ArrayList();
+            PlantTechnicalClass record = (PlantTechnicalClass)query(new object[] { objectClasses, techClasses });
+            record = (PlantTechnicalClass)query(new object[] { partClasses, record, techClasses });
+            // the name conditions as the server reads them: each IN list, joined with And or Or
+            Func<Weltador.Elredor.Data.ElredorCondition, string, bool> takes = null;
+            takes = (c, name) => c is Weltador.Elredor.Data.ElredorSimpleCondition ? ((string[])((Weltador.Elredor.Data.ElredorSimpleCondition)c).Value).Contains(name)
+                : c.ConditionCategory == Weltador.Elredor.Data.ElredorConditionCategoryType.Or ? takes(c.Left, name) || takes(c.Right, name) : takes(c.Left, name) && takes(c.Right, name);
+            Assert.True(takes(record.GetCondition(), "PUMPS"));
+            Assert.True(takes(record.GetCondition(), "MOTORS"));
+        }
+
+        [Fact]
         public void DesignObjectCharacteristicsExportAndAreImportedBack()
         {
             program.SetUpPlantObjects();

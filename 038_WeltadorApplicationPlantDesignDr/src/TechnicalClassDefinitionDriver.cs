@@ -275,8 +275,8 @@ namespace Weltador.Application.PlantDesign.Driver
         /// <summary>
         /// Adds the technical classes from the design part class relations to techClasses, skipping
         /// names already collected, and adds conditions to the record it is given. The conditions
-        /// built from the full list are added on top of those from the first overload, so names
-        /// from the object relations appear in both.
+        /// built from the full list are joined with Or to those from the first overload, so names
+        /// from the object relations appear in both and the query takes the whole list.
         /// </summary>
         private PlantTechnicalClass GetTechClassQueryForStandard(PlantClassArtTechClassTable plantTechnicalClassDesignPartClassRelationTable, PlantTechnicalClass plantTechnicalClassDefinition, ArrayList techClasses)
         {
@@ -321,7 +321,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 else
                 {
                     ElredorSimpleCondition condTechClass = new ElredorSimpleCondition(plantTechnicalClassDefinition.Columns["TECHNICAL_CLASS"], ElredorConditionOperatorType.ValueIn, techClasses.ToArray(typeof(string)));
-                    plantTechnicalClassDefinition.AddCondition(condTechClass);
+                    plantTechnicalClassDefinition.AddCondition(condTechClass, ElredorConditionCategoryType.Or);
                 }
             }
             return plantTechnicalClassDefinition;
