@@ -1530,7 +1530,7 @@ namespace Weltador.Application.PlantDesign.Driver
         {
           foreach (ElredorSimpleCondition elredorCondition in tempNumberArray)
           {
-            documentIssue.AddCondition(elredorCondition, Weltador.Elredor.Data.ElredorConditionCategoryType.And);
+            documentIssue.AddCondition(elredorCondition, Weltador.Elredor.Data.ElredorConditionCategoryType.Or);
           }
         }
         else

@@ -722,9 +722,8 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach(ElredorSimpleCondition objCondition in objectConditionCollection)
 					{
-						// The chunks are joined with AndCategory, while the single-list branch
-						// uses the default category.
-						plantObject.AddCondition(objCondition, ElredorConditionCategoryType.And);
+						// The chunks are joined with Or, so an id of any chunk matches.
+						plantObject.AddCondition(objCondition, ElredorConditionCategoryType.Or);
 					}
 				}
 				else
@@ -860,7 +859,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach(ElredorSimpleCondition objCondition in objectConditionCollection)
 					{
-						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.And);
+						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.Or);
 					}
 				}
 				else
@@ -928,7 +927,7 @@ namespace Weltador.Application.PlantDesign.Driver
 				{
 					foreach(ElredorSimpleCondition objCondition in objectConditionCollection)
 					{
-						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.And);
+						technicalObjectReference.AddCondition(objCondition, ElredorConditionCategoryType.Or);
 					}
 				}
 				else

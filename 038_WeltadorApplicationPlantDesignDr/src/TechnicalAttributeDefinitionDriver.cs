@@ -609,7 +609,7 @@ namespace Weltador.Application.PlantDesign.Driver
                 if (loops != 0)
                 {
                     foreach (ElredorSimpleCondition cond in elredorSimpleConditions)
-                        attributeDefinitionQueryRecord.AddCondition(cond, ElredorConditionCategoryType.And);
+                        attributeDefinitionQueryRecord.AddCondition(cond, ElredorConditionCategoryType.Or);
 
                 }
                 else
