@@ -143,6 +143,8 @@ namespace Weltador.Application.PlantDesign.Driver
             {
                 serializer.OnSubSerializationProgress(AIBusinessObjectType.DesignPart);
                 ArrayList designPartKeyAIndex = new ArrayList();
+                // The position in the whole designParts array of each part in newDesignParts.
+                ArrayList designPartArrayIndex = new ArrayList();
                 // Cleared per batch because the response loop below only looks up parts saved in
                 // the current batch.
                 designPartsIndex.Clear();
@@ -205,6 +207,7 @@ namespace Weltador.Application.PlantDesign.Driver
                         // list. Add an entry here only when the part itself is added, or log
                         // messages will name the wrong part.
                         designPartKeyAIndex.Add(plantDesignPart.ArtstdSq.GetValue(0).ToString() + "AIIMIMPKEYSEP" + plantDesignPart.Keya.GetValue());
+                        designPartArrayIndex.Add(j);
                         // The value is j, the position in the whole designParts array rather than
                         // in this batch, so the response loop can find the original business
                         // object directly.
@@ -264,12 +267,12 @@ namespace Weltador.Application.PlantDesign.Driver
                             else
                             {
                                 // Fallback when the saved part's standard and KeyA no longer match
-                                // any key sent: the row position within this batch is used as the
-                                // offset into the whole array. With MaxRows 100, batch 2 and row 5
-                                // this gives index 205. It refers to the right business object
-                                // only while the save returns rows in the order they were sent,
-                                // with none skipped.
-                                index = (i * serializer.MaxRows) + rowIndex; // this index is important to refer the original BO.
+                                // any key sent: the row position within this batch gives the part
+                                // sent at that position, and so its position in the whole array,
+                                // also after parts of the batch were skipped. It refers to the right
+                                // business object only while the save returns rows in the order
+                                // they were sent.
+                                index = (int)designPartArrayIndex[rowIndex]; // this index is important to refer the original BO.
                                 LogManager.Instance().LogWarning(LogFlow.Import, LogType.BusinessObject,
                                     Translator.LoadString("TEXT_WARNING_BO_IMPORT", new string[] { Translator.LoadString("BusinessObjectType.DesignPart"), responseDesignParts.Keya.GetValue() }),
                                     Translator.LoadString("TEXT_WARNING_CHG_KEYVALS",
