@@ -89,6 +89,43 @@ namespace Weltador.Tests.Part004
             Assert.DoesNotContain(server.Log, l => l.StartsWith("INVOKE"));
         }
 
+        public class PersonView : Weltador.Elredor.Data.Typed.ElredorTypedDataRowBase
+        {
+            public PersonView() : base(new ElredorDataColumnCollection()) { }
+        }
+
+        public interface IPersonQuery
+        {
+            void Query(PersonView condition, ElredorQueryOptions options, ElredorDataTable result);
+        }
+
+        public class PersonQueryHandler : ElredorActivityHandlerBase, IPersonQuery
+        {
+            public void Query(PersonView condition, ElredorQueryOptions options, ElredorDataTable result)
+            {
+                result.Rows.Add(result.NewRow());
+            }
+        }
+
+        [Fact]
+        public void DataAdapterFillRaisesItsEventsOncePerFill()
+        {
+            ElredorActivityDataAdapter adapter = new ElredorActivityDataAdapter();
+            adapter.ActivityHandler = new PersonQueryHandler();
+            adapter.DataSet = People();
+            adapter.SelectCommand = "IPersonQuery.Query";
+            adapter.Deferred = true;
+            int filled = 0, conditions = 0;
+            adapter.AfterFilled += delegate { filled++; };
+            adapter.ModifyDeferredPopulateCondition += delegate { conditions++; };
+
+            adapter.Fill();
+
+            Assert.Equal(1, adapter.DataSet.Tables[0].Rows.Count);
+            Assert.Equal(1, filled);
+            Assert.Equal(1, conditions);
+        }
+
         [Fact]
         public void PlsqlBlockReturnsItsOutBinds()
         {

@@ -276,18 +276,13 @@ namespace Weltador.Elredor.AccessProvider.Activity {
     }
     
     /// <summary>
-    /// AfterFilled fires here and again in each nested Fill overload, so one call can raise it up
-    /// to three times.
+    /// AfterFilled fires once, in the overload that does the select.
     /// </summary>
     public void Fill() {
       if (ElredorString.IsEmpty(this.selectCommand))
         throw new ElredorSystemException("Select command not set when filling dataset");
       
       Fill(GetEmptyCondition());
-      
-      if (afterFilled != null) {
-        afterFilled(this, EventArgs.Empty);
-      }
     }
     
     /// <summary>
@@ -344,23 +339,13 @@ namespace Weltador.Elredor.AccessProvider.Activity {
     }
         
     /// <summary>
-    /// Handlers may change the condition before the first fill of a deferred adapter. This check
-    /// repeats in the overload below, so the event can be raised twice.
+    /// Handlers may change the condition before the first fill of a deferred adapter; the overload
+    /// below raises that event and AfterFilled, once each.
     /// </summary>
     public void Fill(ElredorDataRow condition) 
     {
-      //Raise event to modify deferred populate condition
-      if (Deferred && !filled)
-      {
-        OnModifyDeferredPopulateCondition(condition);
-      }
-      
       // do select
       Fill(condition, ElredorQueryOptions.DefaultOptions);
-      
-      if (afterFilled != null) {
-        afterFilled(this, EventArgs.Empty);
-      }
     }
     
     public void Fill(ElredorDataRow condition, ElredorQueryOptions queryOptions) 
