@@ -330,6 +330,23 @@ namespace Weltador.Tests.Part014
             }
         }
 
+        [Fact]
+        public void ConfigWithACommentAmongItsSettingsIsUpdated()
+        {
+            string target = Path.Combine(OldReport.Temp(), "BR") + "/";
+            Directory.CreateDirectory(target);
+            File.WriteAllText(target + "BusinessAnalyticsAddIn.dll.config", "<?xml version=\"1.0\"?><configuration><appSettings><!-- roaming --><add key=\"useRoamingProfiles\" value=\"\" /></appSettings></configuration>");
+            var installer = new ManifestCustomActions.UpdateApplicationManifest();
+            installer.Context = new System.Configuration.Install.InstallContext();
+            installer.Context.Parameters["targetDir"] = target + "/";
+            installer.Context.Parameters["useRoamingProfiles"] = "1";
+
+            typeof(ManifestCustomActions.UpdateApplicationManifest).GetMethod("WriteToConfigFile", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(installer, new object[] { "BusinessAnalyticsAddIn.dll" });
+
+            Assert.Contains("value=\"True\"", File.ReadAllText(target + "BusinessAnalyticsAddIn.dll.config"));
+        }
+
         const string FormulaClsid = @"CLSID\{5B1F0C2E-7A4D-4E3B-9C61-2F8D0A4B7E19}";
 
         /// <summary>The formula add-in in the install folder: a COM-visible class, as regasm registers it.</summary>

@@ -307,7 +307,7 @@ namespace ManifestCustomActions
                         var legacyUseRoamingProfile = string.Empty;
                         foreach (System.Xml.XmlNode objNode in appSettings.ChildNodes)
                         {
-                            if (objNode.Attributes["key"] != null)
+                            if (objNode.Attributes != null && objNode.Attributes["key"] != null)
                             {
                                 if (objNode.Attributes["key"].Value == "useRoamingProfiles")
                                 {
