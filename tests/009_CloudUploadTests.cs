@@ -98,5 +98,40 @@ namespace Weltador.Tests.Part009
             }
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
         }
+
+        [Fact]
+        public void RequestRefusedForAMomentIsSentAgainAndAnswered()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/upload/";
+            probe.Stop();
+            var bodies = new List<string>();
+            using (var server = new HttpListener())
+            {
+                server.Prefixes.Add(url);
+                server.Start();
+                var serving = System.Threading.Tasks.Task.Run(() =>
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        var context = server.GetContext();
+                        bodies.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
+                        context.Response.StatusCode = i == 0 ? 503 : 200;
+                        var answer = System.Text.Encoding.UTF8.GetBytes(i == 0 ? "busy" : "stored");
+                        context.Response.OutputStream.Write(answer, 0, answer.Length);
+                        context.Response.Close();
+                    }
+                });
+                var executor = new CloudExecutor("br-execution-server", Graph.Authority, new[] { "Files.ReadWrite" }, (Action<string>)(m => { }), Path.Combine(folder, "cache.bin"), 2, 10);
+                var worker = (OneDriveWorker)typeof(CloudExecutor).GetField("OneDriveWorker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(executor);
+
+                string result = worker.GetResponseStringAsync(() => System.Threading.Tasks.Task.FromResult(worker.ApiRequest(url, HttpMethod.Put, System.Text.Encoding.UTF8.GetBytes("part")))).GetAwaiter().GetResult();
+
+                Assert.True(serving.Wait(5000));
+                Assert.Equal("stored", result);
+                Assert.Equal(new[] { "part", "part" }, bodies);
+            }
+        }
     }
 }

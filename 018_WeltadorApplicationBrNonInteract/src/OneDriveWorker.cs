@@ -542,11 +542,14 @@ namespace Weltador.Application.Br.NonInteractiveApi
 
         private async System.Threading.Tasks.Task<string> UploadFileFragmentAsync(byte[] datas, string uploadUri, long position, long totalLength)
         {
-            HttpWebRequest request = await InitAuthRequest(uploadUri, HttpMethod.Put, datas, null);
-            // The end of the range is inclusive. The first fragment of the file above is "bytes
-            // 0-10485759/26214400".
-            request.Headers.Add("Content-Range", string.Format("bytes {0}-{1}/{2}", position, position + datas.Length - 1, totalLength));
-            return await GetResponseStringAsync(request);
+            return await GetResponseStringAsync(async () =>
+            {
+                HttpWebRequest request = await InitAuthRequest(uploadUri, HttpMethod.Put, datas, null);
+                // The end of the range is inclusive. The first fragment of the file above is "bytes
+                // 0-10485759/26214400".
+                request.Headers.Add("Content-Range", string.Format("bytes {0}-{1}/{2}", position, position + datas.Length - 1, totalLength));
+                return request;
+            });
         }
 
         /// <summary>
@@ -634,25 +637,31 @@ namespace Weltador.Application.Br.NonInteractiveApi
 
         protected async System.Threading.Tasks.Task<string> AuthRequestToStringAsync(string uri, HttpMethod httpMethod = HttpMethod.Get, byte[] data = null, string contentType = null, bool autoRedirect = true, Dictionary<string, string> additionalHeaders = null, Delegate messageOutputDelegateForReport = null)
         {
-            var request = await InitAuthRequest(uri, httpMethod, data, contentType, additionalHeaders);
-
-            if (!autoRedirect)
+            return await GetResponseStringAsync(async () =>
             {
-                request.AllowAutoRedirect = false;
-            }
-            return await GetResponseStringAsync(request, messageOutputDelegateForReport);
+                var request = await InitAuthRequest(uri, httpMethod, data, contentType, additionalHeaders);
+
+                if (!autoRedirect)
+                {
+                    request.AllowAutoRedirect = false;
+                }
+                return request;
+            }, messageOutputDelegateForReport);
         }
 
         // Responses are typically large, so we don't want to convert to a string because they can get very large and cause bad things will happen with .Net (LargeObjectHeap OutOfMemory) and garbage collection.
         protected async System.Threading.Tasks.Task<Stream> AuthRequestToStreamAsync(string uri, HttpMethod httpMethod = HttpMethod.Get, byte[] data = null, string contentType = null, bool autoRedirect = true, Dictionary<string, string> additionalHeaders = null, Delegate messageOutputDelegateForReport = null)
         {
-            var request = await InitAuthRequest(uri, httpMethod, data, contentType, additionalHeaders);
-
-            if (!autoRedirect)
+            return await GetResponseStream(async () =>
             {
-                request.AllowAutoRedirect = false;
-            }
-            return await GetResponseStream(request, messageOutputDelegateForReport);
+                var request = await InitAuthRequest(uri, httpMethod, data, contentType, additionalHeaders);
+
+                if (!autoRedirect)
+                {
+                    request.AllowAutoRedirect = false;
+                }
+                return request;
+            }, messageOutputDelegateForReport);
         }
 
         protected async System.Threading.Tasks.Task<HttpWebRequest> InitAuthRequest(string uri, HttpMethod httpMethod, byte[] data, string contentType, Dictionary<string, string> additionalHeaders = null)
@@ -676,20 +685,20 @@ namespace Weltador.Application.Br.NonInteractiveApi
             return request;
         }
 
-        public async System.Threading.Tasks.Task<string> GetResponseStringAsync(HttpWebRequest request, Delegate messageOutputDelegateForReport = null)
+        public async System.Threading.Tasks.Task<string> GetResponseStringAsync(Func<System.Threading.Tasks.Task<HttpWebRequest>> createRequest, Delegate messageOutputDelegateForReport = null)
         {
-            using (var dataStream = (await RetryGetResponse(request, messageOutputDelegateForReport)).GetResponseStream())
+            using (var dataStream = (await RetryGetResponse(createRequest, messageOutputDelegateForReport)).GetResponseStream())
             {
                 return await new StreamReader(dataStream, Encoding.UTF8).ReadToEndAsync();
             }
         }
 
-        public async System.Threading.Tasks.Task<Stream> GetResponseStream(HttpWebRequest request, Delegate messageOutputDelegateForReport = null)
+        public async System.Threading.Tasks.Task<Stream> GetResponseStream(Func<System.Threading.Tasks.Task<HttpWebRequest>> createRequest, Delegate messageOutputDelegateForReport = null)
         {
             try 
             {
                 // We cannot dispose the stream, it will cause exceptions further down the line.
-                return (await RetryGetResponse(request, messageOutputDelegateForReport)).GetResponseStream();
+                return (await RetryGetResponse(createRequest, messageOutputDelegateForReport)).GetResponseStream();
             }
             catch (Exception ex)
             {
@@ -698,19 +707,21 @@ namespace Weltador.Application.Br.NonInteractiveApi
         }
 
         /// <summary>
-        /// Each request gets up to RetryCount attempts, with a blocking sleep of
+        /// Each request gets up to RetryCount attempts, each with a request made anew by
+        /// createRequest (a sent request cannot be sent again), with a blocking sleep of
         /// RetryIntervalMilliseconds before every attempt after the first. Every failure is
         /// collected, and the caller receives one AggregateException holding all of them. With
         /// RetryCount 3 and an interval of 2000, there are at most three attempts and two waits, so
         /// at least 4 seconds pass before the final failure.
         /// </summary>
-        private async System.Threading.Tasks.Task<WebResponse> RetryGetResponse(HttpWebRequest request, Delegate messageOutputDelegateForReport = null)
+        private async System.Threading.Tasks.Task<WebResponse> RetryGetResponse(Func<System.Threading.Tasks.Task<HttpWebRequest>> createRequest, Delegate messageOutputDelegateForReport = null)
         {
             var exceptions = new List<Exception>();
             int retry = 0;
 
             while (retry < RetryCount)
             {
+                HttpWebRequest request = await createRequest();
                 try
                 {
                     if (retry > 0)
