@@ -163,6 +163,24 @@ namespace Weltador.Tests.Part003
             Assert.Equal(1, buffer.Count);
         }
 
+        /// <summary>
+        /// The headers of a buffer and of a buffer inside it read back with the items.
+        /// </summary>
+        [Fact]
+        public void BufferHeadersReadBackWithTheItems()
+        {
+            ElredorBuffer buffer = new ElredorBuffer("ORDER");
+            buffer.Add(new ElredorItem("LINES", null, null, new ElredorBuffer("LINE")));
+            buffer.Add(new ElredorItem("ORDER_NO", null, null, "O-1"));
+
+            ElredorBuffer read = new ElredorBuffer();
+            System.Threading.Tasks.Task load = System.Threading.Tasks.Task.Run(() => read.LoadBytes(buffer.SaveBytes()));
+            Assert.True(load.Wait(TimeSpan.FromSeconds(30)), "reading the buffer did not end");
+            Assert.Equal("ORDER", read.Header);
+            Assert.Equal("LINE", read["LINES"].BufferValue.Header);
+            Assert.Equal("O-1", read["ORDER_NO"].Value);
+        }
+
         [Fact]
         public void TableBytesLoadCompressedAndAsPlsqlSelectResult()
         {

@@ -463,11 +463,12 @@ namespace Weltador.Elredor.Buffer
                     case ElredorBuffer.RowIdentityMarker:
                         tr.Advance();
                         break;
+                    case ElredorBuffer.HeadMarker:
                     case ElredorBuffer.BeginBufferMarker:
                         {
-                            // Nested buffer: the item is added before its contents are read; since
-                            // ElredorBuffer is a reference, the later Read still fills the added
-                            // item's buffer.
+                            // Nested buffer, starting with its header when it has one: the item is
+                            // added before its contents are read; since ElredorBuffer is a
+                            // reference, the later Read still fills the added item's buffer.
                             ElredorBuffer value = new ElredorBuffer();
                             item.BufferValue = value;
                             items.Add(item);
@@ -505,17 +506,17 @@ namespace Weltador.Elredor.Buffer
         }
 
         /// <summary>
-        /// Header is written before items, matching Read, which reads the head token before the
-        /// Begin marker.
+        /// Header is written before the Begin marker, matching Read, which reads the head token
+        /// before the Begin marker.
         /// </summary>
         internal void WriteBinary(ElredorBinaryWriter destination, int depth)
         {
-            destination.Write(ElredorBuffer.BeginBufferMarker);
             if (header != null)
             {
                 destination.Write(ElredorBuffer.HeadMarker);
                 destination.Write(header);
             }
+            destination.Write(ElredorBuffer.BeginBufferMarker);
             for (int index = 0; index < items.Count; index++)
             {
                 items[index].WriteBinary(destination, depth + 1);

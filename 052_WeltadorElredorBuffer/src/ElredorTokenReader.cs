@@ -143,6 +143,7 @@ namespace Weltador.Elredor.Buffer
                     case (byte)ElredorBuffer.CountMarker:
                     case (byte)ElredorBuffer.ActionMarker:
                     case (byte)ElredorBuffer.RowIdentityMarker:
+                    case (byte)ElredorBuffer.HeadMarker:
                     case (byte)ElredorBuffer.BeginBufferMarker:
                     case (byte)ElredorBuffer.EndBufferMarker:
                     case (byte)ElredorBuffer.NullValueMarker:
