@@ -131,6 +131,27 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Column(grid, 0));
         }
 
+        /// <summary>
+        /// A local sort (the grid's own rows) puts pictures, values without an order, first
+        /// descending and last ascending.
+        /// </summary>
+        [Fact]
+        public void ALocalSortPutsPicturesFirstDescendingAndLastAscending()
+        {
+            ElredorDataGrid grid = new ElredorDataGrid();
+            grid.CurrentGrid.Columns.Add("", "Picture", 90, TypeCode.Object);
+            explorer.Controls.Add(grid);
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+            foreach (object value in new object[] { new System.Drawing.Bitmap(1, 1), "b", new System.Drawing.Bitmap(1, 1), "a", "c" })
+                rows.AddNewRow(new[] { value });
+            Func<string[]> shown = () => Enumerable.Range(0, rows.Count).Select(i => rows[i].Cells[0].Value as string ?? "picture").ToArray();
+
+            rows.Sort(0, false);
+            Assert.Equal(new[] { "picture", "picture", "c", "b", "a" }, shown());
+            rows.Sort(0, true);
+            Assert.Equal(new[] { "a", "b", "c", "picture", "picture" }, shown());
+        }
+
         [Fact]
         public void FiltersOnAColumnValueAndRemovesTheFilter()
         {

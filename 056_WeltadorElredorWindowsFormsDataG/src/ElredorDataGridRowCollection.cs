@@ -1550,11 +1550,12 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			if (val1 != null && val2 != null && val1.GetType() != val2.GetType())
 				return val1.ToString().CompareTo(val2.ToString()) * sortDirection;
 
-			// A null second value sorts before any non-null first value whatever the direction,
-			// and two nulls are equal.
+			// A non-null first value against a null second returns -sortDirection, the reverse of
+			// the case below, so nulls sort last when ascending and first when descending; two
+			// nulls are equal.
 			if (val2 == null)
 			{
-				return val1 == null ? 0 : -1; // to keep  (null, null) consistent
+				return val1 == null ? 0 : -sortDirection; // to keep  (null, null) consistent
 			}
 
 			int ret = 0;
