@@ -321,6 +321,33 @@ namespace Weltador.Tests.Part007
             Assert.Empty(uiErrors);
         }
 
+        /// <summary>
+        /// A Top% custom filter of 50 on Qty keeps the rows holding the top half of its values.
+        /// </summary>
+        [Fact]
+        public void ATopPercentFilterKeepsThatShareOfTheRows()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:1", "P-4:2"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 1);
+            grid.CurrentGrid.Columns[1].Filterable = true;
+            Part018.TimeClockTests.WhenShown("ValueRangeEditorFrm", dialog =>
+            {
+                dialog.GetType().GetProperty("XmlCondition").SetValue(dialog, "<T CS=\"false\"><R><D>Top%</D><D>50</D><D>False</D><D>True</D><D></D></R></T>");
+                dialog.AcceptButton.PerformClick();
+            });
+            Part018.TimeClockTests.WhenShown("FilterDropDown", list =>
+            {
+                ListView items = (ListView)list.GetType().GetMethod("GetListView", inside).Invoke(list, null);
+                items.Items.Cast<ListViewItem>().First(i => i.Text == "(Custom)...").Selected = true;
+                typeof(ElredorDataGrid).GetMethod("filterDropDown_Click", inside).Invoke(grid, new object[] { items, EventArgs.Empty });
+            });
+            typeof(ElredorDataGrid).GetMethod("ShowFilterWindow", inside).Invoke(grid, new object[] { 1, 0, 0 });
+
+            Assert.Empty(uiErrors);
+            Assert.Equal(new[] { "P-1", "P-2" }, Column(grid, 0).OrderBy(p => p).ToArray());
+        }
+
         [Fact]
         public void SavesItsLayoutAsAProfileAndAnotherGridReloadsIt()
         {

@@ -1152,6 +1152,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         {
             sValue = sValue.Trim();
             sValue = this.csvService == null ? sValue : this.csvService.ReplaceString(sValue);
+            // Top% and Bottom% read the percentage as typed, not as expression text.
+            string percentValue = sValue;
             sValue = GetConvertedValue(sValue, true);
 
             switch (cond)
@@ -1189,7 +1191,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 case "Top%":
                     {
                         maxAvailable = true;
-                        double percentage = Utilities.ConvertToDouble(sValue);
+                        double percentage = Utilities.ConvertToDouble(percentValue);
                         if (!double.IsNaN(percentage))
                             this.TopPercentage = percentage;
                         return "MaximumX(cell)";
@@ -1197,7 +1199,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 case "Bottom%":
                     {
                         minAvailable = true;
-                        double percentage = Utilities.ConvertToDouble(sValue);
+                        double percentage = Utilities.ConvertToDouble(percentValue);
                         if (!double.IsNaN(percentage))
                             this.BottomPercentage = percentage;
                         return "MinimumX(cell)";

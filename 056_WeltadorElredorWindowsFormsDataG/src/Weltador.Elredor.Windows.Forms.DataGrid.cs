@@ -363,6 +363,8 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			ElredorDataGridRow row = null;
 			if (column.filterRange.evaluator != null)
 			{
+				// Top and Bottom conditions compare with the highest and lowest values of the rows shown.
+				column.filterRange.ResetArrays(column.filterRange.minAvailable, column.filterRange.maxAvailable);
 				for (int i = 0; i < rowsCount; ++i)
 				{
 					row = (ElredorDataGridRow)rows[i];
