@@ -267,6 +267,7 @@ namespace Weltador.Tests.Part011
 
             cache.ShowAllItems = false;
             Assert.False(cache.ShowAllItems);
+            Assert.Equal("{470722E0-AACD-4C17-9CDC-17EF765DBC7E}", definition.Descendants<SlicerCacheDefinitionExtension>().Single().Uri?.Value);
             cache.ShowAllItems = true;
             Assert.True(cache.ShowAllItems);
         }

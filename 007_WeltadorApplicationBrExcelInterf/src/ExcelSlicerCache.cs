@@ -160,7 +160,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                   // duplicate.
                   if (!slicerShowWithNoData)
                   {
-                     SlicerCacheDefinitionExtension slicerInfo = new SlicerCacheDefinitionExtension();
+                     SlicerCacheDefinitionExtension slicerInfo = new SlicerCacheDefinitionExtension() { Uri = "{470722E0-AACD-4C17-9CDC-17EF765DBC7E}" };
                      DocumentFormat.OpenXml.Office2013.Excel.SlicerCacheHideItemsWithNoData hideNoData = new DocumentFormat.OpenXml.Office2013.Excel.SlicerCacheHideItemsWithNoData();
                      slicerInfo.AppendChild(hideNoData);
                      defExtensions.AppendChild(slicerInfo);
@@ -169,7 +169,7 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml
                else
                {
                   SlicerCacheDefinitionExtensionList slicerList = new SlicerCacheDefinitionExtensionList();
-                  SlicerCacheDefinitionExtension slicerInfo = new SlicerCacheDefinitionExtension();
+                  SlicerCacheDefinitionExtension slicerInfo = new SlicerCacheDefinitionExtension() { Uri = "{470722E0-AACD-4C17-9CDC-17EF765DBC7E}" };
                   DocumentFormat.OpenXml.Office2013.Excel.SlicerCacheHideItemsWithNoData hideNoData = new DocumentFormat.OpenXml.Office2013.Excel.SlicerCacheHideItemsWithNoData();
                   slicerInfo.AppendChild(hideNoData);
                   slicerList.AppendChild(slicerInfo);
