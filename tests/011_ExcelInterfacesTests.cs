@@ -271,6 +271,35 @@ namespace Weltador.Tests.Part011
             cache.ShowAllItems = true;
             Assert.True(cache.ShowAllItems);
         }
+
+        /// <summary>
+        /// A number written over a cell holding a shared string reads back as that number.
+        /// </summary>
+        [Fact]
+        public void ANumberWrittenOverASharedStringReadsBackAsTheNumber()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(new SharedStringItem(new Text("East")));
+                    Cell a3 = doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference == "A3");
+                    a3.InlineString = null;
+                    a3.DataType = CellValues.SharedString;
+                    a3.CellValue = new CellValue("0");
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    Assert.Equal("East", Cell(sheet, "A3"));
+
+                    sheet.GetRange("A3").Value2 = 7.0;
+                    Assert.Equal(7.0, Convert.ToDouble(Cell(sheet, "A3")));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 
     /// <summary>

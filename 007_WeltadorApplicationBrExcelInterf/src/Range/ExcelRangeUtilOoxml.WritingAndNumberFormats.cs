@@ -121,9 +121,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         else
                         {
                             // Non-string values are stored as their ToString() text, and DataType
-                            // is left as it was.
+                            // is left as it was, except that a shared string (whose value is an
+                            // index into the shared strings) becomes a number.
                             c.CellValue = new CellValue(aValue.ToString());
                             c.CellValue.Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve;
+                            if (c.DataType != null && c.DataType == CellValues.SharedString)
+                                c.DataType = null;
                         }
 
                         //Only add new cells, cells already exists without entering if-sentence
