@@ -702,6 +702,16 @@ namespace Weltador.Tests.Part006
             Assert.Equal(1, label.ImageIndex);
         }
 
+        [Fact]
+        public void EmptyReferenceBoxGivesItsStoredInvalidReferent()
+        {
+            ElredorReferenceBox box = new ElredorReferenceBox();
+            // an invalid value without a value leaves the box with no record
+            ElredorInvalidValue cleared = new ElredorInvalidValue(null, "No such part");
+            box.InvalidReferent = cleared;
+            Assert.Same(cleared, box.InvalidReferent);
+        }
+
         class ClickedListBox : ElredorListBox
         {
             public void DoubleClickAt(System.Drawing.Point p)

@@ -201,9 +201,10 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			get
 			{
-				// Throws when no record is held, and builds a new value from the current display
-				// text each time instead of returning the stored one.
-				invalidValue = new ElredorInvalidValue(this.referentRecords[0].DisplayName, "Invalid value.");
+				// Builds a new value from the current display text, so what the user typed since is
+				// what the binding reads; with no record held the stored value is returned.
+				if (this.referentRecords.Count > 0)
+					invalidValue = new ElredorInvalidValue(this.referentRecords[0].DisplayName, "Invalid value.");
 				return invalidValue;
 			}
 			set
