@@ -765,6 +765,18 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void ThemeResourcesWithAGapKeepTheImageOfTheMissingKey()
+        {
+            ElredorThemeResourceList resources = new ElredorThemeResourceList();
+            resources.ImageListResources = new[] { "OpenIcon", null, "SaveIcon" };
+            ImageList images = new ImageList();
+            images.Images.Add(new System.Drawing.Bitmap(16, 16));
+            images.Images.Add(new System.Drawing.Bitmap(16, 16));
+            resources.CopyResourcesToImageList(images);
+            Assert.Equal(2, images.Images.Count);
+        }
+
+        [Fact]
         public void SelectedDatesInsertASundayAsTheyAddOne()
         {
             SelectedDateCollection dates = new SelectedDateCollection();

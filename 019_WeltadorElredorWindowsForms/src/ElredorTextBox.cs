@@ -735,11 +735,10 @@ namespace Weltador.Elredor.Windows.Forms {
 				imageList.Images.Clear();
 
 				for (int i = 0; i < imgCount; i++) {
-					// Assumes contiguous keys 0..imgCount-1. A gap makes items[i] null and throws
-					// outside the try.
-					String res = items[i].ToString();
+					// A missing key, such as a gap left by a null entry in ImageListResources,
+					// throws inside the try, so that image keeps its original too.
 					try {
-						SetImageIndex(imageList, res, i);
+						SetImageIndex(imageList, items[i].ToString(), i);
 					} catch {
 						imageList.Images.Add(internalImageList.Images[i]);
 					}
@@ -760,9 +759,8 @@ namespace Weltador.Elredor.Windows.Forms {
 				imageList.Images.Clear();
 
 				for (int i = 0; i < imgCount; i++) {
-					String res = items[i].ToString();
 					try {
-						SetImageIndex(imageList, res, i);
+						SetImageIndex(imageList, items[i].ToString(), i);
 					} catch {
 						imageList.Images.Add(internalImageList.Images[i]);
 					}
