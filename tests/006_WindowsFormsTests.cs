@@ -703,6 +703,20 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void DisposedToolStripButtonLetsGoOfItsCommand()
+        {
+            ElredorCommand open = new ElredorCommand();
+            open.Caption = "Open";
+            ElredorToolStripButton button = new ElredorToolStripButton();
+            button.Command = open;
+            button.Dispose();
+
+            Assert.Null(button.Command);
+            open.Caption = "Open file";
+            Assert.Equal("Open", button.Text);
+        }
+
+        [Fact]
         public void EmptyReferenceBoxGivesItsStoredInvalidReferent()
         {
             ElredorReferenceBox box = new ElredorReferenceBox();
