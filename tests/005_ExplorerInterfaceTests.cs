@@ -95,5 +95,16 @@ namespace Weltador.Tests.Part005
 
          Assert.Throws<SerializationException>(() => ElredorClientSearch.DeserializeBase64(Convert.ToBase64String(stream.ToArray())));
       }
+
+      [Fact]
+      public void UnusedFieldDescriptionIsNotEditedWhenReadOrReset()
+      {
+         IList<FieldDescriptionCommon.FieldDescriptionItem> items = FieldDescriptionCommon.ResourceUnpack("PART_NO;UNUSED;\"Part number\"\r\n");
+         FieldDescriptionCommon.FieldDescriptionItem item = Assert.Single(items);
+
+         Assert.False(item.IsEdited);
+         item.Reset();
+         Assert.False(item.IsEdited);
+      }
    }
 }

@@ -143,9 +143,10 @@ namespace Weltador.Elredor.Explorer.Interfaces
       public FieldDescriptionItem(String ID, String text, FieldDescriptionState state)
       {
          this.ID = ID;
-         // Text and State start equal to their embedded values, so a new item is not edited.
-         EmbeddedText = Text = text;
+         // Text and State start equal to their embedded values, so a new item is not edited. State
+         // is set first, as setting UNUSED clears Text.
          EmbeddedState = State = state;
+         EmbeddedText = Text = text;
       }
 
       #endregion
@@ -204,8 +205,8 @@ namespace Weltador.Elredor.Explorer.Interfaces
          set
          {
             state = value;
-            // Setting UNUSED always clears Text. Reset restores State after Text, so an UNUSED
-            // embedded state leaves Text empty.
+            // Setting UNUSED always clears Text. The constructor and Reset set State before Text,
+            // so an UNUSED item keeps its embedded text there.
             if (value == FieldDescriptionState.UNUSED)
             {
                Text = String.Empty;
@@ -235,8 +236,8 @@ namespace Weltador.Elredor.Explorer.Interfaces
 
       public void Reset()
       {
-         Text = EmbeddedText;
          State = EmbeddedState;
+         Text = EmbeddedText;
       }
       #endregion
    }
