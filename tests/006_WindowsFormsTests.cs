@@ -702,6 +702,30 @@ namespace Weltador.Tests.Part006
             Assert.Equal(1, label.ImageIndex);
         }
 
+        [Fact]
+        public void DisposedToolStripButtonLetsGoOfItsCommand()
+        {
+            ElredorCommand open = new ElredorCommand();
+            open.Caption = "Open";
+            ElredorToolStripButton button = new ElredorToolStripButton();
+            button.Command = open;
+            button.Dispose();
+
+            Assert.Null(button.Command);
+            open.Caption = "Open file";
+            Assert.Equal("Open", button.Text);
+        }
+
+        [Fact]
+        public void EmptyReferenceBoxGivesItsStoredInvalidReferent()
+        {
+            ElredorReferenceBox box = new ElredorReferenceBox();
+            // an invalid value without a value leaves the box with no record
+            ElredorInvalidValue cleared = new ElredorInvalidValue(null, "No such part");
+            box.InvalidReferent = cleared;
+            Assert.Same(cleared, box.InvalidReferent);
+        }
+
         class ClickedListBox : ElredorListBox
         {
             public void DoubleClickAt(System.Drawing.Point p)
@@ -751,6 +775,18 @@ namespace Weltador.Tests.Part006
             images.Images.Add(new System.Drawing.Bitmap(16, 16));
             images.Images.Add(new System.Drawing.Bitmap(16, 16));
             Assert.Throws<ArgumentException>(() => resources.CopyResourcesToImageList(images));
+            Assert.Equal(2, images.Images.Count);
+        }
+
+        [Fact]
+        public void ThemeResourcesWithAGapKeepTheImageOfTheMissingKey()
+        {
+            ElredorThemeResourceList resources = new ElredorThemeResourceList();
+            resources.ImageListResources = new[] { "OpenIcon", null, "SaveIcon" };
+            ImageList images = new ImageList();
+            images.Images.Add(new System.Drawing.Bitmap(16, 16));
+            images.Images.Add(new System.Drawing.Bitmap(16, 16));
+            resources.CopyResourcesToImageList(images);
             Assert.Equal(2, images.Images.Count);
         }
 
