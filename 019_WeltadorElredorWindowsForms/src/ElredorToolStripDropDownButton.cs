@@ -358,9 +358,9 @@ namespace Weltador.Elredor.Windows.Forms
 		{
 			if( disposing )
 			{
+				Command = null;
 				if(components != null)
 				{		
-					Command = null;
 					components.Dispose();
 				}
 			}
