@@ -300,6 +300,31 @@ namespace Weltador.Tests.Part011
                 File.Delete(path);
             }
         }
+
+        /// <summary>
+        /// A fraction written under a culture whose decimal mark is a comma reads back as itself.
+        /// </summary>
+        [Fact]
+        public void AFractionWrittenUnderACommaCultureReadsBackAsItself()
+        {
+            string path = ReportFixture.Create();
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    sheet.GetRange("B3").Value2 = 2.5;
+                    Assert.Equal(2.5, Cell(sheet, "B3"));
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                File.Delete(path);
+            }
+        }
     }
 
     /// <summary>

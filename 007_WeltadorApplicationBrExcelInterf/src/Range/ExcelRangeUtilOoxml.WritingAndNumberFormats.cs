@@ -120,10 +120,11 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         }
                         else
                         {
-                            // Non-string values are stored as their ToString() text, and DataType
+                            // Non-string values are stored as their invariant-culture text (a
+                            // point as decimal mark, as the file format wants), and DataType
                             // is left as it was, except that a shared string (whose value is an
                             // index into the shared strings) becomes a number.
-                            c.CellValue = new CellValue(aValue.ToString());
+                            c.CellValue = new CellValue(Convert.ToString(aValue, System.Globalization.CultureInfo.InvariantCulture));
                             c.CellValue.Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve;
                             if (c.DataType != null && c.DataType == CellValues.SharedString)
                                 c.DataType = null;
