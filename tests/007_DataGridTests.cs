@@ -508,5 +508,28 @@ namespace Weltador.Tests.Part007
             ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
             Assert.Equal(new[] { false, true }, new[] { rows[0].Cells[1].IsInRange, rows[1].Cells[1].IsInRange });
         }
+
+        /// <summary>
+        /// A range condition "<=" on a text column marks the texts up to its value.
+        /// </summary>
+        [Fact]
+        public void RangeConditionsOnTextTakeLessOrEqualAsWritten()
+        {
+            ElredorDataGrid grid = Show(Parts("A:1", "B:2", "C:3"));
+            System.Reflection.BindingFlags inside = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ElredorDataGrid).GetField("colOnEdit", inside).SetValue(grid, 0);
+            Part018.TimeClockTests.WhenShown("RangeConditionDialog", dialog =>
+            {
+                ElredorDataGrid conditions = (ElredorDataGrid)dialog.GetType().GetField("elredorDataGrid1", inside).GetValue(dialog);
+                ((Button)dialog.GetType().GetField("elredorButtonNew", inside).GetValue(dialog)).PerformClick();
+                conditions.CurrentGrid.Columns[1].Editor.Control.Text = "<=B";
+                conditions.MoveTo(0, 1, true, true, true, false);
+                dialog.AcceptButton.PerformClick();
+            });
+            ((ToolStripItem)typeof(ElredorDataGrid).GetField("menuItemRangeConditions", inside).GetValue(grid)).PerformClick();
+
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+            Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => rows[i].Cells[0].IsInRange).ToArray());
+        }
     }
 }

@@ -874,11 +874,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         {
                             if (this.bCaseSensitive == false)
                             {
-                                lsReturn = "cell.ToUpper().CompareTo(" + count_from + ")>=0";
+                                lsReturn = "cell.ToUpper().CompareTo(" + count_from + ")<=0";
                             }
                             else
                             {
-                                lsReturn = "cell.CompareTo(" + count_from + ")>=0";
+                                lsReturn = "cell.CompareTo(" + count_from + ")<=0";
                             }
 
                         }
@@ -886,11 +886,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                         {
                             if (this.bCaseSensitive == false)
                             {
-                                lsReturn = "cell.ToUpper().CompareTo(" + count_from + ")<=0";
+                                lsReturn = "cell.ToUpper().CompareTo(" + count_from + ")>=0";
                             }
                             else
                             {
-                                lsReturn = "cell.CompareTo(" + count_from + ")<=0";
+                                lsReturn = "cell.CompareTo(" + count_from + ")>=0";
                             }
                         }
                         else
