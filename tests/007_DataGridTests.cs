@@ -531,5 +531,12 @@ namespace Weltador.Tests.Part007
             ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
             Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => rows[i].Cells[0].IsInRange).ToArray());
         }
+
+        [Fact]
+        public void RtfOfTheRowsTakesBackslashesAndBracesAsText()
+        {
+            ElredorDataGrid grid = Show(Parts(@"C\{x}:1"));
+            Assert.Contains(@" C\\\{x\}\cell", grid.CurrentGrid.Rows.Rtf);
+        }
     }
 }

@@ -182,9 +182,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				for (int i = 0; i < columnsCount; ++i)
 				{
 					if (fromDisplayingColumns)
-						colVal = colVal + " " + displayingColumns[i].Text + "\\cell";
+						colVal = colVal + " " + RtfText(displayingColumns[i].Text) + "\\cell";
 					else 
-						colVal = colVal + " " + columns[i].Text + "\\cell";
+						colVal = colVal + " " + RtfText(columns[i].Text) + "\\cell";
 				}
 				// Header and data rows share the same row definition, so every row has identical
 				// column edges.
@@ -198,15 +198,23 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 						// The long cast picks the cell indexer that takes a displaying-column
 						// index. The int indexer uses the underlying column order.
 						if(fromDisplayingColumns)
-							colVal = colVal + " " + row.Cells[(long)c].DisplayingText + "\\cell";
+							colVal = colVal + " " + RtfText(row.Cells[(long)c].DisplayingText) + "\\cell";
 						else
-							colVal = colVal + " " + row.Cells[c].DisplayingText + "\\cell";
+							colVal = colVal + " " + RtfText(row.Cells[c].DisplayingText) + "\\cell";
 					}
 					str.Append(altVal + colVal + "\\row");
 				}
 			}
 			str.Append("}\r\n");
 			return str.ToString();
+		}
+
+		/// <summary>
+		/// Text as RTF reads it back: a backslash or brace gets a backslash before it.
+		/// </summary>
+		internal static string RtfText(string text)
+		{
+			return text == null ? null : text.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}");
 		}
 
 		/// <summary>

@@ -616,9 +616,9 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                {
                   for(int col = iCol1;col<iCol2;col++)
                   {
-                     // Header and cell text is written raw. Backslashes or braces in the text are
-                     // read as RTF control characters.
-                     columnData += " " + cols[col].Text + "\\cell";
+                     // Header and cell text get a backslash before each backslash or brace, so
+                     // RTF reads them as text.
+                     columnData += " " + ElredorDataGridRowCollection.RtfText(cols[col].Text) + "\\cell";
                   }
                   retVal.Append(rowHeadCmd + columnData + "\\row");
                }
@@ -641,7 +641,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                   selected = currentRow.selected;
                   if(!selected) selected = cols[col].selected;
                   if(!selected) selected = currentCell.selected;
-                  if(selected || selOverride) cData = currentCell.DisplayingText;
+                  if(selected || selOverride) cData = ElredorDataGridRowCollection.RtfText(currentCell.DisplayingText);
                   columnData += " " + cData + "\\cell";
                }
                retVal.Append(rowHeadCmd + columnData + "\\row");
