@@ -253,6 +253,19 @@ namespace Weltador.Tests.Part010
             Assert.Equal("", set.ToString());
         }
 
+        [Fact]
+        public void GroupValuesSkipARowWithoutAnItem()
+        {
+            Open();
+            DesignRegionRepeater();
+            var set = new Weltador.Application.Br.Generation.BusinessObjects.Criterias();
+            set.Add((ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs()));
+            var north = (ICriteriaRow)CoreUtil.CreateSerializableObject(typeof(ICriteriaRow), new CriteriaRowConstructorArgs("DIM_REGION.REGION", "= 'North'"));
+            north.ParseRaw();
+            set.Add(north);
+            Assert.Equal(new object[] { "North" }, set.GetDataSetGroupValues("DIM_REGION.REGION").ToArray());
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

@@ -278,9 +278,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             foreach ( ICriteriaRow critrow in CriteriaList )
             {
-                // A row without a parsed item throws here. Only "=" and IN give values; a matching
-                // row with another operator is skipped and the search goes on.
-                if ( critrow.Item.Id.Equals(id) )
+                // A row without a parsed item is skipped, as in GetCriteriaRow. Only "=" and IN give
+                // values; a matching row with another operator is skipped and the search goes on.
+                if ( critrow.Item != null && critrow.Item.Id.Equals(id) )
                 {
                     ArrayList values = new ArrayList();
                     if ( critrow.Operator == ReportOperator.Equal )
