@@ -266,6 +266,30 @@ namespace Weltador.Tests.Part010
             Assert.Equal(new object[] { "North" }, set.GetDataSetGroupValues("DIM_REGION.REGION").ToArray());
         }
 
+        /// <summary>
+        /// Two write-back groups, one with Region North and no Code, the other with no Region and
+        /// Code North, are different groups.
+        /// </summary>
+        [Fact]
+        public void WriteBackGroupsWithTheSameValueInDifferentKeyItemsHaveDifferentKeys()
+        {
+            Open();
+            IReportSheet sheet = DesignRegionRepeater();
+            BrSystemTemplate.Instance.AddMetaDataItem(new DimensionItem("Code", "DIM_REGION.CODE", Datatype.TypeString));
+            var keys = new[] { "DIM_REGION.REGION", "DIM_REGION.CODE" }.Select(filled =>
+            {
+                var group = new Weltador.Application.Br.Generation.BusinessObjects.WriteBackGroup((Weltador.Application.Br.Generation.BusinessObjects.ReportSheet)sheet,
+                    (Weltador.Application.Br.Generation.BusinessObjects.DesignSection)sheet.DesignSectionRows, (Weltador.Application.Br.Generation.BusinessObjects.DesignSection)sheet.DesignSectionColumns, "SALES");
+                foreach (string id in new[] { "DIM_REGION.REGION", "DIM_REGION.CODE" })
+                {
+                    group.UniqueItems.Add(id);
+                    group.OtherWritebackFields[id] = new Weltador.Application.Br.Core.DesignModel.KeyValue(BrSystemTemplate.Instance.GetMetaDataItem(id)) { UserValue = id == filled ? "North" : null };
+                }
+                return new Weltador.Application.Br.Generation.BusinessObjects.WriteBackGroupKey(group);
+            }).ToList();
+            Assert.NotEqual(keys[0], keys[1]);
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

@@ -224,8 +224,9 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
         {
             string r = null;
             KeyValue kv = null;
-            // Concatenates display values in WriteBackFields order with no separator. Example: "1"
-            // followed by "23" and "12" followed by "3" both yield "123".
+            // Concatenates display values in WriteBackFields order, each after its length, so the
+            // values stay apart. Example: "1" followed by "23" yields "1:12:23", and "12" followed
+            // by "3" yields "2:121:3".
             foreach (string s in group.WriteBackFields)
             {
                 MetaDataItem metaItem = BrSystemTemplate.Instance.GetMetaDataItem(s);
@@ -246,7 +247,8 @@ namespace Weltador.Application.Br.Generation.BusinessObjects
                 }
                 if (kv != null)
                 {
-                    r += kv.GetDisplayValue(metaItem.Type);
+                    string value = kv.GetDisplayValue(metaItem.Type).ToString();
+                    r += value.Length + ":" + value;
                     kv = null;
                 }
             }
