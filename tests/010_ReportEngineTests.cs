@@ -290,6 +290,17 @@ namespace Weltador.Tests.Part010
             Assert.NotEqual(keys[0], keys[1]);
         }
 
+        [Fact]
+        public void ADisplayItemChangedInACloneOfTheDrillDownDesignLeavesTheSourceAsItWas()
+        {
+            var design = new Weltador.Application.Br.Core.DesignModel.DesignElements.DrillDownDesignItems();
+            var item = new Weltador.Application.Br.Core.DesignModel.DesignElements.DrillDownDesignItem { DrillDownFromFactId = "SALES", Enabled = true };
+            item.DrillDownItemList.Add("SALES.QTY", new Weltador.Application.Br.Core.DesignModel.DesignElements.DetailDisplayItem("SALES.QTY"));
+            design.AddDrillDownDisplayItems(2, 2, item);
+            design.Clone().GetDrillDownDisplayItems(2, 2, false).DrillDownItemList["SALES.QTY"].Enabled = false;
+            Assert.True(design.GetDrillDownDisplayItems(2, 2, false).DrillDownItemList["SALES.QTY"].Enabled);
+        }
+
         private class Operations : IReportLoaderOperations
         {
             private readonly IExcelApplication app;

@@ -74,10 +74,10 @@ namespace Weltador.Application.Br.Core.DesignModel.DesignElements
             designItem.DrillDownFromFactId = ((DrillDownDesignItem)drillDownConfiguration[key]).DrillDownFromFactId;
             designItem.Enabled = ((DrillDownDesignItem)drillDownConfiguration[key]).Enabled;
 
-            // The item dictionary is copied but the DetailDisplayItem objects are shared with the
-            // source.
+            // The item dictionary and its DetailDisplayItem objects are copied, so the clone's
+            // items can change without changing the source.
             designItem.DrillDownItemList = ((DrillDownDesignItem)drillDownConfiguration[key]).DrillDownItemList
-               .ToDictionary(pair => pair.Key, pair => pair.Value);
+               .ToDictionary(pair => pair.Key, pair => pair.Value.Clone());
 
             clone.AddDrillDownDisplayItems(key.RowIndex, key.ColIndex, designItem);
          }
