@@ -717,6 +717,23 @@ namespace Weltador.Tests.Part006
         }
 
         [Fact]
+        public void StandardItemsLeaveTheirDisabledCommandDisabled()
+        {
+            ElredorCommand save = new ElredorCommand();
+            save.Enabled = false;
+            ElredorToolStripMenuItem item = new ElredorToolStripMenuItem("Save");
+            item.IsStandardToolStripItem = true;
+            item.Command = save;
+            ElredorToolStripButton button = new ElredorToolStripButton();
+            button.IsStandardToolStripItem = true;
+            button.Command = save;
+
+            Assert.False(save.Enabled);
+            Assert.False(item.Enabled);
+            Assert.False(button.Enabled);
+        }
+
+        [Fact]
         public void EmptyReferenceBoxGivesItsStoredInvalidReferent()
         {
             ElredorReferenceBox box = new ElredorReferenceBox();

@@ -151,15 +151,17 @@ namespace Weltador.Elredor.Windows.Forms
 		private void command_VisibleChanged(object sender, EventArgs e)
 		{
 			// A standard item always stays shown, and the command's Visible becomes its Enabled
-			// instead, unless IgnoreCommandVisibleChange is set. Other items show and hide with
-			// the command.
+			// instead, unless IgnoreCommandVisibleChange is set; the setter's initial sync (sender
+			// null) leaves a visible command's Enabled state as it is. Other items show and hide
+			// with the command.
 			if (isStandardToolStripItem)
 			{
 				if (!IgnoreCommandVisibleChange)
 				{
 					this.Available = true;
 					this.Visible = true;
-					command.Enabled = command.Visible;
+					if (sender != null || !command.Visible)
+						command.Enabled = command.Visible;
 				}
 			}
 			else

@@ -396,12 +396,14 @@ namespace Weltador.Elredor.Windows.Forms
         private void command_VisibleChanged(object sender, EventArgs e) 
         {
             // Standard items are never hidden; a hidden command greys the item out instead by
-            // copying Visible into the command's Enabled state.
+            // copying Visible into the command's Enabled state. The setter's initial sync (sender
+            // is this item) leaves a visible command's Enabled state as it is.
             if (isStandardToolStripItem)
             {
                 this.Available = true;
                 this.Visible = true;
-                this.m_Command.Enabled = this.m_Command.Visible;
+                if (sender != this || !this.m_Command.Visible)
+                    this.m_Command.Enabled = this.m_Command.Visible;
             }
             else
             {
