@@ -347,6 +347,37 @@ namespace Weltador.Tests.Part014
             Assert.Contains("value=\"True\"", File.ReadAllText(target + "BusinessAnalyticsAddIn.dll.config"));
         }
 
+        [Fact]
+        public void RollbackOfAnInstallFailingBeforeItsSavedKeysUnregistersTheFormulaAddIn()
+        {
+            string target = Path.Combine(OldReport.Temp(), "BR") + "/";
+            Directory.CreateDirectory(target);
+            FormulaAddIn(target);
+            Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(FormulaClsid + @"\InprocServer32").Close();
+            var installer = new ManifestCustomActions.UpdateApplicationManifest();
+            installer.Context = new System.Configuration.Install.InstallContext();
+            installer.Context.Parameters["productVersion"] = "8.2.0.0";
+            installer.Context.Parameters["targetDir"] = target + "/";
+            installer.Context.Parameters["deploymentManifest"] = "Weltador.Application.BusinessAnalytics.vsto";
+            // no template in the folder: the document customization fails
+            installer.Context.Parameters["document"] = "WELTADORBusinessReporter.xltx";
+            installer.Context.Parameters["assembly"] = "Weltador.Application.BusinessAnalytics.dll";
+            var state = new Hashtable();
+            Assert.Throws<System.Configuration.Install.InstallException>(() => installer.Install(state));
+            string regasm = Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "regasm.exe");
+            bool placed = !File.Exists(regasm);
+            if (placed) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(InstallerTests).Assembly.CodeBase).LocalPath), "regasm.exe"), regasm);
+            try
+            {
+                installer.Rollback(state);
+            }
+            finally
+            {
+                if (placed) File.Delete(regasm);
+            }
+            Assert.Null(Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(FormulaClsid));
+        }
+
         const string FormulaClsid = @"CLSID\{5B1F0C2E-7A4D-4E3B-9C61-2F8D0A4B7E19}";
 
         /// <summary>The formula add-in in the install folder: a COM-visible class, as regasm registers it.</summary>

@@ -156,9 +156,9 @@ namespace ManifestCustomActions
 
                 createShortCut(documentLocation);
 
-                // Only these two keys are saved. Rollback and Uninstall cast
-                // savedState["allUsers"] to bool, so an install that fails before this point makes
-                // those casts fail.
+                // Only these two keys are saved. Uninstall casts savedState["allUsers"] to bool;
+                // Rollback, which also runs for an install that fails before this point, takes a
+                // missing key as not all users.
                 stateSaver.Add("allUsers", isAllUsers);
                 stateSaver.Add("targetDir", targetDir);
 
@@ -187,7 +187,7 @@ namespace ManifestCustomActions
             base.Rollback(savedState);
             try
             {
-                bool isAllUsers = (bool)savedState["allUsers"];
+                bool isAllUsers = true.Equals(savedState["allUsers"]);
 
                 Environment.SetEnvironmentVariable(WeltadorExcelAnalyzerHome, null, EnvironmentVariableTarget.User);
                 Environment.SetEnvironmentVariable(WeltadorExcelAnalyzerHome, null, EnvironmentVariableTarget.Machine);
