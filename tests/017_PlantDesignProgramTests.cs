@@ -430,6 +430,36 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void OutboundAnalyseOfATreeWhoseObjectsLocateEachOtherEnds()
+        {
+            string log = null;
+            SetUpJob();
+            SetUpPlantObjects();
+            JobPropertyDriver properties = new JobPropertyDriver { Connection = new ElredorConnection(server.Url, "alice", "secret") };
+            properties.SaveJobProperty("J1", "EXPORT", "OBJECT", "TREE_EXPORT", "True");
+            properties.SaveJobProperty("J1", "EXPORT", "OBJECT", "TOP_OBJECT", "PUMP-01");
+            // PUMP-02 is located in PUMP-01 and PUMP-01 in PUMP-02
+            string select = "SELECT * FROM PLANT_OBJECT WHERE (OBJSTATE = 'UnderDesign' OR OBJSTATE = 'ReDesign' OR OBJSTATE = 'PlannedForScrap' OR OBJSTATE = 'Completed')"
+                + " and (OPERATIONAL_STATUS_DB = 'PLANNED_FOR_OP' OR OPERATIONAL_STATUS_DB = 'IN_OPERATION' OR OPERATIONAL_STATUS_DB = 'OUT_OF_OPERATION' OR OPERATIONAL_STATUS_DB = 'SCRAPPED' OR OPERATIONAL_STATUS_DB = 'NOT_APPLICABLE') and (";
+            foreach (string[] row in new[] { new[] { "KEYA like 'PUMP-01'", "PUMP-01" }, new[] { "LOCATION_KEYA like 'PUMP-01'", "PUMP-02" }, new[] { "LOCATION_KEYA like 'PUMP-02'", "PUMP-01" } })
+                server.SetPlsqlRows(select + row[0] + ")", new Dictionary<string, object> { { "KEYA", row[1] } });
+            RunMainForm(form =>
+            {
+                Field<JobDriver>(form, "jobDriver").SetDefaultJobForUser("J1");
+                Invoke(form, "LoadControl", "AnalyzeOIP");
+                AnalyzeOutboundIntegrationPackage analyse = Field<AnalyzeOutboundIntegrationPackage>(form, "analyzeOutboundIntegrationPackage");
+                LinkLabel start = (LinkLabel)analyse.Controls.Find("llStart", true).Single();
+                ClickLink(start);
+                for (DateTime until = DateTime.Now.AddSeconds(30); !start.Enabled && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                    System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
+                log = ((RichTextBox)analyse.Controls.Find("richTextBox1", true).Single()).Text;
+            }, dialog => false);
+            Assert.Contains("' - 2 ", log);
+            Assert.Contains("--- Export analysis completed", log);
+        }
+
+        [Fact]
         public void ImportSiteViewShowsNoDefaultSiteWhenTheServerGivesNone()
         {
             SetUpJob();

@@ -1149,6 +1149,8 @@ namespace Weltador.Application.PlantDesign.Driver
                   returnTable.Rows.Add(resultSub.Rows[r]);
                   objectKeys.Add(findCol.GetValue(resultSub.Rows[r]).ToString());
                }
+               else
+                  continue;
                if (!subRefObject.Equals(""))
                {
                   subRefObject = subRefObject + ";" + findCol.GetValue(resultSub.Rows[r]).ToString();
@@ -1158,6 +1160,8 @@ namespace Weltador.Application.PlantDesign.Driver
                   subRefObject = subRefObject + findCol.GetValue(resultSub.Rows[r]).ToString();
                }
             }
+            if (subRefObject.Equals(""))
+               break;
             strWhereToUse = AddNewAndPart(strWhereToUse, ParseConditionString(ref condition, subRefObject, plantObject.Columns[contents], contents));
             strWhere = strQuery + strWhereToUse;
          }
