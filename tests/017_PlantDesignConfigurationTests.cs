@@ -79,9 +79,9 @@ namespace Weltador.Tests.Part017
         }
 
         /// <summary>
-        /// Exports J1 in the program, checks (or edits) the package, then analyses and imports it; gives the analysis' report.
+        /// Exports J1 in the program, checks (or edits) the package, then analyses and (unless told not to) imports it; gives the analysis' report.
         /// </summary>
-        internal string ExportAnalyseImport(Action<XElement> package)
+        internal string ExportAnalyseImport(Action<XElement> package, bool import = true)
         {
             string report = null;
             program.RunMainForm(form =>
@@ -96,6 +96,8 @@ namespace Weltador.Tests.Part017
                 xml.Save(path);
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "AnalyzeIIP");
                 report = PlantDesignProgramTests.Field<AnalyzeInboundIntegrationPackage>(form, "analyzeInboundIntegrationPackage").ToStartAnalyze();
+                if (!import)
+                    return;
                 PlantDesignProgramTests.Invoke(form, "LoadControl", "ImportIIP");
                 PlantDesignProgramTests.Field<ExecuteInboundIntegrationPackage>(form, "executeInboundIntegrationPackage").ToStartImport();
                 Assert.DoesNotContain("\tError\t", File.ReadAllText(Directory.GetFiles(Path.Combine(form.DefaultApplicationFilePath, "logs"), "J1_Import_*.log").Max()));

@@ -101,6 +101,23 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void DesignPartBomEntryWithoutItsSuperPartIsAnalysedAsNotImported()
+        {
+            ServerInterface plantDesign = SetUp("DesignPartBOM");
+            PlantDesignPartBillOfMaterial bom = new PlantDesignPartBillOfMaterial();
+            bom.ArticleSq.SetValue(201);
+            bom.ArticleVersion.SetValue(1);
+            bom.ArtstdSq.SetValue(7);
+            bom.SubSq.SetValue(202);
+            bom.SubVersion.SetValue(1);
+            bom.SubStdSq.SetValue(7);
+            plantDesign.PlantDesignPartBillOfMaterialManagement.SavePlantDesignPartBillOfMaterial(ref bom);
+
+            string report = configuration.ExportAnalyseImport(package => package.Elements("DesignPartBillOfMaterial").Single().Element("SuperDesignPart").Remove(), false);
+            Assert.Contains("Design part bill of material (sub design part DP-200) : The referenced Design part  is not available.", report);
+        }
+
+        [Fact]
         public void DesignObjectBomAndConnectionsExportAndAreReadBack()
         {
             ServerInterface plantDesign = SetUp("Objects", "DesignObjectBOM", "DesignPartObjConn", "DesignObjectConnections", "RelationType");

@@ -303,8 +303,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
             PlantDesignPart plantDesignPartSuperResult = null;
 
-            string plantDesignPartSubGUID = ((Hashtable)paramValues["Instance"])["SubDesignPart"].ToString();
-            string plantDesignPartSuperGUID = ((Hashtable)paramValues["Instance"])["SuperDesignPart"].ToString();
+            string plantDesignPartSubGUID = Convert.ToString(((Hashtable)paramValues["Instance"])["SubDesignPart"]);
+            string plantDesignPartSuperGUID = Convert.ToString(((Hashtable)paramValues["Instance"])["SuperDesignPart"]);
 
             // Without an existing parent design part, the entry cannot be analysed and is reported
             // as not imported.
@@ -799,7 +799,7 @@ namespace Weltador.Application.PlantDesign.Driver
             object subDesignPart = ((Hashtable)paramValues["Instance"])["SubDesignPart"];
             object superDesignPart = ((Hashtable)paramValues["Instance"])["SuperDesignPart"];
 
-                if (CheckObjectRefernceExists(
+                if (superDesignPart != null && CheckObjectRefernceExists(
                     migrationDriver,
                     AIBusinessObjectType.DesignPart,
                     superDesignPart.ToString(),
@@ -810,7 +810,7 @@ namespace Weltador.Application.PlantDesign.Driver
                     if (migrationDriver.InstanceObjects[superDesignPart] != null)
                         superDesignPart = ((migrationDriver.InstanceObjects[superDesignPart] as System.Array).GetValue(2) as PlantDesignPart).Keya.GetValue();
                 }
-                if (CheckObjectRefernceExists(
+                if (subDesignPart != null && CheckObjectRefernceExists(
                     migrationDriver,
                     AIBusinessObjectType.DesignPart,
                     subDesignPart.ToString(),
