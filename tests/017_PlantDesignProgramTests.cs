@@ -460,6 +460,26 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void UnreadableSettingsAtTheStartShowTheErrorAndCloseTheProgram()
+        {
+            string settings = Path.Combine(System.Windows.Forms.Application.StartupPath, "Server.xml");
+            File.WriteAllText(settings, "<?xml version=\"1.0\"?><ConfigurationData>");
+            List<string> shown = new List<string>();
+            Exception closed;
+            try
+            {
+                closed = Record.Exception(() => RunMainForm(form => { }, dialog => { shown.Add(dialog.Text); dialog.DialogResult = DialogResult.OK; return true; }));
+            }
+            finally
+            {
+                File.Delete(settings);
+            }
+            // the error, then the close's question; Mono disposes a form closed in its Load before Show ends
+            Assert.Equal(new[] { "Application Close - Error in Language File", "Information" }, shown);
+            Assert.True(closed == null || closed is ObjectDisposedException, Convert.ToString(closed));
+        }
+
+        [Fact]
         public void ImportSiteViewShowsNoDefaultSiteWhenTheServerGivesNone()
         {
             SetUpJob();

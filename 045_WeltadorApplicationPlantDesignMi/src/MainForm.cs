@@ -847,15 +847,18 @@ namespace Weltador.Application.PlantDesign.Migration.Manager
 
             try
             {
-                // Any failure loading the language file shows the error and closes the form. The
-                // finally block still runs its translator setup.
+                // Any failure loading the language file shows the error and closes the form without
+                // logging on. The default language "en" is loaded instead, as the close and the finally
+                // block use the translator.
                 translator = new LocalizeEngine(this.GetCurrentLanguage());
             }
             catch (Exception ex)
             {
+                translator = new LocalizeEngine("en");
                 MessageBox.Show("There has being an error with the selected language.  Please check whether the appropriate language file is existing." +
                     "\nApplication will now close.", "Application Close - Error in Language File", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
+                return;
             }
             finally
             {
