@@ -153,6 +153,43 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void TemplateOfATextAttributeAfterANumericOneIsImportedWithoutAUnit()
+        {
+            SetUp("Characteristics", "TechnicalClass", "Template", "Attributes");
+            new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Filter");
+            ServerInterface plantDesign = SaveTechnicalClass();
+            program.server.SetPlsqlRows("SELECT count(*) FROM TECHNICAL_ATTRIB_STD", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            SaveUnit(program, plantDesign);
+            PlantTechnicalAttributeDefinition attribute = new PlantTechnicalAttributeDefinition();
+            attribute.Attribute.SetValue("WEIGHT");
+            attribute.AttribType.SetValue("NUMERIC");
+            plantDesign.PlantTechnicalAttributeDefinitionManagement.SaveTechnicalAttribStd(ref attribute);
+            PlantTechnicalClassTemplates template = new PlantTechnicalClassTemplates();
+            template.TechnicalClass.SetValue("PUMPS");
+            template.Attribute.SetValue("WEIGHT");
+            template.Unit.SetValue("kg");
+            plantDesign.PlantTechnicalClassTemplateManagement.SaveTechnicalTemplates(ref template);
+            // the package gets text attribute COLOUR and, after WEIGHT's template, its template without a unit
+            string colourId = Guid.NewGuid().ToString();
+            configuration.ExportAnalyseImport(package =>
+            {
+                package.Elements("TechnicalAttributeDefinition").Single().AddAfterSelf(new XElement("TechnicalAttributeDefinition", new XAttribute("ID", colourId),
+                    new XElement("Attribute", "COLOUR"), new XElement("Type", "ALPHANUMERIC")));
+                XElement colour = new XElement(package.Elements("TechnicalClassTemplate").Single());
+                colour.SetAttributeValue("ID", Guid.NewGuid());
+                colour.SetElementValue("Attribute", colourId);
+                colour.SetElementValue("Unit", null);
+                package.Elements("TechnicalClassTemplate").Single().AddAfterSelf(colour);
+            });
+            Assert.Contains(program.server.Log, l => l.EndsWith("ImportTechnicalClassTemplates"));
+            configuration.ExportAnalyseImport(package =>
+            {
+                string colourAttribute = (string)package.Elements("TechnicalAttributeDefinition").Single(a => (string)a.Element("Attribute") == "COLOUR").Attribute("ID");
+                Assert.Equal("", (string)package.Elements("TechnicalClassTemplate").Single(t => (string)t.Element("Attribute") == colourAttribute).Element("Unit") ?? "");
+            });
+        }
+
+        [Fact]
         public void ClassCharacteristicsExportAndAreReadBack()
         {
             // the tree's class characteristics tick Class and Technical class with their parents

@@ -184,8 +184,8 @@ namespace Weltador.Application.PlantDesign.Driver
 
                     if (attribDefBOInstance != null)
                     { 
-                    // A unit is looked up only for numeric attributes. For other types,
-                    // unitOfMeasureBOInstance keeps the value from an earlier iteration.
+                    // A unit is looked up only for numeric attributes. Other types get no unit.
+                    unitOfMeasureBOInstance = null;
                     if (attribDefBOInstance.Properties["Type"].Value.ToString().Equals(NUMERIC))
 					{
 						if (templateBOInstance.Properties["Unit"].Value != null)
