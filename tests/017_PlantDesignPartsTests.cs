@@ -118,6 +118,26 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void ObjectLocatedInAnotherExportsItsLocationRelation()
+        {
+            ServerInterface plantDesign = configuration.SetUp();
+            program.SetUpPlantObjects();
+            program.server.SetKeys("PlantObjectManagement", "PLT_SQ", "OBJECT_SQ");
+            PlantObject pump = new PlantObject();
+            pump.PltSq.SetValue(1);
+            pump.ObjectSq.SetValue(102);
+            pump.LocationKeya.SetValue("PUMP-01");
+            plantDesign.PlantObjectManagement.SavePlantObject(ref pump);
+
+            configuration.ExportAnalyseImport(package =>
+            {
+                Func<string, string> pumpId = key => (string)package.Elements("Object").Single(o => (string)o.Element("KeyA") == key).Attribute("ID");
+                XElement location = package.Elements("ObjectLocation").Single();
+                Assert.Equal(new[] { pumpId("PUMP-02"), pumpId("PUMP-01") }, new[] { (string)location.Element("Source"), (string)location.Element("Target") });
+            });
+        }
+
+        [Fact]
         public void DesignObjectBomAndConnectionsExportAndAreReadBack()
         {
             ServerInterface plantDesign = SetUp("Objects", "DesignObjectBOM", "DesignPartObjConn", "DesignObjectConnections", "RelationType");

@@ -135,43 +135,43 @@ namespace Weltador.Application.PlantDesign.Driver
 
             if (!plantObject.FunctionKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectFunctionRelation, plantObject.FunctionKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectFunction, plantObject.FunctionKeya.GetValue(), true);
             }
 
             if (!plantObject.LocationKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectLocationRelation, plantObject.LocationKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectLocation, plantObject.LocationKeya.GetValue(), true);
             }
 
             if (!plantObject.ProcessKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectProcessRelation, plantObject.ProcessKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectProcess, plantObject.ProcessKeya.GetValue(), true);
             }
 
             if (!plantObject.FromKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectFromRelation, plantObject.FromKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectFrom, plantObject.FromKeya.GetValue(), true);
             
             }
 
             if (!plantObject.ToKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectToRelation, plantObject.ToKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectTo, plantObject.ToKeya.GetValue(), true);
             }
 
             if (!plantObject.LoopKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectLoopRelation, plantObject.LoopKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectLoop, plantObject.LoopKeya.GetValue(), true);
             }
 
             if (!plantObject.PipeKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectPipeRelation, plantObject.PipeKeya.GetValue(), true);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectPipe, plantObject.PipeKeya.GetValue(), true);
             }
 
             if (!plantObject.ArticleKeya.IsNull)
             {
-               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.DesignObjectPartRelation, plantObject.ArticleKeya.GetValue(), false);
+               this.SerializeObjectRelation(businessObjectManager, instance, plantObject, AIBusinessObjectType.ObjectDesignPart, plantObject.ArticleKeya.GetValue(), false);
             }
          }
          serializer.OnSubSerializationFinnish();
@@ -540,28 +540,28 @@ namespace Weltador.Application.PlantDesign.Driver
          AIBusinessObjectType type = relation.BusinessObjectType.Type;
          switch (type)
          {
-            case AIBusinessObjectType.DesignObjectFunctionRelation:
+            case AIBusinessObjectType.ObjectFunction:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "FUNCTION").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "FUNCTION");
                break;
-            case AIBusinessObjectType.DesignObjectLocationRelation:
+            case AIBusinessObjectType.ObjectLocation:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "LOCATION").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "LOCATION");
                break;
-            case AIBusinessObjectType.DesignObjectProcessRelation:
+            case AIBusinessObjectType.ObjectProcess:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "PROCESS").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "PROCESS");
                break;
-            case AIBusinessObjectType.DesignObjectPipeRelation:
+            case AIBusinessObjectType.ObjectPipe:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "PIPE").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "PIPE");
                break;
-            case AIBusinessObjectType.DesignObjectFromRelation:
+            case AIBusinessObjectType.ObjectFrom:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "FROM").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "FROM");
                break;
-            case AIBusinessObjectType.DesignObjectToRelation:
+            case AIBusinessObjectType.ObjectTo:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "TO").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "TO");
                break;
-            case AIBusinessObjectType.DesignObjectLoopRelation:
+            case AIBusinessObjectType.ObjectLoop:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "CIRCUIT").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "CIRCUIT");
                break;
-            case AIBusinessObjectType.DesignObjectPartRelation:
+            case AIBusinessObjectType.ObjectDesignPart:
                massage = jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "DESIGNPART").Equals("") ? "True" : jobDriver.GetJobPropertyValue("IMPORT", "OBJECT", "DESIGNPART");
                break;
             default:
@@ -570,7 +570,7 @@ namespace Weltador.Application.PlantDesign.Driver
 
          if (item == null)
          {
-            if ((relation.BusinessObjectType.Type == AIBusinessObjectType.DesignObjectPartRelation))
+            if ((relation.BusinessObjectType.Type == AIBusinessObjectType.ObjectDesignPart))
             {
                parentDesignPart = this.CheckExistDesignPart(plantObject, relation.BusinessObjectType.Type, relation.Target.Value.ToString());
                if (parentDesignPart == null)
@@ -591,7 +591,7 @@ namespace Weltador.Application.PlantDesign.Driver
                }
             }
          }
-         else if ((relation.BusinessObjectType.Type == AIBusinessObjectType.DesignObjectPartRelation))
+         else if ((relation.BusinessObjectType.Type == AIBusinessObjectType.ObjectDesignPart))
          {
             parentDesignPart = (PlantDesignPart)item.Tag;
             if (parentDesignPart == null)
@@ -616,42 +616,42 @@ namespace Weltador.Application.PlantDesign.Driver
          {
             switch (relation.BusinessObjectType.Type)
             {
-               case AIBusinessObjectType.DesignObjectFunctionRelation:
+               case AIBusinessObjectType.ObjectFunction:
                   plantObject.FunctionPltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.FunctionObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.FunctionObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectLocationRelation:
+               case AIBusinessObjectType.ObjectLocation:
                   plantObject.LocationPltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.LocationObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.LocationObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectProcessRelation:
+               case AIBusinessObjectType.ObjectProcess:
                   plantObject.ProcessPltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.ProcessObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.ProcessObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectFromRelation:
+               case AIBusinessObjectType.ObjectFrom:
                   plantObject.FromPltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.FromObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.FromObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectToRelation:
+               case AIBusinessObjectType.ObjectTo:
                   plantObject.ToPltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.ToObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.ToObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectLoopRelation:
+               case AIBusinessObjectType.ObjectLoop:
                   plantObject.LoopPltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.LoopObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.LoopObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectPipeRelation:
+               case AIBusinessObjectType.ObjectPipe:
                   plantObject.PipePltSq.SetValue(parentObject.PltSq.GetValue(0));
                   plantObject.PipeObjectSq.SetValue(parentObject.ObjectSq.GetValue(0));
                   plantObject.PipeObjectRevision.SetValue(parentObject.ObjectRevision.GetValue());
                   break;
-               case AIBusinessObjectType.DesignObjectPartRelation:
+               case AIBusinessObjectType.ObjectDesignPart:
                   if (plantObject.ArticleSq.GetValue(0).Equals(parentDesignPart.ArticleSq.GetValue(0)))
                      break;
                   plantObject.ArticleKeya.SetValue(parentDesignPart.Keya.GetValue());
