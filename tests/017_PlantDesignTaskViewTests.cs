@@ -22,13 +22,7 @@ namespace Weltador.Tests.Part017
             // no server: the run ends at its first call, through the same end as a finished export
             string dir = Path.Combine(Path.GetTempPath(), "aiim017v_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            // the view reads its help links from the program's folder, as in an installation
-            string help = Path.Combine(System.Windows.Forms.Application.StartupPath, "help");
-            bool madeHelp = !Directory.Exists(help);
-            if (madeHelp)
-                Directory.CreateDirectory(help);
-            if (!File.Exists(Path.Combine(help, "AIIMHelpLinks.xml")))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help", "AIIMHelpLinks.xml"), Path.Combine(help, "AIIMHelpLinks.xml"));
+            string madeHelp = InstallHelp();
             ExecuteOutboundIntegrationPackage view = new ExecuteOutboundIntegrationPackage(null);
             view.JobDriver = new JobDriver(dir) { ExportPath = dir, ImportPath = dir, LogPath = dir };
             view.Translator = new LocalizeEngine("en");
@@ -49,10 +43,58 @@ namespace Weltador.Tests.Part017
                 Assert.False(stop.Enabled);
             }
             Directory.Delete(dir, true);
-            if (madeHelp)
-                Directory.Delete(help, true);
+            if (madeHelp != null)
+                Directory.Delete(madeHelp, true);
             Assert.Equal(4, writers.Count);
             Assert.All(writers, t => Assert.Same(Thread.CurrentThread, t));
+        }
+
+        /// <summary>
+        /// The views read their help links from the program's folder, as in an installation: puts
+        /// them there and gives the folder when it was made here (for the caller to delete), else null.
+        /// </summary>
+        private static string InstallHelp()
+        {
+            string help = Path.Combine(System.Windows.Forms.Application.StartupPath, "help");
+            bool madeHelp = !Directory.Exists(help);
+            if (madeHelp)
+                Directory.CreateDirectory(help);
+            if (!File.Exists(Path.Combine(help, "AIIMHelpLinks.xml")))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help", "AIIMHelpLinks.xml"), Path.Combine(help, "AIIMHelpLinks.xml"));
+            return madeHelp ? help : null;
+        }
+
+        /// <summary>
+        /// Shows the view with a job over an empty folder (no package: its run ends at its first
+        /// step, through the same end as a finished run), calls its unattended start and gives
+        /// its Start and Stop links' states.
+        /// </summary>
+        private static string LinksAfterUnattendedStart<T>(Func<T> make, Action<T> start) where T : UserControl
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "aiim017v_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string madeHelp = InstallHelp();
+            T view = make();
+            view.GetType().GetProperty("JobDriver").SetValue(view, new JobDriver(dir) { ExportPath = dir, ImportPath = dir, LogPath = dir });
+            view.GetType().GetProperty("Translator").SetValue(view, new LocalizeEngine("en"));
+            string links;
+            using (Form form = new Form())
+            {
+                form.Controls.Add(view);
+                form.Show();
+                start(view);
+                links = "Start " + view.Controls.Find("llStart", true).Single().Enabled + ", Stop " + view.Controls.Find("llStop", true).Single().Enabled;
+            }
+            Directory.Delete(dir, true);
+            if (madeHelp != null)
+                Directory.Delete(madeHelp, true);
+            return links;
+        }
+
+        [Fact]
+        public void ScheduledImportEndsWithStartOnAndStopOff()
+        {
+            Assert.Equal("Start True, Stop False", LinksAfterUnattendedStart(() => new ExecuteInboundIntegrationPackage(null), view => view.ToStartImport()));
         }
     }
 }

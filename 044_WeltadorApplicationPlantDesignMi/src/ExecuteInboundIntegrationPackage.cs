@@ -249,6 +249,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			logControl1.Start();
 			OnTaskStatusChange(TaskState.Running, translator.LoadString("TEXT_START_EXECUTE_IMPORT"));
 			this.StartExport();
+			llStart.Enabled = true;
+			llStop.Enabled = false;
 			// Reset only after the synchronous run has returned, so later interactive starts show
 			// dialogs again.
 			noMsgs = false;
