@@ -96,5 +96,13 @@ namespace Weltador.Tests.Part017
         {
             Assert.Equal("Start True, Stop False", LinksAfterUnattendedStart(() => new ExecuteInboundIntegrationPackage(null), view => view.ToStartImport()));
         }
+
+        [Fact]
+        public void UnattendedPlugInRunsEndWithStartOnAndStopOff()
+        {
+            // these runs start no worker for Stop to abort
+            Assert.Equal("Start True, Stop False", LinksAfterUnattendedStart(() => new ExecuteOutboundPluginPackage(null), view => view.ToStartExportPlugin()));
+            Assert.Equal("Start True, Stop False", LinksAfterUnattendedStart(() => new ExecuteInboundPluginPackage(null), view => view.ToStartImportPlugin()));
+        }
     }
 }

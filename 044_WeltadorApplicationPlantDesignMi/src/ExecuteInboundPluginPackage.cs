@@ -288,6 +288,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			logControl1.Clear();			
 			logControl1.Start();
 			StartImport();	
+			llStart.Enabled = true;
+			llStop.Enabled = false;
 		}
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace Weltador.Application.PlantDesign.Migration
 
 		/// <summary>
 		/// Runs the export on the calling thread rather than a worker, and never calls
-		/// ResultCallback. Start stays disabled until something else re-enables it.
+		/// ResultCallback. It turns Start on and Stop off itself when the export returns.
 		/// </summary>
 		public void ToStartExportPlugin()
 		{
@@ -244,6 +244,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			logControl1.Clear();
 			logControl1.Start();
 			StartExport();
+			llStart.Enabled = true;
+			llStop.Enabled = false;
 		}
 
 		private void OnActiveHelpChange(string name)
