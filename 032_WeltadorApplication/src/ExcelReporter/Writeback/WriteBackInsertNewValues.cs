@@ -430,7 +430,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                                 {
                                     if (cell is DataGridViewTextBoxCell)
                                     {
-                                        dataGridViewInsertNewValues.Rows[rowIndex].Cells[cell.ColumnIndex].Value = (string)cell.Value;
+                                        cell.Value = (string)dataGridViewInsertNewValues.Rows[rowIndex].Cells[cell.ColumnIndex].Value;
                                         if (!cell.ReadOnly)
                                         {
                                             dataGridViewInsertNewValues.Rows[rowIndex + 1].Cells[cell.ColumnIndex].Value = null;
