@@ -214,5 +214,25 @@ namespace Weltador.Tests.Part015Writeback
             Assert.True((double)row[1] < 0);
             Assert.True(double.Parse((string)row[2]) < 0);
         }
+
+        [Fact]
+        public void InsertDialogGivesOnlyTheEditableColumnAValueListButton()
+        {
+            RunReport(dsrdFile);
+            IReportSectionGroup north = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single(s => s.SheetName == "Report").GetReportSectionPerExcelRow(2, DesignType.DesignRows);
+            var designRow = (Weltador.Application.Br.Generation.BusinessObjects.DesignRow)((IDesignSectionRepeater)north.Definition).DesignRow;
+            // The region (new values allowed) followed by a line number the server generates (read-only).
+            ((IDesignSectionRepeater)north.Definition).WbInsertNewValue = true;
+            var lineNo = new DimensionItem("Line", "WB_REGION.LINE_NO", Datatype.TypeNumber) { WbValGenInServer = true };
+            BrSystemTemplate.Instance.AddMetaDataItem(lineNo);
+            designRow.Repeaters.Add(new Weltador.Application.Br.Generation.BusinessObjects.DesignSectionRepeater(2, 2) { MLevel = 2, MDesignRow = designRow, Field = lineNo });
+
+            using (var dialog = new Weltador.Application.ExcelReporter.Writeback.WriteBackInsertNewValues(north))
+            {
+                var grid = (DataGridView)dialog.Controls.Find("dataGridViewInsertNewValues", true).Single();
+                Assert.Equal(new[] { "Region", "", "Line" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            }
+        }
+
     }
 }

@@ -275,7 +275,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
             int readOnlyColumnCount = 0;
             for (int columnIndex = 0; columnIndex < totalColumnCount; columnIndex++)
             {
-                if (!this.dataGridViewInsertNewValues.Columns[columnIndex].ReadOnly)
+                if (!this.dataGridViewInsertNewValues.Columns[buttonColumnIndex].ReadOnly)
                 {
                     // Every editable column gets a "..." button that opens the value list. The
                     // "LOV" tag is what CellContentClick and buttonOk_Click check for.
