@@ -442,5 +442,23 @@ namespace Weltador.Tests.Part015Server
                 Assert.True(text == (string)field.GetValue(Weltador.Application.Br.Util.Translations.Instance), field.Name);
             }
         }
+
+        [Fact]
+        public void ValidateThatCannotReachTheServerEnablesTheCallbacksAgain()
+        {
+            StartWorkbook("excel");
+            RibbonButton validate = Ribbon<RibbonButton>("buttonValidate");
+            // The server is out of reach (a port nothing listens on) when the user validates.
+            var closed = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            object accessor = typeof(Weltador.Application.ExcelReporter.ServerAccess.ServerAccessor).GetProperty("Instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            ((SessionContext)((Weltador.Application.ExcelReporter.ServerAccess.ServerAccessor)accessor).SessionContext).ConnectString = new Uri("http://" + closed.LocalEndpoint + "/");
+
+            Assert.NotNull(Record.Exception(() => Answering(validate.PerformClick)));
+
+            Assert.False(ReportController.DisableCallbacks);
+            Assert.True(fixture.Excel.EnableEvents);
+        }
     }
 }

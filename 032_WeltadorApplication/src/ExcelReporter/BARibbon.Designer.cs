@@ -1444,8 +1444,16 @@ namespace Weltador.Application.ExcelReporter
             }
 
             ReportController.DisableAllCallbacks(ref oldState);
-            ReportController.LoadData(true, RefreshType.All);
-            BrDesignTemplate.Instance.Validate(new UiCallback());
+            try
+            {
+                ReportController.LoadData(true, RefreshType.All);
+                BrDesignTemplate.Instance.Validate(new UiCallback());
+            }
+            catch
+            {
+                ReportController.ReenableCallbacks(oldState);
+                throw;
+            }
 
             loading_ValidationDone();
         }
