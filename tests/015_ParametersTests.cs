@@ -109,6 +109,27 @@ namespace Weltador.Tests.Part015
             }
         }
 
+
+        [Fact]
+        public void MultiValueNumberConstantKeepsEachOfItsValues()
+        {
+            parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "QTY", PromptText = "Quantities", ParameterType = ReportParameterType.NumberConstant, MultiValue = true, DefaultValue = "", Used = true });
+            string values = "1" + System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator + "2";
+
+            using (var dialog = new ParameterValues())
+            {
+                dialog.Show();
+                Find<DataGridView>(dialog, "dataGridView1").Rows[0].Cells[1].Value = values;
+                Click(Find<Button>(dialog, "buttonOk"));
+                Assert.Equal("1;2", BrExecutionTemplate.Instance.ParamInputs["QTY"].Value);
+            }
+            using (var view = new Weltador.Application.ExcelReporter.EndUserPane.ParameterView())
+            {
+                view.LoadParameters();
+                Assert.Equal(values, Find<ListView>(view, "listView1").Items[0].SubItems[1].Text);
+            }
+        }
+
         [Fact]
         public void ParametersDialogDisablesTheValueListOfAReadOnlyParameter()
         {

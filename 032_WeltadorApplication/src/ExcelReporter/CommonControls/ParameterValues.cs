@@ -502,9 +502,11 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         try
         {
           // double.Parse uses the current culture, so "1,5" under de-DE becomes "1.5". Any parse
-          // failure counts as invalid.
-          var number = double.Parse(value);
-          value = number.ToString(CultureInfo.InvariantCulture.NumberFormat);
+          // failure counts as invalid. A multi-value parameter's values are parsed one by one and
+          // rejoined with the first character of the list separator, as for a numeric item below.
+          var separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator.ToCharArray();
+          value = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? value.Split(separator) : new[] { value },
+            str => double.Parse(str).ToString(CultureInfo.InvariantCulture.NumberFormat)));
           return true;
         }
         catch (Exception)

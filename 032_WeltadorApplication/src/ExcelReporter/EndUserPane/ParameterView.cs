@@ -78,8 +78,11 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                 }
                 else if (param.ParameterType == ReportParameterType.NumberConstant)
                 {
-                    double dblValue = double.Parse(entryValue, CultureInfo.InvariantCulture.NumberFormat);
-                    returnValue = dblValue.ToString(CultureInfo.CurrentCulture.NumberFormat);
+                    // Each value of a multi-value parameter is formatted on its own and joined
+                    // with the first character of the list separator, as for a numeric item below.
+                    char[] separator = (CultureInfo.CurrentCulture.TextInfo.ListSeparator).ToCharArray();
+                    returnValue = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? entryValue.Split(separator) : new[] { entryValue },
+                        value => double.Parse(value, CultureInfo.InvariantCulture.NumberFormat).ToString(CultureInfo.CurrentCulture.NumberFormat)));
                     return returnValue;
                 }
                 else if (param.ParameterType == ReportParameterType.DateConstant)
