@@ -180,5 +180,23 @@ namespace Weltador.Tests.Part015
                 Assert.False(tab.Enabled);
             }
         }
+
+        [Fact]
+        public void ZoomInLabelsOfNamesRepeatedAfterADisabledItemNameTheirOwnParents()
+        {
+            var items = new ArrayList();
+            foreach (string parent in new[] { "Area", "Region", "Site" })
+            {
+                var dimension = new Dimension(parent, "ZD_" + parent);
+                var name = new DimensionItem("Name", "ZD_" + parent + ".NAME", Datatype.TypeString);
+                dimension.AddChild(name);
+                BrSystemTemplate.Instance.AddMetaDataItem(name);
+                items.Add(new DetailDisplayItem(name.Id) { Enabled = parent != "Area" });
+            }
+
+            var labels = (ArrayList)typeof(ReportController).GetMethod("PrepareZoomInDrillDownItemNameList", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { items });
+            Assert.Equal(new[] { "Region-Name", "Site-Name" }, labels.Cast<string>());
+        }
+
     }
 }

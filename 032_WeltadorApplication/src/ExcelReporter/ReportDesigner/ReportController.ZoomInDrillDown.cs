@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.DesignModel.Dsod;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
@@ -264,12 +265,11 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             rootItem = null;
 
-            // The stored positions index fieldNameList, which holds enabled items only, yet they
-            // are used to index sortedFieldsList, which also holds disabled items; the two line up
-            // only while every item before a duplicate is enabled.
+            // The stored positions index fieldNameList, which holds enabled items only, so they
+            // are looked up among the enabled items of sortedFieldsList.
             foreach (int index in duplicatedItemNameList)
             {
-                DetailDisplayItem item = (DetailDisplayItem)sortedFieldsList[index];
+                DetailDisplayItem item = sortedFieldsList.Cast<DetailDisplayItem>().Where(enabledItem => enabledItem.Enabled).ElementAt(index);
                 rootItem = BrSystemTemplate.Instance.GetMetaDataItem(item.Id);
                 // Duplicate names are qualified by the parent item's name, for example two
                 // "Amount" columns under "Sales" and "Budget" become "Sales-Amount" and
