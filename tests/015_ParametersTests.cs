@@ -131,6 +131,20 @@ namespace Weltador.Tests.Part015
         }
 
         [Fact]
+        public void ParameterViewListsEachDateOfAMultiValueDateConstant()
+        {
+            parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "DAYS", PromptText = "Days", ParameterType = ReportParameterType.DateConstant, MultiValue = true, Used = true });
+            BrExecutionTemplate.Instance.ParamInputs.Add("DAYS", new ReportParameterValue { Name = "DAYS", Value = "2024-01-31 00:00:00;2024-02-29 00:00:00" });
+
+            using (var view = new Weltador.Application.ExcelReporter.EndUserPane.ParameterView())
+            {
+                view.LoadParameters();
+                string separator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                Assert.Equal(new System.DateTime(2024, 1, 31) + separator + new System.DateTime(2024, 2, 29), Find<ListView>(view, "listView1").Items[0].SubItems[1].Text);
+            }
+        }
+
+        [Fact]
         public void ParametersDialogDisablesTheValueListOfAReadOnlyParameter()
         {
             parameters.AllParameters.Add(new ReportParameter(1) { ParameterName = "FIXED", PromptText = "Fixed", ParameterType = ReportParameterType.NumberConstant, DefaultValue = "5", Editable = false });

@@ -519,9 +519,11 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         try
         {
           // Convert.ToDateTime reads the current culture's date format. The stored form does not
-          // depend on the culture.
-          var date = Convert.ToDateTime(value);
-          value = date.ToString("yyyy'-'MM'-'dd HH':'mm':'ss");
+          // depend on the culture. A multi-value parameter's dates are converted one by one, as
+          // its numbers are above.
+          var separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator.ToCharArray();
+          value = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? value.Split(separator) : new[] { value },
+            str => Convert.ToDateTime(str).ToString("yyyy'-'MM'-'dd HH':'mm':'ss")));
           return true;
         }
         catch (Exception)

@@ -87,8 +87,10 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                 }
                 else if (param.ParameterType == ReportParameterType.DateConstant)
                 {
-                    DateTime dt = DateTime.Parse(entryValue, CultureInfo.InvariantCulture.DateTimeFormat);
-                    returnValue = dt.ToString(CultureInfo.CurrentCulture.DateTimeFormat);
+                    // Each date of a multi-value parameter is formatted on its own, as its numbers are above.
+                    char[] separator = (CultureInfo.CurrentCulture.TextInfo.ListSeparator).ToCharArray();
+                    returnValue = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? entryValue.Split(separator) : new[] { entryValue },
+                        value => DateTime.Parse(value, CultureInfo.InvariantCulture.DateTimeFormat).ToString(CultureInfo.CurrentCulture.DateTimeFormat)));
                     return returnValue;
                 }
                 else if (param.ParameterType == ReportParameterType.DimensionItem)
