@@ -502,9 +502,11 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         try
         {
           // double.Parse uses the current culture, so "1,5" under de-DE becomes "1.5". Any parse
-          // failure counts as invalid.
-          var number = double.Parse(value);
-          value = number.ToString(CultureInfo.InvariantCulture.NumberFormat);
+          // failure counts as invalid. A multi-value parameter's values are parsed one by one and
+          // rejoined with the first character of the list separator, as for a numeric item below.
+          var separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator.ToCharArray();
+          value = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? value.Split(separator) : new[] { value },
+            str => double.Parse(str).ToString(CultureInfo.InvariantCulture.NumberFormat)));
           return true;
         }
         catch (Exception)
@@ -517,9 +519,11 @@ namespace Weltador.Application.ExcelReporter.CommonControls
         try
         {
           // Convert.ToDateTime reads the current culture's date format. The stored form does not
-          // depend on the culture.
-          var date = Convert.ToDateTime(value);
-          value = date.ToString("yyyy'-'MM'-'dd HH':'mm':'ss");
+          // depend on the culture. A multi-value parameter's dates are converted one by one, as
+          // its numbers are above.
+          var separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator.ToCharArray();
+          value = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? value.Split(separator) : new[] { value },
+            str => Convert.ToDateTime(str).ToString("yyyy'-'MM'-'dd HH':'mm':'ss")));
           return true;
         }
         catch (Exception)

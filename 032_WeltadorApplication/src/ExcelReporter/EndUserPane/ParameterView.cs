@@ -78,14 +78,19 @@ namespace Weltador.Application.ExcelReporter.EndUserPane
                 }
                 else if (param.ParameterType == ReportParameterType.NumberConstant)
                 {
-                    double dblValue = double.Parse(entryValue, CultureInfo.InvariantCulture.NumberFormat);
-                    returnValue = dblValue.ToString(CultureInfo.CurrentCulture.NumberFormat);
+                    // Each value of a multi-value parameter is formatted on its own and joined
+                    // with the first character of the list separator, as for a numeric item below.
+                    char[] separator = (CultureInfo.CurrentCulture.TextInfo.ListSeparator).ToCharArray();
+                    returnValue = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? entryValue.Split(separator) : new[] { entryValue },
+                        value => double.Parse(value, CultureInfo.InvariantCulture.NumberFormat).ToString(CultureInfo.CurrentCulture.NumberFormat)));
                     return returnValue;
                 }
                 else if (param.ParameterType == ReportParameterType.DateConstant)
                 {
-                    DateTime dt = DateTime.Parse(entryValue, CultureInfo.InvariantCulture.DateTimeFormat);
-                    returnValue = dt.ToString(CultureInfo.CurrentCulture.DateTimeFormat);
+                    // Each date of a multi-value parameter is formatted on its own, as its numbers are above.
+                    char[] separator = (CultureInfo.CurrentCulture.TextInfo.ListSeparator).ToCharArray();
+                    returnValue = string.Join(separator[0].ToString(), Array.ConvertAll(param.MultiValue ? entryValue.Split(separator) : new[] { entryValue },
+                        value => DateTime.Parse(value, CultureInfo.InvariantCulture.DateTimeFormat).ToString(CultureInfo.CurrentCulture.DateTimeFormat)));
                     return returnValue;
                 }
                 else if (param.ParameterType == ReportParameterType.DimensionItem)

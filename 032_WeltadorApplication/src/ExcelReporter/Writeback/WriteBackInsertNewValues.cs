@@ -275,7 +275,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
             int readOnlyColumnCount = 0;
             for (int columnIndex = 0; columnIndex < totalColumnCount; columnIndex++)
             {
-                if (!this.dataGridViewInsertNewValues.Columns[columnIndex].ReadOnly)
+                if (!this.dataGridViewInsertNewValues.Columns[buttonColumnIndex].ReadOnly)
                 {
                     // Every editable column gets a "..." button that opens the value list. The
                     // "LOV" tag is what CellContentClick and buttonOk_Click check for.
@@ -430,7 +430,7 @@ namespace Weltador.Application.ExcelReporter.Writeback
                                 {
                                     if (cell is DataGridViewTextBoxCell)
                                     {
-                                        dataGridViewInsertNewValues.Rows[rowIndex].Cells[cell.ColumnIndex].Value = (string)cell.Value;
+                                        cell.Value = (string)dataGridViewInsertNewValues.Rows[rowIndex].Cells[cell.ColumnIndex].Value;
                                         if (!cell.ReadOnly)
                                         {
                                             dataGridViewInsertNewValues.Rows[rowIndex + 1].Cells[cell.ColumnIndex].Value = null;
