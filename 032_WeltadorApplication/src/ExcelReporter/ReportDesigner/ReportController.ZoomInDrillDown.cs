@@ -267,9 +267,10 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             // The stored positions index fieldNameList, which holds enabled items only, so they
             // are looked up among the enabled items of sortedFieldsList.
+            List<DetailDisplayItem> enabledItems = sortedFieldsList.Cast<DetailDisplayItem>().Where(enabledItem => enabledItem.Enabled).ToList();
             foreach (int index in duplicatedItemNameList)
             {
-                DetailDisplayItem item = sortedFieldsList.Cast<DetailDisplayItem>().Where(enabledItem => enabledItem.Enabled).ElementAt(index);
+                DetailDisplayItem item = enabledItems[index];
                 rootItem = BrSystemTemplate.Instance.GetMetaDataItem(item.Id);
                 // Duplicate names are qualified by the parent item's name, for example two
                 // "Amount" columns under "Sales" and "Budget" become "Sales-Amount" and
