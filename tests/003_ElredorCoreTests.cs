@@ -459,6 +459,18 @@ namespace Weltador.Tests.Part003
             url.SetParameter("SITE", "A&B");
             Assert.Equal("ifswin:Orders.Order?ORDER_NO=O%201&SHOW&SITE=A%26B#lines", url.Format());
         }
+
+        [Fact]
+        public void MessageWithARepeatedAttributeUnpacksToADictionaryOfTheFirstValue()
+        {
+            ElredorMessage message = new ElredorMessage();
+            message.Name = "ORDER";
+            message.AddAttribute("LINE", "1");
+            message.AddAttribute("LINE", "2");
+            IDictionary<string, string> attributes;
+            Assert.True(message.AsString.ElredorMessageUnpack(out attributes));
+            Assert.Equal("1", attributes["LINE"]);
+        }
     }
 
     /// <summary>

@@ -769,8 +769,8 @@ namespace Weltador.Elredor
                 return false;
             }
             name = msg.Name;
-            // EnumAsDictionary throws on a duplicate name, so a message with repeated attributes
-            // does not return false here; it throws.
+            // EnumAsDictionary keeps the first value of a repeated name, so a message with
+            // repeated attributes still returns true.
             dictionary = msg.EnumAsDictionary;
             return true;
         }
@@ -858,9 +858,12 @@ namespace Weltador.Elredor
                 IDictionary<string, string> pairList = new Dictionary<string, string>(nameValueList.Count);
                 foreach (KeyValuePair<string, StringBuilder> pair in nameValueList)
                 {
-                    // Dictionary.Add throws ArgumentException on a duplicate key. Duplicates made
-                    // by AddAttribute, or by an unpack, make this getter throw.
-                    pairList.Add(pair.Key, pair.Value.ToString());
+                    // Of duplicates made by AddAttribute, or by an unpack, the first value stays,
+                    // as FindAttribute finds it.
+                    if (!pairList.ContainsKey(pair.Key))
+                    {
+                        pairList.Add(pair.Key, pair.Value.ToString());
+                    }
                 }
                 return pairList;
             }
