@@ -6,6 +6,8 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using Weltador.Elredor;
+using Weltador.Elredor.Buffer;
 using Weltador.Elredor.AccessProvider;
 using Weltador.Elredor.AccessProvider.Activity;
 using Weltador.Elredor.AccessProvider.PLSQL;
@@ -302,6 +304,29 @@ namespace Weltador.Tests.Part008
             string notes = Path.Combine(folder, "notes.dcs");
             File.WriteAllText(notes, "notes");
             Assert.Equal(new[] { "Error occured" }, ClickAndAnswer(monitor, Tool(monitor, "menuStripMainMenu", "importSettingsToolStripMenuItem"), notes));
+        }
+
+        [Fact]
+        public void RequestWhoseBodyIsNoRecordStillShowsItsBufferErrorsAndCallStack()
+        {
+            ElredorDebugMonitor.StartDebugMonitor(new ElredorConnection(server.Url, "alice", "secret"), null);
+            ElredorDebugMonitor monitor = WaitFor(() => System.Windows.Forms.Application.OpenForms.OfType<ElredorDebugMonitor>().FirstOrDefault(), f => f != null && f.IsHandleCreated && f.Visible);
+            ElredorBuffer body = new ElredorBuffer();
+            body.Add(new ElredorItem("NAME", null, null, "Ann"));
+            ElredorLastServerOutput output = new ElredorLastServerOutput();
+            output.Clear();
+            output.RequestBodyBytes = body.SaveBytes();
+            output.ServerErrorMessages = "Customer is blocked";
+            ListViewItem item = new ListViewItem { Tag = new ElredorTraceEventArgs(ElredorCategoryType.Request, "", output, "", new System.Diagnostics.StackTrace()) };
+            DebugItemViewPanel panel = OnMonitor(monitor, () => new DebugItemViewPanel { View = monitor });
+            ToolStripButton show = new ToolStripButton();
+            show.Click += delegate { panel.ShowItemInfo(item); };
+
+            Assert.Single(ClickAndAnswer(monitor, show, null));
+            Func<string, string> pane = name => OnMonitor(monitor, () => panel.Controls.Find(name, true)[0].Text);
+            Assert.Contains("Ann", pane("richTextBoxBodyBufferRequest"));
+            Assert.Equal("Customer is blocked", pane("richTextBoxCollectedErrorMessages").Trim());
+            Assert.NotEmpty(pane("textBoxCallStack"));
         }
 
         [Fact]

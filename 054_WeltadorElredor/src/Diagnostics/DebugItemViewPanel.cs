@@ -1326,8 +1326,15 @@ namespace Weltador.Elredor.Diagnostics
 
 			if (lastServerOutput.RequestBodyBytes != null)
 			{
-				reqRow.LoadBytes(lastServerOutput.RequestBodyBytes);
-				recordTreeRequest.DataRow = reqRow;
+				try
+				{
+					reqRow.LoadBytes(lastServerOutput.RequestBodyBytes);
+					recordTreeRequest.DataRow = reqRow;
+				}
+				catch (Exception e)
+				{
+					ElredorException.Show("Failed to parse request record", e);
+				}
 
 				try
 				{
@@ -1344,8 +1351,15 @@ namespace Weltador.Elredor.Diagnostics
 
 			if (lastServerOutput.ResponseBodyBytes != null)
 			{
-				respRow.LoadBytes(lastServerOutput.ResponseBodyBytes);
-				recordTreeResponse.DataRow = respRow;
+				try
+				{
+					respRow.LoadBytes(lastServerOutput.ResponseBodyBytes);
+					recordTreeResponse.DataRow = respRow;
+				}
+				catch (Exception e)
+				{
+					ElredorException.Show("Failed to parse response record", e);
+				}
 
 				try
 				{
