@@ -305,7 +305,7 @@ namespace Weltador.Tests.Part017
         /// <summary>
         /// Clicks the link as the user does.
         /// </summary>
-        private static void ClickLink(LinkLabel link)
+        internal static void ClickLink(LinkLabel link)
         {
             typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });

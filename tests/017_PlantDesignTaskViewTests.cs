@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Weltador.Application.PlantDesign.CommonControls.Log;
 using Weltador.Application.PlantDesign.Driver;
 using Weltador.Application.PlantDesign.Migration;
 using Weltador.Application.PlantDesign.XmlLocalization;
@@ -95,6 +96,45 @@ namespace Weltador.Tests.Part017
         public void ScheduledImportEndsWithStartOnAndStopOff()
         {
             Assert.Equal("Start True, Stop False", LinksAfterUnattendedStart(() => new ExecuteInboundIntegrationPackage(null), view => view.ToStartImport()));
+        }
+
+        [Fact]
+        public void ImportStoppedAfterItsLastAbortCheckLeavesTheLogOn()
+        {
+            // no package: Stop is pressed as the run logs its error, and the run ends as a finished one does
+            string dir = Path.Combine(Path.GetTempPath(), "aiim017v_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string madeHelp = InstallHelp();
+            ExecuteInboundIntegrationPackage view = new ExecuteInboundIntegrationPackage(null);
+            view.JobDriver = new JobDriver(dir) { ExportPath = dir, ImportPath = dir, LogPath = dir };
+            view.Translator = new LocalizeEngine("en");
+            bool pressed = false;
+            using (Form form = new Form())
+            {
+                form.Controls.Add(view);
+                form.Show();
+                LinkLabel start = (LinkLabel)view.Controls.Find("llStart", true).Single();
+                LinkLabel stop = (LinkLabel)view.Controls.Find("llStop", true).Single();
+                LogWrittenHandler pressStop = delegate
+                {
+                    if (pressed)
+                        return;
+                    pressed = true;
+                    form.Invoke((MethodInvoker)delegate { PlantDesignProgramTests.ClickLink(stop); });
+                };
+                LogManager.Instance().LogWritten += pressStop;
+                PlantDesignProgramTests.ClickLink(start);
+                for (DateTime until = DateTime.Now.AddSeconds(30); !start.Enabled && DateTime.Now < until; Thread.Sleep(20))
+                    System.Windows.Forms.Application.DoEvents();
+                LogManager.Instance().LogWritten -= pressStop;
+            }
+            bool logOn = LogManager.Instance().LogWritingEnable;
+            LogManager.Instance().LogWritingEnable = true;
+            Directory.Delete(dir, true);
+            if (madeHelp != null)
+                Directory.Delete(madeHelp, true);
+            Assert.True(pressed);
+            Assert.True(logOn);
         }
 
         [Fact]

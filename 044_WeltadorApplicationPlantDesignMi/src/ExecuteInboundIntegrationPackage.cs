@@ -309,7 +309,8 @@ namespace Weltador.Application.PlantDesign.Migration
 			importAborted = true; //abortion might be done through Import manager
 
             LogManager.Instance().LogInformation(LogFlow.FromUser, LogType.File, translator.LoadString("TEXT_ABORT_WAIT"));
-            // Log writing stays off from the stop request until AbortImport turns it back on.
+            // Log writing stays off from the stop request until AbortImport, or the run's end when
+            // no abort check follows the request, turns it back on.
             LogManager.Instance().LogWritingEnable = false;
 			llStop.Enabled = false;
 		}
@@ -474,6 +475,7 @@ namespace Weltador.Application.PlantDesign.Migration
 		private void ResultCallback(int lineCount)
 		{
 			if (InvokeRequired && IsHandleCreated) { Invoke(new CallbackDelegate(ResultCallback), lineCount); return; }
+			LogManager.Instance().LogWritingEnable = true;
 			llStart.Enabled = true;
 			llStop.Enabled = false;
 		}
