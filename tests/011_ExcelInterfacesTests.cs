@@ -234,6 +234,24 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void RemovingTheBaConnectionFromAWorkbookWithoutCustomPropertiesLeavesItAsItIs()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    new Ooxml.ExcelApplication(doc, path).RemoveBaConnection();
+                    Assert.Null(doc.CustomFilePropertiesPart);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void NewSeriesOfAScatterChartTakesXAndYValues()
         {
             var chart = new DocumentFormat.OpenXml.Drawing.Charts.Chart(new DocumentFormat.OpenXml.Drawing.Charts.PlotArea(new DocumentFormat.OpenXml.Drawing.Charts.ScatterChart()));

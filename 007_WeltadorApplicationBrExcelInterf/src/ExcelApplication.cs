@@ -460,8 +460,12 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml {
         }
 
         public void RemoveBaConnection() {
-            // This needs a custom file properties part in the document.
-            IEnumerable<CustomDocumentProperty> properties = (this.ContextObject as SpreadsheetDocument).CustomFilePropertiesPart.Properties.Descendants<CustomDocumentProperty>();
+            // A document without a custom file properties part has no property to remove.
+            CustomFilePropertiesPart customPropertiesPart = (this.ContextObject as SpreadsheetDocument).CustomFilePropertiesPart;
+            if (customPropertiesPart == null) {
+                return;
+            }
+            IEnumerable<CustomDocumentProperty> properties = customPropertiesPart.Properties.Descendants<CustomDocumentProperty>();
             CustomDocumentProperty weltadorBaClientProp = null;
             CustomDocumentProperty solutionIdProp = null;
             // If several properties match, only the last one found is removed.
