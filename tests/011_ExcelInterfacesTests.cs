@@ -195,6 +195,29 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void CopyingAColumnKeepsItsEmptyCellInPlaceAndLeavesTheTargetRangeWhereItWas()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference == "A2").Remove();
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    IExcelRange target = sheet.GetRange("D1:D3");
+                    sheet.GetRange("A1:A3").Copy(target);
+                    Assert.Equal("$D$1:$D$3", target.Address);
+                    object[,] values = (object[,])target.Value2;
+                    Assert.Equal(new object[] { "Region", null, "South" }, new[] { values[1, 1], values[2, 1], values[3, 1] });
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void ClearContentsWorksInAWorkbookWithoutACalculationChain()
         {
             string path = ReportFixture.Create();

@@ -50,25 +50,27 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
             foreach (Cell srcCell in cells)
             {
 
-               // Every cell goes into the destination start column at the current start row, which
-               // is advanced once per cell, so the copied cells are stacked one per row down a
-               // single column.
-               string cloneAddress = ToColumnName(destHolder.ColStart) + destHolder.RowStart;
+               // Every cell keeps its row and column offset from the source start, and each round
+               // goes one source height further down, so the source layout, empty cells included,
+               // is repeated; the destination holder is left as it is.
+               int destRow = destHolder.RowStart + GetRowIndex(srcCell.CellReference.Value) - srcHolder.RowStart + (uintRound - 1) * srcRowCount;
+               int destCol = destHolder.ColStart + ToColumnNumber(GetColumnIndex(srcCell.CellReference.Value)) - srcHolder.ColStart;
+               string cloneAddress = ToColumnName(destCol) + destRow;
                Cell clone = (Cell)srcCell.CloneNode(true);
                clone.CellReference.Value = cloneAddress;
 
 
-               Row row = destRows.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
+               Row row = destRows.Where(r => r.RowIndex.Value == destRow).FirstOrDefault();
 
                if (row == null)
                {
                   row = new Row();
-                  row.RowIndex = new UInt32Value((uint)destHolder.RowStart);
+                  row.RowIndex = new UInt32Value((uint)destRow);
 
                   // The new row is placed after the last existing row with a lower index so that
                   // rows in sheetData stay in ascending RowIndex order, which spreadsheet readers
                   // expect.
-                  Row prevRow = destRows.Where(r => r.RowIndex.Value < destHolder.RowStart).LastOrDefault();
+                  Row prevRow = destRows.Where(r => r.RowIndex.Value < destRow).LastOrDefault();
                   if (prevRow != null)
                      sheetData.InsertAfter(row, prevRow);
                   else
@@ -85,19 +87,15 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                if (existingCell == null)
                {
                   clone.CellReference = new StringValue(cloneAddress);
-                  // The row number is taken by keeping only the digits of each cell reference,
-                  // e.g. "AB12" gives 12, and the clone goes after the last cell whose row number
-                  // is below the destination row, or first in the row when there is none.
-                  Cell refCell = row.Elements<Cell>().Where(c => Convert.ToInt32(string.Join(string.Empty, c.CellReference.Value.ToList().FindAll(n => Char.IsNumber(n)))) < destHolder.RowStart).LastOrDefault();
+                  // The column number is taken by keeping only the letters of each cell reference,
+                  // e.g. "AB12" gives "AB", and the clone goes after the last cell whose column is
+                  // left of the destination column, or first in the row when there is none.
+                  Cell refCell = row.Elements<Cell>().Where(c => ToColumnNumber(GetColumnIndex(c.CellReference.Value)) < destCol).LastOrDefault();
                   if (refCell == null)
                      row.InsertAt(clone, 0);
                   else
                      row.InsertAfter(clone, refCell);
                }
-
-               // This increment changes the holder's RowStart, so after the copy the returned
-               // range starts below the last written row, not at the original destination start.
-               destHolder.RowStart++;
 
             }
          }
