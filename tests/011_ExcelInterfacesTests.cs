@@ -218,6 +218,27 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void CopyingARowKeepsItsEmptyCellInPlace()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference == "A2").Remove();
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    sheet.GetRange("A2:B2").Copy(sheet.GetRange("G2:H2"));
+                    Assert.Null(Cell(sheet, "G2"));
+                    Assert.Equal(10.0, Convert.ToDouble(Cell(sheet, "H2")));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void ClearContentsWorksInAWorkbookWithoutACalculationChain()
         {
             string path = ReportFixture.Create();

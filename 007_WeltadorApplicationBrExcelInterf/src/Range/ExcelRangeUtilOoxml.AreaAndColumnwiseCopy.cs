@@ -243,14 +243,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
         }
 
         /// <summary>
-        /// Copies the source cells in row-major order into one target row, starting at
-        /// destHolder.ColStart, once per repeat.
+        /// Copies the source cells to the same offsets from the target start, once per repeat, each
+        /// repeat one source width further right.
         /// </summary>
         internal static ExcelRange CopyCellsColumnwise(ExcelRangeOoxmlHolder srcHolder, ExcelRangeOoxmlHolder destHolder)
         {
             var sheetData = srcHolder.Worksheet.Elements<SheetData>().FirstOrDefault();//Get the Sheet data which has the rows & cells.
             var rows = sheetData.Elements<Row>();
-            int destColNum = destHolder.ColStart;
             SheetData destSheetData = destHolder.Worksheet.Elements<SheetData>().FirstOrDefault();
             var destRows = destSheetData.Elements<Row>();
             List<Cell> cellsToClone = new List<Cell>();
@@ -284,22 +283,25 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
                 foreach (Cell cell in cellsToClone)
                 {
-                    // All cells go to destHolder.RowStart; a multi-row source is laid out along
-                    // that row one column after another.
-                    string cloneAddress = ToColumnName(destColNum) + destHolder.RowStart;
+                    // Every cell keeps its row and column offset from the source start, and each
+                    // copy goes one source width further right, so the source layout, empty cells
+                    // included, is repeated.
+                    int destRowNum = destHolder.RowStart + GetRowIndex(cell.CellReference.Value) - srcHolder.RowStart;
+                    int destColNum = destHolder.ColStart + ToColumnNumber(GetColumnIndex(cell.CellReference.Value)) - srcHolder.ColStart + (copyTime - 1) * sourceColCount;
+                    string cloneAddress = ToColumnName(destColNum) + destRowNum;
 
                     var clonedCell = cell.CloneNode(true) as Cell;
                     clonedCell.CellReference.Value = cloneAddress;
 
                     // destRows is a live enumeration of the target SheetData, so a row inserted on an
                     // earlier pass is found here afterwards.
-                    DocumentFormat.OpenXml.Spreadsheet.Row row = destRows.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
+                    DocumentFormat.OpenXml.Spreadsheet.Row row = destRows.Where(r => r.RowIndex.Value == destRowNum).FirstOrDefault();
 
                     if (row == null)
                     {
-                        row = new DocumentFormat.OpenXml.Spreadsheet.Row() { RowIndex = new UInt32Value((uint)destHolder.RowStart) };
+                        row = new DocumentFormat.OpenXml.Spreadsheet.Row() { RowIndex = new UInt32Value((uint)destRowNum) };
 
-                        var rowInside = destRows.Where(r => r.RowIndex < (destHolder.RowStart)).LastOrDefault();
+                        var rowInside = destRows.Where(r => r.RowIndex < (destRowNum)).LastOrDefault();
                         if (rowInside != null)
                         {
                             destSheetData.InsertAfter(row, rowInside);
@@ -332,10 +334,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         }
                     }
 
-
-                    // destColNum keeps counting across repeats, so each copy continues right after
-                    // the previous one.
-                    destColNum++;
                 }
 
 
