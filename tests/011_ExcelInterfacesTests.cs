@@ -239,6 +239,29 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void CopyingABlockOntoOneCellKeepsItsEmptyRowAndLeavesTheTargetWhereItWas()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Row>().Single(r => r.RowIndex == 2).Remove();
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    IExcelRange target = sheet.GetRange("H1");
+                    sheet.GetRange("A1:B3").Copy(target);
+                    Assert.Equal("$H$1", target.Address);
+                    Assert.Null(Cell(sheet, "H2"));
+                    Assert.Equal("South", Cell(sheet, "H3"));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void ClearContentsWorksInAWorkbookWithoutACalculationChain()
         {
             string path = ReportFixture.Create();

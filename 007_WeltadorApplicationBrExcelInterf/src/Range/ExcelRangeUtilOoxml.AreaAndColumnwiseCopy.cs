@@ -145,6 +145,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 {
                     if (rows.Where(r => r.RowIndex == row).FirstOrDefault() != null)
                     {
+                        // Each source row keeps its offset from the source start, so a source row
+                        // absent from the sheet leaves its target row as it is.
+                        int destRow = destHolder.RowStart + row - srcHolder.RowStart;
                         int tempColStart = destHolder.ColStart;
                         for (int col = srcHolder.ColStart; col <= srcHolder.ColEnd; col++)
                         {
@@ -159,24 +162,19 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                             }
                             Cell src = (Cell)srcCell.CloneNode(true);
 
-                            src.CellReference.Value = ToColumnName(tempColStart++) + destHolder.RowStart;
-                            if (!dictRowValues.ContainsKey(destHolder.RowStart))
+                            src.CellReference.Value = ToColumnName(tempColStart++) + destRow;
+                            if (!dictRowValues.ContainsKey(destRow))
                             {
                                 var destcellList = new List<Cell>();
                                 destcellList.Add(src);
-                                dictRowValues.Add(destHolder.RowStart, destcellList);
+                                dictRowValues.Add(destRow, destcellList);
                             }
                             else
                             {
-                                dictRowValues[destHolder.RowStart].Add(src);
+                                dictRowValues[destRow].Add(src);
                             }
 
                         }
-                        // destHolder.RowStart is advanced once per source row that exists, so each
-                        // one lands on the next target row; source rows absent from the sheet are
-                        // skipped without leaving a gap. The holder passed to the returned
-                        // ExcelRange therefore starts below the written block.
-                        destHolder.RowStart += 1;
                     }
                 }
 
