@@ -195,6 +195,73 @@ namespace Weltador.Tests.Part011
         }
 
         [Fact]
+        public void CopyingAColumnKeepsItsEmptyCellInPlaceAndLeavesTheTargetRangeWhereItWas()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference == "A2").Remove();
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    IExcelRange target = sheet.GetRange("D1:D3");
+                    sheet.GetRange("A1:A3").Copy(target);
+                    Assert.Equal("$D$1:$D$3", target.Address);
+                    object[,] values = (object[,])target.Value2;
+                    Assert.Equal(new object[] { "Region", null, "South" }, new[] { values[1, 1], values[2, 1], values[3, 1] });
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CopyingARowKeepsItsEmptyCellInPlace()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference == "A2").Remove();
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    sheet.GetRange("A2:B2").Copy(sheet.GetRange("G2:H2"));
+                    Assert.Null(Cell(sheet, "G2"));
+                    Assert.Equal(10.0, Convert.ToDouble(Cell(sheet, "H2")));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CopyingABlockOntoOneCellKeepsItsEmptyRowAndLeavesTheTargetWhereItWas()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Row>().Single(r => r.RowIndex == 2).Remove();
+                    IExcelWorksheet sheet = new Ooxml.ExcelApplication(doc, path).ExecWb.GetWorkSheet("Data");
+                    IExcelRange target = sheet.GetRange("H1");
+                    sheet.GetRange("A1:B3").Copy(target);
+                    Assert.Equal("$H$1", target.Address);
+                    Assert.Null(Cell(sheet, "H2"));
+                    Assert.Equal("South", Cell(sheet, "H3"));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void ClearContentsWorksInAWorkbookWithoutACalculationChain()
         {
             string path = ReportFixture.Create();
@@ -225,6 +292,24 @@ namespace Weltador.Tests.Part011
                     var app = new Ooxml.ExcelApplication(doc, path);
                     Assert.Equal("North", ((object[,])app.GetRange("A2").Value2)[1, 1]);
                     Assert.Equal(20.0, Convert.ToDouble(((object[,])app.GetRange("=B3").Value2)[1, 1]));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void RemovingTheBaConnectionFromAWorkbookWithoutCustomPropertiesLeavesItAsItIs()
+        {
+            string path = ReportFixture.Create();
+            try
+            {
+                using (var doc = SpreadsheetDocument.Open(path, true))
+                {
+                    new Ooxml.ExcelApplication(doc, path).RemoveBaConnection();
+                    Assert.Null(doc.CustomFilePropertiesPart);
                 }
             }
             finally

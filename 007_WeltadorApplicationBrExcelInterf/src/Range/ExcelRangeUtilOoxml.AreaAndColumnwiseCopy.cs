@@ -145,6 +145,9 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                 {
                     if (rows.Where(r => r.RowIndex == row).FirstOrDefault() != null)
                     {
+                        // Each source row keeps its offset from the source start, so a source row
+                        // absent from the sheet leaves its target row as it is.
+                        int destRow = destHolder.RowStart + row - srcHolder.RowStart;
                         int tempColStart = destHolder.ColStart;
                         for (int col = srcHolder.ColStart; col <= srcHolder.ColEnd; col++)
                         {
@@ -159,24 +162,19 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                             }
                             Cell src = (Cell)srcCell.CloneNode(true);
 
-                            src.CellReference.Value = ToColumnName(tempColStart++) + destHolder.RowStart;
-                            if (!dictRowValues.ContainsKey(destHolder.RowStart))
+                            src.CellReference.Value = ToColumnName(tempColStart++) + destRow;
+                            if (!dictRowValues.ContainsKey(destRow))
                             {
                                 var destcellList = new List<Cell>();
                                 destcellList.Add(src);
-                                dictRowValues.Add(destHolder.RowStart, destcellList);
+                                dictRowValues.Add(destRow, destcellList);
                             }
                             else
                             {
-                                dictRowValues[destHolder.RowStart].Add(src);
+                                dictRowValues[destRow].Add(src);
                             }
 
                         }
-                        // destHolder.RowStart is advanced once per source row that exists, so each
-                        // one lands on the next target row; source rows absent from the sheet are
-                        // skipped without leaving a gap. The holder passed to the returned
-                        // ExcelRange therefore starts below the written block.
-                        destHolder.RowStart += 1;
                     }
                 }
 
@@ -243,14 +241,13 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
         }
 
         /// <summary>
-        /// Copies the source cells in row-major order into one target row, starting at
-        /// destHolder.ColStart, once per repeat.
+        /// Copies the source cells to the same offsets from the target start, once per repeat, each
+        /// repeat one source width further right.
         /// </summary>
         internal static ExcelRange CopyCellsColumnwise(ExcelRangeOoxmlHolder srcHolder, ExcelRangeOoxmlHolder destHolder)
         {
             var sheetData = srcHolder.Worksheet.Elements<SheetData>().FirstOrDefault();//Get the Sheet data which has the rows & cells.
             var rows = sheetData.Elements<Row>();
-            int destColNum = destHolder.ColStart;
             SheetData destSheetData = destHolder.Worksheet.Elements<SheetData>().FirstOrDefault();
             var destRows = destSheetData.Elements<Row>();
             List<Cell> cellsToClone = new List<Cell>();
@@ -284,22 +281,25 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
 
                 foreach (Cell cell in cellsToClone)
                 {
-                    // All cells go to destHolder.RowStart; a multi-row source is laid out along
-                    // that row one column after another.
-                    string cloneAddress = ToColumnName(destColNum) + destHolder.RowStart;
+                    // Every cell keeps its row and column offset from the source start, and each
+                    // copy goes one source width further right, so the source layout, empty cells
+                    // included, is repeated.
+                    int destRowNum = destHolder.RowStart + GetRowIndex(cell.CellReference.Value) - srcHolder.RowStart;
+                    int destColNum = destHolder.ColStart + ToColumnNumber(GetColumnIndex(cell.CellReference.Value)) - srcHolder.ColStart + (copyTime - 1) * sourceColCount;
+                    string cloneAddress = ToColumnName(destColNum) + destRowNum;
 
                     var clonedCell = cell.CloneNode(true) as Cell;
                     clonedCell.CellReference.Value = cloneAddress;
 
                     // destRows is a live enumeration of the target SheetData, so a row inserted on an
                     // earlier pass is found here afterwards.
-                    DocumentFormat.OpenXml.Spreadsheet.Row row = destRows.Where(r => r.RowIndex.Value == destHolder.RowStart).FirstOrDefault();
+                    DocumentFormat.OpenXml.Spreadsheet.Row row = destRows.Where(r => r.RowIndex.Value == destRowNum).FirstOrDefault();
 
                     if (row == null)
                     {
-                        row = new DocumentFormat.OpenXml.Spreadsheet.Row() { RowIndex = new UInt32Value((uint)destHolder.RowStart) };
+                        row = new DocumentFormat.OpenXml.Spreadsheet.Row() { RowIndex = new UInt32Value((uint)destRowNum) };
 
-                        var rowInside = destRows.Where(r => r.RowIndex < (destHolder.RowStart)).LastOrDefault();
+                        var rowInside = destRows.Where(r => r.RowIndex < (destRowNum)).LastOrDefault();
                         if (rowInside != null)
                         {
                             destSheetData.InsertAfter(row, rowInside);
@@ -332,10 +332,6 @@ namespace Weltador.Application.Br.ExcelInterface.Ooxml.Range
                         }
                     }
 
-
-                    // destColNum keeps counting across repeats, so each copy continues right after
-                    // the previous one.
-                    destColNum++;
                 }
 
 
