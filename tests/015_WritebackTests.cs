@@ -8,6 +8,7 @@ using Weltador.Application.Br.Authenticator.Enumerations;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.ContainerObjects;
 using Weltador.Application.Br.Core.DesignModel;
+using Weltador.Application.Br.Core.DesignModel.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.DesignElements;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
@@ -213,6 +214,44 @@ namespace Weltador.Tests.Part015Writeback
             Assert.Equal("North", row[0]);
             Assert.True((double)row[1] < 0);
             Assert.True(double.Parse((string)row[2]) < 0);
+        }
+
+        /// <summary>
+        /// The transaction rows a run that skips the group by caches for the write-back cell B2, as its
+        /// transactions window reads them: rows of region, amount and note, the cell showing the given item.
+        /// </summary>
+        private static IDataSet CacheTransactions(IReportSheet reportSheet, string displayItemId, params object[][] rows)
+        {
+            var note = new FactItem("Note", "WB_SALES.NOTE", Datatype.TypeString) { WriteBackType = Writebacktype.Mandatory };
+            BrSystemTemplate.Instance.AddMetaDataItem(note);
+            var set = new Weltador.Application.Br.Generation.BusinessObjects.DataSetGen(1, DatasetType.Transaction);
+            set.AddField(BrSystemTemplate.Instance.GetMetaDataItem("WB_REGION.REGION"), 0);
+            set.AddField(BrSystemTemplate.Instance.GetMetaDataItem("WB_SALES.AMOUNT"), 1);
+            set.AddField(note, 2);
+            var key = new Weltador.Application.Br.Generation.BusinessObjects.WritebackTransactionCellKey { WritebackItemCellKey = new CellKey(2, 2), EndUserCellKey = new CellKey(2, 2), DataSetId = 1, DisplayItemId = displayItemId };
+            foreach (object[] row in rows)
+            {
+                set.AddRow(row, WritebackRowCrud.Update);
+                key.Rows.Add(set.RowCount - 1, 1);
+            }
+            BrExecutionTemplate.Instance.CachedDataSets[1] = set;
+            reportSheet.WritebackTransactionCellKeys.Add(key);
+            return set;
+        }
+
+        [Fact]
+        public void TransactionsWindowIsRefusedForACellWhoseWriteBackWasTakenOff()
+        {
+            Excel.Worksheet sheet = RunReport(dsrdFile);
+            IReportSheet reportSheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single(s => s.SheetName == "Report");
+            CacheTransactions(reportSheet, "WB_SALES.AMOUNT", new object[] { "North", 12.5, "" });
+            reportSheet.WriteBackItems.Remove(new CellKey(2, 2));
+
+            using (var window = new Weltador.Application.ExcelReporter.Writeback.WritebackTransactions())
+            {
+                window.Show();
+                Assert.False(window.LoadTransationEntries(reportSheet, sheet.Range["B2"]));
+            }
         }
 
         [Fact]

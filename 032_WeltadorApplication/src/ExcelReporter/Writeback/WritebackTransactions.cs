@@ -153,8 +153,8 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
             selectedRange = range;
             reportSheet = repSheet;
-            // Only a selected cell with its own transaction key can open the window; otherwise the
-            // form closes and the caller gets false.
+            // Only a selected cell with its own transaction key and write-back item can open the
+            // window; otherwise the form closes and the caller gets false.
             this.writebackTransactionCellKey = reportSheet.WritebackTransactionCellKeys.Find(x => x.EndUserCellKey.RowIndex == range.Row && x.EndUserCellKey.ColIndex == range.Column);
             if (this.writebackTransactionCellKey == null)
             {
@@ -163,6 +163,10 @@ namespace Weltador.Application.ExcelReporter.Writeback
             }
 
             defaultDisplayOrder = FillDatasetFields();
+            if (defaultDisplayOrder == null)
+            {
+                return false;
+            }
             FillWritebackTransactions();
 
             ReArangeColumns();
