@@ -255,6 +255,28 @@ namespace Weltador.Tests.Part015Writeback
         }
 
         [Fact]
+        public void UndoInTheTransactionsWindowKeepsRowsDeletedAtTheLastWriteBackHidden()
+        {
+            Excel.Worksheet sheet = RunReport(dsrdFile);
+            IReportSheet reportSheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single(s => s.SheetName == "Report");
+            // North's second row was deleted and written back.
+            IDataSet set = CacheTransactions(reportSheet, "WB_SALES.AMOUNT", new object[] { "North", 12.5, "" }, new object[] { "North", 4.0, "" });
+            set.Rows[1].PreviousWritebackRowCrud = WritebackRowCrud.Delete;
+
+            using (var window = new Weltador.Application.ExcelReporter.Writeback.WritebackTransactions())
+            {
+                window.Show();
+                window.LoadTransationEntries(reportSheet, sheet.Range["B2"]);
+                var grid = (DataGridView)window.Controls.Find("dataGridViewTransations", true).Single();
+                Assert.Equal(1, grid.RowCount);
+                ((Button)window.Controls.Find("buttonAdd", true).Single()).PerformClick();
+                ((Button)window.Controls.Find("buttonPopulate", true).Single()).PerformClick();
+                Assert.Equal(1, grid.RowCount);
+                Assert.Equal(12.5, sheet.Range["B2"].Value2);
+            }
+        }
+
+        [Fact]
         public void InsertDialogGivesOnlyTheEditableColumnAValueListButton()
         {
             RunReport(dsrdFile);

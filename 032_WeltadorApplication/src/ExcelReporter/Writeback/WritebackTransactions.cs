@@ -557,6 +557,12 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
             foreach (int index in rowList.Keys)
             {
+                // Rows whose PreviousWritebackRowCrud is Delete stay hidden, as on load.
+                if (this.dataSet.Rows[index].PreviousWritebackRowCrud == WritebackRowCrud.Delete)
+                {
+                    continue;
+                }
+
                 dataGridViewTransations.Rows.Add();
                 this.dataGridViewTransations.Rows[rowId].Tag = index;
                 foreach (DataGridViewColumn column in dataGridViewTransations.Columns)
