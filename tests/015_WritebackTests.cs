@@ -277,6 +277,27 @@ namespace Weltador.Tests.Part015Writeback
         }
 
         [Fact]
+        public void DeletingTheOnlyNewRowOfACellShowingTextEmptiesTheCell()
+        {
+            Excel.Worksheet sheet = RunReport(dsrdFile);
+            IReportSheet reportSheet = BrDesignTemplate.Instance.ReportBook.ReportSheets.Single(s => s.SheetName == "Report");
+            // B2 shows the note of its one row, a row added in the window before and not yet written back.
+            IDataSet set = CacheTransactions(reportSheet, "WB_SALES.NOTE", new object[] { "North", 3.0, "first" });
+            set.Rows[0].WritebackRowCrud = WritebackRowCrud.Create;
+
+            using (var window = new Weltador.Application.ExcelReporter.Writeback.WritebackTransactions())
+            {
+                window.Show();
+                window.LoadTransationEntries(reportSheet, sheet.Range["B2"]);
+                var grid = (DataGridView)window.Controls.Find("dataGridViewTransations", true).Single();
+                grid.Rows[0].Selected = true;
+                ((Button)window.Controls.Find("buttonDelete", true).Single()).PerformClick();
+                Assert.Equal(0, grid.RowCount);
+                Assert.Equal("", Convert.ToString(sheet.Range["B2"].Value2));
+            }
+        }
+
+        [Fact]
         public void InsertDialogGivesOnlyTheEditableColumnAValueListButton()
         {
             RunReport(dsrdFile);

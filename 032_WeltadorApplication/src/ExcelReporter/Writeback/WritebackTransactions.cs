@@ -823,9 +823,14 @@ namespace Weltador.Application.ExcelReporter.Writeback
             else
             {
                 wbTransCellKey.CellValueChanged = true;
-                // One row writes its text as a string formula. Several rows write the first and
-                // last row values joined by a hyphen: rows "A", "B", "C" give ="A-C".
-                if (dataGridViewTransations.Rows.Count == 1)
+                // No rows write empty text. One row writes its text as a string formula. Several
+                // rows write the first and last row values joined by a hyphen: rows "A", "B", "C"
+                // give ="A-C".
+                if (dataGridViewTransations.Rows.Count == 0)
+                {
+                    range.FormulaLocal = "=\"\"";
+                }
+                else if (dataGridViewTransations.Rows.Count == 1)
                 {
                     range.FormulaLocal = String.Format("=\"{0}\"",dataGridViewTransations.Rows[0].Cells[colId].Value);
                 }
