@@ -153,8 +153,8 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
             selectedRange = range;
             reportSheet = repSheet;
-            // Only a selected cell with its own transaction key can open the window; otherwise the
-            // form closes and the caller gets false.
+            // Only a selected cell with its own transaction key and write-back item can open the
+            // window; otherwise the form closes and the caller gets false.
             this.writebackTransactionCellKey = reportSheet.WritebackTransactionCellKeys.Find(x => x.EndUserCellKey.RowIndex == range.Row && x.EndUserCellKey.ColIndex == range.Column);
             if (this.writebackTransactionCellKey == null)
             {
@@ -163,6 +163,10 @@ namespace Weltador.Application.ExcelReporter.Writeback
             }
 
             defaultDisplayOrder = FillDatasetFields();
+            if (defaultDisplayOrder == null)
+            {
+                return false;
+            }
             FillWritebackTransactions();
 
             ReArangeColumns();
@@ -553,6 +557,12 @@ namespace Weltador.Application.ExcelReporter.Writeback
 
             foreach (int index in rowList.Keys)
             {
+                // Rows whose PreviousWritebackRowCrud is Delete stay hidden, as on load.
+                if (this.dataSet.Rows[index].PreviousWritebackRowCrud == WritebackRowCrud.Delete)
+                {
+                    continue;
+                }
+
                 dataGridViewTransations.Rows.Add();
                 this.dataGridViewTransations.Rows[rowId].Tag = index;
                 foreach (DataGridViewColumn column in dataGridViewTransations.Columns)
@@ -813,9 +823,14 @@ namespace Weltador.Application.ExcelReporter.Writeback
             else
             {
                 wbTransCellKey.CellValueChanged = true;
-                // One row writes its text as a string formula. Several rows write the first and
-                // last row values joined by a hyphen: rows "A", "B", "C" give ="A-C".
-                if (dataGridViewTransations.Rows.Count == 1)
+                // No rows write empty text. One row writes its text as a string formula. Several
+                // rows write the first and last row values joined by a hyphen: rows "A", "B", "C"
+                // give ="A-C".
+                if (dataGridViewTransations.Rows.Count == 0)
+                {
+                    range.FormulaLocal = "=\"\"";
+                }
+                else if (dataGridViewTransations.Rows.Count == 1)
                 {
                     range.FormulaLocal = String.Format("=\"{0}\"",dataGridViewTransations.Rows[0].Cells[colId].Value);
                 }
