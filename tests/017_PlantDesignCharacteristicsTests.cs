@@ -190,6 +190,43 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void TemplateValueOfAnAttributeTheFileDoesNotHoldIsAnalysedAsNotAvailable()
+        {
+            SetUp("Characteristics", "TechnicalClass", "Template", "Attributes", "AttributeValues");
+            new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Filter");
+            ServerInterface plantDesign = SaveTechnicalClass();
+            program.server.SetPlsqlRows("SELECT count(*) FROM TECHNICAL_ATTRIB_STD", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantTechnicalAttributeDefinition attribute = new PlantTechnicalAttributeDefinition();
+            attribute.Attribute.SetValue("COLOUR");
+            attribute.AttribType.SetValue("ALPHANUMERIC");
+            plantDesign.PlantTechnicalAttributeDefinitionManagement.SaveTechnicalAttribStd(ref attribute);
+            PlantTechnicalClassTemplates template = new PlantTechnicalClassTemplates();
+            template.TechnicalClass.SetValue("PUMPS");
+            template.Attribute.SetValue("COLOUR");
+            PlantTechnicalAttributeValueDefinitionTable values = new PlantTechnicalAttributeValueDefinitionTable();
+            PlantTechnicalAttributeValueDefinition value = new PlantTechnicalAttributeValueDefinition();
+            value.TechnicalClass.SetValue("PUMPS");
+            value.Attribute.SetValue("COLOUR");
+            value.ValueText.SetValue("RED");
+            value.ClearDirty();
+            values.Add(value);
+            template.TechnicalAttribTexts.SetValue(values);
+            plantDesign.PlantTechnicalClassTemplateManagement.SaveTechnicalTemplates(ref template);
+            // the template gets a second value, of an attribute that is not in the file
+            string missing = Guid.NewGuid().ToString();
+            string report = configuration.ExportAnalyseImport(package =>
+            {
+                XElement red = package.Descendants("TechnicalAttributeValueDefinition").Single();
+                XElement blue = new XElement(red);
+                blue.SetAttributeValue("ID", Guid.NewGuid());
+                blue.SetElementValue("Attribute", missing);
+                blue.SetElementValue("Value", "BLUE");
+                red.AddAfterSelf(blue);
+            }, false);
+            Assert.Contains("The referenced Technical attribute definition " + missing + " is not available.", report);
+        }
+
+        [Fact]
         public void ClassCharacteristicsExportAndAreReadBack()
         {
             // the tree's class characteristics tick Class and Technical class with their parents

@@ -627,9 +627,10 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 				}
 
-				// The returned existence result is ignored. The lookup below still indexes
-				// InstanceObjects by the file's attribute reference.
-				this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition, attribute, false);
+				// A value whose attribute reference is not in the file is reported by the check and
+				// skipped, as the import leaves it out.
+				if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition, attribute, false))
+					continue;
 				attrKey = ((PlantTechnicalAttributeDefinition)((Array)migrationDriver.InstanceObjects[attribute]).GetValue(2)).Attribute.GetValue();
 
 				PlantTechnicalAttributeValueDefinition attribValueDef = ExistPlantTechnicalAttributeValueDefinition(technicalClass, attrKey, valueText);
