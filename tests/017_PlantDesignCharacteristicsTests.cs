@@ -190,7 +190,7 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
-        public void TemplateValueOfAnAttributeTheFileDoesNotHoldIsAnalysedAsNotAvailable()
+        public void TemplateValueOfAnAttributeTheFileDoesNotHoldIsAnalysedAsNotAvailableAndLeftOutOfTheImport()
         {
             SetUp("Characteristics", "TechnicalClass", "Template", "Attributes", "AttributeValues");
             new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Filter");
@@ -222,8 +222,9 @@ namespace Weltador.Tests.Part017
                 blue.SetElementValue("Attribute", missing);
                 blue.SetElementValue("Value", "BLUE");
                 red.AddAfterSelf(blue);
-            }, false);
+            });
             Assert.Contains("The referenced Technical attribute definition " + missing + " is not available.", report);
+            Assert.Contains(program.server.Log, l => l.EndsWith("ImportTechnicalClassTemplates"));
         }
 
         [Fact]

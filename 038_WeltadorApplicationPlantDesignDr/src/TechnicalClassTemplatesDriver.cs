@@ -334,7 +334,7 @@ namespace Weltador.Application.PlantDesign.Driver
 										BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 											attribVal.Properties["Attribute"].Value.ToString());
 
-										if (attribDef.Properties["Attribute"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
+										if (attribDef != null && attribDef.Properties["Attribute"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
 											attribVal.Properties["Value"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].ValueText.GetValue()))
 										{
 											attribVal.ImportState = AIBusinessObjectImportState.Added;
@@ -357,7 +357,7 @@ namespace Weltador.Application.PlantDesign.Driver
 									BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 										attribVal.Properties["Attribute"].Value.ToString());
 
-									if ((attribDef.Properties["Attribute"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
+									if (attribDef != null && (attribDef.Properties["Attribute"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
 									(attribVal.Properties["Value"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].ValueText.GetValue()))
 									{
 										attribVal.ImportState = AIBusinessObjectImportState.Error;
