@@ -228,6 +228,26 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void TemplateOfATechnicalClassTheFileDoesNotHoldIsLeftOutOfTheImport()
+        {
+            SetUp("Characteristics", "TechnicalClass", "Template", "Attributes");
+            new JobPropertyDriver { Connection = Connection() }.SaveJobProperty("J1", "EXPORT", "Attribute", "Option", "Filter");
+            ServerInterface plantDesign = SaveTechnicalClass();
+            program.server.SetPlsqlRows("SELECT count(*) FROM TECHNICAL_ATTRIB_STD", new Dictionary<string, object> { { "COUNT(*)", 1 } });
+            PlantTechnicalAttributeDefinition attribute = new PlantTechnicalAttributeDefinition();
+            attribute.Attribute.SetValue("COLOUR");
+            attribute.AttribType.SetValue("ALPHANUMERIC");
+            plantDesign.PlantTechnicalAttributeDefinitionManagement.SaveTechnicalAttribStd(ref attribute);
+            PlantTechnicalClassTemplates template = new PlantTechnicalClassTemplates();
+            template.TechnicalClass.SetValue("PUMPS");
+            template.Attribute.SetValue("COLOUR");
+            plantDesign.PlantTechnicalClassTemplateManagement.SaveTechnicalTemplates(ref template);
+
+            string report = configuration.ExportAnalyseImport(package => package.Elements("TechnicalClassTemplate").Single().SetElementValue("Class", Guid.NewGuid()));
+            Assert.Contains(" will not be imported.", report);
+        }
+
+        [Fact]
         public void ClassCharacteristicsExportAndAreReadBack()
         {
             // the tree's class characteristics tick Class and Technical class with their parents

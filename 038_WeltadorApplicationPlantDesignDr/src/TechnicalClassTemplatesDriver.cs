@@ -182,7 +182,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					attribDefBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 						templateBOInstance.Properties["Attribute"].Value.ToString());
 
-                    if (attribDefBOInstance != null)
+                    if (attribDefBOInstance != null && techClassDefBOInstance != null)
                     { 
                     // A unit is looked up only for numeric attributes. Other types get no unit.
                     unitOfMeasureBOInstance = null;
