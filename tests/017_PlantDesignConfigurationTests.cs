@@ -157,6 +157,18 @@ namespace Weltador.Tests.Part017
         }
 
         [Fact]
+        public void ClassesOfAnAnalysisWhoseQueryFailsAreNotFoundInsteadOfEndingTheAnalysis()
+        {
+            ElredorConnection connection = new ElredorConnection(program.server.Url, "alice", "secret");
+            connection.CatchExceptions = false;
+            ClassDriver classes = new MigrationDriver(connection).ClassDriver;
+            // the server no longer answers, so the query of the package's class fails
+            program.server.Stop();
+            classes.QueryClasses(7, new System.Collections.ArrayList { new System.Collections.Hashtable { { "Instance", new System.Collections.Hashtable { { "CLASSNAME", "PUMP" } } } } });
+            Assert.Equal(0, classes.ClassesInAnalyzeImport.Count);
+        }
+
+        [Fact]
         public void IdModelsAndSeparatorExportAndAreReadBack()
         {
             ServerInterface plantDesign = SetUp("IDModel", "ObjectIDModel", "DesignPartIDModel", "IDSeparator");

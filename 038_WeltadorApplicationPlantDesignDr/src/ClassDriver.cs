@@ -731,7 +731,9 @@ namespace Weltador.Application.PlantDesign.Driver
                 }
             }
             pclass.StdSq.SetValue(stdSq);
-            return this.QueryPlantClass(pclass);
+            // A failed query (logged by QueryPlantClass) finds no classes: the callers read the
+            // rows of the result.
+            return this.QueryPlantClass(pclass) ?? new PlantClassTable();
         }
 
         private string GetIdentifier(Hashtable paramValues)
