@@ -1419,9 +1419,9 @@ namespace Weltador.Application.PlantDesign.ExcelPlugin
 
                 foreach (Process p in processes)
                 {
-                    // Ends every running Excel process on the machine, including ones not started
-                    // by this plugin.
-                    if (p.ProcessName.ToUpper() == "EXCEL")
+                    // Ends the hidden Excel processes, as the plug-in's own Excel runs hidden. An
+                    // Excel with a window (one the user works in) is left running.
+                    if (p.ProcessName.ToUpper() == "EXCEL" && p.MainWindowHandle == IntPtr.Zero)
                     {
                         p.Refresh();
                         if (!p.HasExited)
