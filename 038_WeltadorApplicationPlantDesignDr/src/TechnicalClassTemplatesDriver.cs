@@ -182,7 +182,7 @@ namespace Weltador.Application.PlantDesign.Driver
 					attribDefBOInstance = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 						templateBOInstance.Properties["Attribute"].Value.ToString());
 
-                    if (attribDefBOInstance != null)
+                    if (attribDefBOInstance != null && techClassDefBOInstance != null)
                     { 
                     // A unit is looked up only for numeric attributes. Other types get no unit.
                     unitOfMeasureBOInstance = null;
@@ -334,7 +334,7 @@ namespace Weltador.Application.PlantDesign.Driver
 										BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 											attribVal.Properties["Attribute"].Value.ToString());
 
-										if (attribDef.Properties["Attribute"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
+										if (attribDef != null && attribDef.Properties["Attribute"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
 											attribVal.Properties["Value"].Value.ToString().Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].ValueText.GetValue()))
 										{
 											attribVal.ImportState = AIBusinessObjectImportState.Added;
@@ -357,7 +357,7 @@ namespace Weltador.Application.PlantDesign.Driver
 									BusinessObjectInstance attribDef = businessObjectManager.FindObjectByGUID(AIBusinessObjectType.TechnicalAttributeDefinition,
 										attribVal.Properties["Attribute"].Value.ToString());
 
-									if ((attribDef.Properties["Attribute"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
+									if (attribDef != null && (attribDef.Properties["Attribute"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].Attribute.GetValue()) &&
 									(attribVal.Properties["Value"].Value.ToString()).Equals(plantTechnicalClassTemplates.TechnicalAttribTexts.Table[j].ValueText.GetValue()))
 									{
 										attribVal.ImportState = AIBusinessObjectImportState.Error;
@@ -627,9 +627,10 @@ namespace Weltador.Application.PlantDesign.Driver
 					}
 				}
 
-				// The returned existence result is ignored. The lookup below still indexes
-				// InstanceObjects by the file's attribute reference.
-				this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition, attribute, false);
+				// A value whose attribute reference is not in the file is reported by the check and
+				// skipped, as the import leaves it out.
+				if (!this.CheckObjectRefernceExists(migrationDriver, AIBusinessObjectType.TechnicalAttributeDefinition, attribute, false))
+					continue;
 				attrKey = ((PlantTechnicalAttributeDefinition)((Array)migrationDriver.InstanceObjects[attribute]).GetValue(2)).Attribute.GetValue();
 
 				PlantTechnicalAttributeValueDefinition attribValueDef = ExistPlantTechnicalAttributeValueDefinition(technicalClass, attrKey, valueText);
