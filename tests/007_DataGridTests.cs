@@ -477,6 +477,27 @@ namespace Weltador.Tests.Part007
         }
 
         /// <summary>
+        /// The rich and plain text boxes of the editable LOV editor forward their events to a parent
+        /// only when they have one: without it, losing the focus or taking a text raises no error.
+        /// </summary>
+        [Fact]
+        public void EditorTextBoxesWithoutAParentLoseTheFocusAndTakeText()
+        {
+            System.Reflection.Assembly grids = typeof(ElredorDataGrid).Assembly;
+            using (Control rich = (Control)Activator.CreateInstance(grids.GetType("Weltador.Elredor.Windows.Forms.DataGrid.ElredorRichTextBoxEx"), true))
+            using (Control plain = (Control)Activator.CreateInstance(grids.GetType("Weltador.Elredor.Windows.Forms.DataGrid.TextBoxEx"), true))
+            {
+                rich.CreateControl();
+                rich.Focus();
+                explorer.Activate();
+                System.Windows.Forms.Application.DoEvents();
+                plain.Text = "P-1";
+            }
+
+            Assert.Empty(uiErrors);
+        }
+
+        /// <summary>
         /// Under a culture whose decimal mark is a comma, a range condition compares a fraction as
         /// it is: 1,5 is below 2.
         /// </summary>

@@ -17,7 +17,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       //----------------------------------------------------------------------
       public ElredorRichTextBoxEx()
       {
-         // Same forwarding as TextBoxEx, but a missing OnTextChanged on the parent is tolerated.
+         // Same forwarding as TextBoxEx.
          UseThemes = false;
       }
 
@@ -49,25 +49,29 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       protected override void OnKeyUp(KeyEventArgs e)
       {
          base.OnKeyUp (e);
-         parentKeyUp.Invoke(parent, new object[]{e});
+         if(parentKeyUp != null)
+            parentKeyUp.Invoke(parent, new object[]{e});
       }
 
       protected override void OnKeyDown(KeyEventArgs e)
       {
          base.OnKeyDown (e);
-         parentKeyDown.Invoke(parent, new object[]{e});
+         if(parentKeyDown != null)
+            parentKeyDown.Invoke(parent, new object[]{e});
       }
 
       protected override void OnLostFocus(EventArgs e)
       {
          base.OnLostFocus (e);
-         parentLostFocus.Invoke(parent, new object[]{e});
+         if(parentLostFocus != null)
+            parentLostFocus.Invoke(parent, new object[]{e});
       }
 
       protected override void OnMouseDown(MouseEventArgs e)
       {
          base.OnMouseDown (e);
-         parentMouseDown.Invoke(parent, new object[]{e});
+         if(parentMouseDown != null)
+            parentMouseDown.Invoke(parent, new object[]{e});
       }
     
       protected override void OnTextChanged(EventArgs e)

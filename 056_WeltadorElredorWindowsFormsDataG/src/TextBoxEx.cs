@@ -49,33 +49,38 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
       protected override void OnKeyUp(KeyEventArgs e)
       {
          base.OnKeyUp (e);
-         // Throws if the parent type has no matching non-public OnKeyUp, because the MethodInfo is
-         // then null.
-         parentKeyUp.Invoke(parent, new object[]{e});
+         // Not forwarded without a parent, or if the parent type has no matching non-public
+         // OnKeyUp, because the MethodInfo is then null.
+         if(parentKeyUp != null)
+            parentKeyUp.Invoke(parent, new object[]{e});
       }
       
       protected override void OnKeyDown(KeyEventArgs e)
       {
          base.OnKeyDown (e);
-         parentKeyDown.Invoke(parent, new object[]{e});
+         if(parentKeyDown != null)
+            parentKeyDown.Invoke(parent, new object[]{e});
       }
 
       protected override void OnLostFocus(EventArgs e)
       {
          base.OnLostFocus (e);
-         parentLostFocus.Invoke(parent, new object[]{e});
+         if(parentLostFocus != null)
+            parentLostFocus.Invoke(parent, new object[]{e});
       }
 
       protected override void OnMouseDown(MouseEventArgs e)
       {
          base.OnMouseDown (e);
-         parentMouseDown.Invoke(parent, new object[]{e});
+         if(parentMouseDown != null)
+            parentMouseDown.Invoke(parent, new object[]{e});
       }
     
       protected override void OnTextChanged(EventArgs e)
       {
          base.OnTextChanged (e);
-         parentTextChanged.Invoke(parent, new object[]{e});
+         if(parentTextChanged != null)
+            parentTextChanged.Invoke(parent, new object[]{e});
       }
    }
 }
