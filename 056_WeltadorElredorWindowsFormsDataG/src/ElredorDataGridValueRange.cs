@@ -328,7 +328,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				case TypeCode.Char:
                     if (!bCaseSensitive)
                     {
-                        value = value.ToString().ToUpper();
+                        value = Convert.ToString(value).ToUpper();
                     }
                     break;
                 case TypeCode.DateTime:
@@ -359,7 +359,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 case TypeCode.Single:
 				case TypeCode.Double:
 				case TypeCode.Decimal:
-                    if (!(value.GetType().Equals(typeof(string))))
+                    if (!Utilities.IsEmpty(value) && !(value.GetType().Equals(typeof(string))))
                     {
                         value = double.Parse(value.ToString(), System.Globalization.CultureInfo.CurrentCulture.NumberFormat).ToString();
                     }
