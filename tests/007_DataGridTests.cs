@@ -553,6 +553,42 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => rows[i].Cells[0].IsInRange).ToArray());
         }
 
+        /// <summary>
+        /// The start and end of this week are those of the week holding today also when today comes
+        /// before the culture's first day of the week in the weekday numbering (Sunday with Monday
+        /// first): with the week starting tomorrow, it began six days ago and ends today. (On a
+        /// Saturday no first day follows today in the numbering.)
+        /// </summary>
+        [Fact]
+        public void RangeConditionsStartAndEndOfThisWeekHoldToday()
+        {
+            DateTime today = DateTime.Today;
+            System.Globalization.CultureInfo saved = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Globalization.CultureInfo culture = (System.Globalization.CultureInfo)saved.Clone();
+            culture.DateTimeFormat.FirstDayOfWeek = (DayOfWeek)(((int)today.DayOfWeek + 1) % 7);
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            ElredorDataGrid grid = new ElredorDataGrid();
+            ElredorDataGridColumnCollection columns = grid.CurrentGrid.Columns;
+            try
+            {
+                columns.Add("", "Start", 90, TypeCode.DateTime);
+                columns.Add("", "End", 90, TypeCode.DateTime);
+                columns[0].Range.RangeCondition = "<T CS=\"False\"><R><D></D><D>#START_OF_THIS_WEEK#</D><D></D><D></D><D></D><D>False</D></R></T>";
+                columns[1].Range.RangeCondition = "<T CS=\"False\"><R><D></D><D>#END_OF_THIS_WEEK#</D><D></D><D></D><D></D><D>False</D></R></T>";
+                explorer.Controls.Add(grid);
+                foreach (DateTime day in new[] { today.AddDays(-6), today, today.AddDays(1), today.AddDays(7) })
+                    grid.CurrentGrid.Rows.AddNewRow(new object[] { day, day });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = saved;
+            }
+
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+            Assert.Equal(new[] { true, false, false, false }, Enumerable.Range(0, 4).Select(i => rows[i].Cells[0].IsInRange).ToArray());
+            Assert.Equal(new[] { false, true, false, false }, Enumerable.Range(0, 4).Select(i => rows[i].Cells[1].IsInRange).ToArray());
+        }
+
         [Fact]
         public void RtfOfTheRowsTakesBackslashesAndBracesAsText()
         {

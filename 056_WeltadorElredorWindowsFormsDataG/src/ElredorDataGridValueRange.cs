@@ -1101,14 +1101,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         //Gets the begin day of WeekNr
         private string WeekBegin(int offset)
         {
-            int i = (int)System.DateTime.Now.DayOfWeek - (int)System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek;
+            int i = ((int)System.DateTime.Now.DayOfWeek - (int)System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek + 7) % 7;
             return System.DateTime.Today.AddDays(-i + (offset * 7)).ToString(dateFormat);
         }
 
         //Gets the end day of WeekNr
         private string WeekEnd(int offset)
         {
-            int i = System.DateTime.Now.DayOfWeek - System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek;
+            int i = (System.DateTime.Now.DayOfWeek - System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek + 7) % 7;
             System.DateTime dtThisMonday = System.DateTime.Today.AddDays(-i);
             System.DateTime dtBeginDay = dtThisMonday.AddDays(7 * (offset + 1));
             return dtBeginDay.AddMilliseconds(-1).ToString(dateFormat);
