@@ -152,6 +152,17 @@ namespace Weltador.Tests.Part007
             Assert.Equal(new[] { "a", "b", "c", "picture", "picture" }, shown());
         }
 
+        /// <summary>
+        /// A binary search among the visible rows finds each row at its place there.
+        /// </summary>
+        [Fact]
+        public void BinarySearchAmongTheVisibleRowsFindsEachRow()
+        {
+            ElredorDataGrid grid = Show(Parts("P-1:3", "P-2:5", "P-3:1"));
+            ElredorDataGridRowCollection rows = grid.CurrentGrid.Rows;
+            Assert.Equal(new[] { 0, 1, 2 }, Enumerable.Range(0, 3).Select(i => rows.BinarySearch(rows[i], true)).ToArray());
+        }
+
         [Fact]
         public void FiltersOnAColumnValueAndRemovesTheFilter()
         {

@@ -1614,11 +1614,11 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 			/// <returns>0 = the rows are the same(and not -1).</returns>
 			public int Compare(object x, object y)
 			{
-				// This comparer only tells identical references from everything else. Any other
-				// pair compares as -1, so a binary search with it finds a row only when the probe
-				// lands on that exact row.
+				// Rows compare by their place among the visible rows, the order of the list searched,
+				// and only a row with itself compares as the same, so a row that is not there is not
+				// found.
 				if (x != y)
-					return -1;
+					return ((ElredorDataGridRow)x).VisibleIndex < ((ElredorDataGridRow)y).VisibleIndex ? -1 : 1;
 				return 0;
 			}
 			#endregion
