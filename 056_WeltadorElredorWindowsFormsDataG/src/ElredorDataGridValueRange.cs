@@ -328,7 +328,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
 				case TypeCode.Char:
                     if (!bCaseSensitive)
                     {
-                        value = value.ToString().ToUpper();
+                        value = Convert.ToString(value).ToUpper();
                     }
                     break;
                 case TypeCode.DateTime:
@@ -359,7 +359,7 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
                 case TypeCode.Single:
 				case TypeCode.Double:
 				case TypeCode.Decimal:
-                    if (!(value.GetType().Equals(typeof(string))))
+                    if (!Utilities.IsEmpty(value) && !(value.GetType().Equals(typeof(string))))
                     {
                         value = double.Parse(value.ToString(), System.Globalization.CultureInfo.CurrentCulture.NumberFormat).ToString();
                     }
@@ -1101,14 +1101,14 @@ namespace Weltador.Elredor.Windows.Forms.DataGrid
         //Gets the begin day of WeekNr
         private string WeekBegin(int offset)
         {
-            int i = (int)System.DateTime.Now.DayOfWeek - (int)System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek;
+            int i = ((int)System.DateTime.Now.DayOfWeek - (int)System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek + 7) % 7;
             return System.DateTime.Today.AddDays(-i + (offset * 7)).ToString(dateFormat);
         }
 
         //Gets the end day of WeekNr
         private string WeekEnd(int offset)
         {
-            int i = System.DateTime.Now.DayOfWeek - System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek;
+            int i = (System.DateTime.Now.DayOfWeek - System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek + 7) % 7;
             System.DateTime dtThisMonday = System.DateTime.Today.AddDays(-i);
             System.DateTime dtBeginDay = dtThisMonday.AddDays(7 * (offset + 1));
             return dtBeginDay.AddMilliseconds(-1).ToString(dateFormat);
