@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using Weltador.Application.Br.Core;
 using Weltador.Application.Br.Core.DesignModel.Dsod;
 using Weltador.Application.Br.Core.DesignModel.Interfaces.SerializeableObjects;
@@ -228,6 +227,9 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
             ArrayList duplicatedItemNameList = new ArrayList();
 
+            // The enabled items, in the order of fieldNameList, whose positions the duplicates store.
+            List<DetailDisplayItem> enabledItems = new List<DetailDisplayItem>();
+
             MetaDataItem rootItem = null;
 
             foreach (Object obj in sortedFieldsList)
@@ -236,6 +238,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
 
                 if (item.Enabled)
                 {
+                    enabledItems.Add(item);
                     rootItem = BrSystemTemplate.Instance.GetMetaDataItem(item.Id);
 
                     string dispItemName = rootItem.ItemName;
@@ -266,8 +269,7 @@ namespace Weltador.Application.ExcelReporter.ReportDesigner
             rootItem = null;
 
             // The stored positions index fieldNameList, which holds enabled items only, so they
-            // are looked up among the enabled items of sortedFieldsList.
-            List<DetailDisplayItem> enabledItems = sortedFieldsList.Cast<DetailDisplayItem>().Where(enabledItem => enabledItem.Enabled).ToList();
+            // are looked up among the enabled items.
             foreach (int index in duplicatedItemNameList)
             {
                 DetailDisplayItem item = enabledItems[index];
